@@ -1,0 +1,17 @@
+namespace OneApp.PageModels.ConnectedSpeakers;
+
+/// <summary>
+/// Steps for telling connected speakers apart by sound test.
+/// </summary>
+public enum IdentificationState
+{
+    Unknown,
+    ChoosePrimaryType,
+    ReadyForSoundTest,
+    SoundPlayingNoneSelected,
+    SoundPlayingSelected,
+    SoundPlayingTwoSelected,
+    Loading,
+    PartiallyDone,
+    Done
+}

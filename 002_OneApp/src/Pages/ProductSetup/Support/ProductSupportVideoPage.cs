@@ -1,0 +1,69 @@
+using OneApp.Controls.Views.Labels;
+using OneApp.Controls.Views.Misc;
+using OneApp.Controls.Views.Text;
+using OneApp.Layouts.Archetypes;
+using OneApp.PageModels.Features.ProductSetup.Support;
+
+namespace OneApp.Pages.ProductSetup.Support;
+
+/// <summary>
+/// Shows support video content with body text and a note in a three-row grid.
+/// </summary>
+public class ProductSupportVideoPage : VideoContentArchetype
+{
+    private ProductSupportVideoPageModel _pageModel;
+    private readonly Grid _rootStack;
+    
+    public BodyTextView BodyLabel { get; set; }
+    public B21Label NoteLabel { get; set; }
+
+    public ProductSupportVideoPage(ProductSupportVideoPageModel pageModel, bool isScrollable = true) : base(pageModel, isScrollable)
+    {
+        // Fails early because the labels bind to this model when the page becomes visible.
+        _pageModel = pageModel ?? throw new ArgumentNullException(nameof(pageModel));
+        _rootStack = new Grid();
+        Container = _rootStack;
+    }
+    
+    protected override void OnViewLoadedAndVisible()
+    {
+        Title = _pageModel.PageTitle;
+        // Labels are created on each visible event, and each call adds new children to the grid.
+        InitializeBodyLabel();
+        InitializeNoteLabel();
+        SetupLayoutConstraints();
+        base.OnViewLoadedAndVisible();
+    }
+    
+    private void InitializeBodyLabel()
+    {
+        BodyLabel = new BodyTextView();
+        BodyLabel.SetBinding(BodyTextView.SpanTextProperty, nameof(_pageModel.BodyText));
+        _rootStack.Add(BodyLabel);
+    }
+    
+    private void InitializeNoteLabel()
+    {
+        // The note is limited to five word-wrapped lines.
+        NoteLabel = new B21Label
+        {
+            Margin = OneApp.Controls.Styles.SharedDimens.Spacing8,
+            MaxLines = 5
+        };
+        NoteLabel.SetBinding(Label.TextProperty, nameof(_pageModel.NoteText));
+        NoteLabel.LineBreakMode = LineBreakMode.WordWrap;
+        _rootStack.Add(NoteLabel);
+    }
+    
+    private void SetupLayoutConstraints()
+    {
+        // Clearing first keeps exactly three rows, with the star row taking the remaining height.
+        _rootStack.RowDefinitions.Clear();
+        _rootStack.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+        _rootStack.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+        _rootStack.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
+        // Row indexes place the body text first and the note below it.
+        Grid.SetRow(BodyLabel, 0);
+        Grid.SetRow(NoteLabel, 1);
+    }
+}

@@ -1,0 +1,15 @@
+using OneApp.Layouts.Archetypes;
+using OneApp.PageModels.Products.PUC;
+
+namespace OneApp.Pages.Products.puc;
+
+public class PUCTutorialPlacePUCPage : ImageTextArchetype
+{
+    /// <summary>
+    /// Shows the placement step's model, and hasNextStep true offers a step past this screen.
+    /// </summary>
+    public PUCTutorialPlacePUCPage(PUCTutorialPlacePUCPageModel cablePucPageModel)
+        : base(cablePucPageModel, hasNextStep: true)
+    {
+    }
+}

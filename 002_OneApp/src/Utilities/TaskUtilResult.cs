@@ -1,0 +1,10 @@
+namespace OneApp.Utilities;
+
+/// <summary>
+/// Tells a task that completed apart from one that timed out.
+/// </summary>
+public enum TaskUtilResult
+{
+    Completed,
+    TimedOut
+}

@@ -1,0 +1,67 @@
+using OneApp.Core.Models.VoiceAssistant;
+using OneApp.Strings;
+using OneApp.ViewModels.ProductControl.Links.Base;
+using OneApp.SharedPortableAudio.Interfaces;
+
+namespace OneApp.ViewModels.ProductControl.Links
+{
+    /// <summary>
+    /// Switch link for the voice assistant, shown as on only when its status is Accepted.
+    /// </summary>
+    public class ProductControlAlexaLinkViewModel : ProductControlSwitchLinkBaseViewModel
+    {
+        public ProductControlAlexaLinkViewModel(Core.Interfaces.IProduct product) : base(FeatureResources.FavouriteAlexa, product)
+        {
+
+        }
+
+        public override void OnLoad()
+        {
+            if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.VoiceAssistant != null)
+            {
+                // The current status is read once when the data becomes available; a failed read
+                // leaves the switch unchanged.
+                portablsolleDex.VoiceAssistant.VoiceAssistantData?.UpdateWhenDone(gvaResult =>
+                {
+                    if (gvaResult.IsSuccess)
+                    {
+                        Value = gvaResult.Value?.VoiceAssistantStatus == VoiceAssistantStatusEnum.Accepted;
+                    }
+                });
+
+                // Later changes come from the product's event, which is removed again in OnUnload.
+                portablsolleDex.VoiceAssistant.VoiceAssistantDataChanged += OnVoiceAssistanDataChanged;
+            }
+
+            ValueChanged += OnAlexaStateChanged;
+
+            base.OnLoad();
+        }
+
+        public override void OnUnload()
+        {
+            if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.VoiceAssistant != null)
+            {
+                portablsolleDex.VoiceAssistant.VoiceAssistantDataChanged -= OnVoiceAssistanDataChanged;
+            }
+
+            ValueChanged -= OnAlexaStateChanged;
+
+            base.OnUnload();
+        }
+
+        private void OnVoiceAssistanDataChanged(object sender, Core.Models.VoiceAssistant.VoiceAssistantData e) 
+        {
+            Value = e.VoiceAssistantStatus == VoiceAssistantStatusEnum.Accepted;
+        }
+
+        private async void OnAlexaStateChanged(object sender, bool e)
+        {
+            if (Product is IPortablsolleDex portablsolleDex)
+            {
+                // Switching off sends Enabled rather than a disabled status.
+                await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(Value ? VoiceAssistantStatusEnum.Accepted : VoiceAssistantStatusEnum.Enabled);
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace OneApp.Views.ProductControl.Remote
+{
+    using System;
+    using System.Collections.Generic;
+    using OneApp.Utilities.Extensions;
+    using OneApp.Utilities.Threading;
+    using System.Reactive.Linq;
+    using OneApp.Core.Models.Product.Sound;
+    using OneApp.ViewModels.ProductControl.Remote;
+
+    /// <summary>
+    /// Volume variant whose icon also follows the product's mute state, not only local taps.
+    /// </summary>
+    public class RemoteUpDownVolumeControl : RemoteUpDownControl
+    {
+        private readonly List<IDisposable> _subscriptionDisposables = new List<IDisposable>();
+
+        public RemoteUpDownVolumeControl(RemoteUpDownControlViewModel viewModel)
+            : base(viewModel)
+        {
+            // Observed on a dedicated event loop thread, so the handler moves UI changes to the
+            // main thread. The subscription is only added to the list here and not disposed in the
+            // shown code.
+            _subscriptionDisposables.Add(viewModel.SelectedProduct.Volume.VolumeObservable
+                .ObserveOn(new System.Reactive.Concurrency.EventLoopScheduler())
+                .GuardedSubscribe(RaiseVolumeChanged));
+        }
+
+        private void RaiseVolumeChanged(VolumeData eArgs)
+        {
+            UiContext.InvokeOnMainThread(() =>
+            {
+                // Muted shows the second image and hides the first, the reverse of a true
+                // IconState.
+                ImageStateOne.IsVisible = !eArgs.VolumeMuted;
+                if (ImageStateTwo != null)
+                {
+                    ImageStateTwo.IsVisible = eArgs.VolumeMuted;
+                }
+            });
+        }
+    }
+}

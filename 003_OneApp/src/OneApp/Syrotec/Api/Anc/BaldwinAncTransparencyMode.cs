@@ -1,0 +1,14 @@
+namespace OneApp.Syrotec.Api.Anc;
+
+/// <summary>
+/// App-side listening mode, kept apart from the protobuf wire values.
+/// </summary>
+public enum BaldwinAncTransparencyMode
+{
+    Transparency,
+    Off,
+    Anc,
+    AdaptiveAnc,
+    AncNA,
+    VoiceCall
+}

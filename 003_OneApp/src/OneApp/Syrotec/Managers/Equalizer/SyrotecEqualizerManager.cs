@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading.Tasks;
+using OneApp.Syrotec.Api;
+using OneApp.Core.Models.Product.Equalizer;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Managers;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Sources;
+using OneApp.Sources.Models;
+using OneApp.Core.Models.Product;
+using OneApp.Sources.Models.AudioService;
+
+namespace OneApp.Syrotec.Managers.Equalizer
+{
+    public class SyrotecEqualizerManager : PortableAudioProductManagerBase, IProductEqualizerManager
+    {
+        private static ILogger _logger = LoggerFactory.CreateLogger(nameof(SyrotecEqualizerManager));
+
+        public SyrotecEqualizerManager()
+        {
+        }
+
+        private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+
+        public event EventHandler<EqualizerChangedEvent>? EqualizerChanged;
+
+        public async Task<List<int>> GetEqualizerValuesAsync()
+        {
+            var eqApi = Product?.EqualizerApi;
+            if (eqApi is not null)
+            {
+                // Falls back to five flat bands when the device data is too short to convert.
+                var converted = Convert(await eqApi.GetEqualizerValuesAsync()) ?? [0, 0, 0, 0, 0];
+                return converted;
+            }
+
+            return [0, 0, 0, 0, 0];
+        }
+
+        public async Task<List<int>[]?> GetEqualizerPresetsAsync()
+        {
+            var eqApi = Product?.EqualizerApi;
+            if (eqApi is not null)
+            {
+                var presets = await eqApi.GetEqualizerPresetsAsync();
+                if (presets is not null)
+                {
+                    var scaledPresets = presets
+                        .Select(Convert)
+                        .OfType<List<int>>()
+                        .ToArray();
+                    
+                    // Fewer than three usable presets is treated as none; presets that failed
+                    // conversion are dropped first by OfType.
+                    return scaledPresets.Length >= 3 ? scaledPresets : null;
+                }
+            }
+
+            return null;
+        }
+
+        protected override void OnLoad()
+        {
+            var eqApiProducer = Product?.EqualizerApi;
+            if (eqApiProducer is not null) eqApiProducer.EqualizerChanged += OnEqualizerChanged;
+
+            base.OnLoad();
+        }
+
+        protected override void CleanUp()
+        {
+            var eqApiProducer = Product?.EqualizerApi;
+            if (eqApiProducer is not null) eqApiProducer.EqualizerChanged -= OnEqualizerChanged;
+
+            base.CleanUp();
+        }
+
+        protected override Task InitAsync()
+        {
+            return Task.FromResult(true);
+        }
+
+        /// <summary>
+        /// Needs at least nine pairs; only the gains at even indexes 0, 2, 4, 6 and 8 become the
+        /// five UI bands.
+        /// </summary>
+        static List<int>? Convert(List<EqualizerPair> values)
+        {
+            if (values.Count < 9)
+            {
+                _logger.Error($"Received bad eq-values: [{string.Join(", ", values)}]");
+                return null;
+            }
+
+            
+            var scaledValues = new List<int>
+            {
+                values[0].Gain,
+                values[2].Gain,
+                values[4].Gain,
+                values[6].Gain,
+                values[8].Gain
+            }.ScaleToUIValues();
+                
+            return scaledValues;
+        }
+
+        private void OnEqualizerChanged(object? sender, (int version, List<EqualizerPair> pairs) e)
+        {
+            var values = Convert(e.pairs);
+            if (values is not null)
+                EqualizerChanged?.Invoke(sender, new EqualizerChangedEvent(e.version, values));
+        }
+
+        private int GainFor(EqualizerBand band, List<int> values)
+        {
+            // In-between bands average their two neighbours, e.g. 3 and 4 give 3.5, which rounds
+            // to 4 (Math.Round rounds halves to even).
+            var gain = band switch
+            {
+                EqualizerBand.BassTreble => values[0],
+                EqualizerBand.BassMidTreble => (values[0] + values[1]) / 2.0f,
+                EqualizerBand.MidTreble => values[1],
+                EqualizerBand.MidHighTreble => (values[1] + values[2]) / 2.0f,
+                EqualizerBand.HighTreble => values[2],
+                EqualizerBand.HighTrebleUpper => (values[2] + values[3]) / 2.0f,
+                EqualizerBand.UpperHighTreble => values[3],
+                EqualizerBand.UpperHighTrebleTop => (values[3] + values[4]) / 2.0f,
+                EqualizerBand.TopTreble => values[4],
+                EqualizerBand.TopFullRange => values[4] / 2.0f,
+                _ => 0.0f
+            };
+            return (int)System.Math.Round(gain);
+        }
+    }
+
+    /// <summary>
+    /// The device range ±32767 maps onto the UI range ±6, e.g. 16384 becomes round(3.0) = 3 and UI
+    /// 3 becomes round(16383.5) = 16384.
+    /// </summary>
+    public static class EqualizerScaler
+    {
+        public static List<int> ScaleToUIValues(this List<int> values)
+        {
+            return values.Select(i =>
+                (int)Math.Round(((float)i / 32767f) * 6f)).ToList();
+        }
+
+        public static List<int> ScaleToApiValues(this List<int> values)
+        {
+            return values.Select(i =>
+                (int)Math.Round(((float)i / 6f) * 32767f)).ToList();
+        }
+
+        /// <summary>
+        /// Counts 0 and 5 are returned unchanged and 10 is halved; any other count breaks into an
+        /// attached debugger and is returned as is.
+        /// </summary>
+        public static List<int> PickUIValues(this List<int> values)
+        {
+            switch (values.Count)
+            {
+                case 0:
+                case 5:
+                    // Pick values from the product that are compatible with the UI
+                case 10:
+                    // Create an array of every second value starting from index 0; e.g. [0, 0, 2, 2, 4, 4, 6, 6, 8, 8] => [0, 2, 4, 6, 8]
+                    break;
+                default:
+                    if (Debugger.IsAttached)
+                        Debugger.Break();
+                    break;
+            }
+
+            if (values.Count != 10) return values;
+
+            return values.Where((v, i) => i % 2 == 0).ToList();
+        }
+    }
+}

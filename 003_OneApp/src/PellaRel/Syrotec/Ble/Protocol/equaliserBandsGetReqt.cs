@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace PellaRel.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"equaliserBandsGetReq_t")]
+  public partial class equaliserBandsGetReqt : global::ProtoBuf.IExtensible
+  {
+    /// <summary>
+    /// Keeps unknown fields; the request declares none and encodes as an empty message.
+    /// </summary>
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+  }
+}

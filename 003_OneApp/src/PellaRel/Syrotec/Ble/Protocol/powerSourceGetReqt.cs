@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace PellaRel.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"powerSourceGetReq_t")]
+  public partial class powerSourceGetReqt : global::ProtoBuf.IExtensible
+  {
+    /// <summary>
+    /// Keeps unknown fields; no fields are declared, so the request encodes empty.
+    /// </summary>
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+  }
+}

@@ -1,0 +1,23 @@
+using ProtoBuf;
+
+namespace PellaRel.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"powerSourceGetRsp_t")]
+  public partial class powerSourceGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
+  {
+    /// <summary>
+    /// Keeps undeclared reply fields for round trips.
+    /// </summary>
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"status")]
+    public cmdStatust Status { get; set; }
+    
+    /// <summary>
+    /// Check Status before use, since a missing field decodes to the enum's zero value.
+    /// </summary>
+    [global::ProtoBuf.ProtoMember(2)]
+    public powerSourcet powerSource { get; set; }
+  }
+}

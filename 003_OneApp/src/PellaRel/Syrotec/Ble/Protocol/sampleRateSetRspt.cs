@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace PellaRel.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"sampleRateSetRsp_t")]
+  public partial class sampleRateSetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
+  {
+    /// <summary>
+    /// Keeps unknown reply fields for round trips.
+    /// </summary>
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"status")]
+    public cmdStatust Status { get; set; }
+  }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using PellaRel.Syrotec.Ble.Protocol;
+
+namespace PellaRel.Syrotec.DFU;
+
+/// <summary>
+/// Orders partitions so Curator sorts ahead of every other partition; the rest keep their natural
+/// enum order.
+/// </summary>
+public class CustomPartitionComparer : IComparer<ralvinexPartitiont>
+{
+    public int Compare(ralvinexPartitiont x, ralvinexPartitiont y)
+    {
+        // When y is Curator and x is not, the CompareTo fallback decides the order.
+        if (x == ralvinexPartitiont.Curator && y != ralvinexPartitiont.Curator)
+        {
+            return -1;
+        }
+
+        return x.CompareTo(y);
+    }
+}

@@ -1,0 +1,76 @@
+namespace OneApp.Application.Helpers.TVStand;
+
+public class StandAnglesHelper
+{
+	public const float AutomaticThreshold = 3f;
+
+	public const float MinStandValue = 2f;
+
+	public const float MidStandValue = 37f;
+
+	public const float MaxStandValue = 72f;
+
+	private readonly float _minAngle;
+
+	private readonly float _maxAngle;
+
+	public float MinAngle => _minAngle;
+
+	public float MaxAngle => _maxAngle;
+
+	public StandAnglesHelper(float clockWise = 72f, float counterClockWise = 2f)
+	{
+		_minAngle = counterClockWise;
+		_maxAngle = clockWise;
+	}
+
+	/// <summary>
+	/// Slider -5..5 maps inversely to _maxAngle.._minAngle; with defaults, slider -5 gives 72,
+	/// slider 0 gives 37, slider 5 gives 2.
+	/// </summary>
+	public float ConvertFromSliderValue(float angle)
+	{
+		angle += 5f;
+		float num = angle * 10f;
+		float num2 = (_maxAngle - _minAngle) / 100f;
+		return _maxAngle - num2 * num;
+	}
+
+	/// <summary>
+	/// Inverse of ConvertFromSliderValue; angle 37 with defaults gives slider 0.
+	/// </summary>
+	public float ConvertToSliderValue(float angle)
+	{
+		float num = _maxAngle - _minAngle;
+		float num2 = (angle - _minAngle) / num * 100f;
+		return 10f - num2 / 10f - 5f;
+	}
+
+	public bool IsCalibrationRightAngle(float angle)
+	{
+		return angle < 37f;
+	}
+
+	/// <summary>
+	/// Calibration values are distances from the 37 midpoint, so both sides are non-negative; angle
+	/// 30 gives 7, angle 50 gives 13.
+	/// </summary>
+	public float ConvertToCalibrationValue(float angle)
+	{
+		if (IsCalibrationRightAngle(angle))
+		{
+			return 37f - angle;
+		}
+		return angle - 37f;
+	}
+
+	public float ConvertFromLeftCalibrationValue(float angle)
+	{
+		return angle + 37f;
+	}
+
+	public float ConvertFromRightCalibrationValue(float angle)
+	{
+		return 37f - angle;
+	}
+}

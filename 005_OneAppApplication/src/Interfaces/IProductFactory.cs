@@ -1,0 +1,29 @@
+using OneApp.Core.Interfaces;
+using OneApp.Core.Models.Product;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPortableAudio.Interfaces;
+using OneApp.SharedPortableAudio.Models;
+
+namespace OneApp.Application.Interfaces;
+
+/// <summary>
+/// Creates products and releases them, with one dispose overload per product kind.
+/// </summary>
+public interface IProductFactory
+{
+    void DispossolleDex(IProduct product);
+
+    void DispossolleDex(IBlePortableAudioProduct blePortableAudioProduct);
+
+    void DispossolleDex(IBleConnectedAudioProduct parametersBleConnectedAudioProduct);
+
+    /// <summary>
+    /// dontCache defaults to false, so created products are cached unless the caller opts out.
+    /// </summary>
+    IProduct CreatsolleDex(ProductInfo productInfo, CreatsolleDexContext? creatsolleDexContext = null, bool dontCache = false);
+
+    /// <summary>
+    /// Builds a connected audio product for use during setup, apart from CreatsolleDex.
+    /// </summary>
+    IProduct CreateTempProductForConnectedAudio(ProductInfo productInfo);
+}

@@ -1,0 +1,44 @@
+using OneApp.Application.Interfaces.ProductSetup;
+using OneApp.Core.Models.ProductSetup;
+
+namespace OneApp.Application.Models.ProductSetup.SetupCategories;
+
+/// <summary>
+/// Setup flow for products without Chromecast; it has no Wi-Fi, update or Chromecast phases.
+/// </summary>
+public class GenericNonChromecastSetupFlowDefinition : ProductSetupFlowDefinition
+{
+    public GenericNonChromecastSetupFlowDefinition(IPhasesFacade phasesFacade) : base(phasesFacade)
+    {
+        PhaseFlowMapping = CreatePhaseRelations(
+        [
+            ProductSetupPhaseTypes.ProvisioningAssetPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase,
+            ProductSetupPhaseTypes.ConnectedAudioRenamePhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase,
+            ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCheckDtsFinalizePhase,
+            ProductSetupPhaseTypes.ConnectedAudioSetupDonePhase
+        ]);
+
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase] = ConnectedAudioPhases.CheckRelationshipPhase();
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioRenamePhase] = ConnectedAudioPhases.RenamePhase();
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase] =
+            ConnectedAudioPhases.ConfigursolleDexPhase();
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase] = CommonPhases.AddToAccountPhase();
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase] =
+            ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+        // The same DTS-check finalize phase is handled by the common finalize component here.
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ConnectedAudioCheckDtsFinalizePhase] = CommonPhases.FinalizePhase();
+    }
+}

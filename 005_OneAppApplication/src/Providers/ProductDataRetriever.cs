@@ -1,0 +1,19 @@
+using OneApp.Core.Interfaces;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Interfaces;
+
+namespace OneApp.Application.Providers;
+
+public static class ProductDataRetriever
+{
+    /// <summary>
+    /// Returns an empty string, never null, for non-portable products or when no language code is
+    /// available.
+    /// </summary>
+    public static string GetVoicePromptLanguageCodeIfAny(IProduct product)
+    {
+        return product is IPortablsolleDex portablsolleDex
+            ? portablsolleDex.GetPortablsolleDex()?.VoiceLanguageCode ?? string.Empty
+            : string.Empty;
+    }
+}

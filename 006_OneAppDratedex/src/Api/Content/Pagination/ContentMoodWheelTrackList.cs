@@ -1,0 +1,29 @@
+using System.Text.Json.Serialization;
+using OneApp.Dratedex.Api.Content.Models;
+using OneApp.Dratedex.Api.Core;
+
+namespace OneApp.Dratedex.Api.Content.Pagination
+{
+    /// <summary>
+    /// One page of mood wheel tracks.
+    /// </summary>
+    public class ContentMoodWheelTrackList : ContentList<ContentMoodWheelTrackList>
+    {
+        [JsonPropertyName("track")]
+        public List<Track> Tracks { get; set; }
+
+        /// <summary>
+        /// Binds each track so its links can build requests; a missing track array is skipped.
+        /// </summary>
+        public override void BindBnrContext(BnrProtocolApi protocolApi, string path)
+        {
+            if (Tracks != null)
+            {
+                foreach (var track in Tracks)
+                {
+                    track.BindBnrContext(protocolApi, path);
+                }
+            }
+        }
+    }
+}

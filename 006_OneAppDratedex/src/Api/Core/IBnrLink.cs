@@ -1,0 +1,8 @@
+namespace OneApp.Dratedex.Api.Core;
+
+/// <summary>
+/// Internal view of a link's path.
+/// </summary>
+internal interface IBnrLink {
+	string Path { get; }
+}

@@ -1,0 +1,22 @@
+using OneApp.Dratedex.Api.Common;
+
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume
+{
+    /// <summary>
+    /// Default volume level; null when built without a value.
+    /// </summary>
+    public class DefaultLevelInfo : BnrLinklessObject
+    {
+        public int? DefaultLevel { get; private set; }
+
+        public DefaultLevelInfo()
+        {
+            DefaultLevel = null;
+        }
+
+        public DefaultLevelInfo(int defaultLevel)
+        {
+            DefaultLevel = defaultLevel;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Text.Json.Serialization;
+
+namespace PellaRel.Dratedex.Api.Zone.Resources.System
+{
+    /// <summary>
+    /// Where a product is integrated: its role and the peer jid.
+    /// </summary>
+    public class IntegratedInfo
+    {
+        [JsonPropertyName("role")]
+        [JsonConverter(typeof(JsonStringEnumConverter))]
+        public Role? Role { get; set; }
+
+        [JsonPropertyName("jid")]
+        public string? Jid { get; set; }
+    }
+}

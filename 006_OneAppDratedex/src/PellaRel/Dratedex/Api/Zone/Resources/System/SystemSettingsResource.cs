@@ -1,0 +1,32 @@
+using PellaRel.Dratedex.Api.Common;
+using PellaRel.Dratedex.Api.Core;
+using PellaRel.Dratedex.Api.Zone.Core;
+
+namespace PellaRel.Dratedex.Api.Zone.Resources.System
+{
+    /// <summary>
+    /// Settings are gated by Feature.Products, the same feature as products.
+    /// </summary>
+    public class SystemSettingsResource : Resource
+    {
+        public const string Path = "./Settings/";
+
+        private readonly BnrLink<SystemSettings> _link;
+
+        public SystemSettingsResource(BnrProtocolApi protocolApi) : base(protocolApi)
+        {
+            _link = new BnrLink<SystemSettings>(Path).BindParentContext(protocolApi, "/RalvinexZone/System");
+        }
+
+        public override Feature? GetRequiredFeature()
+        {
+            return Feature.Products;
+        }
+
+        public BnrRequest<SystemSettings>? BuildGetRequest()
+        {
+            // unwrapRoot strips the outer response object before SystemSettings is read.
+            return _link.GetRequestBuilder()?.UseGet().UnwrapResponse(unwrapRoot:true).Build();
+        }
+    }
+}

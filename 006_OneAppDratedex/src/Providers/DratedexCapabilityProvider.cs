@@ -1,0 +1,70 @@
+using OneApp.Dratedex.Factories;
+using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Source;
+using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
+
+namespace OneApp.Dratedex.Providers;
+
+public static class DratedexCapabilityProvider
+{
+    /// <param name="activeSource">The active <see cref="Source"/>.</param>
+    /// <param name="productType">The associated <see cref="ProductType"/>; in case the <see cref="Source.Product"/> should not be present.</param>
+    public static SourceCapabilitiesBase CreateSourceCapabilities(Core.Models.Product.Source.Source activeSource, ProductType productType)
+    {
+        // && binds tighter than ||, so this reads as (no productType and no source product) or
+        // (source type is None).
+        if (productType == null && activeSource?.Product == null || activeSource.SourceType == SourceType.None)
+        {
+            // The fallback is always set up as SourceType.None, whatever type the source reports.
+            var defaultCapabilities = new DefaultCapabilities(handleAdd: false);
+            defaultCapabilities.SetupCapabilities(activeSource, SourceType.None);
+            return defaultCapabilities;
+        }
+
+        // The class is chosen from the productType argument only. Source.Product is never
+        // consulted here.
+        var capabilities = CreateCapabilities(productType);
+        capabilities.SetupCapabilities(activeSource, activeSource.SourceType);
+
+        return capabilities;
+    }
+
+    public static SourceCapabilitiesBase CreateCapabilities(ProductType productType)
+    {
+        // Specific product types are checked before software generations, so these three win even
+        // when their ProductSoftware would match a branch below.
+        if (productType == DratedexProductTypeFactory.All.JalnoRoMoment)
+        {
+            return new MomentSourceCapabilities();
+        }
+
+        if (productType == DratedexProductTypeFactory.All.DranoLorConverter)
+        {
+            return new BlcSourceCapabilities();
+        }
+
+        if (productType == DratedexProductTypeFactory.All.JalnoRoEssence)
+        {
+            return new EssenceMk1SourceCapabilities();
+        }
+
+        if (productType.ProductSoftware == ProductSoftware.Ve1)
+        {
+            return new Ve1SourceCapabilities();
+        }
+
+        if (productType.ProductSoftware == ProductSoftware.Ve200)
+        {
+            return new Ve200SourceCapabilities();
+        }
+
+        if (productType.ProductSoftware == ProductSoftware.Ve3)
+        {
+            return new Ve3SourceCapabilities();
+        }
+
+        // Any product type not matched above gets StandardCapabilities.
+        return new StandardCapabilities();
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.Maui.Controls;
+
+namespace OneApp.Controls.Extensions;
+
+public static class LabelExtensions
+{
+    /// <summary>
+    /// Lets the label wrap at word boundaries across several lines.
+    /// </summary>
+    public static void AllowMultiLine(this Label label)
+    {
+        label.LineBreakMode = LineBreakMode.WordWrap;
+        label.MaxLines = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace OneApp.Controls;
+/// <summary>
+/// Empty class that declares no members.
+/// </summary>
+public class PlatformClass1
+{
+}

@@ -1,0 +1,57 @@
+using OneApp.Core.Extensions;
+using OneApp.Core.Models.Common.Text;
+using OneApp.Core.Models;
+
+namespace OneApp.Controls.ViewModels.Labels;
+
+public class LabelViewModel : ControlBaseViewModel
+{
+    private string? _text;
+    private readonly bool _formatText;
+
+    /// <summary>
+    /// With formatText false, incoming text is stored exactly as given.
+    /// </summary>
+    public LabelViewModel(bool formatText = true)
+    {
+        _formatText = formatText;
+        // Runs before any text is set, so a new label starts hidden.
+        UpdateVisibilityBasedOnTextContent();
+    }
+
+    public string? Text
+    {
+        get => _text;
+        set
+        {
+            string? formattedText = value;
+            if (_formatText)
+            {
+                formattedText = FormatText(value);
+            }
+
+            // Visibility is recomputed only when the stored text actually changes.
+            if (Set(ref _text, formattedText))
+            {
+                UpdateVisibilityBasedOnTextContent();
+            }
+        }
+    }
+
+    private void UpdateVisibilityBasedOnTextContent()
+    {
+        // Null or empty text hides the label.
+        IsVisible = !string.IsNullOrEmpty(_text);
+    }
+
+    private string? FormatText(string? text)
+    {
+        // Markup formatting is skipped for null and empty text, which pass through unchanged.
+        if (!string.IsNullOrEmpty(text))
+        {
+            return text.FormatMarkupText();
+        }
+
+        return text;
+    }
+}

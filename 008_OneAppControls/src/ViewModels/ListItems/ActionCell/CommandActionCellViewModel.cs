@@ -1,0 +1,70 @@
+using System.Windows.Input;
+using OneApp.Core.Models.FontImage;
+using OneApp.Core.Models.Images;
+
+namespace OneApp.Controls.ViewModels.ListItems.ActionCell;
+
+/// <summary>
+/// Cell that runs a command on tap. isEnabled null is treated as enabled.
+/// </summary>
+public class CommandActionCellViewModel : InfoActionCellViewModel
+{
+    private ICommand _command;
+    private object _commandParameter;
+
+    public CommandActionCellViewModel(
+        string title,
+        ICommand command,
+        ImageType? rightImage = null,
+        ImageType? leftImage = null,
+        string value = null,
+        object commandParameter = null,
+        bool isNotificationDotVisible = false,
+        FontImageEnum? rightFontImage = null,
+        FontImageEnum? leftFontImage = null,
+        object identificationObject = null,
+        bool? isEnabled = true)
+        : base(title, null, rightImage, leftImage, value, isNotificationDotVisible, rightFontImage, leftFontImage, null)
+    {
+        IsEnabled = isEnabled ?? true;
+        _command = command;
+        _commandParameter = commandParameter;
+        IdentificationObject = identificationObject;
+    }
+
+    public ICommand Command
+    {
+        get => _command;
+        set => Set(ref _command, value);
+    }
+
+    public object CommandParameter
+    {
+        get => _commandParameter;
+        set => Set(ref _commandParameter, value);
+    }
+
+    public object IdentificationObject { get; set; }
+}
+
+/// <summary>
+/// Typed form of the command cell. The parameter is stored untyped and read back by type.
+/// </summary>
+public class CommandActionCellViewModel<TCommandParameter>(
+    string title,
+    ICommand command,
+    ImageType? rightImage = null,
+    ImageType? leftImage = null,
+    string value = null,
+    TCommandParameter commandParameter = default,
+    bool isNotificationDotVisible = false,
+    FontImageEnum? rightFontImage = null)
+    : CommandActionCellViewModel(title, command, rightImage, leftImage, value, commandParameter,
+        isNotificationDotVisible, rightFontImage)
+{
+    /// <summary>
+    /// Returns default when CommandParameter was later replaced with a value of another type, or
+    /// with null.
+    /// </summary>
+    public TCommandParameter KnownCommandParameter => CommandParameter is TCommandParameter value ? value : default;
+}

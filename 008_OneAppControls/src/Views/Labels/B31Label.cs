@@ -1,0 +1,16 @@
+using OneApp.Controls.Styles.Labels;
+
+namespace OneApp.Controls.Views.Labels;
+
+/// <summary>
+/// Reports heading level 9 to accessibility services; styling comes from LabelStyles.
+/// </summary>
+public class B31Label : LabelBase
+{
+    public B31Label()
+    {
+        LabelStyles.ApplyStyle(this);
+
+        SemanticProperties.SetHeadingLevel(this, SemanticHeadingLevel.Level9);
+    }
+}

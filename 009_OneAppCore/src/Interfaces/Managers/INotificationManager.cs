@@ -1,0 +1,26 @@
+using OneApp.Core.Models.Messaging;
+using OneApp.Core.Models;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace OneApp.Core.Interfaces.Managers
+{
+    /// <summary>
+    /// ShowNotification is synchronous; the interactive variant is awaited. HideNotification
+    /// reports whether anything was hidden.
+    /// </summary>
+    public interface INotificationManager
+    {
+        void ShowNotification(NotificationMessage message);
+        Task ShowInteractiveNotificationAsync(NotificationMessage message);
+        bool HideNotification();
+        /// <summary>
+        /// When skipRead is true, feed items already read are left out.
+        /// </summary>
+        Task<List<PersonalizedFeed>> GetFeedAsync(bool skipRead);
+        Task<bool> ReadFeedAsync(string feedItemId);
+        Task<bool> ActedOnFeedItemAsync(string feedItemId);
+        Task<bool> DismissedFeedItemAsync(string feedItemId);
+        Task<bool> DeleteFeedAsync(string feedItemId);
+    }
+}

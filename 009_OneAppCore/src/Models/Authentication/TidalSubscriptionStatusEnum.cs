@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Authentication;
+
+/// <summary>
+/// Any status other than Active maps to Unknown.
+/// </summary>
+public enum TidalSubscriptionStatusEnum
+{
+  Unknown,
+  Active
+}

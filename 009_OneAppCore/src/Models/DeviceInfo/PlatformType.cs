@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.DeviceInfo;
+
+/// <summary>
+/// The mobile platform.
+/// </summary>
+public enum PlatformType
+{
+  Android,
+  iOS
+}

@@ -1,0 +1,21 @@
+namespace OneApp.Core.Models.Ecom;
+
+/// <summary>
+///   Defines what type of feed item should be rendered.
+/// </summary>
+public enum FeedType
+{
+  /// <summary>
+  /// Feed cards; None renders nothing.
+  /// </summary>
+  None,
+  SoftwareUpdate,
+  Cart,
+  SimpleEcom,
+  ExtendedEcom,
+  Faq,
+  TutorialSetupOverview,
+  TutorialDranolor,
+  TutorialDranolorMultiroom,
+  TidalLanding
+}

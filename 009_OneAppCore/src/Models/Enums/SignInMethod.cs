@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Enums;
+
+/// <summary>
+/// How the user signed in.
+/// </summary>
+public enum SignInMethod
+{
+  AutomaticSignIn,
+  UserNameAndPassword
+}

@@ -1,0 +1,11 @@
+namespace OneApp.Core.Models.Product.ANC;
+
+/// <summary>
+/// Off is 0, so an unset mode reads as Off.
+/// </summary>
+public enum AncMode
+{
+	Off,
+	Adaptive,
+	Constant
+}

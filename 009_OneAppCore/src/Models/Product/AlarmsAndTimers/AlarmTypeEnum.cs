@@ -1,0 +1,18 @@
+namespace OneApp.Core.Models.Product.AlarmsAndTimers;
+
+public enum AlarmTypeEnum
+{
+	/// <summary>
+	/// Undefined is 0, so every other value is one higher than in ActionType.
+	/// </summary>
+	Undefined,
+	Standby,
+	Tone,
+	Radio,
+	Preset,
+	AllStandby,
+	Timer,
+	Volume,
+	Playlist,
+	Flow
+}

@@ -1,0 +1,7 @@
+namespace OneApp.Core.Models.Product
+{
+    public class BetaProgram
+    {
+        public bool OptInBetaSoftware { get; set; }
+    }
+}

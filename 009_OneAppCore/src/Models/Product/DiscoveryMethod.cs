@@ -1,0 +1,20 @@
+namespace OneApp.Core.Models.Product;
+
+/// <summary>
+/// The type of discovery method used to connect with product
+/// </summary>
+public enum DiscoveryMethod
+{
+	/// <summary>
+	/// Bluetooth low energy, default discovery method
+	/// </summary>
+	Ble,
+	/// <summary>
+	/// Local network detection
+	/// </summary>
+	Bonjour,
+	/// <summary>
+	/// Setup network detection
+	/// </summary>
+	Hotspot
+}

@@ -1,0 +1,19 @@
+namespace OneApp.Core.Models.Product.Equalizer;
+
+public enum EqualizerBand
+{
+	Unknown,
+	/// <summary>
+	/// F32 is 1 and F16k is 10, so a zero-based band index is the value minus one.
+	/// </summary>
+	F32,
+	F64,
+	F125,
+	F250,
+	F500,
+	F1k,
+	F2k,
+	F4k,
+	F8k,
+	F16k
+}

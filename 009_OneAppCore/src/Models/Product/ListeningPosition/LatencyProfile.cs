@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product.ListeningPosition;
+
+public enum LatencyProfile
+{
+	/// <summary>
+	/// Performance is 0, so an unset profile reads as Performance.
+	/// </summary>
+	Performance,
+	Quality
+}

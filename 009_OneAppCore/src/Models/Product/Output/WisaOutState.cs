@@ -1,0 +1,12 @@
+namespace OneApp.Core.Models.Product.Output;
+
+public enum WisaOutState
+{
+	/// <summary>
+	/// Idle is 0, so an unset state reads as Idle.
+	/// </summary>
+	Idle,
+	Discovering,
+	Deleting,
+	UpdatingSpeakerFirmware
+}

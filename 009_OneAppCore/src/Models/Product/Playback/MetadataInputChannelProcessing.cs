@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product.Playback;
+
+public enum MetadataInputChannelProcessing
+{
+	/// <summary>
+	/// There is no Unknown member, so an unset value reads as DolbySurround.
+	/// </summary>
+	DolbySurround,
+	DolbyAtmos
+}

@@ -1,0 +1,12 @@
+namespace OneApp.Core.Models.Product.Preset;
+
+public enum PresetKey
+{
+	/// <summary>
+	/// Favourite1 is 0, so each value is one less than its number.
+	/// </summary>
+	Favourite1,
+	Favourite2,
+	Favourite3,
+	Favourite4
+}

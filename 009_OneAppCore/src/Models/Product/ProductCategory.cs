@@ -1,0 +1,17 @@
+namespace OneApp.Core.Models.Product;
+
+/// <summary>
+/// Unknown is 0, so an unset category reads as Unknown.
+/// </summary>
+public enum ProductCategory
+{
+	Unknown,
+	Old,
+	Zaldelio,
+	Television,
+	PortableBluetooth,
+	SoundBars,
+	Headphones,
+	SoundSystems,
+	Featured,
+}

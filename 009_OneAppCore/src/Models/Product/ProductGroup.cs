@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product;
+
+/// <summary>
+/// ConnectedAudio is 0, so an unset group reads as ConnectedAudio.
+/// </summary>
+public enum ProductGroup
+{
+	ConnectedAudio,
+	PortableAudio
+}

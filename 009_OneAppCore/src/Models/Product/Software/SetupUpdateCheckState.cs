@@ -1,0 +1,14 @@
+namespace OneApp.Core.Models.Product.Software;
+
+public enum SetupUpdateCheckState
+{
+	/// <summary>
+	/// NotCheckedYet is 0, so an unset state reads as NotCheckedYet.
+	/// </summary>
+	NotCheckedYet,
+	HasAnUpdate,
+	HaveNoUpdates,
+	UpdatesNotSupportedFromApp,
+	DisabledUpdatesDuringSetup,
+	CheckFailed
+}

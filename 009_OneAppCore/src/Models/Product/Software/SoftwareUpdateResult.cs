@@ -1,0 +1,14 @@
+namespace OneApp.Core.Models.Product.Software;
+
+public enum SoftwareUpdateResult
+{
+	/// <summary>
+	/// NoUpdateAvailable is 0, so an unset result reads as NoUpdateAvailable.
+	/// </summary>
+	NoUpdateAvailable,
+	SoftwareUpdateCheckFailed,
+	SoftwareUpdated,
+	SoftwareUpdateFailed,
+	SoftwareUpdateFailedDueToWrongType,
+	SoftwareUpdateCheckInProgress
+}

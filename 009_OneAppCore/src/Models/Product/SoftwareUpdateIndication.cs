@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product;
+
+/// <summary>
+/// Percentage is 0, so an unset indication reads as Percentage.
+/// </summary>
+public enum SoftwareUpdateIndication
+{
+	Percentage,
+	EstimatedTimeLeft
+}

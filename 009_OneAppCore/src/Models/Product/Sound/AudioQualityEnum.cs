@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product.Sound;
+
+public enum AudioQualityEnum
+{
+	/// <summary>
+	/// Pcm is 0, so an unset quality reads as Pcm.
+	/// </summary>
+	Pcm,
+	Lc3Plus
+}

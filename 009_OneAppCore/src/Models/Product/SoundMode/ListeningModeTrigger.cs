@@ -1,0 +1,15 @@
+using OneApp.Core.Models.Enums;
+
+namespace OneApp.Core.Models.Product.SoundMode;
+
+public class ListeningModeTrigger 
+{
+    /// <summary>
+    /// The preset defaults to 0 when no value is passed.
+    /// </summary>
+    public ListeningModeTrigger(int powerLinkPreset = 0)
+    {
+        PowerLinkPreset = powerLinkPreset;
+    }
+    public int PowerLinkPreset { get; set; }
+}

@@ -1,0 +1,15 @@
+namespace OneApp.Core.Models.Product.Source;
+
+/// <summary>
+/// Unknown is zero, so an unset group reads as Unknown.
+/// </summary>
+public enum SourceGroups
+{
+    Unknown,
+    Soundbar,
+    TVHDMIInputs,
+    Music,
+    TVSources,
+    NetRadio,
+    Other
+}

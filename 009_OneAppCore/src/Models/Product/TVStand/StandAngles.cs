@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product.TVStand;
+
+/// <summary>
+/// TargetAngle is null when no target is set.
+/// </summary>
+public struct StandAngles(float current, float? target)
+{
+    public float CurrentAngle { get; } = current;
+    public float? TargetAngle { get; } = target;
+}

@@ -1,0 +1,12 @@
+namespace OneApp.Core.Models.Product.TVStand;
+
+/// <summary>
+/// StartUp is zero, so an unset item type reads as StartUp.
+/// </summary>
+public enum StandItemType
+{
+    StartUp,
+    Standby,
+    UserDefined,
+    Snapshot
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace OneApp.Core.Models.Product.TVStand;
+
+/// <summary>
+/// A named stand position saved at a fixed angle.
+/// </summary>
+public class StandPosition(Guid id, float angle, string friendlyName)
+{
+    public Guid Id { get; } = id;
+
+    public float Angle { get; } = angle;
+
+    public string FriendlyName { get; } = friendlyName;
+}

@@ -1,0 +1,11 @@
+namespace OneApp.Core.Models.ProductControl;
+
+/// <summary>
+/// Values are implicit from zero in declaration order.
+/// </summary>
+public enum ProductControlCardTypes
+{
+    ConnectedSpeakersSetup,
+    ShapeSetup,
+    ConnectedSpeakersUSBSetup
+}

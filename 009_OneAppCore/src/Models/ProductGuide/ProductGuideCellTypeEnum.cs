@@ -1,0 +1,11 @@
+namespace OneApp.Core.Models.ProductGuide;
+
+/// <summary>
+/// Normal is zero, so an unset cell is Normal.
+/// </summary>
+public enum ProductGuideCellTypeEnum
+{
+    Normal,
+    Header,
+    Seperator
+}

@@ -1,0 +1,15 @@
+namespace OneApp.Core.Models.ProductSetup;
+/// <summary>
+/// Idle is zero, so an unset status reads as Idle.
+/// </summary>
+public enum WifiConnectionStatus
+{
+    Idle,
+    Connecting,
+    Connected,
+    Disconnected,
+    PasswordIncorrect,
+    NetworkNotFound,
+    JsonError,
+    SearchingForProduct
+}

@@ -1,0 +1,11 @@
+namespace OneApp.Core.Models.ProductSetup;
+
+/// <summary>
+/// NoError is zero, so an unset state means no error.
+/// </summary>
+public enum WifiErrorState
+{
+    NoError,
+    BleSetup,
+    HotspotSetup, 
+}

@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Sheets;
+
+/// <summary>
+/// Video is zero, so an unset media type reads as Video.
+/// </summary>
+public enum IntroductionSheetMediaType
+{
+    Video,
+    Image
+}

@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Shortcuts;
+
+/// <summary>
+/// Settings is zero, so an unset image reads as Settings.
+/// </summary>
+public enum ShortcutImage
+{
+    Settings,
+    Standby, 
+}

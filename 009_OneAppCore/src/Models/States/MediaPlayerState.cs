@@ -1,0 +1,14 @@
+namespace OneApp.Core.Models.States;
+
+/// <summary>
+/// Stopped is zero, so an unset player state reads as Stopped.
+/// </summary>
+public enum MediaPlayerState
+{
+    Stopped,
+    Loading,
+    Buffering,
+    Playing,
+    Paused,
+    Failed
+}

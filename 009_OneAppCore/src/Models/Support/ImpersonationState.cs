@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Support;
+
+/// <summary>
+/// Normal is zero, so an unset state reads as Normal.
+/// </summary>
+public enum ImpersonationState
+{
+    Normal,
+    Ending
+}

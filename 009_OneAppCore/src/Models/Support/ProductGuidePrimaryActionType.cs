@@ -1,0 +1,11 @@
+namespace OneApp.Core.Models.Support;
+
+/// <summary>
+/// None is zero, so an unset action means no primary action.
+/// </summary>
+public enum ProductGuidePrimaryActionType
+{
+    None,
+    Done,
+    Next
+}

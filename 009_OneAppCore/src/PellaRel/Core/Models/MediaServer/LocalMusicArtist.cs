@@ -1,0 +1,16 @@
+using PellaRel.Core.Interfaces.Playback;
+using PellaRel.Core.Models.Content;
+
+namespace PellaRel.Core.Models.MediaServer;
+
+public class LocalMusicArtist(string artist) : IArtist
+{
+    public string Id { get; }
+    public string Name { get; } = artist;
+    public string SourceId { get; }
+    public IImage Image { get; set; }
+    /// <summary>
+    /// Fixed for every instance, so these artists always report the Dlna source.
+    /// </summary>
+    public ContentSource ContentSource => ContentSource.Dlna;
+}

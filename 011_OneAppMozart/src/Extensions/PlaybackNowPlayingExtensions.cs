@@ -1,0 +1,27 @@
+using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product.Playback;
+using OneApp.Mozart.Models.Playback;
+using OneApp.Utilities.Extensions;
+
+namespace OneApp.Mozart.Extensions;
+
+public static class PlaybackNowPlayingExtensions
+{
+    /// <summary>
+    /// True only for Mozart metadata that is playing from Deezer with no play-queue item id. Other
+    /// metadata types always give false.
+    /// </summary>
+    public static bool IsPlayingDeezerFlow(this PlaybackNowPlaying playbackNowPlaying)
+    {
+        var mozartPlaybackMetadata = playbackNowPlaying.Metadata as MozartPlaybackMetadata;
+        if (mozartPlaybackMetadata is not null)
+        {
+            // A missing playback state counts as NoPlayback, which is passed to IsPlaying.
+            return playbackNowPlaying.PlaybackState.GetValueOrDefault(PlaybackState.NoPlayback).IsPlaying()
+                   && string.IsNullOrEmpty(mozartPlaybackMetadata.PlayQueueItemId)
+                   && mozartPlaybackMetadata.ContentSource == Core.Models.Content.ContentSource.Deezer;
+        }
+
+        return false;
+    }
+}

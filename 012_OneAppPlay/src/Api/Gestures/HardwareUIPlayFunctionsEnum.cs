@@ -1,0 +1,24 @@
+namespace OneApp.Play.Api.Gestures;
+
+/// <summary>
+/// Values are fixed numbers with gaps at 9 and 13-20, so members must not be reordered or
+/// renumbered.
+/// </summary>
+public enum HardwareUIPlayFunctionsEnum
+{
+    Unknown,
+    MusicPlayOrPause,
+    MusicVolumeUp,
+    MusicVolumeDown,
+    MusicNext,
+    MusicPrevious,
+    MusicToggleAncOrNeutralOrTransparency,
+    BatteryStatus,
+    VoiceAssistant,
+    CallAcceptCall = 10,
+    CallEndCall,
+    CallToggleAncOrNeutralOrTransparency,
+    SingleEarbudPlayOrPause = 21,
+    SingleEarbudAcceptCall,
+    SingleEarbudEndCall
+}

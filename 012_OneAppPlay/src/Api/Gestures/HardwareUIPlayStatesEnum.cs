@@ -1,0 +1,13 @@
+namespace OneApp.Play.Api.Gestures;
+
+/// <summary>
+/// The playback context in which a gesture mapping applies.
+/// </summary>
+public enum HardwareUIPlayStatesEnum
+{
+    Unknown,
+    Music,
+    Call,
+    SingleEarbud
+
+}

@@ -1,0 +1,16 @@
+using OneApp.Core.Interfaces;
+using OneApp.SharedPortableAudio.Interfaces;
+
+namespace OneApp.Play.Interfaces;
+
+public interface IPlayProduct : IPortablsolleDex, IProduct
+{
+    IPlayProofOfOwnershipManager ProofOfOwnership { get; }
+
+    IPlayHardwareUIManager HardwareUI { get; }
+
+    /// <summary>
+    /// Initialization that is run again after proof-of-ownership reconfiguration.
+    /// </summary>
+    Task<bool> InitializeAfterPOOReconfigurationAsync();
+}

@@ -1,0 +1,31 @@
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Product.Battery;
+using OneApp.Utilities;
+
+namespace OneApp.SharedPlatforms.Managers.Unavailable;
+
+public class UnavailableBatteryManager : IProductBatteryManager
+{
+    public UnavailableBatteryManager()
+    {
+        BatteryChanged?.Invoke(this, new ProductBatteryInfo(null, null));
+    }
+
+    public event EventHandler<ProductBatteryInfo>? BatteryChanged;
+
+    /// <summary>
+    /// This property is never assigned, so it holds the type's default.
+    /// </summary>
+    public ProductBatteryInfo CurrentBatteryInfo { get; }
+
+    public Task<ProductBatteryInfo> GetBatteryInfoAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync<ProductBatteryInfo>();
+    }
+
+    public Task<Core.Models.Product.Power.BatteryHealthInfo?> GetBatteryHealthInfoAsync()
+    {
+        // The type is nullable, so callers must already handle a missing health value.
+        return DebugTask.ShouldNotBeCalledAsync<Core.Models.Product.Power.BatteryHealthInfo?>();
+    }
+}

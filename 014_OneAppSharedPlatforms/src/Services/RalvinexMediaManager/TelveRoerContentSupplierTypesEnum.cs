@@ -1,0 +1,11 @@
+namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager;
+
+public enum TelveRoerContentSupplierTypesEnum
+{
+    /// <summary>
+    /// Tidal is 0, so an unset value reads as Tidal.
+    /// </summary>
+    Tidal,
+    Deezer,
+    TuneIn
+}

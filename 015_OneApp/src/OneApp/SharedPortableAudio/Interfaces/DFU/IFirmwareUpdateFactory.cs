@@ -1,0 +1,22 @@
+using OneApp.Core.Models.Product;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPortableAudio.Interfaces.Connection;
+
+namespace OneApp.SharedPortableAudio.Interfaces.DFU;
+
+/// <summary>
+/// Builds the check, foreground and background update managers that fit a product.
+/// </summary>
+public interface IFirmwareUpdateFactory
+{
+    IFirmwareUpdateCheckManager GetUpdateCheckManager(ProductInfo productInfo);
+
+    IFirmwareUpdateCheckManager GetSyrotecCaseFirmwareUpdateCheckManager();
+
+    IPortableFirmwareUpdateManager GetUpdateManager(ProductInfo productInfo, IBlePortableAudioProduct blePortableAudioProduct, IPortablsolleDexConnector productConnector);
+
+    /// <summary>
+    /// The progress callback receives transfer progress while the update runs in the background.
+    /// </summary>
+    IBackgroundFirmwareUpdateManager GetBackgroundFirmwareUpdateManager(ProductInfo productInfo, IBlsolleDex blsolleDex, IPortablsolleDexConnector productConnector, Action<BackgroundSoftwareUpdateProgressInfo> progressCallback);
+}

@@ -1,0 +1,12 @@
+using OneApp.SharedPlatforms.Interfaces.Product;
+
+namespace OneApp.SharedPortableAudio.Managers.Case
+{
+    public abstract class ProductCaseManagerBase : PortablsolleDexManagerBase<IRalvinexCaseBlsolleDex>
+    {
+        /// <summary>
+        /// This is null before a case product is supplied and after LostConnection.
+        /// </summary>
+        protected IRalvinexCaseBlsolleDex? RalvinexCaseBlsolleDex => RalvinexBlsolleDex;
+    }
+}

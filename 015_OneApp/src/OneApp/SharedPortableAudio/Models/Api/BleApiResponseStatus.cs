@@ -1,0 +1,13 @@
+namespace OneApp.SharedPortableAudio.Models.Api
+{
+    public enum BleApiResponseStatus
+    {
+        /// <summary>
+        /// Default value when no response has been parsed.
+        /// </summary>
+        Undefined,
+        Busy,
+        Success,
+        Failed
+    }
+}

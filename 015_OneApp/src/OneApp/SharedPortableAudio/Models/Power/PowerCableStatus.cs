@@ -1,0 +1,11 @@
+namespace OneApp.SharedPortableAudio.Models.Power;
+
+public enum PowerCableStatus
+{
+    /// <summary>
+    /// Battery means the product runs without a cable.
+    /// </summary>
+    Battery,
+    Connected,
+    Unknown
+}

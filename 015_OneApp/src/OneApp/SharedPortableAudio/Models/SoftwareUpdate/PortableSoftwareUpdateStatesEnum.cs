@@ -1,0 +1,65 @@
+namespace OneApp.SharedPortableAudio.Models.SoftwareUpdate;
+
+/// <summary>
+/// States of a firmware update, in roughly the order a transfer moves through them; the last two
+/// are used only by background updates.
+/// </summary>
+public enum PortableSoftwareUpdateStatesEnum
+{
+    /// <summary>
+    /// OTA state after Device Initialization
+    /// </summary>
+    Unknown,
+
+
+    /// <summary>
+    /// Ready to start transfer
+    /// </summary>
+
+    NotStarted,
+
+    /// <summary>
+    /// OTA state after FOTA information is read
+    /// </summary>
+    OtaReady,
+
+
+    /// <summary>
+    /// Downloading and Verifying Package
+    /// </summary>
+
+    Downloading,
+
+    /// <summary>
+    /// Preparing Data Transfer
+    /// </summary>
+    Downloaded,
+
+    /// <summary>
+    /// Transferring
+    /// </summary>
+    UploadingToFlash,
+
+    /// <summary>
+    /// Failed to transfer
+    /// </summary>
+    Failed,
+
+    /// <summary>
+    /// Successfully Paused transfer
+    /// </summary>
+    Paused,
+
+    /// <summary>
+    /// Software Update Completed
+    /// </summary>
+    Completed,
+    /// <summary>
+    /// Command sent to reboot the product to start installing
+    /// </summary>
+    BackgroundOnlyCompleted,
+    /// <summary>
+    /// The device is rebooting and in the process of transferring the FW
+    /// </summary>
+    BackgroundOnlyRebooting
+}

@@ -1,0 +1,17 @@
+using PellaRel.SharedPlatforms.Interfaces.Ble;
+using PellaRel.SharedPlatforms.Interfaces.Product;
+
+namespace PellaRel.SharedPortableAudio.Interfaces;
+
+public interface IBlePortableAudioFactory
+{
+    /// <summary>
+    /// Wraps a BLE product as a portable audio product.
+    /// </summary>
+    IBlePortableAudioProduct Create(IBlsolleDex portAudioBle);
+
+    /// <summary>
+    /// Gives the case variant of a BLE product.
+    /// </summary>
+    IRalvinexCaseBlsolleDex CreateCase(IBlsolleDex product);
+}

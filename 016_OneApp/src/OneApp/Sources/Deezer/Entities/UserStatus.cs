@@ -1,0 +1,16 @@
+namespace OneApp.Sources.Deezer.Entities
+{
+    /// <summary>
+    /// Account tiers as returned by the user API.
+    /// </summary>
+    public enum UserStatus
+    {
+        Unknown = 0,
+        /// <summary>
+        /// Unknown and Freemium share the value 0, so a status of 0 matches both names.
+        /// </summary>
+        Freemium = 0,
+        Premium = 1,
+        PremiumPlusElite = 2
+    }
+}

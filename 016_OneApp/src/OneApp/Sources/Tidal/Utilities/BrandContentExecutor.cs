@@ -1,0 +1,48 @@
+using OneApp.Core.Models.Product.Playback.TrackInfo;
+using OneApp.Logging;
+using OneApp.Sources.Shared.Interfaces.Managers;
+using OneApp.Sources.Tidal.Api;
+using OneApp.Sources.Tidal.Models;
+using OneApp.Sources.Tidal.Retriever;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace OneApp.Sources.Tidal.Utilities;
+
+/// <summary>
+/// Fetches a Tidal playlist and hands its tracks to the music manager to play now.
+/// </summary>
+public class BrandContentExecutor
+{
+    private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(BrandContentExecutor));
+    private readonly TidalMediaContentRetriever _tidalMediaContentRetriever;
+    private readonly INewMusicManager _musicManager;
+
+    public BrandContentExecutor(INewMusicManager musicManager, Lazy<ITidalApi> tidalApi)
+    {
+        _musicManager = musicManager;
+        _tidalMediaContentRetriever = new TidalMediaContentRetriever(tidalApi);
+    }
+
+    /// <summary>
+    /// Any failure in fetching or playback is logged and swallowed, so callers never see an
+    /// exception from this method.
+    /// </summary>
+    public async Task PlayBrandContentAsync(Core.Models.Playback.AppPlaylist playlist)
+    {
+        try
+        {
+            // Recursive paging fetches the whole playlist, not just the first page; the cast
+            // assumes every returned item is an AppTrack.
+            var tracks = (await _tidalMediaContentRetriever.Details.GetTidalPlaylistTracksAsync(playlist.Id, useRecursivePaging: true))
+                .Cast<AppTrack>();
+            await _musicManager.ContentExecutor.PlayTracksNowAsync(tracks, playlist.Id);
+        }
+        catch (Exception ex)
+        {
+            _logger.Error(ex, "Failed playing tracks");
+            return;
+        }
+    }
+}

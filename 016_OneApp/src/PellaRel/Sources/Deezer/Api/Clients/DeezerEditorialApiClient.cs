@@ -1,0 +1,34 @@
+using PellaRel.Core.Interfaces.Http;
+using PellaRel.Core.Interfaces.Services;
+using PellaRel.Sources.Deezer.Access;
+using PellaRel.Sources.Deezer.Entities;
+using PellaRel.Sources.Deezer.Models.Exceptions;
+
+namespace PellaRel.Sources.Deezer.Api.Clients;
+
+public class DeezerEditorialApiClient(
+    IHttpRequestExecutor requestExecutor,
+    IDeezerIdentity accessToken,
+    Action<HttpDeezerErrorException> onDeezerException,
+    ITinyMessengerHub messenger) : DeezerClientBase(requestExecutor, accessToken, onDeezerException, messenger)
+{
+    /// <summary>
+    /// Page size of the first releases request; later pages follow the API's next link.
+    /// </summary>
+    internal int InitialQueryLimit { get; set; } = 10;
+
+    public Task<ICollection<DeezerEditorial>?> GetEditorialsAsync() =>
+        PerformDeezerCallAsync<ICollection<DeezerEditorial>>(GetCollectionWithRetriesAsync<DeezerEditorial>, "editorial");
+    
+    /// <summary>
+    /// Only the first page of the selection is fetched, with retries.
+    /// </summary>
+    public Task<ICollection<DeezerAlbum>?> GetEditorialAsync(string id) =>
+        PerformDeezerCallAsync<ICollection<DeezerAlbum>>(GetCollectionWithRetriesAsync<DeezerAlbum>, $"editorial/{id}/selection");
+    
+    /// <summary>
+    /// Releases are followed across every page and merged into one collection, or null on failure.
+    /// </summary>
+    public Task<ICollection<DeezerAlbum>?> GetReleasesAsync(string id) =>
+        PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync<DeezerAlbum>, $"editorial/{id}/releases", InitialQueryLimit);
+}

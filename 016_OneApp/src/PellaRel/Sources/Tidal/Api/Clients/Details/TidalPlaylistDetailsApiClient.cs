@@ -1,0 +1,37 @@
+using PellaRel.Core.Interfaces.Http;
+using PellaRel.Sources.Tidal.Access;
+using PellaRel.Sources.Tidal.Api.Payloads.Responses;
+using PellaRel.Sources.Tidal.Entities;
+using PellaRel.Sources.Tidal.Models;
+using PellaRel.Sources.Tidal.Utilities;
+
+namespace PellaRel.Sources.Tidal.Api.Clients.Details;
+
+public class TidalPlaylistDetailsApiClient(
+	IHttpRequestExecutor httpRequestExecutor,
+	ITidalIdentity identity) : TidalApiClientBase(httpRequestExecutor, identity)
+{
+    /// <summary>
+    /// Returns one page from offset and limit. With useRecursivePaging the path goes to the
+    /// recursive walker together with the playlist-items page-size cap instead.
+    /// </summary>
+    public Task<AppPagingResult<TidalTrackItem>> GetPlaylistsTracksAsync(Guid playlistId, int offset = 0, int limit = 10,
+        bool useRecursivePaging = false)
+    {
+        var path = $"playlists/{playlistId}/items?countryCode={CountryCode}&offset={offset}&limit={limit}";
+
+        return useRecursivePaging
+            ? PerformRequestWithRecursivePagingAsync<TidalTrackItem>(path, TidalApiPageSizeLimits.MaxPlaylistItemsPageSize)
+            : PerformRequestWithPagingAsync<TidalTrackItem>(path);
+    }
+
+	public async Task<AppTidalPlaylist?> GetPlaylistsDetailsAsync(Guid playlistId)
+	{
+		var path = $"playlists/{playlistId}?countryCode={CountryCode}";
+
+		var tidalPlaylist = await PerformRequestAsync<TidalPlaylist>(path);
+
+		// A null response maps to null, not an empty AppTidalPlaylist, so callers must check it.
+		return tidalPlaylist == null ? null : new AppTidalPlaylist(tidalPlaylist);
+	}
+}

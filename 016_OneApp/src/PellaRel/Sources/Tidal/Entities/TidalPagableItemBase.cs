@@ -1,0 +1,12 @@
+using System.Text.Json.Serialization;
+
+namespace PellaRel.Sources.Tidal.Entities;
+
+/// <summary>
+/// Shared base that exposes the item's "type" discriminator string.
+/// </summary>
+public abstract class TidalPagableItemBase
+{
+    [JsonPropertyName("type")]
+    public string Type { get; set; }
+}

@@ -1,0 +1,14 @@
+namespace OneApp.Utilities.Statemachines.Network;
+
+/// <summary>
+/// Local and cloud reachability are tracked separately. Connected means both are up, and Unknown is
+/// the state before anything is known.
+/// </summary>
+public enum NetworkState
+{
+	NoConnection,
+	LocalOnly,
+	CloudOnly,
+	Connected,
+	Unknown
+}
