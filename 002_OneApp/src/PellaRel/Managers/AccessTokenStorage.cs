@@ -4,15 +4,15 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Linq;
 using System.Text.Json;
 using IdentityModel.Client;
-using PellaRel.Cloud;
-using PellaRel.Core.Interfaces.Providers;
-using PellaRel.Core.Interfaces.Storage;
-using PellaRel.Core.Models.Accounts;
-using PellaRel.Logging;
-using PellaRel.Strings;
-using PellaRel.Utilities.Extensions;
+using OneApp.Cloud;
+using OneApp.Core.Interfaces.Providers;
+using OneApp.Core.Interfaces.Storage;
+using OneApp.Core.Models.Accounts;
+using OneApp.Logging;
+using OneApp.Strings;
+using OneApp.Utilities.Extensions;
 
-namespace PellaRel.Managers
+namespace OneApp.Managers
 {
     public class AccessTokenStorage : IAccessTokenStorage
     {

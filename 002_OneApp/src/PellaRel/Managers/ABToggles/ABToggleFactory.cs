@@ -1,7 +1,7 @@
-using PellaRel.Core.Interfaces.Managers.ABToggles;
-using PellaRel.Core.Interfaces.Storage;
+using OneApp.Core.Interfaces.Managers.ABToggles;
+using OneApp.Core.Interfaces.Storage;
 
-namespace PellaRel.Managers.ABToggles;
+namespace OneApp.Managers.ABToggles;
 
 /// <summary>
 /// Builds A/B toggles whose value is read from stored preferences.

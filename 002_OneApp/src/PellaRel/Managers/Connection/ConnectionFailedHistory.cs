@@ -1,13 +1,13 @@
-using PellaRel.Syrotec.Interfaces;
-using PellaRel.Application.Factories;
-using PellaRel.Application.Managers.Dialogs;
-using PellaRel.Core.Extensions;
-using PellaRel.Core.Interfaces;
-using PellaRel.Core.Interfaces.Managers;
-using PellaRel.Core.Models.Ble;
-using PellaRel.Logging;
+using OneApp.Syrotec.Interfaces;
+using OneApp.Application.Factories;
+using OneApp.Application.Managers.Dialogs;
+using OneApp.Core.Extensions;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Ble;
+using OneApp.Logging;
 
-namespace PellaRel.Managers.Connection;
+namespace OneApp.Managers.Connection;
 
 /// <summary>
 /// Remembers products that failed to connect so that connecting is not retried, and decides whether
@@ -29,7 +29,7 @@ public class ConnectionFailedHistory
         _connectionErrorHandler = new ConnectionErrorHandler(syrotecDialogManager);
     }
 
-    public event EventHandler<PellaRel.Core.Events.SyrotecPairingModeEventArgs> SyrotecProductOnAccountButNotInPairingMode;
+    public event EventHandler<OneApp.Core.Events.SyrotecPairingModeEventArgs> SyrotecProductOnAccountButNotInPairingMode;
 
     private IProductManager ProductManager => _productManager.Value;
 

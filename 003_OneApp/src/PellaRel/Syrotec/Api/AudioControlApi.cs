@@ -1,16 +1,16 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.Ble.WriteQueue;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models;
-using PellaRel.Core.Models.Lazy;
-using PellaRel.Core.Models.Audio;
-using PellaRel.Logging;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Ble.WriteQueue;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models;
+using OneApp.Core.Models.Lazy;
+using OneApp.Core.Models.Audio;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.Api
+namespace OneApp.Syrotec.Api
 {
     internal class AudioControlApi : BaldwinApi
     {

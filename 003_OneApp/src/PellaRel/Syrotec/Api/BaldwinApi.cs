@@ -1,18 +1,18 @@
 using System.Diagnostics;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.Ble.WriteQueue;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models;
-using PellaRel.Core.Models.Lazy;
-using PellaRel.Core.Models.Messaging;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
-using PellaRel.Strings;
-using PellaRel.Utilities.Threading;
-using static PellaRel.Syrotec.Utilities.HostMessageNotificationDeveloperHelper;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Ble.WriteQueue;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models;
+using OneApp.Core.Models.Lazy;
+using OneApp.Core.Models.Messaging;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
+using OneApp.Strings;
+using OneApp.Utilities.Threading;
+using static OneApp.Syrotec.Utilities.HostMessageNotificationDeveloperHelper;
 
-namespace PellaRel.Syrotec.Api;
+namespace OneApp.Syrotec.Api;
 
 internal class BaldwinApi
 {

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Syrotec.Api.Health;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
+using OneApp.Syrotec.Api.Health;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
 
-namespace PellaRel.Syrotec.Api
+namespace OneApp.Syrotec.Api
 {
     internal class DebugApi : BaldwinApi
     {

@@ -1,14 +1,14 @@
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.Models.Diagnostics;
-using PellaRel.Syrotec.Models.Result;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Logging;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Models.Diagnostics;
+using OneApp.Syrotec.Models.Result;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Logging;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace PellaRel.Syrotec.Api
+namespace OneApp.Syrotec.Api
 {
     /// <summary>
     /// Reads and clears the wake-up history and forwards sensor indications as DiagnosticEvent

@@ -1,14 +1,14 @@
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Product.Common;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Product.Common;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace PellaRel.Syrotec.Api
+namespace OneApp.Syrotec.Api
 {
     internal class DualModeApi : BaldwinApi
     {

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Equalizer = PellaRel.Core.Models.Product.Equalizer;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.SharedPortableAudio.Models.Api;
-using PellaRel.Logging;
+using Equalizer = OneApp.Core.Models.Product.Equalizer;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Core.Interfaces.Services;
+using OneApp.SharedPortableAudio.Models.Api;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.Api
+namespace OneApp.Syrotec.Api
 {
     /// <summary>
     /// Reads, writes and listens for equalizer band settings through the control characteristic.

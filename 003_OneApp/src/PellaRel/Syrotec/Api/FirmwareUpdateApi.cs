@@ -1,13 +1,13 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.DFU;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Logging;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.DFU;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.Api;
+namespace OneApp.Syrotec.Api;
 
 /// <summary>
 /// Wraps each firmware-update step as one request/response exchange over the control

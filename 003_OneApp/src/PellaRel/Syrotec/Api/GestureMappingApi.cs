@@ -1,16 +1,16 @@
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.Ble.WriteQueue;
-using PellaRel.Core.Models.Product.Gesture;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Ble.WriteQueue;
+using OneApp.Core.Models.Product.Gesture;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace PellaRel.Syrotec.Api;
+namespace OneApp.Syrotec.Api;
 
 /// <summary>
 /// Bluetooth LE gesture API for the headphones. Every call is one request and response on the
@@ -24,7 +24,7 @@ internal class GestureMappingApi : BaldwinApi
 
     internal GestureMappingApi(
         BaldwinControlCharacteristic controlCharacteristic,
-        PellaRel.Core.Interfaces.Services.ITinyMessengerHub tinyMessengerHub,
+        OneApp.Core.Interfaces.Services.ITinyMessengerHub tinyMessengerHub,
         Func<bool> isBleConnectedFunc) : base(tinyMessengerHub, isBleConnectedFunc)
     {
         _controlCharacteristic = controlCharacteristic;

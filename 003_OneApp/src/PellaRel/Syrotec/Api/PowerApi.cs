@@ -2,24 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Core.Interfaces.Services;
+using OneApp.Syrotec.Ble;
+using OneApp.Core.Interfaces.Services;
 using Polly;
-using PellaRel.Syrotec.Models.Battery;
-using PellaRel.Core.Extensions.BleAPI;
-using PellaRel.SharedPortableAudio.Models.Battery;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Logging;
+using OneApp.Syrotec.Models.Battery;
+using OneApp.Core.Extensions.BleAPI;
+using OneApp.SharedPortableAudio.Models.Battery;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Logging;
 using System.Linq;
-using PellaRel.Core.Models.Lazy;
-using PellaRel.Core.Models.Product.Battery;
-using PellaRel.Core.Models.Product.Power;
-using PellaRel.Core.Models.VoiceAssistant;
-using PowerCableStatus = PellaRel.SharedPortableAudio.Models.Power.PowerCableStatus;
-using PellaRel.SharedPortableAudio.Models.Api;
-using PellaRel.SharedPortableAudio.Models.Power;
+using OneApp.Core.Models.Lazy;
+using OneApp.Core.Models.Product.Battery;
+using OneApp.Core.Models.Product.Power;
+using OneApp.Core.Models.VoiceAssistant;
+using PowerCableStatus = OneApp.SharedPortableAudio.Models.Power.PowerCableStatus;
+using OneApp.SharedPortableAudio.Models.Api;
+using OneApp.SharedPortableAudio.Models.Power;
 
-namespace PellaRel.Syrotec.Api;
+namespace OneApp.Syrotec.Api;
 
 internal class PowerApi(
     BaldwinControlCharacteristic controlCharacteristic,

@@ -1,18 +1,18 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Lazy;
-using PellaRel.Core.Models.Product;
-using PellaRel.Core.Models.Product.Configurations;
-using PellaRel.Core.Models.Product.Sound.ToneTouch;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
-using PellaRel.SharedPortableAudio.Providers;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Lazy;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Configurations;
+using OneApp.Core.Models.Product.Sound.ToneTouch;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
+using OneApp.SharedPortableAudio.Providers;
 
-namespace PellaRel.Syrotec.Api;
+namespace OneApp.Syrotec.Api;
 
 internal class ToneTouchApi : BaldwinApi
 {

@@ -1,16 +1,16 @@
 using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
-using PellaRel.Utilities.Extensions;
-using PellaRel.Syrotec.Constants;
-using PellaRel.SharedPlatforms.Ble;
-using PellaRel.Utilities.Exceptions;
+using OneApp.Utilities.Extensions;
+using OneApp.Syrotec.Constants;
+using OneApp.SharedPlatforms.Ble;
+using OneApp.Utilities.Exceptions;
 using System.Linq;
-using PellaRel.Syrotec.Ble.Models;
+using OneApp.Syrotec.Ble.Models;
 using System.Threading.Tasks;
 using System.Threading;
-using PellaRel.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Ble.Protocol;
 
-namespace PellaRel.Syrotec.Ble
+namespace OneApp.Syrotec.Ble
 {
     /// <summary>
     /// Wraps the data characteristic so payload writes go through the shared BLE scheduler instead

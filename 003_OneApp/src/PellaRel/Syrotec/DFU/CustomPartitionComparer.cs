@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using PellaRel.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Ble.Protocol;
 
-namespace PellaRel.Syrotec.DFU;
+namespace OneApp.Syrotec.DFU;
 
 /// <summary>
 /// Orders partitions so Curator sorts ahead of every other partition; the rest keep their natural

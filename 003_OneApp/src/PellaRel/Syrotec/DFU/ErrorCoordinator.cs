@@ -1,8 +1,8 @@
 using System.Threading;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Logging;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.DFU;
+namespace OneApp.Syrotec.DFU;
 
 public class ErrorCoordinator
 {

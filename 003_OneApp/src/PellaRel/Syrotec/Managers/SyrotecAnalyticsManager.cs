@@ -1,13 +1,13 @@
-using PellaRel.Core.Models.Analytics;
-using PellaRel.Core.Models.Product;
-using PellaRel.Core.Models.Product.Analytics;
-using PellaRel.Core.Interfaces.Product;
-using PellaRel.SharedPortableAudio.Managers;
-using PellaRel.Syrotec.Managers.Analytics;
+using OneApp.Core.Models.Analytics;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Analytics;
+using OneApp.Core.Interfaces.Product;
+using OneApp.SharedPortableAudio.Managers;
+using OneApp.Syrotec.Managers.Analytics;
 using System.Threading.Tasks;
 using System;
 
-namespace PellaRel.Syrotec.Managers;
+namespace OneApp.Syrotec.Managers;
 
 /// <summary>
 /// Delegates all analytics work to a SyrotecSharedAnalyticsManager, passing the product's

@@ -1,13 +1,13 @@
-using PellaRel.Syrotec.Api.SpatialAudio;
-using PellaRel.Core.Models.Product.SpatialAudio;
-using PellaRel.Core.Models.Product.SpatialAudio.SpatialAudioValues;
-using PellaRel.Core.Interfaces.Product;
-using PellaRel.SharedPortableAudio.Managers;
+using OneApp.Syrotec.Api.SpatialAudio;
+using OneApp.Core.Models.Product.SpatialAudio;
+using OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
+using OneApp.Core.Interfaces.Product;
+using OneApp.SharedPortableAudio.Managers;
 using System.Threading.Tasks;
 using System.Threading;
 using System;
 
-namespace PellaRel.Syrotec.Managers;
+namespace OneApp.Syrotec.Managers;
 
 /// <summary>
 /// Exposes the spatial-audio settings of a Syrotec product. Every call first checks the matching

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PellaRel.Core.Extensions;
-using PellaRel.Core.Interfaces.Product.SoundMode;
-using PellaRel.Core.Models.Product.Configurations;
-using PellaRel.Core.Models.Product.Sound.ListeningMode;
-using PellaRel.Core.Models.Product.SoundMode;
+using OneApp.Core.Extensions;
+using OneApp.Core.Interfaces.Product.SoundMode;
+using OneApp.Core.Models.Product.Configurations;
+using OneApp.Core.Models.Product.Sound.ListeningMode;
+using OneApp.Core.Models.Product.SoundMode;
 
-namespace PellaRel.Mozart.Extensions;
+namespace OneApp.Mozart.Extensions;
 
 internal static class MozartListeningModeExtensions
 {

@@ -1,4 +1,4 @@
-namespace PellaRel.Mozart.Models
+namespace OneApp.Mozart.Models
 {
     /// <summary>
     /// Plain string constants instead of an enum let source types outside this list pass through

@@ -1,6 +1,6 @@
-using PellaRel.SharedPortableAudio.Interfaces;
+using OneApp.SharedPortableAudio.Interfaces;
 
-namespace PellaRel.Play.Interfaces;
+namespace OneApp.Play.Interfaces;
 
 /// <summary>
 /// Manages proof of ownership, and the reconfiguration that follows, for a product.

@@ -1,4 +1,4 @@
-namespace PellaRel.Services.Bluetooth;
+namespace OneApp.Services.Bluetooth;
 
 /// <summary>
 /// This enum exists to not use the Syrotec BluetoothError which is used within several other methods.

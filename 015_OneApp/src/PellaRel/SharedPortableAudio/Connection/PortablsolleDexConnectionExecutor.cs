@@ -1,11 +1,11 @@
-using PellaRel.Core.Interfaces;
-using PellaRel.Core.Models.Ble;
-using PellaRel.SharedPlatforms.Interfaces.Ble;
-using PellaRel.SharedPortableAudio.Interfaces.Connection;
-using PellaRel.Utilities.Extensions;
-using Logger = PellaRel.Logging;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Models.Ble;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPortableAudio.Interfaces.Connection;
+using OneApp.Utilities.Extensions;
+using Logger = OneApp.Logging;
 
-namespace PellaRel.SharedPortableAudio.Connection;
+namespace OneApp.SharedPortableAudio.Connection;
 
 /// <summary>
 /// IsConnected comes from the connection manager after the attempt, not from the attempt's own

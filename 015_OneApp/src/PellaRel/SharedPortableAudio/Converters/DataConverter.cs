@@ -1,6 +1,6 @@
 using System.Text;
 
-namespace PellaRel.SharedPortableAudio.Converters;
+namespace OneApp.SharedPortableAudio.Converters;
 
 public static class DataConverter
 {

@@ -1,7 +1,7 @@
-using PellaRel.SharedPlatforms.Interfaces.Ble;
-using PellaRel.SharedPlatforms.Interfaces.Product;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPlatforms.Interfaces.Product;
 
-namespace PellaRel.SharedPortableAudio.Interfaces;
+namespace OneApp.SharedPortableAudio.Interfaces;
 
 public interface IBlePortableAudioFactory
 {

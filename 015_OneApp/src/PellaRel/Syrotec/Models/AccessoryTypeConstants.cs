@@ -1,7 +1,7 @@
-using PellaRel.Core.Models.Product;
-using PellaRel.SharedPortableAudio.Factories;
+using OneApp.Core.Models.Product;
+using OneApp.SharedPortableAudio.Factories;
 
-namespace PellaRel.Syrotec.Models;
+namespace OneApp.Syrotec.Models;
 
 /// <summary>
 /// Unique identifiable Syrotec accessory types.

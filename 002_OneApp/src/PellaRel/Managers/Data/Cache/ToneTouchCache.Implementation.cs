@@ -1,20 +1,20 @@
 using System.Collections.Immutable;
-using PellaRel.Application.Factories;
-using PellaRel.Application.Interfaces.Caches;
-using PellaRel.Cloud;
-using PellaRel.Core.Extensions;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Interfaces.Storage;
-using PellaRel.Core.Models;
-using PellaRel.Core.Models.Extensions;
-using PellaRel.Core.Models.Messaging;
-using PellaRel.Core.Models.Product;
-using PellaRel.Core.Models.Product.ToneTouch;
-using PellaRel.Logging;
-using PellaRel.Utilities.Extensions;
-using PellaRel.Utilities.Threading;
+using OneApp.Application.Factories;
+using OneApp.Application.Interfaces.Caches;
+using OneApp.Cloud;
+using OneApp.Core.Extensions;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Interfaces.Storage;
+using OneApp.Core.Models;
+using OneApp.Core.Models.Extensions;
+using OneApp.Core.Models.Messaging;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.ToneTouch;
+using OneApp.Logging;
+using OneApp.Utilities.Extensions;
+using OneApp.Utilities.Threading;
 
-namespace PellaRel.Managers.Data.Cache;
+namespace OneApp.Managers.Data.Cache;
 
 /// <summary>
 /// Keeps a user's tone touch presets and their factory originals in two stored collections, each

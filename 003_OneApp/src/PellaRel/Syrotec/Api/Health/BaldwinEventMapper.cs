@@ -1,8 +1,8 @@
-using PellaRel.Syrotec.Models;
-using PellaRel.Utilities.Extensions;
+using OneApp.Syrotec.Models;
+using OneApp.Utilities.Extensions;
 using System.Collections.Generic;
 
-namespace PellaRel.Syrotec.Api.Health;
+namespace OneApp.Syrotec.Api.Health;
 
 /// <summary>
 /// Builds a lookup from component name plus event hex, e.g. "A2DP" and "0x1F" give key "A2DP1F".

@@ -1,11 +1,11 @@
-using PellaRel.Syrotec.Models;
-using PellaRel.Utilities.Extensions;
+using OneApp.Syrotec.Models;
+using OneApp.Utilities.Extensions;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-namespace PellaRel.Syrotec.Api.Health;
+namespace OneApp.Syrotec.Api.Health;
 
 /// <summary>
 /// Thread-safe buffer of raw firmware debug lines.

@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Api.Health;
+namespace OneApp.Syrotec.Api.Health;
 
 /// <summary>
 /// Data holder for a firmware panic report; no validation is done here.

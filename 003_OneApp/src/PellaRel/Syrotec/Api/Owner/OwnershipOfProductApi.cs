@@ -1,15 +1,15 @@
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Product;
-using PellaRel.Logging;
-using PellaRel.SharedPortableAudio.Models.Api;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Product;
+using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using static PellaRel.Syrotec.Ble.Protocol.keyIndt.keyIndStatust;
+using static OneApp.Syrotec.Ble.Protocol.keyIndt.keyIndStatust;
 
-namespace PellaRel.Syrotec.Api.Owner;
+namespace OneApp.Syrotec.Api.Owner;
 
 /// <summary>
 /// Holds the ownership key used on the control characteristic and turns unauthorized and key

@@ -1,13 +1,13 @@
-using PellaRel.Syrotec.Ble;
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Syrotec.Models.Peripherals;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Product.DeviceHistory;
+using OneApp.Syrotec.Ble;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Models.Peripherals;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Product.DeviceHistory;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace PellaRel.Syrotec.Api.Peripherals;
+namespace OneApp.Syrotec.Api.Peripherals;
 
 /// <summary>
 /// Wraps the control characteristic's device-history requests and translates between app enums and
@@ -27,7 +27,7 @@ internal class DeviceHistoryApi : BaldwinApi
     /// Reads one history entry; callers step through the list by asking for First and then Next
     /// until a call fails.
     /// </summary>
-    public async Task<PellaRel.Core.Models.ResultBlock<DeviceHistoryData>> GetDeviceHistoryAsync(DeviceHistorySearchTypesEnum searchType, CancellationToken token = default)
+    public async Task<OneApp.Core.Models.ResultBlock<DeviceHistoryData>> GetDeviceHistoryAsync(DeviceHistorySearchTypesEnum searchType, CancellationToken token = default)
     {
         var baldwinSearch = ConvertToBaldwin(searchType);
         var response = GetDeviceHistoryAsync(_controlCharacteristic, baldwinSearch, token);

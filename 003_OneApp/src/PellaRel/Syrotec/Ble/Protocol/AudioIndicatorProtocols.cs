@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Fields are identified on the wire by their numbers, not by property names. The Name strings

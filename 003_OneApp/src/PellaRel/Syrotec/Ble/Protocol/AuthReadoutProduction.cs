@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Request message with no fields; it is sent only to ask for production data.

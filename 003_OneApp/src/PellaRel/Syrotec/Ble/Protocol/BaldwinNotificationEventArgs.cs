@@ -1,6 +1,6 @@
 using System;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Carries one message received from the device as a notification.

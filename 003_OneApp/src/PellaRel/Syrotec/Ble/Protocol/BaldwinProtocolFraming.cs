@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Text;
-using PellaRel.Logging;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Implements the "baldwin" protocol framing.

@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     using System.IO;
     using ProtoBuf;

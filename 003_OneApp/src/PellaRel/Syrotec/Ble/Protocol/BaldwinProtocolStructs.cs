@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>Response to set near tap detection</summary>
     [global::ProtoBuf.ProtoContract(Name = @"nearTapDetectionSetRsp_t")]

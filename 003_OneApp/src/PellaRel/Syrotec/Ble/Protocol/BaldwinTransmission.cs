@@ -1,12 +1,12 @@
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     using System;
     using System.Threading;
     using System.Threading.Tasks;
-    using PellaRel.Logging;
-    using PellaRel.SharedPlatforms.Ble;
-    using PellaRel.Utilities;
-    using PellaRel.Utilities.Threading;
+    using OneApp.Logging;
+    using OneApp.SharedPlatforms.Ble;
+    using OneApp.Utilities;
+    using OneApp.Utilities.Threading;
     using Plugin.BLE.Abstractions.Contracts;
 
     /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     internal class DataCluster
     {

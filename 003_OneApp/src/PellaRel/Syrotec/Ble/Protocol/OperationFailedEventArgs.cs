@@ -1,6 +1,6 @@
 using System;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Carries the exception of a failed operation to event handlers.

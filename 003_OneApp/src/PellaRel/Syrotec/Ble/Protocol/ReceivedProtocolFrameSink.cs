@@ -1,7 +1,7 @@
 using System;
-using PellaRel.Logging;
+using OneApp.Logging;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Keeps the aggregation of any ongoing messages

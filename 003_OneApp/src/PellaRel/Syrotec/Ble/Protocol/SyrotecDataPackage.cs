@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// One packet: the header byte plus data, with its 7-bit sequence number, its offset into the

@@ -1,10 +1,10 @@
-using PellaRel.Logging;
+using OneApp.Logging;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace PellaRel.Syrotec.Ble.Protocol
+namespace OneApp.Syrotec.Ble.Protocol
 {
     /// <summary>
     /// Splits a byte array into packets of MtuSize bytes, one header byte plus MtuSize - 1 data

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"audioSourceGetReq_t")]
   public partial class audioSourceGetReqt : global::ProtoBuf.IExtensible
   {

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"audioSourceGetRsp_t")]
   public partial class audioSourceGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

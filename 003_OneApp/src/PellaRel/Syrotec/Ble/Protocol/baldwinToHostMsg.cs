@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Ble.Protocol;
+namespace OneApp.Syrotec.Ble.Protocol;
 
 /// <summary>
 /// Every response and notification below shares the single __pbn__cmd slot, so a message holds at

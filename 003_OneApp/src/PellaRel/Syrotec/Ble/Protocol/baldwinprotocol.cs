@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Ble.Protocol;
+namespace OneApp.Syrotec.Ble.Protocol;
 
 /// <summary>
 /// Response to a test command, carrying a status and the command's reply text.

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"bdAddrGetRsp_t")]
   public partial class bdAddrGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"coefficients_t")]
   public partial class CoefficientsT : global::ProtoBuf.IExtensible
   {

@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"deviceNameGetRsp_t")]
   public partial class deviceNameGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

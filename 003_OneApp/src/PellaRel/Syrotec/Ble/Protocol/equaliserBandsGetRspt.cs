@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"equaliserBandsGetRsp_t")]
   public partial class equaliserBandsGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

@@ -1,7 +1,7 @@
 #pragma warning disable CS8981 // The type name only contains lower-cased ascii characters. Such names may become reserved for the language.
 #pragma warning disable CS8981
 
-namespace PellaRel.Syrotec.Ble.Protocol;
+namespace OneApp.Syrotec.Ble.Protocol;
 
 using ProtoBuf;
 using System.Collections.Generic;

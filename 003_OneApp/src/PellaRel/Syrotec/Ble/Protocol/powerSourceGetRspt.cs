@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"powerSourceGetRsp_t")]
   public partial class powerSourceGetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

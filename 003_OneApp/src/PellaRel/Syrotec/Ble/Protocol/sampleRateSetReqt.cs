@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"sampleRateSetReq_t")]
   public partial class sampleRateSetReqt : global::ProtoBuf.IExtensible
   {

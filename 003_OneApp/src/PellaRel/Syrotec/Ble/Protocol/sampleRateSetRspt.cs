@@ -1,6 +1,6 @@
 using ProtoBuf;
 
-namespace PellaRel.Syrotec.Ble.Protocol {
+namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"sampleRateSetRsp_t")]
   public partial class sampleRateSetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
   {

@@ -1,13 +1,13 @@
-using PellaRel.Syrotec.Ble.Protocol;
-using PellaRel.Logging;
-using PellaRel.Utilities.Threading;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Logging;
+using OneApp.Utilities.Threading;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace PellaRel.Syrotec.Ble.WriteQueue
+namespace OneApp.Syrotec.Ble.WriteQueue
 {
     /// <summary>
     /// Serialises non-direct writes on one background dequeuer, keeping at most one pending entry

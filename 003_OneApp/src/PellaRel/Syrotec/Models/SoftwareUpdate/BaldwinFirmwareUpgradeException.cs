@@ -1,6 +1,6 @@
 using System;
 
-namespace PellaRel.Syrotec.Models.SoftwareUpdate
+namespace OneApp.Syrotec.Models.SoftwareUpdate
 {
         /// <summary>
         /// Captures a failure to upgrade a Baldwin firmware.

@@ -1,4 +1,4 @@
-namespace PellaRel.Syrotec.Models.SoftwareUpdate
+namespace OneApp.Syrotec.Models.SoftwareUpdate
 {
         /// <summary>
         /// Exception used to indicate an error reconnecting to the device

@@ -1,4 +1,4 @@
-namespace PellaRel.Dratedex.Api.Zone
+namespace OneApp.Dratedex.Api.Zone
 {
     /// <summary>
     /// A remote-control command: the path appended under /RalvinexZone/Zone/ and the zone feature it

@@ -1,7 +1,7 @@
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
 
-namespace PellaRel.Dratedex.Api.Zone
+namespace OneApp.Dratedex.Api.Zone
 {
     public class CommandsApi
     {

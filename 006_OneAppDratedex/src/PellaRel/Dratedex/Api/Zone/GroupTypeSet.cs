@@ -1,10 +1,10 @@
 using System.Collections.Immutable;
 using System.Text.Json.Serialization;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Zone.Core;
-using PellaRel.Logging;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Zone.Core;
+using OneApp.Logging;
 
-namespace PellaRel.Dratedex.Api.Zone
+namespace OneApp.Dratedex.Api.Zone
 {
     /// <summary>
     /// Groups the zone reports from "?list=recursive+groups".

@@ -1,18 +1,18 @@
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Zone.Resources.InputSignal;
-using PellaRel.Dratedex.Api.Zone.Resources.Playqueue;
-using PellaRel.Dratedex.Api.Zone.Resources.Snapshot;
-using PellaRel.Dratedex.Api.Zone.Resources.Sound;
-using PellaRel.Dratedex.Api.Zone.Resources.Sound.ListeningPreset;
-using PellaRel.Dratedex.Api.Zone.Resources.Sound.RoomCompensation;
-using PellaRel.Dratedex.Api.Zone.Resources.Source;
-using PellaRel.Dratedex.Api.Zone.Resources.Source.ActiveSources;
-using PellaRel.Dratedex.Api.Zone.Resources.Source.SourceActivation;
-using PellaRel.Dratedex.Api.Zone.Resources.Stand;
-using PellaRel.Dratedex.Api.Zone.Resources.System;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Zone.Resources.InputSignal;
+using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
+using OneApp.Dratedex.Api.Zone.Resources.Snapshot;
+using OneApp.Dratedex.Api.Zone.Resources.Sound;
+using OneApp.Dratedex.Api.Zone.Resources.Sound.ListeningPreset;
+using OneApp.Dratedex.Api.Zone.Resources.Sound.RoomCompensation;
+using OneApp.Dratedex.Api.Zone.Resources.Source;
+using OneApp.Dratedex.Api.Zone.Resources.Source.ActiveSources;
+using OneApp.Dratedex.Api.Zone.Resources.Source.SourceActivation;
+using OneApp.Dratedex.Api.Zone.Resources.Stand;
+using OneApp.Dratedex.Api.Zone.Resources.System;
 
-namespace PellaRel.Dratedex.Api.Zone
+namespace OneApp.Dratedex.Api.Zone
 {
     /// <summary>
     /// Contexts:

@@ -1,11 +1,11 @@
-using PellaRel.Dratedex.Api.Device;
-using PellaRel.Core.Interfaces.Product;
-using PellaRel.Core.Models.Product.Network;
-using PellaRel.Logging;
+using OneApp.Dratedex.Api.Device;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Product.Network;
+using OneApp.Logging;
 using System;
 using System.Threading.Tasks;
 
-namespace PellaRel.Dratedex.Managers.Network
+namespace OneApp.Dratedex.Managers.Network
 {
     /// <summary>
     /// Maps the device's network profile into the common network model.

@@ -4,18 +4,18 @@ using System.Reactive;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Input;
-using PellaRel.Dratedex.Api.OneWay;
-using PellaRel.Dratedex.Api.Zone;
-using PellaRel.Dratedex.Api.Zone.Resources.Play;
-using PellaRel.Dratedex.Api.Zone.Resources.Playqueue;
-using PellaRel.Dratedex.Models.Playback;
-using PellaRel.Core.Models.Playback;
-using PellaRel.Utilities.Extensions;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Input;
+using OneApp.Dratedex.Api.OneWay;
+using OneApp.Dratedex.Api.Zone;
+using OneApp.Dratedex.Api.Zone.Resources.Play;
+using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
+using OneApp.Dratedex.Models.Playback;
+using OneApp.Core.Models.Playback;
+using OneApp.Utilities.Extensions;
 
-namespace PellaRel.Dratedex.Managers.Playback;
+namespace OneApp.Dratedex.Managers.Playback;
 
 public class CommandManager
 {

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Dratedex.Api.Types;
-using PellaRel.Core.Interfaces.Product;
-using PellaRel.Core.Models.Common;
-using PellaRel.Core.Models.Product.Software;
-using PellaRel.Logging;
+using OneApp.Dratedex.Api.Types;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Common;
+using OneApp.Core.Models.Product.Software;
+using OneApp.Logging;
 
-namespace PellaRel.Dratedex.Managers.Software;
+namespace OneApp.Dratedex.Managers.Software;
 
 /// <summary>
 /// Watches the product's update state machine while driving one update run; states pushed by the

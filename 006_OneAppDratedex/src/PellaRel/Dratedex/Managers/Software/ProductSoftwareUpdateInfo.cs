@@ -1,6 +1,6 @@
-using PellaRel.Dratedex.Api.Device.Profiles.SoftwareUpdate;
+using OneApp.Dratedex.Api.Device.Profiles.SoftwareUpdate;
 
-namespace PellaRel.Dratedex.Managers.Software;
+namespace OneApp.Dratedex.Managers.Software;
 
 public class ProductSoftwareUpdateInfo
 {

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using PellaRel.Core.Models.Playback;
+using OneApp.Core.Models.Playback;
 
-namespace PellaRel.Dratedex.Models.Playback
+namespace OneApp.Dratedex.Models.Playback
 {
     /// <summary>
     /// Represents a playback queue, which manages a collection of playback nodes (media items) in a hierarchical structure.

@@ -1,7 +1,7 @@
-using PellaRel.Core.Interfaces.Playback;
-using PellaRel.Core.Models.Content;
+using OneApp.Core.Interfaces.Playback;
+using OneApp.Core.Models.Content;
 
-namespace PellaRel.Core.Models.MediaServer;
+namespace OneApp.Core.Models.MediaServer;
 
 public class LocalMusicArtist(string artist) : IArtist
 {

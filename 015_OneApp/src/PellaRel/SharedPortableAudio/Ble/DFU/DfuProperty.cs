@@ -1,10 +1,10 @@
 using Plugin.BLE.Abstractions.Contracts;
-using PellaRel.Core.Models.Product.Capability;
-using PellaRel.SharedPortableAudio.Ble.DFU.Read;
-using PellaRel.SharedPortableAudio.Ble.DFU.Write;
-using PellaRel.SharedPortableAudio.Services;
+using OneApp.Core.Models.Product.Capability;
+using OneApp.SharedPortableAudio.Ble.DFU.Read;
+using OneApp.SharedPortableAudio.Ble.DFU.Write;
+using OneApp.SharedPortableAudio.Services;
 
-namespace PellaRel.SharedPortableAudio.Ble.DFU;
+namespace OneApp.SharedPortableAudio.Ble.DFU;
 
 public class DfuProperty(
     Func<Task<ICharacteristic?>> characteristic,

@@ -1,10 +1,10 @@
 using System.Linq;
 using System.Timers;
-using Logger = PellaRel.Logging;
-using PellaRel.Utilities.Exceptions;
+using Logger = OneApp.Logging;
+using OneApp.Utilities.Exceptions;
 using Timer = System.Timers.Timer;
 
-namespace PellaRel.SharedPortableAudio.Extensions.FOTA;
+namespace OneApp.SharedPortableAudio.Extensions.FOTA;
 
 /// <summary>
 /// Sends queued packets one at a time, each resent every 500 ms until the reply shows a sequence

@@ -1,4 +1,4 @@
-namespace PellaRel.SharedPortableAudio.Extensions.FOTA;
+namespace OneApp.SharedPortableAudio.Extensions.FOTA;
 
 /// <summary>
 /// Drives a firmware update and reports progress through StatusChanged.

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 
-namespace PellaRel.Sources.Deezer.Access
+namespace OneApp.Sources.Deezer.Access
 {
     /// <summary>
     /// Holds the access token in memory only. It does not refresh or check expiry itself; ExpiresAt

@@ -1,8 +1,8 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using PellaRel.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Entities;
 
-namespace PellaRel.Sources.Deezer.Api;
+namespace OneApp.Sources.Deezer.Api;
 
 /// <summary>
 /// One call inside a batch request, carrying its own handlers for turning its slice of the batch

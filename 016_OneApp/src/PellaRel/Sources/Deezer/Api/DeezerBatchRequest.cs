@@ -1,8 +1,8 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using PellaRel.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Entities;
 
-namespace PellaRel.Sources.Deezer.Api;
+namespace OneApp.Sources.Deezer.Api;
 
 /// <summary>
 /// Batch request for making multiple api calls

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
-using PellaRel.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Entities;
 
-namespace PellaRel.Sources.Deezer.Api;
+namespace OneApp.Sources.Deezer.Api;
 
 public class DeezerResult<T> where T : class
 {

@@ -1,27 +1,27 @@
-using PellaRel.Core.Data.Radio;
-using PellaRel.Core.Events;
-using PellaRel.Core.Interfaces.Managers;
-using PellaRel.Core.Interfaces.Playback;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Interfaces.Storage;
-using PellaRel.Core.Models.Tinymessanger;
-using PellaRel.Sources.Deezer.Api;
-using PellaRel.Sources.Deezer.Entities;
-using PellaRel.Sources.Deezer.Managers.Interfaces;
-using PellaRel.Sources.Deezer.Models;
-using PellaRel.Sources.Shared.Models;
-using PellaRel.Sources.Shared.Models.Media;
-using PellaRel.Sources.Shared.Utilities;
-using PellaRel.Utilities.Time;
-using PellaRel.Logging;
-using PellaRel.Utilities.Timers;
-using PellaRel.Strings;
+using OneApp.Core.Data.Radio;
+using OneApp.Core.Events;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Playback;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Interfaces.Storage;
+using OneApp.Core.Models.Tinymessanger;
+using OneApp.Sources.Deezer.Api;
+using OneApp.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Managers.Interfaces;
+using OneApp.Sources.Deezer.Models;
+using OneApp.Sources.Shared.Models;
+using OneApp.Sources.Shared.Models.Media;
+using OneApp.Sources.Shared.Utilities;
+using OneApp.Utilities.Time;
+using OneApp.Logging;
+using OneApp.Utilities.Timers;
+using OneApp.Strings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-namespace PellaRel.Sources.Deezer.Managers
+namespace OneApp.Sources.Deezer.Managers
 {
     public class DeezerMusicManager : IDeezerMusicManager
     {

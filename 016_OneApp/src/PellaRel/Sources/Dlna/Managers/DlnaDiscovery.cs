@@ -4,13 +4,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Logging;
-using PellaRel.Sources.Dlna.Models;
-using PellaRel.Utilities.Threading;
+using OneApp.Logging;
+using OneApp.Sources.Dlna.Models;
+using OneApp.Utilities.Threading;
 using Rssdp;
 using Rssdp.Infrastructure;
 
-namespace PellaRel.Sources.Dlna.Managers
+namespace OneApp.Sources.Dlna.Managers
 {
     public class DlnaDiscovery
     {

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Sources.Dlna.Managers.Interfaces;
-using PellaRel.Sources.Dlna.Models;
-using PellaRel.Sources.Dlna.Models.Interfaces;
-using PellaRel.Utilities.Extensions;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Sources.Dlna.Managers.Interfaces;
+using OneApp.Sources.Dlna.Models;
+using OneApp.Sources.Dlna.Models.Interfaces;
+using OneApp.Utilities.Extensions;
 
-namespace PellaRel.Sources.Dlna.Managers
+namespace OneApp.Sources.Dlna.Managers
 {
     /// <summary>
     /// Keeps one server object per UDN so repeated discovery of the same device reuses its

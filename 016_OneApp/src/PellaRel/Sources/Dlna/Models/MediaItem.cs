@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
-using PellaRel.Core.Interfaces.Playback;
-using PellaRel.Core.Models.Content;
+using OneApp.Core.Interfaces.Playback;
+using OneApp.Core.Models.Content;
 
-namespace PellaRel.Sources.Dlna.Models
+namespace OneApp.Sources.Dlna.Models
 {
     /// <summary>
     /// A browse-result item that picks one audio resource as its stream and exposes itself as a

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using PellaRel.Logging;
+using OneApp.Logging;
 
-namespace PellaRel.Sources.Dlna.Models
+namespace OneApp.Sources.Dlna.Models
 {
     /// <summary>
     /// Common fields read from a browse-result element, shared by items and containers.

@@ -1,4 +1,4 @@
-namespace PellaRel.Sources.Shared.Utilities;
+namespace OneApp.Sources.Shared.Utilities;
 
 public class DlnaServerAlreadyExistsOnAccountException : Exception
 {

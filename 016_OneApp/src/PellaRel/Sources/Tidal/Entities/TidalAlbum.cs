@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
-using PellaRel.Core.Models.Http;
-using PellaRel.Core.Models.Playback.Tidal;
+using OneApp.Core.Models.Http;
+using OneApp.Core.Models.Playback.Tidal;
 
 
-namespace PellaRel.Sources.Tidal.Entities;
+namespace OneApp.Sources.Tidal.Entities;
 
 /// <summary>
 /// JSON shape of an album; nullable fields stay null when the service leaves them out.

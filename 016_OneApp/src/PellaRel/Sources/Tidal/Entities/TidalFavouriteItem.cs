@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
-using PellaRel.Core.Models.Http;
+using OneApp.Core.Models.Http;
 
-namespace PellaRel.Sources.Tidal.Entities;
+namespace OneApp.Sources.Tidal.Entities;
 
 /// <summary>
 /// Wraps a favourited item of any type together with the time it was added.

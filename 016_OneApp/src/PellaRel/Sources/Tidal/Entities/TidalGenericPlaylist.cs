@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Sources.Tidal.Entities;
+namespace OneApp.Sources.Tidal.Entities;
 
 /// <summary>
 /// Wrapper for responses that nest the playlist under a "playlist" key.

@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Sources.Tidal.Entities;
+namespace OneApp.Sources.Tidal.Entities;
 
 /// <summary>
 /// Shared base that exposes the item's "type" discriminator string.

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
-using PellaRel.Core.Models.Playback.Tidal;
+using OneApp.Core.Models.Playback.Tidal;
 
-namespace PellaRel.Sources.Tidal.Entities;
+namespace OneApp.Sources.Tidal.Entities;
 
 /// <summary>
 /// JSON shape of a track as returned in listings, playlists and favourites.

@@ -1,14 +1,14 @@
 using System;
 using System.Threading.Tasks;
-using PellaRel.Core.Models.Authentication;
-using PellaRel.Core.Interfaces.Managers.Music;
-using PellaRel.Sources.Tidal.Api;
-using PellaRel.Utilities.App;
-using PellaRel.Utilities.Threading;
-using PellaRel.Logging;
+using OneApp.Core.Models.Authentication;
+using OneApp.Core.Interfaces.Managers.Music;
+using OneApp.Sources.Tidal.Api;
+using OneApp.Utilities.App;
+using OneApp.Utilities.Threading;
+using OneApp.Logging;
 
 
-namespace PellaRel.Sources.Tidal.Managers;
+namespace OneApp.Sources.Tidal.Managers;
 
 /// <summary>
 /// Keeps the signed-in listener's subscription current; it is fetched on demand and again each time

@@ -1,11 +1,11 @@
-using PellaRel.Core.Extensions;
-using PellaRel.Sources.Tidal.Api;
-using PellaRel.Sources.Tidal.Models;
-using PellaRel.Core.Models.Product.Playback.TrackInfo;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Logging;
+using OneApp.Core.Extensions;
+using OneApp.Sources.Tidal.Api;
+using OneApp.Sources.Tidal.Models;
+using OneApp.Core.Models.Product.Playback.TrackInfo;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Logging;
 
-namespace PellaRel.Sources.Tidal.Retriever;
+namespace OneApp.Sources.Tidal.Retriever;
 
 public class MixesMediaRetriever(
     Lazy<ITidalApi> tidalApi

@@ -1,4 +1,4 @@
-namespace PellaRel.Sources.Tidal.Utilities;
+namespace OneApp.Sources.Tidal.Utilities;
 
 /// <summary>
 /// Filters for a Tidal search; Top comes first, so it is the enum's default value.

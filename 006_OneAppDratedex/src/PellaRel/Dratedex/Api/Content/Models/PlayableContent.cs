@@ -1,8 +1,8 @@
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Content.Models;
+namespace OneApp.Dratedex.Api.Content.Models;
 public abstract class PlayableContent : IBnrObject
 {
     /// <summary>

@@ -1,4 +1,4 @@
-namespace PellaRel.SharedPortableAudio.Ble.DFU.Read;
+namespace OneApp.SharedPortableAudio.Ble.DFU.Read;
 
 public class OtaRead : IEquatable<OtaRead>
 {

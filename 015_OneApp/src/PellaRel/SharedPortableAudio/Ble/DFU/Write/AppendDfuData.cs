@@ -1,4 +1,4 @@
-namespace PellaRel.SharedPortableAudio.Ble.DFU.Write;
+namespace OneApp.SharedPortableAudio.Ble.DFU.Write;
 
 public class AppendDfuData : IOtaWrite
 {

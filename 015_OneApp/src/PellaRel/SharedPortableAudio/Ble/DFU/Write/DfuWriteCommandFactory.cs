@@ -1,8 +1,8 @@
-using PellaRel.Core.Models.SoftwareUpdate;
-using PellaRel.SharedPortableAudio.Ble.DFU.Read;
-using Logger = PellaRel.Logging;
+using OneApp.Core.Models.SoftwareUpdate;
+using OneApp.SharedPortableAudio.Ble.DFU.Read;
+using Logger = OneApp.Logging;
 
-namespace PellaRel.SharedPortableAudio.Ble.DFU.Write;
+namespace OneApp.SharedPortableAudio.Ble.DFU.Write;
 
 public class OTAStartOffsetExceedsLengthException : Exception
 {

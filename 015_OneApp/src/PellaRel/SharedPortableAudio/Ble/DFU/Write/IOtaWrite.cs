@@ -1,4 +1,4 @@
-namespace PellaRel.SharedPortableAudio.Ble.DFU.Write;
+namespace OneApp.SharedPortableAudio.Ble.DFU.Write;
 
 /// <summary>
 /// These values are written as the first byte of each frame.

@@ -1,7 +1,7 @@
 using System.Numerics;
-using PellaRel.SharedPlatforms.Helpers;
+using OneApp.SharedPlatforms.Helpers;
 
-namespace PellaRel.SharedPortableAudio.Ble.DFU.Write;
+namespace OneApp.SharedPortableAudio.Ble.DFU.Write;
 
 public class StartWrite : IOtaWrite
 {

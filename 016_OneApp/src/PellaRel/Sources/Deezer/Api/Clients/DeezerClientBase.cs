@@ -1,18 +1,18 @@
 using System;
 using System.Text.Json;
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Http;
-using PellaRel.Logging;
-using PellaRel.Sources.Deezer.Access;
-using PellaRel.Sources.Deezer.Entities;
-using PellaRel.Sources.Deezer.Models.Exceptions;
-using PellaRel.Sources.Deezer.Utilities;
-using PellaRel.Utilities.Extensions;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Http;
+using OneApp.Logging;
+using OneApp.Sources.Deezer.Access;
+using OneApp.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Models.Exceptions;
+using OneApp.Sources.Deezer.Utilities;
+using OneApp.Utilities.Extensions;
 using Polly;
 using Polly.Retry;
 
-namespace PellaRel.Sources.Deezer.Api.Clients;
+namespace OneApp.Sources.Deezer.Api.Clients;
 
 /// <summary>
 /// Shared plumbing for the API clients: builds absolute URLs, appends the user's access token,

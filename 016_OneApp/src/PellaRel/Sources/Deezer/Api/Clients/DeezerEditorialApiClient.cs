@@ -1,10 +1,10 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Sources.Deezer.Access;
-using PellaRel.Sources.Deezer.Entities;
-using PellaRel.Sources.Deezer.Models.Exceptions;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Sources.Deezer.Access;
+using OneApp.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Models.Exceptions;
 
-namespace PellaRel.Sources.Deezer.Api.Clients;
+namespace OneApp.Sources.Deezer.Api.Clients;
 
 public class DeezerEditorialApiClient(
     IHttpRequestExecutor requestExecutor,

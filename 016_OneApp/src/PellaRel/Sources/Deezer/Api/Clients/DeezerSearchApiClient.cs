@@ -1,17 +1,17 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Deezer.Access;
-using PellaRel.Sources.Deezer.Entities;
-using PellaRel.Sources.Deezer.Models;
-using PellaRel.Sources.Deezer.Models.Exceptions;
-using PellaRel.Sources.Deezer.Utilities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Deezer.Access;
+using OneApp.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Models;
+using OneApp.Sources.Deezer.Models.Exceptions;
+using OneApp.Sources.Deezer.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Http;
 
-namespace PellaRel.Sources.Deezer.Api.Clients
+namespace OneApp.Sources.Deezer.Api.Clients
 {
     /// <summary>
     /// Searches the catalog, either one type per call or all types in a single batch call.

@@ -1,14 +1,14 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Deezer.Access;
-using PellaRel.Sources.Deezer.Entities;
-using PellaRel.Sources.Deezer.Models.Exceptions;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Deezer.Access;
+using OneApp.Sources.Deezer.Entities;
+using OneApp.Sources.Deezer.Models.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using PellaRel.Core.Interfaces.Services;
-using PellaRel.Core.Models.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Http;
 
-namespace PellaRel.Sources.Deezer.Api.Clients
+namespace OneApp.Sources.Deezer.Api.Clients
 {
     /// <summary>
     /// Reads the signed-in user's history, library, charts and recommendations. Every call here

@@ -1,8 +1,8 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Entities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Entities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients;
+namespace OneApp.Sources.Tidal.Api.Clients;
 
 public class TidalMixesApiClient : TidalApiClientBase
 {

@@ -1,10 +1,10 @@
-using PellaRel.Logging;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Tidal.Utilities;
+using OneApp.Logging;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Tidal.Utilities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients;
+namespace OneApp.Sources.Tidal.Api.Clients;
 
 /// <summary>
 /// Represents a Tidal my collections api client with methods for getting My Collections playlists, albums and tracks and

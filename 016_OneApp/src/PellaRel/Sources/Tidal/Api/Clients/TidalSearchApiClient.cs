@@ -1,8 +1,8 @@
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Core.Interfaces.Http;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Core.Interfaces.Http;
 
-namespace PellaRel.Sources.Tidal.Api.Clients;
+namespace OneApp.Sources.Tidal.Api.Clients;
 
 /// <summary>
 /// Represents a Tidal search api client with methods for searching Tidal.

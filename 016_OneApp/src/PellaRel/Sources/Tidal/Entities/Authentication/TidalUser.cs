@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Sources.Tidal.Entities.Authentication;
+namespace OneApp.Sources.Tidal.Entities.Authentication;
 
 /// <summary>
 /// Account data for the signed-in user.

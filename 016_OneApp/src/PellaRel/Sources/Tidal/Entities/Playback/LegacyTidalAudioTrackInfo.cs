@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Sources.Tidal.Entities.Playback;
+namespace OneApp.Sources.Tidal.Entities.Playback;
 
 /// <summary>
 /// Older stream-info shape with the URLs given directly.

@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Sources.Tidal.Entities.Playback;
+namespace OneApp.Sources.Tidal.Entities.Playback;
 
 /// <summary>
 /// Stream info whose Manifest string carries the stream description; ManifestMimeType says how to

@@ -1,10 +1,10 @@
-using PellaRel.Core.Interfaces.Managers.Music;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Core.Models.Playback;
-using PellaRel.Sources.Tidal.Models;
-using PellaRel.Sources.Tidal.Models.Manager;
+using OneApp.Core.Interfaces.Managers.Music;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Core.Models.Playback;
+using OneApp.Sources.Tidal.Models;
+using OneApp.Sources.Tidal.Models.Manager;
 
-namespace PellaRel.Sources.Tidal.Managers.Interfaces;
+namespace OneApp.Sources.Tidal.Managers.Interfaces;
 
 /// <summary>
 /// Contract for the Tidal source: sign-in state, session, user managers, editorial collections and

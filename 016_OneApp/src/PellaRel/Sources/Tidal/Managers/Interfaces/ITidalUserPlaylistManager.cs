@@ -1,9 +1,9 @@
-using PellaRel.Sources.Tidal.Models;
-using PellaRel.Core.Models.Playback;
-using PellaRel.Core.Models.Product.Playback.TrackInfo;
-using PellaRel.Sources.Tidal.Models.Manager;
+using OneApp.Sources.Tidal.Models;
+using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product.Playback.TrackInfo;
+using OneApp.Sources.Tidal.Models.Manager;
 
-namespace PellaRel.Sources.Tidal.Managers.Interfaces;
+namespace OneApp.Sources.Tidal.Managers.Interfaces;
 
 /// <summary>
 /// Deletes the user's playlists or single playlist tracks and reports collection changes.

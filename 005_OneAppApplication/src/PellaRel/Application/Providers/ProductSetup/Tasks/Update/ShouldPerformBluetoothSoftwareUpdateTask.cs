@@ -1,10 +1,10 @@
-using PellaRel.Application.Factories;
-using PellaRel.Application.Models.ProductSetup;
-using PellaRel.Application.Providers.ProductSetup.Tasks.Update.Base;
-using PellaRel.Application.SoftwareUpdate.Monitors;
-using PellaRel.Core.Interfaces.Loading;
+using OneApp.Application.Factories;
+using OneApp.Application.Models.ProductSetup;
+using OneApp.Application.Providers.ProductSetup.Tasks.Update.Base;
+using OneApp.Application.SoftwareUpdate.Monitors;
+using OneApp.Core.Interfaces.Loading;
 
-namespace PellaRel.Application.Providers.ProductSetup.Tasks.Update;
+namespace OneApp.Application.Providers.ProductSetup.Tasks.Update;
 
 /// <summary>
 /// Skips the rest of the Bluetooth software update phase for products that cannot be updated from

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.InputSignal
+namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
 {
     /// <summary>
     /// Codec of the zone's input signal. Unknown is 0, so a field that was never set reads as

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.InputSignal
+namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
 {
     /// <summary>
     /// None (2) is a real wire value. Unknown (0) is only the unset default and has no wire name,

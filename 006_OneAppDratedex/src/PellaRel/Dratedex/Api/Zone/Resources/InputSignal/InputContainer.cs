@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.InputSignal
+namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
 {
     /// <summary>
     /// Container format of the input signal. Each member's JsonPropertyName and EnumMember value

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Playqueue
+namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
 {
     /// <summary>
     /// Unknown (0) is the default of an unset field and carries no wire name.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Playqueue
+namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
 {
     /// <summary>
     /// Values come in groups of three per source, ordered artist, album, playlist, so (value - 1) %

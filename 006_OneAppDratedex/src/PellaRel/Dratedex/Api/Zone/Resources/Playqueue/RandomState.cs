@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Playqueue
+namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
 {
     /// <summary>
     /// Off is 1, not 0, so an unset field reads as Unknown rather than Off.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Playqueue
+namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
 {
     /// <summary>
     /// Off is 1, so an unset field reads as Unknown, which has no wire name, rather than Off.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Snapshot
+namespace OneApp.Dratedex.Api.Zone.Resources.Snapshot
 {
     /// <summary>
     /// Only Unknown has an explicit number. The rest count on from it, Source = 1 up to

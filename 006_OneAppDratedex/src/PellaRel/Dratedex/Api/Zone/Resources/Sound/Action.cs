@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// <summary>
     /// None (3) is a wire value of its own. Unknown (0) is the unset default with no wire name.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// <summary>
     /// Unkown (0) is the unset default and has no wire name. Narrow to Omni run 1 to 3.

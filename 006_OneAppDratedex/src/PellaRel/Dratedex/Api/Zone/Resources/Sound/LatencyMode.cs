@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// <summary>
     /// High is 0, so an unset field reads as High, not Auto.

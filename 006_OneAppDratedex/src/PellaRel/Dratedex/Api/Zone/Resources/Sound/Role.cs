@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// <summary>
     /// Speaker role in the zone. Every member is numbered explicitly from 1 to 24, so reordering

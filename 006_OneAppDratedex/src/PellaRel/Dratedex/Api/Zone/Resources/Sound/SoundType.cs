@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// <summary>
     /// None (1) is sent on the wire. Unknown (0) is only the unset default.

@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Stand
+namespace OneApp.Dratedex.Api.Zone.Resources.Stand
 {
     /// <summary>
     /// Holds the "active" value from the stand response.

@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
-using PellaRel.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Core;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Stand
+namespace OneApp.Dratedex.Api.Zone.Resources.Stand
 {
     /// <summary>
     /// One stand entry; the digit is the value given for it in the "digit" field.

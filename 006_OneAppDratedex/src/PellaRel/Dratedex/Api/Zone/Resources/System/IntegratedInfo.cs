@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// Where a product is integrated: its role and the peer jid.

@@ -1,9 +1,9 @@
 using System.Text.Json.Serialization;
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Common.Links;
-using PellaRel.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Common.Links;
+using OneApp.Dratedex.Api.Core;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// Network delay values for wired, wireless and Masterlink links, with server-provided links to

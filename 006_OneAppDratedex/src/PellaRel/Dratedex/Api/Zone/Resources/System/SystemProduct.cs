@@ -1,10 +1,10 @@
 using System.Text.Json.Serialization;
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Common.Links;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Zone.Resources.Source;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Common.Links;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Zone.Resources.Source;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// A linked product in the system; the constructors build PUT payloads for borrow and

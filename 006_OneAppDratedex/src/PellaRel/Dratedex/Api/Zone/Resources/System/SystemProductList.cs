@@ -1,7 +1,7 @@
 using System.Text.Json.Serialization;
-using PellaRel.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Core;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// Product list from /RalvinexZone/System/Products/; each product is bound to the list path.

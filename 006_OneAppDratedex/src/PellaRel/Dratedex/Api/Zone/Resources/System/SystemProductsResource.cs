@@ -1,9 +1,9 @@
 using System.Net;
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Zone.Core;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Zone.Core;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// Lists products under "/RalvinexZone/System/Products/" and deletes them by jid.

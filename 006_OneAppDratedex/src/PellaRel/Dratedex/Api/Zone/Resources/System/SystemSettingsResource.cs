@@ -1,8 +1,8 @@
-using PellaRel.Dratedex.Api.Common;
-using PellaRel.Dratedex.Api.Core;
-using PellaRel.Dratedex.Api.Zone.Core;
+using OneApp.Dratedex.Api.Common;
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Zone.Core;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.System
+namespace OneApp.Dratedex.Api.Zone.Resources.System
 {
     /// <summary>
     /// Settings are gated by Feature.Products, the same feature as products.

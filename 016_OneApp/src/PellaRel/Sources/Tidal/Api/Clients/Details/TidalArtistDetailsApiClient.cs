@@ -1,9 +1,9 @@
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Tidal.Utilities;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Tidal.Utilities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients.Details;
+namespace OneApp.Sources.Tidal.Api.Clients.Details;
 
 /// <summary>
 /// Represents a Tidal artist details client with methods for getting Tidal artist data.

@@ -1,11 +1,11 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Api.Payloads.Responses;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Sources.Tidal.Models;
-using PellaRel.Sources.Tidal.Utilities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Api.Payloads.Responses;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Sources.Tidal.Models;
+using OneApp.Sources.Tidal.Utilities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients.Details;
+namespace OneApp.Sources.Tidal.Api.Clients.Details;
 
 public class TidalPlaylistDetailsApiClient(
 	IHttpRequestExecutor httpRequestExecutor,

@@ -1,13 +1,13 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Models.Http;
-using PellaRel.Logging;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Api.Clients;
-using PellaRel.Sources.Tidal.Entities;
-using PellaRel.Sources.Tidal.Entities.Playback;
-using PellaRel.Sources.Tidal.Utilities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Models.Http;
+using OneApp.Logging;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Api.Clients;
+using OneApp.Sources.Tidal.Entities;
+using OneApp.Sources.Tidal.Entities.Playback;
+using OneApp.Sources.Tidal.Utilities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients.Editorial;
+namespace OneApp.Sources.Tidal.Api.Clients.Editorial;
 
 public class TidalEditorialApiClient : TidalApiClientBase
 {

@@ -1,9 +1,9 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Models.Http;
-using PellaRel.Sources.Tidal.Api.Clients;
-using PellaRel.Sources.Tidal.Access;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Models.Http;
+using OneApp.Sources.Tidal.Api.Clients;
+using OneApp.Sources.Tidal.Access;
 
-namespace PellaRel.Sources.Tidal.Api.Clients.Editorial;
+namespace OneApp.Sources.Tidal.Api.Clients.Editorial;
 
 /// <summary>
 /// Groups one editorial client per section; each client prefixes its requests with its section

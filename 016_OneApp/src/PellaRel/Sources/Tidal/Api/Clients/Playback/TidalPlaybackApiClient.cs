@@ -1,12 +1,12 @@
-using PellaRel.Core.Interfaces.Http;
-using PellaRel.Core.Managers;
-using PellaRel.Core.Models.Http;
-using PellaRel.Sources.Tidal.Access;
-using PellaRel.Sources.Tidal.Api.Clients;
-using PellaRel.Sources.Tidal.Entities.Playback;
-using PellaRel.Sources.Tidal.Utilities;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Managers;
+using OneApp.Core.Models.Http;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Api.Clients;
+using OneApp.Sources.Tidal.Entities.Playback;
+using OneApp.Sources.Tidal.Utilities;
 
-namespace PellaRel.Sources.Tidal.Api.Clients.Playback;
+namespace OneApp.Sources.Tidal.Api.Clients.Playback;
 
 /// <summary>
 /// Resolves a playable audio link for a track by requesting playback info with its manifest and

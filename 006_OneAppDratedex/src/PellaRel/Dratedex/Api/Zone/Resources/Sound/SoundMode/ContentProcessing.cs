@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SoundMode
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SoundMode
 {
     /// <summary>
     /// Off is 0, so an unset field already reads as Off and is written as "off".

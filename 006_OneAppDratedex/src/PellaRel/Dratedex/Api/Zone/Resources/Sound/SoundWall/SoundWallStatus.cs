@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SoundWall
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SoundWall
 {
     /// <summary>
     /// The wire string "unknown" maps to UnknownStatus (1), not to Unknown (0). The zero member is

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SpeakerEnable
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerEnable
 {
     /// <summary>
     /// Front is 0, so an unset field reads as Front rather than as no choice.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup
 {
     /// <summary>
     /// There is no unset member here. BackgroundNoise is 0, so a default value looks like a real

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup
 {
     /// <summary>
     /// Init is 0, so an unset field cannot be told apart from a real Init state.

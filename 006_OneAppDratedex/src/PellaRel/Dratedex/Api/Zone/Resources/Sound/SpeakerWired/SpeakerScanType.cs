@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.SpeakerWired
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerWired
 {
     /// <summary>
     /// Unlike the other values, these carry no wire-name attributes. Unknown is 0.

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 
-namespace PellaRel.Dratedex.Api.Zone.Resources.Sound.Volume
+namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume
 {
     /// <summary>
     /// The numbers rise with sensitivity, from Low 0 to High 2, so comparing values orders them. An
