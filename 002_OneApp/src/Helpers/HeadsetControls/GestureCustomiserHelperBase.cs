@@ -8,13 +8,6 @@ using System.Threading.Tasks;
 
 namespace OneApp.Helpers.HeadsetControls;
 
-public interface IGestureCustomiserHelper
-{
-    void Init(IProductGestureConfigManager manager, List<GestureMapping> mappings);
-    Task<bool> SetGestureAsync(GestureMapping option);
-    RadioGroupViewModel GetSheetOptionModel(GestureComponent component, GestureType gesture, GestureContext context, List<GestureAction> actions);
-}
-
 public abstract class GestureCustomiserHelperBase : IGestureCustomiserHelper
 {
     public List<GestureMapping> Mappings { get; protected set; } = new List<GestureMapping>();

@@ -155,10 +155,3 @@ public class MenuIntegrationsViewModel  : ContentArchetypeViewModel
         }
     }
 }
-
-public class IntegrationItemViewModel(string name, ActionCellBaseViewModel viewModel) : ListItemViewModel
-{
-    public string Name => name;
-
-    public ActionCellBaseViewModel ViewModel => viewModel;
-}
