@@ -6,17 +6,21 @@ using Microsoft.Maui.Graphics;
 namespace OneApp.Helpers;
 
     /// <summary>
-    /// Maps a bool to one of two colors fixed at construction.
+    /// Maps a bool to one of two colors, given to the constructor or set as properties.
     /// </summary>
     public class BoolToColorConverter : IValueConverter
     {
-        private readonly Color _trueColor;
-        private readonly Color _falseColor;
+        public Color TrueColor { get; set; }
+        public Color FalseColor { get; set; }
+
+        public BoolToColorConverter()
+        {
+        }
 
         public BoolToColorConverter(Color trueColor, Color falseColor)
         {
-            _trueColor = trueColor;
-            _falseColor = falseColor;
+            TrueColor = trueColor;
+            FalseColor = falseColor;
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
@@ -24,13 +28,13 @@ namespace OneApp.Helpers;
             // The bound value must be a non-null bool, otherwise the cast throws.
             var booleanValue = (bool)value;
 
-            return booleanValue ? _trueColor : _falseColor;
+            return booleanValue ? TrueColor : FalseColor;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Returns true only when the color equals the true color. Any other color reads back
             // as false.
-            return Equals((Color)value, _trueColor);
+            return Equals((Color)value, TrueColor);
         }
     }

@@ -8,7 +8,7 @@ namespace OneApp.Helpers
         /// Only the two largest units are shown. 3725 s becomes "1 hr 2 min" (seconds dropped), 125
         /// s becomes "2 min 5 sec", and zero or negative input gives "0 sec".
         /// </summary>
-        public static string GetDurationAsFriendlyText(int playlistDurationInSeconds, bool useUpperCaseLetters)
+        public static string GetDurationAsFriendlyText(int playlistDurationInSeconds, bool useUpperCaseLetters = false)
         {
             TimeSpan timeSpan = TimeSpan.FromSeconds(playlistDurationInSeconds);
             string durationText;

@@ -1,5 +1,5 @@
 using OneApp.Core.Models.Product.Sound;
-using OneApp.Dratedex.Api.Zone.Resources.Sound.SoundMode;
+using SoundMode = OneApp.Dratedex.Api.Zone.Resources.Sound.SoundMode;
 
 // ReSharper disable after CheckNamespace
 namespace OneApp.Dratedex.Extensions
@@ -7,21 +7,20 @@ namespace OneApp.Dratedex.Extensions
 	public static class SoundFilterExtensions
 	{
 		/// <summary>
-		/// High maps to specialized processing, Low to matrix decode and Off to none; unknown
-		/// values give NoProcessing.
+		/// High, Low and Off map to the app's High, Low and Off; unknown values give Off.
 		/// </summary>
 		public static ContentProcessing ToAppContentProcessing(this SoundMode.ContentProcessing bnrProcessing)
 		{
 			switch (bnrProcessing)
 			{
 				case SoundMode.ContentProcessing.High:
-					return ContentProcessing.SpecializedProcessing;
+					return ContentProcessing.High;
 				case SoundMode.ContentProcessing.Low:
-					return ContentProcessing.MatrixDecodeProcessing;
+					return ContentProcessing.Low;
 				case SoundMode.ContentProcessing.Off:
-					return ContentProcessing.NoProcessing;
+					return ContentProcessing.Off;
 			}
-			return ContentProcessing.NoProcessing;
+			return ContentProcessing.Off;
 		}
 
 		/// <summary>
@@ -32,11 +31,11 @@ namespace OneApp.Dratedex.Extensions
 		{
 			switch (appProcessing)
 			{
-				case ContentProcessing.SpecializedProcessing:
+				case ContentProcessing.High:
 					return SoundMode.ContentProcessing.High;
-				case ContentProcessing.MatrixDecodeProcessing:
+				case ContentProcessing.Low:
 					return SoundMode.ContentProcessing.Low;
-				case ContentProcessing.NoProcessing:
+				case ContentProcessing.Off:
 					return SoundMode.ContentProcessing.Off;
 			}
 			return SoundMode.ContentProcessing.Off;

@@ -5,6 +5,7 @@ using OneApp.Controls.ViewModels.Labels;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Messaging;
 using OneApp.Helpers.Media;
+using TidalDurationHelper = OneApp.Helpers.TidalDurationHelper;
 using OneApp.Layouts.Archetypes;
 using OneApp.Sources.Tidal.Api;
 using OneApp.Sources.Tidal.Models;

@@ -3,6 +3,7 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using OneApp.Controls.Converters;
+using BoolToColorConverter = OneApp.Helpers.BoolToColorConverter;
 using OneApp.Controls.Extensions;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Platforms.Android;

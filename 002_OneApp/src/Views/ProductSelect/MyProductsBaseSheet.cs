@@ -3,6 +3,7 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using OneApp.Controls.Converters;
+using BoolToColorConverter = OneApp.Helpers.BoolToColorConverter;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.General;

@@ -1,4 +1,5 @@
 using OneApp.Controls.Converters;
+using BoolToColorConverter = OneApp.Helpers.BoolToColorConverter;
 using OneApp.Controls.Platforms.Android;
 using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.General;

@@ -15,18 +15,22 @@ namespace OneApp.Application.Providers.ProductGuide
 {
     public partial class ProductGuide
     {
+        // Get-only static lists can be assigned only inside this class's static initialization.
+        // The List itself stays mutable and is shared by every reader, so adding or removing
+        // entries affects all screens that use it.
+
         /// <summary>
         /// Guide topics for the A9 variant that adds voice control and microphone muting on top of
         /// the plain A9 set. Helper calls and resource strings are evaluated once, when the static
         /// initializer runs. Text is therefore fixed in the language active at that moment and does
         /// not follow a later culture change.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroA9Gva = new()
+        public static List<ProductGuide> TelveroA9Gva { get; } = new()
             {
                 GettingStartedA9(),
                 VoiceControl(),
                 MuteMicrophone(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 ChangeA9Fabric(),
                 FactoryResetA9()
             };
@@ -35,10 +39,10 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Plain A9 set. It is the voice-control list without VoiceControl() and MuteMicrophone();
         /// the other four entries come from the same calls.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroA9 = new()
+        public static List<ProductGuide> TelveroA9 { get; } = new()
             {
                 GettingStartedA9(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 ChangeA9Fabric(),
                 FactoryResetA9()
             };
@@ -46,10 +50,10 @@ namespace OneApp.Application.Providers.ProductGuide
         /// <summary>
         /// Same four entries as TelveroA9. Editing the shared helpers changes all A9 lists at once.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroA9mk3mk4 = new()
+        public static List<ProductGuide> TelveroA9mk3mk4 { get; } = new()
             {
                 GettingStartedA9(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 ChangeA9Fabric(),
                 FactoryResetA9()
             };
@@ -58,10 +62,10 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Identical to TelveroA9mk3mk4 despite the suffix: the voice-control and mute entries are
         /// not included here.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroA9mk3mk4GVA = new()
+        public static List<ProductGuide> TelveroA9mk3mk4GVA { get; } = new()
             {
                 GettingStartedA9(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 ChangeA9Fabric(),
                 FactoryResetA9()
             };
@@ -70,43 +74,43 @@ namespace OneApp.Application.Providers.ProductGuide
         /// A single light-indicator topic. The three-argument constructor sets no title, body or
         /// asset, so this entry only carries its heading, type and category.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoRo1and2 = new()
+        public static List<ProductGuide> JalnoRo1and2 { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
             };
         /// <summary>
         /// Same single entry as JalnoRo1and2; the two lists are separate instances and can
         /// diverge.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoRo1and2mk2 = new()
+        public static List<ProductGuide> JalnoRo1and2mk2 { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
             };
 
         /// <summary>
         /// Adds voice control and microphone muting ahead of the light-indicator entry.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoRo1and2GVA = new()
+        public static List<ProductGuide> JalnoRo1and2GVA { get; } = new()
             {
                 VoiceControl(),
                 MuteMicrophone(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
             };
         /// <summary>
         /// Same content as JalnoRo1and2GVA, kept as its own list.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoRo1and2GVAmk2 = new()
+        public static List<ProductGuide> JalnoRo1and2GVAmk2 { get; } = new()
             {
                 VoiceControl(),
                 MuteMicrophone(),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
+                new ProductGuide(FeatureResources.ProductSupportLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
             };
 
         /// <summary>
         /// Edge speaker topics. Bodies pass through ReplaceBreakKeywordsWithNewLines so break
         /// keywords in the resource text become real line breaks before display.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoroEdge = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> JalnoroEdge { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUseSpeaker, SupportCategory.DailyUse)
                 {
@@ -137,7 +141,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// E8 second-generation earbuds: daily use with a control table, plus three charging
         /// topics, each with its own video.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroE8MKII = new()
+        public static List<ProductGuide> TelveroE8MKII { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUse, SupportCategory.DailyUse)
                 {
@@ -171,7 +175,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// E8 third generation. It reuses the second-generation daily-use and charging videos, and
         /// adds pairing, tutorial, reset and transparency topics.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroE8MKIII = new()
+        public static List<ProductGuide> TelveroE8MKIII { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUse, SupportCategory.DailyUse)
                 {
@@ -188,7 +192,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentBody = FeatureResources.ProductSupportBluetoothPairingE8MKIIIBodyLabel,
                     AssetVideoType = VideoType.BluetoothPairingE8MKIII
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideChargingWithCase, ProductGuideType.ChargingWithCase, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportVideoChargingCaseHeadline,
@@ -217,7 +221,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// <summary>
         /// E8 Sport uses still images with highlight circles instead of videos.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroE8Sport = new()
+        public static List<ProductGuide> TelveroE8Sport { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUseE8Sport, SupportCategory.DailyUse)
                 {
@@ -240,7 +244,7 @@ namespace OneApp.Application.Providers.ProductGuide
                         new ConcentricCircleProperties(0.7027f, 0.5f, 0.5f)
                     },
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideChargingWithCase, ProductGuideType.Heat, SupportCategory.Anywhere)
                 {
                     ContentTitle =  FeatureResources.PageTitlsolleDexGuideChargingWithCase,
@@ -280,7 +284,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// H9 headphones. GoogleVoiceAssistantVideo() supplies the voice-assistant topic between
         /// daily use and charging.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveRoH9GVA = new()
+        public static List<ProductGuide> TelveRoH9GVA { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUse, SupportCategory.DailyUse)
                 {
@@ -323,7 +327,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// H4 second generation: daily use, voice assistant, pairing and charging. Only the
         /// charging body has break keywords replaced.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveRoH4MKII = new()
+        public static List<ProductGuide> TelveRoH4MKII { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUse, SupportCategory.DailyUse)
                 {
@@ -351,7 +355,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Stage speaker topics. The atmos entry uses a literal title that is not localised, so it
         /// shows the same text in every language.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> JalnoroStage = new()
+        public static List<ProductGuide> JalnoroStage { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUseSpeaker, SupportCategory.DailyUse)
                 {
@@ -370,7 +374,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTitle =  "Dolby Atmos®",
                     ContentBody = FeatureResources.ProductSupportAtmosBodyLabel
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideRemoveCover, ProductGuideType.RemoveCover, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportRemoveCoverHeaderLabel,
@@ -387,7 +391,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// <summary>
         /// FAQ is the only topic for this product.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> RalvinexVisionHarmony = new()
+        public static List<ProductGuide> RalvinexVisionHarmony { get; } = new()
             {
                 FAQ()
             };
@@ -396,7 +400,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Voice-assistant variant. Its first entry adds the voice assistant topic before the list
         /// it otherwise shares with Paris.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> ParisGVA = new()
+        public static List<ProductGuide> ParisGVA { get; } = new()
             {
                 new(FeatureResources.ProductSupportVoiceAssistant, ProductGuideType.VoiceAssistant, SupportCategory.DailyUse)
                 {
@@ -406,8 +410,8 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTitle = FeatureResources.ProductSupportVoiceAssistant,
                     AssetVideoType = VideoType.VoiceAssistantCommonGreekGYA
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportHeatGenerationHeader, ProductGuideType.Heat, SupportCategory.Anywhere)
                 {
                     ContentTitle =  FeatureResources.ProductSupportHeatGenerationHeader,
@@ -425,10 +429,10 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Same as ParisGVA minus the voice assistant entry. The microphone topic reuses the
         /// ParisGVA video.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Paris = new()
+        public static List<ProductGuide> Paris { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportHeatGenerationHeader, ProductGuideType.Heat, SupportCategory.Anywhere)
                 {
                     ContentTitle =  FeatureResources.ProductSupportHeatGenerationHeader,
@@ -446,23 +450,23 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Voice-assistant variant of the Newyork list, with an orientation topic first. The final
         /// entry has no body and points only to an external support article.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> NewyorkGVA = new()
+        public static List<ProductGuide> NewyorkGVA { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideOrientation, ProductGuideType.Orientation, SupportCategory.DailyUse),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideOrientation, ProductGuideType.Orientation, SupportCategory.DailyUse),
                 new(FeatureResources.ProductSupportVoiceAssistant, ProductGuideType.VoiceAssistant, SupportCategory.DailyUse)
                 {
                     ContentBody = FeatureResources.ProductSupportVoiceAssistantBody.ReplaceBreakKeywordsWithNewLines(),
                     ContentTitle = FeatureResources.ProductSupportVoiceAssistant,
                     AssetVideoType = VideoType.VoiceAssistantNewYork
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMicrophone, ProductGuideType.MicrophoneNewYork, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportMicrophone,
                     ContentBody = FeatureResources.ProductSupportMicrophoneDisableNewYorkBody,
                     AssetImageType = ProductImageType.MicrophoneNewYork
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitleBatteryLife, ProductGuideType.BatteryLife, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.PageTitleBatteryLife,
@@ -495,16 +499,16 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Newyork without the orientation and voice-assistant topics. The remaining entries,
         /// including the external link, match NewyorkGVA.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Newyork = new()
+        public static List<ProductGuide> Newyork { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMicrophone, ProductGuideType.MicrophoneNewYork, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportMicrophone,
                     ContentBody = FeatureResources.ProductSupportMicrophoneDisableNewYorkBody,
                     AssetImageType = ProductImageType.MicrophoneNewYork
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitleBatteryLife, ProductGuideType.BatteryLife, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.PageTitleBatteryLife,
@@ -539,9 +543,9 @@ namespace OneApp.Application.Providers.ProductGuide
         /// the blue, red and amber tables come from the Mozart lists and green from the generic
         /// list.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Tokyo = new()
+        public static List<ProductGuide> Tokyo { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMicrophone, ProductGuideType.Microphone, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportMicrophone,
@@ -565,7 +569,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Same as Tokyo plus a leading voice-assistant topic. The colour tables are identical to
         /// Tokyo's.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TokyoGVA = new()
+        public static List<ProductGuide> TokyoGVA { get; } = new()
             {
                 new(FeatureResources.ProductSupportVoiceAssistant, ProductGuideType.VoiceAssistant, SupportCategory.DailyUse)
                 {
@@ -574,7 +578,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTitle = FeatureResources.ProductSupportVoiceAssistant,
                     AssetVideoType = VideoType.VoiceAssistantCommonGreekGYA
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMicrophone, ProductGuideType.Microphone, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportMicrophone,
@@ -598,9 +602,9 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Uses the same colour tables as Tokyo, with a product image and its own microphone video.
         /// The last entry only links to an external standby-modes article.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Jalnoro_A5 = new()
+        public static List<ProductGuide> Jalnoro_A5 { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMicrophone, ProductGuideType.Microphone, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.ProductSupportMicrophone,
@@ -630,7 +634,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// H95 entries set no ContentTitle. Only the first constructor argument supplies a heading
         /// for each topic.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> H95 = new()
+        public static List<ProductGuide> H95 { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUse, SupportCategory.DailyUse)
                 {
@@ -677,7 +681,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// T38 topics. The two Option2 guide types select variants distinct from plain Sources and
         /// FactoryReset.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> T38 = new()
+        public static List<ProductGuide> T38 { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUseSpeaker, SupportCategory.DailyUse)
                 {
@@ -734,7 +738,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Earbud topics with control tables taken from ProductGuideInformation.Eq. The light
         /// topics add a two-column header row built with ProductGuideCellTypeEnum.Header.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveRoEQ = new()
+        public static List<ProductGuide> TelveRoEQ { get; } = new()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.DailyUse)
                 {
@@ -786,7 +790,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTableList = ProductGuideInformation.Eq.CaseLightTable,
                     AssetImageType = ProductImageType.None
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
                 {
                     ContentTitle = FeatureResources.ProductSupportBluetoothPairingLabel,
@@ -835,7 +839,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Light and battery tables each get a header row whose first column names the light and
         /// whose second gives its meaning.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveRoDp3 = new()
+        public static List<ProductGuide> TelveRoDp3 { get; } = new()
             {
                 new(FeatureResources.ProductGuideMusicOperation, ProductGuideType.DailyUseE8Sport, SupportCategory.DailyUse)
                 {
@@ -877,7 +881,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// <summary>
         /// S58 topics. The curtains entry carries both a body and an external link.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> S58 = new()
+        public static List<ProductGuide> S58 { get; } = new()
             {
                 new(FeatureResources.PageTitlsolleDexGuideSources, ProductGuideType.Sources, SupportCategory.DailyUse)
                 {
@@ -891,7 +895,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTitle = FeatureResources.PageTitlsolleDexGuideBeamWidthControl,
                     AssetVideoType = VideoType.BeamWidthControl
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideListeningModes, ProductGuideType.ListeningModesOption2, SupportCategory.Anywhere)
                 {
                     ContentBody = FeatureResources.ProductSupportListeningModesZaldelio28Body.ReplaceBreakKeywordsWithNewLines()
@@ -915,7 +919,7 @@ namespace OneApp.Application.Providers.ProductGuide
                 {
                     ContentBody = FeatureResources.ProductSupportNetworkConnectionsZaldelio28Body.ReplaceBreakKeywordsWithNewLines()
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideAccessPointReset, ProductGuideType.AccessPointReset, SupportCategory.Anywhere)
                 {
                     ContentBody = FeatureResources.ProductSupportAccessPointBody.ReplaceBreakKeywordsWithNewLines()
@@ -926,38 +930,38 @@ namespace OneApp.Application.Providers.ProductGuide
         /// A9 fifth generation. The microphone topic uses the TutorialMute type with an A9 image,
         /// and ChangeA9Fabric() is shared with the older A9 lists.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Jalnoro_A9_5Gen = new()
+        public static List<ProductGuide> Jalnoro_A9_5Gen { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideMicrophone, ProductGuideType.TutorialMute, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.GeneralMicrophoneLabel,
                     ContentBody = FeatureResources.ProductSupportMuteBodyA9Gen5,
                     AssetImageType = ProductImageType.MicrophoneA9
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere),
                 ChangeA9Fabric()
             };
 
         /// <summary>
         /// Like Jalnoro_A9_5Gen but without the fabric topic, and with the Tokyo microphone body.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Jalnoro_2_3Gen = new()
+        public static List<ProductGuide> Jalnoro_2_3Gen { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.PageTitlsolleDexGuideMicrophone, ProductGuideType.TutorialMute, SupportCategory.Anywhere)
                 {
                     ContentTitle = FeatureResources.GeneralMicrophoneLabel,
                     ContentBody = FeatureResources.ProductSupportMicrophoneDisableTokyoBody,
                     AssetImageType = ProductImageType.MicrophoneA9
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideLightIndicator, ProductGuideType.LightIndicator, SupportCategory.Anywhere)
             };
 
         /// <summary>
         /// HX topics. Charging and pairing use HX-specific guide types.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroHX = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> TelveroHX { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.PageTitlsolleDexGuideDailyUse, ProductGuideType.DailyUseE8Sport, SupportCategory.DailyUse)
                 {
@@ -979,7 +983,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentBody = FeatureResources.ProductSupportMultiButtonHXBodyLabel,
                     AssetImageType = ProductImageType.TelveroHXDailyUse
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportChargingLabel, ProductGuideType.ChargingWithUSBCHX, SupportCategory.Anywhere)
                 {
                     ContentTitle =  FeatureResources.ProductSupportChargingLabel,
@@ -1001,7 +1005,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// DH2 topics are grouped by SupportCategory: DailyUse, Xbox, Pc, Troubleshooting and
         /// Anywhere. Each Xbox and Pc entry uses its own tutorial type.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DH2 = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> DH2 { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.DailyUse)
                 {
@@ -1025,7 +1029,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     ContentTableList = ProductGuideInformation.Dh2.GamingTable,
                     AssetImageType = ProductImageType.None
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportPairAndConnectLabel, ProductGuideType.TutorialPairAndConnect, SupportCategory.Xbox)
                 {
                     ContentBody = FeatureResources.ProductSupportXboxPairAndConnectBody,
@@ -1108,7 +1112,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// DH2PS topics. ContentTableHeader is explicitly null on the dual-mode and lights entries,
         /// so no header row is set there.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DH2PS = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> DH2PS { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Playstation)
                 {
@@ -1199,7 +1203,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// instead of ExternalLink. Its "calranexUsbAdapterLink" value matches the USB-A entry's
         /// ExternalLink.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> Calranex980 = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> Calranex980 { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Playstation)
                 {
@@ -1243,7 +1247,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     },
                     AssetImageType = ProductImageType.Calranex980UsbCAdapter
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportMute, ProductGuideType.TutorialMute, SupportCategory.Anywhere)
                 {
                     ContentBody = FeatureResources.ProductSupportMuteBodyCalranex,
@@ -1277,7 +1281,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// name is read from ProductTypeFactory during static initialization, so that factory must
         /// be usable at that point.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TortaniaPortalMS = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> TortaniaPortalMS { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Playstation)
                 {
@@ -1333,7 +1337,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     AssetImageType = ProductImageType.None,
                     AssetVideoType = VideoType.BluetoothPairingE8MKIII
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportANCLabel, ProductGuideType.ANC, SupportCategory.Anywhere)
                 {
                    ContentBody = FeatureResources.ProductSupportANCDH2BodyLabel.ReplaceBreakKeywordsWithNewLines(),
@@ -1360,7 +1364,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Mirrors TortaniaPortalMS but formats in the UC display name and uses the UC tables and
         /// dongle text. The images are the MS ones.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TortaniaPortalUC = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> TortaniaPortalUC { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Playstation)
                 {
@@ -1416,7 +1420,7 @@ namespace OneApp.Application.Providers.ProductGuide
                       AssetImageType = ProductImageType.None,
                       AssetVideoType = VideoType.BluetoothPairingE8MKIII
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
 
                 new(FeatureResources.ProductSupportANCLabel, ProductGuideType.ANC, SupportCategory.Anywhere)
                 {
@@ -1445,7 +1449,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// EX earbud topics. Case-light rows come from TelveRoEX.CaseLightTable, which is also
         /// used by the DE10 lists below.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveRoEX = new()
+        public static List<ProductGuide> TelveRoEX { get; } = new()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.DailyUse)
                 {
@@ -1489,7 +1493,7 @@ namespace OneApp.Application.Providers.ProductGuide
                        ContentTableList = ProductGuideInformation.TelveRoEX.CaseLightTable,
                        AssetImageType = ProductImageType.ChargingStepsCaseBaseEX
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
                 {
                      ContentTitle =  FeatureResources.ProductSupportBluetoothPairingLabel,
@@ -1529,7 +1533,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Same structure as TelveRoEX but with the TelveRoEX_UC control tables, and
         /// without the tutorial entry.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DE10_WFH_UC = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> DE10_WFH_UC { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.DailyUse)
                 {
@@ -1612,7 +1616,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Same as DE10_WFH_UC except that the music, calls and single tables come from
         /// TelveRoEX_MS.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DE10_WFH_MS = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> DE10_WFH_MS { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.DailyUse)
                 {
@@ -1696,7 +1700,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// topics use UsbCable. Transparency formats the shared EX body with the Calranex 950
         /// display name.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DE10_Calranex_950 = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> DE10_Calranex_950 { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Calranex950DE80And85)
                 {
@@ -1755,7 +1759,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     },
                     AssetImageType = ProductImageType.Calranex980UsbCAdapter
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
                 {
                      ContentTitle =  FeatureResources.ProductSupportBluetoothPairingLabel,
@@ -1802,7 +1806,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// Same as DE10_Calranex_950 but with the MS tables, the MS-specific music and calls body,
         /// and the MS adapter bodies.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DE10_Calranex_950_MS = new List<Core.Models.ProductGuide.ProductGuide>()
+        public static List<ProductGuide> DE10_Calranex_950_MS { get; } = new List<ProductGuide>()
             {
                 new(FeatureResources.ProductSupportMusicTitle, ProductGuideType.Music, SupportCategory.Calranex950DE80And85)
                 {
@@ -1862,7 +1866,7 @@ namespace OneApp.Application.Providers.ProductGuide
                     },
                     AssetImageType = ProductImageType.Calranex980UsbCAdapter
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.Anywhere),
                 new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
                 {
                      ContentTitle =  FeatureResources.ProductSupportBluetoothPairingLabel,
@@ -1907,9 +1911,9 @@ namespace OneApp.Application.Providers.ProductGuide
         /// DE16 uses SupportCategory.General throughout. Fit, cleaning, battery, transparency and
         /// FAQ are external articles shown with the FitInducator embedded image.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DE16 = new()
+        public static List<ProductGuide> DE16 { get; } = new()
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.General),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.General),
                 new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
                 {
                      ContentTitle =  FeatureResources.ProductSupportBluetoothPairingLabel,
@@ -1917,7 +1921,7 @@ namespace OneApp.Application.Providers.ProductGuide
                      NoteBody = FeatureResources.ProductGuideStartBlueoothPairingExplanationTextDE16,
                      AssetImageType = ProductImageType.DE16
                 },
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.GeneralSpatialAudio, ProductGuideType.SpatialAudio, SupportCategory.General),
+                new ProductGuide(FeatureResources.GeneralSpatialAudio, ProductGuideType.SpatialAudio, SupportCategory.General),
                 new(FeatureResources.PageTitlsolleDexGuideFactoryReset, ProductGuideType.FactoryReset, SupportCategory.General)
                 {
                       ContentTitle = FeatureResources.ProductSupportFactoryResetHeaderLabel,
@@ -1954,7 +1958,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// <summary>
         /// Every DP9 topic is an external support article. None has body text.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> DP9 = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> DP9 { get; } = new List<ProductGuide>
             {
                 new(FeatureResources.PageTitleBluetoothPairing, ProductGuideType.ExternalSupportLink, SupportCategory.General)
                 {
@@ -1983,10 +1987,10 @@ namespace OneApp.Application.Providers.ProductGuide
         /// H100 shows tutorial and spatial-audio entries with no local body. The FAQ entry uses the
         /// Faq type but still carries an ExternalLink.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroH100 = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> TelveroH100 { get; } = new List<ProductGuide>
             {
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.General),
-                new Core.Models.ProductGuide.ProductGuide(FeatureResources.GeneralSpatialAudio, ProductGuideType.SpatialAudio, SupportCategory.General),
+                new ProductGuide(FeatureResources.PageTitlsolleDexGuideTutorial, ProductGuideType.Tutorial, SupportCategory.General),
+                new ProductGuide(FeatureResources.GeneralSpatialAudio, ProductGuideType.SpatialAudio, SupportCategory.General),
                 new(FeatureResources.GeneralHiResAudio, ProductGuideType.ExternalSupportLink, SupportCategory.General)
                 {
                     ExternalLink = "https://support.vendor.example/hc/articles/27277372268945-How-do-I-play-high-resolution-audio-on-Telvero-H100",
@@ -2018,7 +2022,7 @@ namespace OneApp.Application.Providers.ProductGuide
         /// TelveroEleven reuses the EQ note and case image for pairing and reset. Fit, battery,
         /// transparency and FAQ are external articles.
         /// </summary>
-        public static List<Core.Models.ProductGuide.ProductGuide> TelveroEleven = new List<Core.Models.ProductGuide.ProductGuide>
+        public static List<ProductGuide> TelveroEleven { get; } = new List<ProductGuide>
         {
             new(FeatureResources.ProductSupportBluetoothPairingLabel, ProductGuideType.BluetoothPairingE8Sport, SupportCategory.Troubleshooting)
             {
@@ -2028,7 +2032,7 @@ namespace OneApp.Application.Providers.ProductGuide
                 NoteBody = FeatureResources.ProductSupportBluetoothPairingEqNoteLabel,
                 AssetImageType = ProductImageType.ChargingCaseEQ
             },
-            new Core.Models.ProductGuide.ProductGuide(FeatureResources.PageTitleSettingsControls, ProductGuideType.TelveroElevenInEarSound, SupportCategory.General),
+            new ProductGuide(FeatureResources.PageTitleSettingsControls, ProductGuideType.TelveroElevenInEarSound, SupportCategory.General),
             new(FeatureResources.PageTitlsolleDexGuideFactoryReset, ProductGuideType.FactoryReset, SupportCategory.General)
             {
                 ContentTitle = FeatureResources.ProductSupportFactoryResetHeaderLabel,

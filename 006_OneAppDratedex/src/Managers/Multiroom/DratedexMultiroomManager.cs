@@ -24,6 +24,8 @@ using OneApp.Utilities;
 using OneApp.Utilities.Threading;
 using OneApp.Utilities.Timers;
 using OneApp.Core;
+using NotificationType = OneApp.Core.Models.Messaging.NotificationType;
+using ProductInfo = OneApp.Core.Models.Product.ProductInfo;
 
 namespace OneApp.Dratedex.Managers.Multiroom
 {

@@ -19,6 +19,8 @@ using OneApp.Logging;
 using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Threading;
 using SourceType = OneApp.Core.Models.Playback.SourceType;
+using ProductInfo = OneApp.Core.Models.Product.ProductInfo;
+using ListenerList = OneApp.Dratedex.Api.Zone.Resources.Source.ActiveSources.ListenerList;
 
 namespace OneApp.Dratedex.Managers.Playback;
 

@@ -7,6 +7,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Notification;
+using NotificationType = OneApp.Core.Models.Messaging.NotificationType;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Playback;
 using OneApp.Logging;

@@ -16,6 +16,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Notification;
+using NotificationType = OneApp.Core.Models.Messaging.NotificationType;
 using OneApp.Core.Models.Playback;
 using OneApp.Logging;
 using OneApp.Strings;

@@ -31,6 +31,8 @@ using static OneApp.Dratedex.Api.Zone.Resources.Sound.Action;
 using EmptyBody = OneApp.Dratedex.Api.Common.EmptyBody;
 using Range = OneApp.Dratedex.Api.Zone.Resources.Sound.Volume.Range;
 using VolumeBnr = OneApp.Dratedex.Api.Zone.Resources.Sound.Volume.Volume;
+using SpeakerSensitivity = OneApp.Core.Models.Product.Sound.SpeakerSensitivity;
+using SpeakerSensitivityType = OneApp.Dratedex.Api.Zone.Resources.Sound.Volume.SpeakerSensitivityType;
 
 namespace OneApp.Dratedex.Managers.Sound;
 
@@ -357,7 +359,7 @@ public class DratedexVolumeManager :
                                  {
                                      Enabled = brSpeakerSensitivity.Enabled,
                                      MaxTiltDegree = brSpeakerSensitivity.MaxTiltDegree,
-                                     Type = brSpeakerSensitivity.Type
+                                     Type = (OneApp.Core.Models.Product.Sound.SpeakerSensitivityType)brSpeakerSensitivity.Type
                                  };
         return speakerSensitivity;
     }

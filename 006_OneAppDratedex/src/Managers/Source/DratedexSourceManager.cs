@@ -35,6 +35,7 @@ namespace OneApp.Dratedex.Managers.Source;
 
 using Source = OneApp.Core.Models.Product.Source.Source;
 using ProductInfo = OneApp.Core.Models.Product.ProductInfo;
+using NotificationType = OneApp.Core.Models.Messaging.NotificationType;
 
 // ReSharper disable once ClassTooBig
 public class DratedexSourceManager : IProductSourceManager, IChromeCastManager

@@ -17,6 +17,7 @@ using OneApp.Logging;
 using OneApp.Utilities;
 using OneApp.Utilities.Extensions;
 using StandItem = OneApp.Core.Models.Product.TVStand.StandItem;
+using StandType = OneApp.Core.Models.Product.TVStand.StandType;
 
 namespace OneApp.Dratedex.Managers.TvStand
 {

@@ -12,6 +12,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Media;
 using OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Helpers.Media;
+using TidalDurationHelper = OneApp.Helpers.TidalDurationHelper;
 using OneApp.Interfaces;
 using OneApp.Logging;
 using OneApp.PageModels.Media;

@@ -22,6 +22,7 @@ using OneApp.Core.OnlineSession.Helper;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Helpers.Analytics;
 using OneApp.Helpers.Media;
+using TidalDurationHelper = OneApp.Helpers.TidalDurationHelper;
 using OneApp.Interfaces;
 using OneApp.Logging;
 using OneApp.MediaPlayback;

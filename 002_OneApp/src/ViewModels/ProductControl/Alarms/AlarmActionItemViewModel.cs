@@ -2,6 +2,7 @@ using OneApp.Core.Models.Common.Menus;
 using OneApp.Core.Models.Product.AlarmsAndTimers;
 using OneApp.PageModels.Base;
 using OneApp.Strings;
+using OneApp.ViewModels.Media.Base;
 
 namespace OneApp.ViewModels.ProductControl.Alarms;
 
