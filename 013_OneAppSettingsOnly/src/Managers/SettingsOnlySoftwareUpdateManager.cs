@@ -1,7 +1,6 @@
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product.Software;
 using OneApp.SettingsOnly.Models;
-using OneApp.SharedPlatforms.Product.Software;
 using OneApp.Utilities;
 
 namespace OneApp.SettingsOnly.Managers;
@@ -41,7 +40,7 @@ public class SettingsOnlySoftwareUpdateManager(ISettingsOnlyProductApi settingsO
     public Task<bool> SetAutomaticallyUpdateAsync(bool shouldAutomaticallyUpdate)
         => DebugTask.ShouldNotBeCalledAsync(false);
 
-    public async Task<(string Version, string Url)> GetSimpleSWStatusAsync()
+    public async Task<(string, string)> GetSimpleSWStatusAsync()
     {
         var productInfo = await _settingsOnlyProductApi.GetProductInfoAsync();
 

@@ -111,7 +111,7 @@ namespace OneApp.Zenith.Managers.SoftwareUpdate
         /// <summary>
         /// Both values are null when the status query failed.
         /// </summary>
-        public async Task<(string version, string newVersion)> GetSimpleSWStatusAsync()
+        public async Task<(string, string)> GetSimpleSWStatusAsync()
         {
             var statusResponse = await GetStatusAsync();
             if (statusResponse != null)
