@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using OneApp.Core.Events;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
-using OneApp.Core.Models.Commands;
 using OneApp.Core.Models.Helpers;
 using OneApp.Core.Models.Product.Warrenty;
 using OneApp.Logging;
