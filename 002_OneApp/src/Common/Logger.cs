@@ -51,6 +51,14 @@ namespace OneApp.Common
         }
 
         /// <summary>
+        /// Tracks an excpetion, or the message alone when there is no exception.
+        /// </summary>
+        public static void AddErrorLog(Exception ex, Dictionary<string, string> customProperties, string message)
+        {
+            AddErrorLog(ex ?? new Exception(message), customProperties);
+        }
+
+        /// <summary>
         /// Track custom events in Microsoft App Center.
         /// </summary>
         /// <param name="eventName">Name of the event.</param>

@@ -44,22 +44,22 @@ namespace OneApp.Common
         /// <summary>
         /// Folder where the database file lives.
         /// </summary>
-        public string GetAppDataDirectory()
+        public virtual string GetAppDataDirectory()
         {
             return FileSystem.AppDataDirectory;
         }
 
-        public async Task AddValueToSecureStorage(string key, string value)
+        public virtual async Task AddValueToSecureStorage(string key, string value)
         {
             await SecureStorage.SetAsync(key, value);
         }
 
-        public async Task<string> GetValueFromSecureStorage(string key)
+        public virtual async Task<string> GetValueFromSecureStorage(string key)
         {
             return await SecureStorage.GetAsync(key);
         }
 
-        public bool RemoveValueFromSecureStorage(string key)
+        public virtual bool RemoveValueFromSecureStorage(string key)
         {
             return SecureStorage.Remove(key);
         }
@@ -112,12 +112,12 @@ namespace OneApp.Common
             return DependencyService.Get<ILocationPermission>().GetPermissionStatus();
         }
 
-        public async Task<Location> GetGeoLocationAsync(GeolocationRequest request)
+        public virtual async Task<Location> GetGeoLocationAsync(GeolocationRequest request)
         {
             return await Geolocation.GetLocationAsync(request);
         }
 
-        public bool IsInternetConnectionAvailable()
+        public virtual bool IsInternetConnectionAvailable()
         {
             return Connectivity.NetworkAccess == NetworkAccess.Internet;
         }
@@ -145,13 +145,13 @@ namespace OneApp.Common
         public void SetCookieBannerExpiryDate()
         {
             // Hides the banner for six months from today.
-            Preferences.Set(PKEY_COOKIEBANNEREXPIRYDATE, DateTime.Today.AddMonths(6));
+            SetPreference(PKEY_COOKIEBANNEREXPIRYDATE, DateTime.Today.AddMonths(6));
         }
 
         public bool IsCookieBannerExpired()
         {
             // With nothing stored, MinValue makes the banner count as expired.
-            var expiryDate = Preferences.Get(PKEY_COOKIEBANNEREXPIRYDATE, DateTime.MinValue);
+            var expiryDate = GetPreference(PKEY_COOKIEBANNEREXPIRYDATE, DateTime.MinValue);
 
             if (expiryDate < DateTime.Today)
             {
@@ -159,6 +159,16 @@ namespace OneApp.Common
             }
 
             return false;
+        }
+
+        protected virtual DateTime GetPreference(string key, DateTime defaultValue)
+        {
+            return Preferences.Get(key, defaultValue);
+        }
+
+        protected virtual void SetPreference(string key, DateTime value)
+        {
+            Preferences.Set(key, value);
         }
 
         #region Class

@@ -40,7 +40,7 @@ namespace OneApp.Globals
             var sqliteKey = DBAccessHelper.GetDbAccessKey(essentialsAPI);
             // FullMutex serializes use of the one shared connection across threads; true stores
             // DateTime values as ticks.
-            return new SQLiteConnection(dbPath, SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.ReadWrite, true, sqliteKey);
+            return new SQLiteConnection(new SQLiteConnectionString(dbPath, SQLiteOpenFlags.Create | SQLiteOpenFlags.FullMutex | SQLiteOpenFlags.ReadWrite, true, sqliteKey));
         }
 
         public static void InitTables(SQLiteConnection conn)

@@ -54,7 +54,7 @@ namespace OneApp.RestService
         {
           restClient = new RestClient(new HttpClient
           {
-            BaseAddress = new Uri("https://api.timeclock.example/ServiceInternal/MobileApps/"),
+            BaseAddress = new Uri(Environment.GetEnvironmentVariable("TIMECLOCK_API_BASEURL") ?? "https://api.timeclock.example/ServiceInternal/MobileApps/"),
             DefaultRequestHeaders =
             {
               {"API-Version", "1.0.0"},
