@@ -58,6 +58,8 @@ namespace TimeClock.Host
         /// </summary>
         public static void Show(Page page)
         {
+            // The main page is on screen under any page shown, so it can show alerts too.
+            IsPlatformEnabledProperty.SetValue(Application.Current.MainPage, true);
             IsPlatformEnabledProperty.SetValue(page, true);
             page.SendAppearing();
         }

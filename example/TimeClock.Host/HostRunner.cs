@@ -21,8 +21,8 @@ namespace TimeClock.Host
             DependencyService.Register<OneApp.Interfaces.Platform.ILocationPermission, LocationPermission>();
             var app = new App(platformServices);
             Application.Current = app;
-            // As a phone's platform does when the main page is replaced: the modal pages shown
-            // over the old one go with it.
+            // As a phone's platform does: a new main page replaces the old one with the modal
+            // pages shown over it, and each page put on screen appears.
             app.PropertyChanged += async (sender, e) =>
             {
                 if (e.PropertyName == nameof(Application.MainPage))
@@ -31,10 +31,12 @@ namespace TimeClock.Host
                     {
                         await app.MainPage.Navigation.PopModalAsync(false);
                     }
+                    ShowCurrentPage(app);
                 }
             };
-            app.SendStart();
+            app.ModalPushed += (sender, e) => FormsPlatform.Show(e.Modal);
             ShowCurrentPage(app);
+            app.SendStart();
             return app;
         }
 

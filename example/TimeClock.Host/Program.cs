@@ -32,7 +32,7 @@ namespace TimeClock.Host
                     ((WelcomeViewModel)welcome.BindingContext).GetStarted.Execute(null);
                     await WaitFor(() => HostRunner.CurrentPage(app) is Login);
                 }
-                var login = HostRunner.ShowCurrentPage(app);
+                var login = HostRunner.CurrentPage(app);
                 Console.Write(HostRunner.Describe(login));
                 if (login is Login)
                 {
@@ -48,7 +48,7 @@ namespace TimeClock.Host
                         return 1;
                     }
                 }
-                var home = HostRunner.ShowCurrentPage(app);
+                var home = HostRunner.CurrentPage(app);
                 await WaitForHome(home);
                 Console.Write(HostRunner.Describe(home));
             }
