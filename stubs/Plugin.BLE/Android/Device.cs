@@ -74,6 +74,12 @@ public class Device : IDevice
         Adapter.Disconnect(this);
     }
 
+    /// <summary>Ends a link that is still up, as Disconnect does.</summary>
+    public void Dispose()
+    {
+        Adapter.Disconnect(this);
+    }
+
     public override string ToString() => Name;
 
     internal void EnsureConnected()

@@ -1,7 +1,7 @@
 // Stand-in for Plugin.BLE (not served): a peripheral as the phone sees it.
 namespace Plugin.BLE.Abstractions.Contracts;
 
-public interface IDevice
+public interface IDevice : IDisposable
 {
     Guid Id { get; }
 
