@@ -85,7 +85,7 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
 
     // Subscribed so that showing or hiding the tab bar or mini player resizes the content.
     this.overlayPage.OverlayViewModel.PropertyChanged += OnOverlayPropertiesChanged;
-    _overlayView = this.overlayPage.ToPlatform(mauiContext);
+    _overlayView = (global::Android.Views.View)this.overlayPage.ToPlatform(mauiContext);
 
     this.overlayPage.SetTopSpacing(AndroidWindowProperties.StatusBarHeightDP);
     this.overlayPage.SetButtomSpacingHeight(AndroidWindowProperties.BottomBarHeightDP);

@@ -15,7 +15,7 @@ using Microsoft.Maui.Platform;
 using OneApp.Core.Extensions;
 using OneApp.Utilities.Extensions;
 using Attribute = System.Attribute;
-using HorizontalAlignment = Microsoft.Maui.Controls.HorizontalAlignment;
+using HorizontalAlignment = Microsoft.Maui.TextAlignment;
 using Microsoft.Maui.Controls.Shapes;
 using View = Android.Views.View;
 

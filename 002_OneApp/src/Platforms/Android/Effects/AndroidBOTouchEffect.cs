@@ -53,6 +53,26 @@ public class AndroidBOTouchEffect : PlatformEffect
         base.OnElementPropertyChanged(args);
     }
 
+    /// <summary>
+    /// Registers the native view for hit-testing and listens to its touches; pixels are turned into
+    /// dp with the view's display density.
+    /// </summary>
+    protected override void OnAttached()
+    {
+        _view = (global::Android.Views.View)(Control ?? Container);
+        _formsElement = Element;
+        _libTouchEffect = Element.Effects.OfType<TouchBOEffect>().FirstOrDefault();
+        if (_view == null || _libTouchEffect == null)
+        {
+            return;
+        }
+
+        var density = _view.Resources?.DisplayMetrics?.Density ?? 1;
+        _fromPixels = pixels => pixels / density;
+        _viewDictionary[_view] = this;
+        _view.Touch += OnTouch;
+    }
+
     protected override void OnDetached()
     {
         if (_view != null && _viewDictionary.ContainsKey(_view))

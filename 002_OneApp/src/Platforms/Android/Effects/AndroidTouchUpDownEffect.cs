@@ -39,7 +39,7 @@ public class AndroidTouchUpDownEffect : PlatformEffect
     protected override void OnAttached()
     {
         // Touches attach to the native control when there is one, otherwise to the container.
-        _view = Control == null ? Container : Control;
+        _view = (global::Android.Views.View)(Control == null ? Container : Control);
         _view.Touch += OnTouch;
         // Uses the first TouchUpDownEffect on the element; if there is none, FireEvent does
         // nothing.

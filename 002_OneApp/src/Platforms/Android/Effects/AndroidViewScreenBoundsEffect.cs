@@ -17,7 +17,7 @@ namespace OneApp.Platforms.Android.Effects
         /// </summary>
         protected override void OnAttached()
         {
-            _view = Control ?? Container;
+            _view = (global::Android.Views.View)(Control ?? Container);
             var effect = Element.Effects.OfType<ViewScreenBoundsEffect>().FirstOrDefault();
             if (effect != null)
             {

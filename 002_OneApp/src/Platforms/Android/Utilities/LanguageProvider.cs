@@ -1,5 +1,6 @@
 using System.Globalization;
 using Java.Util;
+using Locale = Java.Util.Locale;
 using OneApp.Platforms.Android.Extensions;
 using App = OneApp.Application;
 
