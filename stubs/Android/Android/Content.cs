@@ -70,9 +70,30 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => StartedActivities.Add(intent);
 
+        /// <summary>Intents of the services started and not stopped; the host runs none of them itself.</summary>
+        public List<Intent> StartedServices { get; } = new();
+
+        public virtual ComponentName StartForegroundService(Intent service)
+        {
+            StartedServices.Add(service);
+            return new ComponentName(service.Component);
+        }
+
+        public virtual bool StopService(Intent service) => StartedServices.RemoveAll(s => s.Component == service.Component) > 0;
+
         public virtual void SendBroadcast(Intent intent)
         {
         }
+    }
+
+    public class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(Type type)
+        {
+            ClassName = type?.FullName;
+        }
+
+        public string ClassName { get; }
     }
 
     public class ContextWrapper : Context

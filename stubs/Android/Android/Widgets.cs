@@ -178,6 +178,34 @@ namespace Android.Provider
 
 namespace Android.Webkit
 {
+    /// <summary>The app's web cookies by URL, as the host's web views would keep them.</summary>
+    public class CookieManager : Java.Lang.Object
+    {
+        private readonly Dictionary<string, string> _cookies = new();
+
+        public static CookieManager Instance { get; } = new CookieManager();
+
+        public void SetCookie(string url, string value) => _cookies[url] = value;
+
+        public string GetCookie(string url) => _cookies.TryGetValue(url, out var value) ? value : null;
+
+        public void RemoveAllCookies(IValueCallback callback)
+        {
+            var hadCookies = _cookies.Count > 0;
+            _cookies.Clear();
+            callback?.OnReceiveValue(hadCookies);
+        }
+
+        public void Flush()
+        {
+        }
+    }
+
+    public interface IValueCallback
+    {
+        void OnReceiveValue(object value);
+    }
+
     /// <summary>Maps file extensions to MIME types with a small table.</summary>
     public class MimeTypeMap : Java.Lang.Object
     {
