@@ -1,0 +1,32 @@
+using System.Runtime.CompilerServices;
+
+namespace OneApp.Utilities.Extensions;
+
+public static class ObjectExtensions
+{
+    /// <summary>
+    /// Returns the parameter, or throws <see cref="ArgumentNullException"/> naming it when null.
+    /// </summary>
+    public static T ThrowIfParameterIsNull<T>(this T parameter, [CallerArgumentExpression(nameof(parameter))] string? parameterName = null)
+    {
+        if (parameter is null)
+        {
+            throw new ArgumentNullException(parameterName);
+        }
+
+        return parameter;
+    }
+
+    /// <summary>
+    /// Returns the object, or throws <see cref="InvalidOperationException"/> naming it when null.
+    /// </summary>
+    public static T ThrowIfObjectIsNull<T>(this T obj, [CallerArgumentExpression(nameof(obj))] string? objectName = null)
+    {
+        if (obj is null)
+        {
+            throw new InvalidOperationException($"{objectName} is null");
+        }
+
+        return obj;
+    }
+}
