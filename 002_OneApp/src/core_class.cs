@@ -1905,7 +1905,7 @@ namespace OneApp
             g.set_udp_retries(50);
 
             g.set_y_axis_label_light_level(globals_class.LIGHT_LEVEL_LABEL_TEXT);
-            g.set_y_axis_maximum(0);
+            g.set_y_axis_minimum(0);
             g.set_y_axis_maximum(10);
             g.set_y_axis_scale_manual(false);
             g.set_y_axis_changed(true);
