@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using OneApp.Cloud.Models.DTO.FeatureFlags;
+
+namespace OneApp.Cloud.DTO.FeatureFlags;
+
+/// <summary>
+/// A feature flag: the cloud's result and the local rules that may still narrow it.
+/// </summary>
+internal class FeatureFlagDto
+{
+    public string Name { get; set; }
+
+    public bool Result { get; set; }
+
+    public Dictionary<string, string> Metadata { get; set; }
+
+    public FeatureFlagLocalRuleDto[] LocalRules { get; set; }
+}
