@@ -10,10 +10,13 @@ public class StateMachineWithTimeoutTests
     [Fact]
     public async Task StableEventCarriesSourceAndSettledStateAfterTheDelay()
     {
-        var sm = new StateMachineWithTimeout<NetworkState, NetworkTrigger>("test", NetworkState.Unknown, TimeSpan.FromMilliseconds(100));
+        var sm = new StateMachineWithTimeout<NetworkState, NetworkTrigger>("test", NetworkState.Unknown, TimeSpan.FromMilliseconds(300));
         sm.Configure(NetworkState.Unknown).Permit(NetworkTrigger.CloudConnected, NetworkState.CloudOnly);
+        var initial = new TaskCompletionSource();
         var stable = new TaskCompletionSource<StateChangedEventArgs<NetworkState>>();
-        sm.OnStateStable += (_, e) => { if (e.To == NetworkState.CloudOnly) stable.TrySetResult(e); };
+        sm.OnStateStable += (_, e) => { if (e.To == NetworkState.CloudOnly) stable.TrySetResult(e); else initial.TrySetResult(); };
+        // The initial state's own timer runs first, so it can't race the transition below.
+        await initial.Task.WaitAsync(TimeSpan.FromSeconds(2));
 
         await sm.GuardedFireAsync(NetworkTrigger.CloudConnected);
         Assert.False(sm.StableState);
