@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using OneApp.Cloud.Models.DTO.FeatureFlags;
 
-namespace OneApp.Cloud.DTO.FeatureFlags;
+namespace OneApp.Cloud.Models.DTO.FeatureFlags;
 
 /// <summary>
 /// A feature flag: the cloud's result and the local rules that may still narrow it.
