@@ -85,6 +85,8 @@ namespace OneApp.Mozart {
         [System.Text.Json.Serialization.JsonStringEnumMemberName("expandRequested")]
         ExpandRequested = 3,
     
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("standard")]
+        Standard = 4,
     }
 
     /// <Summary>

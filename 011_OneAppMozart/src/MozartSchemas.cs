@@ -56,6 +56,8 @@ namespace OneApp.Mozart
 
         [JsonStringEnumMemberName("tidal")]
         Tidal = 5,
+        [JsonStringEnumMemberName("spotify")]
+        Spotify = 6,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
@@ -153,6 +155,8 @@ namespace OneApp.Mozart
 
         [JsonStringEnumMemberName("storage")]
         Storage = 4,
+        [JsonStringEnumMemberName("off")]
+        Off = 5,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]

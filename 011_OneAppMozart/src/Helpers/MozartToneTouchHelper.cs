@@ -121,7 +121,7 @@ namespace OneApp.Mozart.Helpers
                         }
                     },
                     Name = name,
-                    Role = multichannel ? MozartListeningModeRole.MultiChannel : MozartListeningModeRole.SoundWaveSoloCompatibility,
+                    Role = multichannel ? MozartListeningModeRole.Multichannel : MozartListeningModeRole.SoundWaveSoloCompatibility,
                     Id = id,
                 };
         }

@@ -85,7 +85,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         (MozartPlayQueueItemType2 type, string newId) = ConvertIdAndType(id, containerType);
 
         // This call is async, it returns before the item is inserted and played - hence we return `true` meaning request was successful.
-        MozartResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
+        MozartEmptyResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
                                                                           index,
                                                                           providerType,
                                                                           type,
@@ -99,7 +99,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
     {
         (MozartPlayQueueItemType2 type, string newId) = ConvertIdAndType(id, containerType);
         // A null index is passed on unchanged; the sort order is always by name here.
-        MozartResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
+        MozartEmptyResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
                                                                           index,
                                                                           ToMozartMediaProviderType(mediaProviderType),
                                                                           type,
@@ -127,7 +127,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
             return false;
         }
 
-        MozartResponse response = await _playqueueApi.RemoveTrack(track.PlayQueueItemId);
+        MozartEmptyResponse response = await _playqueueApi.RemoveTrack(track.PlayQueueItemId);
         return response.IsSuccessful;
     }
 
@@ -139,7 +139,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         }
 
         // A node without a queue item id still sends a request, with an empty id.
-        MozartResponse response = await _playqueueApi.RemoveTrack(node.PlayQueueItemId ?? string.Empty);
+        MozartEmptyResponse response = await _playqueueApi.RemoveTrack(node.PlayQueueItemId ?? string.Empty);
         return response.IsSuccessful;
     }
 
@@ -150,7 +150,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
             return false;
         }
 
-        MozartResponse response = await _playqueueApi.RemoveTrack(queueItemId);
+        MozartEmptyResponse response = await _playqueueApi.RemoveTrack(queueItemId);
         return response.IsSuccessful;
     }
 
@@ -342,7 +342,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
     public async Task<bool> StartQueueAsync()
     {
         // An empty item id asks the device to start from its own choice of item.
-        MozartResponse response = await _playqueueApi.PlayFromItem(string.Empty);
+        MozartEmptyResponse response = await _playqueueApi.PlayFromItem(string.Empty);
         return response.IsSuccessful;
     }
 
@@ -431,7 +431,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         (MozartPlayQueueItemType2 type, string newId) = ConvertIdAndType(track.SourceUrl, containerType);
 
         // This call is async, it returns before the item is inserted and played - hence we return `true` meaning request was successful.
-        MozartResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
+        MozartEmptyResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
                                                                           track.Title,
                                                                           track.MainArtist?.Name,
                                                                           track.Image?.GetImagePreferLarger(),
@@ -450,7 +450,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
 
         (MozartPlayQueueItemType2 type, string newId) = ConvertIdAndType(track.SourceUrl, containerType);
 
-        MozartResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
+        MozartEmptyResponse response = await _playqueueApi.InsertIntoPlayQueue(newId,
                                                                           track.Title,
                                                                           track.MainArtist?.Name,
                                                                           track.Image?.GetImagePreferLarger(),

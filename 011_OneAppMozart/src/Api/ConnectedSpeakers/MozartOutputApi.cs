@@ -98,7 +98,7 @@ internal class MozartOutputApi
         // A single short sound with no repeat; activate false sends the same request to stop it.
         var body = new MozartIdentificationSound
         {
-            Enabled = activate, Repeat = false, Sound = MozartIdentificationSoundSound.Short
+            Enabled = activate, Repeat = false, Sound = MozartIdentificationSoundSound.ShortSound
         };
         // The generated client takes the body first, then amplifier and speaker, which pick the
         // shape speaker.

@@ -43,7 +43,7 @@ internal class MozartAppRemoteControlApi
         // default of false always sends an explicit False state.
         return _executor.Execute(api => api.PostRemoteKeyTriggerAsync(id, new MozartRemoteUIKeyState { State = 
             longpress
-                ? MozartRemoteUIKeyStateState.True
-                : MozartRemoteUIKeyStateState.False}));
+                ? MozartRemoteUIKeyStateState.LongPress
+                : MozartRemoteUIKeyStateState.ShortPress}));
     }
 }

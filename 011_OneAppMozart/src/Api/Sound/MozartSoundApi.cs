@@ -243,7 +243,7 @@ internal class MozartSoundApi(MozartRequestExecutor executor)
         // No.
         return _executor.Execute(api => api.SetSoundSettingsAdjustmentsBassManagementAsync(new MozartBassManagement
         {
-            Value = value ? MozartBassManagementValue.Yes : MozartBassManagementValue.No
+            Value = value ? MozartBassManagementValue.On : MozartBassManagementValue.Off
         }));
     }
 

@@ -115,6 +115,8 @@ namespace OneApp.Mozart
         Stereo = 2,
         [System.Text.Json.Serialization.JsonStringEnumMemberName("surround")]
         Surround = 3,
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("none")]
+        None = 4,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
@@ -243,6 +245,8 @@ namespace OneApp.Mozart
         Left = 2,
         [System.Text.Json.Serialization.JsonStringEnumMemberName("right")]
         Right = 3,
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("none")]
+        None = 4,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
