@@ -10,38 +10,58 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAction
     {
+        [System.Text.Json.Serialization.JsonPropertyName("buttonName")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartActionButtonName ButtonName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("contentId")]
         public string ContentId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("deezerUserId")]
         public string DeezerUserId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("gainDb")]
         public double GainDb { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("listeningModeId")]
         public int ListeningModeId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("queueItem")]
         public MozartPlayQueueItem QueueItem { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("radioStationId")]
         public string RadioStationId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("soundProfile")]
         public IDictionary<string, MozartActionSoundProfile> SoundProfile { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("source")]
         public MozartSourceTypeEnum Source { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerGroupId")]
         public Guid SpeakerGroupId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("standPosition")]
         public MozartStandPosition StandPosition { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("stopDuration")]
         public int StopDuration { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("toneName")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartActionToneName ToneName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartActionType Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("volumeLevel")]
         public int? VolumeLevel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("presetKey")]
         public string PresetKey { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("queueSettings")]
         public MozartPlayQueueSettings QueueSettings { get; set; }
 
     }
@@ -54,6 +74,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartActionSoundProfile
     {
+        [System.Text.Json.Serialization.JsonPropertyName("directivity")]
         public string Directivity { get; set; }
 
     }
@@ -72,8 +93,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAdvancedBeamforming
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public int Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartAdvancedBeamforming> Range { get; set; }
 
     }
@@ -81,16 +104,22 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAlarmInstance
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("autoRepeat")]
         public bool AutoRepeat { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("schedule")]
         public MozartAlarmSchedule Schedule { get; set; }
 
     }
@@ -98,8 +127,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAlarmSchedule
     {
+        [System.Text.Json.Serialization.JsonPropertyName("timeOfDay")]
         public int TimeOfDay { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("days")]
         public List<MozartDays> Days { get; set; }
 
     }
@@ -107,6 +138,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAlarmToneList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("alarmTones")]
         public ICollection<string> AlarmTones { get; set; }
 
     }
@@ -114,10 +146,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAlarmTonePreviewConfig
     {
+        [System.Text.Json.Serialization.JsonPropertyName("alarmTone")]
         public string AlarmTone { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("duration")]
         public int Duration { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("volume")]
         public int Volume { get; set; }
 
     }
@@ -125,6 +160,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAlarmsList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartAlarmInstance> Items { get; set; }
 
     }
@@ -132,6 +168,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAllSessionsRequest
     {
+        [System.Text.Json.Serialization.JsonPropertyName("all")]
         public bool All { get; set; }
 
     }
@@ -139,8 +176,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartAmbience
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartAmbience> Range { get; set; }
 
     }
@@ -148,14 +187,19 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartArt
     {
+        [System.Text.Json.Serialization.JsonPropertyName("size")]
         public string Size { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("url")]
         public string Url { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("hasLocalImage")]
         public bool HasLocalImage { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("key")]
         public string Key { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
         public string Type { get; set; }
 
     }
@@ -168,8 +212,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBalance
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartBalance> Range { get; set; }
 
     }
@@ -177,8 +223,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBass
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public int Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartBass> Range { get; set; }
 
     }
@@ -186,8 +234,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBassManagement
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartBassManagementValue Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartBassManagement> Range { get; set; }
 
     }
@@ -206,14 +257,20 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBatteryState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("isCharging")]
         public bool IsCharging { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remainingChargingTimeMinutes")]
         public int RemainingChargingTimeMinutes { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remainingPlayingTimeMinutes")]
         public int RemainingPlayingTimeMinutes { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartBatteryStateState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("batteryLevel")]
         public int BatteryLevel { get; set; }
 
     }
@@ -221,8 +278,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBluetoothDevice
     {
+        [System.Text.Json.Serialization.JsonPropertyName("address")]
         public string Address { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
     }
@@ -230,6 +289,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartBluetoothDeviceList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartBluetoothDevice> Items { get; set; }
 
     }
@@ -242,6 +302,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartCastTosAcceptanceState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("accepted")]
         public bool Accepted { get; set; }
 
     }
@@ -249,6 +310,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartCastVersion
     {
+        [System.Text.Json.Serialization.JsonPropertyName("version")]
         public string Version { get; set; }
 
     }
@@ -261,6 +323,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartComponentVersion
     {
+        [System.Text.Json.Serialization.JsonPropertyName("version")]
         public string Version { get; set; }
 
     }
@@ -268,8 +331,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartCompression
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartCompressionValue Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartCompression> Range { get; set; }
 
     }
@@ -316,8 +382,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartContentItem
     {
+        [System.Text.Json.Serialization.JsonPropertyName("contentUri")]
         public string ContentUri { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
     }
@@ -325,6 +393,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartContentItemWithId
     {
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
     }
@@ -332,16 +401,22 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartContentTriggerObject
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("originalLabel")]
         public string OriginalLabel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("available")]
         public bool? Available { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("categories")]
         public ICollection<MozartAnonymous> Categories { get; set; }
 
     }
@@ -349,18 +424,26 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDiagnosticsBatteryValues
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartDiagnosticsBatteryValuesState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("batteryCapacityPercent")]
         public int BatteryCapacityPercent { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("batteryLevelPercent")]
         public int BatteryLevelPercent { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("cycleCount")]
         public int CycleCount { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("manufacturerDate")]
         public string ManufacturerDate { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remainingChargingTimeMinutes")]
         public int RemainingChargingTimeMinutes { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remainingPlayingTimeMinutes")]
         public int RemainingPlayingTimeMinutes { get; set; }
 
     }
@@ -368,8 +451,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDirectivity
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartDirectivityValue Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartDirectivity> Range { get; set; }
 
     }
@@ -387,6 +473,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorAirplayAllowed
     {
+        [System.Text.Json.Serialization.JsonPropertyName("allowed")]
         public bool Allowed { get; set; }
 
     }
@@ -394,6 +481,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorAvailableListener
     {
+        [System.Text.Json.Serialization.JsonPropertyName("jid")]
         public string Jid { get; set; }
 
     }
@@ -401,6 +489,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorEnabled
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -408,6 +497,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorJoinRequest
     {
+        [System.Text.Json.Serialization.JsonPropertyName("requestID")]
         public Guid? RequestID { get; set; }
 
     }
@@ -415,14 +505,22 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorJoinResult
     {
+        [System.Text.Json.Serialization.JsonPropertyName("error")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartDranolorJoinResultError Error { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("requestID")]
         public Guid RequestID { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("status")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartDranolorJoinResultStatus Status { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartDranolorJoinResultType Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("jid")]
         public string Jid { get; set; }
 
     }
@@ -444,8 +542,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorLatency
     {
+        [System.Text.Json.Serialization.JsonPropertyName("wiredMs")]
         public int WiredMs { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("wirelessMs")]
         public int WirelessMs { get; set; }
 
     }
@@ -453,8 +553,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorLeader
     {
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("jid")]
         public string Jid { get; set; }
 
     }
@@ -462,6 +564,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartDranolorListener
     {
+        [System.Text.Json.Serialization.JsonPropertyName("jid")]
         public string Jid { get; set; }
 
     }
@@ -474,10 +577,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartErrorModel
     {
+        [System.Text.Json.Serialization.JsonPropertyName("errorMessage")]
         public string ErrorMessage { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("errorCode")]
         public int? ErrorCode { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("errorId")]
         public string ErrorId { get; set; }
 
     }
@@ -485,6 +591,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartFadeIn
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public bool Value { get; set; }
 
     }
@@ -492,8 +599,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartFader
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartFader> Range { get; set; }
 
     }
@@ -501,12 +610,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartHdmiInputSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("cecDisabled")]
         public bool? CecDisabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("contentUri")]
         public string ContentUri { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("deepColorEnabled")]
         public bool? DeepColorEnabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("input")]
         public string Input { get; set; }
 
     }
@@ -514,8 +627,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartHdmiSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("cecDisabled")]
         public bool? CecDisabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("deepColorEnabled")]
         public bool? DeepColorEnabled { get; set; }
 
     }
@@ -523,10 +638,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartIdentificationSound
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("repeat")]
         public bool Repeat { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sound")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartIdentificationSoundSound Sound { get; set; }
 
     }
@@ -545,6 +664,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartInstallRecordIdState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartInstallRecordIdStateValue Value { get; set; }
 
     }
@@ -552,16 +673,22 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartIpInfo
     {
+        [System.Text.Json.Serialization.JsonPropertyName("alternativeDns")]
         public string AlternativeDns { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("defaultGateway")]
         public string DefaultGateway { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ipAddress")]
         public string IpAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isDhcp")]
         public bool? IsDhcp { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("preferredDns")]
         public string PreferredDns { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("subnetMask")]
         public string SubnetMask { get; set; }
 
     }
@@ -569,6 +696,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLatencyProfile
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartLatencyProfileValue Value { get; set; }
 
     }
@@ -587,6 +716,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLedSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -594,8 +724,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLgeTvInformation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("deviceId")]
         public string? DeviceId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("screenSize")]
         public int? ScreenSize { get; set; }
 
     }
@@ -603,10 +735,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLineInSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("delayBypass")]
         public bool DelayBypass { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("delayMs")]
         public int DelayMs { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("lineinSensitivity")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartLineInSettingsLineinSensitivity LineinSensitivity { get; set; }
 
     }
@@ -614,16 +750,24 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartListeningMode
     {
+        [System.Text.Json.Serialization.JsonPropertyName("features")]
         public MozartListeningModeFeatures Features { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public int Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("origin")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartListeningModeOrigin Origin { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("role")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartListeningModeRole? Role { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("triggers")]
         public ICollection<MozartListeningModeTrigger> Triggers { get; set; }
 
     }
@@ -631,32 +775,46 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartListeningModeFeatures
     {
+        [System.Text.Json.Serialization.JsonPropertyName("advancedBeamforming")]
         public MozartAdvancedBeamforming AdvancedBeamforming { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ambience")]
         public MozartAmbience Ambience { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("balance")]
         public MozartBalance Balance { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bassManagement")]
         public MozartBassManagement BassManagement { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("compression")]
         public MozartCompression Compression { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("directivity")]
         public MozartDirectivity Directivity { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("fader")]
         public MozartFader Fader { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialEnvelopment")]
         public MozartSpatialEnvelopment SpatialEnvelopment { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialHeight")]
         public MozartSpatialHeight SpatialHeight { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialProcessing")]
         public MozartSpatialProcessing SpatialProcessing { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialSurround")]
         public MozartSpatialSurround SpatialSurround { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialWidth")]
         public MozartSpatialWidth SpatialWidth { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speechEnhance")]
         public MozartSpeechEnhance SpeechEnhance { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("toneTouch")]
         public MozartToneTouch ToneTouch { get; set; }
 
     }
@@ -678,6 +836,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartListeningModeRef
     {
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public int? Id { get; set; }
 
     }
@@ -702,6 +861,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartListeningModeTrigger
     {
+        [System.Text.Json.Serialization.JsonPropertyName("powerLinkPreset")]
         public int PowerLinkPreset { get; set; }
 
     }
@@ -714,10 +874,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLocation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("x")]
         public int X { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("y")]
         public int Y { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("z")]
         public int Z { get; set; }
 
     }
@@ -725,8 +888,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLogUploadData
     {
+        [System.Text.Json.Serialization.JsonPropertyName("description")]
         public string Description { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sessionKey")]
         public string SessionKey { get; set; }
 
     }
@@ -734,6 +899,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLogoLightSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("disabled")]
         public bool Disabled { get; set; }
 
     }
@@ -741,6 +907,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartLoudness
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public bool Value { get; set; }
 
     }
@@ -748,6 +915,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartMacAddresses
     {
+        [System.Text.Json.Serialization.JsonPropertyName("macAddresses")]
         public ICollection<string> MacAddresses { get; set; }
 
     }
@@ -755,6 +923,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartMicrophoneInput
     {
+        [System.Text.Json.Serialization.JsonPropertyName("microphoneState")]
         public MozartMicrophoneState MicrophoneState { get; set; }
 
     }
@@ -762,6 +931,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartMicrophoneInputList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartMicrophoneInput> Items { get; set; }
 
     }
@@ -769,6 +939,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartMicrophoneState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartMicrophoneStateValue Value { get; set; }
 
     }
@@ -787,8 +959,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartMicrophonesState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("microphoneState")]
         public MozartMicrophoneState MicrophoneState { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("microphoneSwitchState")]
         public MozartMicrophoneState MicrophoneSwitchState { get; set; }
 
     }
@@ -796,6 +970,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartNetRadioPreset
     {
+        [System.Text.Json.Serialization.JsonPropertyName("stationId")]
         public string StationId { get; set; }
 
     }
@@ -803,10 +978,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartNetworkStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("activeInterface")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartNetworkStatusActiveInterface ActiveInterface { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("wired")]
         public MozartWiredNetworkStatus Wired { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("wireless")]
         public MozartWirelessNetworkStatus Wireless { get; set; }
 
     }
@@ -819,14 +998,22 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartNewSpeakerLinkRole
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartNewSpeakerLinkRoleChannel Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("desired")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartNewSpeakerLinkRoleDesired Desired { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("primary")]
         public string Primary { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("role")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartNewSpeakerLinkRoleRole Role { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
     }
@@ -862,6 +1049,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartNumberOfAllowedAlarms
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public int? Value { get; set; }
 
     }
@@ -869,10 +1057,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartOverlayPlayRequest
     {
+        [System.Text.Json.Serialization.JsonPropertyName("textToSpeech")]
         public MozartTextToSpeech TextToSpeech { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("uri")]
         public MozartUri Uri { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("volumeAbsolute")]
         public int VolumeAbsolute { get; set; }
 
     }
@@ -880,10 +1071,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPairedRemote
     {
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("address")]
         public string Address { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
     }
@@ -891,6 +1085,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPairedRemoteResponse
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartPairedRemote> Items { get; set; }
 
     }
@@ -898,6 +1093,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlacementEnum
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlacementEnumValue Value { get; set; }
 
     }
@@ -905,6 +1102,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlayQueueId
     {
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid Id { get; set; }
 
     }
@@ -912,28 +1110,42 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlayQueueItem
     {
+        [System.Text.Json.Serialization.JsonPropertyName("index")]
         public int Index { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("metadata")]
         public MozartPlaybackContentMetadata Metadata { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("playlistSortBy")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlayQueueItemPlaylistSortBy PlaylistSortBy { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("provider")]
         public MozartPlayQueueItemType Provider { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("startNowFromPosition")]
         public int? StartNowFromPosition { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlayQueueItemType2 Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("uri")]
         public string Uri { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("art")]
         public List<MozartArt> Art { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("artistName")]
         public string ArtistName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("title")]
         public string Title { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("queueId")]
         public Guid? QueueId { get; set; }
 
     }
@@ -941,6 +1153,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlayQueueItemArray
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartPlayQueueItem> Items { get; set; }
 
     }
@@ -948,6 +1161,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlayQueueItemType
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlayQueueItemTypeValue Value { get; set; }
 
     }
@@ -966,12 +1181,17 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlayQueueSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("consume")]
         public bool Consume { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("gapless")]
         public bool Gapless { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("repeat")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlayQueueSettingsRepeat Repeat { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("shuffle")]
         public bool Shuffle { get; set; }
 
     }
@@ -990,60 +1210,91 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlaybackContentMetadata
     {
+        [System.Text.Json.Serialization.JsonPropertyName("albumName")]
         public string AlbumName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("art")]
         public List<MozartArt> Art { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("artistName")]
         public string ArtistName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("encoding")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlaybackContentMetadataEncoding? Encoding { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("inputChannelProcessing")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlaybackContentMetadataInputChannelProcessing? InputChannelProcessing { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isExplicit")]
         public bool? IsExplicit { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("organization")]
         public string Organization { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("outputChannelProcessing")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPlaybackContentMetadataOutputChannelProcessing? OutputChannelProcessing { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("queueId")]
         public Guid? QueueId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("source")]
         public string Source { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sourceInternalId")]
         public string SourceInternalId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("title")]
         public string Title { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("track")]
         public int? Track { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("uri")]
         public string Uri { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bitdepth")]
         public int? Bitdepth { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bitrate")]
         public int? Bitrate { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("containerName")]
         public string ContainerName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("genre")]
         public string Genre { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("inputChannels")]
         public string InputChannels { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("outputChannels")]
         public string OutputChannels { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remoteLeader")]
         public MozartDranolorLeader RemoteLeader { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("remoteSource")]
         public string RemoteSource { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("samplerate")]
         public int? Samplerate { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("tags")]
         public ICollection<string> Tags { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("totalDuration")]
         public int? TotalDuration { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("totalDurationSeconds")]
         public int? TotalDurationSeconds { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("trackCount")]
         public int? TrackCount { get; set; }
 
     }
@@ -1062,6 +1313,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlaybackProgress
     {
+        [System.Text.Json.Serialization.JsonPropertyName("progress")]
         public int Progress { get; set; }
 
     }
@@ -1069,8 +1321,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPlaybackState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
         public MozartRenderingState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("metadata")]
         public MozartPlaybackContentMetadata Metadata { get; set; }
 
     }
@@ -1078,10 +1332,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPowerLinkSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("audioLatencyMs")]
         public int AudioLatencyMs { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("channelSelect")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPowerLinkSettingsChannelSelect ChannelSelect { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("disabled")]
         public bool Disabled { get; set; }
 
     }
@@ -1103,6 +1361,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPowerStateEnum
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPowerStateEnumValue Value { get; set; }
 
     }
@@ -1110,18 +1370,25 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPreset
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("source")]
         public MozartSourceTypeEnum Source { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("content")]
         public MozartContentItem Content { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("title")]
         public string Title { get; set; }
 
     }
@@ -1129,10 +1396,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPresetProperties
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
     }
@@ -1140,6 +1410,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductCurtainPosition
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartProductCurtainPositionValue Value { get; set; }
 
     }
@@ -1161,8 +1433,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductCurtainStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("moving")]
         public bool Moving { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("position")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartProductCurtainStatusPosition Position { get; set; }
 
     }
@@ -1175,6 +1450,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductEnvironment
     {
+        [System.Text.Json.Serialization.JsonPropertyName("environment")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartProductEnvironmentEnvironment Environment { get; set; }
 
     }
@@ -1196,6 +1473,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductFriendlyName
     {
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
     }
@@ -1203,18 +1481,25 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductInformation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("apple")]
         public MozartProductInformationApple Apple { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("encryptionInfo")]
         public MozartProductInformationEncryptionInfo EncryptionInfo { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("fep")]
         public MozartComponentVersion Fep { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("touch")]
         public MozartComponentVersion Touch { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public MozartProductFriendlyName Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("production")]
         public MozartProductInformationProduction Production { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("tv")]
         public MozartProductTvInformation Tv { get; set; }
 
     }
@@ -1222,6 +1507,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductInformationApple
     {
+        [System.Text.Json.Serialization.JsonPropertyName("homeApp")]
         public bool HomeApp { get; set; }
 
     }
@@ -1229,6 +1515,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductInformationEncryptionInfo
     {
+        [System.Text.Json.Serialization.JsonPropertyName("publicKey")]
         public string PublicKey { get; set; }
 
     }
@@ -1236,20 +1523,28 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductInformationProduction
     {
+        [System.Text.Json.Serialization.JsonPropertyName("hardwareRevision")]
         public string HardwareRevision { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("productionTimestamp")]
         public string ProductionTimestamp { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("typeNumber")]
         public string TypeNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("wifiCountryCode")]
         public string WifiCountryCode { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("itemNumber")]
         public string ItemNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("macAddresses")]
         public MozartMacAddresses MacAddresses { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("productDefaultName")]
         public string ProductDefaultName { get; set; }
 
     }
@@ -1257,12 +1552,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("source")]
         public MozartSource Source { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("playback")]
         public MozartProductStatePlayback Playback { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("tv")]
         public MozartTvInfoEventData Tv { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("volume")]
         public MozartVolumeState Volume { get; set; }
 
     }
@@ -1270,10 +1569,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductStatePlayback
     {
+        [System.Text.Json.Serialization.JsonPropertyName("metadata")]
         public MozartPlaybackContentMetadata Metadata { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("progress")]
         public MozartPlaybackProgress Progress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
         public MozartRenderingState State { get; set; }
 
     }
@@ -1281,6 +1583,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProductTvInformation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("lge")]
         public MozartLgeTvInformation Lge { get; set; }
 
     }
@@ -1288,6 +1591,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProjectorModeEnable
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enable")]
         public bool Enable { get; set; }
 
     }
@@ -1295,10 +1599,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProjectorSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("connectionType")]
         public MozartProjectorSettingsConnectionType ConnectionType { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("projectorId")]
         public string ProjectorId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialDeviceServerSettings")]
         public MozartSerialDeviceServerSettings SerialDeviceServerSettings { get; set; }
 
     }
@@ -1311,6 +1618,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartProximitySettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("disabled")]
         public bool Disabled { get; set; }
 
     }
@@ -1318,8 +1626,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPucFile
     {
+        [System.Text.Json.Serialization.JsonPropertyName("fileDescription")]
         public string FileDescription { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("fileName")]
         public string FileName { get; set; }
 
     }
@@ -1327,6 +1637,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPucFilesArray
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartPucFile> Items { get; set; }
 
     }
@@ -1334,12 +1645,18 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPucSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("modulationEnabled")]
         public bool ModulationEnabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("output")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPucSettingsOutput Output { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("pucFile")]
         public string PucFile { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("standbyOption")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartPucSettingsStandbyOption StandbyOption { get; set; }
 
     }
@@ -1358,10 +1675,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPucSourceSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("pucSettings")]
         public MozartPucSettings PucSettings { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("displayName")]
         public string DisplayName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
     }
@@ -1369,6 +1689,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartPucSourceSettingsArray
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartPucSourceSettings> Items { get; set; }
 
     }
@@ -1376,6 +1697,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRalvinexShapeConfig
     {
+        [System.Text.Json.Serialization.JsonPropertyName("designId")]
         public string DesignId { get; set; }
 
     }
@@ -1383,10 +1705,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRalvinexShapeSoundProfile
     {
+        [System.Text.Json.Serialization.JsonPropertyName("activeDirectivity")]
         public string ActiveDirectivity { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerId")]
         public string SpeakerId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("supportedDirectivity")]
         public ICollection<string> SupportedDirectivity { get; set; }
 
     }
@@ -1394,18 +1719,26 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRalvinexShapeStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("amplifierTilesConfigured")]
         public int AmplifierTilesConfigured { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("amplifierTilesOnline")]
         public int AmplifierTilesOnline { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("designId")]
         public string DesignId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("designName")]
         public string DesignName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerTilesConfigured")]
         public int SpeakerTilesConfigured { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRalvinexShapeStatusState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("soundProfile")]
         public MozartRalvinexShapeSoundProfile SoundProfile { get; set; }
 
     }
@@ -1413,24 +1746,34 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRemoteMenuItem
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("available")]
         public bool? Available { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("disabled")]
         public bool Disabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("content")]
         public MozartContentItem Content { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("nextSiblingMenuItemId")]
         public Guid? NextSiblingMenuItemId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("parentMenuItemId")]
         public Guid? ParentMenuItemId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("firstChildMenuItemId")]
         public Guid? FirstChildMenuItemId { get; set; }
 
     }
@@ -1438,10 +1781,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRemoteMenuItemProperties
     {
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("parentMenuItemId")]
         public Guid? ParentMenuItemId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
     }
@@ -1454,6 +1800,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRemoteUIKeyState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRemoteUIKeyStateState State { get; set; }
 
     }
@@ -1461,6 +1809,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRenderingState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRenderingStateValue Value { get; set; }
 
     }
@@ -1468,6 +1818,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRequiredEnable
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -1475,6 +1826,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartResponse
     {
+        [System.Text.Json.Serialization.JsonPropertyName("count")]
         public int Count { get; set; }
 
     }
@@ -1487,8 +1839,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationCurrentMeasurement
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationCurrentMeasurementState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerId")]
         public string SpeakerId { get; set; }
 
     }
@@ -1496,6 +1851,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationEnabled
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public bool Value { get; set; }
 
     }
@@ -1503,12 +1859,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationInfo
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public MozartRoomCompensationEnabled Enabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("lastResult")]
         public MozartRoomCompensationResult LastResult { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("lastRun")]
         public MozartRoomCompensationState LastRun { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
         public MozartRoomCompensationProperties Type { get; set; }
 
     }
@@ -1516,18 +1876,27 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationProperties
     {
+        [System.Text.Json.Serialization.JsonPropertyName("action")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationPropertiesAction Action { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("continueOnError")]
         public bool ContinueOnError { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("latencyProfile")]
         public MozartLatencyProfile LatencyProfile { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("skipAutomaticRoleAssignment")]
         public bool SkipAutomaticRoleAssignment { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerList")]
         public List<string> SpeakerList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerPreset")]
         public int? SpeakerPreset { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationTypeValue Value { get; set; }
 
     }
@@ -1546,10 +1915,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationResult
     {
+        [System.Text.Json.Serialization.JsonPropertyName("placement")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationResultPlacement Placement { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("timeStamp")]
         public string TimeStamp { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerGroupSuggestion")]
         public MozartSpeakerGroup SpeakerGroupSuggestion { get; set; }
 
     }
@@ -1571,10 +1944,15 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("error")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationStateError Error { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationStateValueState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("timeStamp")]
         public string TimeStamp { get; set; }
 
     }
@@ -1582,6 +1960,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRoomCompensationStateValue
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartRoomCompensationStateValueState State { get; set; }
 
     }
@@ -1608,6 +1988,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartRssi
     {
+        [System.Text.Json.Serialization.JsonPropertyName("level")]
         public int? Level { get; set; }
 
     }
@@ -1615,10 +1996,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartScene
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("tags")]
         public MozartSceneTags Tags { get; set; }
 
     }
@@ -1626,6 +2010,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSceneId
     {
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid Id { get; set; }
 
     }
@@ -1638,6 +2023,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSceneProperties
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
     }
@@ -1650,8 +2036,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSceneTriggerBaseProperties
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sceneList")]
         public MozartSceneList SceneList { get; set; }
 
     }
@@ -1659,8 +2047,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSerialDeviceServerSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("hostname")]
         public string Hostname { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("port")]
         public int Port { get; set; }
 
     }
@@ -1668,6 +2058,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoftwareUpdateSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("automaticUpdate")]
         public bool AutomaticUpdate { get; set; }
 
     }
@@ -1675,8 +2066,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoftwareUpdateState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("secondsRemaining")]
         public int SecondsRemaining { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSoftwareUpdateStateValue Value { get; set; }
 
     }
@@ -1684,10 +2078,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoftwareUpdateStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("availableUpdate")]
         public string AvailableUpdate { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("softwareVersion")]
         public string SoftwareVersion { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
         public MozartSoftwareUpdateState State { get; set; }
 
     }
@@ -1700,18 +2097,25 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoundAdjustments
     {
+        [System.Text.Json.Serialization.JsonPropertyName("bass")]
         public int Bass { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ecoMode")]
         public bool? EcoMode { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("fadein")]
         public bool? Fadein { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("loudness")]
         public bool? Loudness { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("treble")]
         public int Treble { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("directivity")]
         public string Directivity { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ambience")]
         public double? Ambience { get; set; }
 
     }
@@ -1719,38 +2123,55 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoundFeatureSet
     {
+        [System.Text.Json.Serialization.JsonPropertyName("advancedBeamforming")]
         public MozartAdvancedBeamforming AdvancedBeamforming { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ambience")]
         public MozartAmbience Ambience { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("balance")]
         public MozartBalance Balance { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bass")]
         public MozartBass Bass { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bassManagement")]
         public MozartBassManagement BassManagement { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("compression")]
         public MozartCompression Compression { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("directivity")]
         public MozartDirectivity Directivity { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("fader")]
         public MozartFader Fader { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialEnvelopment")]
         public MozartSpatialEnvelopment SpatialEnvelopment { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialHeight")]
         public MozartSpatialHeight SpatialHeight { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialProcessing")]
         public MozartSpatialProcessing SpatialProcessing { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialSurround")]
         public MozartSpatialSurround SpatialSurround { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("spatialWidth")]
         public MozartSpatialWidth SpatialWidth { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speechEnhance")]
         public MozartSpeechEnhance SpeechEnhance { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("treble")]
         public MozartTreble Treble { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("toneTouchX")]
         public MozartToneTouchType ToneTouchX { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("toneTouchY")]
         public MozartToneTouchType ToneTouchY { get; set; }
 
     }
@@ -1763,10 +2184,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSoundToneTouch
     {
+        [System.Text.Json.Serialization.JsonPropertyName("x")]
         public float X { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("y")]
         public float Y { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("z")]
         public float? Z { get; set; }
 
     }
@@ -1774,12 +2198,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSource
     {
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
         public MozartSourceTypeEnum Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isEnabled")]
         public bool? IsEnabled { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
     }
@@ -1787,6 +2215,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSourceTypeEnum
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public string Value { get; set; }
 
     }
@@ -1794,8 +2223,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpatialEnvelopment
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpatialEnvelopment> Range { get; set; }
 
     }
@@ -1803,8 +2234,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpatialHeight
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpatialHeight> Range { get; set; }
 
     }
@@ -1812,8 +2245,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpatialProcessing
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpatialProcessingValue Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpatialProcessing> Range { get; set; }
 
     }
@@ -1821,8 +2257,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpatialSurround
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpatialSurround> Range { get; set; }
 
     }
@@ -1830,8 +2268,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpatialWidth
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpatialWidth> Range { get; set; }
 
     }
@@ -1839,30 +2279,45 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeaker
     {
+        [System.Text.Json.Serialization.JsonPropertyName("firmwareUpdateAvailable")]
         public bool FirmwareUpdateAvailable { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("firmwareVersion")]
         public string FirmwareVersion { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isConfigurable")]
         public bool IsConfigurable { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isDeleteable")]
         public bool IsDeleteable { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("macAddress")]
         public string MacAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("outputType")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerOutputType OutputType { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerGroups")]
         public ICollection<Guid> SpeakerGroups { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
         public string Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("typeId")]
         public string TypeId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("status")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerStatus Status { get; set; }
 
     }
@@ -1870,6 +2325,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerArray
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartSpeaker> Items { get; set; }
 
     }
@@ -1877,22 +2333,31 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerGroup
     {
+        [System.Text.Json.Serialization.JsonPropertyName("crossoverFrequency")]
         public int? CrossoverFrequency { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("enablePhaseCompensation")]
         public bool? EnablePhaseCompensation { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isDeleteable")]
         public bool? IsDeleteable { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public List<MozartSpeakerGroupMember> Items { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("latencyProfile")]
         public MozartLatencyProfile LatencyProfile { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("roomCompensationId")]
         public Guid? RoomCompensationId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakerPreset")]
         public int? SpeakerPreset { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
     }
@@ -1900,6 +2365,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerGroupList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartSpeakerGroupOverview> Items { get; set; }
 
     }
@@ -1907,20 +2373,29 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerGroupMember
     {
+        [System.Text.Json.Serialization.JsonPropertyName("distance")]
         public int Distance { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("gain")]
         public float? Gain { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public string Id { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("location")]
         public MozartLocation Location { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("redirectionLevel")]
         public int? RedirectionLevel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("role")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartListeningModeRole Role { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
         public string Type { get; set; }
 
     }
@@ -1928,10 +2403,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerGroupOverview
     {
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("isDeleteable")]
         public bool? IsDeleteable { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid Id { get; set; }
 
     }
@@ -1939,14 +2417,20 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkAssociation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("primary")]
         public MozartSpeakerLinkPrimary Primary { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("secondaries")]
         public ICollection<MozartSpeakerLinkSurroundSecondary> Secondaries { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("secondary")]
         public MozartSpeakerLinkStereoSecondary Secondary { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkAssociationType Type { get; set; }
 
     }
@@ -1954,6 +2438,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkChannel
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkChannelChannel Channel { get; set; }
 
     }
@@ -1961,10 +2447,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkConfiguration
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartConfigurationChannel Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("networkMode")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartConfigurationNetworkMode NetworkMode { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("role")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartConfigurationRole Role { get; set; }
 
     }
@@ -1972,10 +2464,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkDiagnostics
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventCounters")]
         public ICollection<MozartSpeakerLinkEventCounter> EventCounters { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("wirelessStatus")]
         public MozartWirelessNetworkStatus WirelessStatus { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("configuration")]
         public MozartSpeakerLinkConfiguration Configuration { get; set; }
 
     }
@@ -1983,14 +2478,20 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkEventCounter
     {
+        [System.Text.Json.Serialization.JsonPropertyName("age")]
         public double Age { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("count")]
         public int Count { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("health")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkEventCounterHealth Health { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public string Value { get; set; }
 
     }
@@ -2015,6 +2516,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkFormat
     {
+        [System.Text.Json.Serialization.JsonPropertyName("format")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkFormatFormat Format { get; set; }
 
     }
@@ -2033,10 +2536,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkMemberStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("health")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkMemberStatusHealth Health { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("baseUrl")]
         public Uri BaseUrl { get; set; }
 
     }
@@ -2061,8 +2568,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkPeer
     {
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ipAddress")]
         public string IpAddress { get; set; }
 
     }
@@ -2070,8 +2579,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkPrimary
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkPrimaryChannel Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
     }
@@ -2090,8 +2602,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkProtocolVersion
     {
+        [System.Text.Json.Serialization.JsonPropertyName("minimumProtocolVersion")]
         public int MinimumProtocolVersion { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("protocolVersion")]
         public int ProtocolVersion { get; set; }
 
     }
@@ -2099,10 +2613,15 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkRole
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkRoleChannel Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("primary")]
         public string Primary { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("role")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkRoleRole Role { get; set; }
 
     }
@@ -2124,8 +2643,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkSecondary
     {
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("baseUrl")]
         public Uri BaseUrl { get; set; }
 
     }
@@ -2133,8 +2654,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("type")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkStatusType Type { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("speakers")]
         public ICollection<MozartSpeakerLinkMemberStatus> Speakers { get; set; }
 
     }
@@ -2156,12 +2680,17 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkStereoSecondary
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkStereoSecondaryChannel Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ipAddress")]
         public string IpAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
     }
@@ -2180,10 +2709,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkSurroundSecondary
     {
+        [System.Text.Json.Serialization.JsonPropertyName("ipAddress")]
         public string IpAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
         public string Name { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
         public string SerialNumber { get; set; }
 
     }
@@ -2191,8 +2723,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerLinkWifiChannel
     {
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
         public int Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("channelSelection")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartSpeakerLinkWifiChannelChannelSelection ChannelSelection { get; set; }
 
     }
@@ -2214,6 +2749,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerRoles
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartListeningModeRole> Items { get; set; }
 
     }
@@ -2231,6 +2767,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerTypes
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartSpeakerType> Items { get; set; }
 
     }
@@ -2238,8 +2775,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeechEnhance
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartSpeechEnhance> Range { get; set; }
 
     }
@@ -2252,10 +2791,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandEndstop
     {
+        [System.Text.Json.Serialization.JsonPropertyName("angle")]
         public float Angle { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("direction")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartStandEndstopDirection Direction { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
     }
@@ -2274,6 +2817,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandInfo
     {
+        [System.Text.Json.Serialization.JsonPropertyName("applicationVersion")]
         public string ApplicationVersion { get; set; }
 
     }
@@ -2281,10 +2825,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandMovement
     {
+        [System.Text.Json.Serialization.JsonPropertyName("angle")]
         public float? Angle { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ignoreEndstop")]
         public bool IgnoreEndstop { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("standMotion")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartStandMovementStandMotion StandMotion { get; set; }
 
     }
@@ -2292,10 +2840,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandNamedPosition
     {
+        [System.Text.Json.Serialization.JsonPropertyName("angle")]
         public float Angle { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
     }
@@ -2303,6 +2854,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandPosition
     {
+        [System.Text.Json.Serialization.JsonPropertyName("angle")]
         public float Angle { get; set; }
 
     }
@@ -2310,8 +2862,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("targetAngle")]
         public float? TargetAngle { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("position")]
         public MozartStandPosition Position { get; set; }
 
     }
@@ -2319,6 +2873,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandType
     {
+        [System.Text.Json.Serialization.JsonPropertyName("standType")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartStandTypeStandType StandType { get; set; }
 
     }
@@ -2326,6 +2882,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartStandbySettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("batteryTimeout")]
         public int BatteryTimeout { get; set; }
 
     }
@@ -2344,10 +2901,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSweetSpotLimits
     {
+        [System.Text.Json.Serialization.JsonPropertyName("distanceMax")]
         public float DistanceMax { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("distanceMin")]
         public float DistanceMin { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ratio")]
         public float Ratio { get; set; }
 
     }
@@ -2355,8 +2915,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSweetSpotRequest
     {
+        [System.Text.Json.Serialization.JsonPropertyName("left")]
         public double Left { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("right")]
         public double Right { get; set; }
 
     }
@@ -2375,8 +2937,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTextToSpeech
     {
+        [System.Text.Json.Serialization.JsonPropertyName("lang")]
         public string Lang { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("text")]
         public string Text { get; set; }
 
     }
@@ -2384,16 +2948,23 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTimer
     {
+        [System.Text.Json.Serialization.JsonPropertyName("actionList")]
         public MozartActionList ActionList { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("duration")]
         public int Duration { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("label")]
         public string Label { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartTimerState State { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("lastStateChange")]
         public DateTimeOffset? LastStateChange { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }
 
     }
@@ -2401,6 +2972,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTimerList
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartTimer> Items { get; set; }
 
     }
@@ -2419,8 +2991,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartToneTouch
     {
+        [System.Text.Json.Serialization.JsonPropertyName("x")]
         public MozartToneTouchType X { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("y")]
         public MozartToneTouchType Y { get; set; }
 
     }
@@ -2428,8 +3002,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartToneTouchType
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public double Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartToneTouchType> Range { get; set; }
 
     }
@@ -2437,8 +3013,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTreble
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public int Value { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("range")]
         public ICollection<MozartTreble> Range { get; set; }
 
     }
@@ -2446,6 +3024,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTvInfoEventData
     {
+        [System.Text.Json.Serialization.JsonPropertyName("integration")]
         public MozartTvIntegrationTypes Integration { get; set; }
 
     }
@@ -2453,6 +3032,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartTvIntegrationTypes
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartTvIntegrationTypesValue Value { get; set; }
 
     }
@@ -2468,6 +3049,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUri
     {
+        [System.Text.Json.Serialization.JsonPropertyName("location")]
         public string Location { get; set; }
 
     }
@@ -2475,6 +3057,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUriRepeat
     {
+        [System.Text.Json.Serialization.JsonPropertyName("repeat")]
         public bool Repeat { get; set; }
 
     }
@@ -2482,6 +3065,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUsageReportEnabled
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -2489,6 +3073,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUserDataUpload
     {
+        [System.Text.Json.Serialization.JsonPropertyName("allowed")]
         public bool Allowed { get; set; }
 
     }
@@ -2501,10 +3086,13 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUwbAccessoryConfiguration
     {
+        [System.Text.Json.Serialization.JsonPropertyName("configData")]
         public MozartUwbConfigData ConfigData { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("customerSpecMajor")]
         public int CustomerSpecMajor { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("customerSpecMinor")]
         public int CustomerSpecMinor { get; set; }
 
     }
@@ -2512,20 +3100,28 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUwbConfigData
     {
+        [System.Text.Json.Serialization.JsonPropertyName("clockDrift")]
         public ICollection<byte> ClockDrift { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("deviceMacAddress")]
         public ICollection<byte> DeviceMacAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("manufacturerId")]
         public ICollection<byte> ManufacturerId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("modelId")]
         public ICollection<byte> ModelId { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("mwVersion")]
         public ICollection<byte> MwVersion { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("rangingRole")]
         public ICollection<byte> RangingRole { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("specVersionMajor")]
         public ICollection<byte> SpecVersionMajor { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("specVersionMinor")]
         public ICollection<byte> SpecVersionMinor { get; set; }
 
     }
@@ -2533,6 +3129,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUwbEnabled
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -2540,8 +3137,11 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUwbMobileSession
     {
+        [System.Text.Json.Serialization.JsonPropertyName("customData")]
         public string CustomData { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("platform")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartUwbMobileSessionPlatform Platform { get; set; }
 
     }
@@ -2557,6 +3157,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartUwbProximityPairingEnabled
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -2564,6 +3165,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartVolumeLevel
     {
+        [System.Text.Json.Serialization.JsonPropertyName("level")]
         public int Level { get; set; }
 
     }
@@ -2571,6 +3173,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartVolumeMute
     {
+        [System.Text.Json.Serialization.JsonPropertyName("muted")]
         public bool Muted { get; set; }
 
     }
@@ -2578,8 +3181,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartVolumeSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("default")]
         public MozartVolumeLevel Default { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("maximum")]
         public MozartVolumeLevel Maximum { get; set; }
 
     }
@@ -2587,141 +3192,228 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartVolumeState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("default")]
         public MozartVolumeLevel Default { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("level")]
         public MozartVolumeLevel Level { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("maximum")]
         public MozartVolumeLevel Maximum { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("muted")]
         public MozartVolumeMute Muted { get; set; }
 
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventActiveListeningMode
+    internal partial class MozartWebSocketEventActiveListeningMode : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartListeningMode EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventActiveSpeakerGroup
+    internal partial class MozartWebSocketEventActiveSpeakerGroup : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartSpeakerGroupOverview EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventType")]
+        public string EventType { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventBattery
+    internal partial class MozartWebSocketEventBattery : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartBatteryState EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventButton
+    internal partial class MozartWebSocketEventButton : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartButtonEvent EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventClassicsAdapterContent
+    internal partial class MozartWebSocketEventClassicsAdapterContent : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartContentItem EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventCurtains
+    internal partial class MozartWebSocketEventCurtains : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartProductCurtainStatus EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventDranolorJoinResult
+    internal partial class MozartWebSocketEventDranolorJoinResult : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartDranolorJoinResult EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventNotification
+    internal partial class MozartWebSocketEventNotification : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartWebsocketNotificationTag EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventPlaybackMetadata
+    internal partial class MozartWebSocketEventPlaybackMetadata : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartPlaybackContentMetadata EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventPlaybackProgress
+    internal partial class MozartWebSocketEventPlaybackProgress : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartPlaybackProgress EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventPlaybackState
+    internal partial class MozartWebSocketEventPlaybackState : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartRenderingState EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventPowerState
+    internal partial class MozartWebSocketEventPowerState : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartPowerStateEnum EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventPucInstallRemoteIdStatus
+    internal partial class MozartWebSocketEventPucInstallRemoteIdStatus : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartInstallRecordIdState EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventRoomCompensationCurrentMeasurementEvent
+    internal partial class MozartWebSocketEventRoomCompensationCurrentMeasurementEvent : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartRoomCompensationCurrentMeasurement EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventRoomCompensationState
+    internal partial class MozartWebSocketEventRoomCompensationState : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartRoomCompensationStateValue EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventSoftwareUpdateState
+    internal partial class MozartWebSocketEventSoftwareUpdateState : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartSoftwareUpdateState EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventSourceChange
+    internal partial class MozartWebSocketEventSourceChange : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartSource EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventSpeakerLinkStatusChanged
+    internal partial class MozartWebSocketEventSpeakerLinkStatusChanged : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartSpeakerLinkStatus EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventStandConnected
+    internal partial class MozartWebSocketEventStandConnected : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartStandConnected EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventStandPosition
+    internal partial class MozartWebSocketEventStandPosition : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartStandPosition EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventTvInfo
+    internal partial class MozartWebSocketEventTvInfo : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartTvInfoEventData EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventVolume
+    internal partial class MozartWebSocketEventVolume : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartVolumeState EventData { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartWebSocketEventWisaOutState
+    internal partial class MozartWebSocketEventWisaOutState : MozartWebSocketEventBase
     {
+        [System.Text.Json.Serialization.JsonPropertyName("eventData")]
+        public MozartWisaOutState EventData { get; set; }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    internal partial class MozartWebsocketNotificationTag
+    {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
+        public MozartWebsocketNotificationTagValue Value { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWifi
     {
+        [System.Text.Json.Serialization.JsonPropertyName("rssiLevel")]
         public int? RssiLevel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ssid")]
         public string Ssid { get; set; }
 
     }
@@ -2729,6 +3421,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWifiArray
     {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
         public ICollection<MozartWifi> Items { get; set; }
 
     }
@@ -2736,8 +3429,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWifiCredentials
     {
+        [System.Text.Json.Serialization.JsonPropertyName("password")]
         public string Password { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("sSID")]
         public string SSID { get; set; }
 
     }
@@ -2745,6 +3440,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWiredNetworkStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("ipInfo")]
         public MozartIpInfo IpInfo { get; set; }
 
     }
@@ -2752,6 +3448,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWirelessChargingSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
         public bool Enabled { get; set; }
 
     }
@@ -2764,20 +3461,30 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWirelessNetworkInformation
     {
+        [System.Text.Json.Serialization.JsonPropertyName("bandwidth")]
         public int Bandwidth { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("bssid")]
         public string Bssid { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("channel")]
         public int Channel { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("encryption")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartWirelessNetworkInformationEncryption Encryption { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("frequency")]
         public int Frequency { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("quality")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartWirelessNetworkInformationQuality Quality { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("rssi")]
         public MozartRssi Rssi { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ssid")]
         public string Ssid { get; set; }
 
     }
@@ -2785,12 +3492,16 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWirelessNetworkStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("isActive")]
         public bool IsActive { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("networkInfo")]
         public MozartWirelessNetworkInformation NetworkInfo { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("ipInfo")]
         public MozartIpInfo IpInfo { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("status")]
         public MozartWirelessStatus Status { get; set; }
 
     }
@@ -2798,6 +3509,7 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWirelessStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("value")]
         public string Value { get; set; }
 
     }
@@ -2805,6 +3517,8 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWisaOutState
     {
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartWisaOutStateState State { get; set; }
 
     }
@@ -2812,8 +3526,10 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWisaSettings
     {
+        [System.Text.Json.Serialization.JsonPropertyName("autoSelectSource")]
         public bool AutoSelectSource { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("disabled")]
         public bool Disabled { get; set; }
 
     }
@@ -2821,10 +3537,14 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWisaStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("firmwareVersion")]
         public string FirmwareVersion { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("localMacAddress")]
         public string LocalMacAddress { get; set; }
 
+        [System.Text.Json.Serialization.JsonPropertyName("state")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartWisaStatusState State { get; set; }
 
     }

@@ -1,5 +1,6 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using OneApp.Mozart.Notifications.NotificationTypes;
 
 namespace OneApp.Mozart.Notifications;
 
