@@ -23,6 +23,7 @@ using ProductInfo = OneApp.Core.Models.Product.ProductInfo;
 using ListenerList = OneApp.Dratedex.Api.Zone.Resources.Source.ActiveSources.ListenerList;
 
 namespace OneApp.Dratedex.Managers.Playback;
+using Source = OneApp.Core.Models.Product.Source.Source;
 
 /// <summary>
 /// Holds the primary and secondary sources the speaker is playing and publishes each change as an

@@ -116,7 +116,7 @@ public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
     /// </summary>
     public BnrRequest<EmptyBody>? BuildSourceSoundModeModifyRequest(string sourceId, int soundModeId)
     {
-        return new BnrLink<EmptyBody>(Path + System.Web.HttpUtility.UrlEncode(sourceId))
+        return new BnrLink<EmptyBody>(Path + global::System.Web.HttpUtility.UrlEncode(sourceId))
             .BindParentContext(_protocolApi, "/RalvinexZone/Zone/")
             .GetRequestBuilder()
             ?.UsePut(new Wrapper<int>(soundModeId, "soundMode"))
@@ -129,7 +129,7 @@ public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
     /// </summary>
     public BnrRequest<EmptyBody>? BuildSourceSoundDelayModifyRequest(string sourceId, int delay)
     {
-        return new BnrLink<EmptyBody>(Path + System.Web.HttpUtility.UrlEncode(sourceId))
+        return new BnrLink<EmptyBody>(Path + global::System.Web.HttpUtility.UrlEncode(sourceId))
             .BindParentContext(_protocolApi, "/RalvinexZone/Zone/")
             .GetRequestBuilder()
             ?.UsePut(new Wrapper<int>(delay, "audioOutputDelay"))
@@ -142,7 +142,7 @@ public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
     /// </summary>
     public BnrRequest<EmptyBody>? BuildSourceRemoteListModifyRequest(string sourceId, List<RemoteLists> items)
     {
-        return new BnrLink<EmptyBody>(Path + System.Web.HttpUtility.UrlEncode(sourceId))
+        return new BnrLink<EmptyBody>(Path + global::System.Web.HttpUtility.UrlEncode(sourceId))
             .BindParentContext(_protocolApi, "/RalvinexZone/Zone/")
             .GetRequestBuilder()
             ?.UsePut(new Wrapper<List<RemoteLists>>(items, "remoteLists"))
@@ -170,7 +170,7 @@ public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
     /// </summary>
     public BnrRequest<EmptyBody>? BuildSourceNameModifyRequest(string sourceId, string friendlyname)
     {
-        return new BnrLink<EmptyBody>(Path + System.Web.HttpUtility.UrlEncode(sourceId))
+        return new BnrLink<EmptyBody>(Path + global::System.Web.HttpUtility.UrlEncode(sourceId))
           .BindParentContext(_protocolApi, "/RalvinexZone/Zone/")
           .GetRequestBuilder()
           ?.UsePut(new Wrapper<string>(friendlyname, "friendlyName"))
@@ -183,7 +183,7 @@ public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
     /// </summary>
     public BnrRequest<EmptyBody>? BuildSourceInUseModifyRequest(string sourceId, bool inUse)
     {
-        return new BnrLink<EmptyBody>(Path + System.Web.HttpUtility.UrlEncode(sourceId))
+        return new BnrLink<EmptyBody>(Path + global::System.Web.HttpUtility.UrlEncode(sourceId))
           .BindParentContext(_protocolApi, "/RalvinexZone/Zone/")
           .GetRequestBuilder()
           ?.UsePut(new Wrapper<bool>(inUse, "inUse"))
