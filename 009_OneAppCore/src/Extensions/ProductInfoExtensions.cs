@@ -1,6 +1,7 @@
 using OneApp.Core.Models;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Device;
+using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
 using OneApp.Core.Models.Product.SpeakerLink;
 
 namespace OneApp.Core.Extensions;

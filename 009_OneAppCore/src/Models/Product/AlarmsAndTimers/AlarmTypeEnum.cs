@@ -14,5 +14,21 @@ public enum AlarmTypeEnum
 	Timer,
 	Volume,
 	Playlist,
-	Flow
+	Flow,
+	Alarm,
+	AlarmList,
+	AlarmPreset,
+	AlarmVolume,
+	Buzzer,
+	Clock,
+	CustomContainer,
+	MusicProvider,
+	NetRadio,
+	PlaylistAndFavorite,
+	Product,
+	Source,
+	Spotify,
+	StandBy,
+	WakeUp,
+	ZoneStandby
 }

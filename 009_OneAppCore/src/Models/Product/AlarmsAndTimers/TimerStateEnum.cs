@@ -6,5 +6,8 @@ public enum TimerStateEnum
 	/// Started is 0, so an unset timer reads as Started.
 	/// </summary>
 	Started,
-	Paused
+	Paused,
+	Running,
+	Active,
+	Inactive
 }

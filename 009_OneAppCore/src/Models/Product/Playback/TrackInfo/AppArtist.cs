@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 using OneApp.Core.Models.Content;
 using System.Text.Json.Serialization;
 

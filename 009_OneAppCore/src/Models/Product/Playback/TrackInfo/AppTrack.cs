@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 using OneApp.Core.Models.Content;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Playback;

@@ -1,4 +1,5 @@
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 using OneApp.Core.Models.Content;
 
 namespace OneApp.Core.Models.MediaServer;

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace OneApp.Core.Models;
+
+/// <summary>
+/// Base of the bindable models: Set stores a new value and raises PropertyChanged only when the
+/// value differs from the stored one.
+/// </summary>
+public abstract class ViewModelBase : INotifyPropertyChanged
+{
+    public event PropertyChangedEventHandler PropertyChanged;
+
+    protected bool Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value))
+        {
+            return false;
+        }
+
+        field = value;
+        RaisePropertyChanged(propertyName);
+        return true;
+    }
+
+    protected bool Set<T>(ref T field, T value, Action onChanged, [CallerMemberName] string propertyName = null)
+    {
+        if (!Set(ref field, value, propertyName))
+        {
+            return false;
+        }
+
+        onChanged?.Invoke();
+        return true;
+    }
+
+    protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
+    {
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+    }
+}
