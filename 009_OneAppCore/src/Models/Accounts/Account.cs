@@ -1,5 +1,5 @@
 using System.Text.Json.Serialization;
-using OneApp.Core.Models.Bases;
+using OneApp.Core.Models;
 using OneApp.Core.Models.Enums;
 
 namespace OneApp.Core.Models.Accounts;
