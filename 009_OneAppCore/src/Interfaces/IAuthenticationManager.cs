@@ -2,7 +2,7 @@ using OneApp.Core.Models;
 using OneApp.Core.Models.Accounts;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product.Capability;
-using OneApp.Core.Models.Product.Status;
+using OneApp.Core.Models.Product;
 using System.Threading.Tasks;
 
 namespace OneApp.Core.Interfaces;

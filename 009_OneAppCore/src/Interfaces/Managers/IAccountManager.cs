@@ -4,7 +4,7 @@ using OneApp.Core.Models.Product;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using OneApp.Core.Models.Product.Status;
+using OneApp.Core.Models.Product;
 
 namespace OneApp.Core.Interfaces.Managers;
 
