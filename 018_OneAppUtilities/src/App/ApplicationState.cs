@@ -6,5 +6,12 @@ namespace OneApp.Utilities.App;
 public enum ApplicationState
 {
 	IsInBackground,
-	IsInForeground
+	IsInForeground,
+
+	// The names the app sets and reads the two states by.
+	Background = IsInBackground,
+	InBackground = IsInBackground,
+	Foreground = IsInForeground,
+	InForeground = IsInForeground,
+	Active = IsInForeground
 }

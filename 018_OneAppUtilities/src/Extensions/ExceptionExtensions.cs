@@ -23,4 +23,12 @@ public static class ExceptionExtensions
 
         return false;
     }
+
+    /// <summary>
+    /// Whether the exception only says that a task or operation was cancelled.
+    /// </summary>
+    public static bool IsCanceledTaskException(this Exception exception)
+    {
+        return exception is OperationCanceledException;
+    }
 }

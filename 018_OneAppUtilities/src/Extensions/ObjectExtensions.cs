@@ -29,4 +29,12 @@ public static class ObjectExtensions
 
         return obj;
     }
+
+    /// <summary>
+    /// Hands the value to the action; used with ?. so the action runs only on a value.
+    /// </summary>
+    public static void Let<T>(this T value, Action<T> action)
+    {
+        action(value);
+    }
 }

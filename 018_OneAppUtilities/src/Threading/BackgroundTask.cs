@@ -12,12 +12,34 @@ public static class BackgroundTask
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(BackgroundTask));
 
     /// <summary>
-    /// Lets the task run on; a failure is logged. A null task is ignored. The returned task
-    /// never fails.
+    /// Lets the task run on; a failure is logged. A null task is ignored. The task is already
+    /// running when it is handed in, so the flags shape how its end is handled:
+    /// continueOnCapturedContext handles it on the caller's context; disableConcurrentExecution
+    /// does so too, so the handling never runs beside the caller's own code; alwaysRun handles it
+    /// off the caller's context, so it is done even when that context (the UI) is not running;
+    /// abortOnFail hands the failure on after logging it (the returned task fails) instead of
+    /// ending there. Otherwise the returned task never fails.
     /// </summary>
-    public static Task RunNonBlocking(Task? task, bool continueOnCapturedContext = false)
+    public static async Task RunNonBlocking(this Task? task, bool continueOnCapturedContext = false, bool abortOnFail = false,
+        bool alwaysRun = false, bool disableConcurrentExecution = false)
     {
-        return RunNonBlocking(task, exception => _logger.Error(exception, "Background task failed"), continueOnCapturedContext);
+        if (task is null)
+        {
+            return;
+        }
+
+        try
+        {
+            await task.ConfigureAwait(disableConcurrentExecution || (continueOnCapturedContext && !alwaysRun));
+        }
+        catch (Exception exception)
+        {
+            Safe.Call(() => _logger.Error(exception, "Background task failed"));
+            if (abortOnFail)
+            {
+                throw;
+            }
+        }
     }
 
     /// <summary>
