@@ -43,6 +43,7 @@ public abstract class CachedContentList<TViewModel, TApiItem>
         }
 
         List = new MediaListData<TViewModel>() { ContentCategory = _contentCategory };
+        List.IsReachableChanged += List_OnIsReachableChanged;
     }
 
     public MediaListData<TViewModel> List { get; }

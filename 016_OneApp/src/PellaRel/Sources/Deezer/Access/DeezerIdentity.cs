@@ -19,7 +19,7 @@ namespace OneApp.Sources.Deezer.Access
 
         private Task<string> _accessTokenTask = Task.FromResult<string>(null);
 
-        public DeezerIdentity(string accessToken, DateTime? expiresAt)
+        public DeezerIdentity(string accessToken, DateTime? expiresAt = null)
         {
             SetAccessToken(accessToken);
             ExpiresAt = expiresAt;

@@ -48,7 +48,8 @@ public abstract class DeezerClientBase
         DeezerBatchRequest<TBatchResult> batch,
         AsyncRetryPolicy? policy,
         CancellationToken cancellationToken = default,
-        bool rethrow = false)
+        bool rethrow = false,
+        bool useCache = false)
         where TBatchResult : class
     {
         // The batch is sent as a POST even though its methods travel in the URL query.
@@ -91,7 +92,8 @@ public abstract class DeezerClientBase
         string path,
         int limit,
         AsyncRetryPolicy? policy = null,
-        bool rethrow = false)
+        bool rethrow = false,
+        bool useCache = false)
     {
         try
         {
@@ -147,7 +149,8 @@ public abstract class DeezerClientBase
         string url,
         AsyncRetryPolicy? policy = null,
         CancellationToken cancellationToken = default,
-        bool rethrow = false)
+        bool rethrow = false,
+        bool useCache = false)
     {
         try
         {

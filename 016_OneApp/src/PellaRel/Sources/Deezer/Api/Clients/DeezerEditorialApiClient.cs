@@ -3,6 +3,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Sources.Deezer.Access;
 using OneApp.Sources.Deezer.Entities;
 using OneApp.Sources.Deezer.Models.Exceptions;
+using OneApp.Sources.Deezer.Utilities;
 
 namespace OneApp.Sources.Deezer.Api.Clients;
 
@@ -31,4 +32,10 @@ public class DeezerEditorialApiClient(
     /// </summary>
     public Task<ICollection<DeezerAlbum>?> GetReleasesAsync(string id) =>
         PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync<DeezerAlbum>, $"editorial/{id}/releases", InitialQueryLimit);
+
+    /// <summary>
+    /// The charts of one editorial section; index and limit page every list alike.
+    /// </summary>
+    public Task<DeezerEditorialCharts?> GetEditorialChartsAsync(string id, int index, int limit) =>
+        PerformDeezerCallAsync<DeezerEditorialCharts>(HttpRequestExecutor.GetAsync<DeezerEditorialCharts>, $"editorial/{id}/charts?index={index}&limit={limit}", DeezerPolicies.DeezerRetryHttpExceptionPolicy);
 }

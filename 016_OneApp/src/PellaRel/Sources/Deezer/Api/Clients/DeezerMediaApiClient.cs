@@ -3,6 +3,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Sources.Deezer.Access;
 using OneApp.Sources.Deezer.Entities;
 using OneApp.Sources.Deezer.Models.Exceptions;
+using OneApp.Sources.Deezer.Utilities;
 
 namespace OneApp.Sources.Deezer.Api.Clients;
 
@@ -43,4 +44,7 @@ public class DeezerMediaApiClient(
     
     public Task<ICollection<DeezerTrack>?> GetListOfMixTracksAsync(string artistId) =>
         PerformDeezerCallAsync<ICollection<DeezerTrack>>(GetCollectionWithRetriesAsync<DeezerTrack>, $"artist/{artistId}/radio");
+
+    public Task<DeezerTrack?> GetTrackAsync(string trackId) =>
+        PerformDeezerCallAsync<DeezerTrack>(HttpRequestExecutor.GetAsync<DeezerTrack>, $"track/{trackId}", DeezerPolicies.DeezerRetryHttpExceptionPolicy);
 }

@@ -4,6 +4,7 @@ using OneApp.Sources.Deezer.Entities;
 using OneApp.Sources.Deezer.Models.Exceptions;
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Http;
@@ -107,5 +108,30 @@ namespace OneApp.Sources.Deezer.Api.Clients
         {
             return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync, "user/me/recommendations/albums", InitialQueryLimit, useCache: false);
         }
+
+        public Task<DeezerUser> GetInfoAsync()
+        {
+            return PerformDeezerCallAsync(HttpRequestExecutor.GetAsync<DeezerUser>, "user/me", useCache: false);
+        }
+
+        public Task AddTrackAsync(string trackId) => ChangeFavoriteAsync(HttpRequestExecutor.PostAsync<object>, $"user/me/tracks?track_id={trackId}");
+
+        public Task AddAlbumAsync(string albumId) => ChangeFavoriteAsync(HttpRequestExecutor.PostAsync<object>, $"user/me/albums?album_id={albumId}");
+
+        public Task AddArtistAsync(string artistId) => ChangeFavoriteAsync(HttpRequestExecutor.PostAsync<object>, $"user/me/artists?artist_id={artistId}");
+
+        public Task AddPlaylistAsync(string playlistId) => ChangeFavoriteAsync(HttpRequestExecutor.PostAsync<object>, $"user/me/playlists?playlist_id={playlistId}");
+
+        public Task RemoveTrackAsync(string trackId) => ChangeFavoriteAsync(HttpRequestExecutor.DeleteAsync<object>, $"user/me/tracks?track_id={trackId}");
+
+        public Task RemoveAlbumAsync(string albumId) => ChangeFavoriteAsync(HttpRequestExecutor.DeleteAsync<object>, $"user/me/albums?album_id={albumId}");
+
+        public Task RemoveArtistAsync(string artistId) => ChangeFavoriteAsync(HttpRequestExecutor.DeleteAsync<object>, $"user/me/artists?artist_id={artistId}");
+
+        public Task RemovePlaylistAsync(string playlistId) => ChangeFavoriteAsync(HttpRequestExecutor.DeleteAsync<object>, $"user/me/playlists?playlist_id={playlistId}");
+
+        // A failed change is rethrown, so the caller keeps its lists as they were.
+        private Task<object> ChangeFavoriteAsync(Func<Request, CancellationToken, Task<object>> call, string url) =>
+            PerformDeezerCallAsync(call, url, rethrow: true);
     }
 }
