@@ -7,5 +7,9 @@ public enum StatusCodeType
 {
     Exception,
     BadRequest,
-    Unknown
+    Unknown,
+    Unspecified,
+    Generic_Error,
+    SocketClosed,
+    WrongPassword
 }

@@ -1,3 +1,4 @@
+using Plugin.BLE.Abstractions.Contracts;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.VoiceAssistant;
 using OneApp.SharedPortableAudio.Services;
