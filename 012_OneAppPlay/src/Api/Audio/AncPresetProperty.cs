@@ -1,4 +1,3 @@
-using OneApp.Play.Api.Core;
 using OneApp.SharedPortableAudio.Services;
 using Plugin.BLE.Abstractions.Contracts;
 

@@ -1,6 +1,5 @@
 using OneApp.Core.Models.Audio;
 using OneApp.Core.Models.Product.Capability;
-using OneApp.Play.Api.Core;
 using OneApp.SharedPortableAudio.Services;
 using Plugin.BLE.Abstractions.Contracts;
 

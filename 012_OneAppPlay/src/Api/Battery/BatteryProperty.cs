@@ -1,5 +1,4 @@
 using OneApp.Core.Models.Product.Capability;
-using OneApp.Play.Api.Core;
 using OneApp.SharedPortableAudio.Services;
 using Plugin.BLE.Abstractions.Contracts;
 

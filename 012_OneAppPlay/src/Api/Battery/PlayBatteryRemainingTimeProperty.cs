@@ -1,6 +1,5 @@
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.Product.Power;
-using OneApp.Play.Api.Core;
 using OneApp.SharedPortableAudio.Services;
 using Plugin.BLE.Abstractions.Contracts;
 
