@@ -1,4 +1,5 @@
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 using OneApp.Core.Models.Content;
 
 namespace OneApp.Sources.Dlna.Models;
@@ -10,7 +11,7 @@ class DlnaAlbum(string title) : IAlbum
 {
     public string Id { get; }
     public string SourceId { get; }
-    public ContentSource ContentSource => ContentSource.SimpleDlna;
+    public ContentSource ContentSource => ContentSource.Dlna;
     public string Title { get; } = title;
     public int ReleaseYear { get; }
     public IImage Image { get; set; }

@@ -1,4 +1,5 @@
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 using OneApp.Core.Models.Content;
 
 namespace OneApp.Sources.Dlna.Models;
@@ -20,7 +21,7 @@ internal class DlnaArtist : IArtist
     /// <summary>
     /// Always LOCAL, whichever media server the artist came from.
     /// </summary>
-    public ContentSource ContentSource => ContentSource.LOCAL;
+    public ContentSource ContentSource => ContentSource.Dlna;
 
     public string Name { get; }
 

@@ -1,4 +1,5 @@
 using OneApp.Core.Interfaces.Playback;
+using IImage = OneApp.Core.Interfaces.Playback.IImage;
 
 namespace OneApp.Sources.Dlna.Models;
 

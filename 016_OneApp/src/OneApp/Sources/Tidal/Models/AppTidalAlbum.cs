@@ -17,7 +17,7 @@ namespace OneApp.Sources.Tidal.Models
         /// </summary>
         public AppTidalAlbum(TidalAlbum tidalAlbum, DateTime? dateAdded = null)
         {
-            ContentSource = ContentSource.TIDAL;
+            ContentSource = ContentSource.Tidal;
 
             if (tidalAlbum == null) return;
 

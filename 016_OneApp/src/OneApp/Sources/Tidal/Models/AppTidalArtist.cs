@@ -15,7 +15,7 @@ namespace OneApp.Sources.Tidal.Models
         #region Initialization
         public AppTidalArtist(TidalArtist tidalArtist, DateTime? dateAdded = null)
         {
-            ContentSource = ContentSource.TIDAL;
+            ContentSource = ContentSource.Tidal;
 
             if (tidalArtist == null) return;
 

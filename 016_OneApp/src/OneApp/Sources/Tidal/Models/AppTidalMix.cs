@@ -26,7 +26,7 @@ namespace OneApp.Sources.Tidal.Models
                 // when there are no artists.
                 SubTitle = string.Join(", ", tidalMix.Artists?.Select(x => x.Name) ?? Enumerable.Empty<string>());
                 MixNumber = tidalMix.MixNumber;
-                ContentSource = ContentSource.TIDAL;
+                ContentSource = ContentSource.Tidal;
 
                 if (tidalMix.Artists?.Any() == true)
                 {

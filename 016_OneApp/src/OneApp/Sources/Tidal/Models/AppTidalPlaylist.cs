@@ -27,7 +27,7 @@ namespace OneApp.Sources.Tidal.Models
         /// </summary>
         public AppTidalPlaylist(TidalPlaylist tidalPlaylist, string userId = "")
         {
-            ContentSource = ContentSource.TIDAL;
+            ContentSource = ContentSource.Tidal;
 
             if (tidalPlaylist == null) return;
 

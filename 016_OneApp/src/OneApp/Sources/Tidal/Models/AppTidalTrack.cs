@@ -15,7 +15,7 @@ namespace OneApp.Sources.Tidal.Models
         #region Initialization
         public AppTidalTrack(TidalTrack tidalTrack, DateTime? dateAdded = null)
         {
-            ContentSource = ContentSource.TIDAL;
+            ContentSource = ContentSource.Tidal;
 
             if (tidalTrack == null) return;
 

@@ -43,27 +43,27 @@ namespace OneApp.Sources.Deezer.Api.Clients
         /// </summary>
         public Task<ICollection<DeezerTrack>> GetTracksAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync, "user/me/tracks", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync<DeezerTrack>, "user/me/tracks", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerArtist>> GetArtistsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync, "user/me/artists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync<DeezerArtist>, "user/me/artists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerPlaylist>> GetPlaylistsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync, "user/me/playlists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync<DeezerPlaylist>, "user/me/playlists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerRadio>> GetDeezerRadioStationsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerRadio>(GetCollectionAndPagingWithRetriesAsync, "user/me/radios", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerRadio>(GetCollectionAndPagingWithRetriesAsync<DeezerRadio>, "user/me/radios", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerAlbum>> GetAlbumsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync, "user/me/albums", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync<DeezerAlbum>, "user/me/albums", InitialQueryLimit, useCache: false);
         }
 
         /// <summary>
@@ -71,42 +71,42 @@ namespace OneApp.Sources.Deezer.Api.Clients
         /// </summary>
         public Task<ICollection<DeezerTrack>> GetTracksChartAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync, "user/me/charts/tracks", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync<DeezerTrack>, "user/me/charts/tracks", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerArtist>> GetArtistsChartAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync, "user/me/charts/artists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync<DeezerArtist>, "user/me/charts/artists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerPlaylist>> GetPlaylistsChartAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync, "user/me/charts/playlists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync<DeezerPlaylist>, "user/me/charts/playlists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerAlbum>> GetAlbumsChartAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync, "user/me/charts/albums", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync<DeezerAlbum>, "user/me/charts/albums", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerTrack>> GetTrackRecommendationsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync, "user/me/recommendations/tracks", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerTrack>(GetCollectionAndPagingWithRetriesAsync<DeezerTrack>, "user/me/recommendations/tracks", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerArtist>> GetArtistRecommendationsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync, "user/me/recommendations/artists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerArtist>(GetCollectionAndPagingWithRetriesAsync<DeezerArtist>, "user/me/recommendations/artists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerPlaylist>> GetPlaylistRecommendationsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync, "user/me/recommendations/playlists", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerPlaylist>(GetCollectionAndPagingWithRetriesAsync<DeezerPlaylist>, "user/me/recommendations/playlists", InitialQueryLimit, useCache: false);
         }
 
         public Task<ICollection<DeezerAlbum>> GetAlbumRecommendationsAsync()
         {
-            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync, "user/me/recommendations/albums", InitialQueryLimit, useCache: false);
+            return PerformDeezerCallWithPagingAsync<DeezerAlbum>(GetCollectionAndPagingWithRetriesAsync<DeezerAlbum>, "user/me/recommendations/albums", InitialQueryLimit, useCache: false);
         }
 
         public Task<DeezerUser> GetInfoAsync()
