@@ -96,7 +96,7 @@ public interface IBlePortableAudioProduct : IBlsolleDex, IFoundProduct, IDisposa
     /// The write type defaults to the characteristic's own behaviour; a caller may ask for a write
     /// without response to speed up firmware transfers.
     /// </summary>
-    Task WriteFirmwareUpdateAsync(Ble.DFU.Write.IOtaWrite otaWrite, CancellationToken token = default, CharacteristicWriteType writeType = CharacteristicWriteType.Default);
+    Task WriteFirmwareUpdateAsync(global::OneApp.SharedPortableAudio.Ble.DFU.Write.IOtaWrite otaWrite, CancellationToken token = default, CharacteristicWriteType writeType = CharacteristicWriteType.Default);
 
     /// <summary>
     /// Returns a BleApiResponse whose status can be Busy, so callers must handle retries rather
