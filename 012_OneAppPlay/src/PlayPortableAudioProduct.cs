@@ -59,8 +59,6 @@ using OneApp.SharedPortableAudio.Services;
 using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
 using OneApp.SharedPortableAudio.Ble;
-using OneApp.SharedPortableAudio.PortableAudio.Commands;
-using OneApp.SharedPortableAudio.ProductProfiles;
 
 #endregion References
 

@@ -9,14 +9,12 @@ using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.ProductSetup;
 using OneApp.Logging;
 using OneApp.SharedPlatforms.Ble.Characteristics;
-using OneApp.SharedPlatforms.Constant;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Models.Ble;
 using OneApp.Utilities.Cryptography;
 using OneApp.Utilities.Threading;
 using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
-using AsyncLock = OneApp.Utilities.Threading.AsyncLock;
 
 namespace OneApp.SharedPlatforms.Models
 {

@@ -2,7 +2,6 @@ using Plugin.BLE.Abstractions.Contracts;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.Product.VoicePrompt;
 using OneApp.SharedPortableAudio.Services;
-using OneApp.SharedPortableAudio.Services.PortableAudio;
 
 namespace OneApp.Play.Api.EventsPrompt
 {

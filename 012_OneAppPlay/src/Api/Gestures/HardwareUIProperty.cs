@@ -1,7 +1,6 @@
 using Plugin.BLE.Abstractions.Contracts;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.SharedPortableAudio.Services;
-using OneApp.SharedPortableAudio.Services.PortableAudio;
 
 namespace OneApp.Play.Api.Gestures
 {

@@ -3,7 +3,6 @@ using OneApp.Core.Models.Product.Battery;
 using OneApp.Core.Models.Product.Power;
 using OneApp.Logging;
 using OneApp.Play.Api.Battery;
-using OneApp.SharedPortableAudio.Ble.Exceptions;
 using OneApp.SharedPortableAudio.Managers;
 using OneApp.Utilities;
 

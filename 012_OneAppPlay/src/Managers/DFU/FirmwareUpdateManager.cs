@@ -13,7 +13,6 @@ using OneApp.SharedPortableAudio.Ble.DFU.Read;
 using OneApp.SharedPortableAudio.Ble.DFU.Write;
 using OneApp.SharedPortableAudio.Interfaces;
 using OneApp.SharedPortableAudio.Interfaces.DFU;
-using OneApp.SharedPortableAudio.Models.Product;
 using OneApp.SharedPortableAudio.Models.SoftwareUpdate;
 using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Statemachines;

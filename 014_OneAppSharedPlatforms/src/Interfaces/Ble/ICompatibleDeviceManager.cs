@@ -8,4 +8,6 @@ public interface ICompatibleDeviceManager
     /// The bool result is the only outcome reported to the caller.
     /// </summary>
     bool ReadAdvertisementRecords(IDevice device);
+
+    bool IsBluetoothEnabledByUser { get; }
 }

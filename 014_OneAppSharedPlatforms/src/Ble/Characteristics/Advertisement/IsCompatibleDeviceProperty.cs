@@ -1,0 +1,29 @@
+using OneApp.Core.Models.Product.Configurations;
+using OneApp.SharedPlatforms.Extensions;
+using OneApp.SharedPlatforms.Models;
+using Plugin.BLE.Abstractions.Contracts;
+
+namespace OneApp.SharedPlatforms.Ble.Characteristics.Advertisement;
+
+/// <summary>
+/// Whether a device advertises the brand's AD tag with the product ID of a Play product.
+/// </summary>
+public class IsCompatibleDeviceProperty
+{
+    private readonly IDevice _device;
+
+    public IsCompatibleDeviceProperty(IDevice device)
+    {
+        _device = device;
+    }
+
+    public bool Read()
+    {
+        if (_device is null || _device.GetManufactorData().ADTag != AdvertisementConstants.BangAndAllavelADTag)
+        {
+            return false;
+        }
+
+        return Enum.IsDefined(typeof(PlayProductTypesEnum), _device.AdvertisementRecords.ExtractProductId());
+    }
+}
