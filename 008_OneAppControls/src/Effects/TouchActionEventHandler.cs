@@ -1,0 +1,3 @@
+namespace OneApp.Controls.Effects;
+
+public delegate void TouchActionEventHandler(object sender, TouchUpDownEventArgs args);

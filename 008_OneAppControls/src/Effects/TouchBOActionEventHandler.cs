@@ -1,0 +1,3 @@
+namespace OneApp.Controls.Effects;
+
+public delegate void TouchBOActionEventHandler(object sender, TouchBOEventArgs args);
