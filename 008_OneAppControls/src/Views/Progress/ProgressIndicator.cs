@@ -1,3 +1,4 @@
+using Microsoft.Maui.Controls.Shapes;
 using OneApp.Styles;
 
 namespace OneApp.Controls.Views.Progress;
