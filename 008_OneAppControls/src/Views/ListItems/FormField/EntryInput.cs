@@ -50,8 +50,7 @@ public class EntryInput : InputBase
     /// Keeps the public properties of CustomNonFramedEntry from being trimmed, because the bindings
     /// below reach them by name.
     /// </summary>
-    [DynamicDependency(DynamicallyAccessedMemberTypes.PublicProperties, typeof(CustomNonFramedEntry))]
-    public virtual Microsoft.Maui.Controls.Entry Entry => _entry;
+    public virtual Microsoft.Maui.Controls.Entry Entry { [DynamicDependency(DynamicallyAccessedMemberTypes.PublicProperties, typeof(CustomNonFramedEntry))] get => _entry; }
 
     /// <summary>
     /// IsTouched is set before the lost-focus event is raised, so handlers of that event already
