@@ -17,6 +17,7 @@ using OneApp.Core.Models.FeatureFlags;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Device;
 using OneApp.Core.Models.Product.Warrenty;
+using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
 
 namespace OneApp.Cloud.Extensions
 {
