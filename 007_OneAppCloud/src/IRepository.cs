@@ -24,6 +24,7 @@ using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Playback.NetRadio;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Device;
+using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
 using OneApp.Core.Models.Product.Logging;
 using OneApp.Core.Models.Product.Output;
 using OneApp.Core.Models.Product.PUC;
@@ -316,7 +317,7 @@ namespace OneApp.Cloud
         /// Overload taking raw name/value query pairs, in order, with duplicates allowed by the
         /// list type.
         /// </summary>
-        Task<NetRadioSearchResult> SearchNetRadioAsync(List<(string, string)> query);
+        Task<NetRadioSearchResult> SearchNetRadioAsync(List<(string paramName, string value)> query);
 
         Task<bool> ActivateNetRadioAsync();
 
@@ -361,7 +362,7 @@ namespace OneApp.Cloud
         /// <summary>
         /// The tuple reports separately whether the email clashed and whether the change began.
         /// </summary>
-        Task<(bool isconflit, bool updateInitiated)> ChangeAccountEmailAsync(string newEmail);
+        Task<(bool IsSuccess, bool NewEmailInUse)> ChangeAccountEmailAsync(string newEmail);
 
         Task<bool> CancelEmailVerificationAsync();
 
@@ -447,11 +448,11 @@ namespace OneApp.Cloud
         Task<bool> AddAccountControlFinalizationAsync(string pinCode, AccountControlFinalizationSummary finalizationModel);
 
         /// <param name="appLogsUploadRequest">request to SS</param>
-        Task<(DeviceUploadSpecification, string)> GetAppLogsUploadSpecificationAsync(AppLogsUploadRequest appLogsUploadRequest);
+        Task<(DeviceUploadSpecification specification, string errorMessage)> GetAppLogsUploadSpecificationAsync(AppLogsUploadRequest appLogsUploadRequest);
 
         /// <param name="appLogsFileId">the ID of the app log file to check</param>
         /// <returns>an indication if message was successfully uploaded and the URL to the uploaded file</returns>
-        Task<(bool, string)> ConfirmAppLogsUploadAsync(string appLogsFileId);
+        Task<(bool isSuccess, string errorMessage)> ConfirmAppLogsUploadAsync(string appLogsFileId);
 
         Task<List<Core.Models.Product.Projector.ProjectorMode>> GetProjectorModelsAsync();
 
@@ -472,7 +473,7 @@ namespace OneApp.Cloud
 
         /// <param name="serialNumber">Product's serial number.</param>
         /// <param name="softwareVersion">Software version of the product.</param>
-        Task<(bool isEnabled, string NPSFeedbackId)> GetShouldRequestNPSFeedbackAsync(string serialNumber, string softwareVersion);
+        Task<(bool result, string errorMessage)> GetShouldRequestNPSFeedbackAsync(string serialNumber, string softwareVersion);
 
         Task<bool> RegisterNPSFeedbackForProductAsync(RegisterNPSFeedback feedbackModel);
 
