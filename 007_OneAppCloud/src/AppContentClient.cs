@@ -55,7 +55,7 @@ public class AppContentClient : IAppContentClient
 		HttpContent content = null;
 		// On iOS only a MemoryStream is buffered into a byte array; any other stream type leaves
 		// content null.
-		if (_deviceInformation.PlatformType == PlatformType.Ios)
+		if (_deviceInformation.PlatformType == PlatformType.iOS)
 		{
 			if (stream is MemoryStream ms)
 			{
