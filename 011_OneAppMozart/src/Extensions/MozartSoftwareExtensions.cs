@@ -27,7 +27,7 @@ internal static class MozartSoftwareExtensions
 			MozartSoftwareUpdateStateValue.UpdateAvailable => SoftwareUpdateState.Available,
 			MozartSoftwareUpdateStateValue.UpdateDownloaded => SoftwareUpdateState.Available,
 			MozartSoftwareUpdateStateValue.InstallationDonePendingReboot => SoftwareUpdateState.InstallationDoneReboot,
-			_ => Utilities.DebugTask.ShouldNotBeCalledValue(SoftwareUpdateState.Empty, $"Unhandled mozart swupdate state: {value}"),
+			_ => global::OneApp.Utilities.DebugTask.ShouldNotBeCalledValue(SoftwareUpdateState.Empty, $"Unhandled mozart swupdate state: {value}"),
 		};
 	}
 

@@ -12,7 +12,6 @@ using OneApp.Mozart.Api.Remote;
 using OneApp.Mozart.Api.Source;
 using OneApp.Mozart.Extensions;
 using OneApp.Mozart.Models.Playback;
-using OneApp.Mozart.Models.Source;
 using OneApp.Mozart.Notifications;
 using OneApp.Utilities;
 using OneApp.Utilities.Extensions;

@@ -274,7 +274,7 @@ internal class MozartRemoteControlManager : IProductRemoteControlManager
             // loaded. The refresh runs without being awaited.
             PairingChanged?.Invoke(this, EventArgs.Empty);
             // Fire off task for updating pairing status.
-            Utilities.Threading.BackgroundTask.RunNonBlocking(InitPairingAsync(), true);
+            global::OneApp.Utilities.Threading.BackgroundTask.RunNonBlocking(InitPairingAsync(), true);
         }
     }
 }
