@@ -425,7 +425,7 @@ internal class MozartTvStandManager : IProductTvStandManager, IDisposable
         await GetStandInfoAsync();
     }
 
-    public Task<(List<StandItem> list, int? Selected)> GetStandSetupAsync()
+    public Task<(List<StandItem>, int?)> GetStandSetupAsync()
     {
         // This product does not support stand setup lists, so an empty list and no selection are
         // returned.
