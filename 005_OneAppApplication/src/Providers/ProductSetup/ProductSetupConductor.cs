@@ -16,7 +16,7 @@ using OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 using OneApp.Utilities.Threading;
 
 namespace OneApp.Application.Providers.ProductSetup;

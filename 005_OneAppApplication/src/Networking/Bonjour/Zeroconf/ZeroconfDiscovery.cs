@@ -66,10 +66,10 @@ public class ZeroconfDiscovery : IBonjourDiscovery
 
         var domains = new[]
         {
-            new BonjourServiceType(BonjourServiceTypeEnum.BELSABEX, "_belsabex._tcp."),
-            new BonjourServiceType(BonjourServiceTypeEnum.RALVINEX_SETTINGS, "_ralvinex_settings._tcp."),
-            new BonjourServiceType(BonjourServiceTypeEnum.BELRERA, "_belrera._tcp."),
-            new BonjourServiceType(BonjourServiceTypeEnum.ZENITH, "_zenith._tcp."),
+            new BonjourServiceType(BonjourServiceTypeEnum.BelsaBex, "_belsabex._tcp."),
+            new BonjourServiceType(BonjourServiceTypeEnum.RalvinexSettings, "_ralvinex_settings._tcp."),
+            new BonjourServiceType(BonjourServiceTypeEnum.Mozart, "_belrera._tcp."),
+            new BonjourServiceType(BonjourServiceTypeEnum.Zenith, "_zenith._tcp."),
         };
 
         // LongRunning gives the endless scan loop its own thread so it does not hold a pool

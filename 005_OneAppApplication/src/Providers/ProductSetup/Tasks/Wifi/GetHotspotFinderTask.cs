@@ -4,7 +4,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.ProductSetup;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Logging;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 using OneApp.Strings;
 using System;
 using System.Threading;

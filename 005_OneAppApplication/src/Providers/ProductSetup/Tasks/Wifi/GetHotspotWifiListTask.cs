@@ -2,7 +2,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.ProductSetup;
 using OneApp.Application.Models.ProductSetup;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 using OneApp.Strings;
 using System.Collections.Generic;
 using System.Linq;

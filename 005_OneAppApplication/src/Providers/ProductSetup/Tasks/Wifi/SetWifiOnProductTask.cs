@@ -21,7 +21,7 @@ using OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.Strings;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 

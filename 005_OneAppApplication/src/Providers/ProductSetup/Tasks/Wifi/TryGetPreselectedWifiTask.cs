@@ -10,7 +10,7 @@ using OneApp.Core.Interfaces.Product.Wifi;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 

@@ -7,7 +7,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.ProductSetup;
 using OneApp.Logging;
 using OneApp.Strings;
-using OneApp.Utilities.Factories.SetupErrorMessageFactory;
+using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 
