@@ -52,8 +52,8 @@ internal class SyrotecBluetoothManagementApi : BaldwinApi
 
         var request = new deviceHistoryGetReqt
         {
-            Search = first ? deviceHistorySearcht.deviceSearchGetFirst : deviceHistorySearcht.deviceSearchGetNext,
-            Criteria = onlyGetConnected ? deviceHistorySearchCriteriat.deviceSearchOnlyGetConnected : deviceHistorySearchCriteriat.deviceSearchGetAll,
+            Search = first ? deviceHistorySearcht.DeviceHistorySearchFirst : deviceHistorySearcht.DeviceHistorySearchNext,
+            Criteria = onlyGetConnected ? deviceHistorySearchCriteriat.DeviceHistorySearchCriteriaConnectedOnly : deviceHistorySearchCriteriat.DeviceHistorySearchCriteriaAll,
         };
 
         var response = await PerformGetSafelyAsync(_controlCharacteristic.PerformRequestResponseAsync(

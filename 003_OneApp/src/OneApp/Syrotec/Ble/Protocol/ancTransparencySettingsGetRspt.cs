@@ -10,5 +10,14 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"ancTransparencyLevel")]
+    public int ancTransparencyLevel { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"ancTransparencyMode")]
+    public ancTransparencyModet ancTransparencyMode { get; set; }
+
+    [global::ProtoBuf.ProtoMember(4, Name=@"ancTransparencyFeaturesConfigs")]
+    public global::System.Collections.Generic.List<ancTransparencyFeaturesConfigt> ancTransparencyFeaturesConfigs { get; } = new global::System.Collections.Generic.List<ancTransparencyFeaturesConfigt>();
   }
 }

@@ -7,5 +7,14 @@ namespace OneApp.Syrotec.Ble.Protocol {
     private global::ProtoBuf.IExtension __pbn__extensionData;
     IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"ancTransparencyLevel")]
+    public int ancTransparencyLevel { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"ancTransparencyMode")]
+    public ancTransparencyModet ancTransparencyMode { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"ancTransparencyFeaturesConfigs")]
+    public global::System.Collections.Generic.List<ancTransparencyFeaturesConfigt> ancTransparencyFeaturesConfigs { get; } = new global::System.Collections.Generic.List<ancTransparencyFeaturesConfigt>();
   }
 }

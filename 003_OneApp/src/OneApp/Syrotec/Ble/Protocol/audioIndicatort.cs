@@ -7,5 +7,11 @@ namespace OneApp.Syrotec.Ble.Protocol {
     private global::ProtoBuf.IExtension __pbn__extensionData;
     IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"audioIndicatorEvent")]
+    public audioIndicatorEventt audioIndicatorEvent { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"audioIndicatorMethod")]
+    public audioIndicatorMethodt audioIndicatorMethod { get; set; }
   }
 }

@@ -10,5 +10,14 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"ChunkNumber")]
+    public uint ChunkNumber { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"NumberOfChunks")]
+    public uint NumberOfChunks { get; set; }
+
+    [global::ProtoBuf.ProtoMember(4, Name=@"DataChunk")]
+    public string DataChunk { get; set; }
   }
 }

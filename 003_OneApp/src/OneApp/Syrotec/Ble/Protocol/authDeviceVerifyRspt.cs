@@ -10,5 +10,14 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"dataHashs", IsPacked = true)]
+    public global::System.Collections.Generic.List<uint> dataHashs { get; } = new global::System.Collections.Generic.List<uint>();
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"signedDatas", IsPacked = true)]
+    public global::System.Collections.Generic.List<uint> signedDatas { get; } = new global::System.Collections.Generic.List<uint>();
+
+    [global::ProtoBuf.ProtoMember(4, Name=@"dataToSign")]
+    public string dataToSign { get; set; }
   }
 }

@@ -14,6 +14,7 @@ namespace OneApp.Syrotec.Ble.Protocol
         /// </summary>
         [ProtoEnum(Name = @"cmd_success")]
         CmdSuccess = 0,
+        CmdOk = CmdSuccess,
 
 
         /// <summary>

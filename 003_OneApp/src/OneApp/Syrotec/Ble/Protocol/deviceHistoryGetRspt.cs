@@ -10,5 +10,23 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"Index")]
+    public int Index { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"friendlyName")]
+    public string friendlyName { get; set; }
+
+    [global::ProtoBuf.ProtoMember(4, Name=@"ConnectionTime")]
+    public uint ConnectionTime { get; set; }
+
+    [global::ProtoBuf.ProtoMember(5, Name=@"deviceStatus")]
+    public deviceHistoryStatust deviceStatus { get; set; }
+
+    [global::ProtoBuf.ProtoMember(6, Name=@"majorClass")]
+    public btDeviceClassMajort majorClass { get; set; }
+
+    [global::ProtoBuf.ProtoMember(7, Name=@"HasNext")]
+    public bool HasNext { get; set; }
   }
 }

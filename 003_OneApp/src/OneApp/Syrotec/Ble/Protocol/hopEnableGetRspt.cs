@@ -10,5 +10,8 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"Enable")]
+    public bool Enable { get; set; }
   }
 }

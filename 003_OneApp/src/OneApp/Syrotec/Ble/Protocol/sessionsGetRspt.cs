@@ -10,5 +10,11 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"supportedSessionsRsp")]
+    public supportedSessionsRspt supportedSessionsRsp { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"sessionRsp")]
+    public sessionRspt sessionRsp { get; set; }
   }
 }

@@ -2,13 +2,16 @@ using ProtoBuf;
 
 namespace OneApp.Syrotec.Ble.Protocol {
   [global::ProtoBuf.ProtoContract(Name=@"upgradeIsValidationDoneRsp_t")]
-  public partial class upgradeIsValidationDoneRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
+  public partial class upgradeIsValidationDoneRspt : global::ProtoBuf.IExtensible
   {
     private global::ProtoBuf.IExtension __pbn__extensionData;
     IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
-    public cmdStatust Status { get; set; }
+    public upgradeStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"Error")]
+    public upgradeErrort Error { get; set; }
   }
 }

@@ -10,5 +10,11 @@ namespace OneApp.Syrotec.Ble.Protocol {
 
     [global::ProtoBuf.ProtoMember(1, Name=@"status")]
     public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"xboxGameChatLevel")]
+    public int xboxGameChatLevel { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"xboxGameChatMode")]
+    public xboxGameChatModet xboxGameChatMode { get; set; }
   }
 }

@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace OneApp.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"analyticsDataNumChunksGetReq_t")]
+  public partial class analyticsDataNumChunksGetReqt : global::ProtoBuf.IExtensible
+  {
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+  }
+}
