@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
+using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;
 using OneApp.Syrotec.Ble.Protocol;

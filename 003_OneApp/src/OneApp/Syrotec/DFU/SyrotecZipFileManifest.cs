@@ -1,6 +1,7 @@
 using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using OneApp.Syrotec.Ble.Protocol;
 
 namespace OneApp.Syrotec.DFU;
 
@@ -29,7 +30,7 @@ internal class SyrotecZipFileManifest
     }
 
     /// <summary>
-    /// Throws on the first problem found. PartitionType.None counts as an invalid type, and every
+    /// Throws on the first problem found. The default partition type counts as an invalid type, and every
     /// partition needs a checksum that is not blank.
     /// </summary>
     internal void Validate()
@@ -45,7 +46,7 @@ internal class SyrotecZipFileManifest
 
         foreach (Partition partition in Update.Partitions)
         {
-            if (partition.Type == PartitionType.None)
+            if (partition.Type == ralvinexPartitiont.ralvinexPartitiontdefault)
                 throw new Exception($"Partition {partition.Name} found in manifest has invalid type: {partition.Type}");
 
             if (string.IsNullOrWhiteSpace(partition.ChecksumHash))
