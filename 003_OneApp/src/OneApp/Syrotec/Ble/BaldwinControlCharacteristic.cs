@@ -329,7 +329,7 @@ public class BaldwinControlCharacteristic
             // One notification carries one frame; the sink collects frames until a full message is
             // present and is then reset for the next one.
             var parsed = ProtocolFraming.ParseIncomingProtocolFrame(payloadContainingbaldwinToHostMsg);
-            if (parsed.Status == ParseStatus.Success)
+            if (parsed.Status == ReceivedFrameStatus.Accepted)
             {
                 var protocolFrameAddResult = receivedProtocolFrameSink.AcceptFrame(parsed);
                 if (protocolFrameAddResult)

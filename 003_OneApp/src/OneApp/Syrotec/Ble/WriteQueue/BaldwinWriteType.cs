@@ -7,6 +7,7 @@ namespace OneApp.Syrotec.Ble.WriteQueue
     {
         Default,
         AncTransparency,
-        AncMode
+        AncMode,
+        Direct
     }
 }
