@@ -548,7 +548,14 @@ public class keyIndt : IExtensible
       => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
     [ProtoMember(1, Name = "status")]
-    public cmdStatust Status { get; set; }
+    public keyIndStatust Status { get; set; }
+
+    [ProtoContract(Name = "keyIndStatus_t")]
+    public enum keyIndStatust
+    {
+        KEY_IND_SUCCESS = 0,
+        KEY_IND_FAILURE = 1,
+    }
 
     [ProtoMember(2, Name = "key")]
     public uint Key { get; set; }
