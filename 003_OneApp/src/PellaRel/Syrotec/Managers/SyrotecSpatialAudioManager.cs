@@ -1,6 +1,6 @@
 using OneApp.Syrotec.Api.SpatialAudio;
 using OneApp.Core.Models.Product.SpatialAudio;
-using OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
+using static OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
 using OneApp.Core.Interfaces.Product;
 using OneApp.SharedPortableAudio.Managers;
 using System.Threading.Tasks;

@@ -2,7 +2,7 @@ using OneApp.Core;
 using OneApp.Syrotec.Ble;
 using OneApp.Syrotec.Ble.Protocol;
 using OneApp.Core.Interfaces.Services;
-using OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
+using static OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
 using OneApp.Logging;
 using OneApp.SharedPortableAudio;
 using OneApp.SharedPortableAudio.Extensions;

@@ -3,7 +3,7 @@ using OneApp.Syrotec.Interfaces;
 using OneApp.Core.Interfaces.Managers.ABToggles;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.SpatialAudio;
-using OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
+using static OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
 
 namespace OneApp.Syrotec.Utilities.HeadTracking
 {
