@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Linq;
+using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;
 using OneApp.Syrotec.Ble.Protocol;
@@ -328,7 +329,7 @@ public class BaldwinControlCharacteristic
             // One notification carries one frame; the sink collects frames until a full message is
             // present and is then reset for the next one.
             var parsed = ProtocolFraming.ParseIncomingProtocolFrame(payloadContainingbaldwinToHostMsg);
-            if (parsed.Status == ParseStatus.Success)
+            if (parsed.Status == ReceivedFrameStatus.Accepted)
             {
                 var protocolFrameAddResult = receivedProtocolFrameSink.AcceptFrame(parsed);
                 if (protocolFrameAddResult)
