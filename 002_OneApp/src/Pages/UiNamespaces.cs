@@ -61,7 +61,6 @@ namespace OneApp.Pages.Music.Tidal { }
 namespace OneApp.Pages.Notifications { }
 namespace OneApp.Pages.Notifications.Introductions { }
 namespace OneApp.Pages.Notifications.Introductions.Factories { }
-namespace OneApp.Pages.OverlayView { }
 namespace OneApp.Pages.Product.Headphones.CapTouch { }
 namespace OneApp.Pages.ProductSetup.Chromecast { }
 namespace OneApp.Pages.ProductSetup.Generic.Bonding { }
@@ -84,6 +83,7 @@ namespace OneApp.ViewModels.Applications { }
 namespace OneApp.ViewModels.Base { }
 namespace OneApp.ViewModels.Feature.ExpressTuning { }
 namespace OneApp.ViewModels.Helpers { }
+namespace OneApp.ViewModels.ListeningPosition { }
 namespace OneApp.ViewModels.Music.Cells { }
 namespace OneApp.ViewModels.Navigation { }
 namespace OneApp.ViewModels.Navigation.Music { }

@@ -188,12 +188,12 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
 
     private void OpenIntroductionSheetLongPress()
     {
-        _introductionSheetManager.ShowExampleSheet(IntroductionSheetEnum.LongPress);
+        _introductionSheetManager.ShowExampleSheet(IntroductionSheetEnum.Longpress);
     }
 
     private void OpenIntroductionSheetNewHomeScreenExperience()
     {
-        _introductionSheetManager.ShowExampleSheet(IntroductionSheetEnum.NewHomeExperience);
+        _introductionSheetManager.ShowExampleSheet(IntroductionSheetEnum.NewHomeScreenExperience);
     }
 
     private void OpenIntroductionSheetDigitalPowerLink()
