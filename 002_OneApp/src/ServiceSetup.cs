@@ -94,7 +94,7 @@ using OneApp.Utilities.IO;
 using OneApp.Utilities.Loading;
 using OneApp.Utilities.Timers;
 using OneApp.Zenith.Providers;
-using Unfinished;
+using static OneApp.Unfinished;
 using SystemClock = OneApp.Utilities.SystemClock;
 
 namespace OneApp
@@ -112,14 +112,14 @@ namespace OneApp
         /// </summary>
         public static IServiceCollection SetupServices(this IServiceCollection services)
         {
-            // Only Release and ReleaseInChina get the live configurations. Every other build type,
+            // Only Live and LiveInChina get the live configurations. Every other build type,
             // including any added later, falls through to the development configuration.
-            if (StaticBuildTypeManager.CurrentBuildType == BuildTypes.Release) {
+            if (StaticBuildTypeManager.CurrentBuildType == BuildTypes.Live) {
                 // Registered before everything else, although order does not change when objects
                 // are built. Each registration is created lazily when first resolved.
                 services.AddSingletonTogetherWithLazy<ICloudConfiguration, OneApp.Configuration.CloudConfigurationLive>();
-            } else if (StaticBuildTypeManager.CurrentBuildType == BuildTypes.ReleaseInChina) {
-                // Separate live configuration for ReleaseInChina builds.
+            } else if (StaticBuildTypeManager.CurrentBuildType == BuildTypes.LiveInChina) {
+                // Separate live configuration for LiveInChina builds.
                 services.AddSingletonTogetherWithLazy<ICloudConfiguration, OneApp.Configuration.CloudConfigurationLiveInChina>();
             } else {
                 // Default branch: any build type other than the two above ends up here.

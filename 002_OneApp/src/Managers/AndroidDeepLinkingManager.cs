@@ -1,3 +1,4 @@
+using OneApp.Logging;
 using System.Linq;
 
 using Android.Content;

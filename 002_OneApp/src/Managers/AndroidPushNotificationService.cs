@@ -1,3 +1,4 @@
+using OneApp.Logging;
 using System.Text.Json;
 
 using Android.App;

@@ -32,7 +32,7 @@ namespace OneApp.Managers;
 /// for its model and presents it through DisplaySheetAsync. Methods that return a value then await
 /// a task that the sheet itself completes.
 /// </summary>
-internal class SheetManager : ISheetManager
+internal class SheetManager : ISheetManager, IDialogService
 {
     #region ISheetManager
 
@@ -361,6 +361,13 @@ internal class SheetManager : ISheetManager
         // The task is returned directly without an await, so the nullable result, including null
         // for a dismissed sheet, passes straight through.
         return DisplayBasicSelectionSheetAsync(model);
+    }
+
+    public async Task<int> ShowMultiPromptAsync(string message, string[] positiveOptions, string? negativeText = null, string? title = null)
+    {
+        // The chosen option's index, or -1 when the sheet is dismissed without a choice.
+        string? choice = await DisplaySelectListAsync(title ?? message, positiveOptions.ToList(), null, false, title != null ? message : null);
+        return choice == null ? -1 : Array.IndexOf(positiveOptions, choice);
     }
 
     public async Task<string?> ShowInputPromptAsync(string body, string title, string? positiveText = null, string? negativeText = null, bool positiveDefault = true)

@@ -1,3 +1,4 @@
+using OneApp.Logging;
 using OneApp.Application.Interfaces.Uwb;
 using OneApp.Core.Interfaces;
 

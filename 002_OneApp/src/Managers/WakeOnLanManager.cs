@@ -1,3 +1,4 @@
+using OneApp.Logging;
 namespace OneApp.Managers;
 
 /// <summary>

@@ -9,7 +9,7 @@ using OneApp.Pages.Music.Tidal;
 using OneApp.Pages.Radio;
 using OneApp.PageModels.Music;
 using OneApp.Services.Navigation;
-using OneApp.Unfinished;
+using static OneApp.Unfinished;
 using OneApp.ViewModels.Media.Parameters;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Sources.Tidal.Models.Manager;

@@ -6,7 +6,7 @@ using OneApp.Application.Interfaces.Services;
 using OneApp.Controls.ViewModels.Buttons;
 using OneApp.Core.Data.Radio;
 using OneApp.Core.Interfaces.Managers;
-using OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
+using static OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
 using OneApp.Logging;
 using OneApp.Sources.Dlna.Models;
 using OneApp.Sources.Shared.Interfaces;

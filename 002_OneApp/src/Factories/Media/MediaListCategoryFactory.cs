@@ -4,7 +4,7 @@ using OneApp.Application.Interfaces.Services;
 using OneApp.Application.Extensions;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Playback;
-using OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
+using static OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
 using OneApp.Helpers.Media;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Sources.Tidal.Models.Manager;

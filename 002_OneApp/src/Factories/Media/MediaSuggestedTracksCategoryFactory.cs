@@ -4,7 +4,7 @@ using Microsoft.Maui.Controls;
 using OneApp.Application.Interfaces.Services;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Playback;
-using OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
+using static OneApp.Factories.Media.Cells.MainMediaItemCellFactory;
 using OneApp.Helpers.Media;
 using OneApp.Interfaces;
 using OneApp.Sources.Shared.Interfaces.Managers;

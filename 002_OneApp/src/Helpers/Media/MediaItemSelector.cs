@@ -3,7 +3,7 @@ using OneApp.Controls.ViewModels.Media;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Logging;
 using OneApp.Sources.Radio.Models;

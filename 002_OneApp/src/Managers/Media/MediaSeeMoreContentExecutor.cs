@@ -3,7 +3,7 @@ using OneApp.Controls.ViewModels.Media;
 using OneApp.Core.Enums.Media;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Helpers.Media;
 using OneApp.Sources.Shared.Interfaces.Managers;

@@ -8,7 +8,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Media;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Helpers.Environment;
 using OneApp.Helpers.Media;
@@ -17,7 +17,7 @@ using OneApp.Sources.Radio.Models;
 using OneApp.Sources.Shared.Interfaces;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Strings;
-using Unfinished;
+using static OneApp.Unfinished;
 
 namespace OneApp.Managers.Media;
 

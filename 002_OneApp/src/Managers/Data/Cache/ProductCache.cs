@@ -177,7 +177,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         if (!string.IsNullOrEmpty(product.OneId))
         {
             _logger.Debug($"Deleting {product.Serial} from the cloud");
-            result = await Repository.RemoveAccountDeviceAsync(product.Serial);
+            result = await Repository.DeleteAccountDeviceAsync(product.Serial, reason);
         }
 
         _cache.Remove(product);
