@@ -1,6 +1,6 @@
-// Stand-in for the Android-only bindings the app calls: SkiaSharp.Views.Android, the WeChat OpenSDK
-// (Com.Tencent.MM.Opensdk) and the Android resource designer base. Plain holders: there is no GL surface
-// and no WeChat app on the stand-in host.
+// Stand-in for the Android-only bindings the app calls: SkiaSharp.Views.Android and the Android
+// resource designer base. Plain holders: there is no GL surface on the stand-in host. (The WeChat
+// OpenSDK is stubs/Com.Tencent.MM.Opensdk.)
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -66,107 +66,6 @@ namespace SkiaSharp.Views.Android
             }
 
             return skBitmap;
-        }
-    }
-}
-
-namespace Com.Tencent.MM.Opensdk.Modelbase
-{
-    public abstract class BaseReq : Java.Lang.Object
-    {
-        public string Transaction { get; set; }
-    }
-
-    public abstract class BaseResp : Java.Lang.Object
-    {
-        public int TheErrCode { get; set; }
-        public string ErrStr { get; set; }
-        public string Transaction { get; set; }
-
-        public static class ErrCode
-        {
-            public const int ErrOk = 0;
-            public const int ErrComm = -1;
-            public const int ErrUserCancel = -2;
-            public const int ErrSentFailed = -3;
-            public const int ErrAuthDenied = -4;
-            public const int ErrUnsupport = -5;
-        }
-    }
-}
-
-namespace Com.Tencent.MM.Opensdk.Modelmsg
-{
-    public static class SendAuth
-    {
-        public class Req : Com.Tencent.MM.Opensdk.Modelbase.BaseReq
-        {
-            public string Scope { get; set; }
-            public string State { get; set; }
-        }
-
-        public class Resp : Com.Tencent.MM.Opensdk.Modelbase.BaseResp
-        {
-            public string Code { get; set; }
-            public string State { get; set; }
-        }
-    }
-}
-
-namespace Com.Tencent.MM.Opensdk.Modelpay
-{
-    public class PayReq : Com.Tencent.MM.Opensdk.Modelbase.BaseReq
-    {
-    }
-}
-
-namespace Com.Tencent.MM.Opensdk.Openapi
-{
-    public interface IWXAPIEventHandler
-    {
-        void OnReq(Com.Tencent.MM.Opensdk.Modelbase.BaseReq req);
-        void OnResp(Com.Tencent.MM.Opensdk.Modelbase.BaseResp resp);
-    }
-
-    public interface IWXAPI
-    {
-        bool IsWXAppInstalled { get; }
-        bool RegisterApp(string appId);
-        bool SendReq(Com.Tencent.MM.Opensdk.Modelbase.BaseReq req);
-        bool HandleIntent(global::Android.Content.Intent intent, IWXAPIEventHandler handler);
-    }
-
-    /// <summary>The WeChat app is not installed on the stand-in host: requests are kept and not sent.</summary>
-    public static class WXAPIFactory
-    {
-        public static IWXAPI CreateWXAPI(Context context, string appId, bool checkSignature) => new StandInWXAPI(appId);
-
-        private sealed class StandInWXAPI : IWXAPI
-        {
-            private readonly List<Com.Tencent.MM.Opensdk.Modelbase.BaseReq> _requests = new();
-
-            public StandInWXAPI(string appId)
-            {
-                AppId = appId;
-            }
-
-            public string AppId { get; private set; }
-
-            public bool IsWXAppInstalled => false;
-
-            public bool RegisterApp(string appId)
-            {
-                AppId = appId;
-                return false;
-            }
-
-            public bool SendReq(Com.Tencent.MM.Opensdk.Modelbase.BaseReq req)
-            {
-                _requests.Add(req);
-                return false;
-            }
-
-            public bool HandleIntent(global::Android.Content.Intent intent, IWXAPIEventHandler handler) => false;
         }
     }
 }
