@@ -15,5 +15,7 @@ public enum ContentSource
   TuneIn,
   LocalMusic,
   Radio,
-  Bluetooth
+  Bluetooth,
+  None,
+  NetRadio
 }

@@ -1,0 +1,28 @@
+using OneApp.Core.Models.Playback;
+
+namespace OneApp.Core.Models.Product.Playback;
+
+/// <summary>
+/// Position within the queue item playing now. The parameterless form is no progress known.
+/// </summary>
+public class PlaybackProgress
+{
+    public PlaybackProgress(string? playQueueItemId = null, PlaybackState state = PlaybackState.Unknown, int? position = null, bool isSeekEvent = false)
+    {
+        PlayQueueItemId = playQueueItemId;
+        State = state;
+        Position = position;
+        IsSeekEvent = isSeekEvent;
+    }
+
+    public string? PlayQueueItemId { get; }
+
+    public PlaybackState State { get; }
+
+    /// <summary>
+    /// Seconds from the start of the item; null when unknown.
+    /// </summary>
+    public int? Position { get; }
+
+    public bool IsSeekEvent { get; }
+}
