@@ -45,7 +45,6 @@ namespace OneApp.Core.Helpers { }
 namespace OneApp.Core.Helpers.Cpl { }
 namespace OneApp.Core.Helpers.ListeningPosition { }
 namespace OneApp.Core.Helpers.Setup { }
-namespace OneApp.Core.Helpers.String { }
 namespace OneApp.Core.HttpRequest { }
 namespace OneApp.Core.Interfaces.Adapters { }
 namespace OneApp.Core.Interfaces.Admin { }
@@ -130,7 +129,6 @@ namespace OneApp.Core.Models.Configurations { }
 namespace OneApp.Core.Models.ControlDefinitions { }
 namespace OneApp.Core.Models.ControlViewModels { }
 namespace OneApp.Core.Models.DFU { }
-namespace OneApp.Core.Models.Delegate { }
 namespace OneApp.Core.Models.Dependencies { }
 namespace OneApp.Core.Models.DependencyInjection { }
 namespace OneApp.Core.Models.DependsOnNotifications { }
@@ -139,7 +137,6 @@ namespace OneApp.Core.Models.Dialog { }
 namespace OneApp.Core.Models.Displays { }
 namespace OneApp.Core.Models.Documents { }
 namespace OneApp.Core.Models.Entity { }
-namespace OneApp.Core.Models.Enum { }
 namespace OneApp.Core.Models.Enums.Pairing { }
 namespace OneApp.Core.Models.ErrorCodes { }
 namespace OneApp.Core.Models.ErrorCodes.Product { }

@@ -17,5 +17,14 @@ public enum FeedType
   TutorialSetupOverview,
   TutorialDranolor,
   TutorialDranolorMultiroom,
-  TidalLanding
+  TidalLanding,
+
+  /// <summary>
+  /// Kinds of personalized feed item, as the cloud names them in an item's category.
+  /// </summary>
+  general,
+  url,
+  faq,
+  CartRemainder,
+  CartSuggestion
 }
