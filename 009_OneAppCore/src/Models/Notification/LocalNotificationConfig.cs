@@ -5,6 +5,7 @@ namespace OneApp.Core.Models.Notification
 	using Interfaces.Managers;
 	using Images;
 	using Strings;
+	using InAppNotificationManager = OneApp.Core.Interfaces.Managers.InAppNotificationManager;
 
 	/// <summary>
 	/// Immutable snapshot of a builder; Actions is copied into a new list, so later changes to the

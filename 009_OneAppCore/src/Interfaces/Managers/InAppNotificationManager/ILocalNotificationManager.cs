@@ -40,6 +40,8 @@ namespace OneApp.Core.Interfaces.Managers.InAppNotificationManager
         /// Explicit values pin the numbers, so reordering members does not change what an existing
         /// tag means.
         /// </summary>
-        BackgroundUpdateSuccessNotification = 1
+        BackgroundUpdateSuccessNotification = 1,
+        SoftwareUpdate = 2,
+        SoftwareUpdateInstall = 3
     }
 }
