@@ -1,15 +1,8 @@
 using System.Collections.Generic;
+using OneApp.Core.Models.Content.Color;
 
 namespace OneApp.Core.Models.Product.Color
 {
-    public class ColorPickerData
-    {
-        public string ColorCode { get; set; }
-        public string ColorId { get; set; }
-        public byte[] Image { get; set; }
-        public string ColorName { get; set; }
-    }
-
     /// <summary>
     /// Nests recursively, so one color can hold sub-colors that hold their own sub-colors.
     /// </summary>
