@@ -8,5 +8,7 @@ public enum PlayerControlState
   Unknown,
   PlayPause,
   PlayStop,
-  MuteUnmute
+  MuteUnmute,
+  // Play/pause is the control of a fully controllable source.
+  Controllable = PlayPause
 }

@@ -129,5 +129,6 @@ namespace OneApp.Core.Models.Images
         BestFitForPrimary,
         // Get secondary speaker with all the BEST_FIT_FOR products
         BestFitForSecondary,
+        None,
     }
 }

@@ -14,5 +14,11 @@ public enum SoftwareUpdateState
     Failed,
     Idle,
     Rebooting,
-    InstallationDonePendingReboot
+    InstallationDonePendingReboot,
+    Checking,
+    Available,
+    Error,
+    InstallationDoneReboot,
+    ContentPlatformMismatch,
+    Empty
 }

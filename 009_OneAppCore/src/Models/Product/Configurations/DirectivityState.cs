@@ -38,5 +38,17 @@ public enum DirectivityState
 	/// When direct and wide have been enabled our speakers are capable of re-generating stereo in a room
 	/// due to the opposing lobes in direct to wide
 	/// </summary>
-	Standalone
+	Standalone,
+	NoValue,
+	None,
+	Off,
+	Normal,
+	Direct,
+	Rear,
+	Room,
+	Stereo,
+	Static,
+	Dynamic,
+	World,
+	Everything
 }

@@ -12,5 +12,10 @@ public enum PUCInstallRecordIdState
 	/// </summary>
 	Downloading,
 	GettingUrl,
-	UrlInvalid
+	UrlInvalid,
+	NotInstalled,
+	Ongoing,
+	Success,
+	Failed,
+	Cancelled
 }

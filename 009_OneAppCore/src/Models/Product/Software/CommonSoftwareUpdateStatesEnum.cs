@@ -27,5 +27,15 @@ public enum CommonSoftwareUpdateStatesEnum
 	Failed,
 	NoUpdateAvailable,
 	UserCancelled,
-	ReconnectAfterRebootFailed
+	ReconnectAfterRebootFailed,
+	Checking,
+	Downloading,
+	UpToDate,
+	NoneFound,
+	Found,
+	ReadyToInstall,
+	Installing,
+	Started,
+	Ready,
+	Restarting
 }

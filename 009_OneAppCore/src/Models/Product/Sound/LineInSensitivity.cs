@@ -8,5 +8,6 @@ public enum LineInSensitivity
 	High,
 	Medium,
 	Low,
-	Disabled
+	Disabled,
+	NotAvailable
 }

@@ -22,7 +22,8 @@ public enum SpeakerLinkChannel
     /// </summary>
     Any,
 
-    None
+    None,
+    Center
 }
 
 public enum SpeakerLinkHealth

@@ -1,0 +1,10 @@
+namespace OneApp.Core.Models.Product.Projector;
+
+/// <summary>
+/// The serial device server the product reaches the projector through.
+/// </summary>
+public class ProjectorServerSetting
+{
+    public string? IpAddress { get; set; }
+    public int? Port { get; set; }
+}
