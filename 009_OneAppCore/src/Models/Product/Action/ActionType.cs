@@ -23,5 +23,9 @@ public enum ActionType
 	ListeningMode,
 	Stand,
 	SourceGain,
-	SoundProfile
+	SoundProfile,
+	ApplySoundProfile,
+	StopTone,
+	MotorizedStand,
+	VolumeFallBack
 }

@@ -1,0 +1,6 @@
+namespace OneApp.Core.Models.Product.Action;
+
+public class ActionSoundProfile
+{
+    public string? Directivity { get; set; }
+}
