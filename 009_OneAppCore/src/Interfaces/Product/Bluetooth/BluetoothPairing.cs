@@ -1,7 +1,7 @@
 namespace OneApp.Core.Interfaces.Product.Bluetooth;
 
 /// <summary>
-/// A device paired with the product over Bluetooth.
+/// A device in a product's list of Bluetooth pairings: its address and its name.
 /// </summary>
 public class BluetoothPairing
 {
@@ -12,5 +12,6 @@ public class BluetoothPairing
     }
 
     public string Address { get; }
+
     public string Name { get; }
 }
