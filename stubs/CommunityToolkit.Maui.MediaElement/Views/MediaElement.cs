@@ -24,9 +24,6 @@ public class MediaElement : View
     public static readonly BindableProperty ShouldShowPlaybackControlsProperty =
         BindableProperty.Create(nameof(ShouldShowPlaybackControls), typeof(bool), typeof(MediaElement), true);
 
-    // The name VideoContentArchetype binds the same property under.
-    public static readonly BindableProperty ShowsPlaybackControlsProperty = ShouldShowPlaybackControlsProperty;
-
     public static readonly BindableProperty VolumeProperty =
         BindableProperty.Create(nameof(Volume), typeof(double), typeof(MediaElement), 1.0,
             validateValue: (_, value) => (double)value is >= 0.0 and <= 1.0);

@@ -49,7 +49,7 @@ public class VideoContentArchetype : ContentArchetypeBase {
         VideoView.SetBinding(MediaElement.ShouldAutoPlayProperty, nameof(VideoContentArchetypeViewModel.AutoPlay));
         VideoView.SetBinding(MediaElement.ShouldLoopPlaybackProperty, nameof(VideoContentArchetypeViewModel.Loop));
         VideoView.SetBinding(MediaElement.VolumeProperty, nameof(VideoContentArchetypeViewModel.Volume));
-        VideoView.SetBinding(MediaElement.ShowsPlaybackControlsProperty, nameof(VideoContentArchetypeViewModel.ShowPlaybackControls));
+        VideoView.SetBinding(MediaElement.ShouldShowPlaybackControlsProperty, nameof(VideoContentArchetypeViewModel.ShowPlaybackControls));
         
         // When media opens in a paused state it is started explicitly, so the video plays even if
         // auto-play did not take effect.
