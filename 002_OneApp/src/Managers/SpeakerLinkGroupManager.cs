@@ -14,7 +14,7 @@ using OneApp.Core.Models.Product.ProximitySensor;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Core.Models.Product.Sound.ToneTouch;
 using OneApp.Core.Models.Product.SpeakerLink;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Threading;

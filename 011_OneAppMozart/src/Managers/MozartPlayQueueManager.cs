@@ -9,7 +9,7 @@ using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Media;
 using OneApp.Core.Models.Product.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.Queue;
 using OneApp.Logging;
 using OneApp.Mozart.Api;

@@ -15,7 +15,7 @@ using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Output;
 using OneApp.Core.Models.Product.Powerlink;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Logging;
 using OneApp.PageModels.ConnectedSpeakers;

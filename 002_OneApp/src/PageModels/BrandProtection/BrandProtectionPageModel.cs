@@ -8,7 +8,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Strings;
 

@@ -25,7 +25,7 @@ using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Output;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

@@ -15,7 +15,7 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.FeatureFlags;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;

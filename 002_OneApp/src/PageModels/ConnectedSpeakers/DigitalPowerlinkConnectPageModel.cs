@@ -20,7 +20,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Output;
 using OneApp.Core.Models.Product.SpeakerLink;
 using OneApp.Core.Models.Product.Wisa;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

@@ -5,7 +5,7 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.TVStand;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Providers;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

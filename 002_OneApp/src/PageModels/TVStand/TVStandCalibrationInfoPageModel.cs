@@ -7,7 +7,7 @@ using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.TVStand;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Providers;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;

@@ -9,7 +9,7 @@ using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.TVStand;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Providers;
 using OneApp.Interfaces;
 using OneApp.Logging;

@@ -12,7 +12,7 @@ using OneApp.Core.Models;
 using OneApp.Core.Models.Common.Menus;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Logging;
 using OneApp.Sources.Deezer.Api;

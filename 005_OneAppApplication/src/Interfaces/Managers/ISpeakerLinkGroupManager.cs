@@ -2,7 +2,7 @@ using OneApp.Application.Interfaces.ProductSetup;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Core.Models.Product.SpeakerLink;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Interfaces.Managers;
 

@@ -1,6 +1,6 @@
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Interfaces.ProductSetup;
 

@@ -18,7 +18,7 @@ using OneApp.Core.Models.Product.VoiceAssistant;
 using OneApp.Core.Models.ProductSetup;
 using OneApp.Core.Models.ProductSetup.Modular;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Models.SetupParameters;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Interfaces.Product;

@@ -1,5 +1,5 @@
 using OneApp.Application.Models.ProductSetup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Interfaces.ProductSetup;
 

@@ -12,7 +12,7 @@ using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.ProductSetup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;

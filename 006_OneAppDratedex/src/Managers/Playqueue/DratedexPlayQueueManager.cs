@@ -7,7 +7,7 @@ using OneApp.Core.Interfaces.Playback;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product.Media;
 using OneApp.Core.Models.Product.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.PlayQueue;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Core.Models.Playback;

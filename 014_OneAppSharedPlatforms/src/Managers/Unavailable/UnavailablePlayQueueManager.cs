@@ -6,7 +6,7 @@ using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Media;
 using OneApp.Core.Models.Product.Playback;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Utilities;
 

@@ -41,7 +41,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Multicasts;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Layouts.Archetypes.Coordinators.Setup;
 using OneApp.Logging;

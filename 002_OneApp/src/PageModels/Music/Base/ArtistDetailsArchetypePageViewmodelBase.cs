@@ -6,7 +6,7 @@ using OneApp.Core.Enums.Media;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product.Media;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Interfaces;
 using OneApp.Logging;

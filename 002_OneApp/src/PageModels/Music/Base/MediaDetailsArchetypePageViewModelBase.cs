@@ -8,7 +8,7 @@ using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Media;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Factories.Media.Cells;
 using OneApp.Helpers.Media;

@@ -10,7 +10,7 @@ using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Media;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Helpers.Media;
 using TidalDurationHelper = OneApp.Helpers.TidalDurationHelper;
 using OneApp.Interfaces;

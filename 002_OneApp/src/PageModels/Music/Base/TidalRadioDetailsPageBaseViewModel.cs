@@ -10,7 +10,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Helpers;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Helpers.Analytics;
 using OneApp.Helpers.Media;
 using OneApp.Logging;

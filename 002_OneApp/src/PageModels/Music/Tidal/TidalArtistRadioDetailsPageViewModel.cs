@@ -1,7 +1,7 @@
 using OneApp.Application.Interfaces.Services;
 using OneApp.Controls.ViewModels.Media;
 using OneApp.Core.Interfaces.Managers;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Factories.Media.Cells;
 using OneApp.Interfaces;

@@ -4,7 +4,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.PUC;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

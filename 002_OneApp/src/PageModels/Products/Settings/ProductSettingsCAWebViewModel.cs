@@ -15,7 +15,7 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Logging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Application.Interfaces.Managers;
 using OneApp.Core.Interfaces.Product.Platforms.Base.Listening;
 

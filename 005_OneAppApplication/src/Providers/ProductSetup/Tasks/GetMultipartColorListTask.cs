@@ -4,7 +4,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Color;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ using OneApp.Core.Interfaces.Setup;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Utilities.App;
 

@@ -2,7 +2,7 @@ using OneApp.Application.Interfaces.ProductSetup;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Utilities.Extensions;
 using System;

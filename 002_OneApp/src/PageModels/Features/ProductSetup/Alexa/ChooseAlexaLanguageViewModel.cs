@@ -13,7 +13,7 @@ using OneApp.Core.Interfaces.Product.Features.Capabilities;
 using OneApp.Core.Models.Common;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product.VoiceAssistant;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;

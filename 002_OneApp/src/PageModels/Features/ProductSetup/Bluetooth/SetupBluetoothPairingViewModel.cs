@@ -16,7 +16,7 @@ using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;
 using OneApp.PageModels.Features.InAppWebView;

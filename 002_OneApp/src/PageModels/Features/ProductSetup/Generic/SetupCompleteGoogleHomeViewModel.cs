@@ -17,7 +17,7 @@ using OneApp.Core.Models.Content.Color;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

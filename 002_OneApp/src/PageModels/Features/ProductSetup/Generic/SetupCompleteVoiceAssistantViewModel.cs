@@ -6,7 +6,7 @@ using OneApp.Controls.ViewModels.Buttons.Base;
 using OneApp.Core.Extensions;
 using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;

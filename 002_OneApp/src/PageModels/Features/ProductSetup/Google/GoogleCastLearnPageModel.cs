@@ -7,7 +7,7 @@ using OneApp.Core.Models.Common.Text;
 using OneApp.Strings;
 using OneApp.Layouts.Archetypes;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Utilities.Commands;
 using static OneApp.Utilities.Extensions.ObjectExtensions;
 

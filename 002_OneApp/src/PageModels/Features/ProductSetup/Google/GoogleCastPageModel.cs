@@ -7,7 +7,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Images;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Strings;
 using OneApp.Layouts.Archetypes;
 using OneApp.Utilities.Commands;

@@ -11,7 +11,7 @@ using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Content.Color;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;

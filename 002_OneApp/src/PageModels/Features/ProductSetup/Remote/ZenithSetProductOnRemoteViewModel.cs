@@ -15,7 +15,7 @@ using OneApp.Core.Models.Feature;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Core.Models.Messaging;

@@ -13,7 +13,7 @@ using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product.ANC;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;
 using OneApp.PageModels.Features.ProductSetup.SingleOwner.POOAuthenticators;

@@ -15,7 +15,7 @@ using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Battery;
 using OneApp.Core.Models.Product.Power;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;
 using OneApp.SharedPortableAudio;

@@ -8,7 +8,7 @@ using OneApp.Core.Managers;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Software;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Utilities.Commands;
 using OneApp.Utilities.Extensions;

@@ -5,7 +5,7 @@ using OneApp.Application.SoftwareUpdate.ProductErrorHandling;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Core.Extensions;
 using OneApp.Core.Models.Product.Software;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;
 

@@ -16,7 +16,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Software;
 using OneApp.Core.Models.Product.Software.Developer;
 using OneApp.Core.Models.Setup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.NetConnection;
 using OneApp.Helpers;
 using OneApp.Layouts.Archetypes.Specifics;

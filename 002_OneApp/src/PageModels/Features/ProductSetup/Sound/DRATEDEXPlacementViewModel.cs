@@ -1,7 +1,7 @@
 using OneApp.Application.Models.ProductSetup.SpeakerPosition;
 using OneApp.Application.CentralController;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Core.Models.Enums;

@@ -6,7 +6,7 @@ using OneApp.Application.Models.ProductSetup.SpeakerPosition;
 using OneApp.Core.Extensions;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Product.Models.ProductSetup;
 using OneApp.Strings;

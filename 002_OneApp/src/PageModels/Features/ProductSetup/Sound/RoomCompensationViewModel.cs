@@ -19,7 +19,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Curtain;
 using OneApp.Core.Models.Product.RoomCompensation;
 using OneApp.Core.Models.Product.SpeakerLink;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Logging;

@@ -11,7 +11,7 @@ using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product.SpeakerLink;
 using OneApp.Core.Models.Product.StereoPair;
 using OneApp.Core.Models.Product.Wifi;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

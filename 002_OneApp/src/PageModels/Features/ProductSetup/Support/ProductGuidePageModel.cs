@@ -29,7 +29,7 @@ using OneApp.Core.Models.MainPage;
 using OneApp.Core.Models.Notifiers;
 using OneApp.Core.Models.Notifiers.Banners;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Models.Support;
 using OneApp.Extensions;
 using OneApp.Layouts.Archetypes;

@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Application.Factories;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Extensions;
 using OneApp.Controls.ViewModels.Buttons.Containers;

@@ -18,7 +18,7 @@ using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.ProductSetup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Logging;

@@ -9,7 +9,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.ListeningPosition;
 using OneApp.Core.Models.Product.RoomCompensation;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;
 using OneApp.Strings;

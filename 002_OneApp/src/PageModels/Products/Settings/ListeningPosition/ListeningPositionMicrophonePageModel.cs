@@ -1,6 +1,6 @@
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Core.Models.Product.RoomCompensation;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

@@ -1,5 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

@@ -1,7 +1,7 @@
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Strings;

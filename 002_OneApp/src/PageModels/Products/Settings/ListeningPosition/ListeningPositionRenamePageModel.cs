@@ -5,7 +5,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.ListeningPosition;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Strings;
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Timers;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

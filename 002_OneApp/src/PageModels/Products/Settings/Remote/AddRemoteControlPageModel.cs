@@ -2,7 +2,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product.RemoteControl;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Logging;
 using OneApp.Strings;

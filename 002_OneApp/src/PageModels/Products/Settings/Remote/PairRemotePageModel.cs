@@ -4,7 +4,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Common.Menus;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

@@ -2,7 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Helpers;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;

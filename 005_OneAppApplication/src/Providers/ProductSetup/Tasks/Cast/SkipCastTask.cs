@@ -1,6 +1,6 @@
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Cast
 {

@@ -1,7 +1,7 @@
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
 

@@ -1,7 +1,7 @@
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Services;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Google
 {

@@ -8,7 +8,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product.ListeningPosition;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Utilities.Threading;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.ListeningPosition;

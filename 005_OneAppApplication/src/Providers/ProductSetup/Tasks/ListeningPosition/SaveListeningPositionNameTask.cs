@@ -1,7 +1,7 @@
 using OneApp.Syrotec.Utilities;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Utilities.Threading;
 

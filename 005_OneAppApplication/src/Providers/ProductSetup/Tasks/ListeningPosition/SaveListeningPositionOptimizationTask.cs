@@ -4,7 +4,7 @@ using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Extensions;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product.ListeningPosition;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.ListeningPosition;
 

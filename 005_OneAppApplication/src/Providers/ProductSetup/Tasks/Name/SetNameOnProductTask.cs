@@ -11,7 +11,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Networking.Bonjour;
 using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;

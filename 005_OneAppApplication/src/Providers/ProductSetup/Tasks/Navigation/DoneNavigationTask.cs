@@ -5,7 +5,7 @@ using OneApp.Application.Providers.ProductGuide;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Managers;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Models.Support;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Navigation;

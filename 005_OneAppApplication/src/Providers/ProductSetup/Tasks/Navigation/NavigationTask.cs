@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Navigation;
 

@@ -3,7 +3,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Content.Color;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Application.Models.ProductSetup;
 using System;
 using System.Linq;

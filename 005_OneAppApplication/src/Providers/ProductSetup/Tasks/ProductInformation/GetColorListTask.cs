@@ -9,7 +9,7 @@ using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.TVStand;
 using OneApp.Core.Models.Product.TvIntegration;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Utilities.Extensions;
 using OneApp.Mozart.Utilities;

@@ -5,7 +5,7 @@ using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Software;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Factories;

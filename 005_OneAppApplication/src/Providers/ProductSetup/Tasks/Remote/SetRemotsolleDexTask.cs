@@ -1,7 +1,7 @@
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Zenith;

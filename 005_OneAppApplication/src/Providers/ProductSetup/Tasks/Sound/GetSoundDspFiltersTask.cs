@@ -6,7 +6,7 @@ using OneApp.Syrotec.Managers.Session;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Application.Models.ProductSetup.SpeakerPosition;
 using OneApp.Core.Interfaces.Loading;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Utilities.Extensions;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Sound

@@ -14,7 +14,7 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Configurations;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Sound
 {

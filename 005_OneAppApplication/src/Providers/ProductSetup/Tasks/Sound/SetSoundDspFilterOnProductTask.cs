@@ -11,7 +11,7 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Utilities.Extensions;
 using OneApp.Strings;
 

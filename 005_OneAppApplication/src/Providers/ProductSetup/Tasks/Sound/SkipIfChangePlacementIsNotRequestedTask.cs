@@ -6,7 +6,7 @@ using OneApp.Application.Models.ProductSetup;
 using OneApp.Application.Models.ProductSetup.SpeakerPosition;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Sound
 {

@@ -5,7 +5,7 @@ using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product.Wifi;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.VoiceAssistant;
 

@@ -6,7 +6,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Extensions;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Products.Capabilities;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Models.VoiceAssistant;
 using OneApp.SharedPortableAudio.Interfaces;
 using OneApp.Strings;

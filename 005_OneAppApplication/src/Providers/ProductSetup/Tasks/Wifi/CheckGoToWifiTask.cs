@@ -1,7 +1,7 @@
 using OneApp.Application.Extensions;
 using OneApp.Application.Models.ProductSetup;
 using OneApp.Core.Interfaces.Loading;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 public class CheckGoToWifiTask : SetupTask<bool>

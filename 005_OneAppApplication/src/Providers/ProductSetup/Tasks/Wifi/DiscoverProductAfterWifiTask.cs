@@ -26,7 +26,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.ProductSetup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Mozart;
 using OneApp.Run.Syrotec;

@@ -17,7 +17,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Wifi;
 using OneApp.Core.Models.ProductSetup;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.Strings;

@@ -8,7 +8,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Product.Wifi;
 using OneApp.Core.Models;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using static OneApp.Utilities.Factories.SetupErrorMessageFactory;
 

@@ -1,7 +1,7 @@
 using OneApp.Core.Enums.Media;
 using OneApp.Core.Interfaces.Playback;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Sources.Radio.Models;
 using System.Collections.Generic;

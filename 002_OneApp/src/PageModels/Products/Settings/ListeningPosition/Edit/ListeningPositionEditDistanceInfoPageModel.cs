@@ -3,7 +3,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Common;
 using OneApp.Core.Models.Common.Text;
 using OneApp.Core.Models.Enums;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 

@@ -16,7 +16,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.ListeningPosition;
 using OneApp.Core.Models.Product.Output;
 using OneApp.Core.Models.Product.Speakers;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Logging;
 using OneApp.Strings;

@@ -1,6 +1,6 @@
 using OneApp.Core.Models.Common;
 using OneApp.Core.Models.Common.Text;
-using OneApp.Core.Models.Setup.TaskParams;
+using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 
