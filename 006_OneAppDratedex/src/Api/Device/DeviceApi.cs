@@ -1,0 +1,54 @@
+using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Device.Profiles.FactoryReset;
+using OneApp.Dratedex.Api.Device.Profiles.LogReporting;
+using OneApp.Dratedex.Api.Device.Profiles.Power;
+using OneApp.Dratedex.Api.Device.Profiles.Region;
+using OneApp.Dratedex.Api.Device.Profiles.RemoteControl;
+using OneApp.Dratedex.Api.Device.Profiles.TermsAndConditions;
+
+namespace OneApp.Dratedex.Api.Device;
+
+/// <summary>
+/// The product's device service ("RalvinexDevice/"): each profile is read whole from
+/// "{service path}{profile name}", and its sections carry the links that change them.
+/// </summary>
+public class DeviceApi
+{
+    public const string ServiceName = "RalvinexDevice";
+
+    private readonly BnrProtocolApi _protocolApi;
+    private readonly string _servicePath;
+
+    public DeviceApi(BnrProtocolApi protocolApi, string servicePath)
+    {
+        _protocolApi = protocolApi;
+        _servicePath = servicePath;
+    }
+
+    public BnrRequest<PowerManagementProfile> GetPowerManagementProfile() => GetProfile<PowerManagementProfile>("powerManagementProfile");
+
+    public BnrRequest<TermsAndConditionsProfile> GetTermsAndConditionsProfile() => GetProfile<TermsAndConditionsProfile>("termsAndConditionsProfile");
+
+    public BnrRequest<FactoryResetProfile> GetFactoryResetProfile() => GetProfile<FactoryResetProfile>("factoryResetProfile");
+
+    public BnrRequest<RegionalSettingsProfile> GetRegionalSettingsProfile() => GetProfile<RegionalSettingsProfile>("regionalSettingsProfile");
+
+    public BnrRequest<RemoteControlPairingProfile> GetRemoteControlPairingProfile() => GetProfile<RemoteControlPairingProfile>("remoteControlPairingProfile");
+
+    public BnrRequest<LogReportingProfile> GetLogReportingProfile() => GetProfile<LogReportingProfile>("logReportingProfile");
+
+    public override string ToString()
+    {
+        return _protocolApi?.ToString() ?? "?";
+    }
+
+    private BnrRequest<T> GetProfile<T>(string profilePath) where T : IBnrObject
+    {
+        return new BnrLink<T>(profilePath)
+            .BindParentContext(_protocolApi, "/" + _servicePath)
+            .GetRequestBuilder()
+            .UseGet()
+            .UnwrapResponse(false)
+            .Build();
+    }
+}
