@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product;
 
 namespace OneApp.Core.Extensions;

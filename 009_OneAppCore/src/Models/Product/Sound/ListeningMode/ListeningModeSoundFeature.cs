@@ -34,5 +34,24 @@ namespace OneApp.Core.Models.Product.Sound.ListeningMode
         public List<TValue> Range { get; set; }
 
         public Type FeatureType => typeof(TValue);
+
+        public T GetValue<T>() => (T)(object)_value;
+
+        public bool SetValue<T>(T value)
+        {
+            if (value is TValue typed)
+            {
+                Value = typed;
+                return true;
+            }
+
+            if (value == null && default(TValue) == null)
+            {
+                Value = default;
+                return true;
+            }
+
+            return false;
+        }
     }
 }
