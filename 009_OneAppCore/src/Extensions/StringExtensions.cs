@@ -399,4 +399,22 @@ public static class StringExtensions
         // Null is passed through, so callers can tell a missing text apart from an empty one.
         return new FormattedText(str, false);
     }
+
+    public static bool TryParseAsVersion(this string? value, out Version? version) =>
+        Version.TryParse(value, out version);
+
+    /// <summary>
+    /// Parses like TryParseAsVersion and drops the revision, so "1.2.3.4" gives 1.2.3.
+    /// </summary>
+    public static bool TryParseAsVersionWithNoRevision(this string? value, out Version? version)
+    {
+        if (!Version.TryParse(value, out var parsed))
+        {
+            version = null;
+            return false;
+        }
+
+        version = parsed.Build < 0 ? parsed : new Version(parsed.Major, parsed.Minor, parsed.Build);
+        return true;
+    }
 }

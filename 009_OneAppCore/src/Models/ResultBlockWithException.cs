@@ -27,11 +27,11 @@ namespace OneApp.Core.Models
         /// <summary>
         /// Exception is stored as given, so passing null leaves a failure without an Exception.
         /// </summary>
-        public ResultBlockWithException(Exception exception, TValue defaultValue = default)
+        public ResultBlockWithException(Exception exception, TValue value = default)
         {
             Exception = exception;
             IsSuccess = false;
-            Value = defaultValue;
+            Value = value;
         }
 
         public bool IsSuccess { get; }

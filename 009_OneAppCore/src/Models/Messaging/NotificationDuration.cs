@@ -6,6 +6,8 @@ namespace OneApp.Core.Models.Messaging
     public enum NotificationDuration
     {
         ThreeNHalfSecondsInMs = 3500,
-        FifteenSecondsInMs = 15000
+        FifteenSecondsInMs = 15000,
+        Default = ThreeNHalfSecondsInMs,
+        Long = FifteenSecondsInMs
     }
 }

@@ -10,7 +10,7 @@ namespace OneApp.Core.Models.Messaging
 		/// </summary>
 		public NotificationMessage(string message,
 			NotificationType type,
-			CooldownDuration cooldown = CooldownDuration.None,
+			CooldownDuration cooldownDuration = CooldownDuration.None,
 			NotificationDuration? duration = null,
 			Action clickAction = null,
 			string actionText = null)
@@ -32,7 +32,7 @@ namespace OneApp.Core.Models.Messaging
 			Message = message;
 			ActionText = actionText;
 			Type = type;
-			Cooldown = cooldown;
+			Cooldown = cooldownDuration;
 			ClickAction = clickAction;
 			Duration = notificationDuration;
 		}

@@ -6,5 +6,6 @@ namespace OneApp.Core.Models.Product;
 public enum ProductGroup
 {
 	ConnectedAudio,
-	PortableAudio
+	PortableAudio,
+	A
 }

@@ -16,11 +16,11 @@ public class ProductSetup : IEquatable<ProductSetup>
     private int _currentTypeIndex;
 
     public ProductSetup(ProductType productType,
-        SetupCategory singleTypeSetupCategory,
+        SetupCategory setupCategory,
         bool mustMatchOnProductType)
     {
         DisplayName = productType.DisplayName;
-        SingleTypeSetupCategory = singleTypeSetupCategory;
+        SingleTypeSetupCategory = setupCategory;
         _mustMatchOnProductType = mustMatchOnProductType;
         _productTypes = [productType];
     }

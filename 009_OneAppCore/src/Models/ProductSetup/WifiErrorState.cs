@@ -8,4 +8,5 @@ public enum WifiErrorState
     NoError,
     BleSetup,
     HotspotSetup, 
+    None = NoError
 }

@@ -2874,7 +2874,7 @@ namespace OneApp.Core.Models.Product.Capability
                 DoNotResumeOnOtaFromBackground = false,
                 HasRandomUuid = true,
                 UseNewOtaService = true,
-                PlayType = PlayProductTypesEnum.DE5Renrenor,
+                PlayType = PlayProductTypesEnum.DE5Rapha,
                 AdvertisesAsBaldwin = true,
                 BatteryLevel = true
             });

@@ -63,4 +63,9 @@ public enum PlayProductTypesEnum
 	DE5Rapha = 0x6007, //24583,
 	DE4 = 0x2023, //8227,
 	DE11 = 0x7005, //28677
+	DE18,
+	DE18i,
+	DE18GP,
+	DE19,
+	DE20,
 }

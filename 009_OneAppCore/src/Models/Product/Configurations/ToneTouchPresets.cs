@@ -1,3 +1,4 @@
+using OneApp.Syrotec.Managers.Equalizer;
 using OneApp.Core.Extensions;
 using System;
 using System.Collections.Generic;

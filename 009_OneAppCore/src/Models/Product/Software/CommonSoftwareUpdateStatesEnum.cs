@@ -37,5 +37,15 @@ public enum CommonSoftwareUpdateStatesEnum
 	Installing,
 	Started,
 	Ready,
-	Restarting
+	Restarting,
+	NotStarted,
+	RepickingUpdateSite,
+	DownloadFinished,
+	OtaReady,
+	UpdateSuccess,
+	UpdateFailed,
+	Error,
+	NoCapability,
+	Canceled,
+	Aborted
 }

@@ -11,5 +11,8 @@ public enum VolumeAdjustmentOrigin
 	Wheel,
 	ControlsPage,
 	Slider,
-	Other
+	Other,
+	VolumeSlider,
+	VolumeGestureUp,
+	VolumeGestureDown
 }

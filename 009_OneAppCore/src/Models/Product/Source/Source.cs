@@ -23,7 +23,7 @@ public class Source : IEquatable<Source>
         string sourcsolleDexName,
         string sourcsolleDexJid,
         SourceType sourceType,
-        bool? isEnabled,
+        bool? isEnabled = null,
         string category = null,
         bool? isActive = null,
         int? soundMode = null,

@@ -55,7 +55,8 @@ public enum SpeakerLinkRole
     /// </summary>
     None,
     Primary,
-    Secondary
+    Secondary,
+    Standalone
 }
 
 public enum SpeakerLinkType
