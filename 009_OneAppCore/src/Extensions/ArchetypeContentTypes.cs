@@ -10,5 +10,7 @@ public enum ArchetypeContentTypes
     IconImage,
     ContentAwareImage,
     Video,
-    Video1x1
+    Video1x1,
+    VideoTypeFixSize,
+    Fourbythree
 }

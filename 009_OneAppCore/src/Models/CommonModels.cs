@@ -17,7 +17,8 @@ public enum DeviceRelation
 public enum EmissionOrigin
 {
   App,
-  Product
+  Product,
+  ExternalAction
 }
 
 /// <summary>

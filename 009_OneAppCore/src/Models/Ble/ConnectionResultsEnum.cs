@@ -27,5 +27,6 @@ public enum ConnectionResultsEnum
   /// <summary>
   /// Timed out, but the phone is still bonded, so the bond may need removing before trying again.
   /// </summary>
-  TimedOutConnectingAndProductIsBondedError
+  TimedOutConnectingAndProductIsBondedError,
+  Unknown
 }

@@ -13,5 +13,7 @@ public enum SetupStartType
   FromBeacon,
   FromHome,
   FromHomePair,
-  FromProductControl
+  FromProductControl,
+  Initial,
+  OnlySoftwareUpdate
 }

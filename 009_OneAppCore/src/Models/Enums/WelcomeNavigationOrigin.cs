@@ -9,5 +9,7 @@ namespace OneApp.Core.Models.Enums
 		Normal,
 		AutoSignout,
 		EnvironmentSwitchSignout,
+		MenuAccount,
+		InitialWelcomeView
 	}
 }

@@ -149,6 +149,7 @@ namespace OneApp.Core.Models.FontImage
         MyCollection,
         LongPress,
         VeryLongPress,
-        RelovedBadge
+        RelovedBadge,
+        AccessAlarm
     }
 }

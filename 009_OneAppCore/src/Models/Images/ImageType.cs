@@ -199,6 +199,8 @@ namespace OneApp.Core.Models.Images
         HiRes,
         CreateHomes,
         FlexibleSweetSpotExperience,
-        FlexibleSweetSpotExperienceUnlockUwb
+        FlexibleSweetSpotExperienceUnlockUwb,
+        none,
+        AccessAlarm
     }
 }

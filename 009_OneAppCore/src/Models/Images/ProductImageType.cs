@@ -130,5 +130,6 @@ namespace OneApp.Core.Models.Images
         // Get secondary speaker with all the BEST_FIT_FOR products
         BestFitForSecondary,
         None,
+        NonSelectedEmptyDefaultImage
     }
 }

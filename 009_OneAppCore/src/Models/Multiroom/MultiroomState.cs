@@ -12,6 +12,7 @@ namespace OneApp.Core.Models.Multiroom
 		TryDisconnect,
 		TryConnect,
 		Disabled,
-		Leader
+		Leader,
+		Ungrouped
 	}
 }

@@ -11,6 +11,7 @@ namespace OneApp.Core.Models.Playback
         Stop,
         Wind,
         Rewind,
-        Unknown
+        Unknown,
+        Playing = Play
     }
 }

@@ -6,5 +6,9 @@ namespace OneApp.Core.Models.Product;
 public enum SoftwareUpdateIndication
 {
 	Percentage,
-	EstimatedTimeLeft
+	EstimatedTimeLeft,
+	None,
+	Direct,
+	SoftwareUpdateAvailable,
+	NONE = None
 }

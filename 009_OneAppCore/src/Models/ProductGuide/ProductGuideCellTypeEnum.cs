@@ -7,5 +7,6 @@ public enum ProductGuideCellTypeEnum
 {
     Normal,
     Header,
-    Seperator
+    Seperator,
+    Table
 }

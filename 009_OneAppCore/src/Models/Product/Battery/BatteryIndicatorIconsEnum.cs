@@ -8,5 +8,7 @@ public enum BatteryIndicatorIconsEnum
 	BatteryIcon,
 	Left,
 	Right,
-	Case
+	Case,
+	Primary,
+	NoIndicator
 }

@@ -9,5 +9,6 @@ public enum PotentialSecondaryState
     NotAPeer,
     SoftwareMismatch,
     NotConnected,
-    AlreadyInGroup
+    AlreadyInGroup,
+    None
 }
