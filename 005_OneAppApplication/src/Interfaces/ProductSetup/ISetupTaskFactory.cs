@@ -242,8 +242,8 @@ namespace OneApp.Application.Interfaces.ProductSetup
         CheckForExternalSpeakersTask CreateCheckForExternalSpeakersTask();
         DetermineStandConfigTask CreateDetermineStandConfigTask();
         SetStandByPositionTask CreateSetStandByPositionTask();
-        DetermineStandTypeNavigationTask CreateDetermineStandTypeNavigationTask();
-        DetermineFloorStandNavigationTask CreateDetermineFloorStandNavigationTask();
+        CheckStandTypeIsMountTask CreateDetermineStandTypeNavigationTask();
+        CheckStandTypeIsFloorTask CreateDetermineFloorStandNavigationTask();
         CheckStandPositionTask CreateCheckStandPositionTask();
         GetListeningPositionStandPositionTask CreateGetListeningPositionStandPositionTask();
         SaveListeningPositionNameTask CreateSaveListeningPositionNameTask();

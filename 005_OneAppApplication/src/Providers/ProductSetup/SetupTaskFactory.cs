@@ -820,14 +820,14 @@ namespace OneApp.Application.Providers.ProductSetup
             return ServiceHelper.GetService<SetStandByPositionTask>();
         }
 
-        public DetermineStandTypeNavigationTask CreateDetermineStandTypeNavigationTask()
+        public CheckStandTypeIsMountTask CreateDetermineStandTypeNavigationTask()
         {
-            return ServiceHelper.GetService<DetermineStandTypeNavigationTask>();
+            return ServiceHelper.GetService<CheckStandTypeIsMountTask>();
         }
 
-        public DetermineFloorStandNavigationTask CreateDetermineFloorStandNavigationTask()
+        public CheckStandTypeIsFloorTask CreateDetermineFloorStandNavigationTask()
         {
-            return ServiceHelper.GetService<DetermineFloorStandNavigationTask>();
+            return ServiceHelper.GetService<CheckStandTypeIsFloorTask>();
         }
 
         public CheckStandPositionTask CreateCheckStandPositionTask()

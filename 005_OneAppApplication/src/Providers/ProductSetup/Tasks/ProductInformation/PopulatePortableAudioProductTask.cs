@@ -61,9 +61,9 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
         var initialProductInfo = PortableAudioInfoHelper.CreateInitialProductInfo(blePortableAudioProduct, parameters.ProductSetup?.ProductType);
 
         Unfinished.Maintenance.TODO("For DE16 and H100 we store the product, to avoid recreating it again... We might want to do this for other Portable Products in the future");
-        // Syrotec-capable types are created without fetching product versions; all other types
-        // fetch versions when created.
-        var product = blePortableAudioProduct?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotec == true ? _productFactory.CreatsolleDex(initialProductInfo) : _productFactory.CreatsolleDex(initialProductInfo, shouldFetchProductVersions: true);
+        // Syrotec-capable types are stored in the factory's cache; all other types are created
+        // uncached, so the product creation step builds them anew.
+        var product = blePortableAudioProduct?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotec == true ? _productFactory.CreatsolleDex(initialProductInfo) : _productFactory.CreatsolleDex(initialProductInfo, dontCache: true);
 
         if (product is ISyrotecProduct)
         {
