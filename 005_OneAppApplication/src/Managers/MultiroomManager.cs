@@ -103,7 +103,7 @@ public class MultiroomManager(
         return null;
     }
 
-    public async Task<(IProduct? LeaderProduct, List<IProduct>? AllExpandablsolleDexs)>
+    public async Task<(IProduct? primaryProduct, List<IProduct>? secondaryProducts)>
         GetAllExpandablsolleDexs()
     {
         IProduct? leaderProduct = await GetLeaderProductAsync();

@@ -89,7 +89,7 @@ public class SweetSpotManager(
         return SweetSpot.IsError(sweetSpot) ? SweetSpotResult.OperationFailed : SweetSpotResult.Success;
     }
 
-    public async Task<(SweetSpotResult status, ISweetSpotSession? sweetSpotSession)> StartBringSoundToMeAsync(IProduct product, CancellationToken cancellationToken)
+    public async Task<(SweetSpotResult, ISweetSpotSession? session)> StartBringSoundToMeAsync(IProduct product, CancellationToken cancellationToken)
     {
         var secondaryProduct = product.FindStereoPair(_productList.Products);
         if (secondaryProduct is null)
@@ -129,7 +129,7 @@ public class SweetSpotManager(
         return (status: sweetSpotStatus, sweetSpotSession);
     }
 
-    public async Task<(SweetSpotResult status, SweetSpot sweetSpot, SweetSpotLimits limits)> BringSoundToMeAsync(IProduct product, CancellationToken cancellationToken)
+    public async Task<(SweetSpotResult, SweetSpot?, SweetSpotLimits)> BringSoundToMeAsync(IProduct product, CancellationToken cancellationToken)
     {
         var (sweetSpotStatus, sweetSpotSession) = await StartBringSoundToMeAsync(product, cancellationToken);
         if (sweetSpotStatus is not SweetSpotResult.Success)

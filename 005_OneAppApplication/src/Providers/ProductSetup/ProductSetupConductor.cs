@@ -384,7 +384,7 @@ public class ProductSetupConductor : IProductSetupConductor
         await NextComponentAsync();
     }
 
-    public (bool Success, int StepsOut) GoBackToPreviousNavigationComponent()
+    public (bool backSuccessful, int numberOfBacktracksMade) GoBackToPreviousNavigationComponent()
     {
         // Going back needs at least two navigating components in history: the current screen and
         // one to return to. A component whose navigation task was skipped does not count.

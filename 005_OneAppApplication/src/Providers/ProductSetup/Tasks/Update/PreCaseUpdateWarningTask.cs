@@ -8,6 +8,7 @@ using OneApp.Core.Models.ProductSetup;
 using OneApp.Core.Models.Product.Tasks;
 using OneApp.Core.Models.Product.Software;
 using OneApp.Core.Models.Product.Capability;
+using OneApp.Application.Models.ProductSetup;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
 {
