@@ -1,5 +1,4 @@
 using Microsoft.Maui.Controls;
-using OneApp.Controls.Controls;
 using OneApp.Controls.Converters;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Resources;

@@ -2,7 +2,6 @@ using OneApp.Controls.Effects;
 using OneApp.Controls.Extension.Collection;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Views.Custom;
-using OneApp.Controls.Views.Layout;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.UnitsOfWork;

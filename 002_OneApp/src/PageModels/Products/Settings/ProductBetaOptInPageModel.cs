@@ -5,7 +5,6 @@ using OneApp.Strings;
 using OneApp.Application.Interfaces.Managers;
 using OneApp.Application.Interfaces.Services.Browser;
 using OneApp.Controls.ViewModels.Buttons;
-using OneApp.Controls.ViewModels.System.Loadables;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;

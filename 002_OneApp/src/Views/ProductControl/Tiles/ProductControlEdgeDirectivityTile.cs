@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.Controls;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Styles;
-using OneApp.Controls.Views.Controls;
 using OneApp.Controls.Views.General;
 using OneApp.Controls.Views.Labels;
 using OneApp.Core.Models.Product.ProductControl.Directivity;

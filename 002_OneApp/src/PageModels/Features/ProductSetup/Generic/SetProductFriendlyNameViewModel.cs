@@ -17,7 +17,6 @@ using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;
 using OneApp.Controls.Helpers;
-using OneApp.Controls.System.Helpers;
 using OneApp.Controls.ViewModels.FormField;
 using OneApp.Controls.ViewModels.SelectableCells;
 using System;

@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Application.Extensions;
 using OneApp.Application.Interfaces.Managers;
 using OneApp.Controls.ViewModels.Buttons.Containers;
-using OneApp.Controls.ViewModels.ButtonViewModel;
 using OneApp.Controls.ViewModels.StatusTable;
 using OneApp.Core.Constants;
 using OneApp.Core.Extensions;

@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Application.Interfaces.Tasks.Setup;
 using OneApp.Controls.Extensions;
 using OneApp.Controls.ViewModels.Buttons.Containers;
-using OneApp.Controls.ViewModels.ButtonViewModel;
 using OneApp.Controls.ViewModels.FormField;
 using OneApp.Controls.ViewModels.TuningFeatureLanding;
 using OneApp.Core.Constants;

@@ -1,6 +1,5 @@
 using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.General;
-using OneApp.Controls.Views.Layout;
 using OneApp.Layouts.Archetypes;
 using OneApp.PageModels.Menu.Developer.RalvinexDesignSystem;
 

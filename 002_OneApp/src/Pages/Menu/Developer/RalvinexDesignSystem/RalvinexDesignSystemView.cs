@@ -3,7 +3,6 @@ using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.General;
 using OneApp.Core.Models.Displays;
 using OneApp.Controls.Views.Labels;
-using OneApp.Controls.Views.Layout;
 using OneApp.Controls.Views.Spacers;
 using OneApp.Layouts.Archetypes;
 using OneApp.PageModels.Menu.Developer.RalvinexDesignSystem;

@@ -1,4 +1,3 @@
-using OneApp.Controls.Enum.ActionCell;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.Labels;
