@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace OneApp.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"dataOffsetRsp_t")]
+  public partial class dataOffsetRspt : global::ProtoBuf.IExtensible, IBaldwinResponse
+  {
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"status")]
+    public cmdStatust Status { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"Offset")]
+    public int Offset { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"clusterSize")]
+    public int clusterSize { get; set; }
+  }
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+
+namespace OneApp.Syrotec.Ble.Protocol {
+  [global::ProtoBuf.ProtoContract(Name=@"upgradeStartTransferReq_t")]
+  public partial class upgradeStartTransferReqt : global::ProtoBuf.IExtensible
+  {
+    private global::ProtoBuf.IExtension __pbn__extensionData;
+    IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+    [global::ProtoBuf.ProtoMember(1, Name=@"checksumMethod")]
+    public checksumMethodt checksumMethod { get; set; }
+
+    [global::ProtoBuf.ProtoMember(2, Name=@"checksumHash")]
+    public string checksumHash { get; set; }
+
+    [global::ProtoBuf.ProtoMember(3, Name=@"partitionType")]
+    public ralvinexPartitiont partitionType { get; set; }
+  }
+}
