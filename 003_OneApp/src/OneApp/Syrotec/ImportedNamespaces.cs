@@ -19,6 +19,7 @@ namespace OneApp.Syrotec.Managers.CommonAuthenticity { }
 namespace OneApp.Syrotec.Managers.Lights { }
 namespace OneApp.Syrotec.Managers.Messages { }
 namespace OneApp.Syrotec.Managers.Product { }
+namespace OneApp.Syrotec.Managers.Product.Verifications { }
 namespace OneApp.Syrotec.Managers.ViewModels { }
 namespace OneApp.Syrotec.Models.Connection { }
 namespace OneApp.Syrotec.Models.Exceptions { }
@@ -30,3 +31,4 @@ namespace OneApp.Syrotec.Ota { }
 namespace OneApp.Syrotec.Products { }
 namespace OneApp.Syrotec.Providers.ProductControl.Capability { }
 namespace OneApp.Syrotec.Session { }
+namespace OneApp.Syrotec.Session.V2.Models { }

@@ -21,7 +21,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using BuildTypes = OneApp.Core.Models.Common.BuildTypes;
-using LazyExtension = OneApp.Syrotec.Ble.Extensions.LazyExtension;
+using LazyExtension = OneApp.Core.Models.Lazy.LazyResultExtensions;
 using System.Threading.Tasks;
 using System.Threading;
 using OneApp.Core.Models.Enums;

@@ -189,7 +189,8 @@ internal class BaldwinApi
         Func<baldwinToHostMsg, TResponse> responseParser,
         CancellationToken token,
         bool isFireAndForget = false,
-        TimeSpan? explicitWaitTime = null) where TResponse : class
+        TimeSpan? explicitTimeout = null,
+        bool canCancelUponDisconnect = false) where TResponse : class
     {
         // This throws rather than returning a failed result. Callers going through the safe write
         // and get helpers have it caught there.
@@ -200,7 +201,8 @@ internal class BaldwinApi
 
         try
         {
-            return await control.PerformRequestResponseAsync(requestModifier, responseParser, explicitWaitTime, token, isFireAndForget, BaldwinWriteType.Default, IsBleConnectedFunc);
+            // Only with canCancelUponDisconnect does the BLE scheduler drop the write once the product has disconnected.
+            return await control.PerformRequestResponseAsync(requestModifier, responseParser, explicitTimeout, token, isFireAndForget, BaldwinWriteType.Default, canCancelUponDisconnect ? IsBleConnectedFunc : null);
         }
         catch (Exception exc)
         {

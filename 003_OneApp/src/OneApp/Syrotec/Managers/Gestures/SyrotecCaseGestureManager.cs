@@ -32,7 +32,7 @@ namespace OneApp.Syrotec.Managers.Gestures
             return response;
         }
 
-        public async Task<Dictionary<(GestureComponent component, GestureContext context, GestureType gesture), GestureAction>> GetGestureMappingsAsync(
+        public async Task<Dictionary<(GestureComponent Component, GestureContext Context, GestureType Gesture), GestureAction>> GetGestureMappingsAsync(
             CancellationToken token = default)
         {
             if (ProductCase is null)
