@@ -92,7 +92,7 @@ namespace OneApp.Syrotec.Managers.Playback
 
         public BehaviorSubject<List<PlayerTrackMetadata>> QueueBehavior => _queueBehavior;
 
-        public BehaviorSubject<(bool repeat, bool shuffle)> QueueStateBehavior => _queueStateBehavior;
+        public BehaviorSubject<(bool, bool)> QueueStateBehavior => _queueStateBehavior;
 
         private SyrotecPortableAudioProduct BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
 
