@@ -11,6 +11,7 @@ using OneApp.Core.Models.Product.Media;
 using OneApp.Core.Models.Product.Playback;
 using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
 using OneApp.Core.Models.Product.Playback.Queue;
+using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Logging;
 using OneApp.Mozart.Api;
 using OneApp.Mozart.Models.Playback;
@@ -346,7 +347,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         return response.IsSuccessful;
     }
 
-    public async Task<(bool shuffle, bool repeat)> GetPlayQueueSettingsAsync()
+    public async Task<(bool Shuffle, bool Repeat)> GetPlayQueueSettingsAsync()
     {
         MozartResponse<MozartPlayQueueSettings> result = await _playqueueApi.GetQueueSettingsAsync();
         if (result.IsSuccessful)

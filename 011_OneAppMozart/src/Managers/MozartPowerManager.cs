@@ -6,7 +6,7 @@ using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Product.Power;
 using OneApp.Logging;
-using BatteryInfo = OneApp.Core.Models.Product.Power.BatteryInfo;
+using OneApp.Core.Models.Product.Battery;
 using OneApp.Mozart.Api;
 using OneApp.Mozart.Notifications;
 using OneApp.Utilities;

@@ -191,10 +191,10 @@ internal class MozartPUCManager : IProductPUCManager
             switch (output)
             {
                 case MozartPucSettingsOutput.Puc_a:
-                    return PUCSettingsOutput.PucA;
+                    return PUCSettingsOutput.PUC_A;
 
                 case MozartPucSettingsOutput.Puc_b:
-                    return PUCSettingsOutput.PucB;
+                    return PUCSettingsOutput.PUC_B;
             }
         }
 
@@ -210,10 +210,10 @@ internal class MozartPUCManager : IProductPUCManager
         {
             switch (output)
             {
-                case PUCSettingsOutput.PucA:
+                case PUCSettingsOutput.PUC_A:
                     return MozartPucSettingsOutput.Puc_a;
 
-                case PUCSettingsOutput.PucB:
+                case PUCSettingsOutput.PUC_B:
                     return MozartPucSettingsOutput.Puc_b;
             }
         }
@@ -237,7 +237,7 @@ internal class MozartPUCManager : IProductPUCManager
                     return PUCStandbyOption.OffAtSourceChange;
 
                 case MozartPucSettingsStandbyOption.OffAtTvStandby:
-                    return PUCStandbyOption.OffAtTvStandby;
+                    return PUCStandbyOption.OffAtTVStandby;
             }
         }
 
@@ -262,7 +262,7 @@ internal class MozartPUCManager : IProductPUCManager
                 case PUCStandbyOption.OffAtSourceChange:
                     return MozartPucSettingsStandbyOption.OffAtSourceChange;
 
-                case PUCStandbyOption.OffAtTvStandby:
+                case PUCStandbyOption.OffAtTVStandby:
                     return MozartPucSettingsStandbyOption.OffAtTvStandby;
             }
         }

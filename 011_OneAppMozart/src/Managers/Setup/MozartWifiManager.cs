@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Product.Wifi;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Exceptions;

@@ -3,6 +3,7 @@ using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Product.Configurations;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Core.Models.Product.Sound.ToneTouch;
+using SoundFeatures = OneApp.Core.Models.Product.Sound.SoundFeatures;
 using OneApp.Core.Models.Product.SoundMode;
 using OneApp.Logging;
 using OneApp.Mozart.Extensions;
