@@ -12,7 +12,7 @@ namespace OneApp.Mozart
     {
         [System.Text.Json.Serialization.JsonPropertyName("buttonName")]
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
-        public MozartActionButtonName ButtonName { get; set; }
+        public MozartActionButtonName? ButtonName { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("contentId")]
         public string ContentId { get; set; }
@@ -49,7 +49,7 @@ namespace OneApp.Mozart
 
         [System.Text.Json.Serialization.JsonPropertyName("toneName")]
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
-        public MozartActionToneName ToneName { get; set; }
+        public MozartActionToneName? ToneName { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("type")]
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
@@ -1064,7 +1064,7 @@ namespace OneApp.Mozart
         public MozartUri Uri { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("volumeAbsolute")]
-        public int VolumeAbsolute { get; set; }
+        public int? VolumeAbsolute { get; set; }
 
     }
 
@@ -1147,6 +1147,30 @@ namespace OneApp.Mozart
 
         [System.Text.Json.Serialization.JsonPropertyName("queueId")]
         public Guid? QueueId { get; set; }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    internal partial class MozartSourceArray
+    {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
+        public ICollection<MozartSource> Items { get; set; }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    internal partial class MozartStandNamedPositionArray
+    {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
+        public ICollection<MozartStandNamedPosition> Items { get; set; }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    internal partial class MozartStandEndstopArray
+    {
+        [System.Text.Json.Serialization.JsonPropertyName("items")]
+        public ICollection<MozartStandEndstop> Items { get; set; }
 
     }
 

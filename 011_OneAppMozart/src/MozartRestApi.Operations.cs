@@ -164,8 +164,8 @@ internal partial class MozartRestApi
         SendAsync<MozartTimerList>(HttpMethod.Get, "/api/v1/all/timers", null, cancellationToken);
 
     /// <summary>GET /api/v1/available/sources</summary>
-    public Task<List<MozartSource>> GetAvailableSourcesAsync(bool useRemoteFiler, CancellationToken cancellationToken = default) =>
-        SendAsync<List<MozartSource>>(HttpMethod.Get, WithQuery("/api/v1/available/sources", ("useRemoteFiler", useRemoteFiler)), null, cancellationToken);
+    public Task<MozartSourceArray> GetAvailableSourcesAsync(bool useRemoteFiler, CancellationToken cancellationToken = default) =>
+        SendAsync<MozartSourceArray>(HttpMethod.Get, WithQuery("/api/v1/available/sources", ("useRemoteFiler", useRemoteFiler)), null, cancellationToken);
 
     /// <summary>GET /api/v1/available/tones</summary>
     public Task<MozartAlarmToneList> GetAvailableTonesAsync(CancellationToken cancellationToken = default) =>
@@ -304,8 +304,8 @@ internal partial class MozartRestApi
         SendAsync<MozartPlaybackState>(HttpMethod.Get, "/api/v1/playback/state", null, cancellationToken);
 
     /// <summary>GET /api/v1/position/list</summary>
-    public Task<ICollection<MozartStandNamedPosition>> GetPositionListAsync(CancellationToken cancellationToken = default) =>
-        SendAsync<ICollection<MozartStandNamedPosition>>(HttpMethod.Get, "/api/v1/position/list", null, cancellationToken);
+    public Task<MozartStandNamedPositionArray> GetPositionListAsync(CancellationToken cancellationToken = default) =>
+        SendAsync<MozartStandNamedPositionArray>(HttpMethod.Get, "/api/v1/position/list", null, cancellationToken);
 
     /// <summary>GET /api/v1/state/power</summary>
     public Task<MozartPowerStateEnum> GetPowerStateAsync(CancellationToken cancellationToken = default) =>
@@ -460,8 +460,8 @@ internal partial class MozartRestApi
         SendAsync<MozartSpeakerArray>(HttpMethod.Get, WithQuery("/api/v1/speakers", ("showAll", showAll)), null, cancellationToken);
 
     /// <summary>GET /api/v1/stand/endstop/list</summary>
-    public Task<ICollection<MozartStandEndstop>> GetStandEndstopListAsync(CancellationToken cancellationToken = default) =>
-        SendAsync<ICollection<MozartStandEndstop>>(HttpMethod.Get, "/api/v1/stand/endstop/list", null, cancellationToken);
+    public Task<MozartStandEndstopArray> GetStandEndstopListAsync(CancellationToken cancellationToken = default) =>
+        SendAsync<MozartStandEndstopArray>(HttpMethod.Get, "/api/v1/stand/endstop/list", null, cancellationToken);
 
     /// <summary>GET /api/v1/stand/info</summary>
     public Task<MozartStandInfo> GetStandInfoAsync(CancellationToken cancellationToken = default) =>

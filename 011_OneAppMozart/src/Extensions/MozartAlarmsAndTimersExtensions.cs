@@ -23,7 +23,7 @@ internal static class MozartAlarmsAndTimersExtensions
     /// The reverse of the nullable overload below. It accepts only the exact lowercase names and
     /// throws on anything else, null included.
     /// </summary>
-    public static MozartActionToneName ConvertToneName(string toneName)
+    public static MozartActionToneName ConvertToneName(this string toneName)
         => toneName switch
         {
             "alarm_1" => MozartActionToneName.Alarm_1,

@@ -161,7 +161,7 @@ internal static class MozartPlaybackExtensions
 	/// Idle and Stopped both count as Ended, and Unknown counts as Error. Unlisted values also give
 	/// Error but are reported through the debug helper first.
 	/// </summary>
-	internal static PlaybackState Convert(MozartRenderingStateValue state)
+	internal static PlaybackState Convert(this MozartRenderingStateValue state)
 	{
 		switch (state)
 		{
@@ -194,7 +194,7 @@ internal static class MozartPlaybackExtensions
 	/// Only these two source names are recognised; matching is case-sensitive, and anything else is
 	/// Unknown.
 	/// </summary>
-	internal static ContentSource Convert(string source)
+	internal static ContentSource Convert(this string source)
 	{
 		switch (source)
 		{
@@ -210,7 +210,7 @@ internal static class MozartPlaybackExtensions
 	/// Narrower than the overload above: Ended and Idle are not matched here and therefore map to
 	/// Error.
 	/// </summary>
-	internal static PlaybackState Convert(MozartRenderingState renderingState)
+	internal static PlaybackState Convert(this MozartRenderingState renderingState)
 	{
 		switch (renderingState.Value)
 		{
@@ -231,7 +231,7 @@ internal static class MozartPlaybackExtensions
 	/// Device source names are case-sensitive; an unrecognised or differently cased name gives
 	/// Undefined.
 	/// </summary>
-	internal static AppAudioSources ConvertSource(string value)
+	internal static AppAudioSources ConvertSource(this string value)
 	{
 		switch (value)
 		{

@@ -61,7 +61,7 @@ internal class MozartNewProductPlaybackManager : INewProductPlaybackManager
 
     public BehaviorSubject<List<PlayerTrackMetadata>> QueueBehavior => _queueBehavior;
 
-    public BehaviorSubject<(bool repeat, bool shuffle)> QueueStateBehavior => _queueStateBehavior;
+    public BehaviorSubject<(bool, bool)> QueueStateBehavior => _queueStateBehavior;
 
     private bool IsPlaying
     {

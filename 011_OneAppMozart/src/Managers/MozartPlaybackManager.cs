@@ -5,7 +5,7 @@ using OneApp.Core.Models.Media;
 using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Playback;
-using OneApp.Core.Models.Source;
+using OneApp.Core.Models.Product.Source;
 using OneApp.Logging;
 using OneApp.Mozart.Api;
 using OneApp.Mozart.Api.Remote;

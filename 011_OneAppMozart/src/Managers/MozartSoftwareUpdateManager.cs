@@ -153,7 +153,7 @@ internal class MozartSoftwareUpdateManager : IProductSoftwareUpdateManager, ISha
         return _softwareInfo;
     }
 
-    public async Task<(string? SoftwareVersion, string? AvailableVersion)> GetSimpleSWStatusAsync()
+    public async Task<(string?, string?)> GetSimpleSWStatusAsync()
     {
         MozartResponse<MozartSoftwareUpdateStatus?> swUpdateResponse = await _mozartApi.SoftwareUpdate.GetSoftwareupdateStatus();
         if (swUpdateResponse is { IsSuccessful: true })

@@ -2,7 +2,7 @@ using OneApp.Core.Constants;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.Product.Source;
-using OneApp.Core.Models.Source;
+using OneApp.Core.Models.Product.Source;
 using OneApp.Core.Models.Playback;
 
 namespace OneApp.Mozart.Models

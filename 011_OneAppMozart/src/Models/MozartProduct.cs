@@ -6,7 +6,7 @@ using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.ProductControl.Configuration;
-using OneApp.Core.Models.Source;
+using OneApp.Core.Models.Product.Source;
 using OneApp.Logging;
 using OneApp.Mozart.Factories;
 using OneApp.Mozart.Providers;

@@ -578,7 +578,7 @@ internal class MozartSpeakerLinkManager : IProductSpeakerLink
         return response is { IsSuccessful: true };
     }
 
-    public async Task<(int? Channel, bool ChannelLocked)> GetWifiChannelAsync()
+    public async Task<(int?, bool)> GetWifiChannelAsync()
     {
         var response = await _speakerLinkApi.GetSpeakerlinkWifiChannelAsync();
 

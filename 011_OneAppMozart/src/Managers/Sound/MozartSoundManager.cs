@@ -1,7 +1,10 @@
 using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Notification;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Configurations;
 using OneApp.Core.Models.Product.Sound;
+using OneApp.Core.Models.Product.Sound.Edge;
 using OneApp.Core.Models.Product.Sound.ToneTouch;
 using SoundFeatures = OneApp.Core.Models.Product.Sound.SoundFeatures;
 using OneApp.Core.Models.Product.SoundMode;
@@ -288,4 +291,7 @@ internal class MozartSoundManager : IProductSoundManager
     }
 
     public Task<List<DspFilter>> GetDspFiltersAsync() => DebugTask.ShouldNotBeCalledAsync(new List<DspFilter>());
+    public Task<bool> SetDspFilterAsync(SoundDspFilterType filterType, ProductInfo productInfo) => DebugTask.ShouldNotBeCalledAsync(false);
+    public Task<EnabledSpeakers> GetSpeakersEnabledAsync() => DebugTask.ShouldNotBeCalledAsync(default(EnabledSpeakers));
+    public Task<bool> SetEnabledSpeakersAsync(EnabledSpeakers soundDirection) => DebugTask.ShouldNotBeCalledAsync(false);
 }
