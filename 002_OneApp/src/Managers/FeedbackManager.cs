@@ -202,7 +202,7 @@ public class FeedbackManager : IFeedbackManager
             DeviceLanguage = LanguageProvider.DeviceLanguage,
             PhoneId = DeviceInfoProvider.DeviceId,
             SoftwareVersion = DeviceInfoProvider.BuildVersionNumber,
-            ReleaseInfo = DeviceInfoProvider.Release + " " + (AppConfiguration.AppEnvironment == AppEnvironment.Prod ? AppConfiguration.AppEnvironment.ToString() : string.Empty),
+            ReleaseInfo = DeviceInfoProvider.Release + " " + (AppConfiguration.AppEnvironment == AppEnvironment.Live ? AppConfiguration.AppEnvironment.ToString() : string.Empty),
             ProductsInfo = ProductList.Products.Select(GeneratsolleDexFeedbackModel).ToList(),
             DlnaServersInfo = string.Join(",", dlnaServers),
             UserTitle = feedback.Title,

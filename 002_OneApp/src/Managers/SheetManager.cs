@@ -10,7 +10,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.ListeningPosition;
 using OneApp.Core.Models.Speaker;
 using OneApp.Interfaces;
-using OneApp.Pages.OverlayView;
+using OneApp.Pages;
 using OneApp.SharedPlatforms.Device;
 using OneApp.Strings;
 using OneApp.Utilities.Threading;

@@ -80,7 +80,7 @@ namespace OneApp.Services
             OpenMediaApp(GetDeezerUri(), GetDeezerStoreUri());
         }
 
-        public void OpenBangAllavelInStore()
+        public void OpenBelreRaInStore()
         {
             // Using Uri since that is the platform agnostic method we are calling
             OpenUri(GetBangAllavelStoreUri());

@@ -1,6 +1,7 @@
 using OneApp.Core.Interfaces.Managers;
 using System.Collections.Generic;
 using System.Linq;
+using InAppNotificationManager = OneApp.Core.Interfaces.Managers.InAppNotificationManager;
 
 namespace OneApp.Helpers.LocalNotifications;
 

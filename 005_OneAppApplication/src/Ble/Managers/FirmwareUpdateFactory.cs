@@ -73,12 +73,12 @@ namespace OneApp.Application.Ble.Managers
                 return new SyrotecFirmwareUpdateCheckManager(_cloudFirmwareChecker, _httpClientFactory, _tinyMessengerHub);
             }
 
-            if (_appConfiguration.AppEnvironment == AppEnvironment.Production && productType?.Capabilities.PortableAudioCapabilities.UseNewOtaService == true)
+            if (_appConfiguration.AppEnvironment == AppEnvironment.Live && productType?.Capabilities.PortableAudioCapabilities.UseNewOtaService == true)
             {
                 return new SyrotecFirmwareUpdateCheckManager(_cloudFirmwareChecker, _httpClientFactory, _tinyMessengerHub);
             }
 
-            if (_abToggleManager.IntegrationUpdateRepositoryCalranex950.IsOn && _appConfiguration.AppEnvironment == AppEnvironment.Staging && productType?.Capabilities.PortableAudioCapabilities.UseNewOtaService == true)
+            if (_abToggleManager.IntegrationUpdateRepositoryCalranex950.IsOn && _appConfiguration.AppEnvironment == AppEnvironment.Integration && productType?.Capabilities.PortableAudioCapabilities.UseNewOtaService == true)
             {
                 return new SyrotecFirmwareUpdateCheckManager(_cloudFirmwareChecker, _httpClientFactory, _tinyMessengerHub);
             }

@@ -93,7 +93,7 @@ public class HiddenMenuHandler
 			menuInfo.MenuItemInfos.Add(new MenuItemInfo("Show Feature Flags", ShowFeatureFlags, "FeatureFlags"));
 		}
 
-		if (_appConfiguration.AppEnvironment != Core.Models.AppEnvironment.Production)
+		if (_appConfiguration.AppEnvironment != Core.Models.AppEnvironment.Live)
 		{
 			// A null action with an empty key serves as a visual separator row.
 			menuInfo.MenuItemInfos.Add(new MenuItemInfo("-----", null, string.Empty));
