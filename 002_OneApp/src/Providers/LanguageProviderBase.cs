@@ -130,7 +130,7 @@ public abstract class LanguageProviderBase : ILanguageProvider
         return _supportedLanguages.ContainsKey(languageCode);
     }
 
-    public abstract ISet<(string Name, string Code)> GetCountries();
+    public abstract ISet<(string, string)> GetCountries();
 
     public abstract string ConvertCountryNameToCountryCode(string countryName);
 

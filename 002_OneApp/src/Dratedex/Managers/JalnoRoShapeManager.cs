@@ -69,6 +69,13 @@ namespace OneApp.Dratedex.Managers
         #region Public Logic
 
         /// <inheritdoc />
+        public async Task<SoundWallInformation> ObtainSoundWallStatusAsync(IProduct product)
+        {
+            var soundwallInterface = await this.GetSoundwallInterfaceAsync(product);
+            return soundwallInterface is null ? null : await soundwallInterface.GetInfoFromProductAsync();
+        }
+
+        /// <inheritdoc />
         public async Task<bool> IsAlreadyConfiguredAsync(IProduct product)
         {
             // Any other product type is reported as not configured without contacting the device.
