@@ -298,7 +298,7 @@ namespace OneApp.SharedPlatforms.Models
             }
         }
 
-        public IObservable<(WifiConnectionStatus? status, string ipAddress)> GetWifiStatusObservable()
+        public IObservable<(WifiConnectionStatus? wifiConnectionStatus, string value)> GetWifiStatusObservable()
         {
             // If we're an older, non-updateable product or simply don't have these characteristics, let someone else get us to the happy path.
             if (_wifiStatusCharacteristic is { } wifiStatusCharacteristic)

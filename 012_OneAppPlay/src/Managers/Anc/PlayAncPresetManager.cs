@@ -59,7 +59,7 @@ public class PlayAncPresetManager : PortableAudioProductManagerBase, IProductAnc
     /// <summary>
     /// (-1, -1) means no value could be read. Read errors are not caught here.
     /// </summary>
-    public async Task<(int currentDefaultPreset, int currentInCallPreset)> ReadCurrentPresetsAsync()
+    public async Task<(int CurrentDefaultPreset, int CurrentInCallPreset)> ReadCurrentPresetsAsync()
     {
         if (Product?.AudioControlProperty is { } audioControlProperty)
         {

@@ -82,7 +82,7 @@ namespace OneApp.Play.Managers.Playback
 
     public BehaviorSubject<List<PlayerTrackMetadata>> QueueBehavior => _queueBehavior;
 
-    public BehaviorSubject<(bool IsRepeatEnabled, bool IsShuffleEnabled)> QueueStateBehavior => _queueStateBehavior;
+    public BehaviorSubject<(bool, bool)> QueueStateBehavior => _queueStateBehavior;
 
     #endregion Product specific behavior
 

@@ -29,7 +29,7 @@ public class UnavailableAncPresetManager : IProductAncPresetManager
         return DebugTask.ShouldNotBeCalledAsync();
     }
 
-    public Task<(int def, int inCall)> ReadCurrentPresetsAsync()
+    public Task<(int CurrentDefaultPreset, int CurrentInCallPreset)> ReadCurrentPresetsAsync()
     {
         // Both the default and in-call presets fall back to 0.
         return DebugTask.ShouldNotBeCalledAsync((0, 0));

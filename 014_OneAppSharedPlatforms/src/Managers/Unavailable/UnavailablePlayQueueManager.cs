@@ -42,7 +42,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
         /// <summary>
         /// Shuffle and repeat both read as off.
         /// </summary>
-        public Task<(bool shuffle, bool repeat)> GetPlayQueueSettingsAsync()
+        public Task<(bool Shuffle, bool Repeat)> GetPlayQueueSettingsAsync()
         {
             return DebugTask.ShouldNotBeCalledAsync((false, false), functionName: nameof(GetPlayQueueSettingsAsync));
         }

@@ -41,7 +41,7 @@ public class UnavailableSoundManager : IProductSoundManager
     /// <summary>
     /// A failed update with an empty address, never a null one.
     /// </summary>
-    public Task<(bool Success, string HeosAddress)> UpdateSelectedSoundModeAsync(ToneTouchConfiguration configuration) => DebugTask.ShouldNotBeCalledAsync((false, string.Empty));
+    public Task<(bool, string)> UpdateSelectedSoundModeAsync(ToneTouchConfiguration configuration) => DebugTask.ShouldNotBeCalledAsync((false, string.Empty));
     public Task<bool> ResetSoundModeAsync(string id) => DebugTask.ShouldNotBeCalledAsync<bool>();
 
     /// <summary>

@@ -104,7 +104,7 @@ public class UnavailableSpeakerLinkManager : IProductSpeakerLink
         return DebugTask.ShouldNotBeCalledAsync(false);
     }
 
-    public Task<(int? Channel, bool Locked)> GetWifiChannelAsync()
+    public Task<(int?, bool)> GetWifiChannelAsync()
     {
         // The tuple carries no channel and an unlocked flag, so no Wi-Fi channel is reported.
         return DebugTask.ShouldNotBeCalledAsync(((int?)null, false));

@@ -104,7 +104,7 @@ public class UnavailableTvStandManager : IProductTvStandManager
         return DebugTask.ShouldNotBeCalledAsync(true);
     }
 
-    public Task<(System.Collections.Generic.List<StandItem> StandSetupItems, int? claimedStandId)> GetStandSetupAsync()
+    public Task<(System.Collections.Generic.List<StandItem>, int?)> GetStandSetupAsync()
     {
         // Returns an empty setup list and a null claimed id: no stands are offered and none is
         // claimed.

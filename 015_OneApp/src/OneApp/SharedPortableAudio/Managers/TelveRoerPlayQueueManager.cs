@@ -123,7 +123,7 @@ namespace OneApp.SharedPortableAudio.Managers
         {
             return DebugTask.ShouldNotBeCalledAsync(false);
         }
-        public Task<(bool isShuffleEnabled, bool isRepeatEnabled)> GetPlayQueueSettingsAsync()
+        public Task<(bool Shuffle, bool Repeat)> GetPlayQueueSettingsAsync()
         {
             // Shuffle comes first here, then repeat. That is the reverse of QueueStateBehavior in
             // the playback manager. Both are false when there is no player.

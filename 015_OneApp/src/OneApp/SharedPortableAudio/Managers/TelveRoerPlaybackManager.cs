@@ -45,7 +45,7 @@ namespace OneApp.SharedPortableAudio.Managers
         /// The order is repeat first, then shuffle. The queue manager's GetPlayQueueSettingsAsync
         /// returns the opposite order.
         /// </summary>
-        public BehaviorSubject<(bool isRepeatEnabled, bool isShuffleEnabled)> QueueStateBehavior { get; }
+        public BehaviorSubject<(bool, bool)> QueueStateBehavior { get; }
 
         public async void Play()
         {

@@ -10,7 +10,7 @@ namespace OneApp.SharedPortableAudio.Services;
 /// produce bytes, and any other command throws.
 /// </summary>
 public class FactoryTestProperty(Func<Task<ICharacteristic>> characteristic, PortableAudioCapabilities productConfiguration)
-    : ByteArrayProperty<int, (FactoryCommand, string)>(characteristic, productConfiguration)
+    : ByteArrayProperty<int, (FactoryCommand Command, string PayLoad)>(characteristic, productConfiguration)
 {
     protected override bool InnerIsSupported(PortableAudioCapabilities productConfiguration)
     {
