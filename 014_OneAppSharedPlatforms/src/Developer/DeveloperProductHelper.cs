@@ -1,5 +1,6 @@
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Battery;
 using OneApp.Logging;
 
 namespace OneApp.SharedPlatforms.Developer;
@@ -40,5 +41,42 @@ public static class DeveloperProductHelper
         return string.IsNullOrEmpty(serial)
             ? LoggerFactory.CreateLogger($"{name}[ownerName={ownerName}]")
             : LoggerFactory.CreateLogger($"{name}[ownerName={ownerName}, serial={serial}]");
+    }
+
+    /// <summary>
+    /// One line for the developer pages and logs: level, charge state and the times left for each
+    /// battery, right before left for earbuds.
+    /// </summary>
+    public static string FormatBatteryInfo(this ProductBatteryInfo? productBatteryInfo)
+    {
+        if (productBatteryInfo is null)
+        {
+            return "no battery info";
+        }
+
+        return productBatteryInfo.LeftBatteryInfo is null
+            ? FormatBatteryInfo(productBatteryInfo.SingleOrRightBatteryInfo)
+            : $"R: {FormatBatteryInfo(productBatteryInfo.SingleOrRightBatteryInfo)} L: {FormatBatteryInfo(productBatteryInfo.LeftBatteryInfo)}";
+    }
+
+    private static string FormatBatteryInfo(BatteryInfo? batteryInfo)
+    {
+        if (batteryInfo is null)
+        {
+            return "N/A";
+        }
+
+        var text = $"{batteryInfo.BatteryLevel?.ToString() ?? "?"}% {batteryInfo.ChargeState}";
+        if (batteryInfo.RemainingPlayTime is { } playTime)
+        {
+            text += $", play {playTime:hh\\:mm}";
+        }
+
+        if (batteryInfo.RemainingChargingTime is { } chargingTime)
+        {
+            text += $", charge {chargingTime:hh\\:mm}";
+        }
+
+        return text;
     }
 }

@@ -23,9 +23,9 @@ public class UnavailableBatteryManager : IProductBatteryManager
         return DebugTask.ShouldNotBeCalledAsync<ProductBatteryInfo>();
     }
 
-    public Task<Core.Models.Product.Power.BatteryHealthInfo?> GetBatteryHealthInfoAsync()
+    public Task<BatteryHealthInfo?> GetBatteryHealthInfoAsync()
     {
         // The type is nullable, so callers must already handle a missing health value.
-        return DebugTask.ShouldNotBeCalledAsync<Core.Models.Product.Power.BatteryHealthInfo?>();
+        return DebugTask.ShouldNotBeCalledAsync<BatteryHealthInfo?>();
     }
 }

@@ -1,3 +1,4 @@
+using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Product.SoundMode;
 using OneApp.Core.Models.Product.Configurations;
@@ -65,6 +66,11 @@ public class UnavailableListeningModeManager : IProductListeningModeManager
         List<ToneTouchPresets> existingSoundModes)
     {
         return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
+    public Task<List<IListeningModeFeatureSettings>> GetSoundFeaturesAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync(new List<IListeningModeFeatureSettings>());
     }
 
     public Task<List<IListeningModeFeatureSettings>?> GetListeningModeFeatureSettingsAsync()

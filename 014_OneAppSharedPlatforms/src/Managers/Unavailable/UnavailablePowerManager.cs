@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product.Power;
+using OneApp.Core.Models.Product.Battery;
 using OneApp.Utilities;
 
 namespace OneApp.SharedPlatforms.Managers.Unavailable

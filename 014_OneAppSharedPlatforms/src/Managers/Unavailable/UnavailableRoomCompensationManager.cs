@@ -38,7 +38,7 @@ public class UnavailableRoomCompensationManager : IProductRoomCompensationManage
 
     public Task<RoomCompensationMicrophoneInfo> GetMicrophoneInfoAsync() => DebugTask.ShouldNotBeCalledAsync(RoomCompensationMicrophoneInfo.Unknown);
 
-    public Task<MicrophoneState> GetMicrophoneInputStatesAsync() => DebugTask.ShouldNotBeCalledAsync(MicrophoneState.None);
+    public Task<List<MicrophoneState>> GetMicrophoneInputStatesAsync() => DebugTask.ShouldNotBeCalledAsync(new List<MicrophoneState>());
 
     public Task<bool> CanRoomCompensateAsync() => DebugTask.ShouldNotBeCalledAsync<bool>();
 

@@ -1,4 +1,7 @@
 using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Sound.Edge;
 using OneApp.Core.Models.Product.Configurations;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Core.Models.Product.Sound.ToneTouch;
@@ -60,4 +63,8 @@ public class UnavailableSoundManager : IProductSoundManager
         DebugTask.ShouldNotBeCalledAsync(new List<DspFilter>());
 
     public Task<bool> SetAdvancedBeamFormingAsync(int value) => DebugTask.ShouldNotBeCalledAsync<bool>();
+
+    public Task<bool> SetDspFilterAsync(SoundDspFilterType filterType, ProductInfo productInfo) => DebugTask.ShouldNotBeCalledAsync<bool>();
+    public Task<EnabledSpeakers> GetSpeakersEnabledAsync() => DebugTask.ShouldNotBeCalledAsync<EnabledSpeakers>();
+    public Task<bool> SetEnabledSpeakersAsync(EnabledSpeakers soundDirection) => DebugTask.ShouldNotBeCalledAsync<bool>();
 }

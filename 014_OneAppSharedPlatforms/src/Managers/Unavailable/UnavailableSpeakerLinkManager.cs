@@ -104,6 +104,41 @@ public class UnavailableSpeakerLinkManager : IProductSpeakerLink
         return DebugTask.ShouldNotBeCalledAsync(false);
     }
 
+    public Task<bool> IsSpeakerUsingDigitalPowerLinkAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
+    public Task<bool> SetSpeakerLinkAssociationStereoAsync(SpeakerLinkProduct primarySpeaker, SpeakerLinkProduct secondarySpeaker)
+    {
+        return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
+    public Task<bool> SetSpeakerLinkAssociationSurroundAsync(SpeakerLinkProduct primarySpeaker, List<SpeakerLinkProduct> secondaries)
+    {
+        return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
+    public Task<bool> SetSpeakerLinkAssociationStandAloneAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
+    public Task<SpeakerLinkAssociation> GetSpeakerLinkAssociationAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync<SpeakerLinkAssociation>(null!);
+    }
+
+    public Task<SpeakerLinkStatus> GetSpeakerLinkAssociationStatusAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync<SpeakerLinkStatus>(null!);
+    }
+
+    public Task<bool> SwapChannelsAsync()
+    {
+        return DebugTask.ShouldNotBeCalledAsync(false);
+    }
+
     public Task<(int?, bool)> GetWifiChannelAsync()
     {
         // The tuple carries no channel and an unlocked flag, so no Wi-Fi channel is reported.

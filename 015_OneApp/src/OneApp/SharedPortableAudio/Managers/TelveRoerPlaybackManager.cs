@@ -1,6 +1,7 @@
 using MediaManager.Player;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Playback;
 using OneApp.Core.Models.Product.Source;
 using OneApp.Logging;
@@ -117,7 +118,7 @@ namespace OneApp.SharedPortableAudio.Managers
         {
             Unfinished.Tidal.TODO("ALEX Implement this?");
         }
-        public Task<bool> StartNetRadioStationAsync(Core.Models.Playback.NetRadio.NetRadioItem radioItem)
+        public Task<bool> StartNetRadioStationAsync(Core.Models.Media.NetRadioInfo radioItem)
         {
             Unfinished.Tidal.TODO("ALEX Implement this");
             return Task.FromResult(false);
