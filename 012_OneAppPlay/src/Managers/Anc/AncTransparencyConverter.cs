@@ -29,8 +29,6 @@ public static class AncTransparencyConverter
                    128 => 0,
 
                    > 128 => (int) Math.Round(Convert(v, 129, 255, -1, -100)),
-
-                   _ => 0,
                };
     }
 
@@ -50,8 +48,6 @@ public static class AncTransparencyConverter
                    0 => 128,
 
                    > 0 => (byte) Math.Round(Convert(v, 1, 100, 127, 0)),
-
-                   _ => 128,
                };
     }
 

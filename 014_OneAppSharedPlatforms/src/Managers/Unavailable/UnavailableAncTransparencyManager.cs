@@ -10,7 +10,7 @@ public class UnavailableAncTransparencyManager : IProductAncTransparencyManager
     public UnavailableAncTransparencyManager()
     {
         AncTransparencyChanged?.Invoke(this, new AncTransparencyValue(0, true, false));
-        AncModeChanged?.Invoke(this, AncMode.ANC);
+        AncModeChanged?.Invoke(this, Core.Models.Product.ANC.AncMode.ANC);
         IsInCallChanged?.Invoke(this, false);
         WindNoiseReductionChanged?.Invoke(this, false);
         GameChatLevelChanged?.Invoke(this, 0);

@@ -13,14 +13,14 @@ public static class BleErrorInterpreter
     public static BleErrorsEnum InterpretBleError(PlatformType platformType, DeviceErrorEventArgs deviceErrorEventArgs)
     {
         // Every platform other than iOS uses the Android rules.
-        return platformType == PlatformType.Ios
+        return platformType == PlatformType.iOS
             ? InterpretBleErrorForIos(deviceErrorEventArgs.ErrorMessage)
             : InterpretBleErrorForAndroid(deviceErrorEventArgs.ErrorMessage);
     }
 
     public static BleErrorsEnum InterpretBleError(PlatformType platformType, Exception exception)
     {
-        return platformType == PlatformType.Ios
+        return platformType == PlatformType.iOS
             ? InterpretBleErrorForIos(exception.Message)
             : InterpretBleErrorForAndroid(exception.Message);
     }
