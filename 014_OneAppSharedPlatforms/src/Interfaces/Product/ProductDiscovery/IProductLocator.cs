@@ -16,7 +16,7 @@ public interface IProductLocator
     /// discoveryTimeout bounds each search, and cancellationToken can end it sooner.
     /// </summary>
     Task<IBlsolleDex> FindBlsolleDexAsync(Predicate<IBlsolleDex> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
-    Task<IFoundProduct> FindBonjourProductAsync(Predicate<Core.IDiscoveredProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
+    Task<IFoundProduct> FindBonjourProductAsync(Predicate<Core.Interfaces.Networking.Bonjour.IDiscoveredProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
     Task<IFoundProduct> FindProductAsync(Predicate<IFoundProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
     /// <summary>
     /// This overload takes an asynchronous predicate, for matches that need to await.
