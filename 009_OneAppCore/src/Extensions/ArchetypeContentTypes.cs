@@ -12,5 +12,6 @@ public enum ArchetypeContentTypes
     Video,
     Video1x1,
     VideoTypeFixSize,
-    Fourbythree
+    Fourbythree,
+    Archetype16v9 = Video
 }

@@ -17,5 +17,10 @@ public enum ContentSource
   Radio,
   Bluetooth,
   None,
-  NetRadio
+  NetRadio,
+  SpotifyConnect,
+  Cloud = Deezer,
+  DEEZER = Deezer,
+  Local = LocalMusic,
+  AVContinuousAudioDeviceSimpleControlProfile = Dlna
 }

@@ -14,4 +14,22 @@ public enum EarbudsConnectionTypes
   ///   Only value introduced only so APP can know the device was disconnect due to case was closed.
   /// </summary>
   Charging,
+
+  None,
+
+  Case,
+
+  PlayEX,
+
+  TwsBleConnected,
+
+  SingleLeft = Left,
+
+  SingleRight = Right,
+
+  LeftAndRight = Both,
+
+  Earbuds = Both,
+
+  TwsConnected = Both,
 }

@@ -201,6 +201,24 @@ namespace OneApp.Core.Models.Images
         FlexibleSweetSpotExperience,
         FlexibleSweetSpotExperienceUnlockUwb,
         none,
-        AccessAlarm
+        AccessAlarm,
+        NavigationStandard,
+        Arrow = RightChevron,
+        TrackDetailsPlay = ControlPlay,
+        RalvinexLabs = BOLogo,
+        RalvinexLabs1925 = BOLogo1925,
+        SignInFacebook = SignInWithFaceboook,
+        SignInGoogle = SignInWithGoogle,
+        SignInMicrosoft = SignInWithMicrosoft,
+        SignInWechat = SignInWithWeChat,
+        SignInApple = SignInWithApple,
+        SettingsDropdown = DropDown,
+        NotificationList = Notification,
+        NotificationList_New = NewNotification,
+        Facebook = SignInWithFaceboook,
+        Google = SignInWithGoogle,
+        Apple = SignInWithApple,
+        Microsoft = SignInWithMicrosoft,
+        WeChat = SignInWithWeChat
     }
 }

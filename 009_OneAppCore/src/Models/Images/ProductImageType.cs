@@ -130,6 +130,7 @@ namespace OneApp.Core.Models.Images
         // Get secondary speaker with all the BEST_FIT_FOR products
         BestFitForSecondary,
         None,
-        NonSelectedEmptyDefaultImage
+        NonSelectedEmptyDefaultImage,
+        RalvinexSymbolZero
     }
 }

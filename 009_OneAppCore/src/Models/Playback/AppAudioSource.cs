@@ -21,6 +21,13 @@ namespace OneApp.Core.Models.Playback
         Chromecast,
         Airplay,
         TidalConnect,
-        USBHiRes
+        USBHiRes,
+        AirPlay = Airplay,
+        ChromeCast = Chromecast,
+        AnalogIn = Line_In,
+        Spdif = Optical,
+        Tunein = Radio,
+        Tidal = TidalConnect,
+        Undefined = Unknown
     }
 }

@@ -12,6 +12,25 @@ namespace OneApp.Core.Models.Playback
         Wind,
         Rewind,
         Unknown,
-        Playing = Play
+        Playing = Play,
+        Error,
+        Busy,
+        Waiting,
+        NoPlayback,
+        Started = Play,
+        PlaybackStatePlaying = Play,
+        PlayingWithDevice = Play,
+        PlayingWithoutDevice = Play,
+        Buffering = StartingPlay,
+        LoadingContent = StartingPlay,
+        PlaybackStateBuffering = StartingPlay,
+        Paused = Pause,
+        Stopped = Stop,
+        Ended = Stop,
+        FastForward = Wind,
+        Invalid = Unknown,
+        PlaybackStateNone = NoPlayback,
+        Idle = NoPlayback,
+        Idle_Inactive = NoPlayback
     }
 }

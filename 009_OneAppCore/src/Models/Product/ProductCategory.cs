@@ -14,4 +14,7 @@ public enum ProductCategory
 	Headphones,
 	SoundSystems,
 	Featured,
+	BL,
+	BS,
+	Harmony,
 }

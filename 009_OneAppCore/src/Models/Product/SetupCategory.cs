@@ -62,5 +62,7 @@ public enum SetupCategory
 	PUCControlsSetup,
 	ProductTutorial,
 	SettingsChromecast2Setup,
-	SyrotecPortableAudio
+	SyrotecPortableAudio,
+	MozartSimilar,
+	Mozart = MozartSoundSystem
 }

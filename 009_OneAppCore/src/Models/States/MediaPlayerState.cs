@@ -10,5 +10,6 @@ public enum MediaPlayerState
     Buffering,
     Playing,
     Paused,
-    Failed
+    Failed,
+    Idle = Stopped
 }

@@ -22,4 +22,14 @@ public enum SpanState
   Grey,
 
   HighlightGrey,
+
+  Link = Black,
+
+  Active = Grey,
+
+  Disabled = HighlightGrey,
+
+  Normal = Default,
+
+  Negative = Error,
 }

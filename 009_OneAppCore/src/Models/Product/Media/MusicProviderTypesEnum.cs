@@ -8,5 +8,7 @@ public enum MusicProviderTypesEnum
 	Unknown,
 	TIDAL,
 	Deezer,
-	HomeMedia
+	HomeMedia,
+	Spotify,
+	Tidal = TIDAL
 }

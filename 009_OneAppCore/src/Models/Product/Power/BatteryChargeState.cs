@@ -7,5 +7,12 @@ public enum BatteryChargeState
 	/// </summary>
 	OnBattery,
 	Charging,
-	Unknown
+	Unknown,
+	None,
+	Completed,
+	Empty,
+	Discharging = OnBattery,
+	NotCharging = OnBattery,
+	ChargingFromLimitedSource = Charging,
+	ChargingFromStrongSource = Charging
 }

@@ -8,5 +8,6 @@ public enum StandType
     None = -1,
     WallBracketLeft = 0,
     WallBracketRight = 1,
-    FloorStand = 2
+    FloorStand = 2,
+    Unknown = None
 }
