@@ -8,7 +8,7 @@ namespace OneApp.Core.Models.Product
         /// Maps each software platform to the category used for grouping; any value not listed,
         /// including ones added later, falls to Unknown.
         /// </summary>
-        public static ProductCategory GetProductCategoryBySoftware(ProductSoftware software)
+        public static ProductCategory GetProductCategoryBySoftware(this ProductSoftware software)
         {
             switch (software)
             {

@@ -3,6 +3,8 @@ using System.Text.RegularExpressions;
 using OneApp.Core.Events;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Networking.Bonjour;
+using OneApp.Core.Models.ProductChange;
 using OneApp.Core.Models.Helpers;
 using OneApp.Core.Models.Product.Warrenty;
 using OneApp.Logging;
@@ -389,6 +391,52 @@ namespace OneApp.Core.Models.Product
                               SoftwareVersion);
                 return new Version(0, 0);
             }
+        }
+
+        /// <summary>
+        /// Copies what the product published on the network into this info. Empty published values
+        /// are skipped, so they never clear a known value; the serial is the identity and is not
+        /// copied. Synchronization is registered only when something changed and it is asked for.
+        /// </summary>
+        public ChangeSet UpdateFromDiscoveredProduct(IDiscoveredProduct discoveredProduct,
+            bool registerForSynchronizationOnChanges = true, ILogger logger = null)
+        {
+            var change = new ChangeSet();
+            if (discoveredProduct == null)
+            {
+                return change;
+            }
+
+            static string Published(string value) => string.IsNullOrEmpty(value) ? null : value;
+
+            if (!string.IsNullOrEmpty(JabberId) && Published(discoveredProduct.JabberId) is { } jabberId && jabberId != JabberId)
+            {
+                LogWarning($"JabberId changed from {JabberId} to {jabberId}");
+            }
+
+            change.Set(nameof(JabberId), () => JabberId, value => JabberId = value, Published(discoveredProduct.JabberId));
+            change.Set(nameof(ServiceName), () => ServiceName, value => ServiceName = value, Published(discoveredProduct.ServiceName));
+            change.Set(nameof(FriendlyName), () => FriendlyName, value => FriendlyName = value, Published(discoveredProduct.FriendlyName));
+            change.Set(nameof(IpAddress), () => IpAddress, value => IpAddress = value, Published(discoveredProduct.IpAddress));
+            change.Set(nameof(Hostname), () => Hostname, value => Hostname = value, Published(discoveredProduct.Hostname));
+            change.Set(nameof(PhysicalAddress), () => PhysicalAddress, value => PhysicalAddress = value, Published(discoveredProduct.PhysicalAddress));
+            change.Set(nameof(HttpPort), () => HttpPort, value => HttpPort = value, discoveredProduct.HttpPort);
+            change.Set(nameof(CoapPort), () => CoapPort, value => CoapPort = value, discoveredProduct.CoapPort);
+            change.Set(nameof(TypeNumber), () => TypeNumber, value => TypeNumber = value, Published(discoveredProduct.TypeNumber));
+            change.Set(nameof(ItemNumber), () => ItemNumber, value => ItemNumber = value, Published(discoveredProduct.ItemNumber));
+            change.Set(nameof(SoftwareVersion), () => SoftwareVersion, value => SoftwareVersion = value, Published(discoveredProduct.SoftwareVersion));
+
+            if (change.HasChanges)
+            {
+                (logger ?? _logger).Info($"ProductInfo changed: {change}");
+
+                if (registerForSynchronizationOnChanges)
+                {
+                    RegisterForSynchronization();
+                }
+            }
+
+            return change;
         }
 
         public string GetFactoryDefaultFriendlyName(ProductType productType)

@@ -27,5 +27,6 @@ public enum ProductSoftware
 	/// Zaldelio50Dse and Zaldelio90Dse are separate values from ZaldeLio50 and ZaldeLio90.
 	/// </summary>
 	Zaldelio50Dse,
-	Zaldelio90Dse
+	Zaldelio90Dse,
+	MozartDevice = Mozart
 }

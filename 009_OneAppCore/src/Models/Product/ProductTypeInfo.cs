@@ -46,6 +46,12 @@ namespace OneApp.Core.Models.Product
         }
 
         /// <summary>
+        /// The cloud id is the product type's CloudId as 32 hex digits, compared ignoring case.
+        /// </summary>
+        public bool IdEquals(ProductType productType)
+            => productType != null && string.Equals(Id, productType.CloudId.ToString("N"), StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>
         /// Every field is overwritten by the server copy, including a null TypeNumbers, and the
         /// list is shared rather than copied.
         /// </summary>
