@@ -1,6 +1,7 @@
 using MediaManager.Player;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Playback;
 using OneApp.Core.Models.Product.Source;
 using OneApp.Logging;
@@ -45,7 +46,7 @@ namespace OneApp.SharedPortableAudio.Managers
         /// The order is repeat first, then shuffle. The queue manager's GetPlayQueueSettingsAsync
         /// returns the opposite order.
         /// </summary>
-        public BehaviorSubject<(bool isRepeatEnabled, bool isShuffleEnabled)> QueueStateBehavior { get; }
+        public BehaviorSubject<(bool, bool)> QueueStateBehavior { get; }
 
         public async void Play()
         {
@@ -117,7 +118,7 @@ namespace OneApp.SharedPortableAudio.Managers
         {
             Unfinished.Tidal.TODO("ALEX Implement this?");
         }
-        public Task<bool> StartNetRadioStationAsync(Core.Models.Playback.NetRadio.NetRadioItem radioItem)
+        public Task<bool> StartNetRadioStationAsync(Core.Models.Media.NetRadioInfo radioItem)
         {
             Unfinished.Tidal.TODO("ALEX Implement this");
             return Task.FromResult(false);
