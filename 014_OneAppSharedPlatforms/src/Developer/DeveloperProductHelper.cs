@@ -1,6 +1,7 @@
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Battery;
+using OneApp.Core.Models.Product.Power;
 using OneApp.Logging;
 
 namespace OneApp.SharedPlatforms.Developer;

@@ -1,5 +1,6 @@
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product.Battery;
+using OneApp.Core.Models.Product.Power;
 using OneApp.Utilities;
 
 namespace OneApp.SharedPlatforms.Managers.Unavailable;

@@ -1,3 +1,5 @@
+using OneApp.Core.Models.Product.Power;
+
 namespace OneApp.Core.Models.Product.Battery;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using OneApp.Core.Models.Product.Battery;
+using OneApp.Core.Models.Product.Power;
 using OneApp.Styles;
 using OneApp.Helpers;
 using SkiaSharp;

@@ -1,6 +1,6 @@
-using OneApp.Core.Models.Product.Power;
+using OneApp.Core.Models.Product.Battery;
 
-namespace OneApp.Core.Models.Product.Battery;
+namespace OneApp.Core.Models.Product.Power;
 
 /// <summary>
 /// The state of one battery: its level, whether it charges, and the times left to play and to

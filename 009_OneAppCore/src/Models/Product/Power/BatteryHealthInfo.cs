@@ -1,6 +1,6 @@
-using OneApp.Core.Models.Product.Power;
+using OneApp.Core.Models.Product.Battery;
 
-namespace OneApp.Core.Models.Product.Battery;
+namespace OneApp.Core.Models.Product.Power;
 
 /// <summary>
 /// How worn a battery is: its capacity left against new, its charge cycles, and its level and
