@@ -295,7 +295,7 @@ public static class StringExtensions
         return newText;
     }
 
-    public static string FirstCharToUpper(string title)
+    public static string FirstCharToUpper(this string title)
     {
         if (string.IsNullOrEmpty(title))
         {

@@ -68,6 +68,6 @@ public class AppSupportSubmitAnalyticsMessage : AnalyticsMessage
     /// <returns>The instance of <see cref="AppSupportSubmitAnalyticsMessage"/></returns>
     public static AppSupportSubmitAnalyticsMessage AppSupportSubmitProduct(ProductType product)
     {
-        return new AppSupportSubmitAnalyticsMessage(AnalyticTypes.AppSupportSubmitProduct, product);
+        return new AppSupportSubmitAnalyticsMessage(AnalyticTypes.AppSupportSubmitProductSpecific, product);
     }
 }

@@ -10,5 +10,10 @@ public enum MozartBetaFeedbackDictionaryEnum
   WorkAround,
   Product,
   Category,
-  ConnectionType
+  ConnectionType,
+  Features = Category,
+  Occurrance = OccurrenceRate,
+  Products = Product,
+  Sources = ConnectionType,
+  YesNo = WorkAround
 }

@@ -29,6 +29,6 @@ public class AppFirmwareUpdateAnalyticsMessage(
         // The count is always one, since each instance records a single tap.
         var numberOfUpdates = JsonNode.Parse(1.ToString());
 
-        return new AppFirmwareUpdateAnalyticsMessage(AnalyticTypes.AppFirmwareUpdateTapped, numberOfUpdates);
+        return new AppFirmwareUpdateAnalyticsMessage(AnalyticTypes.AppFirmwareUpdate, numberOfUpdates);
     }
 }

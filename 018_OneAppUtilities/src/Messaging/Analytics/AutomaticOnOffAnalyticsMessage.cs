@@ -18,7 +18,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         /// SelectedTimeInSeconds.
         /// </summary>
         public AutomaticOnOffAnalyticsMessage(ProductInfo productInfo, bool valueForAutomaticOnOff, int selectedTimerInSeconds = 5)
-            : base(productInfo, AutomaticOnOffFunctionalityTapped)
+            : base(productInfo, AnalyticTypes.AutomaticOnOff)
         {
             _valueForAutomaticOnOff = valueForAutomaticOnOff;
             _selectedTimeInSeconds = selectedTimerInSeconds;

@@ -22,7 +22,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         /// Used for gesture mapping changes; action name stays empty and action status stays null.
         /// </summary>
         public CustomiseHeadsetGestureAnalyticsMessage(ProductInfo productInfo, GestureMapping gestureMapping, bool successfulChange)
-            : base(productInfo, CustomiseHeadsetGestureUsed)
+            : base(productInfo, CustomiseHeadsetGesture)
         {
             _gestureMapping = gestureMapping;
             _successfulChange = successfulChange;
@@ -33,7 +33,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         /// null.
         /// </summary>
         public CustomiseHeadsetGestureAnalyticsMessage(ProductInfo productInfo, string actionName, bool actionStatus)
-            : base(productInfo, CustomiseHeadsetGestureUsed)
+            : base(productInfo, CustomiseHeadsetGesture)
         {
             _actionName = actionName;
             _actionStatus = actionStatus;

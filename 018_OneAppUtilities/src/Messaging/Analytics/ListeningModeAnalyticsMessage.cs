@@ -51,7 +51,7 @@ public class ListeningModeAnalyticsMessage : ProductSpecificAnalyticsMessageBase
         int numberOfListeningModes,
         int numberOfSpeakers)
     {
-        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.CreatingNewListeningMode, numberOfListeningModes, numberOfSpeakers);
+        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.CreatedListeningMode, numberOfListeningModes, numberOfSpeakers);
     }
 
     public static ListeningModeAnalyticsMessage DeleteListeningMode(
@@ -60,7 +60,7 @@ public class ListeningModeAnalyticsMessage : ProductSpecificAnalyticsMessageBase
         int numberOfListeningModes,
         int numberOfSpeakers)
     {
-        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.DeletingListeningMode, numberOfListeningModes, numberOfSpeakers);
+        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.DeletedListeningMode, numberOfListeningModes, numberOfSpeakers);
     }
 
     /// <summary>
@@ -71,6 +71,6 @@ public class ListeningModeAnalyticsMessage : ProductSpecificAnalyticsMessageBase
         ProductType productType,
         int numberOfListeningModes)
     {
-        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.EditingListeningMode, numberOfListeningModes, 0);
+        return new ListeningModeAnalyticsMessage(productInfo, productType, AnalyticTypes.EditListeningMode, numberOfListeningModes, 0);
     }
 }

@@ -13,7 +13,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         private readonly string _from;
 
         public ProductGuideAnalyticsMessageBase(ProductInfo productInfo, string productGuide, string from)
-            : base(productInfo, AnalyticTypes.OpenProductGuide)
+            : base(productInfo, AnalyticTypes.ProductGuide)
         {
             _productGuide = productGuide;
             _from = from;

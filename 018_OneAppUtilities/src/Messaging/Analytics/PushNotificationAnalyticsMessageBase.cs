@@ -12,7 +12,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         private readonly string _action;
 
         public PushNotificationAnalyticsMessageBase(ProductInfo productInfo, string action)
-            : base(productInfo, AnalyticTypes.PushNotificationTap)
+            : base(productInfo, AnalyticTypes.PushNotification)
         {
             _action = action;
         }

@@ -12,7 +12,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         private readonly RemoteFeature _feature;
 
         public RemoteFeaturesAnalyticsMessage(RemoteFeature feature)
-            : base(NavigateToUsingRemoteFeatures)
+            : base(RemoteControl)
         {
             _feature = feature;
         }

@@ -17,7 +17,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         public SpatialCallsAnalyticsMessage(ProductInfo productInfo, SpatialAudioValues.SpatialAudioMode spatialAudioMode)
             : base(
                 productInfo,
-                AnalyticTypes.SpatialScreenForCalls)
+                AnalyticTypes.SpatialCalls)
         {
             _spatialAudioMode = spatialAudioMode;
         }
@@ -25,7 +25,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         public SpatialCallsAnalyticsMessage(ProductInfo productInfo, bool isAncForCallsEnabled)
             : base(
                 productInfo,
-                AnalyticTypes.SpatialScreenForCalls)
+                AnalyticTypes.SpatialCalls)
         {
             _isAncForCallsEnabled = isAncForCallsEnabled;
         }
@@ -33,7 +33,7 @@ namespace OneApp.Utilities.Messaging.Analytics
         public SpatialCallsAnalyticsMessage(ProductInfo productInfo, int ancForCallsValue)
             : base(
                 productInfo,
-                AnalyticTypes.SpatialScreenForCalls)
+                AnalyticTypes.SpatialCalls)
         {
             _ancForCallsValue = ancForCallsValue;
         }
