@@ -202,8 +202,8 @@ public class OAuthTokenRequester : IOAuthTokenRequester
 			{
 				case "ERR_INCOMPLETEUSER":
 					throw new SocialSignInException(token, false,
-						FeatureResources.WelcomeviewNotEnoughInfoMessage,
-						FeatureResources.WelcomeviewNotEnoughInfoTitle);
+						FeatureResources.WelcomeviewNotEnoughInfoTitle,
+						FeatureResources.WelcomeviewNotEnoughInfoMessage);
 
 				case "ERR_NOTREGISTERED":
 					// The true flag marks an account that can be registered, unlike the other
@@ -212,8 +212,8 @@ public class OAuthTokenRequester : IOAuthTokenRequester
 
 				case "ERR_ACCOUNTCLOSED":
 					throw new SocialSignInException(token, false,
-						FeatureResources.WelcomeviewAccountIsLockedMessage,
-						FeatureResources.WelcomeviewAccountIsLockedTitle);
+						FeatureResources.WelcomeviewAccountIsLockedTitle,
+						FeatureResources.WelcomeviewAccountIsLockedMessage);
 
 				case "ERR_ENVIRONMENTACCESS":
 					throw new SocialSignInException(token, false,

@@ -737,13 +737,13 @@ namespace OneApp.Cloud
 
             RequestWithContent<PasswordChangeDto> request = CreateRequest(requestDTO, url, "ChangePassword");
             RalvinexCloudRepositoryResponse<PasswordChangeDto> result = await ExecutePutRequestAsync<PasswordChangeDto>(request, $"Something went wrong trying to change password");
-            // Only the documented "Error_InvalidInput" code maps to InvalidPassword. Every other
+            // Only the documented "Error_InvalidInput" code maps to WrongPassword. Every other
             // failure, including one with no error code, is Failed.
             if (result.IsSuccess)
-                return ChangePasswordResponse.Ok;
+                return ChangePasswordResponse.Success;
 
             if(result.ErrorCode?.Equals("Error_InvalidInput")==true)
-                return ChangePasswordResponse.InvalidPassword;
+                return ChangePasswordResponse.WrongPassword;
 
             return ChangePasswordResponse.Failed;
         }

@@ -6,6 +6,7 @@ using OneApp.Cloud.Models.Base;
 using OneApp.Core.Interfaces.Http;
 using OneApp.Core.Interfaces.Providers;
 using OneApp.Core.Models.DeviceInfo;
+using OneApp.Core.Models.Http;
 using OneApp.Core.Models.Product.Analytics;
 using OneApp.Utilities.Extensions;
 using System.Text.Json;

@@ -36,4 +36,9 @@ internal static class CloudExtensions
             IsSuccess = response.IsSuccess
         };
     }
+
+    internal static bool IsNotNull<T>(this T? value) where T : class
+    {
+        return value != null;
+    }
 }

@@ -67,11 +67,11 @@ namespace OneApp.Cloud.Extensions
 
         public static ShapeTile Convert(this ShapeTileDto dto)
         {
-            // Tile types are matched ignoring case; unknown values become None instead of failing
+            // Tile types are matched ignoring case; unknown values become Unknown instead of failing
             // the whole layout.
             if (!Enum.TryParse(dto.Type, true, out ShapeTileType type))
             {
-                type = ShapeTileType.None;
+                type = ShapeTileType.Unknown;
             }
 
             return new ShapeTile

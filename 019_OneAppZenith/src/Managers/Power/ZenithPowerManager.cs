@@ -1,4 +1,5 @@
 using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Product.Battery;
 using OneApp.Core.Models.Product.Power;
 using OneApp.Logging;
 using OneApp.Utilities;
