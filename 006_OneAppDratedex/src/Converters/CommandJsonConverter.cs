@@ -2,6 +2,7 @@ using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Zone;
+using Command = OneApp.Dratedex.Api.Zone.Command;
 
 // ReSharper disable after CheckNamespace
 namespace OneApp.Dratedex.Converters

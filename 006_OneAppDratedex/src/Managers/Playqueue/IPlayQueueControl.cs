@@ -1,6 +1,7 @@
 using System.Reactive;
 
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product.Playback;
 using OneApp.Dratedex.Models.Playback;
 
 namespace OneApp.Dratedex.Managers.Playqueue;

@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
     /// <summary>
     /// Reads the zone's incoming signal details.
     /// </summary>
-    public class InputSignalResource : Resource
+    public class InputSignalResource : Core.Resource
     {
         public const string Path = "./InputSignal/";
         

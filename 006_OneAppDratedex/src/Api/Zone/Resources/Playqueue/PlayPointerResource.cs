@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
     /// Reads and sets the queue's play pointer, offered only on devices with the
     /// PlayqueuePlaypointer feature.
     /// </summary>
-    public class PlayPointerResource : Resource
+    public class PlayPointerResource : Core.Resource
     {
         public const string Path = "./PlayQueue/PlayPointer";
 

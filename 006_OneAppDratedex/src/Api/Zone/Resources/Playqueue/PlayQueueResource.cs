@@ -10,7 +10,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
     /// Builds the zone play queue requests; every link is relative to the zone path and bound once
     /// in the constructor.
     /// </summary>
-    public class PlayQueueResource : Resource
+    public class PlayQueueResource : Core.Resource
     {
         /// <summary>
         /// Placeholder names for template parameters; they must match the braces in the templated

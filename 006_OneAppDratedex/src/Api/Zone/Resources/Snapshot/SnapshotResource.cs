@@ -6,7 +6,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Snapshot
     /// <summary>
     /// Entry point for zone snapshots, rooted at the zone path.
     /// </summary>
-    public class SnapshotResource : Resource
+    public class SnapshotResource : Core.Resource
     {
         public const string Path = "./Snapshot/";
         private readonly BnrLink<SnapshotList> _getLink;

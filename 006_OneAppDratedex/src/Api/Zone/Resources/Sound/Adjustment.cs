@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Core;
+using Range = OneApp.Dratedex.Api.Core.Range;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {

@@ -5,7 +5,7 @@ using OneApp.Dratedex.Api.Zone.Core;
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// Reading Adjustment provides current Adjustment of Bass, Treble and eco mode in loudspeaker product
-    public class AdjustmentResource : Resource
+    public class AdjustmentResource : Core.Resource
     {
         /// <summary>
         /// Resolved against "/RalvinexZone/Zone/" in the constructor.

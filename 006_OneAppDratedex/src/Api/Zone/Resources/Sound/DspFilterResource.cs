@@ -4,7 +4,7 @@ using OneApp.Dratedex.Api.Zone.Core;
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// Reading DSP filter provides all available DSP filter features
-    public class DspFilterResource : Resource
+    public class DspFilterResource : Core.Resource
     {
         /// <summary>
         /// Resolved against "/RalvinexZone/Zone/".

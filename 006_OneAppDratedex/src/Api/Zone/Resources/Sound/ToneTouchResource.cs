@@ -5,7 +5,7 @@ using OneApp.Dratedex.Api.Zone.Core;
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound
 {
     /// Tone Touch is the position of the loudspeaker in coordinates. It is used to adjust bass and treble. It is user dependent.
-    public class ToneTouchResource : Resource
+    public class ToneTouchResource : Core.Resource
     {
         /// <summary>
         /// Read and modify use the same path.

@@ -9,7 +9,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Source;
 /// <summary>
 /// Builds every request on the zone's source list and on single sources.
 /// </summary>
-public class SourcesResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
+public class SourcesResource(BnrProtocolApi protocolApi) : Core.Resource(protocolApi)
 {
     /// <summary>
     /// Placeholder names in the move template; the values bound here are the source id and the

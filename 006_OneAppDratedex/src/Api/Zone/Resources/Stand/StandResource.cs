@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Stand;
 /// <summary>
 /// Builds requests for the stand list and for activating a stand, both relative to the zone root.
 /// </summary>
-public class StandResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
+public class StandResource(BnrProtocolApi protocolApi) : Core.Resource(protocolApi)
 {
     public const string Path = "./Stand/";
     public const string ActivePath = "./Stand/Active/";

@@ -9,10 +9,12 @@ using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Input;
 using OneApp.Dratedex.Api.OneWay;
 using OneApp.Dratedex.Api.Zone;
+using Command = OneApp.Dratedex.Api.Zone.Command;
 using OneApp.Dratedex.Api.Zone.Resources.Play;
 using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
 using OneApp.Dratedex.Models.Playback;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product.Playback;
 using OneApp.Utilities.Extensions;
 
 namespace OneApp.Dratedex.Managers.Playback;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product.Playback;
 
 namespace OneApp.Dratedex.Models.Playback
 {

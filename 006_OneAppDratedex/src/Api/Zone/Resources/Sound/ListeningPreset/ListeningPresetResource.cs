@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.ListeningPreset
     /// Entry point for listening presets, rooted at the zone path so the relative paths below
     /// resolve under it.
     /// </summary>
-    public class ListeningPresetResource : Resource
+    public class ListeningPresetResource : Core.Resource
     {
         public const string Path = "./Sound/ListeningPreset/";
         /// <summary>

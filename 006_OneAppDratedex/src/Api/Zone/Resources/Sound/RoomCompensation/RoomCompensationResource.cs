@@ -9,7 +9,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.RoomCompensation;
 /// <summary>
 /// Entry point for room compensation: reading the list and choosing the active entry.
 /// </summary>
-public class RoomCompensationResource: Resource
+public class RoomCompensationResource: Core.Resource
 {
     public const string Path = "./Sound/RoomCompensation/";
 

@@ -9,7 +9,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SoundExplore;
 /// <summary>
 /// Entry point for the trial sound setting, gated by the same feature as sound modes.
 /// </summary>
-public class SoundExploreResource : Resource
+public class SoundExploreResource : Core.Resource
 {
     public const string SoundExplorePath = "./Sound/Explore/";
 

@@ -10,7 +10,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SoundMode;
 /// <summary>
 /// Entry point for sound mode requests under the zone path.
 /// </summary>
-public class SoundModeResource : Resource
+public class SoundModeResource : Core.Resource
 {
     /// <summary>
     /// Relative path, resolved against the zone root given to each link.

@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerEnable;
 /// <summary>
 /// Reads and sets the enabled speakers at "./Sound/SpeakerEnable/" under "/RalvinexZone/Zone/".
 /// </summary>
-public class SpeakerEnableResource : Resource
+public class SpeakerEnableResource : Core.Resource
 {
     public const string Path = "./Sound/SpeakerEnable/";
     private readonly BnrLink<SpeakerEnable> _link;

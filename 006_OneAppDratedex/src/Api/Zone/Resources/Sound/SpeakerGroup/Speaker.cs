@@ -3,6 +3,7 @@ using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Common.Links;
 using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Core;
+using Range = OneApp.Dratedex.Api.Core.Range;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup;
 

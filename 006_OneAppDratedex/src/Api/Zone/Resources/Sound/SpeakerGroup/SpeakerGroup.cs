@@ -1,5 +1,6 @@
 using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Core;
+using Range = OneApp.Dratedex.Api.Core.Range;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup;
 

@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup;
 /// Entry point for speaker groups; both links are bound to "/RalvinexZone/Zone/" at construction, so the
 /// requests can be built at once.
 /// </summary>
-public class SpeakerGroupResource : Resource
+public class SpeakerGroupResource : Core.Resource
 {
     public const string Path = "./Sound/SpeakerGroup/";
     public const string PathActive = "./Sound/SpeakerGroup/Active/";

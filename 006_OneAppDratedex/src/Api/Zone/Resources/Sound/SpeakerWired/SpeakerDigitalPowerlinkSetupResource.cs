@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerWired;
 /// Read-only view of the wired speaker setup. It exposes no modify request; individual speakers
 /// change themselves through their own links.
 /// </summary>
-public class SpeakerDigitalPowerlinkSetupResource : Resource
+public class SpeakerDigitalPowerlinkSetupResource : Core.Resource
 {
     public const string Path = "./Sound/SpeakerDigitalPowerlinkSetup/";
 

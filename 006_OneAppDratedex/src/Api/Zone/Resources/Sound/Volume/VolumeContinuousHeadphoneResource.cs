@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// Continuous headphone volume action. It uses separate links for reading and writing the same
 /// relative path under the zone root.
 /// </summary>
-public class VolumeContinuousHeadphoneResource : Resource
+public class VolumeContinuousHeadphoneResource : Core.Resource
 {
     public const string Path = "./Sound/Volume/Headphone/ContinuousLevelAction";
 

@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// Speaker counterpart of the continuous headphone resource. It differs only in the path it
 /// targets.
 /// </summary>
-public class VolumeContinuousSpeakerResource : Resource
+public class VolumeContinuousSpeakerResource : Core.Resource
 {
     public const string Path = "./Sound/Volume/Speaker/ContinuousLevelAction";
 

@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// Default level for both speaker and headphone. Each output has its own read link and write link,
 /// and all four are bound to the zone root.
 /// </summary>
-public class VolumeDefaultLevelResource : Resource
+public class VolumeDefaultLevelResource : Core.Resource
 {
     public const string SpeakerPath = "./Sound/Volume/Speaker/DefaultLevel";
     public const string HeadphonePath = "./Sound/Volume/Headphone/DefaultLevel";

@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// <summary>
 /// Current headphone volume level, read with get and changed with put on the same path.
 /// </summary>
-public class VolumeLevelHeadphoneResource : Resource
+public class VolumeLevelHeadphoneResource : Core.Resource
 {
     public const string Path = "./Sound/Volume/Headphone/Level";
 

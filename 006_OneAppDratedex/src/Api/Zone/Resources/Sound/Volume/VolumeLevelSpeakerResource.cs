@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// <summary>
 /// Current speaker volume level, read with get and changed with put under the zone root.
 /// </summary>
-public class VolumeLevelSpeakerResource : Resource
+public class VolumeLevelSpeakerResource : Core.Resource
 {
     public const string Path = "./Sound/Volume/Speaker/Level";
 

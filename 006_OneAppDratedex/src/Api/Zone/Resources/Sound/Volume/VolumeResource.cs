@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 /// Entry point for the whole volume tree. It also exposes links for changing speaker mute and
 /// reading sensitivity directly.
 /// </summary>
-public class VolumeResource : Resource
+public class VolumeResource : Core.Resource
 {
     public const string Path = "./Sound/Volume";
     public const string MutedPath = "./Sound/Volume/Speaker/Muted";

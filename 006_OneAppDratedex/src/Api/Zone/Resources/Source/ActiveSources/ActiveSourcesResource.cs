@@ -10,7 +10,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Source.ActiveSources
     /// secondary experience, adding or removing listeners on the primary experience, and the Mk1
     /// and radio variants.
     /// </summary>
-    public class ActiveSourcesResource : Resource
+    public class ActiveSourcesResource : Core.Resource
     {
         /// The relative path to this resource
         public const string Path = "./ActiveSources/";

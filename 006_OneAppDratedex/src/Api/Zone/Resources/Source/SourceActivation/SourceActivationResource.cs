@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Source.SourceActivation;
 /// <summary>
 /// Reads and writes the zone's source-activation settings through the same path.
 /// </summary>
-public class SourceActivationResource(BnrProtocolApi protocolApi) : Resource(protocolApi)
+public class SourceActivationResource(BnrProtocolApi protocolApi) : Core.Resource(protocolApi)
 {
     public const string Path = "./SourceActivation/";
 

@@ -8,7 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.System
     /// <summary>
     /// Lists products under "/RalvinexZone/System/Products/" and deletes them by jid.
     /// </summary>
-    public class SystemProductsResource : Resource
+    public class SystemProductsResource : Core.Resource
     {
         public const string Path = "./Products/";
 

@@ -7,7 +7,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.System
     /// <summary>
     /// Settings are gated by Feature.Products, the same feature as products.
     /// </summary>
-    public class SystemSettingsResource : Resource
+    public class SystemSettingsResource : Core.Resource
     {
         public const string Path = "./Settings/";
 
