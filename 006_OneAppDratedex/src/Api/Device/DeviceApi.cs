@@ -1,6 +1,9 @@
+using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Core;
+using OneApp.Dratedex.Api.Device.Info;
 using OneApp.Dratedex.Api.Device.Profiles.FactoryReset;
 using OneApp.Dratedex.Api.Device.Profiles.LogReporting;
+using OneApp.Dratedex.Api.Device.Profiles.Module;
 using OneApp.Dratedex.Api.Device.Profiles.Power;
 using OneApp.Dratedex.Api.Device.Profiles.Region;
 using OneApp.Dratedex.Api.Device.Profiles.RemoteControl;
@@ -36,6 +39,26 @@ public class DeviceApi
     public BnrRequest<RemoteControlPairingProfile> GetRemoteControlPairingProfile() => GetProfile<RemoteControlPairingProfile>("remoteControlPairingProfile");
 
     public BnrRequest<LogReportingProfile> GetLogReportingProfile() => GetProfile<LogReportingProfile>("logReportingProfile");
+
+    public BnrRequest<ModulesInformationProfile> GetModulesInformationProfile() => GetProfile<ModulesInformationProfile>("modulesInformationProfile");
+
+    public BnrRequest<Device> BuildDeviceRequest() => GetProfile<Device>("device");
+
+    public BnrRequest<DevicePeripherals> BuildDevicePeripheralsRequest() => GetProfile<DevicePeripherals>("device/peripherals");
+
+    /// <summary>
+    /// Sends the new name to "{service path}device/productFriendlyName".
+    /// </summary>
+    public BnrRequest<Device> BuildModifyFriendlyNameRequest(string friendlyName)
+    {
+        var body = new Wrapper<DeviceFriendlyName>(new DeviceFriendlyName { ProductFriendlyName = friendlyName }, "productFriendlyName");
+        return new BnrLink<Device>("device/productFriendlyName")
+            .BindParentContext(_protocolApi, "/" + _servicePath)
+            .GetRequestBuilder()
+            .UsePut(body)
+            .UnwrapResponse(false)
+            .Build();
+    }
 
     public override string ToString()
     {

@@ -1,5 +1,6 @@
 using OneApp.Dratedex.Api.Device;
 using OneApp.Core.Models;
+using Device = OneApp.Dratedex.Api.Device.Device;
 
 namespace OneApp.Dratedex.Models.Products;
 

@@ -1,0 +1,9 @@
+using System.Text.Json.Serialization;
+
+namespace OneApp.Dratedex.Api.Device.Info;
+
+public class DeviceSoftware
+{
+    [JsonPropertyName("version")]
+    public string? Version { get; set; }
+}
