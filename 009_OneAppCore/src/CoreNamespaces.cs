@@ -101,6 +101,7 @@ namespace OneApp.Core.Interfaces.UnitsOfWork { }
 namespace OneApp.Core.InternalCommunication { }
 namespace OneApp.Core.Localization { }
 namespace OneApp.Core.Logger { }
+namespace OneApp.Core.Logging { }
 namespace OneApp.Core.MSDK.Options { }
 namespace OneApp.Core.Managers.Abtoggle { }
 namespace OneApp.Core.Managers.Commands.ProductCommands { }
@@ -173,6 +174,7 @@ namespace OneApp.Core.Models.PageHeader { }
 namespace OneApp.Core.Models.Pages { }
 namespace OneApp.Core.Models.PhysicalProtocol { }
 namespace OneApp.Core.Models.PlayAndMedia { }
+namespace OneApp.Core.Models.Playback.Tidal { }
 namespace OneApp.Core.Models.PlayAndMedia.BluOS { }
 namespace OneApp.Core.Models.PlayAndMedia.Podcast { }
 namespace OneApp.Core.Models.PlayAndMedia.RadioPlayer { }

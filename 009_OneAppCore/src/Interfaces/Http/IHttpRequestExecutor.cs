@@ -29,6 +29,8 @@ public interface IHttpRequestExecutor
     Task<TResponse> PostAsync<TResponse>(Request request, CancellationToken cancellationToken = default)
         where TResponse : class;
 
+    Task<string> PostAsync(Request request, CancellationToken cancellationToken = default);
+
     Task<TResponse> GetAsync<TResponse>(Request request, CancellationToken cancellationToken = default)
         where TResponse : class;
 

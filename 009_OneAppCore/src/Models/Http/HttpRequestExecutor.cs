@@ -193,6 +193,8 @@ public class HttpRequestExecutor : IHttpRequestExecutor
         }
     }
 
+    public Task<string> PostAsync(Request request, CancellationToken cancellationToken = default) => PostAsync<string>(request, cancellationToken);
+
     /// <summary>
     /// Send a GET request to the server
     /// </summary>

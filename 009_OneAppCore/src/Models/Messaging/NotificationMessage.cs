@@ -9,7 +9,7 @@ namespace OneApp.Core.Models.Messaging
 		/// it; otherwise Default.
 		/// </summary>
 		public NotificationMessage(string message,
-			NotificationType type,
+			NotificationType type = NotificationType.General,
 			CooldownDuration cooldownDuration = CooldownDuration.None,
 			NotificationDuration? duration = null,
 			Action clickAction = null,

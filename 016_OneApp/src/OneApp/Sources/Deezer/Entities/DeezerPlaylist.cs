@@ -25,6 +25,12 @@ public class DeezerPlaylist
     [JsonPropertyName("nb_tracks")]
     public int NbTracks { get; set; }
 
+    /// <summary>
+    /// True for the user's "loved tracks" playlist.
+    /// </summary>
+    [JsonPropertyName("is_loved_track")]
+    public bool IsLovedTrack { get; set; }
+
     [JsonPropertyName("time_add")]
     public long TimeAdded { get; set; }
 

@@ -11,6 +11,13 @@ namespace OneApp.Sources.Deezer.Entities
         /// </summary>
         Freemium = 0,
         Premium = 1,
-        PremiumPlusElite = 2
+        PremiumPlusElite = 2,
+        /// <summary>
+        /// The names the sign-in and Flow checks use for the two paid tiers.
+        /// </summary>
+        Active = Premium,
+        Trial = PremiumPlusElite,
+        Registered = Premium,
+        Pending = PremiumPlusElite
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using OneApp.Core.Interfaces.Playback;
 using OneApp.Sources.Deezer.Entities;
 using OneApp.Sources.Deezer.Models;
@@ -18,4 +19,9 @@ public static class DeezerUtil
     /// </summary>
     public static List<ITrack> ToITracks(this DeezerApiResponse<DeezerTrack> tracks) =>
         tracks?.Data?.Select(track => (ITrack)new AppDeezerTrack(track)).ToList() ?? [];
+
+    /// <summary>
+    /// A reply body read as JSON.
+    /// </summary>
+    public static JsonNode? ToJsonNode(this string json) => JsonNode.Parse(json);
 }

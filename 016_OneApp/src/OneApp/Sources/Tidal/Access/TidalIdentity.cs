@@ -165,7 +165,7 @@ public class TidalIdentity : ITidalIdentity
 
         // Only an invalid refresh token clears the local token; other errors keep the cached one
         // for a later retry.
-        if (tidalAccessTokenDto?.Error == TidalAccessTokenErrorsEnum.InvalidRefreshToken)
+        if (tidalAccessTokenDto?.Error == TidalAccessTokenErrorsEnum.AuthenticationError)
         {
             DeleteAuthentication();
         }

@@ -17,4 +17,9 @@ public class TidalIdentityBackOffDeterminator
         _latestAccessTokenDto = tidalAccessTokenDto;
         _timestamp = DateTime.UtcNow;
     }
+
+    /// <summary>
+    /// True while the last recorded result, with or without a token, is younger than the cooldown.
+    /// </summary>
+    public bool ShouldBackoff() => _timestamp != default && DateTime.UtcNow - _timestamp < _cooldown;
 }

@@ -285,7 +285,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         // Empty or null ids return an empty list after a warning.
         if (!string.IsNullOrEmpty(tidalAlbumId))
         {
-            var albumItemsResult = await TidalApi.Details.Album.GetAlbumItemsAsync(tidalAlbumId, offset: 0, limit: 10, recursive: true);
+            var albumItemsResult = await TidalApi.Details.Album.GetAlbumItemsAsync(tidalAlbumId, offset: 0, limit: 10, useRecursivePaging: true);
 
             return albumItemsResult.Items
                 .Select(x => new AppTidalTrack(x.Item))

@@ -19,8 +19,8 @@ namespace OneApp.Sources.Tidal.Retriever {
             bool useRecursivePaging = default) {
             // Without recursive paging only the first page of ten arrives; with it, every page is
             // followed.
-            var filteredContentContent = await TidalApi.Favorites.GetTracksAsync(pageSize: 10,
-                useRecusivePaging: useRecursivePaging);
+            var filteredContentContent = await TidalApi.Favorites.GetTracksAsync(limit: 10,
+                useRecursivePaging: useRecursivePaging);
 
             return filteredContentContent?.Items?.Select(favourite => new AppTidalTrack(favourite.Item, favourite.Added))
                 .ToList() ?? [];
@@ -28,8 +28,8 @@ namespace OneApp.Sources.Tidal.Retriever {
 
         public async Task<IEnumerable<AppTidalArtist>> GetTidalMyCollectionArtistsAsync(
             bool useRecursivePaging = default) {
-            var filteredContentContent = await TidalApi.Favorites.GetArtistsAsync(pageSize: 10,
-                useRecusivePaging: useRecursivePaging);
+            var filteredContentContent = await TidalApi.Favorites.GetArtistsAsync(limit: 10,
+                useRecursivePaging: useRecursivePaging);
 
             return filteredContentContent?.Items?.Select(favourite => new AppTidalArtist(favourite.Item, favourite.Added))
                 .ToList() ?? [];
@@ -37,8 +37,8 @@ namespace OneApp.Sources.Tidal.Retriever {
 
         public async Task<IEnumerable<AppAlbum>> GetTidalMyCollectionAlbumsAsync(
             bool useRecursivePaging = default) {
-            var filteredContentContent = await TidalApi.Favorites.GetAlbumsAsync(pageSize: 10,
-                useRecusivePaging: useRecursivePaging);
+            var filteredContentContent = await TidalApi.Favorites.GetAlbumsAsync(limit: 10,
+                useRecursivePaging: useRecursivePaging);
 
             // The result is typed as the base album model, but each entry is built as an album
             // with its added time.
@@ -49,7 +49,7 @@ namespace OneApp.Sources.Tidal.Retriever {
         public async Task<IEnumerable<AppTidalPlaylist>> GetTidalUserPlaylistsAsync(
             bool useRecursivePaging = default) {
             var userPlaylistsContentContent = await TidalApi.UserPlaylists.GetUserPlaylistsAsync(
-                pageSize: 10, useRecusivePaging: useRecursivePaging);
+                limit: 10, useRecursivePaging: useRecursivePaging);
 
             // Playlists carry the signed-in user's id, or an empty string when there is no
             // identity.
@@ -61,7 +61,7 @@ namespace OneApp.Sources.Tidal.Retriever {
         public async Task<IEnumerable<AppTidalPlaylist>> GetAllPlaylistsForUser(
             bool useRecursivePaging = default) {
             var userPlaylistsContentContent = await TidalApi.UserPlaylists.GetAllPlaylistsForUserAsync(
-                pageSize: 10, useRecusivePaging: useRecursivePaging);
+                limit: 10, useRecursivePaging: useRecursivePaging);
 
             // Each entry wraps its playlist, so the inner playlist is unwrapped before conversion.
             return userPlaylistsContentContent?.Items?

@@ -37,7 +37,7 @@ public class BrandContentExecutor
             // assumes every returned item is an AppTrack.
             var tracks = (await _tidalMediaContentRetriever.Details.GetTidalPlaylistTracksAsync(playlist.Id, useRecursivePaging: true))
                 .Cast<AppTrack>();
-            await _musicManager.ContentExecutor.PlayTracksNowAsync(tracks, playlist.Id);
+            await _musicManager.ContentExecutor.PlayTracksNowAsync(tracks, playlist.Id, Core.Models.Product.Playback.ContainerMetadata.ContainerTypeEnum.Playlist);
         }
         catch (Exception ex)
         {

@@ -1,5 +1,4 @@
 using System.Text.Json.Nodes;
-using OneApp.Core.Interfaces.Source;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Product;
 
