@@ -1,6 +1,7 @@
 using System.Reactive.Subjects;
 using OneApp.Dratedex.Models.Playback;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Playback;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Core.Models.Product.Source;

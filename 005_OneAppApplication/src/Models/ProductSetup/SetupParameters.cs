@@ -12,7 +12,7 @@ using OneApp.Core.Models.Content.Color;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Networking;
 using OneApp.Core.Models.Product;
-using OneApp.Core.Models.Product.Configuration;
+using OneApp.Core.Models.Product.Configurations;
 using OneApp.Core.Models.Product.Definitions.Mozart;
 using OneApp.Core.Models.Product.ListeningPosition;
 using OneApp.Core.Models.Product.PUC;

@@ -6,7 +6,17 @@ namespace OneApp.Application.Interfaces.Services.Browser;
 public enum AppBrowserLaunchMode
 {
     External= 0,
-    InApp = 1
+    InApp = 1,
+    Default = 2,
+    ExternalApp = 3,
+    SystemPreferred = 4,
+    SameApp = 5,
+    SafariWebPageSheet = 6,
+    PreferredPackages = 7,
+    InternalWebView = 8,
+    AppBrowser = 9,
+    LaunchUrl = 10,
+    SecureWebAuthenticationUI = 11
 }
 
 /// <summary>

@@ -28,7 +28,7 @@ using OneApp.Cloud.Repository;
 using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Interfaces.Product.ProductInformation;
 using OneApp.Core.Models.Product.ChannelSound;
-using OneApp.Core.Models.Updatable;
+using OneApp.Core.Models;
 using OneApp.Utilities.Extensions;
 using System.Collections.Generic;
 using OneApp.Core.Interfaces.Networking.Bonjour;

@@ -12,7 +12,7 @@ using OneApp.Logging;
 using OneApp.ProductSetup;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Utilities.Factories;
-using SetupProduct = OneApp.Core.Models.Product.SetupProduct;
+using SetupProduct = OneApp.Application.Models.ProductSetup.SetupProduct;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Legacy
 {

@@ -7,7 +7,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Models.Product.ToneTouch;
 using OneApp.Logging;
-using SetupProduct = OneApp.Core.Models.Product.SetupProduct;
+using SetupProduct = OneApp.Application.Models.ProductSetup.SetupProduct;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.ListeningModes
 {
