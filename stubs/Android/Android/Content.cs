@@ -8,6 +8,7 @@ namespace Android.Content
     {
         public const string AccessibilityService = "accessibility";
         public const string ConnectivityService = "connectivity";
+        public const string LocationService = "location";
         public const string NotificationService = "notification";
         public const string WifiService = "wifi";
         public const string WindowService = "window";
@@ -45,6 +46,7 @@ namespace Android.Content
                     {
                         AccessibilityService => new Android.Views.Accessibility.AccessibilityManager(),
                         ConnectivityService => new Android.Net.ConnectivityManager(),
+                        LocationService => new Android.Locations.LocationManager(),
                         NotificationService => new Android.App.NotificationManager(),
                         WifiService => new Android.Net.Wifi.WifiManager(),
                         WindowService => new Android.Views.WindowManager(),
