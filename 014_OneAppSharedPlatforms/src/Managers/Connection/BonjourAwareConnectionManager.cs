@@ -21,11 +21,16 @@ public abstract class BonjourAwareConnectionManager<TManager> : ProductConnectio
         /// </summary>
         None = 0,
         Ignore, // Ignore, wait for reset or a different find
-        Ping // Ping to check connection status
+        Ping, // Ping to check connection status
+
+        // The names the products choose the strategy by.
+        Disconnect = None,
+        AlwaysNotify = None,
+        DoNothing = Ignore
     }
 
     public BonjourAwareConnectionManager(ProductInfo productInfo, IBonjourDiscovery bonjourDiscovery,
-        INetworkPlatformAdapter networkPlatformAdapter, string pingEndpoint) : base(productInfo, pingEndpoint)
+        INetworkPlatformAdapter networkPlatformAdapter, string healthCheckEndpoint) : base(productInfo, healthCheckEndpoint)
     {
         BonjourDiscovery = bonjourDiscovery;
 

@@ -1,3 +1,4 @@
+using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Networking.Bonjour;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Models.Product;
