@@ -10,7 +10,7 @@ public class UnavailableAncTransparencyManager : IProductAncTransparencyManager
     public UnavailableAncTransparencyManager()
     {
         AncTransparencyChanged?.Invoke(this, new AncTransparencyValue(0, true, false));
-        AncModeChanged?.Invoke(this, Core.Models.Product.ANC.AncMode.ANC);
+        AncModeChanged?.Invoke(this, Core.Models.Product.ANC.AncMode.Constant);
         IsInCallChanged?.Invoke(this, false);
         WindNoiseReductionChanged?.Invoke(this, false);
         GameChatLevelChanged?.Invoke(this, 0);
@@ -29,7 +29,7 @@ public class UnavailableAncTransparencyManager : IProductAncTransparencyManager
     public Task<AncTransparencyValue> AncTransparency => DebugTask.ShouldNotBeCalledAsync(new AncTransparencyValue(0, true, false));
     public Task<GameChatBalanceValue> ChatMode => DebugTask.ShouldNotBeCalledAsync(new GameChatBalanceValue(0));
     /// <summary>
-    /// default(AncMode) is the enum's zero value, which may differ from AncMode.ANC.
+    /// default(AncMode) is the enum's zero value, which may differ from AncMode.Constant.
     /// </summary>
     public Task<AncMode> AncMode => DebugTask.ShouldNotBeCalledAsync(default(AncMode));
     public Task<bool> IsInCall => DebugTask.ShouldNotBeCalledAsync(false);

@@ -17,7 +17,7 @@ public class UnavailableListeningModeManager : IProductListeningModeManager
     public UnavailableListeningModeManager()
     {
         ListeningModeChanged?.Invoke(this,
-            new ListeningMode("test", -1, ListeningModeOrigin.TuneIn, ListeningModeRole.Silent));
+            new ListeningMode("test", -1, ListeningModeOrigin.Default, ListeningModeRole.Standalone));
     }
 
     /// <summary>
@@ -94,8 +94,8 @@ public class UnavailableListeningModeManager : IProductListeningModeManager
     /// </summary>
     public Task<ListeningMode> ResetListeningModeAsync(int listeningModeId)
     {
-        return DebugTask.ShouldNotBeCalledAsync(new ListeningMode("test", -1, ListeningModeOrigin.TuneIn,
-            ListeningModeRole.Silent));
+        return DebugTask.ShouldNotBeCalledAsync(new ListeningMode("test", -1, ListeningModeOrigin.Default,
+            ListeningModeRole.Standalone));
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
 
         public Task ClearQueueAsync()
         {
-            return DebugTask.ShouldNotBeCalledAsync(functionName: nameof(ClearQueueAsync));
+            return DebugTask.ShouldNotBeCalledAsync(caller: nameof(ClearQueueAsync));
         }
 
         public void Dispose()
@@ -59,7 +59,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
 
         public Task MoveTrackAsync(string playQueueId, ItemMovedEventArgs eventArgs)
         {
-            return DebugTask.ShouldNotBeCalledAsync(functionName: nameof(MoveTrackAsync));
+            return DebugTask.ShouldNotBeCalledAsync(caller: nameof(MoveTrackAsync));
         }
 
         public Task<bool> PlayDlnaTrackLastAsync(ITrack track)

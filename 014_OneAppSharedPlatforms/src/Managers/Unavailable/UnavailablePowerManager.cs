@@ -43,7 +43,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
         
         public Task ActivateSpeakerAsync()
         {
-            return DebugTask.ShouldNotBeCalledAsync(functionName: nameof(ActivateSpeakerAsync));
+            return DebugTask.ShouldNotBeCalledAsync(caller: nameof(ActivateSpeakerAsync));
         }
 
         /// <summary>

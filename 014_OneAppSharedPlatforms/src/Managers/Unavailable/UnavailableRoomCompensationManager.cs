@@ -11,7 +11,7 @@ public class UnavailableRoomCompensationManager : IProductRoomCompensationManage
     public UnavailableRoomCompensationManager()
     {
         StateChanged?.Invoke(this, CurrentState);
-        OnAdvancedRoomCompensationStateChanged?.Invoke(this, RoomCompensationStateValueState.None);
+        OnAdvancedRoomCompensationStateChanged?.Invoke(this, RoomCompensationStateValueState.NotStarted);
         OnCurrentAdvancedRoomCompensationMeasurementChanged?.Invoke(this, new RoomCompensationCurrentMeasurement());
     }
 
@@ -22,7 +22,7 @@ public class UnavailableRoomCompensationManager : IProductRoomCompensationManage
     public RoomCompensationInfo CurrentState => new RoomCompensationInfo
     {
         Error = null,
-        State = RoomCompensationState.None
+        State = RoomCompensationState.Init
     };
 
     public event EventHandler<RoomCompensationInfo> StateChanged;
@@ -44,23 +44,23 @@ public class UnavailableRoomCompensationManager : IProductRoomCompensationManage
 
     /// <summary>
     /// The token is never observed, so cancelling has no effect. The fallback is
-    /// MicrophoneToLowLevel rather than a neutral state.
+    /// ErrorMicSignalMissing rather than a neutral state.
     /// </summary>
-    public Task<RoomCompensationProcessState> RunRoomCompensationAsync(CancellationToken cancellationToken) => DebugTask.ShouldNotBeCalledAsync(RoomCompensationProcessState.MicrophoneToLowLevel);
+    public Task<RoomCompensationProcessState> RunRoomCompensationAsync(CancellationToken cancellationToken) => DebugTask.ShouldNotBeCalledAsync(RoomCompensationProcessState.ErrorMicSignalMissing);
 
-    public Task<RoomCompensationPlacement> GetMozartPlacementAsync() => DebugTask.ShouldNotBeCalledAsync(RoomCompensationPlacement.NA);
+    public Task<RoomCompensationPlacement> GetMozartPlacementAsync() => DebugTask.ShouldNotBeCalledAsync(RoomCompensationPlacement.Unknown);
 
-    public Task<ProductPlacement> GetMozartProductPlacementAsync() => DebugTask.ShouldNotBeCalledAsync(ProductPlacement.NA);
+    public Task<ProductPlacement> GetMozartProductPlacementAsync() => DebugTask.ShouldNotBeCalledAsync(ProductPlacement.Unknown);
 
     public Task<bool> SetRoomCompensationEnabledAsync(bool enabled) => DebugTask.ShouldNotBeCalledAsync<bool>();
 
     public Task<bool> IsRoomCompensationEnabledAsync() => DebugTask.ShouldNotBeCalledAsync<bool>();
 
     /// <summary>
-    /// All arguments are ignored. Any speaker list, preset or latency flag yields AnalyzingData.
+    /// All arguments are ignored. Any speaker list, preset or latency flag yields InternalError.
     /// </summary>
     public Task<AdvancedRoomCompensationState> RunAdvancedRoomCompensationAsync(List<string> speakers, bool roomCompOnly, int? presetNumber, bool shouldUseLowLatency) =>
-        DebugTask.ShouldNotBeCalledAsync(AdvancedRoomCompensationState.AnalyzingData);
+        DebugTask.ShouldNotBeCalledAsync(AdvancedRoomCompensationState.InternalError);
 
     public Task<List<SpeakerItem>> GetSuggestedRoleAssignmentAsync() => DebugTask.ShouldNotBeCalledAsync(new List<SpeakerItem>());
 
@@ -74,5 +74,5 @@ public class UnavailableRoomCompensationManager : IProductRoomCompensationManage
     /// <summary>
     /// Returns the same fallback as RunAdvancedRoomCompensationAsync.
     /// </summary>
-    public Task<AdvancedRoomCompensationState> GetRoomCompensationInfoAsync() => DebugTask.ShouldNotBeCalledAsync(AdvancedRoomCompensationState.AnalyzingData);
+    public Task<AdvancedRoomCompensationState> GetRoomCompensationInfoAsync() => DebugTask.ShouldNotBeCalledAsync(AdvancedRoomCompensationState.InternalError);
 }

@@ -74,9 +74,9 @@ public class UnavailableSpeakerLinkManager : IProductSpeakerLink
 
     public Task<AudioQualityEnum?> GetFormatAsync()
     {
-        // Reports hd rather than null, so a caller reading the format still gets a concrete
+        // Reports Lc3Plus rather than null, so a caller reading the format still gets a concrete
         // quality value.
-        return DebugTask.ShouldNotBeCalledAsync(new AudioQualityEnum?(AudioQualityEnum.hd));
+        return DebugTask.ShouldNotBeCalledAsync(new AudioQualityEnum?(AudioQualityEnum.Lc3Plus));
     }
 
     public Task<bool> SetFormatAsync(AudioQualityEnum quality)

@@ -16,7 +16,7 @@ public class UnavailableTvStandManager : IProductTvStandManager
 
     public Task<StandInfo> GetStandInfoAsync()
     {
-        return DebugTask.ShouldNotBeCalledAsync(new StandInfo(false, StandType.A));
+        return DebugTask.ShouldNotBeCalledAsync(new StandInfo(false, StandType.None, string.Empty, string.Empty));
     }
 
     public Task<StandAngles> GetAngleAsync()

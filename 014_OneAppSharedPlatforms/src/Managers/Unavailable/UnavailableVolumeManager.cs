@@ -122,7 +122,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
         {
             return DebugTask.ShouldNotBeCalledAsync<LineInSettings?>(new LineInSettings()
             {
-                LineinSensitivity = LineInSensitivity.Max
+                LineinSensitivity = LineInSensitivity.High
             });
         }
 

@@ -10,21 +10,21 @@ public class UnavailableXboxManager : IProductXboxManager
     {
         // Raised before any handler could be attached.
         XboxStatusChanged?.Invoke(this,
-            new XboxStatus(XboxConnectStatus.Unsupported, XboxPairStatus.Unsupported));
+            new XboxStatus(XboxConnectStatus.Disconnected, XboxPairStatus.Unpaired));
     }
 
     public event EventHandler<XboxStatus>? XboxStatusChanged;
 
     /// <summary>
-    /// The property reports Invalid, while GetXboxStatusAsync reports Unsupported.
+    /// The property reports Failed, while GetXboxStatusAsync reports Disconnected and Unpaired.
     /// </summary>
-    public XboxStatus XboxStatus => new XboxStatus(XboxConnectStatus.Invalid, XboxPairStatus.Invalid);
+    public XboxStatus XboxStatus => new XboxStatus(XboxConnectStatus.Failed, XboxPairStatus.Failed);
 
     public bool IsXboxSupported => false;
 
     public Task<XboxStatus> GetXboxStatusAsync()
     {
-        return DebugTask.ShouldNotBeCalledAsync(new XboxStatus(XboxConnectStatus.Unsupported, XboxPairStatus.Unsupported));
+        return DebugTask.ShouldNotBeCalledAsync(new XboxStatus(XboxConnectStatus.Disconnected, XboxPairStatus.Unpaired));
     }
 
     public Task<bool> StartXboxConnectionAsync()
