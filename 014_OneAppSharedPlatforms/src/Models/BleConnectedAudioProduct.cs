@@ -327,9 +327,9 @@ namespace OneApp.SharedPlatforms.Models
                     .Select(wrapper => (wrapper?.Id, wrapper?.Ip));
             }
 
-            // Without the status characteristic, this emits one InternetConnected with no IP
+            // Without the status characteristic, this emits one Connected with no IP
             // address and then completes.
-            return Observable.Return((WifiConnectionStatus.InternetConnected, (string)null));
+            return Observable.Return(((WifiConnectionStatus?)WifiConnectionStatus.Connected, (string)null));
         }
 
         public override string ToString()
