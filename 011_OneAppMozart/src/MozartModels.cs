@@ -39,7 +39,7 @@ namespace OneApp.Mozart
         public MozartSourceTypeEnum Source { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("speakerGroupId")]
-        public Guid SpeakerGroupId { get; set; }
+        public Guid? SpeakerGroupId { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("standPosition")]
         public MozartStandPosition StandPosition { get; set; }
@@ -3480,6 +3480,9 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartWirelessChargingStatus
     {
+        [System.Text.Json.Serialization.JsonPropertyName("enabled")]
+        public bool Enabled { get; set; }
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]

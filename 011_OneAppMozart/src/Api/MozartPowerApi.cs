@@ -126,7 +126,7 @@ internal class MozartPowerApi
     /// <summary>
     /// Get whether wireless charging is enabled on supported products.
     /// </summary>
-    public Task<MozartResponse<MozartWirelessChargingStatus>> GetWirelessChargingEnabledAsync(CancellationToken cancellationToken)
+    public Task<MozartResponse<MozartWirelessChargingStatus>> GetWirelessChargingEnabledAsync(CancellationToken cancellationToken = default)
     {
         // The token is passed on to the request; none of the other methods in these wrappers take
         // one.
@@ -136,7 +136,7 @@ internal class MozartPowerApi
     /// <summary>
     /// Enables or disables wireless charging on supported products.
     /// </summary>
-    public Task<MozartEmptyResponse> SetWirelessChargingEnabledAsync(bool enabled, CancellationToken cancellationToken)
+    public Task<MozartEmptyResponse> SetWirelessChargingEnabledAsync(bool enabled, CancellationToken cancellationToken = default)
     {
         return _executor.Execute(api => api.SetWirelessChargingSettingsAsync(new MozartWirelessChargingSettings { Enabled = enabled}, cancellationToken));
     }

@@ -28,7 +28,7 @@ internal static class MozartActionsExtensions
             RadioStationId = mozartAction.RadioStationId,
             SoundProfile = mozartAction.SoundProfile?.ToDictionary(k => k.Key, v => v.Value.Convert()),
             Source = mozartAction.Source?.Value.ConvertToPresetSource(),
-            SpeakerGroupId = mozartAction.SpeakerGroupId,
+            SpeakerGroupId = mozartAction.SpeakerGroupId ?? Guid.Empty,
             StandPosition = mozartAction.StandPosition?.Angle,
             ToneName = mozartAction.ToneName.ConvertToneName(),
             Type = mozartAction.Type.Convert(),

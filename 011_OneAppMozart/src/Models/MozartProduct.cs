@@ -3,6 +3,7 @@ using OneApp.Core.Events;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Networking.Bonjour;
 using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.Core.Models.ProductControl.Configuration;

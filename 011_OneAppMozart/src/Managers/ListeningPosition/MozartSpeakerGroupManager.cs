@@ -100,7 +100,7 @@ internal class MozartSpeakerGroupManager : IProductSpeakerGroupManager, IDisposa
         if (response.IsSuccessful)
         {
             return response.Result.Items.Select(x => new SpeakerGroupInfo(x.Id.ToString(), x.FriendlyName,
-                                                                     x.IsDeleteable)).ToList();
+                                                                     x.IsDeleteable ?? false)).ToList();
         }
 
         // A failed request yields an empty list, so callers cannot tell a failure apart from

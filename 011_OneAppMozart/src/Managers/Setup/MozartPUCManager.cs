@@ -56,7 +56,7 @@ internal class MozartPUCManager : IProductPUCManager
 
     public async Task<bool> InstallRecordAsync(string recordId)
     {
-        MozartResponse<MozartResult> response = await _api.InstallRecordAsync(recordId);
+        var response = await _api.InstallRecordAsync(recordId);
         return response.IsSuccessful;
     }
 
@@ -77,7 +77,7 @@ internal class MozartPUCManager : IProductPUCManager
                     StandbyOption = MapEnum(sourceSetting.PUCSetting.StandbyOption)
                 };
 
-                MozartResponse<MozartResult> response = await _api.SetPUCSettingAsync(
+                var response = await _api.SetPUCSettingAsync(
                     sourceSetting.Id, mozartPucSetting);
                 return response.IsSuccessful;
             }
@@ -100,7 +100,7 @@ internal class MozartPUCManager : IProductPUCManager
 
     public async Task<bool> ResetPUCSettingAsync(string hdmiId)
     {
-        MozartResponse<MozartResult> response = await _api.ResetPUCSettingAsync(hdmiId);
+        var response = await _api.ResetPUCSettingAsync(hdmiId);
         return response.IsSuccessful;
     }
 

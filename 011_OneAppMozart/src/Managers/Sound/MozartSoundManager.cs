@@ -104,7 +104,7 @@ internal class MozartSoundManager : IProductSoundManager
         MozartResponse<MozartSoundAdjustments> response = await _api.SoundApi.GetSoundAdjustments();
         if (response.IsSuccessful)
         {
-            return response.Result.Loudness;
+            return response.Result.Loudness ?? false;
         }
         else
         {

@@ -24,7 +24,7 @@ namespace OneApp.Mozart.Models.Playback
             : base(String.Empty, metadata.SourceInternalId ?? string.Empty, contentSource)
         {
             Name = metadata.Title;
-            TrackNumber = metadata.Track;
+            TrackNumber = metadata.Track ?? 0;
             // A total of zero or less is taken as unknown and stored as null, not as zero seconds.
             Duration = metadata.TotalDurationSeconds > 0 ? metadata.TotalDurationSeconds : null;
             AlbumName = metadata.AlbumName;
