@@ -1245,7 +1245,7 @@ namespace OneApp.Mozart
 
         [System.Text.Json.Serialization.JsonPropertyName("encoding")]
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
-        public MozartPlaybackContentMetadataEncoding? Encoding { get; set; }
+        public MozartPlaybackContentMetadataEncoding Encoding { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("inputChannelProcessing")]
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]

@@ -16,8 +16,7 @@ public static class PlaybackNowPlayingExtensions
         var mozartPlaybackMetadata = playbackNowPlaying.Metadata as MozartPlaybackMetadata;
         if (mozartPlaybackMetadata is not null)
         {
-            // A missing playback state counts as NoPlayback, which is passed to IsPlaying.
-            return playbackNowPlaying.PlaybackState.GetValueOrDefault(PlaybackState.NoPlayback).IsPlaying()
+            return playbackNowPlaying.State.IsPlaying()
                    && string.IsNullOrEmpty(mozartPlaybackMetadata.PlayQueueItemId)
                    && mozartPlaybackMetadata.ContentSource == Core.Models.Content.ContentSource.Deezer;
         }

@@ -23,7 +23,7 @@ internal class MozartTvStandApi
     /// Returns a tuple so callers can tell a failed call from a successful one whose result is
     /// null.
     /// </summary>
-    public async Task<(bool success, MozartStandInfo? result)> GetStandInformationAsync()
+    public async Task<(bool gotStand, MozartStandInfo? Stand)> GetStandInformationAsync()
     {
         var standInfoResponse = await _executor.Execute<MozartStandInfo?>(api => api.GetStandInfoAsync()).ConfigureAwait(false);
         return standInfoResponse.IsSuccessful ? (true, standInfoResponse.Result) : (false, null);
