@@ -916,7 +916,18 @@ namespace OneApp.Mozart
     internal partial class MozartMacAddresses
     {
         [System.Text.Json.Serialization.JsonPropertyName("macAddresses")]
-        public ICollection<string> MacAddresses { get; set; }
+        public ICollection<MozartMacAddress> MacAddresses { get; set; }
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    internal partial class MozartMacAddress
+    {
+        [System.Text.Json.Serialization.JsonPropertyName("name")]
+        public string Name { get; set; }
+
+        [System.Text.Json.Serialization.JsonPropertyName("mac")]
+        public string Mac { get; set; }
 
     }
 
@@ -2398,7 +2409,7 @@ namespace OneApp.Mozart
     internal partial class MozartSpeakerGroupMember
     {
         [System.Text.Json.Serialization.JsonPropertyName("distance")]
-        public int Distance { get; set; }
+        public int? Distance { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("friendlyName")]
         public string FriendlyName { get; set; }
@@ -2792,7 +2803,7 @@ namespace OneApp.Mozart
     internal partial class MozartSpeakerTypes
     {
         [System.Text.Json.Serialization.JsonPropertyName("items")]
-        public ICollection<MozartSpeakerType> Items { get; set; }
+        public ICollection<string> Items { get; set; }
 
     }
 
