@@ -26,7 +26,7 @@ public static class BnrPolicyFactory
     public static AsyncRetryPolicy<BnrResponse<T>> GetDefault<T>() where T : IBnrObject => Policy.HandleResult<BnrResponse<T>>(r =>false).RetryAsync(0);
 
     public static AsyncRetryPolicy<BnrResponse<T>> GetHttpRetryingPolicy<T>(ProductInfo product, int initialTimespanInMs = 100, int repeated = 3, 
-        int timespanIncreaseInMs = 200, bool retryOnBnrResponseErrors = false) where T : IBnrObject
+        int timespanIncreaseInMs = 200, bool retryOnBnrResponseErrors = false, bool exponentialBackoff = false) where T : IBnrObject
     {
         // Unsuccessful responses retry only when retryOnBnrResponseErrors is set. A BnrException
         // retries only if RequestCanBeRetried allows it, and a WebException whenever its status is
@@ -34,7 +34,9 @@ public static class BnrPolicyFactory
         return Policy.HandleResult<BnrResponse<T>>(resp => !resp.IsSuccessful && retryOnBnrResponseErrors)
                      .Or<BnrException>(bnr => bnr.RequestCanBeRetried())
                      .Or<WebException>(webExc => webExc.Status != WebExceptionStatus.Success)
-                     .WaitAndRetryAsync(IncrementingWaitSequence(initialTimespanInMs, repeated,timespanIncreaseInMs),
+                     .WaitAndRetryAsync(exponentialBackoff
+                                            ? ExponentialWaitSequence(initialTimespanInMs, repeated)
+                                            : IncrementingWaitSequence(initialTimespanInMs, repeated,timespanIncreaseInMs),
                                         (delegateResult, ts) => LogRetry(product, delegateResult, ts));
     }
 
@@ -57,6 +59,17 @@ public static class BnrPolicyFactory
     /// Delays grow linearly. The defaults give 100, 300 and 500 ms. If repeated is zero or
     /// negative, nothing is yielded, so there are no retries.
     /// </summary>
+    /// <summary>
+    /// Delays double from the initial one: 100, 200, 400 ms for an initial 100 ms.
+    /// </summary>
+    private static IEnumerable<TimeSpan> ExponentialWaitSequence(int initialTimespanInMs, int repeated)
+    {
+        for (var i = 0; i < repeated; i++)
+        {
+            yield return TimeSpan.FromMilliseconds(initialTimespanInMs * Math.Pow(2, i));
+        }
+    }
+
     private static IEnumerable<TimeSpan> IncrementingWaitSequence(int initialTimespanInMs = 100, int repeated = 3, int timespanIncreaseInMs = 200)
     {
         for (var i = 0; i < repeated; i++)

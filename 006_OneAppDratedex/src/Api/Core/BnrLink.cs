@@ -21,6 +21,11 @@ namespace OneApp.Dratedex.Api.Core {
         public string Path { get; set; }
 
         /// <summary>
+        /// Binds the link to the product with the root as parent path.
+        /// </summary>
+        public BnrLink<T> BindParentContext(BnrProtocolApi protocolApi) => BindParentContext(protocolApi, "/");
+
+        /// <summary>
         /// A null parent path leaves the link unchanged and the ProtocolApi unbound. A relative path
         /// is joined to the parent with one slash; an absolute path keeps its value.
         /// </summary>

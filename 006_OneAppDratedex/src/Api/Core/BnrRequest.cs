@@ -44,10 +44,11 @@ namespace OneApp.Dratedex.Api.Core
         public Uri Uri { get; }
 
         /// <summary>
-        /// With retries at 0 the default policy is used; otherwise retryStepbackMs is passed both
-        /// as the first delay and as the step between retries.
+        /// With retryCount at 0 the default policy is used; otherwise backOffMillisecond is passed both
+        /// as the first delay and as the step between retries, or with useExponentialBackoff as the
+        /// first delay that doubles on every retry.
         /// </summary>
-        public Task<BnrResponse<T>> ExecuteAsync(int retries = 0, int retryStepbackMs = 100, bool retryOnBnrResponseError = false)
+        public Task<BnrResponse<T>> ExecuteAsync(int retryCount = 0, int backOffMillisecond = 100, bool retryOnBnrResponseError = false, bool useExponentialBackoff = false)
         {
             async Task<BnrResponse<T>> ExecuteRequest()
             {
@@ -61,11 +62,11 @@ namespace OneApp.Dratedex.Api.Core
             {
                 AsyncPolicy<BnrResponse<T>> policy;
                 LogRequest();
-                policy = retries == 0
+                policy = retryCount == 0
                     ? BnrPolicyFactory.GetDefault<T>()
                     : BnrPolicyFactory.GetHttpRetryingPolicy<T>(
-                        _protocolApi.ProductInfo, retryStepbackMs, retries, retryStepbackMs,
-                        retryOnBnrResponseError);
+                        _protocolApi.ProductInfo, backOffMillisecond, retryCount, backOffMillisecond,
+                        retryOnBnrResponseError, useExponentialBackoff);
                 // Every exception, including ones thrown while parsing, is turned into a failed
                 // response, so callers get a result instead of an exception.
                 try

@@ -25,6 +25,11 @@ namespace OneApp.Dratedex.Api.Core {
         public BnrCapabilities Capabilities { get; set; }
 
         /// <summary>
+        /// Binds the link to the product with the root as parent path.
+        /// </summary>
+        public BnrTemplatedLink<T> BindParentContext(BnrProtocolApi protocolApi) => BindParentContext(protocolApi, "/");
+
+        /// <summary>
         /// A null parent path leaves the link unchanged and the ProtocolApi unbound.
         /// </summary>
         public BnrTemplatedLink<T> BindParentContext(BnrProtocolApi protocolApi, string parentPath) {

@@ -80,9 +80,9 @@ namespace OneApp.Dratedex.Api.Core
             return UseHttpMethod(HttpMethod.Delete, requestBody);
         }
 
-        public Builder<T> UnwrapResponse(bool unwrap, int unwrapCount = 1)
+        public Builder<T> UnwrapResponse(bool unwrapAroundDelegate = true, int unwrapCount = 1)
         {
-            UnwrapCount = unwrap ? unwrapCount : 0;
+            UnwrapCount = unwrapAroundDelegate ? unwrapCount : 0;
             return this;
         }
 
