@@ -3,7 +3,7 @@ using System.IO;
 
 namespace OneApp.Controls.Helpers
 {
-	public class ImageTypeExtension
+	public static class ImageTypeExtension
 	{
 		private const string RightChevron = "chevron_right";
 		private const string Padlock = "ic_padlock";
@@ -217,7 +217,7 @@ namespace OneApp.Controls.Helpers
 		/// mapping returns null rather than an image source, so callers must handle a missing
 		/// image.
 		/// </summary>
-		public static ImageSource GetImageSource(ImageType type)
+		public static ImageSource GetImageSource(this ImageType type)
 		{
 			// An empty name is the only signal that a kind has no mapping, because every mapped
 			// entry is a non-empty constant.
@@ -325,7 +325,7 @@ namespace OneApp.Controls.Helpers
 					return Warning;
 				case ImageType.WarningRed:
 					return WarningRed;
-				case ImageType.AirPlayPHC:
+				case ImageType.AirplayPHC:
 					return AirplayPHC;
 				case ImageType.GoogleCastPHC:
 					return GoogleCastPHC;
@@ -341,7 +341,7 @@ namespace OneApp.Controls.Helpers
 					return NotificationSuccess;
 				case ImageType.NotificationAlert:
 					return NotificationAlert;
-				case ImageType.CopyToClipBoard:
+				case ImageType.CopyToClipboard:
 					return CopyToClipboard;
 				case ImageType.Trash:
 					return Trash;
@@ -549,7 +549,7 @@ namespace OneApp.Controls.Helpers
 					return Devices;
 				case ImageType.PriceTag:
 					return PriceTag;
-				case ImageType.CircledQuestionMark:
+				case ImageType.CircledQuestionmark:
 					return CircledQuestionmark;
 				case ImageType.SignOutBlack:
 					return SignOutBlack;

@@ -28,11 +28,11 @@ public class GestureSwitchActionViewModel : SwitchActionCellViewModel
             // GetControlOptionAsString follows the same mapping and the two must be kept in step.
             switch (ControlOption)
             {
-                case GesturesGroupControlOption.VoiceAssistant:
+                case GesturesGroupControlOption.AssistantControls:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionAssitantDescription;
-                case GesturesGroupControlOption.PhoneCall:
+                case GesturesGroupControlOption.CallControls:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionCallDescription;
-                case GesturesGroupControlOption.MediaControl:
+                case GesturesGroupControlOption.MediaControls:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionMediaDescription;
                 default:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionSliderDescription;
@@ -44,11 +44,11 @@ public class GestureSwitchActionViewModel : SwitchActionCellViewModel
     {
         switch (controlOption)
         {
-            case GesturesGroupControlOption.VoiceAssistant:
+            case GesturesGroupControlOption.AssistantControls:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionAssistant;
-            case GesturesGroupControlOption.PhoneCall:
+            case GesturesGroupControlOption.CallControls:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionCall;
-            case GesturesGroupControlOption.MediaControl:
+            case GesturesGroupControlOption.MediaControls:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionMedia;
             default:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionSlider;

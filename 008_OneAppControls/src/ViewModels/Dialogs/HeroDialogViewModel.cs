@@ -22,7 +22,7 @@ public class HeroDialogViewModel : DialogBaseViewModel
     /// </summary>
     public TaskCompletionSource<bool> TaskCompletionSource { get; private set; } = new ();
 
-    public HeroDialogViewModel(string? headlineText, string? description, LottieAnimationTypes? animation = null, FontImageEnum? fontIcon = null, ProductType? productType = null,  ProductImageType? productImageType = ProductImageType.RalvinexSymbolZero, string? videoSource = null)
+    public HeroDialogViewModel(string? headlineText, string? description, LottieAnimationTypes? animation = null, FontImageEnum? fontIcon = null, ProductType? productType = null,  ProductImageType? productImageType = OneApp.Core.Models.Images.ProductImageType.RalvinexSymbolZero, string? videoSource = null)
     {
         Headline = headlineText;
         Description = description;

@@ -10,14 +10,18 @@ public class LabelViewModel : ControlBaseViewModel
     private readonly bool _formatText;
 
     /// <summary>
-    /// With formatText false, incoming text is stored exactly as given.
+    /// With formatText false, incoming text is stored exactly as given. A selectable label lets
+    /// the user select and copy its text.
     /// </summary>
-    public LabelViewModel(bool formatText = true)
+    public LabelViewModel(bool formatText = true, bool isSelectable = false)
     {
         _formatText = formatText;
+        IsSelectable = isSelectable;
         // Runs before any text is set, so a new label starts hidden.
         UpdateVisibilityBasedOnTextContent();
     }
+
+    public bool IsSelectable { get; }
 
     public string? Text
     {

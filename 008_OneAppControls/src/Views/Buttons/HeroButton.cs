@@ -1,6 +1,6 @@
 namespace OneApp.Controls.Views.Buttons;
 
-using Styles;
+using OneApp.Styles;
 
 public class HeroButton : ButtonBase
 {

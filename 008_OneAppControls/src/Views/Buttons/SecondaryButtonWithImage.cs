@@ -27,7 +27,7 @@ public class SecondaryButtonWithImage : SecondaryButton
     public void AttachViewModel(SecondaryButtonWithImageViewModel viewModel)
     {
         base.AttachViewModel(viewModel);
-        SetBinding(ButtonImageProperty, nameof(viewModel.ButtonImage));
+        this.SetBinding(ButtonImageProperty, nameof(viewModel.ButtonImage));
     }
     
     /// <summary>

@@ -42,13 +42,13 @@ public class AppFlexItemView : ContentView
                 CornerRadius = 8,
             },
             Padding = new Thickness(24, 18),
-            BackgroundColor = Styles.RalvinexColors.SelectedBlack,
+            BackgroundColor = OneApp.Styles.RalvinexColors.SelectedBlack,
         };
         Content = border;
 
         H4Label label = new()
         {
-            TextColor = Styles.RalvinexColors.White,
+            TextColor = OneApp.Styles.RalvinexColors.White,
         };
         border.Content = label;
         label.SetBinding(Label.TextProperty, new Binding(nameof(FlexItemViewModel.Text)));

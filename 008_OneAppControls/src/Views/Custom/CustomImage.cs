@@ -136,6 +136,11 @@ public class CustomImage : Image
         set => SetValue(ExternalSpeakerAsStringProperty, value);
     }
 
+    /// <summary>
+    /// When true (the default), a new product picture fades in once the image is on screen.
+    /// </summary>
+    public bool ShouldAnimateOnChange { get; set; } = true;
+
     public bool IsSelectorImage
     {
         get => (bool)GetValue(IsSelectorImageProperty);
@@ -221,6 +226,11 @@ public class CustomImage : Image
         }
 
         Source = ToImageSource(bytes);
+        if (ShouldAnimateOnChange && Handler != null)
+        {
+            Opacity = 0;
+            _ = this.FadeTo(1, 250);
+        }
     }
 
     private static ImageSource ToImageSource(byte[] bytes)

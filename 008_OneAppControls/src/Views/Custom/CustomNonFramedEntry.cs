@@ -1,3 +1,5 @@
+using OneApp.Controls.Helpers;
+using OneApp.Controls.ViewModels.FormField;
 using OneApp.Controls.Views.ListItems.FormField;
 
 namespace OneApp.Controls.Views.Custom
@@ -8,6 +10,17 @@ namespace OneApp.Controls.Views.Custom
         {
             FontFamily = "RalvinexSupreme-Regular";
             FontSize = 15;
+        }
+
+        /// <summary>
+        /// Binds the entry to an InputBaseViewModel in its BindingContext: the text both ways to
+        /// Value, the placeholder, and visibility and enabled state.
+        /// </summary>
+        public void SetupBindings()
+        {
+            ControlBaseBinder.SetupControlBaseBindings(this);
+            this.SetBinding(TextProperty, nameof(InputBaseViewModel.Value), BindingMode.TwoWay);
+            this.SetBinding(PlaceholderProperty, nameof(InputBaseViewModel.Placeholder));
         }
 
         protected override void ChangeVisualState()

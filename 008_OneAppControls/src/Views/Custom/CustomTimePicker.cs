@@ -5,6 +5,7 @@ using OneApp.Strings;
 using TimePicker = Microsoft.Maui.Controls.TimePicker;
 using iOS = Microsoft.Maui.Controls.PlatformConfiguration.iOS;
 using iOSSpecific = Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
+using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 
 namespace OneApp.Controls.Views.Custom;
 
@@ -50,7 +51,7 @@ public class CustomTimePicker : TimePicker
             propertyName: "Mode",
             returnType: typeof(PickerMode),
             declaringType: typeof(CustomTimePicker),
-            defaultValue: PickerMode.Clock,
+            defaultValue: PickerMode.Time,
             defaultBindingMode: BindingMode.TwoWay,
             propertyChanged: PickerModeChanged
         );
@@ -81,12 +82,12 @@ public class CustomTimePicker : TimePicker
     {
         // Stays empty for any mode other than Clock or Countdown, clearing the description.
         var speechText = string.Empty;
-        if (Mode == PickerMode.Clock)
+        if (Mode == PickerMode.Time)
         {
             speechText = SelectedTime.ToString("hh:mm tt");
             this.SetDescription(speechText);
         }
-        else if (Mode == PickerMode.Countdown)
+        else if (Mode == PickerMode.CountdownTimer)
         {
             // Rounds up to whole minutes, so 90 seconds left reads as 2 minutes. Hours ignores
             // whole days, so 25 hours 5 minutes reads as 1 hour 5 minutes. A past time gives zero

@@ -4,6 +4,7 @@ using OneApp.Controls.ViewModels.Dialogs;
 using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.Labels;
 using OneApp.Strings;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Dialogs;
 

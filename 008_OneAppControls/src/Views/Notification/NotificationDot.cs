@@ -1,4 +1,5 @@
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Notification;
 

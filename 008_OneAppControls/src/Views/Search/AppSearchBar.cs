@@ -5,6 +5,7 @@ using OneApp.Controls.Views.Custom;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Search;
 

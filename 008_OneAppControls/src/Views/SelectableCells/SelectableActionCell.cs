@@ -4,6 +4,7 @@ using OneApp.Controls.Converters;
 using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.General;
 using CommunityToolkit.Maui.Converters;
+using OneApp.Controls.ViewModels.SelectableCells;
 
 namespace OneApp.Controls.Views.SelectableCells
 {
@@ -36,7 +37,7 @@ namespace OneApp.Controls.Views.SelectableCells
                 new() { Width = GridLength.Auto }
             };
 
-            CellText.SetBinding(View.HorizontalOptionsProperty, nameof(AlignTitleLeft),
+            CellText.SetBinding(View.HorizontalOptionsProperty, nameof(SelectableActionCellViewModel.AlignTitleLeft),
                 converter: new ObjectToObjectConverter(true)
                 {
                     TrueObject = LayoutOptions.Start,
@@ -51,7 +52,7 @@ namespace OneApp.Controls.Views.SelectableCells
                 FalseObject = new Thickness(60, 0)
             };
 
-            CellText.SetBinding(View.MarginProperty, nameof(AlignTitleLeft), converter: converter);
+            CellText.SetBinding(View.MarginProperty, nameof(SelectableActionCellViewModel.AlignTitleLeft), converter: converter);
         }
 
         private void SetupLeftImage()
@@ -63,10 +64,10 @@ namespace OneApp.Controls.Views.SelectableCells
                 InputTransparent = true,
                 FontImageSize = 35
             };
-            image.SetBinding(CustomImage.LocalImageProperty, nameof(ImageType));
+            image.SetBinding(CustomImage.LocalImageProperty, nameof(SelectableActionCellViewModel.ImageType));
             image.SetBinding(Image.SourceProperty, nameof(ImageSource));
-            image.SetBinding(CustomImage.FontImageProperty, nameof(FontImage));
-            image.SetBinding(CustomImage.FontImageColorProperty, nameof(ImageColor));
+            image.SetBinding(CustomImage.FontImageProperty, nameof(SelectableActionCellViewModel.FontImage));
+            image.SetBinding(CustomImage.FontImageColorProperty, nameof(SelectableActionCellViewModel.ImageColor));
 
             var border = new Border
             {
@@ -82,7 +83,7 @@ namespace OneApp.Controls.Views.SelectableCells
             // The icon border spans two rows in the first column, underneath the title that spans
             // every column.
             Grid.AddWithSpan(border, 0, 0, 2);
-            Grid.SetColumnSpan(CellText, 3);
+            Grid.SetColumnSpan((BindableObject)CellText, 3);
         }
 
         private void SetupRightImage()
@@ -95,7 +96,7 @@ namespace OneApp.Controls.Views.SelectableCells
                 Margin = new Thickness(0, 0, 16, 0)
             };
 
-            image.SetBinding(FontImageView.FontImageProperty, nameof(RightFontImage));
+            image.SetBinding(FontImageView.FontImageProperty, nameof(SelectableActionCellViewModel.RightFontImage));
 
             Grid.Add(image, 2, 0);
         }

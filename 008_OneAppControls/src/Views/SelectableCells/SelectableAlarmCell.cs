@@ -65,7 +65,7 @@ public class SelectableAlarmCell : SelectableCell
         };
         Grid.Children.Add(leftImageFrame);
         // Spans both rows so the image stays vertically centred in the full cell height.
-        Grid.SetRowSpan(leftImageFrame, 2);
+        Grid.SetRowSpan((BindableObject)leftImageFrame, 2);
 
         var leftImage = new CustomImage
         {
@@ -85,7 +85,7 @@ public class SelectableAlarmCell : SelectableCell
             VerticalOptions = LayoutOptions.End, HorizontalOptions = LayoutOptions.StartAndExpand, Margin = 0,
             InputTransparent = true
         };
-        Grid.SetColumn(_switchTitle, 1);
+        Grid.SetColumn((BindableObject)_switchTitle, 1);
         Grid.Children.Add(_switchTitle);
         _switchTitle.SetBinding(Microsoft.Maui.Controls.Label.TextProperty,
             nameof(ViewModels.SelectableCells.SelectableAlarmCellViewModel.SwitchTitle));
@@ -107,8 +107,8 @@ public class SelectableAlarmCell : SelectableCell
             nameof(ViewModels.SelectableCells.SelectableAlarmCellViewModel.ActiveDays));
         activeDayIndicator.SetBinding(AlarmDayIndicator.FirstDayOfWeekProperty,
             nameof(ViewModels.SelectableCells.SelectableAlarmCellViewModel.FirstDayOfWeek));
-        Grid.SetRow(activeDayIndicator, 1);
-        Grid.SetColumn(activeDayIndicator, 1);
+        Grid.SetRow((BindableObject)activeDayIndicator, 1);
+        Grid.SetColumn((BindableObject)activeDayIndicator, 1);
         Grid.Children.Add(activeDayIndicator);
     }
 
@@ -128,9 +128,9 @@ public class SelectableAlarmCell : SelectableCell
         // toggle.
         switchToggle.SetBinding(IsVisibleProperty, nameof(ViewModels.SelectableCells.SelectableAlarmCellViewModel.Value),
             converter: new IsNotNullConverter());
-        Grid.SetColumn(switchToggle, 2);
+        Grid.SetColumn((BindableObject)switchToggle, 2);
         // Spans both rows so the switch stays centred whatever the title does.
-        Grid.SetRowSpan(switchToggle, 2);
+        Grid.SetRowSpan((BindableObject)switchToggle, 2);
         Grid.Children.Add(switchToggle);
     }
 }

@@ -88,8 +88,8 @@ public class SelectableAnimationCell : SelectableCell
         };
         // Binds Icon to the binding context's "Icon" property, feeding the animation through
         // OnPropertyChanged.
-        SetBinding(IconProperty, nameof(Icon));
-        Grid.SetRowSpan(_icon, 2);
+        this.SetBinding(IconProperty, nameof(Icon));
+        Grid.SetRowSpan((BindableObject)_icon, 2);
         Grid.Children.Add(_icon);
 
         var underIcon = new B21Label
@@ -107,17 +107,17 @@ public class SelectableAnimationCell : SelectableCell
         CellText.SetBinding(Grid.RowSpanProperty, rowSpanBinding);
         CellText.SetBinding(VerticalOptionsProperty, verticalOptionBinding);
 
-        Grid.SetColumn(CellText, 0);
+        Grid.SetColumn((BindableObject)CellText, 0);
         // Spanning both columns lets the title centre across the whole cell rather than beside the
         // icon.
-        Grid.SetColumnSpan(CellText, 2);
+        Grid.SetColumnSpan((BindableObject)CellText, 2);
 
         CellText.Margin = 0;
 
         underIcon.SetBinding(Microsoft.Maui.Controls.Label.TextProperty, nameof(ViewModels.SelectableCells.SelectableAnimationCellViewModel.Description));
         underIcon.VerticalOptions = LayoutOptions.Start;
-        Grid.SetRow(underIcon, 1);
-        Grid.SetColumnSpan(underIcon, 2);
+        Grid.SetRow((BindableObject)underIcon, 1);
+        Grid.SetColumnSpan((BindableObject)underIcon, 2);
         Grid.Children.Add(underIcon);
     }
 }

@@ -5,6 +5,7 @@ using CommunityToolkit.Maui.Extensions;
 
 using OneApp.Controls.ViewModels.SelectableCells;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.SelectableCells;
 

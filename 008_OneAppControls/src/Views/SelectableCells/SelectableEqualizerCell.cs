@@ -32,7 +32,7 @@ public class SelectableEqualizerCell : SwipeableCell
         };
         // The text spans both columns, so it shares column 0 with the icon, which is added
         // afterwards and so is drawn above it.
-        Grid.SetColumnSpan(CellText, 2);
+        Grid.SetColumnSpan((BindableObject)CellText, 2);
 
         _icon = new EqualizerIcon()
         {

@@ -27,7 +27,7 @@ public class SelectableSwitchCell : SelectableActionCell
 
         // "SwitchValue" is resolved by name on the binding context.
         r_switch.SetBinding(Switch.IsToggledProperty, "SwitchValue", BindingMode.Default);
-        Grid.SetColumn(r_switch, 2);
+        Grid.SetColumn((BindableObject)r_switch, 2);
         Grid.Children.Add(r_switch);
     }
 }

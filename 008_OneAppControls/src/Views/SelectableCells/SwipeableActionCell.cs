@@ -3,6 +3,7 @@ using CommunityToolkit.Maui.Converters;
 using OneApp.Controls.ViewModels.SelectableCells;
 using OneApp.Controls.Views.General;
 using OneApp.Controls.Views.Labels;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.SelectableCells;
 
@@ -51,10 +52,10 @@ public class SwipeableActionCell : SwipeableCell
         CellText.InputTransparent = true;
         // Unavailable items show grey text while staying tappable; only the colour follows
         // IsAvailable.
-        CellText.SetBinding(Label.TextColorProperty, nameof(SelectableCellViewModel.IsAvailable), BindingMode.Default, converter: new BoolToObjectConverter()
+        CellText.SetBinding(Label.TextColorProperty, nameof(SwipeableActionCellViewModel.IsAvailable), BindingMode.Default, converter: new BoolToObjectConverter()
         {
-            TrueObject = Styles.RalvinexColors.RalvinexBlack,
-            FalseObject = Styles.RalvinexColors.MetaGrey,
+            TrueObject = OneApp.Styles.RalvinexColors.RalvinexBlack,
+            FalseObject = OneApp.Styles.RalvinexColors.MetaGrey,
         });
     }
 
@@ -70,9 +71,9 @@ public class SwipeableActionCell : SwipeableCell
             Margin = new Thickness(-8f, 0, 0, 0),
             InputTransparent = true,
         };
-        iconView.SetBinding(AppAnimationView.AnimationTypeProperty, nameof(SelectableCellViewModel.Animation), BindingMode.Default);
+        iconView.SetBinding(AppAnimationView.AnimationTypeProperty, nameof(SwipeableActionCellViewModel.Animation), BindingMode.Default);
 
-        Grid.SetColumn(iconView, 1);
+        Grid.SetColumn((BindableObject)iconView, 1);
         Grid.Children.Add(iconView);
     }
 
@@ -85,9 +86,9 @@ public class SwipeableActionCell : SwipeableCell
             InputTransparent = true,
             Margin = new Thickness(0, 0, 16, 0)
         };
-        rightImage.SetBinding(FontImageView.FontImageProperty, nameof(SelectableCellViewModel.RightFontImage), BindingMode.Default);
+        rightImage.SetBinding(FontImageView.FontImageProperty, nameof(SwipeableActionCellViewModel.RightFontImage), BindingMode.Default);
 
-        Grid.SetColumn(rightImage, 2);
+        Grid.SetColumn((BindableObject)rightImage, 2);
         Grid.Children.Add(rightImage);
     }
 }

@@ -5,6 +5,7 @@ using OneApp.Controls.ViewModels.SelectableCells;
 using OneApp.Controls.Views.General;
 using OneApp.Core.Models.FontImage;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.SelectableCells;
 
@@ -90,7 +91,7 @@ public class SwipeableCell : SelectableCell
         // cell alive.
         if(Parent == null)
         {
-            foreach(ISwipeItem item in _swipeView.RightItems)
+            foreach(Microsoft.Maui.Controls.ISwipeItem item in _swipeView.RightItems)
             {
                 item.Invoked -= Item_Invoked;
             }

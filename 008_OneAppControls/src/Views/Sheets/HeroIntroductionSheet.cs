@@ -7,6 +7,7 @@ using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.Labels;
 using OneApp.Styles;
 using OneApp.Utilities.Commands;
+using Shapes = Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Sheets;
 

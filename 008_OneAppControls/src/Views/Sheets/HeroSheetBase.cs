@@ -1,6 +1,7 @@
 using OneApp.Styles;
 using OneApp.Controls.Styles;
 using OneApp.Controls.Views.Labels;
+using Shapes = Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Sheets;
 

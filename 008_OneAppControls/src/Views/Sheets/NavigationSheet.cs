@@ -61,7 +61,7 @@ namespace OneApp.Controls.Views.Sheets
 
             // The dictionary key serves as both cell title and command parameter, so keys must be
             // unique and match the lookup in OnItemClickedAsync.
-            var commandActionCellModels = _model.NavigationItems.Select(x => new CommandActionCellViewModel(x.Key, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(async (k) => await OnItemClickedAsync(k)), ImageType.chevronRight, null, null, x.Key, false, null, destructive: true));
+            var commandActionCellModels = _model.NavigationItems.Select(x => new CommandActionCellViewModel(x.Key, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(async (k) => await OnItemClickedAsync(k)), ImageType.RightChevron, null, null, x.Key, false, null, destructive: true));
             var stackLayoutCommandActionCells = new StackLayout()
             {
                 VerticalOptions = LayoutOptions.End,

@@ -111,13 +111,13 @@ public abstract class BaseSlider : ContentView
     protected virtual void SetupBindings()
     {
         ControlBaseBinder.SetupControlBaseBindings(this);
-        SetBinding(TitleProperty, nameof(BaseSliderViewModel.Title));
-        SetBinding(MinValueProperty, nameof(BaseSliderViewModel.MinValue));
-        SetBinding(MaxValueProperty, nameof(BaseSliderViewModel.MaxValue));
+        this.SetBinding(TitleProperty, nameof(BaseSliderViewModel.Title));
+        this.SetBinding(MinValueProperty, nameof(BaseSliderViewModel.MinValue));
+        this.SetBinding(MaxValueProperty, nameof(BaseSliderViewModel.MaxValue));
         SetBinding(ValueProperty, new Binding(nameof(BaseSliderViewModel.Value), BindingMode.TwoWay));
-        SetBinding(ValueChangedCommandProperty, nameof(BaseSliderViewModel.ValueChangedCommand));
-        SetBinding(SetValueFuncProperty, nameof(BaseSliderViewModel.SetValueFunc));
-        SetBinding(UpdateOnSlideProperty, nameof(BaseSliderViewModel.UpdateOnSlide));
+        this.SetBinding(ValueChangedCommandProperty, nameof(BaseSliderViewModel.ValueChangedCommand));
+        this.SetBinding(SetValueFuncProperty, nameof(BaseSliderViewModel.SetValueFunc));
+        this.SetBinding(UpdateOnSlideProperty, nameof(BaseSliderViewModel.UpdateOnSlide));
     }
 
     protected virtual void OnStartPanning()

@@ -9,7 +9,7 @@ public class FloatingSlider : SettingSlider
     {
         base.SetupLayout();
         ValueView.HorizontalOptions = LayoutOptions.Start;
-        Grid.SetColumn(ValueView, 0);
+        Grid.SetColumn((BindableObject)ValueView, 0);
     }
 
     protected override void SetWidth()

@@ -4,6 +4,7 @@ using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.Labels;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Snackbars;
 
@@ -48,7 +49,7 @@ public class MelteFenSimpleAlertSnackbarView : SnackbarBaseView
 
         // IsVisible is bound to the view model's property of the same name, so the view model
         // controls whether the notice shows.
-        SetBinding(IsVisibleProperty, nameof(IsVisible));
+        this.SetBinding(IsVisibleProperty, nameof(IsVisible));
     }
     
     View CreateFeatureTop()

@@ -5,6 +5,7 @@ using OneApp.Controls.Views.Buttons;
 using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.Labels;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Snackbars;
 
@@ -49,10 +50,10 @@ public class MelteFenSnackbarView : SnackbarBaseView
         var buttonGrid = CreateButtonGrid();
         stack.Children.Add(buttonGrid);
         
-        SetBinding(IsVisibleProperty, nameof(IsVisible));
+        this.SetBinding(IsVisibleProperty, nameof(IsVisible));
         // The background colour is bound rather than fixed, unlike the simple alert, which always
         // uses white.
-        SetBinding(BackgroundColorProperty, nameof(AppSnackbarViewModel.BackgroundColour));
+        this.SetBinding(BackgroundColorProperty, nameof(AppSnackbarViewModel.BackgroundColour));
     }
 
     View CreateFeatureTop()

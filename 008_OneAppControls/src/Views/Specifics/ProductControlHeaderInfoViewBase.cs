@@ -2,6 +2,7 @@ using OneApp.Controls.Effects;
 using OneApp.Controls.Styles;
 using OneApp.Extensions;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Specifics;
 
@@ -23,7 +24,10 @@ public abstract class ProductControlHeaderInfoViewBase : Border
 
     protected abstract void OnTouched(TouchBOEventArgs args);
 
-    public ProductControlHeaderInfoViewBase(bool setOpacityOnScroll = true)
+    /// <summary>
+    /// With showDivider the badge gets a thin grey outline that sets it off from the header.
+    /// </summary>
+    public ProductControlHeaderInfoViewBase(bool setOpacityOnScroll = true, bool showDivider = false)
     {
         _setOpacityOnScroll = setOpacityOnScroll;
 
@@ -35,6 +39,11 @@ public abstract class ProductControlHeaderInfoViewBase : Border
         BackgroundColor = RalvinexColors.ActionGrey;
         HorizontalOptions = LayoutOptions.Center;
         HeightRequest = ControlHeight;
+        if (showDivider)
+        {
+            Stroke = RalvinexColors.SelectedGrey;
+            StrokeThickness = 1;
+        }
 
         // Supplies the screen bounds that IsTouchingMe tests pointer positions against.
         Effects.Add(new ViewScreenBoundsEffect());

@@ -368,10 +368,10 @@ public class StereoPairControl : Grid
         // harmless because the label is hidden when the speaker is available.
         var message = state switch
         {
-            PotentialSecondaryState.IncompatibleSoftware => FeatureResources.GeneralSoftwareMismatch,
-            PotentialSecondaryState.Disconnected => FeatureResources.GeneralNotConnected,
+            PotentialSecondaryState.SoftwareMismatch => FeatureResources.GeneralSoftwareMismatch,
+            PotentialSecondaryState.NotConnected => FeatureResources.GeneralNotConnected,
             PotentialSecondaryState.AlreadyInGroup => FeatureResources.GeneralAlreadyInGroup,
-            PotentialSecondaryState.InstalledButNotAPeer => FeatureResources.GeneralNotAPeer,
+            PotentialSecondaryState.NotAPeer => FeatureResources.GeneralNotAPeer,
             _ => string.Empty
         };
         _disabledLabel.Text = message;
@@ -502,7 +502,7 @@ public class StereoPairControl : Grid
 #pragma warning disable EA0011
         // With the left, right, top and bottom overload, the right and bottom values are
         // exclusive. This places the view in columns 0 to 1 and in row 1 only.
-        Add(_swapImage, 0, 2, 1, 2);
+        this.Add(_swapImage, 0, 2, 1, 2);
 #pragma warning restore EA0011
 
         _swapText.Margin = new Thickness(0, _circleRadius * 2, 0, 0);
@@ -511,7 +511,7 @@ public class StereoPairControl : Grid
         _swapText.VerticalOptions = LayoutOptions.Center;
         _swapText.HorizontalOptions = LayoutOptions.Center;
 #pragma warning disable EA0011
-        Add(_swapText, 0, 2, 1, 2);
+        this.Add(_swapText, 0, 2, 1, 2);
 #pragma warning restore EA0011
     }
 
@@ -520,7 +520,7 @@ public class StereoPairControl : Grid
         _disabledLabel.IsVisible = false;
         _disabledLabel.HorizontalTextAlignment = TextAlignment.Center;
 #pragma warning disable EA0011
-        Add(_disabledLabel, 1, 3);
+        this.Add(_disabledLabel, 1, 3);
 #pragma warning restore EA0011
     }
 
@@ -535,7 +535,7 @@ public class StereoPairControl : Grid
             _firstPlayButton.HorizontalOptions = LayoutOptions.Center;
             _firstPlayButton.Text = FeatureResources.StereoPairingPlaySoundLabel;
 #pragma warning disable EA0011
-            Add(_firstPlayButton, 0, 3);
+            this.Add(_firstPlayButton, 0, 3);
 #pragma warning restore EA0011
         }
         else if (!isFirstPlayButton && _secondPlayButton.Command != null)
@@ -543,7 +543,7 @@ public class StereoPairControl : Grid
             _secondPlayButton.HorizontalOptions = LayoutOptions.Center;
             _secondPlayButton.Text = FeatureResources.StereoPairingPlaySoundLabel;
 #pragma warning disable EA0011
-            Add(_secondPlayButton, 1, 3);
+            this.Add(_secondPlayButton, 1, 3);
 #pragma warning restore EA0011
         }
     }
@@ -575,12 +575,12 @@ public class StereoPairControl : Grid
     {
         _leftInfoCircle = CreateInfoCircle("L");
 #pragma warning disable EA0011
-        Add(_leftInfoCircle, 0, 0);
+        this.Add(_leftInfoCircle, 0, 0);
 #pragma warning restore EA0011
 
         _rightInfoCircle = CreateInfoCircle("R");
 #pragma warning disable EA0011
-        Add(_rightInfoCircle, 1, 0);
+        this.Add(_rightInfoCircle, 1, 0);
 #pragma warning restore EA0011
     }
 
@@ -608,7 +608,7 @@ public class StereoPairControl : Grid
 #pragma warning disable EA0011
         // A single AbsoluteLayout spanning both columns holds both speakers, so their containers
         // can be translated across the column boundary during a swap.
-        Add(_speakersContainer, 0, 2, 1, 2);
+        this.Add(_speakersContainer, 0, 2, 1, 2);
 #pragma warning restore EA0011
     }
 

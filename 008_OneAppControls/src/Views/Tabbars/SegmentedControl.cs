@@ -6,6 +6,7 @@ using OneApp.Core.Models.FontImage;
 using OneApp.Styles;
 
 using Colors = Microsoft.Maui.Graphics.Colors;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.Tabbars;
 

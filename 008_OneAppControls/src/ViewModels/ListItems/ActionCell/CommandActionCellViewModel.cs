@@ -23,14 +23,21 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         FontImageEnum? rightFontImage = null,
         FontImageEnum? leftFontImage = null,
         object identificationObject = null,
-        bool? isEnabled = true)
+        bool? isEnabled = true,
+        bool destructive = false)
         : base(title, null, rightImage, leftImage, value, isNotificationDotVisible, rightFontImage, leftFontImage, null)
     {
         IsEnabled = isEnabled ?? true;
         _command = command;
         _commandParameter = commandParameter;
         IdentificationObject = identificationObject;
+        IsDestructive = destructive;
     }
+
+    /// <summary>
+    /// A destructive cell shows its title in red.
+    /// </summary>
+    public bool IsDestructive { get; }
 
     public ICommand Command
     {

@@ -1,3 +1,4 @@
+using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product;
 
 namespace OneApp.Controls.ViewModels.ListItems.ActionCell;
@@ -15,5 +16,20 @@ public class ProductCheckboxActionCellViewModel : CheckboxActionCellViewModel
         : base(productInfo?.FriendlyName ?? string.Empty, checkedValue)
     {
         ProductInfo = productInfo;
+    }
+
+    /// <summary>
+    /// For a product found in discovery but not yet set up: its ProductInfo carries the found
+    /// product's name, serial and type number and the given product type's name.
+    /// </summary>
+    public ProductCheckboxActionCellViewModel(IFoundProduct product, ProductType productType, bool checkedValue = false)
+        : this(new ProductInfo
+        {
+            FriendlyName = product?.FriendlyName,
+            Serial = product?.Serial,
+            TypeNumber = product?.TypeNumber,
+            ProductType = productType?.TypeName ?? string.Empty,
+        }, checkedValue)
+    {
     }
 }

@@ -2,6 +2,8 @@ using System.Collections.ObjectModel;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Controls.Converters.Accessibility;
 using OneApp.Controls.Helpers.Accessibility;
+using OneApp.Controls.Views.Labels;
+using OneApp.Styles;
 
 namespace OneApp.Controls.Views.ListItems.Actions;
 
@@ -39,6 +41,19 @@ public class CommandActionCell : InfoActionCell
         AccessibilityHelper.SetAndroidAction(this, () => { TapGestureOnTapped(this, new TappedEventArgs(tapGesture.CommandParameter)); });
     }
 
+    /// <summary>
+    /// A destructive cell's title (the first B11Label of the row) turns red.
+    /// </summary>
+    protected override void OnBindingContextChanged()
+    {
+        base.OnBindingContextChanged();
+
+        if (BindingContext is CommandActionCellViewModel { IsDestructive: true }
+            && Children.OfType<B11Label>().FirstOrDefault() is { } titleLabel)
+        {
+            titleLabel.TextColor = RalvinexColors.DeleteRed;
+        }
+    }
 
     private async void TapGestureOnTapped(object sender, TappedEventArgs e)
     {

@@ -206,11 +206,11 @@ namespace OneApp.Controls.Views.ListItems.Actions
 
         private void SetupBindings()
         {
-            SetBinding(TitleProperty, nameof(EntryActionCellViewModel.Title));
-            SetBinding(SubTitleProperty, nameof(EntryActionCellViewModel.SubTitle));
-            SetBinding(ExternalImageProperty, nameof(EntryActionCellViewModel.ExternalImage));
-            SetBinding(ProductImageTypeProperty, nameof(EntryActionCellViewModel.ProductImageType));
-            SetBinding(ProductInfoProperty, nameof(EntryActionCellViewModel.ProductInfo));
+            this.SetBinding(TitleProperty, nameof(EntryActionCellViewModel.Title));
+            this.SetBinding(SubTitleProperty, nameof(EntryActionCellViewModel.SubTitle));
+            this.SetBinding(ExternalImageProperty, nameof(EntryActionCellViewModel.ExternalImage));
+            this.SetBinding(ProductImageTypeProperty, nameof(EntryActionCellViewModel.ProductImageType));
+            this.SetBinding(ProductInfoProperty, nameof(EntryActionCellViewModel.ProductInfo));
 
             // TwoWay keeps the typed text and the view model's Value in step. The TextChanged
             // handler reads the value back through the view model.

@@ -1,5 +1,6 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
+using OneApp.Controls.ViewModels.Actions;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Controls.Views.Labels;
 
@@ -34,6 +35,6 @@ public class GestureCustomisationCell : StackLayout
 
     private void PrepareBindings()
     {
-        _description.SetBinding(Label.TextProperty, nameof(GestureCustomizationCellViewModel.Description));
+        _description.SetBinding(Label.TextProperty, nameof(GestureSwitchActionViewModel.Description));
     }
 }

@@ -46,7 +46,7 @@ public class RadioActionCell : InfoActionCell
     // The description is rebuilt each time Title or Value changes, so the spoken state stays
     // current.
     SetBinding(AccessibilityBehaviour.DescriptionProperty, multiBinding);
-    SetBinding(AccessibilityBehaviour.AndroidCommandProperty, nameof(RadioActionCellViewModel.Command));
+    this.SetBinding(AccessibilityBehaviour.AndroidCommandProperty, nameof(RadioActionCellViewModel.Command));
   }
 
   public RadioActionCell(RadioActionCellViewModel imageRadioCellGood)

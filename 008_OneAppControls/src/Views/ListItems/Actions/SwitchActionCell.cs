@@ -49,7 +49,7 @@ public class SwitchActionCell : InfoActionCell
     };
     // Updated whenever Title or Value changes, so the spoken state follows the switch.
     SetBinding(AccessibilityBehaviour.DescriptionProperty, multiBinding);
-    SetBinding(AccessibilityBehaviour.AndroidCommandProperty, nameof(SwitchActionCellViewModel.Command));
+    this.SetBinding(AccessibilityBehaviour.AndroidCommandProperty, nameof(SwitchActionCellViewModel.Command));
   }
 
   public SwitchActionCell(SwitchActionCellViewModel viewModel)

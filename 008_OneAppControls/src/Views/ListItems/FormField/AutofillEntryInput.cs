@@ -16,7 +16,7 @@ public class AutofillEntryInput : EntryInput
 
     public AutofillEntryInput()
     {
-        SetBinding(ContentTypeProperty, nameof(AutofillEntryInputViewModel.ContentType));
+        this.SetBinding(ContentTypeProperty, nameof(AutofillEntryInputViewModel.ContentType));
     }
 
     public EntryInputContentType? ContentType

@@ -22,7 +22,7 @@ public class FormFieldView : VerticalStackLayout
     public FormFieldView()
     {
         // Set additional properties
-        SetBinding(IsVisibleProperty, nameof(IsVisible));
+        this.SetBinding(IsVisibleProperty, nameof(IsVisible));
         Spacing = 0;
     }
 

@@ -33,11 +33,11 @@ public class FormPasswordView : Grid
         var tapGestureRecognizer = new TapGestureRecognizer();
         // Tap and the Android accessibility action bind to the same command, so touch and
         // screen-reader users toggle the same way.
-        tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, nameof(OneApp.Controls.ViewModels.FormField.FormFieldViewModel.TogglePasswordCommand));
+        tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandProperty, nameof(OneApp.Controls.ViewModels.FormField.FormPasswordViewModel.TogglePasswordCommand));
 
         showPasswordText.SetBinding(
             AccessibilityBehaviour.AndroidCommandProperty,
-            nameof(OneApp.Controls.ViewModels.FormField.FormFieldViewModel.TogglePasswordCommand));
+            nameof(OneApp.Controls.ViewModels.FormField.FormPasswordViewModel.TogglePasswordCommand));
         
         showPasswordText.GestureRecognizers.Add(tapGestureRecognizer);
         AccessibilityHelper.SetAccessibilityRole(showPasswordText, AccessibilityViewType.Button);

@@ -21,7 +21,7 @@ public class InputBase : Grid
         RowSpacing = 0;
         
         // Bind the is enabled property
-        SetBinding(IsEnabledProperty, nameof(IsEnabled));
+        this.SetBinding(IsEnabledProperty, nameof(IsEnabled));
     }
 
     /// <summary>

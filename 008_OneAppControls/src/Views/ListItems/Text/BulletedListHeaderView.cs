@@ -1,5 +1,6 @@
 using OneApp.Controls.Views.Labels;
 using OneApp.Styles;
+using Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Controls.Views.ListItems.Text;
 

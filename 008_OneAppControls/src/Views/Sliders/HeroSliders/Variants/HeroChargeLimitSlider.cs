@@ -48,7 +48,7 @@ namespace OneApp.Controls.Views.Sliders.HeroSliders.Variants
             this.SetupControlBaseBindings();
             // One-way binding: a touch sets SliderValue locally but does not write it back, so the
             // view model must push its own value for the change to stick.
-            SetBinding(SliderValueProperty, "SliderValue", BindingMode.OneWay);
+            this.SetBinding(SliderValueProperty, "SliderValue", BindingMode.OneWay);
             _rightView.AttachViewModel(viewModel.ChargeLimitTextViewModel);
         }
 
