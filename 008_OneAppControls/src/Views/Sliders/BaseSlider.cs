@@ -10,7 +10,7 @@ namespace OneApp.Controls.Views.Sliders;
 /// the value-changed command runs when a pan completes, and on every step while sliding when
 /// UpdateOnSlide is set. Subclasses lay out <see cref="Grid"/>.
 /// </summary>
-public abstract class BaseSlider : ContentView
+public abstract class BaseSlider : Border
 {
     public static readonly BindableProperty TitleProperty =
         BindableProperty.Create(nameof(Title), typeof(string), typeof(BaseSlider), string.Empty, propertyChanged: OnTitleChanged);
@@ -38,6 +38,7 @@ public abstract class BaseSlider : ContentView
 
     protected BaseSlider()
     {
+        StrokeThickness = 0;
         Content = Grid;
         SetupLayout();
         SetupBindings();
