@@ -25,11 +25,12 @@ public abstract class ProductControlHeaderInfoViewBase : Border
     protected abstract void OnTouched(TouchBOEventArgs args);
 
     /// <summary>
-    /// With showDivider the badge gets a thin grey outline that sets it off from the header.
+    /// With animate the badge fades out as the content scrolls. With showDivider the badge gets a
+    /// thin grey outline that sets it off from the header.
     /// </summary>
-    public ProductControlHeaderInfoViewBase(bool setOpacityOnScroll = true, bool showDivider = false)
+    public ProductControlHeaderInfoViewBase(bool animate = true, bool showDivider = false)
     {
-        _setOpacityOnScroll = setOpacityOnScroll;
+        _setOpacityOnScroll = animate;
 
         Padding = new Thickness(SharedDimens.Spacing16, SharedDimens.Spacing8);
         // The top margin equals the control height, which leaves a gap of one badge height above
@@ -47,7 +48,7 @@ public abstract class ProductControlHeaderInfoViewBase : Border
 
         // Supplies the screen bounds that IsTouchingMe tests pointer positions against.
         Effects.Add(new ViewScreenBoundsEffect());
-        _setOpacityOnScroll = setOpacityOnScroll;
+        _setOpacityOnScroll = animate;
     }
 
     public void OnTouch(TouchBOEventArgs args)
