@@ -10,7 +10,7 @@ namespace OneApp.Core.Models
         /// Finds the member whose [EnumMember] value or name equals the text; throws
         /// ArgumentException when none does.
         /// </summary>
-        public static TEnum ParseEnum<TEnum>(string value) where TEnum : struct, Enum
+        public static TEnum ParseEnum<TEnum>(string value) where TEnum : struct, System.Enum
         {
             foreach (var field in typeof(TEnum).GetFields(BindingFlags.Public | BindingFlags.Static))
             {

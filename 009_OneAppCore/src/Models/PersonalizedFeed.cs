@@ -81,5 +81,5 @@ public class PersonalizedFeed
     /// <summary>
     /// An exact name first, since some kinds differ from a feed card type only in case.
     /// </summary>
-    private static FeedType ParseType(string? value) => Enum.TryParse(value, false, out FeedType type) || Enum.TryParse(value, true, out type) ? type : FeedType.None;
+    private static FeedType ParseType(string? value) => System.Enum.TryParse(value, false, out FeedType type) || System.Enum.TryParse(value, true, out type) ? type : FeedType.None;
 }

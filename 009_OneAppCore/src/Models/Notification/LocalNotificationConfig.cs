@@ -4,7 +4,7 @@ namespace OneApp.Core.Models.Notification
 	using System.Collections.Generic;
 	using Interfaces.Managers;
 	using Images;
-	using Strings;
+	using OneApp.Strings;
 	using InAppNotificationManager = OneApp.Core.Interfaces.Managers.InAppNotificationManager;
 
 	/// <summary>

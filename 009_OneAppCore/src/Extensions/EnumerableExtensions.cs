@@ -1,0 +1,15 @@
+namespace OneApp.Core.Extensions;
+
+public static class EnumerableExtensions
+{
+    /// <summary>
+    /// Runs the action on each item in order, as List.ForEach does for any sequence.
+    /// </summary>
+    public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+    {
+        foreach (var item in source)
+        {
+            action(item);
+        }
+    }
+}
