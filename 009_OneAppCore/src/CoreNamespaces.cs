@@ -261,7 +261,6 @@ namespace OneApp.Core.Models.Products.Base { }
 namespace OneApp.Core.Models.Products.Capabilities { }
 namespace OneApp.Core.Models.Radio { }
 namespace OneApp.Core.Models.Serial { }
-namespace OneApp.Core.Models.Setup.Attributes { }
 namespace OneApp.Core.Models.Shared { }
 namespace OneApp.Core.Models.SourceDefinitions { }
 namespace OneApp.Core.Models.Sources { }
@@ -321,3 +320,4 @@ namespace OneApp.Core.Utilities.Video { }
 namespace OneApp.Core.Utils { }
 namespace OneApp.Core.Utils.ProductCatalog { }
 namespace OneApp.Core.ViewModels.Base { }
+namespace OneAppCore { }

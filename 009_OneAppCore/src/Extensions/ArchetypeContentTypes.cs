@@ -13,5 +13,9 @@ public enum ArchetypeContentTypes
     Video1x1,
     VideoTypeFixSize,
     Fourbythree,
-    Archetype16v9 = Video
+    Archetype16v9 = Video,
+    List = 7,
+    Text,
+    VideoRectangle,
+    VideoSquare
 }

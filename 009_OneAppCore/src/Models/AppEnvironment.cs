@@ -7,5 +7,8 @@ public enum AppEnvironment
 {
   Develop = 0,
   Integration = 1,
-  Live = 2
+  Live = 2,
+  Pre,
+  Release,
+  UAT
 }

@@ -7,5 +7,9 @@ public enum BrandProtectionEnum
 {
   Unknown,
   Theft,
-  NonAuthentic
+  NonAuthentic,
+  BrandExclusiveBrandProtected,
+  LateTelveroAccount,
+  ReadWriteBrandProtected,
+  Warranty
 }

@@ -7,7 +7,12 @@ public enum DeviceRelation
 {
   Owner,
   User,
-  Unknown
+  Unknown,
+  ExternalOwner,
+  Follower,
+  MyRalvinexProduct,
+  Owned,
+  SurroundParent
 }
 
 /// <summary>
@@ -18,7 +23,13 @@ public enum EmissionOrigin
 {
   App,
   Product,
-  ExternalAction
+  ExternalAction,
+  Authoritative,
+  BusinessLogic,
+  External,
+  Notification,
+  PollingEvent,
+  Unknown
 }
 
 /// <summary>

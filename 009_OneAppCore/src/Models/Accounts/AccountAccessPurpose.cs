@@ -7,5 +7,6 @@ public enum AccountAccessPurpose
 {
   Installation,
 
-  ThirdPartyIntegration
+  ThirdPartyIntegration,
+  GiveAccess
 }

@@ -9,5 +9,6 @@ public enum ChangePasswordResponse
 
   WrongPassword,
 
-  Success
+  Success,
+  WrongCurrentPassword
 }

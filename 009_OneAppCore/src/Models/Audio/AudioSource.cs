@@ -26,5 +26,27 @@ public enum AudioSource
   /// </summary>
   Xbox,
 
-  Dongle
+  Dongle,
+  AUX,
+  AirPlay,
+  AuxilaryInput,
+  BT,
+  BTE,
+  DAB,
+  ExternalAmplifier,
+  Fm,
+  Line,
+  LineIn,
+  LocalSpeaker,
+  Mute,
+  NXH,
+  NetRadio,
+  None,
+  OnboardStorage,
+  Optical,
+  Spotify,
+  SpotifyConnect,
+  USBC,
+  Aux = AUX,
+  XBOX = Xbox
 }

@@ -24,7 +24,32 @@ public enum PlaybackCommand
   /// <summary>
   /// The preset to select is given separately from this command.
   /// </summary>
-  SelectPreset
+  SelectPreset,
+  AcceptIncomingCall,
+  AncSelectPreset,
+  DisableAnc,
+  DisableProximitySensors,
+  DisableTransparencyMode,
+  EnableAnc,
+  EnableProximitySensors,
+  EnableTransparencyMode,
+  Next,
+  NextItem,
+  PlayOrPause,
+  Prev,
+  PrevTrack,
+  Previous,
+  PreviousOrRepeat,
+  RejectIncomingCall,
+  Set,
+  SetFullTransparencyMode,
+  SetTransparencyCustom,
+  SetTransparencyVoice,
+  Stop,
+  TransparencyOff,
+  TransparencyOn,
+  AncOff = Anc_Off,
+  AncOn = Anc_On
 }
 
 /// <summary>
@@ -34,7 +59,10 @@ public enum PlaybackStatus
 {
   Playing,
   Pause,
-  Stop
+  Stop,
+  Paused,
+  Play,
+  Stopped
 }
 
 /// <summary>
@@ -45,5 +73,14 @@ public enum TransparencyMode
   Off,
   Commute,
   Social,
-  Ambient
+  Ambient,
+  Business,
+  Custom,
+  Full,
+  High,
+  InComplete,
+  Low,
+  Medium,
+  Normal,
+  Voice
 }

@@ -6,5 +6,6 @@ namespace OneApp.Core.Models.Authentication;
 public enum TidalSubscriptionStatusEnum
 {
   Unknown,
-  Active
+  Active,
+  Subscribed
 }

@@ -8,5 +8,8 @@ public enum TidalSubscriptionTypesEnum
   Unknown,
   Intro,
   PREMIUM,
-  PREMIUM_PLUS
+  PREMIUM_PLUS,
+  Free,
+  NoActiveSubscription,
+  OneAppTrial
 }

@@ -28,5 +28,31 @@ public enum ConnectionResultsEnum
   /// Timed out, but the phone is still bonded, so the bond may need removing before trying again.
   /// </summary>
   TimedOutConnectingAndProductIsBondedError,
-  Unknown
+  Unknown,
+  AlreadyInProcess,
+  BluetoothIsTurnedOff,
+  BondingCouldNotStarted,
+  BondingFailed,
+  BondingInvalidError,
+  BondingIsCurrentlyInvalid,
+  BondingNeverFinished,
+  CouldNotConnectDevice,
+  CouldNotReadInitialCharacteristics,
+  ErrorMissingControlService,
+  FailedToConnectToGatt,
+  FailedToInitializeGattService,
+  FailedToInitializeManagers,
+  FailedToPerformFoundationConnection,
+  FailedToReadBaseServices,
+  FailedToReadNecessaryCharacteristics,
+  FailedToRunFoundationPreparationProcesses,
+  FailedTryingToBondDevice,
+  OtherError,
+  PairDialog,
+  SyrotecCouldNotBeSetUp,
+  SyrotecMissingControlService,
+  TimeOutConnectingDevice,
+  TimedOutConnecting,
+  TimedOutWaitingForDevice,
+  UnknownError
 }

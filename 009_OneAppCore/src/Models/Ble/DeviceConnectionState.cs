@@ -8,5 +8,6 @@ public enum DeviceConnectionState
   Disconnected,
   Connecting,
   Connected,
-  Limited
+  Limited,
+  Online
 }

@@ -11,5 +11,10 @@ public enum DisconnectResultsEnum
   AlreadyDisconnected,
   DisconnectedSuccessfully,
   StillConnectedAfterDisconnectionError,
-  ErrorOccuredDuringDisconnection
+  ErrorOccuredDuringDisconnection,
+  ActualDisconnectionOfProductNotPerformed,
+  AlreadyDonnnecting,
+  DisconnectionFailed,
+  DisconnectionHandled,
+  MissingCoreBlsolleDex
 }

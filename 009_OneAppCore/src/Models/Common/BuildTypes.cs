@@ -11,5 +11,15 @@ public enum BuildTypes
   Weekly,
   Feature,
   Live,
-  LiveInChina
+  LiveInChina,
+  Dev,
+  Development,
+  QA,
+  Quality,
+  RCDev,
+  RCProduction,
+  SnArc,
+  SnBeam,
+  TFVQA,
+  DEBUG = Debug
 }

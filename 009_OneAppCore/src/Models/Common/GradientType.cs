@@ -18,5 +18,7 @@ public enum GradientType
   /// <summary>
   ///   The color in the other end of the gradient are based on the product setup state, when a product setup has completed.
   /// </summary>
-  Done
+  Done,
+  AlbumPrimaryCrt,
+  SideMenuDefault
 }

@@ -7,5 +7,12 @@ public enum ImageAspect
 {
   AspectFit,
   AspectFill,
-  Fill
+  Fill,
+  Aspect23By17,
+  Center,
+  Fit,
+  Square,
+  Tall,
+  Wide,
+  WidescreenSquished
 }

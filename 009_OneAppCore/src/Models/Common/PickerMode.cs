@@ -8,5 +8,9 @@ public enum PickerMode
   DateAndTime,
   Date,
   Time,
-  CountdownTimer
+  CountdownTimer,
+  Clock,
+  CountUp,
+  Countdown,
+  DayTime
 }

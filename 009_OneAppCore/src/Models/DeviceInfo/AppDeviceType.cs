@@ -6,5 +6,7 @@ namespace OneApp.Core.Models.DeviceInfo;
 public enum AppDeviceType
 {
   Pad,
-  Phone
+  Phone,
+  MobilePhone,
+  Tablet
 }

@@ -6,5 +6,12 @@ namespace OneApp.Core.Models.DeviceInfo;
 public enum PlatformType
 {
   Android,
-  iOS
+  iOS,
+  Mac,
+  Mobile,
+  Mozart,
+  TV,
+  Tablet,
+  IOS = iOS,
+  Ios = iOS
 }

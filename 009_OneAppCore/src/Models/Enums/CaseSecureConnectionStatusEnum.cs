@@ -25,5 +25,10 @@ public enum CaseSecureConnectionStatusEnum
   ///   No new case reported from the buds.
   ///   This ignores bonding requirements when new buds are bonded with an old case.
   /// </summary>
-  NoCaseAvailable
+  NoCaseAvailable,
+  Authenticated,
+  CaseNotPresent,
+  Idle,
+  Unkown,
+  WindowStarted
 }

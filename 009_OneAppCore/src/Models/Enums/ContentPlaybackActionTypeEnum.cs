@@ -7,5 +7,16 @@ public enum ContentPlaybackActionTypeEnum
 {
   InsertAsPlayNow,
   InsertAsPlayNext,
-  InsertAsPlayLast
+  InsertAsPlayLast,
+  AfterCurrent,
+  AfterQueue,
+  Last,
+  LastTrack,
+  Next,
+  NextTrack,
+  NowPlaying,
+  OptionalTrack,
+  PlayGeneralContent,
+  PlayNextInQueue,
+  PlayNow
 }

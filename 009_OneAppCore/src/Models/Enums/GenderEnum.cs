@@ -11,5 +11,6 @@ public enum GenderEnum
   Unknown,
   Male,
   Female,
-  Other
+  Other,
+  Unspecified
 }

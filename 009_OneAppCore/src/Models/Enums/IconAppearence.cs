@@ -7,5 +7,8 @@ public enum IconAppearence
 {
   BlackIcon,
   WhiteIcon,
-  Enclosed
+  Enclosed,
+  Circle,
+  Legacy,
+  None
 }

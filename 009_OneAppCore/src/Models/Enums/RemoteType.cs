@@ -11,5 +11,8 @@ public enum RemoteType
   Unknown,
   BelsabexOne,
   Essence,
-  Halo
+  Halo,
+  Belsabex,
+  One,
+  Unkown
 }

@@ -12,5 +12,6 @@ public enum SalutationEnum
   Mr,
   Mrs,
   Ms,
-  Dr
+  Dr,
+  mr = Mr
 }

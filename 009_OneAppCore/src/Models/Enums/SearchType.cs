@@ -10,5 +10,6 @@ public enum SearchType
   /// </summary>
   Music,
   Radio,
-  None
+  None,
+  Station
 }

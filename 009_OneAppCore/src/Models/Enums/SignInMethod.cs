@@ -6,5 +6,10 @@ namespace OneApp.Core.Models.Enums;
 public enum SignInMethod
 {
   AutomaticSignIn,
-  UserNameAndPassword
+  UserNameAndPassword,
+  Anonymous,
+  CreateAccount,
+  Email,
+  Silent,
+  User
 }

@@ -9,5 +9,6 @@ public enum SoundDspFilterType
   Free,
   Corner,
   Wall,
-  Table
+  Table,
+  Unknown
 }

@@ -16,5 +16,20 @@ public enum SupportCategory
   UserInterfaceOverview,
   Connectivity,
   GestureControls,
-  NoCategoryTitle
+  NoCategoryTitle,
+  Anywhere,
+  Calranex950DE80And85,
+  Connection,
+  DailyUse,
+  General,
+  GestureControl,
+  None,
+  Playstation,
+  ProductGuide,
+  StartHere,
+  Supports,
+  Troubleshooting,
+  UsbCable,
+  UserInterface,
+  PC = Pc
 }

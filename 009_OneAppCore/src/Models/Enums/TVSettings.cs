@@ -11,5 +11,6 @@ public enum TVSettings
   PowerLinkLeft,
   PowerLinkRight,
   WirelessPowerLink,
-  None
+  None,
+  Wireless
 }

@@ -10,6 +10,9 @@ namespace OneApp.Core.Models.Enums
 		AutoSignout,
 		EnvironmentSwitchSignout,
 		MenuAccount,
-		InitialWelcomeView
+		InitialWelcomeView,
+		AppTimeoutMessageBox,
+		Login,
+		Other
 	}
 }

@@ -10,6 +10,13 @@ namespace OneApp.Core.Models.Favourite
 		Radio,
 		DeezerFlow,
 		Playlist,
-		Standby
+		Standby,
+		Action,
+		DeezerPlaylist,
+		FavoritePlaylist,
+		FavoriteRadio,
+		NetRadio,
+		TidalPlaylist,
+		TuneInRadio
 	}
 }

@@ -8,5 +8,6 @@ namespace OneApp.Core.Models.Favourite
 		Unknown,
 		Flow,
 		Standby,
+		DeezerFlow
 	}
 }

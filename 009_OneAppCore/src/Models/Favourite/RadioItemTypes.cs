@@ -6,6 +6,8 @@ namespace OneApp.Core.Models.Favourite
 	public enum RadioItemTypes
 	{
 		ImageUrl,
-		LocalImage
+		LocalImage,
+		DeezerRadio,
+		WebRadio
 	}
 }

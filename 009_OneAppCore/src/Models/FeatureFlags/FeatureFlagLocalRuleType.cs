@@ -12,6 +12,8 @@ namespace OneApp.Core.Models.FeatureFlags
         // The version of the product.
         ProductVersion,
         // P1d, PD10, etc.
-        ProductType
+        ProductType,
+        SUPPORTED_MOBILE_OS_VERSION,
+        SUPPORTED_PRODUCT_VERSION
     }
 }

@@ -8,6 +8,7 @@ namespace OneApp.Core.Models.Http
 	{
 		VerifiedProduct,
 		IncorrectProduct,
-		UnableToDetermine
+		UnableToDetermine,
+		Mismatch
 	}
 }

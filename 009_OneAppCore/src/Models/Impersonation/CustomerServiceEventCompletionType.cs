@@ -8,6 +8,7 @@ namespace OneApp.Core.Models.Impersonation
 		Installation,
       	ServiceRepair,
       	Troubleshooting,
-      	Followup
+      	Followup,
+		Repair
 	}
 }

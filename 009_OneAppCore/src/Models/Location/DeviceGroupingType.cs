@@ -11,6 +11,10 @@ namespace OneApp.Core.Models.Location
       	GeoLocationStateRegion,
       	GeoLocationCountry,
       	GeoLocationUnknown,
-      	GeoLocationPublicIp
+      	GeoLocationPublicIp,
+		SmartLocation,
+		SuggestedGrouping,
+		SuggestedLocation,
+		TemporaryLocation
 	}
 }

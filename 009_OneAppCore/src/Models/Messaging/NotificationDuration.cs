@@ -8,6 +8,10 @@ namespace OneApp.Core.Models.Messaging
         ThreeNHalfSecondsInMs = 3500,
         FifteenSecondsInMs = 15000,
         Default = ThreeNHalfSecondsInMs,
-        Long = FifteenSecondsInMs
+        Long = FifteenSecondsInMs,
+        Extended,
+        Longer,
+        Standard,
+        Static
     }
 }

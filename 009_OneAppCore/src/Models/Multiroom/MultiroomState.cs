@@ -13,6 +13,18 @@ namespace OneApp.Core.Models.Multiroom
 		TryConnect,
 		Disabled,
 		Leader,
-		Ungrouped
+		Ungrouped,
+		AddProductsToExtendMultiroom,
+		Blocked,
+		Blocking,
+		Connecting,
+		ExpandCandidate,
+		Follower,
+		Handling,
+		Hidden,
+		IsFollower,
+		Joining,
+		Unavailable,
+		Unreachable
 	}
 }

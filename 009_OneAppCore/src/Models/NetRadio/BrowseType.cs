@@ -7,6 +7,7 @@ namespace OneApp.Core.Models.NetRadio
     {
         Location,
         Genre,
-        Language
+        Language,
+        Categories
     }
 }

@@ -6,6 +6,8 @@ namespace OneApp.Core.Models.Networking
     public enum WifiStates
     {
         WifiConnected,
-        NoWifiConnected
+        NoWifiConnected,
+        Available,
+        Lost
     }
 }

@@ -8,6 +8,8 @@ namespace OneApp.Core.Models.Playback
         Unknown = 0,
         High = 1,
         Max = 2,
-        DolbyAtmos = 3
+        DolbyAtmos = 3,
+        HiRes,
+        ImmersiveAudio
     }
 }

@@ -7,6 +7,9 @@ namespace OneApp.Core.Models.Playback
     {
         PlayNow, 
         PlayNext, 
-        InsertLast
+        InsertLast,
+        PlayQueueLast,
+        PlayQueueNext,
+        PlayQueueNow
     }
 }

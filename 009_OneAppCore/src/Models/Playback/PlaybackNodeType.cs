@@ -14,6 +14,10 @@ namespace OneApp.Core.Models.Playback
         Other,
         Spotify,
         Gc4A,
-        Optical
+        Optical,
+        Local,
+        Radio,
+        Streamed,
+        Unknown
     }
 }

@@ -7,6 +7,11 @@ namespace OneApp.Core.Models.Playback
     {
         TuneIn,
         DeezerDLNA,
-        Tidal
+        Tidal,
+        Casting,
+        DeezerRecommendation,
+        Embedded,
+        RadioStation,
+        TidalTrack
     }
 }

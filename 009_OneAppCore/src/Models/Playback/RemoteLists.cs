@@ -18,6 +18,10 @@ namespace OneApp.Core.Models.Playback
 		TV= 0,
 		[EnumMember(Value="music")]
 		[JsonPropertyName("music")]
-		Music = 1
+		Music = 1,
+		Favorites,
+		Playback,
+		UserControl,
+		Tv = TV
 	}
 }

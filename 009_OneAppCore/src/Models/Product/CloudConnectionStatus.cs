@@ -11,5 +11,14 @@ public enum CloudConnectionStatus
 	CloudConnected,
 	ConnectedToOtherCloud,
 	ConfiguredButNotConnected,
-	ConfiguredButUnknown
+	ConfiguredButUnknown,
+	Connected,
+	Connecting,
+	ConnectionError,
+	Disconnected,
+	IncorrectConfiguration,
+	NotConnected,
+	NotYetSetup,
+	ValidConfiguration,
+	ValidConfigurationNoStreamingRights
 }

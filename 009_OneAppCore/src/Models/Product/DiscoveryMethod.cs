@@ -16,5 +16,14 @@ public enum DiscoveryMethod
 	/// <summary>
 	/// Setup network detection
 	/// </summary>
-	Hotspot
+	Hotspot,
+	Ap,
+	Asa,
+	Beacon,
+	Bluetooth,
+	CloudMqtt,
+	DiscoveredProduct,
+	WiFi,
+	BLE = Ble,
+	Wifi = WiFi
 }

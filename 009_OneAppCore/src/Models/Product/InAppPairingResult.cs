@@ -24,5 +24,9 @@ public enum InAppPairingResult
 	/// <summary>
 	/// Something else failed
 	/// </summary>
-	Failed
+	Failed,
+	AlreadyEstablished,
+	Established,
+	NotAvailable,
+	NotStarted
 }

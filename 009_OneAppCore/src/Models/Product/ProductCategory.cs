@@ -17,4 +17,15 @@ public enum ProductCategory
 	BL,
 	BS,
 	Harmony,
+	Amp,
+	BluetoothSpeakers,
+	Heroes_Accessory,
+	Other,
+	Soundbar,
+	Speaker,
+	Tv,
+	WIFISpeakers,
+	Wearable,
+	Soundbars = SoundBars,
+	ZaldeLio = Zaldelio
 }

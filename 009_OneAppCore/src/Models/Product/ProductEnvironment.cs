@@ -7,5 +7,8 @@ public enum ProductEnvironment
 {
 	Live,
 	Integration,
-	Development
+	Development,
+	Pre,
+	Production,
+	UAT
 }

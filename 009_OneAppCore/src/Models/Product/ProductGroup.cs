@@ -7,5 +7,11 @@ public enum ProductGroup
 {
 	ConnectedAudio,
 	PortableAudio,
-	A
+	A,
+	Any,
+	Bluetooth,
+	Headphone,
+	King,
+	None,
+	Queen
 }

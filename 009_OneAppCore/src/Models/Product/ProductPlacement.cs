@@ -8,5 +8,6 @@ public enum ProductPlacement
 	Unknown,
 	Standing,
 	Flat,
-	Wall
+	Wall,
+	SceneUnknown
 }

@@ -7,5 +7,11 @@ public enum RoomCompensationPlacement
 {
 	Unknown,
 	Free,
-	NearWall
+	NearWall,
+	FloorSide,
+	Near,
+	Shelf,
+	SideWalls,
+	Wall,
+	WallCorner
 }

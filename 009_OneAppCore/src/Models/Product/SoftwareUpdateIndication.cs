@@ -10,5 +10,6 @@ public enum SoftwareUpdateIndication
 	None,
 	Direct,
 	SoftwareUpdateAvailable,
-	NONE = None
+	NONE = None,
+	EstimatedTime = 5
 }

@@ -7,5 +7,11 @@ public enum ProductControlCardTypes
 {
     ConnectedSpeakersSetup,
     ShapeSetup,
-    ConnectedSpeakersUSBSetup
+    ConnectedSpeakersUSBSetup,
+    Balance,
+    ConnectedSpeakers,
+    Playback,
+    SHAPE,
+    SelectInput,
+    USB
 }

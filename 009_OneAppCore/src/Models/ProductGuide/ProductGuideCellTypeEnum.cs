@@ -8,5 +8,9 @@ public enum ProductGuideCellTypeEnum
     Normal,
     Header,
     Seperator,
-    Table
+    Table,
+    Default,
+    Large,
+    Separator,
+    Title
 }

@@ -8,5 +8,7 @@ public enum SignalStrength
     Unknown,
     Weak,
     Medium,
-    Strong
+    Strong,
+    Full,
+    Med
 }

@@ -11,5 +11,8 @@ public enum WifiConnectionStatus
     PasswordIncorrect,
     NetworkNotFound,
     JsonError,
-    SearchingForProduct
+    SearchingForProduct,
+    None,
+    Searching,
+    WrongPassword
 }

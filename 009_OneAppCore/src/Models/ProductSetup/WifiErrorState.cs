@@ -8,5 +8,11 @@ public enum WifiErrorState
     NoError,
     BleSetup,
     HotspotSetup, 
-    None = NoError
+    None = NoError,
+    APSetupFailed = 3,
+    Ble,
+    Error,
+    Hotspot,
+    HotspotNotFound,
+    SetupFailed
 }

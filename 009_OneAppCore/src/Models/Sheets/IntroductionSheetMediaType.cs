@@ -6,5 +6,7 @@ namespace OneApp.Core.Models.Sheets;
 public enum IntroductionSheetMediaType
 {
     Video,
-    Image
+    Image,
+    StreamingImage,
+    StreamingVideo
 }

@@ -11,5 +11,6 @@ public enum MediaPlayerState
     Playing,
     Paused,
     Failed,
-    Idle = Stopped
+    Idle = Stopped,
+    None = 6
 }

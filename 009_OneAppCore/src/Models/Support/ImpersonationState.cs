@@ -6,5 +6,7 @@ namespace OneApp.Core.Models.Support;
 public enum ImpersonationState
 {
     Normal,
-    Ending
+    Ending,
+    Default,
+    TimeWarning
 }

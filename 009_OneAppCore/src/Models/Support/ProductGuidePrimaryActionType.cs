@@ -7,5 +7,7 @@ public enum ProductGuidePrimaryActionType
 {
     None,
     Done,
-    Next
+    Next,
+    AddAnotherProduct,
+    OnboardingFlow
 }

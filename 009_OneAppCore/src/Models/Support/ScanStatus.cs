@@ -10,5 +10,7 @@ public enum ScanStatus
     Completed,
     Warning,
     Continuous,
-    Failed
+    Failed,
+    Pending,
+    Unsupported
 }

@@ -7,5 +7,6 @@ public enum TimeDisplay
 {
     Short,
     Long,
-    Minimal
+    Minimal,
+    Hour
 }

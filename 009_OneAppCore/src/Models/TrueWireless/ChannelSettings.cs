@@ -11,6 +11,14 @@ public enum ChannelSettings
     Undefined = -1,
     Party = 0,
     Master_As_Left = 1,
-    Master_As_Right = 2
+    Master_As_Right = 2,
+    AUTO,
+    Left,
+    None,
+    NotAssigned,
+    Right,
+    Shared,
+    Stereo,
+    Unknow
 
 }

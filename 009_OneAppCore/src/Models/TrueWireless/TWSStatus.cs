@@ -12,5 +12,12 @@ public enum TWSStatus
     Slave_Pairing = 3,
     Connected_As_Master = 4,
     Connected_as_Slave = 5,
-    Master_MAC_Adress_Pairing = 6
+    Master_MAC_Adress_Pairing = 6,
+    Connected,
+    Pairing,
+    PrimaryWithNoCompanion,
+    Reconnecting,
+    STEREO_INIT,
+    TWS_PAIRED,
+    Unknown22
 }

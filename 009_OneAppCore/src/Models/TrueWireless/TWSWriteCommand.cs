@@ -12,5 +12,22 @@ public enum TWSWriteCommand
     TWS_Master_Pairing = 0x01,
     TWS_Slave_Pairing = 0x02,
     TWS_MAC_Pairing = 0x03,
-    TWS_Channel_Switch = 0x04
+    TWS_Channel_Switch = 0x04,
+    CHANNEL_SWITCH_CMD,
+    ChangeChannel,
+    ChannelSwitch,
+    Disconnect,
+    EnterPairingMode,
+    LeavePairingMode,
+    PAIR_PREPARE,
+    Pair,
+    PairingInitiator,
+    Reconnect,
+    START_PAIRING,
+    SetOwnDeviceSide,
+    SetPairingDeviceSide,
+    SetToPair,
+    SetToSlave,
+    UNPAIR,
+    Unpair = UNPAIR
 }

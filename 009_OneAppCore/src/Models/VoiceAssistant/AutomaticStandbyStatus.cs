@@ -7,5 +7,11 @@ public enum AutomaticStandbyStatus
 {
     Off,
     Automatic,
-    AlwaysOn
+    AlwaysOn,
+    BeforeLink,
+    Disabled,
+    Enabled,
+    On,
+    Standard,
+    Unknown
 }

@@ -7,4 +7,7 @@ public enum GVAOTAStatus
 {
     OTANotInProgress,
     OTARunning,
+    InProgress,
+    NoChange,
+    None
 }

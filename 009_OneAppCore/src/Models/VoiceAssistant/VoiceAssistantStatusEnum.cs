@@ -10,5 +10,19 @@ public enum VoiceAssistantStatusEnum
     Alexa,
     Tencent,
     Siri,
-    GoogleVoiceAssistant
+    GoogleVoiceAssistant,
+    Accepted,
+    Always,
+    AssistantSelectedSoftOnWiFiSetupComplete,
+    Available,
+    Choosen,
+    Enabled,
+    Error,
+    Gva,
+    NoVa,
+    Off,
+    On,
+    SelectedNoAssistant,
+    Sleep,
+    VoiceAssistantNa
 }

@@ -7,4 +7,6 @@ public enum WindNoiseReduction
 {
     Off,
     On,
+    Disabled,
+    Enabled
 }

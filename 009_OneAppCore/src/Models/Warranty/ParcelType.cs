@@ -8,4 +8,8 @@ public enum ParcelType
     Unknown = 0,
     CustomerToPartner = 1,
     PartnerToCustomer = 2,
+    Incoming,
+    Outgoing,
+    ToBang,
+    ToCustomer
 }

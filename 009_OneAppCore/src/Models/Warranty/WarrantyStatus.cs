@@ -14,4 +14,7 @@ public enum WarrantyStatus
     WaitingForCustomer = 6,
     ProductShippedFromPartner = 7,
     Completed = 8,
+    Closed,
+    InReview,
+    ProductReceived
 }

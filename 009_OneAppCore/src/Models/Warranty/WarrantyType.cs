@@ -9,4 +9,5 @@ public enum WarrantyType
     Sparepart = 1,
     Return = 2,
     Repair = 3,
+    Standard
 }

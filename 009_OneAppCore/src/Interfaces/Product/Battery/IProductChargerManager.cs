@@ -9,7 +9,12 @@ namespace OneApp.Core.Interfaces.Product.Battery
         ChargingInputError = 1,
         ChargingTemperatureError = 101,
         ChargingBatteryError = 102,
-        BatteryNotPresent = 103
+        BatteryNotPresent = 103,
+        BatteryFault,
+        BatteryMissing,
+        InternalError,
+        NoError,
+        TemperatureFault
     }
 
     /// <summary>

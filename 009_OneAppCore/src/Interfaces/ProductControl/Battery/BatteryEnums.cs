@@ -13,7 +13,15 @@ public enum EarbudElementsConnectedStatesEnum
   LeftBudOnly,
   RightBudOnly,
   BothBudsOnly,
-  CaseAndBudsCharging
+  CaseAndBudsCharging,
+  CaseConnected,
+  EarbudsAndCaseConnected,
+  EarbudsConnectedCaseLost,
+  LeftEarBudAndCaseConnected,
+  LeftEarBudConnectedCaseLost,
+  NoConnection,
+  RightEarBudConnectedCaseLost,
+  RightEarbudAndCaseConnected
 }
 
 /// <summary>
@@ -23,5 +31,8 @@ public enum SupportedBatteryTypesEnum
 {
   NoBattery,
   PercentagesOnly,
-  TimeRemaining
+  TimeRemaining,
+  BatteryIcon,
+  Icons,
+  None
 }

@@ -126,6 +126,25 @@ namespace OneApp.Core.Models.Messaging.Analytics
 		[EnumMember(Value = "FSS button")]
 		FlexibleSweetSpotPressFeatureButton,
 		[EnumMember(Value = "FSS calibration")]
-		FlexibleSweetSpotTriggerCalibration
+		FlexibleSweetSpotTriggerCalibration,
+		AccountCreatedTroughCampaign,
+		AddedSpeakerToMyHomeEvent,
+		AppProductRemoved,
+		Crash,
+		DigitalPowerLinkIntroductionSheetShownCount,
+		ExpandDone,
+		HomesIntroductionSheetShownCount,
+		LongPressIntroductionSheetShownCount,
+		NewHomeScreenIntroductionSheetShownCount,
+		ProductFeature,
+		Registration,
+		RemovedSpeakerEvent,
+		SignedIn,
+		SignedOut,
+		Source,
+		TelemetryPPRequestTooLargeForV1,
+		EnteringTIDALCampaign = EnteringTidalCampaign,
+		PRILATORPlaylistPlaybackStarted = PrilatorPlaylistPlaybackStarted,
+		StreamingServiceSwitchedToTIDAL = StreamingServiceSwitchedToTidal
 	}
 }

@@ -12,7 +12,8 @@ public class StereoPairingAnalyticsMessageBase : ProductSpecificAnalyticsMessage
     public enum StereoMode
     {
         Party,
-        Stereo
+        Stereo,
+        stereo = Stereo
     }
 
     private StereoPairingAnalyticsMessageBase(ProductInfo productInfo, Actions action) : base(productInfo, AnalyticTypes.StereoPairing)

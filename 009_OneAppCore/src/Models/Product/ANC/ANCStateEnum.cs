@@ -14,4 +14,11 @@ public enum ANCStateEnum
 	AdaptiveANCOffAndNoiseCancelled,
 	AdaptiveANCOffAndTransparent,
 	AdaptiveANCOffAndNeutral,
+	Adaptive,
+	Neutral,
+	NeutralNoWind,
+	NoiseCancel,
+	NoiseCancelNoWind,
+	Transparent,
+	TransparentNoWind
 }

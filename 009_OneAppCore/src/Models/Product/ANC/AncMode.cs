@@ -7,5 +7,12 @@ public enum AncMode
 {
 	Off,
 	Adaptive,
-	Constant
+	Constant,
+	AdaptiveAnc,
+	Auto,
+	ConstantAnc,
+	Moving,
+	On,
+	adaptiveANC = AdaptiveAnc,
+	off = Off
 }

@@ -27,5 +27,7 @@ public enum ActionType
 	ApplySoundProfile,
 	StopTone,
 	MotorizedStand,
-	VolumeFallBack
+	VolumeFallBack,
+	Cast,
+	ShortButtonPress
 }

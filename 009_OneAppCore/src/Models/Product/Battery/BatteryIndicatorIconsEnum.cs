@@ -10,5 +10,10 @@ public enum BatteryIndicatorIconsEnum
 	Right,
 	Case,
 	Primary,
-	NoIndicator
+	NoIndicator,
+	HoursAndMinutesToGo,
+	LeftSide,
+	MinutesToGo,
+	PercentageAndMinutesToGo,
+	RightSide
 }

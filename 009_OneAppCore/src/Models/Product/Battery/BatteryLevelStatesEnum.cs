@@ -7,5 +7,8 @@ public enum BatteryLevelStatesEnum
 	/// </summary>
 	BatteryOk,
 	BatteryLow,
-	BatteryWarning
+	BatteryWarning,
+	GreaterThanTwentyPercent,
+	LowerThanTenPercent,
+	TenTwentyPercent
 }

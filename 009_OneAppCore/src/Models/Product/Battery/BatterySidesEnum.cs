@@ -8,5 +8,9 @@ public enum BatterySidesEnum
 	/// Right is 2 and Left is 3 here, while SideEnum has Left first.
 	/// </summary>
 	Right,
-	Left
+	Left,
+	Undefined,
+	both,
+	left = Left,
+	right = Right
 }

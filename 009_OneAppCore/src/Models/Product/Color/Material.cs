@@ -8,5 +8,11 @@ public enum Material
 	Unknown,
 	Fabric,
 	Panels,
-	Aluminium
+	Aluminium,
+	Cloth,
+	Combined,
+	Metal,
+	Panel,
+	Stof,
+	Wood
 }

@@ -21,5 +21,10 @@ public enum BaldwinProductTypesEnum
 	DH14_Dongle = 0x7001,
 	DE16 = 0x7002,
 	DE16_Case = 0x7003,
-	DP9 = 0x7007 // 28679
+	DP9 = 0x7007, // 28679
+	BaldwinStandard,
+	Belsabex,
+	Buxton,
+	None,
+	RalvinexCaseDE16
 }

@@ -23,5 +23,8 @@ public enum InAppPairingType
 	/// New BLE bonding flow which included a BLE DMR service with valid hash (connection id),
 	/// no stereopair, physical access mode or assisted in-app mode is allowed.
 	/// </summary>
-	NewBLEBonding
+	NewBLEBonding,
+	Dummy,
+	Early,
+	None
 }

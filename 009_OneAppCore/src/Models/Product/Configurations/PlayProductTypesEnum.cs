@@ -68,4 +68,10 @@ public enum PlayProductTypesEnum
 	DE18GP,
 	DE19,
 	DE20,
+	Na = 9546245,
+	None,
+	StudioConnect,
+	StudioConnect2,
+	TelveRoH4_NonGVA,
+	Calranex950 = CALRANEX950
 }

@@ -11,5 +11,9 @@ public enum RoomCompensationType
 	/// Current product type support it. Looking the activation state now should show Ok result.
 	/// Only possible if we know the product support and the state can be retrieved
 	/// </summary>
-	NotInSetup
+	NotInSetup,
+	FullSetup,
+	IndividualSpeaker,
+	None,
+	Once
 }

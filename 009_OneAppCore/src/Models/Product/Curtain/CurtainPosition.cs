@@ -9,5 +9,6 @@ public enum CurtainPosition
 	/// <summary>
 	/// An angle outside the listed ranges, for example 120°, is Custom.
 	/// </summary>
-	Custom          //advance != (0°, [80°, 100°], [150°, 180°])
+	Custom, //advance != (0°, [80°, 100°], [150°, 180°])
+	Opened
 }

@@ -8,5 +8,9 @@ public enum DeviceHistoryStatusEnum
 	Na,
 	Connected,
 	Disconnected,
-	Playing
+	Playing,
+	Connect,
+	Disconnect,
+	NotConnected,
+	Remove
 }

@@ -8,5 +8,6 @@ public enum EarbudPlacement
 	Unknown,
 	Outside,
 	InCase,
-	InEar
+	InEar,
+	Undefined
 }

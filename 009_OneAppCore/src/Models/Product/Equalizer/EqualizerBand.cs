@@ -15,5 +15,15 @@ public enum EqualizerBand
 	F2k,
 	F4k,
 	F8k,
-	F16k
+	F16k,
+	BassMidTreble,
+	BassTreble,
+	HighTreble,
+	HighTrebleUpper,
+	MidHighTreble,
+	MidTreble,
+	TopFullRange,
+	TopTreble,
+	UpperHighTreble,
+	UpperHighTrebleTop
 }

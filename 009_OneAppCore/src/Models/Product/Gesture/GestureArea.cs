@@ -7,5 +7,6 @@ public enum GestureArea
 	/// </summary>
 	TouchDisc,
 	Wheel,
-	Button
+	Button,
+	Touchpad
 }

@@ -8,5 +8,8 @@ public enum GesturesControlLockStatus
 	LockedNA,
 	Unlocked,
 	Locked,
-	NotValidated
+	NotValidated,
+	Disabled,
+	HiddenAndDisabled,
+	Unknown
 }

@@ -8,5 +8,16 @@ public enum GesturesGroupControlOption
 	MediaControls,
 	CallControls,
 	SliderControls,
-	AssistantControls
+	AssistantControls,
+	Assistant,
+	Call,
+	GesturesCallControl,
+	GesturesMediaControl,
+	GesturesSlider,
+	GesturesVolumeControl,
+	Media,
+	MediaControl,
+	PhoneCall,
+	Slider,
+	VoiceAssistant
 }

@@ -9,5 +9,14 @@ public enum NearTapDetectionSetting
 	Off,
 	Light,
 	Default,
-	EarbudOnly
+	EarbudOnly,
+	Automatic,
+	Disabled,
+	EarbudNearTapOnly,
+	High,
+	Large,
+	Normal,
+	On,
+	StandBy,
+	Unknown
 }

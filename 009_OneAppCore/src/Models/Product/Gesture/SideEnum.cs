@@ -7,5 +7,7 @@ public enum SideEnum
 	/// </summary>
 	None,
 	Left,
-	Right
+	Right,
+	Na,
+	Unspecified
 }

@@ -11,5 +11,6 @@ public enum DolbyIndicator
 	DolbyDigital,
 	DolbyDigitalPlus,
 	DolbyTrueHD,
-	MultiChannelPCM
+	MultiChannelPCM,
+	MultichannelPcm = MultiChannelPCM
 }

@@ -31,5 +31,14 @@ public enum InputAudioCodec
 	Vorbis,
 	Wma,
 	WmaPro,
-	WmaLossless
+	WmaLossless,
+	DtsEs8CDiscrete,
+	DtsEsMatrix,
+	DtsHdHighResolution,
+	DtsHdMasterAudio,
+	Mpeg1,
+	Mpeg2,
+	DolbyTrueHD = DolbyTrueHd,
+	Dts96_24 = Dts9624,
+	Dts96_24EsMatrix = Dts9624EsMatrix
 }

@@ -6,5 +6,9 @@ public enum LatencyProfile
 	/// Performance is 0, so an unset profile reads as Performance.
 	/// </summary>
 	Performance,
-	Quality
+	Quality,
+	Low,
+	LowLatency,
+	Mixed,
+	Normal
 }

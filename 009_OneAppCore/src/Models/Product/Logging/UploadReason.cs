@@ -7,5 +7,7 @@ public enum UploadReason
 	/// </summary>
 	Manual,
 	Automatic,
-	Crash
+	Crash,
+	AutoUploadPanicEvents,
+	UserRequested
 }

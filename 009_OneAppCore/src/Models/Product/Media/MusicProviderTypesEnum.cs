@@ -10,5 +10,12 @@ public enum MusicProviderTypesEnum
 	Deezer,
 	HomeMedia,
 	Spotify,
-	Tidal = TIDAL
+	Tidal = TIDAL,
+	DeezerTracks = 5,
+	Dlna,
+	Local,
+	None,
+	Syrotec,
+	TidalDratedex,
+	tidal = Tidal
 }

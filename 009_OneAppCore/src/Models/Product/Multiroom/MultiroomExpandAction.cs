@@ -7,5 +7,9 @@ public enum MultiroomExpandAction
 	/// </summary>
 	None,
 	ExpandToProduct,
-	RemoveExpandToProduct
+	RemoveExpandToProduct,
+	Add,
+	Pair,
+	Remove,
+	Unpair
 }

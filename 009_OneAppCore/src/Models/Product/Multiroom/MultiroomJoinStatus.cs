@@ -10,5 +10,7 @@ public enum MultiroomJoinStatus
 	/// </summary>
 	Idle,
 	Joined,
-	Failed
+	Failed,
+	Fail,
+	Success
 }

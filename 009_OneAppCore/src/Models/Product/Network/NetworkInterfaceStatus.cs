@@ -8,5 +8,7 @@ public enum NetworkInterfaceStatus
 	/// </summary>
 	Inactive,
 	Connected,
-	Disconnected
+	Disconnected,
+	Absent,
+	Available
 }

@@ -7,5 +7,6 @@ public enum OutputStatus
 	/// </summary>
 	Unavailable,
 	Offline,
-	Online
+	Online,
+	Connected
 }

@@ -8,5 +8,8 @@ public enum WisaOutState
 	Idle,
 	Discovering,
 	Deleting,
-	UpdatingSpeakerFirmware
+	UpdatingSpeakerFirmware,
+	Discovered,
+	DiscoveryIsCompleted,
+	Unreachable
 }

@@ -8,4 +8,7 @@ public enum PUCSettingsOutput
 	/// </summary>
 	PUC_A,
 	PUC_B,
+	A,
+	B,
+	Loudspeaker
 }

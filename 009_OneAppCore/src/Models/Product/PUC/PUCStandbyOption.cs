@@ -9,5 +9,7 @@ public enum PUCStandbyOption
 	OffAtTVStandby,
 	OffAtSourceChange,
 	AlwaysOn,
-	ManualControl
+	ManualControl,
+	SameAsProduct,
+	SourceChanged
 }

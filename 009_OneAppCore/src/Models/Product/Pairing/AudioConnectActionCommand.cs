@@ -8,5 +8,9 @@ public enum AudioConnectActionCommand
 	StartPairing = 0,
 	StopPairing,
 	StartReconnecting,
-	StopReconnecting
+	StopReconnecting,
+	Connect,
+	Pairing,
+	PairingCancel,
+	PairingStart
 }

@@ -6,5 +6,7 @@ public enum MetadataInputChannelProcessing
 	/// There is no Unknown member, so an unset value reads as DolbySurround.
 	/// </summary>
 	DolbySurround,
-	DolbyAtmos
+	DolbyAtmos,
+	Atmos,
+	Upmix
 }

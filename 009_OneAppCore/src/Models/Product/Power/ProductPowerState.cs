@@ -12,5 +12,8 @@ public enum ProductPowerState
 	Reboot,
 	ShallowSleep,
 	Sleep,
-	Standby
+	Standby,
+	Active,
+	Normal,
+	POWERON
 }

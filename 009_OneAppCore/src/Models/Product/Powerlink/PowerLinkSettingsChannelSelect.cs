@@ -8,5 +8,8 @@ public enum PowerLinkSettingsChannelSelect
 	Stereo,
 	Left,
 	Right,
-	Unknown
+	Unknown,
+	Mono,
+	Stereo_L,
+	Stereo_R
 }

@@ -8,5 +8,21 @@ public enum PresetKey
 	Favourite1,
 	Favourite2,
 	Favourite3,
-	Favourite4
+	Favourite4,
+	First,
+	Four,
+	Fourth,
+	One,
+	Play1,
+	Play2,
+	Play3,
+	Play4,
+	Preset1,
+	Preset2,
+	Preset3,
+	Preset4,
+	Second,
+	Third,
+	Three,
+	Two
 }

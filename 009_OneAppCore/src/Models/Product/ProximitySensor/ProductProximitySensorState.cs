@@ -7,5 +7,7 @@ public enum ProductProximitySensorState
 	/// </summary>
 	Unknown,
 	On,
-	Off
+	Off,
+	Disabled,
+	Enabled
 }

@@ -7,5 +7,6 @@ public enum MicrophoneState
 	/// </summary>
 	Unknown,
 	On,
-	Off
+	Off,
+	Error
 }

@@ -8,5 +8,6 @@ public enum RoomCompensationCurrentMeasurementState
 	Started,
 	Done,
 	LastDone,
-	Error
+	Error,
+	Completed
 }

@@ -8,5 +8,9 @@ public enum RoomCompensationErrorState
 	BackgroundNoise,
 	NoSoundFromMic,
 	ProcessError,
-	MicSignalMissing
+	MicSignalMissing,
+	InternalError,
+	MeasurementError,
+	MicrophoneMuted,
+	NoisyEnvironment
 }

@@ -10,5 +10,18 @@ public enum RoomCompensationState
 	Measuring,
 	Measured,
 	Failed,
-	Complete
+	Complete,
+	Analyzing,
+	ApplicationFailed,
+	Available,
+	Calculation,
+	Finished,
+	Initialized,
+	MeasurementRunning,
+	OutputSuccessfullyUpdated,
+	Ready,
+	Running,
+	Start,
+	Success,
+	Validating
 }

@@ -9,5 +9,11 @@ public enum RoomCompensationStateValueState
 	/// <summary>
 	/// Stopped (4) is a separate value from Error (3).
 	/// </summary>
-	Stopped
+	Stopped,
+	Before,
+	Completed,
+	Failed,
+	MeasurementInProgress,
+	Success,
+	Unavailable
 }

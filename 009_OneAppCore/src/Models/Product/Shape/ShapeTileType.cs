@@ -8,5 +8,6 @@ public enum ShapeTileType
 	Unknown,
 	Amplifier,
 	Speaker,
-	Damper
+	Damper,
+	Loudspeaker
 }

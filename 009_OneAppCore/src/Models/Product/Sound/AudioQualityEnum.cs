@@ -6,5 +6,9 @@ public enum AudioQualityEnum
 	/// Pcm is 0, so an unset quality reads as Pcm.
 	/// </summary>
 	Pcm,
-	Lc3Plus
+	Lc3Plus,
+	Basic,
+	Default,
+	Lc3,
+	Uncompressed
 }

@@ -9,5 +9,7 @@ public enum LineInSensitivity
 	Medium,
 	Low,
 	Disabled,
-	NotAvailable
+	NotAvailable,
+	Off,
+	Unsupported
 }

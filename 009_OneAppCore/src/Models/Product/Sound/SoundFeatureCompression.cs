@@ -7,5 +7,7 @@ public enum SoundFeatureCompression
 	/// </summary>
 	Off,
 	Medium,
-	Maximum
+	Maximum,
+	Max,
+	Night
 }

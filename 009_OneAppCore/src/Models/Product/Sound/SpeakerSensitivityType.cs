@@ -7,5 +7,7 @@ public enum SpeakerSensitivityType
 	/// </summary>
 	Low,
 	Medium,
-	High
+	High,
+	BrakeToBrake,
+	Other
 }

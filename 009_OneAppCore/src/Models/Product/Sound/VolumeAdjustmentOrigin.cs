@@ -14,5 +14,20 @@ public enum VolumeAdjustmentOrigin
 	Other,
 	VolumeSlider,
 	VolumeGestureUp,
-	VolumeGestureDown
+	VolumeGestureDown,
+	BackgroundPolling,
+	Button,
+	DuringSlide,
+	Followed,
+	Internal,
+	Legacy,
+	LeverPlusMinus,
+	MediaControl,
+	Mozart,
+	Physical,
+	Query,
+	Remote,
+	Startup,
+	TileSlider,
+	Touch
 }

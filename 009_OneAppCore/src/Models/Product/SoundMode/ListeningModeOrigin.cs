@@ -7,5 +7,10 @@ public enum ListeningModeOrigin
 {
     Default,
     User,
-    Edited
+    Edited,
+    Custom,
+    Factory,
+    IxsavexPosition,
+    Modified,
+    System
 }

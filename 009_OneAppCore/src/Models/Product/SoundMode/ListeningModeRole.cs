@@ -7,5 +7,9 @@ public enum ListeningModeRole
 {
     Standalone,
     Multichannel,
-    All
+    All,
+    Mono,
+    Multi,
+    None,
+    Rear
 }

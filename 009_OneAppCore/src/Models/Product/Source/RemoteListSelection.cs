@@ -20,5 +20,11 @@ public enum RemoteListSelection
     /// <summary>
     /// Remote is mapped to TV and music commands.
     /// </summary>
-    Both
+    Both,
+    Empty,
+    RemoveFromBothLists,
+    SetAsBothRemotes,
+    SetAsRemoteOne,
+    SetAsRemoteTwo,
+    first
 }

@@ -11,5 +11,14 @@ public enum SourceGroups
     Music,
     TVSources,
     NetRadio,
-    Other
+    Other,
+    HDMI,
+    HDMICec,
+    HDMITVs,
+    LivePlayer,
+    MainTV,
+    TV,
+    TVHdmiInput,
+    TuneInRadio,
+    Netradio = NetRadio
 }

@@ -68,7 +68,13 @@ public static class SpatialAudioValues
         On,
         Off,
         Virtualise,
-        Immersive
+        Immersive,
+        DolbyAudioVirtualizerAtmos,
+        Dynamic,
+        DynamicStereo,
+        StereoVirtualizer,
+        Virtualized,
+        WorldTracking
     }
 
     public enum StereoVirtualizerMode
@@ -80,12 +86,29 @@ public static class SpatialAudioValues
         /// ErrorOccured sits between real modes, so its value is 3 and SetByDevice is 4.
         /// </summary>
         ErrorOccured,
-        StereoVirtualizerSetByDevice
+        StereoVirtualizerSetByDevice,
+        Approaching,
+        Disable,
+        DolbyAudioVirtualizerAtmos,
+        Enable,
+        EnableOnlyReverb,
+        Off,
+        Reverberation,
+        StereoVirtualizer
     }
 
     public enum SampleRate
     {
         SampleRate48KHz,
-        SampleRate96KHz
+        SampleRate96KHz,
+        DXDRate,
+        HiRes,
+        Lpcm_16_44_1,
+        Lpcm_24_96,
+        Rate48,
+        Rate96,
+        Sample48KHz,
+        Sample96KHz,
+        Standard
     }
 }

@@ -23,7 +23,13 @@ public enum SpeakerLinkChannel
     Any,
 
     None,
-    Center
+    Center,
+    Both,
+    Mono,
+    RightRear,
+    Stereo,
+    Unknown,
+    NONE = None
 }
 
 public enum SpeakerLinkHealth
@@ -46,6 +52,7 @@ public enum SpeakerLinkNetworkMode
     /// Hybrid means the group mixes connection types.
     /// </summary>
     Hybrid,// several connections are used in the group. Typically, ethernet for the speakers in use, and any wifi connected speakers.
+    None
 }
 
 public enum SpeakerLinkRole
@@ -65,5 +72,6 @@ public enum SpeakerLinkType
     Secondary,
     Standalone,
     Stereo,
-    Surround
+    Surround,
+    None
 }

@@ -10,5 +10,12 @@ public enum PotentialSecondaryState
     SoftwareMismatch,
     NotConnected,
     AlreadyInGroup,
-    None
+    None,
+    Disconnected,
+    GroupedAlready,
+    IncompatibleSoftware,
+    InstalledButNotAPeer,
+    Matches,
+    NotAvailable,
+    SupportsDifferentProtocolVersion
 }

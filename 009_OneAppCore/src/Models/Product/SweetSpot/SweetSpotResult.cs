@@ -37,6 +37,21 @@ namespace OneApp.Core.Models.Product.SweetSpot
 
         LimitsTooClose,
 
-        LimitsOutsideRatio
+        LimitsOutsideRatio,
+        Active,
+        GrantPermissions,
+        NotEnabled,
+        NotInStereoConfig,
+        NotPairedInStereo,
+        NotReachable,
+        NotSupported,
+        OperationFailed,
+        Ready,
+        Successful,
+        SweetSpotDisableError,
+        SweetSpotLimitsUnavailable,
+        UnableToGetProductStatus,
+        UnsupportedHardware,
+        UwbError
     }
 }

@@ -8,4 +8,9 @@ public enum SetupStandMoveDirection
     None,
     Left,
     Right,
+    ClockwiseEnd,
+    CounterClockwiseEnd,
+    North,
+    South,
+    Undefined
 }

@@ -8,5 +8,6 @@ public enum StandItemType
     StartUp,
     Standby,
     UserDefined,
-    Snapshot
+    Snapshot,
+    Manual_MoveTo
 }

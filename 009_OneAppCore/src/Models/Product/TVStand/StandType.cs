@@ -9,5 +9,7 @@ public enum StandType
     WallBracketLeft = 0,
     WallBracketRight = 1,
     FloorStand = 2,
-    Unknown = None
+    Unknown = None,
+    Left = 3,
+    Right
 }

@@ -23,6 +23,9 @@ namespace OneApp.Core.Models.Product.VoiceAssistant
         /// <summary>
         /// Device is in a state where the current (read) VA engine status is valid.
         /// </summary>
-        Succes
+        Succes,
+        NotSupported,
+        ProductIsBusyTryAgainLater,
+        Success
     }
 }

@@ -8,5 +8,9 @@ public enum AudioIndicatorMethodsEnum
     Na = 0,
     Voice = 1,
     Tone = 2,
-    NoIndicator = 3
+    NoIndicator = 3,
+    Disabled,
+    NoIndication,
+    None,
+    NA = Na
 }

@@ -18,5 +18,8 @@ public enum ExtendedWarrantyStatus
     /// <summary>
     /// Extension is active
     /// </summary>
-    Active
+    Active,
+    Activated,
+    Default,
+    PendingDoubleOptIn
 }

@@ -11,5 +11,9 @@ public enum WearDetectionLevel
     Off,
     Low,
     Normal,
-    High
+    High,
+    AlwaysOn,
+    DEFAULT,
+    Sensitive,
+    OFF = Off
 }

@@ -12,5 +12,9 @@ public enum WisaState
     Reconnect,
     Connected,
     Streaming,
-    Unknown
+    Unknown,
+    ConnectedToAnotherSpeaker,
+    ConnectedToTwoSpeakers,
+    Paired,
+    ReadyToPair
 }

@@ -8,5 +8,8 @@ public enum XboxConnectStatus
     Connected,
     Connecting,
     Failed,
-    Disconnected
+    Disconnected,
+    ConnectingFailed,
+    NotConnected,
+    Unknown
 }

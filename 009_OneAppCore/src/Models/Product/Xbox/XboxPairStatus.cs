@@ -8,5 +8,10 @@ public enum XboxPairStatus
     Paired,
     Pairing,
     Failed,
-    Unpaired
+    Unpaired,
+    AlreadyPaired,
+    Connecting,
+    NotPaired,
+    PairingFailed,
+    Unknown
 }

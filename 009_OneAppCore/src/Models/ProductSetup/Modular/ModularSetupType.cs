@@ -7,5 +7,9 @@ public enum ModularSetupType
     Vision,
     PairRemote,
     ConnectExtSpeakers,
-    CalibrateStand
+    CalibrateStand,
+    BeOnTV,
+    ExternalSpeakers,
+    Remote,
+    StandCalibration
 }

@@ -7,5 +7,8 @@ public enum ProductSoundDirectivityEnum
 	/// </summary>
 	Unknown,
 	OmniWide,
-	FrontNarrow
+	FrontNarrow,
+	Narrow,
+	Off,
+	Wide
 }

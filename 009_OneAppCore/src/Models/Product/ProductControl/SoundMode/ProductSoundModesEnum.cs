@@ -23,4 +23,6 @@ public enum ProductSoundModesEnum
 	/// </summary>
 	[EnumMember(Value = "Following")]
 	Following,
+	Background,
+	Social
 }

@@ -14,6 +14,12 @@ namespace OneApp.Core.Models.Product.Sound.Edge
 
         Right,
 
-        Omni
+        Omni,
+        All,
+        Focused,
+        FrontBackPanning,
+        SidePanning,
+        Surround,
+        Wide
     }
 }

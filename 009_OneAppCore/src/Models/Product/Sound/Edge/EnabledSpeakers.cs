@@ -11,6 +11,12 @@ namespace OneApp.Core.Models.Product.Sound.Edge
 
         Rear,
 
-        Unknown
+        Unknown,
+        AllSpeakers,
+        FrontSpeakers,
+        Left,
+        Omni,
+        RearSpeakers,
+        Right
     }
 }

@@ -11,5 +11,10 @@ public enum ConnectMode
     Alarm = 2,
     VoiceControlActivation = 3,
     OneTouchMusic = 4,
-    None = 5
+    None = 5,
+    LastPlayed,
+    On,
+    RemoteControl,
+    StereoPair,
+    Voice
 }
