@@ -13,5 +13,11 @@ public enum SetupMode
     /// <summary>
     /// Shows only tasks that are visible to the user (only when wifi credentials are known, connected to owner are already network, etc.)
     /// </summary>
-    User
+    User,
+
+    /// <summary>
+    /// The owner's first setup of the product, the mode a setup runs in until its relationship is
+    /// checked.
+    /// </summary>
+    InitialSetup = Owner
 }

@@ -10,5 +10,10 @@ public enum NetworkState
 	LocalOnly,
 	CloudOnly,
 	Connected,
-	Unknown
+	Unknown,
+	// The network service names the same states after what the phone has.
+	Offline = NoConnection,
+	ConnectedNoInet = LocalOnly,
+	ConnectedWithInet = CloudOnly,
+	ConnectedToCloudRemote = Connected
 }

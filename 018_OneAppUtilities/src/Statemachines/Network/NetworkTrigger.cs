@@ -8,5 +8,10 @@ public enum NetworkTrigger
 	CloudDisconnected,
 	LocalDisconnected,
 	LocalConnected,
-	CloudConnected
+	CloudConnected,
+	// The network service's names: without Wi-Fi (or any link) the local side counts as lost.
+	DeviceConnectedToWifi = LocalConnected,
+	WanConnectivityLost = LocalDisconnected,
+	PhysicalConnectivityLost = LocalDisconnected,
+	CloudConfirmed = CloudConnected
 }

@@ -23,5 +23,9 @@ public enum ListeningModeSoundFeatureViewType
     SettingsSlider,
     AmazingSlider,
     Switch,
-    Select
+    Select,
+    // The edit page names the same kinds after the controls it draws.
+    Slider = SettingsSlider,
+    NumberSelection = AmazingSlider,
+    OnOffSwitch = Switch
 }
