@@ -83,6 +83,15 @@ public static partial class ProductSetupExtensions
         return (TParameter?)setupTaskExecutor.GetParameter(typeof(TParameter));
     }
 
+    /// <summary>
+    /// The default is returned when no parameter of the requested type was added.
+    /// </summary>
+    public static TParameter GetParameter<TParameter>(this ISetupTaskExecutor setupTaskExecutor, TParameter defaultValue)
+        where TParameter : ProductParameter
+    {
+        return setupTaskExecutor.GetParameter<TParameter>() ?? defaultValue;
+    }
+
     public static void AddParameter<TParameter>(this ISetupTaskExecutor setupTaskExecutor, TParameter parameter)
         where TParameter : ProductParameter
     {

@@ -31,7 +31,7 @@ public static class ListeningModeHelper
         // secondaries unchanged.
         if (product.ProductType.Capabilities.SoundCapabilities.HasMozartListeningModesOnProduct(product.ProductInfo.ProductSoftwareVersion()))
         {
-            _ = await product.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
+            await product.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
 
             if (secondaries != null)
             {
@@ -86,11 +86,11 @@ public static class ListeningModeHelper
                 if (secondariesResult)
                 {
                     //Set new mode current
-                    _ = await product.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
+                    await product.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
 
                     foreach (IProduct secondary in secondaries)
                     {
-                        _ = await secondary.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
+                        await secondary.ListeningMode.SetActiveListeningModeAsync(listeningMode.Id);
                     }
                 }
             }
@@ -308,7 +308,7 @@ public static class ListeningModeHelper
 
         IToneTouchManager toneTouchManager = ServiceHelper.GetService<IToneTouchManager>();
 
-        _ = await toneTouchManager.ResetPresetsAsync(product, toneTouchId, false);
+        await toneTouchManager.ResetPresetsAsync(product, toneTouchId, false);
 
         return await GetListeningModeAsync(product, toneTouchId);
     }

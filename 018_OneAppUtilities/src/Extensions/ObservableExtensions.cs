@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using OneApp.Logging;
 
 namespace OneApp.Utilities.Extensions;
@@ -14,6 +15,30 @@ public static class ObservableExtensions
     public static IDisposable GuardedSubscribe<T>(this IObservable<T> source, Action<T> onNext)
     {
         return source.Subscribe(new GuardedObserver<T>(onNext));
+    }
+
+    /// <summary>
+    /// True when the source pushes a value matching the predicate within the timeout. A failing
+    /// source is subscribed again up to retryCount times; a timeout or a last failure gives false.
+    /// </summary>
+    public static async Task<bool> WaitWithTimeoutAsync<T>(this IObservable<T> source, Func<T, bool> predicate, TimeSpan timeout, int? retryCount = null)
+    {
+        var matching = source.Where(predicate);
+        if (retryCount.HasValue)
+        {
+            matching = matching.Retry(retryCount.Value + 1);
+        }
+
+        try
+        {
+            await matching.FirstAsync().Timeout(timeout);
+            return true;
+        }
+        catch (Exception exception)
+        {
+            _logger.Warn($"No matching {typeof(T).Name} within {timeout}: {exception.Message}");
+            return false;
+        }
     }
 
     private sealed class GuardedObserver<T> : IObserver<T>

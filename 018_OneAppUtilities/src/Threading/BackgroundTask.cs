@@ -83,6 +83,16 @@ public static class BackgroundTask
     }
 
     /// <summary>
+    /// Waits for the task until the token is cancelled; a cancelled wait gives the default value and
+    /// leaves the task running.
+    /// </summary>
+    public static async Task<T> WaitWithTimeoutAsync<T>(this Task<T> task, CancellationToken cancellationToken)
+    {
+        var completed = await Task.WhenAny(task, Task.Delay(Timeout.Infinite, cancellationToken));
+        return completed == task ? await task : default;
+    }
+
+    /// <summary>
     /// Waits for the task at most the timeout. Succeeds with the task's result when it finished in
     /// time; a timeout or cancellation of the wait gives no success (DidTimeOut on a timeout). A
     /// failure of the task itself is thrown.

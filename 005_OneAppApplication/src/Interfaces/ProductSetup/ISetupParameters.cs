@@ -132,7 +132,7 @@ public interface ISetupParameters
     /// connected product is checked first, so when both are set its name wins. A null connected
     /// product falls through to the portable one without throwing.
     /// </summary>
-    string BleFriendlyName => BleConnectedAudioProduct?.FriendlyName?.Value ?? BlePortableAudioProduct?.FriendlyName?.Value;
+    string BleFriendlyName => BleConnectedAudioProduct?.FriendlyName ?? BlePortableAudioProduct?.FriendlyName;
     /// <summary>
     /// Obsolete with a message, so any use produces a compiler warning carrying that message.
     /// Removing the member breaks every implementation and caller that still refers to it.

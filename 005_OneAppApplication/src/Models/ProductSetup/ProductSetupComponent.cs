@@ -63,9 +63,9 @@ namespace OneApp.Application.Models.ProductSetup
         /// <summary>
         /// Setting a retry target also sets Retry; there is no call that clears either one.
         /// </summary>
-        public ProductSetupComponent ComponentCanRetryFrom(ProductSetupComponent componentToRetryFrom)
+        public ProductSetupComponent ComponentCanRetryFrom(IProductSetupComponent componentToRetryFrom)
         {
-            ComponentToRetryFrom = componentToRetryFrom;
+            ComponentToRetryFrom = (ProductSetupComponent)componentToRetryFrom;
             Retry = true;
             return this;
         }

@@ -28,4 +28,6 @@ public interface ISoftwareUpdateMonitor
     void SendProgressForDevelopers(SoftwareUpdateProgress progress);
 
     List<DeveloperOtaErrorInfo> DeveloperErrors { get; }
+
+    void AppendError(DeveloperOtaErrorInfo error);
 }

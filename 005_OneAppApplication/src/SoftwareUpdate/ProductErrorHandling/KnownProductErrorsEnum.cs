@@ -9,4 +9,8 @@ public enum KnownProductErrorsEnum
     /// </summary>
     EXRightEarbudHaveWrongSerialNumber = 1,
     EXRightEarbudMightHaveWrongSerialNumber = 2,
+    BatteryIssueUpdateRequired,
+    BatteryIssueNoUpdateRequired,
+    HighResSamplingRateIssueUpdateRequired,
+    HighResSamplingRateIssueNoUpdateRequired,
 }

@@ -8,9 +8,9 @@ public class GroupedSoundFeatures
     private bool _descriptionVisible;
     public List<ISoundFeature> SoundFeatures { get; private set; } = [];
     
-    public GroupedSoundFeatures(string groupName)
+    public GroupedSoundFeatures(string key)
     {
-        GroupName = groupName;
+        GroupName = key;
     }
     
     public string GroupName { get; }

@@ -20,7 +20,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
 
             // The component name comes from nameof, so renaming the variable renames the
             // component.
-            var showBrandProtectionComponent = new ProductSetupComponent(nameof(showBrandProtectionComponent))
+            ProductSetupComponent showBrandProtectionComponent = new ProductSetupComponent(nameof(showBrandProtectionComponent))
                 .AddTask(SetupTaskFactory.CreateShouldShowBrandProtectionTask())
                 .AddTask(SetupTaskFactory.CreateNavigationTask(navigationService.NavigateToBrandProtectionSupport));
             Components.Add(showBrandProtectionComponent);

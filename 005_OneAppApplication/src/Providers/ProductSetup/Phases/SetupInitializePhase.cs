@@ -22,7 +22,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
                 
             // This component does not proceed automatically, so the flow waits here until its task
             // finishes.
-            var finalUIComponent = new ProductSetupComponent(nameof(finalUIComponent))
+            ProductSetupComponent finalUIComponent = new ProductSetupComponent(nameof(finalUIComponent))
                 .AddTask(SetupTaskFactory.CreateFinalUICheckTask());
             Components.Add(finalUIComponent);
             

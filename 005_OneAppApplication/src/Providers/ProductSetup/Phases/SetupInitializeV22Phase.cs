@@ -22,7 +22,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
                 .AutomaticallyProceed();
             Components.Add(assetChecker);
 
-            var finalUIComponent = new ProductSetupComponent(nameof(finalUIComponent))
+            ProductSetupComponent finalUIComponent = new ProductSetupComponent(nameof(finalUIComponent))
                 .AddTask(SetupTaskFactory.CreateFinalUICheckTask());
             Components.Add(finalUIComponent);
 

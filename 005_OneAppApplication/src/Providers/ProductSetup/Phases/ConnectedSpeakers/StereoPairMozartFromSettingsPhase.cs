@@ -85,7 +85,7 @@ public class StereoPairMozartFromSettingsPhase : ProductSetupPhase
         // as to the product.
         var stereoPairSetNameOnProduct = new ProductSetupComponent("setNameOnProduct")
             .AddTask(SetupTaskFactory.CreateStartLoadingTask())
-            .AddTask(SetupTaskFactory.CreateSetNameOnProductTask(changeHostSystemName: true))
+            .AddTask(SetupTaskFactory.CreateSetNameOnProductTask(useMultiSpeakerNameLogic: true))
             .AutomaticallyProceed();
         Components.Add(stereoPairSetNameOnProduct);
     }

@@ -57,7 +57,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Bluetooth
                     await Task.Delay(1000);
                     executionContext.SkipCurrentPhase = true;
                 }
-                catch (Utilities.Exceptions.BluetoothServiceReadException exception)
+                catch (global::OneApp.Utilities.Exceptions.BluetoothServiceReadException exception)
                 {
                     _logger.Error("something wrong reading the dummy characteristic on Baldwin_2");
                     var message = SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothReadingFailedMessage(parameters.ProductSetup.DisplayName);

@@ -107,7 +107,7 @@ public class FindProductTask(IProductLocator productLocator, ITinyMessengerHub t
         // setup hint for one model.
         if (productSetup.Group == ProductGroup.Bluetooth)
         {
-            ErrorMessage = Utilities.Factories.SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothDiscoveryFailed(productSetup.DisplayName);
+            ErrorMessage = global::OneApp.Utilities.Factories.SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothDiscoveryFailed(productSetup.DisplayName);
         }
         else if (productSetup.ProductType == Factories.ProductTypeFactory.AllProducts.Jalnoro_A5)
         {

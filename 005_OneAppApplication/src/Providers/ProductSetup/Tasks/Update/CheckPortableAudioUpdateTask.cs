@@ -22,6 +22,7 @@ using OneApp.Core.Models.Product.Software;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Helpers;
+using PlayType = OneApp.Core.Models.Product.Configurations.PlayProductTypesEnum;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Update;
 

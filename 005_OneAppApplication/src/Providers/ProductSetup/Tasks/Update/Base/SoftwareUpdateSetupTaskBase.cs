@@ -1,6 +1,7 @@
 using OneApp.Application.SoftwareUpdate.Monitors;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Models.Product.Software;
+using OneApp.Core.Models.Product.Software.Developer;
 
 namespace OneApp.Application.Providers.ProductSetup.Tasks.Update.Base;
 
@@ -37,4 +38,8 @@ public abstract class SoftwareUpdateSetupTaskBase : SetupTask<bool>
     {
         _softwareUpdateMonitor.SendProgressForDevelopers(progress);
     }
+
+    protected void AddError(DeveloperOtaErrorInfo error) => _softwareUpdateMonitor.AppendError(error);
+
+    protected void SetTaskLoadingState(bool enabled) => IsTaskLoading = enabled;
 }
