@@ -15,6 +15,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Product.ConnectedAudio.Security;
 using OneApp.Logging;
 using OneApp.Utilities.Extensions;
+using Platform = OneApp.Dratedex.Api.Device.Profiles.Credential.Platforms.Platform;
 
 namespace OneApp.Dratedex.Managers
 {

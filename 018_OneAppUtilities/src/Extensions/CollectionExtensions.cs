@@ -111,6 +111,14 @@ public static class CollectionExtensions
     }
 
     /// <summary>
+    /// The value under the key, or defaultValue when there is none or the key is null.
+    /// </summary>
+    public static TValue GetOrDefaultValue<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue = default)
+    {
+        return key is not null && dictionary.TryGetValue(key, out var value) ? value : defaultValue;
+    }
+
+    /// <summary>
     /// The item at the index, or default when the index is outside the list.
     /// </summary>
     public static T? IndexOrDefault<T>(this IReadOnlyList<T> list, int index)

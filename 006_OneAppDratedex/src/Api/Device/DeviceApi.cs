@@ -1,12 +1,16 @@
 using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Device.Info;
+using OneApp.Dratedex.Api.Device.Profiles.Credential;
+using OneApp.Dratedex.Api.Device.Profiles.Credential.Platforms;
 using OneApp.Dratedex.Api.Device.Profiles.FactoryReset;
 using OneApp.Dratedex.Api.Device.Profiles.LogReporting;
 using OneApp.Dratedex.Api.Device.Profiles.Module;
+using OneApp.Dratedex.Api.Device.Profiles.Network;
 using OneApp.Dratedex.Api.Device.Profiles.Power;
 using OneApp.Dratedex.Api.Device.Profiles.Region;
 using OneApp.Dratedex.Api.Device.Profiles.RemoteControl;
+using OneApp.Dratedex.Api.Device.Profiles.SoftwareUpdate;
 using OneApp.Dratedex.Api.Device.Profiles.TermsAndConditions;
 
 namespace OneApp.Dratedex.Api.Device;
@@ -41,6 +45,19 @@ public class DeviceApi
     public BnrRequest<LogReportingProfile> GetLogReportingProfile() => GetProfile<LogReportingProfile>("logReportingProfile");
 
     public BnrRequest<ModulesInformationProfile> GetModulesInformationProfile() => GetProfile<ModulesInformationProfile>("modulesInformationProfile");
+
+    public BnrRequest<NetworkSettingsProfile> GetNetworkSettingsProfile() => GetProfile<NetworkSettingsProfile>("networkSettingsProfile");
+
+    public BnrRequest<SoftwareUpdateProfile> GetSoftwareUpdateProfile() => GetProfile<SoftwareUpdateProfile>("softwareUpdateProfile");
+
+    public BnrRequest<CredentialProfile> GetCredentialsProfile() => GetProfile<CredentialProfile>("credentialProfile");
+
+    /// <summary>
+    /// One platform of the credential profile (path derived from the profile's member names).
+    /// </summary>
+    public BnrRequest<Deezer> GetDeezerCredentials() => GetProfile<Deezer>("credentialProfile/deezer");
+
+    public BnrRequest<RalvinexCloud> GetRalvinexCloudCredentials() => GetProfile<RalvinexCloud>("credentialProfile/ralvinexCloud");
 
     public BnrRequest<Device> BuildDeviceRequest() => GetProfile<Device>("device");
 

@@ -207,7 +207,7 @@ namespace OneApp.Dratedex.Managers.Multiroom
             return DebugTask.ShouldNotBeCalledAsync(false);
         }
 
-        public Task<(int wifi, int wired)> GetLatencyAsync()
+        public Task<(int WiredMs, int WirelessMs)> GetLatencyAsync()
         {
             return DebugTask.ShouldNotBeCalledAsync((0,0));
         }

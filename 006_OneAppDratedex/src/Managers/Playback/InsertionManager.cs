@@ -15,6 +15,7 @@ using OneApp.Utilities.Extensions;
 using IScheduler = System.Reactive.Concurrency.IScheduler;
 using Track = OneApp.Dratedex.Api.Content.Models.Track;
 using ITrack = OneApp.Core.Interfaces.Playback.ITrack;
+using ContainerMetadata = OneApp.Core.Models.Product.Playback.ContainerMetadata;
 
 namespace OneApp.Dratedex.Managers.Playback;
 

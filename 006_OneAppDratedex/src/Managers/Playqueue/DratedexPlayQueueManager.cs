@@ -184,7 +184,7 @@ public class DratedexPlayQueueManager : IProductPlayQueueManager, IDisposable
         return DebugTask.ShouldNotBeCalledAsync<bool>(false, null, nameof(InsertAndPlayAsync));
     }
 
-    public Task<(bool shuffle, bool repeat)> GetPlayQueueSettingsAsync()
+    public Task<(bool Shuffle, bool Repeat)> GetPlayQueueSettingsAsync()
     {
         return DebugTask.ShouldNotBeCalledAsync<(bool shuffle, bool repeat)>((false, false), null, nameof(GetPlayQueueSettingsAsync));
     }

@@ -25,7 +25,7 @@ using OneApp.Utilities.Threading;
 
 namespace OneApp.Dratedex.Managers.Software
 {
-    public class DratedexSoftwareUpdateManager : IBnrSoftwareUpdateManager
+    public class DratedexSoftwareUpdateManager : IBnrSoftwareUpdateManager, IProductSoftwareUpdateManager
     {
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(DratedexSoftwareUpdateManager));
         private readonly IProductConnectionManager _connectionManager;
@@ -337,7 +337,7 @@ namespace OneApp.Dratedex.Managers.Software
             return await SetUpdateModeAsync(shouldAutomaticallyUpdate ? Mode.Automatic : Mode.Manual);
         }
 
-        public async Task<(string current, string available)> GetSimpleSWStatusAsync()
+        public async Task<(string, string)> GetSimpleSWStatusAsync()
         {
             var status = await GetDeviceInfoFromBnrProductAsync();
             if (status != null)

@@ -42,20 +42,20 @@ public class DratedexSoundFilterManager : IProductSoundFilterManager
         await SetExploreAsync(new SoundExplore { LfeTuning = enabled }, "Failed to set lfeTuning");
     }
     
-    public async Task<FilterValues?> GetFilterValuesAsync()
+    public async Task<FilterValues> GetFilterValuesAsync()
     {
-        // Null when the resource is null or builds no request; the caller then gets null, the same
-        // as on a failed request.
+        // Default values when the resource is null or builds no request, the same as on a failed
+        // request.
         var request = _soundExploreResource?.BuildGetSoundExploreRequest();
         if (request == null)
-            return null;
+            return default;
 
         var response = await request.ExecuteAsync();
 
         if (!response.IsSuccessful)
         {
             _logger.Warn($"Failed to obtain sound explore values: {response.Error?.ToLogString()}");
-            return null;
+            return default;
         }
 
         var filterValues = response.Body();

@@ -127,7 +127,7 @@ public class DratedexSoundManager : IProductSoundManager
     public Task<bool> SetSpatialProcessingAsync(SoundFeatureSpatialProcessing value) => DebugTask.ShouldNotBeCalledAsync<bool>();
     public Task<bool> SetDirectivityAsync(DirectivityState value) => DebugTask.ShouldNotBeCalledAsync<bool>();
 
-    public async Task<(bool isSuccessful, string? fiendlyName)> UpdateSelectedSoundModeAsync(ToneTouchConfiguration configuration)
+    public async Task<(bool, string?)> UpdateSelectedSoundModeAsync(ToneTouchConfiguration configuration)
     {
         var soundMode = new SoundModeSetup(_zoneApi?.SoundGroup.SoundModeResource);
         var soundExploreResource = _zoneApi?.SoundGroup.SoundExploreResource;

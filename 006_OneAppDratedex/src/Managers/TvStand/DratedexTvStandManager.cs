@@ -46,7 +46,7 @@ namespace OneApp.Dratedex.Managers.TvStand
         /// Never throws: any failure, including a failed response, yields an empty list and a null
         /// active id.
         /// </summary>
-        public async Task<(List<StandItem> list, int? Active)> GetStandSetupAsync()
+        public async Task<(List<StandItem>, int?)> GetStandSetupAsync()
         {
             try
             {

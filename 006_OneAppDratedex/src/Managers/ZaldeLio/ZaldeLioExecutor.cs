@@ -1,7 +1,7 @@
 using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Zone.Resources.Sound;
-using OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup;
+using SpeakerGroup = OneApp.Dratedex.Api.Zone.Resources.Sound.SpeakerGroup;
 using OneApp.Logging;
 
 namespace OneApp.Dratedex.Managers.ZaldeLio;

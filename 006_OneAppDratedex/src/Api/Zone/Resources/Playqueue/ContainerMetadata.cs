@@ -29,7 +29,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
                 case ContainerType.DlnaArtist:
                 case ContainerType.DlnaAlbum:
                 case ContainerType.DlnaPlayList:
-                    Dlna = new Dlna(containerId);
+                    Dlna = new Dlna(containerId, null);
                     Deezer = null;
                     break;
                 case ContainerType.DeezerArtist:

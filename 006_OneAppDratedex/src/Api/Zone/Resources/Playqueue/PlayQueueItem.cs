@@ -87,7 +87,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
                 case Track track:
                     return new PlayQueueItemTrack(track, behaviour, playNowOffset);
                 case MoodWheelItem moodWheelItem:
-                    return new PlayQueueMoodWheelItem(moodWheelItem, behaviour, playNowOffset);
+                    return new PlayQueueMoodWheelItem(moodWheelItem, behaviour, playNowOffset, null);
                 case Artist artist:
                     return new PlayQueueItemArtist(artist, behaviour, playNowOffset);
                 case Playlist playlist:

@@ -35,8 +35,8 @@ namespace OneApp.Dratedex.Managers.Network
                     return new NetworkSettings();
                 }
 
-                // minAttemptCount is passed as zero to ExecuteAsync for this read.
-                var response = await request.ExecuteAsync(minAttemptCount: 0);
+                // retryCount is passed as zero to ExecuteAsync for this read.
+                var response = await request.ExecuteAsync(retryCount: 0);
 
                 if (response.IsSuccessful)
                 {

@@ -10,7 +10,7 @@ public class ActiveSources : IBnrObject
 {
     public ActiveSources() { }
 
-    public ActiveSources(ActiveSourceExperience primaryExperience, ActiveSourceExperience? secondaryExperience)
+    public ActiveSources(ActiveSourceExperience? primaryExperience = null, ActiveSourceExperience? secondaryExperience = null)
     {
         PrimaryExperience = primaryExperience;
         SecondaryExperience = secondaryExperience;

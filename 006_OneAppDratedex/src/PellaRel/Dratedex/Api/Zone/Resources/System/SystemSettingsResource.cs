@@ -25,8 +25,8 @@ namespace OneApp.Dratedex.Api.Zone.Resources.System
 
         public BnrRequest<SystemSettings>? BuildGetRequest()
         {
-            // unwrapRoot strips the outer response object before SystemSettings is read.
-            return _link.GetRequestBuilder()?.UseGet().UnwrapResponse(unwrapRoot:true).Build();
+            // Unwrapping strips the outer response object before SystemSettings is read.
+            return _link.GetRequestBuilder()?.UseGet().UnwrapResponse(true).Build();
         }
     }
 }

@@ -1,0 +1,5 @@
+namespace OneApp.Dratedex.Api.Device.Profiles.Credential.Platforms;
+
+public class Deezer : Platform
+{
+}
