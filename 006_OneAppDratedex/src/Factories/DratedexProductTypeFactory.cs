@@ -694,9 +694,9 @@ namespace OneApp.Dratedex.Factories
 
             return new ProductType(info,
                 productScore,
-                isConnectedAudioDevice: true,
-                useCategoryDelta: setupCategory != SetupCategory.AirStone,
-                software: software,
+                isSupported: true,
+                canBeDiscovered: setupCategory != SetupCategory.AirStone,
+                productSoftware: software,
                 capabilities: capabilities,
                 supportLinks,
                 hardwareSetup: hardwareSetup,

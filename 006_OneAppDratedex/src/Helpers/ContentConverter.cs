@@ -29,7 +29,7 @@ namespace OneApp.Dratedex.Helpers
         /// logs a warning and returns null. Artist lists carry only the main artist, with no
         /// collaborators.
         /// </summary>
-        public static Track ToBnrModel(ITrack track)
+        public static Track ToBnrModel(this ITrack track)
         {
             switch (track.ContentSource)
             {
@@ -58,7 +58,7 @@ namespace OneApp.Dratedex.Helpers
         /// Returns PlayableContent rather than a station type, because a preset net radio station
         /// becomes a FavoriteList instead of a station.
         /// </summary>
-        public static PlayableContent ToBnrModel(IStation station)
+        public static PlayableContent ToBnrModel(this IStation station)
         {
             switch (station.ContentSource)
             {
@@ -103,7 +103,7 @@ namespace OneApp.Dratedex.Helpers
         /// gives null without a warning; an unsupported source or container type gives null and
         /// logs a warning.
         /// </summary>
-        public static ContainerMetadata ToBnrModel(Core.Models.Product.Playback.ContainerMetadata containerMetadata)
+        public static ContainerMetadata ToBnrModel(this Core.Models.Product.Playback.ContainerMetadata containerMetadata)
         {
             if (containerMetadata is null)
             {

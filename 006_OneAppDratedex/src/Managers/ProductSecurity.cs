@@ -117,11 +117,11 @@ namespace OneApp.Dratedex.Managers
 
                 string actualUsername = account.Username;
                 // The account is Connected only if its username equals the expected base URL,
-                // compared without case. A different username means Unexpected, not NotConnected.
+                // compared without case. A different username means ConnectedToOtherCloud, not NotConnected.
                 // A null expected URL throws here.
                 return expectedUserName.Equals(actualUsername,StringComparison.OrdinalIgnoreCase)
                             ? ProductCloudConnectionStatus.Connected
-                            : ProductCloudConnectionStatus.Unexpected;
+                            : ProductCloudConnectionStatus.ConnectedToOtherCloud;
             }
 
             // Unknown is returned when the device exposes no cloud credentials request, and also

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Device;
+using Device = OneApp.Dratedex.Api.Device.Device;
 using OneApp.Dratedex.Api.Device.Info;
 using OneApp.Dratedex.Api.Device.Profiles.Module;
 using OneApp.Dratedex.Extensions;

@@ -81,9 +81,9 @@ public class DratedexInputSignalManager : IProductInputSignalManager
             return new InputSignalInfo
             {
                 AudioBitDepth = data.AudioBitDepth,
-                AudioCodec = data.AudioCodec,
+                AudioCodec = (InputAudioCodec)data.AudioCodec,
                 ChannelAllocation = data.ChannelAllocation,
-                Container = data.Container,
+                Container = (InputContainer)data.Container,
                 DolbyIndicators = new InputDolbyIndicators
                 {
                     AdditionalIndicator = Convert(data.DolbyIndicators?.AdditionalIndicator),

@@ -138,14 +138,14 @@ namespace OneApp.Dratedex.Managers.Settings
         }
 
         /// <summary>
-        /// Stereo products get ClassicFull for classic and other products get ClassicLimited; both
-        /// use NonClassic for the new interface.
+        /// Stereo products get DoubleTapCycle (the full classic interface) for classic and other
+        /// products LongPressSilence (the limited one); both use LongPressJoin for the new interface.
         /// </summary>
         private LocalUIBehaviour Convert(ProductSoftware productSoftware, bool newUiEnabled)
         {
             return productSoftware == ProductSoftware.Stereo
-                ? (newUiEnabled ? LocalUIBehaviour.NonClassic : LocalUIBehaviour.ClassicFull)
-                : (newUiEnabled ? LocalUIBehaviour.NonClassic : LocalUIBehaviour.ClassicLimited);
+                ? (newUiEnabled ? LocalUIBehaviour.LongPressJoin : LocalUIBehaviour.DoubleTapCycle)
+                : (newUiEnabled ? LocalUIBehaviour.LongPressJoin : LocalUIBehaviour.LongPressSilence);
         }
 
         /// <summary>

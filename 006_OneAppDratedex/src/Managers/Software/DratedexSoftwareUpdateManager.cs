@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Device;
+using Device = OneApp.Dratedex.Api.Device.Device;
 using OneApp.Dratedex.Api.Device.Profiles.SoftwareUpdate;
 using OneApp.Dratedex.Api.Notification;
 using OneApp.Dratedex.Api.Notification.Notifications;

@@ -69,7 +69,7 @@ namespace OneApp.Dratedex.Managers.TvStand
                     Digit = s.Digit,
                     FriendlyName = s.FriendlyName,
                     Id = s.Id,
-                    ItemType = s.ItemType,
+                    ItemType = (OneApp.Core.Models.Product.TVStand.StandItemType)s.ItemType,
                 })?.ToList() ?? new List<StandItem>();
 
                 // Active stays null when the device reports none; callers must not assume it

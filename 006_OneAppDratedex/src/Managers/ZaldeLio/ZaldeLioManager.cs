@@ -389,8 +389,8 @@ public class ZaldeLioManager : IZaldeLioManager
     /// <summary>
     /// Works out the partner's direction after the other speaker changes. Omni, Wide and Narrow are
     /// copied as they are. A beam direction leaves the partner's own beam direction alone, or sets
-    /// Front if the partner was not on a beam. For example, leader set to Left with the follower on
-    /// Narrow gives Front, and with the follower on Rear gives Rear.
+    /// Front if the partner was not on a beam. For example, leader set to LeftFront with the follower
+    /// on Narrow gives Front, and with the follower on RightBack gives RightBack.
     /// </summary>
     private ZaldeLioDirection GetSynchedDirection(ZaldeLioDirection currentSpeakerDirection, ZaldeLioDirection otherNewSpeakerDirection)
     {
@@ -414,7 +414,7 @@ public class ZaldeLioManager : IZaldeLioManager
     {
         return direction switch
         {
-            ZaldeLioDirection.Up or ZaldeLioDirection.Front or ZaldeLioDirection.Right or ZaldeLioDirection.Rear or ZaldeLioDirection.Left => true,
+            ZaldeLioDirection.Front or ZaldeLioDirection.LeftFront or ZaldeLioDirection.RightFront or ZaldeLioDirection.LeftBack or ZaldeLioDirection.RightBack => true,
             _ => false
         };
     }

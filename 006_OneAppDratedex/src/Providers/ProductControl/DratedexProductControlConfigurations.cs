@@ -69,7 +69,7 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Radio
     ],
     cards: [],
-    sets:
+    conditionalTileSets:
     [
       new ProductControlTileSet(
         CheckIfDefaultTvHasStandAsync,
@@ -214,7 +214,7 @@ public static class DratedexProductControlConfigurations
      tiles: Default.Tiles,
       links: Default.Links,
       cards: Default.Cards,
-      sets: [
+      conditionalTileSets: [
         new ProductControlTileSet(CheckIfStageIsLGIntegrated, StageWithLGIntegration)
       ]
   );
@@ -241,7 +241,7 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Radio
     ],
     cards: [],
-    sets: null,
+    conditionalTileSets: null,
     updateConfigurationFromProduct: null
   );
 

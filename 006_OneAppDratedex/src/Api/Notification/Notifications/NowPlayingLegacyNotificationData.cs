@@ -5,5 +5,5 @@ namespace OneApp.Dratedex.Api.Notification.Notifications;
 public class NowPlayingLegacyNotificationData
 {
     [JsonPropertyName("trackNumber")]
-    public int? TrackNumber { get; set; }
+    public string? TrackNumber { get; set; }
 }
