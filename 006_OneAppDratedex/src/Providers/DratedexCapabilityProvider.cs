@@ -49,17 +49,17 @@ public static class DratedexCapabilityProvider
             return new EssenceMk1SourceCapabilities();
         }
 
-        if (productType.ProductSoftware == ProductSoftware.Ve1)
+        if (productType.ProductSoftware == ProductSoftware.VideoEngine1)
         {
             return new Ve1SourceCapabilities();
         }
 
-        if (productType.ProductSoftware == ProductSoftware.Ve200)
+        if (productType.ProductSoftware == ProductSoftware.V200)
         {
             return new Ve200SourceCapabilities();
         }
 
-        if (productType.ProductSoftware == ProductSoftware.Ve3)
+        if (productType.ProductSoftware == ProductSoftware.VideoEngine3)
         {
             return new Ve3SourceCapabilities();
         }

@@ -1,4 +1,3 @@
-using System;
 using OneApp.Utilities.Networking;
 
 namespace OneApp.Dratedex.Api.Notification;
@@ -7,15 +6,6 @@ namespace OneApp.Dratedex.Api.Notification;
 /// The product's notification stream (long-poll): its events, its connection state, and starting
 /// and stopping it.
 /// </summary>
-public interface IRalvinexNotifyClient : IRalvinexNotifyEvents, IDisposable
+public interface IRalvinexNotifyClient : IRalvinexNotifyEvents, IProductNotificationConnection
 {
-    event EventHandler<NotificationConnectionEventArgs> ConnectivityChanged;
-
-    bool IsConnected { get; }
-
-    bool IsStarted { get; }
-
-    void StartListening();
-
-    void StopListening();
 }
