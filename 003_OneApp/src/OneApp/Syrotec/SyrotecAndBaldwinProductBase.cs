@@ -172,6 +172,8 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
 
     public SyrotecDiagnosticsManager Diagnostics => Managers.Diagnostics;
 
+    public ISceneManager SceneManager => throw new NotImplementedException();
+
     public bool CanBeSelected => true;
 
     public bool CanBeShownOnHomePage => true;

@@ -7,5 +7,6 @@ public enum TelveRoerContentSupplierTypesEnum
     /// </summary>
     Tidal,
     Deezer,
-    TuneIn
+    TuneIn,
+    CONTENT_SUPPLIER_TYPE_TIDAL = Tidal
 }

@@ -39,6 +39,29 @@ namespace OneApp.Syrotec.Managers.Equalizer
             return [0, 0, 0, 0, 0];
         }
 
+        /// <summary>
+        /// The five UI bands are scaled to the device range and spread over the ten device bands.
+        /// </summary>
+        public async Task<bool> SetEqualizerValuesAsync(List<int> values, int index = -1, bool shouldActivate = true)
+        {
+            var eqApi = Product?.EqualizerApi;
+            if (eqApi is null)
+            {
+                return false;
+            }
+
+            var apiValues = values.ScaleToApiValues();
+            var pairs = new[]
+            {
+                EqualizerBand.BassTreble, EqualizerBand.BassMidTreble, EqualizerBand.MidTreble,
+                EqualizerBand.MidHighTreble, EqualizerBand.HighTreble, EqualizerBand.HighTrebleUpper,
+                EqualizerBand.UpperHighTreble, EqualizerBand.UpperHighTrebleTop, EqualizerBand.TopTreble,
+                EqualizerBand.TopFullRange
+            }.Select(band => new EqualizerPair(band, GainFor(band, apiValues))).ToList();
+
+            return await eqApi.SetEqualizerValuesAsync(pairs, index, shouldActivate);
+        }
+
         public async Task<List<int>[]?> GetEqualizerPresetsAsync()
         {
             var eqApi = Product?.EqualizerApi;
