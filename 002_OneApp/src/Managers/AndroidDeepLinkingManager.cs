@@ -9,6 +9,11 @@ using OneApp.Platforms.Android.Interfaces;
 using OneApp.Sources.Tidal;
 
 using IAppServices = OneApp.Application.Interfaces.Services.IAppServices;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Sources.Shared.Interfaces.Managers;
+using OneApp.Sources.Tidal.Api;
 
 namespace OneApp.Managers;
 

@@ -10,6 +10,7 @@ using Java.IO;
 using AndroidX.Core.Content;
 
 using File = Java.IO.File;
+using OneApp.Core.Interfaces.Managers;
 
 namespace OneApp.Managers;
 

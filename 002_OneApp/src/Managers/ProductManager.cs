@@ -1,3 +1,5 @@
+using OneApp.Application.Interfaces.Managers;
+using OneApp.Application.Interfaces.Services;
 namespace OneApp.Managers;
 
 using System;

@@ -1,3 +1,8 @@
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Common;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Interfaces.Storage;
 namespace OneApp.Managers;
 
 /// <summary>

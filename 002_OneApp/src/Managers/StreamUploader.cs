@@ -1,4 +1,6 @@
 using OneApp.Logging;
+using OneApp.Cloud;
+using OneApp.Core.Interfaces.Managers;
 namespace OneApp.Managers;
 
 /// <summary>

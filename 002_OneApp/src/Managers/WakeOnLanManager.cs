@@ -1,4 +1,7 @@
 using OneApp.Logging;
+using OneApp.Application.Interfaces.Services;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
 namespace OneApp.Managers;
 
 /// <summary>

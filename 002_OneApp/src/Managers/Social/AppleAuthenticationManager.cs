@@ -1,6 +1,7 @@
 using OneApp.Core.Interfaces.Storage;
 
 using Microsoft.Maui.Authentication;
+using OneApp.Core.Interfaces.Managers.Social;
 
 namespace OneApp.Managers.Social;
 

@@ -22,6 +22,7 @@ using OneApp.Pages;
 using OneApp.Strings;
 using OneApp.Strings.Constants;
 using OneApp.ViewModels.ConnectedSpeakers;
+using OneApp.Core.Interfaces;
 
 namespace OneApp.PageModels.ConnectedSpeakers;
 

@@ -12,6 +12,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Interfaces;
 using OneApp.Utilities.Extensions;
 using OneApp.ViewModels.ProductSelect;
+using OneApp.Core.Models;
 
 namespace OneApp.ViewModels.MasterPageComponents;
 

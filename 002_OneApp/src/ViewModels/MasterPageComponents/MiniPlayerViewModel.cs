@@ -12,6 +12,7 @@ using OneApp.Core.Models.Product.Playback;
 using OneApp.Interfaces;
 using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
 using OneApp.Strings;
+using OneApp.Core.Models;
 
 namespace OneApp.ViewModels.MasterPageComponents;
 

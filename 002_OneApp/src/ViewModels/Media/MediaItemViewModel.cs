@@ -25,6 +25,7 @@ using OneApp.Strings;
 using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Threading;
 using OneApp.Application.Services;
+using OneApp.Core.Models.Product.Playback;
 
 namespace OneApp.ViewModels.Media
 {

@@ -22,6 +22,8 @@ using OneApp.Sources.Tidal.Utilities;
 using OneApp.Styles;
 using OneApp.Utilities.Commands;
 using OneApp.Utilities.Threading;
+using OneApp.Helpers.Media;
+using OneApp.ViewModels.Media;
 
 namespace OneApp.ViewModels.Music;
 

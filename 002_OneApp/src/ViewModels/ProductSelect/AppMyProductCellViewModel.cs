@@ -2,6 +2,7 @@ using System.Windows.Input;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Playback;
+using OneApp.ViewModels.ProductSelect;
 
 namespace OneApp.ViewModels.ProductSelect
 {

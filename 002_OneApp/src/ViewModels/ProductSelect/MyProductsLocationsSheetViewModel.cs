@@ -16,6 +16,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using OneApp.Core.Interfaces;
 using OneApp.Core;
+using OneApp.ViewModels.ProductSelect;
 
 namespace OneApp.ViewModels.ProductSelect;
 

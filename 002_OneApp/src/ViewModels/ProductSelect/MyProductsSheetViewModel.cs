@@ -12,6 +12,7 @@ using System.Reactive.Linq;
 using OneApp.Core.Interfaces;
 using OneApp.Logging;
 using OneApp.Controls.Common;
+using OneApp.ViewModels.ProductSelect;
 
 namespace OneApp.ViewModels.ProductSelect;
 

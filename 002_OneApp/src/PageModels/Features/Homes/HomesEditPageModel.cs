@@ -19,6 +19,7 @@ using OneApp.PageModels.Base.Interfaces;
 using OneApp.Pages;
 using OneApp.Strings;
 using OneApp.ViewModels.Cells;
+using OneApp.Core.Interfaces;
 
 namespace OneApp.PageModels.Features.Homes;
 

@@ -3,6 +3,7 @@ using OneApp.Core.Models.Product.Battery;
 using OneApp.Core.Models.Product.Power;
 using SkiaSharp.Views.Maui;
 using SkiaSharp.Views.Maui.Controls;
+using OneApp.Views.ProductControl.Battery.Painters;
 
 namespace OneApp.Views.ProductControl.Battery;
 

@@ -24,6 +24,7 @@ using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Strings.Constants;
 using OneApp.Utilities.Commands;
+using OneApp.Core.Interfaces;
 
 namespace OneApp.PageModels.Features.ProductSetup.Generic;
 

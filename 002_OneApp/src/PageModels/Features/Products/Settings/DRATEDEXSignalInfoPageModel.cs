@@ -31,6 +31,7 @@ using OneApp.Core.Audio.Control;
 using OneApp.Audio.Interface.Enums;
 using OneApp.Audio.Interface.Interfaces.Common;
 using OneApp.Core.Features.Audio;
+using OneApp.Core.Interfaces;
 
 namespace OneApp.PageModels.Features.Products.Settings;
 

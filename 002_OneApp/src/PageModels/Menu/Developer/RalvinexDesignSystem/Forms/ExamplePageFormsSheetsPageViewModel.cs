@@ -9,6 +9,8 @@ using OneApp.Core.Models.Product;
 using OneApp.Strings;
 using OneApp.Utilities.Threading;
 using OneApp.ViewModels.ProductSelect;
+using OneApp.Interfaces;
+using OneApp.Application.Interfaces.Services;
 
 namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms;
 
