@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Hosting;
 using Microsoft.Maui.Devices;
@@ -33,6 +34,41 @@ namespace OneApp;
 
 public static class MauiProgram
 {
+    /// <summary>
+    /// The Sentry DSN comes from this setting; without one, error reporting stays off.
+    /// </summary>
+    public const string SentryDsnSetting = "ONEAPP_SENTRY_DSN";
+
+    /// <summary>
+    /// Fonts, handlers, effects and error reporting of the app, and the start-up step that runs
+    /// once the services are built.
+    /// </summary>
+    internal static MauiAppBuilder UseAppStart(this MauiAppBuilder builder)
+    {
+        builder.ConfigureFonts(ConfigureFonts)
+               .ConfigureMauiHandlers(ConfigureHandlers)
+               .ConfigureEffects(ConfigureEffects);
+        if (!string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(SentryDsnSetting)))
+        {
+            builder.UseSentry(ConfigureSentry);
+        }
+        builder.Services.AddSingleton<IMauiInitializeService, StartInitializer>();
+        return builder;
+    }
+
+    /// <summary>
+    /// Hands the built services to ServiceHelper before App is created, then starts TelveRoer and
+    /// the BLE monitor, which resolve their services through it.
+    /// </summary>
+    private sealed class StartInitializer : IMauiInitializeService
+    {
+        public void Initialize(IServiceProvider services)
+        {
+            ServiceHelper.Initialize(services);
+            InitializeTelveRoer(LoggerFactory.CreateLogger(nameof(MauiProgram)));
+            InitializeBleMonitor();
+        }
+    }
 
 
 
@@ -43,7 +79,7 @@ public static class MauiProgram
     {
 
         // Any platform other than Android is mapped to Ios.
-        var platformType = DeviceInfo.Platform == DevicePlatform.Android ? OneApp.Core.Models.DeviceInfo.PlatformType.Android : OneApp.Core.Models.DeviceInfo.PlatformType.Ios;
+        var platformType = DeviceInfo.Platform == DevicePlatform.Android ? OneApp.Core.Models.DeviceInfo.PlatformType.Android : OneApp.Core.Models.DeviceInfo.PlatformType.iOS;
 
         // Failures while resolving services or initializing resources are caught and logged rather
         // than stopping startup; the logger may be null, in which case the failure is silently
@@ -88,7 +124,7 @@ public static class MauiProgram
 
     private static void ConfigureSentry(SentryMauiOptions options)
     {
-        options.Dsn = "SENTRY_DSN_PLACEHOLDER";
+        options.Dsn = Environment.GetEnvironmentVariable(SentryDsnSetting);
         options.Environment = StaticBuildTypeManager.CurrentBuildType.ToString();
         options.Debug = StaticBuildTypeManager.IsInternalOrDebug;
         // Every transaction is traced; lower this value to sample a fraction of them.

@@ -1,3 +1,6 @@
+using CommunityToolkit.Maui;
+using OneApp.Extensions;
+
 namespace OneApp;
 
 public static class MauiProgramExtensions
@@ -7,7 +10,13 @@ public static class MauiProgramExtensions
     /// </summary>
     public static MauiAppBuilder UseSharedMauiApp(this MauiAppBuilder builder)
     {
-        builder.UseMauiApp<App>();
+        builder.UseMauiApp<App>()
+               .UseMauiCommunityToolkit()
+               .UseMauiCommunityToolkitMediaElement()
+               .ConfigureLogging()
+               .UseGlobalExceptionHandler()
+               .UseAppStart();
+        builder.Services.SetupServices().SetupPages().SetupPageModels().SetupViewModels().SetupSetupFlows();
         return builder;
     }
 }
