@@ -1,4 +1,4 @@
-// Imported by files of the app; no type of it is used yet.
+// Imported by files of the app.
 namespace OneApp.IoC
 {
 }
