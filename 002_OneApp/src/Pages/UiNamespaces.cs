@@ -101,3 +101,4 @@ namespace OneApp.Views.Player.Tablet { }
 namespace OneApp.Views.ProductControl.Battery.Helpers { }
 namespace OneApp.Views.ProductControl.Tiles.Base { }
 namespace OneApp.Views.Text { }
+namespace OneApp.Properties { }

@@ -23,7 +23,6 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Forms;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.UserPreference;
-using OneApp.Directory;
 using OneApp.Helpers;
 using OneApp.Interfaces;
 using OneApp.Layouts.Archetypes.Base;

@@ -14,7 +14,6 @@ using OneApp.Views.Labels;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Helpers;
 using CommunityToolkit.Mvvm.Input;
-using OneApp.Service.Services.Localization.Extensions;
 using OneApp.Strings;
 using OneApp.Utilities.Threading;
 

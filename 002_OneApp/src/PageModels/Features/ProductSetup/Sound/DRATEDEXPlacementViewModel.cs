@@ -11,7 +11,6 @@ using OneApp.Utilities.Commands;
 using System.Linq;
 using OneApp.Core.Extensions;
 using OneApp.Core.Utils;
-using OneApp.Product.Models.ProductSetup;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

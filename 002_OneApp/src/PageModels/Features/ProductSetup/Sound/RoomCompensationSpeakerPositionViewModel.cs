@@ -8,7 +8,6 @@ using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
-using OneApp.Product.Models.ProductSetup;
 using OneApp.Strings;
 using OneApp.Utilities.Commands;
 using System.Linq;
