@@ -32,6 +32,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Command = Microsoft.Maui.Controls.Command;
 
 namespace OneApp.PageModels.ConnectedSpeakers;

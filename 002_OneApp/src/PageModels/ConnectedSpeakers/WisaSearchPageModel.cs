@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Microsoft.Maui.Controls;
 using OneApp.Controllers.ConnectedSpeakers;
 using OneApp.Controls.Common;

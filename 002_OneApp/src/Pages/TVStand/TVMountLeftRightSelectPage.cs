@@ -7,7 +7,7 @@ using OneApp.Core.Models.Images;
 using OneApp.Extensions;
 using OneApp.Layouts.Archetypes;
 using OneApp.PageModels.TVStand;
-using OneApp.Strings.FeatureResources;
+using static OneApp.Strings.FeatureResources;
 
 namespace OneApp.Pages.TVStand;
 

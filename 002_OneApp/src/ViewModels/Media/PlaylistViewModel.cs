@@ -6,6 +6,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Common.Menus;
 using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using OneApp.Core.Models.Product.Playback;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Sources.Deezer.Access;
 using OneApp.Sources.Deezer.Managers.Interfaces;

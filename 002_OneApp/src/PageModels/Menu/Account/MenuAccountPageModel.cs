@@ -22,6 +22,7 @@ using OneApp.Strings;
 using OneApp.Utilities.Threading;
 
 namespace OneApp.PageModels.Menu.Account;
+using Account = OneApp.Core.Models.Accounts.Account;
 
 public class MenuAccountPageModel : PageViewModelBase
 {

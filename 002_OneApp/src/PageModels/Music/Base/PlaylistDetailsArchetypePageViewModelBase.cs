@@ -16,6 +16,7 @@ using OneApp.Core.Models;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Playback;
 using static OneApp.Core.Models.Product.Playback.ContainerMetadata;
+using OneApp.Core.Models.Product.Playback;
 using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Core.Models.Product.Preset;
 using OneApp.Core.OnlineSession.Helper;

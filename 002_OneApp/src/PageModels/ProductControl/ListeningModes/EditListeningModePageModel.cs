@@ -4,7 +4,7 @@ using OneApp.Application.Models.Products.ListeningModes;
 using OneApp.Application.PageModels.ProductControl.Settings.MyProducts;
 using OneApp.Application.ViewModels.Products.ProductControl.ListeningModes;
 using OneApp.Cloud;
-using OneApp.Cloud.DTO.Product.ToneTouch.Text2IxsavexDto;
+using static OneApp.Cloud.DTO.Product.ToneTouch.Text2IxsavexDto;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;

@@ -10,7 +10,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models;
-using OneApp.Core.Models.FaqConstants;
+using static OneApp.Core.Models.FaqConstants;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
 using OneApp.Layouts.Archetypes.Base;

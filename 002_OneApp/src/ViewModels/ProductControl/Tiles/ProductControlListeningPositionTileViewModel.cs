@@ -16,7 +16,7 @@ using OneApp.Core.Models.Product.ListeningPosition;
 using OneApp.Interfaces;
 using OneApp.Strings;
 using OneApp.Styles;
-using OneApp.Unfinished;
+using static OneApp.Unfinished;
 using BackgroundTask = OneApp.Utilities.Threading.BackgroundTask;
 #pragma warning disable CA1416
 

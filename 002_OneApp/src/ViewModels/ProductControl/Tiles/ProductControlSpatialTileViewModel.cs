@@ -23,7 +23,7 @@ using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Playback;
 using OneApp.Core.Models.Product.Gesture;
-using OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
+using static OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
 using OneApp.Core.Models.Product.WearDetection;
 using OneApp.Interfaces;
 using OneApp.Logging;

@@ -6,6 +6,7 @@ using OneApp.Core.Models.Product;
 using System;
 
 namespace OneApp.PageModels.Features.Products.Selector;
+using ProductSetup = OneApp.Core.Models.Product.ProductSetup;
 
     public class AddProductCellViewModel : ActionCellBaseViewModel, IEquatable<AddProductCellViewModel>, IEquatable<IFoundProduct>
     {

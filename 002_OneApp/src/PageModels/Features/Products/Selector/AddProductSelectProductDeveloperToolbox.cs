@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace OneApp.PageModels.Features.Products.Selector;
+using ProductSetup = OneApp.Core.Models.Product.ProductSetup;
 
 public class AddProductSelectProductDeveloperToolbox
 {

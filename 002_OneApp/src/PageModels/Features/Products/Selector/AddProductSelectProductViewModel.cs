@@ -40,6 +40,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 
 namespace OneApp.PageModels.Features.Products.Selector;
+using ProductSetup = OneApp.Core.Models.Product.ProductSetup;
 
 public class AddProductSelectProductViewModel : OneApp.Layouts.Archetypes.ListArchetypeViewModel
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using static OneApp.Core.Models.Setup.TaskParams;
