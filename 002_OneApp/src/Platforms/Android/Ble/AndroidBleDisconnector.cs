@@ -2,6 +2,7 @@ using OneApp.SharedPlatforms.Ble;
 using Plugin.BLE.Abstractions.Contracts;
 using System.Threading.Tasks;
 using Plugin.BLE.Android;
+using Device = Plugin.BLE.Android.Device;
 
 namespace OneApp.Platforms.Android.Ble;
 

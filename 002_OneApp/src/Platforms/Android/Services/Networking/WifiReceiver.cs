@@ -68,10 +68,10 @@ public class WifiReceiver : ConnectivityManager.NetworkCallback
         _logger.Debug(() => $"Network available");
         // The state starts at its enum default, so the first Available is only raised after a loss
         // has been seen, provided that default is not Lost.
-        if (_lastConnectivityType == WifiStates.Lost)
+        if (_lastConnectivityType == WifiStates.NoWifiConnected)
         {
-            WifiStateChanged?.Invoke(this, WifiStates.Available);
-            _lastConnectivityType = WifiStates.Available;
+            WifiStateChanged?.Invoke(this, WifiStates.WifiConnected);
+            _lastConnectivityType = WifiStates.WifiConnected;
         }
 
         // The key is taken from the system's active network, not the network passed in, so a Wi-Fi
@@ -107,11 +107,11 @@ public class WifiReceiver : ConnectivityManager.NetworkCallback
     /// </summary>
     private void HandleNetworkLost()
     {
-        if (_lastConnectivityType == WifiStates.Available)
+        if (_lastConnectivityType == WifiStates.WifiConnected)
         {
-            WifiStateChanged?.Invoke(this, WifiStates.Lost);
+            WifiStateChanged?.Invoke(this, WifiStates.NoWifiConnected);
             ActiveNetworkChanged?.Invoke(this, EventArgs.Empty);
-            _lastConnectivityType = WifiStates.Lost;
+            _lastConnectivityType = WifiStates.NoWifiConnected;
             _lastActiveNetworkKey = string.Empty;
         }
     }
