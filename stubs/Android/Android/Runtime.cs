@@ -13,6 +13,14 @@ namespace Android.Runtime
     {
     }
 
+    /// <summary>Who owns the Java handle an object is made from; with no Java bridge nobody does.</summary>
+    public enum JniHandleOwnership
+    {
+        DoNotTransfer,
+        TransferLocalRef,
+        TransferGlobalRef
+    }
+
     public static class ResourceIdManager
     {
         public static bool IdsUpdated { get; private set; }

@@ -24,9 +24,22 @@ namespace Microsoft.Maui
             Android.App.Application.Context = this;
         }
 
+        protected MauiApplication(IntPtr handle, Android.Runtime.JniHandleOwnership ownership) : this()
+        {
+        }
+
         public static MauiApplication Current { get; private set; }
 
         public IServiceProvider Services { get; protected set; }
+
+        /// <summary>The host starts the app here: the head's MauiApp is built and its services kept.</summary>
+        public override void OnCreate()
+        {
+            Services = CreateMauiApp().Services;
+            base.OnCreate();
+        }
+
+        protected abstract Microsoft.Maui.Hosting.MauiApp CreateMauiApp();
     }
 }
 
