@@ -142,6 +142,31 @@ namespace Android.Graphics
         }
     }
 
+    public class PorterDuff : Java.Lang.Object
+    {
+        public enum Mode
+        {
+            Clear,
+            Src,
+            Dst,
+            SrcOver,
+            DstOver,
+            SrcIn,
+            DstIn,
+            SrcOut,
+            DstOut,
+            SrcAtop,
+            DstAtop,
+            Xor,
+            Darken,
+            Lighten,
+            Multiply,
+            Screen,
+            Add,
+            Overlay
+        }
+    }
+
     public class Matrix : Java.Lang.Object
     {
     }

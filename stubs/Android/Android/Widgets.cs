@@ -33,6 +33,19 @@ namespace Android.Widget
         public ImageView(Context context) : base(context)
         {
         }
+
+        /// <summary>The colour the picture is drawn in, and how; null when it is drawn as it is.</summary>
+        public Android.Graphics.Color? FilterColor { get; private set; }
+
+        public Android.Graphics.PorterDuff.Mode FilterMode { get; private set; }
+
+        public void SetColorFilter(Android.Graphics.Color color, Android.Graphics.PorterDuff.Mode mode)
+        {
+            FilterColor = color;
+            FilterMode = mode;
+        }
+
+        public void ClearColorFilter() => FilterColor = null;
     }
 
     public class TextView : View

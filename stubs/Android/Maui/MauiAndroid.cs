@@ -63,6 +63,18 @@ namespace Microsoft.Maui.ApplicationModel
     }
 }
 
+namespace Microsoft.Maui
+{
+    /// <summary>MauiContext.Context of MAUI's Android build: the current activity, else the application.</summary>
+    public static class AndroidMauiContextMembers
+    {
+        extension(IMauiContext mauiContext)
+        {
+            public Context Context => (Context)Microsoft.Maui.ApplicationModel.Platform.CurrentActivity ?? Android.App.Application.Context;
+        }
+    }
+}
+
 namespace Microsoft.Maui.Authentication
 {
     public abstract class WebAuthenticatorCallbackActivity : Activity
