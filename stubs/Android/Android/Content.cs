@@ -7,6 +7,7 @@ namespace Android.Content
     public abstract class Context : Java.Lang.Object
     {
         public const string AccessibilityService = "accessibility";
+        public const string BluetoothService = "bluetooth";
         public const string ConnectivityService = "connectivity";
         public const string LocationService = "location";
         public const string NotificationService = "notification";
@@ -45,6 +46,7 @@ namespace Android.Content
                     service = name switch
                     {
                         AccessibilityService => new Android.Views.Accessibility.AccessibilityManager(),
+                        BluetoothService => new Android.Bluetooth.BluetoothManager(),
                         ConnectivityService => new Android.Net.ConnectivityManager(),
                         LocationService => new Android.Locations.LocationManager(),
                         NotificationService => new Android.App.NotificationManager(),

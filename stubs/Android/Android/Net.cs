@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         private readonly string _value;
 
