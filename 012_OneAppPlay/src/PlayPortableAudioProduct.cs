@@ -668,7 +668,7 @@ public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
           _tinyMessengerHub,
           () => new PowerProperty(() => GetCharacteristicAsync(_audioControlService, PortableAudioUuids.PowerManagementGuid), _productConfiguration),
           () => IsBleConnected,
-          status => status,
+          status => (BlePowerState)status,
           default,
           true);
 

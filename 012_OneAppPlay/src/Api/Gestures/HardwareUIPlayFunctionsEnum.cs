@@ -20,5 +20,19 @@ public enum HardwareUIPlayFunctionsEnum
     CallToggleAncOrNeutralOrTransparency,
     SingleEarbudPlayOrPause = 21,
     SingleEarbudAcceptCall,
-    SingleEarbudEndCall
+    SingleEarbudEndCall,
+
+    // Names the gesture pages and HardwareUIData use for the same values.
+    None = Unknown,
+    PlayPause = MusicPlayOrPause,
+    SkipNext = MusicNext,
+    SkipPrevious = MusicPrevious,
+    VoiceVolumeUp = MusicVolumeUp,
+    VoiceVolumeDown = MusicVolumeDown,
+    SingleEarbudPlayPause = SingleEarbudPlayOrPause,
+    Maestro_NoAction = Unknown,
+    Maestro_PlayNextTrack = MusicNext,
+    Maestro_PlayPreviousTrack = MusicPrevious,
+    Maestro_QueryDeviceStatus = BatteryStatus,
+    Maestro_DVA = VoiceAssistant
 }

@@ -222,15 +222,11 @@ public class PlayProofOfOwnershipManager : PortableAudioProductManagerBase, IPla
         {
             var code = _codeRetriever.GetUserOwnershipCode(_userId);
             var data = new ProofOfOwnershipData { IsConfigured = isConfigured, OwnershipCode = code };
-            // The write does not raise change notifications, but it is pushed to the cloud.
+            // The write does not raise change notifications.
             return await property.WriteAsync(
                 data,
                 new CancellationToken(),
-                checkForMinWriteTime: false,
-                transform: null,
-                transformRetries: 0,
-                pushToCloud: true,
-                notifyOnChange: false);
+                raiseValueChangedOnWriteSuccess: false);
         }
         return false;
     }

@@ -51,7 +51,7 @@ public class StatefulProperty<TProperty, TDataPayload, TValue>(
 {
     public override async Task<bool> WriteAsync(
         TDataPayload payload,
-        CancellationToken token,
+        CancellationToken token = default,
         bool performRead = false,
         Func<TDataPayload, TValue> onWritten = null,
         int waitingTime = 0,
@@ -197,7 +197,7 @@ public class StatefulProperty<TProperty, TData, TPayload, TValue> : IDisposable
 
     public virtual async Task<bool> WriteAsync(
         TPayload payload,
-        CancellationToken token,
+        CancellationToken token = default,
         bool performRead = false,
         Func<TPayload, TValue> onWritten = null,
         int waitingTime = 0,
@@ -230,7 +230,7 @@ public class StatefulProperty<TProperty, TData, TPayload, TValue> : IDisposable
         return success;
     }
 
-    public async Task<LazyResultBlock<TValue>> ReadValueAsync(CancellationToken token)
+    public async Task<LazyResultBlock<TValue>> ReadValueAsync(CancellationToken token = default)
     {
         await ReadPropertyAsync(token);
         // If the read failed, this returns the previous cached value, or starts a lazy read if

@@ -8,6 +8,7 @@ namespace OneApp.SharedPortableAudio.Models.Api
         Undefined,
         Busy,
         Success,
-        Failed
+        Failed,
+        Succeed = Success
     }
 }

@@ -15,6 +15,10 @@ public enum PowerStatus : byte
     [Obsolete]
     StandbyHigh = 3,
     /// <summary>
+    /// Written by the app to keep the product from powering down; the next free code.
+    /// </summary>
+    AlwaysOn = 4,
+    /// <summary>
     /// 255 marks a power status that is not defined for a CPU or accessory.
     /// </summary>
     NotDefined = 255

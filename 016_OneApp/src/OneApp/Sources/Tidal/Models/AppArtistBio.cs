@@ -8,7 +8,7 @@ namespace OneApp.Sources.Tidal.Models
     public class AppArtistBio
     {
         #region Initialization
-        public AppArtistBio(TidalArtistBio tidalArtistBio)
+        public AppArtistBio(TidalArtistBio tidalArtistBio = null)
         {
             if (tidalArtistBio != null)
             {

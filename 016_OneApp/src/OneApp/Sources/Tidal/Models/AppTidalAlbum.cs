@@ -15,7 +15,7 @@ namespace OneApp.Sources.Tidal.Models
         /// ContentSource is set before the null check, so an album built from null still reports
         /// TIDAL but has no Id.
         /// </summary>
-        public AppTidalAlbum(TidalAlbum tidalAlbum, DateTime? dateAdded = null)
+        public AppTidalAlbum(TidalAlbum tidalAlbum = null, DateTime? dateAdded = null)
         {
             ContentSource = ContentSource.Tidal;
 

@@ -13,7 +13,7 @@ namespace OneApp.Sources.Tidal.Models
     public class AppTidalArtist : AppArtist
     {
         #region Initialization
-        public AppTidalArtist(TidalArtist tidalArtist, DateTime? dateAdded = null)
+        public AppTidalArtist(TidalArtist tidalArtist = null, DateTime? dateAdded = null)
         {
             ContentSource = ContentSource.Tidal;
 

@@ -13,7 +13,7 @@ namespace OneApp.Sources.Tidal.Models
     public class AppTidalTrack : AppTrack
     {
         #region Initialization
-        public AppTidalTrack(TidalTrack tidalTrack, DateTime? dateAdded = null)
+        public AppTidalTrack(TidalTrack tidalTrack = null, DateTime? dateAdded = null)
         {
             ContentSource = ContentSource.Tidal;
 
