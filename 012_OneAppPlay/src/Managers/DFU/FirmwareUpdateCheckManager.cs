@@ -9,6 +9,7 @@ using OneApp.Core.Models.Product.Configurations;
 using OneApp.Core.Models.SoftwareUpdate;
 using OneApp.Logging;
 using OneApp.Play.Managers.DFU.Exceptions;
+using OneApp.Sources.Factories;
 using OneApp.SharedPlatforms.Helpers;
 using OneApp.SharedPlatforms.Interfaces.Managers;
 using OneApp.SharedPlatforms.Interfaces.Software;

@@ -14,6 +14,7 @@ using OneApp.SharedPlatforms.Helpers;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.SharedPlatforms.Models;
+using OneApp.Sources.Constants;
 using OneApp.Utilities.Threading;
 using Plugin.BLE;
 using Plugin.BLE.Abstractions;

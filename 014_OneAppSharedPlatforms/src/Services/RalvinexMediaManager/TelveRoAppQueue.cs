@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OneApp.Logging;
+using OneApp.Sources.Constants;
 
 namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
 {
