@@ -10,7 +10,7 @@ public class GestureSwitchActionViewModelTests
     [Fact]
     public void ALockedGroupShowsAnOnSwitchWithItsOwnTexts()
     {
-        var viewModel = new GestureSwitchActionViewModel(new GestureModel(GesturesGroupControlOption.CallControls, GesturesControlLockStatus.Locked));
+        var viewModel = new GestureSwitchActionViewModel(new GestureModel(GesturesGroupControlOption.Call, GesturesControlLockStatus.Locked));
 
         Assert.True(viewModel.Value);
         Assert.Equal(FeatureResources.BaldwinGesturesGroupControlOptionCall, viewModel.Title);

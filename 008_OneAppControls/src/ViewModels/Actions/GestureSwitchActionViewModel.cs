@@ -28,11 +28,11 @@ public class GestureSwitchActionViewModel : SwitchActionCellViewModel
             // GetControlOptionAsString follows the same mapping and the two must be kept in step.
             switch (ControlOption)
             {
-                case GesturesGroupControlOption.AssistantControls:
+                case GesturesGroupControlOption.Assistant:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionAssitantDescription;
-                case GesturesGroupControlOption.CallControls:
+                case GesturesGroupControlOption.Call:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionCallDescription;
-                case GesturesGroupControlOption.MediaControls:
+                case GesturesGroupControlOption.Media:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionMediaDescription;
                 default:
                     return OneAppTranslations.BaldwinGesturesGroupControlOptionSliderDescription;
@@ -44,11 +44,11 @@ public class GestureSwitchActionViewModel : SwitchActionCellViewModel
     {
         switch (controlOption)
         {
-            case GesturesGroupControlOption.AssistantControls:
+            case GesturesGroupControlOption.Assistant:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionAssistant;
-            case GesturesGroupControlOption.CallControls:
+            case GesturesGroupControlOption.Call:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionCall;
-            case GesturesGroupControlOption.MediaControls:
+            case GesturesGroupControlOption.Media:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionMedia;
             default:
                 return OneAppTranslations.BaldwinGesturesGroupControlOptionSlider;

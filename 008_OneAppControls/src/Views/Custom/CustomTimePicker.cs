@@ -51,7 +51,7 @@ public class CustomTimePicker : TimePicker
             propertyName: "Mode",
             returnType: typeof(PickerMode),
             declaringType: typeof(CustomTimePicker),
-            defaultValue: PickerMode.Time,
+            defaultValue: PickerMode.DayTime,
             defaultBindingMode: BindingMode.TwoWay,
             propertyChanged: PickerModeChanged
         );
@@ -80,14 +80,14 @@ public class CustomTimePicker : TimePicker
     
     private void SetTimeAccessibility()
     {
-        // Stays empty for any mode other than Clock or Countdown, clearing the description.
+        // Stays empty for any mode other than DayTime or CountUp, clearing the description.
         var speechText = string.Empty;
-        if (Mode == PickerMode.Time)
+        if (Mode == PickerMode.DayTime)
         {
             speechText = SelectedTime.ToString("hh:mm tt");
             this.SetDescription(speechText);
         }
-        else if (Mode == PickerMode.CountdownTimer)
+        else if (Mode == PickerMode.CountUp)
         {
             // Rounds up to whole minutes, so 90 seconds left reads as 2 minutes. Hours ignores
             // whole days, so 25 hours 5 minutes reads as 1 hour 5 minutes. A past time gives zero

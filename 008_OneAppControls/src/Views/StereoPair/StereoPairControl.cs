@@ -368,10 +368,10 @@ public class StereoPairControl : Grid
         // harmless because the label is hidden when the speaker is available.
         var message = state switch
         {
-            PotentialSecondaryState.SoftwareMismatch => FeatureResources.GeneralSoftwareMismatch,
-            PotentialSecondaryState.NotConnected => FeatureResources.GeneralNotConnected,
+            PotentialSecondaryState.IncompatibleSoftware => FeatureResources.GeneralSoftwareMismatch,
+            PotentialSecondaryState.Disconnected => FeatureResources.GeneralNotConnected,
             PotentialSecondaryState.AlreadyInGroup => FeatureResources.GeneralAlreadyInGroup,
-            PotentialSecondaryState.NotAPeer => FeatureResources.GeneralNotAPeer,
+            PotentialSecondaryState.InstalledButNotAPeer => FeatureResources.GeneralNotAPeer,
             _ => string.Empty
         };
         _disabledLabel.Text = message;
