@@ -56,10 +56,10 @@ public static class FavouriteConverter
     {
         return key switch
         {
-            PresetKey.First => MenuIcons.Preset1Empty,
-            PresetKey.Second => MenuIcons.Preset2Empty,
-            PresetKey.Third => MenuIcons.Preset3Empty,
-            PresetKey.Fourth => MenuIcons.Preset4Empty,
+            PresetKey.Preset1 => MenuIcons.Preset1Empty,
+            PresetKey.Preset2 => MenuIcons.Preset2Empty,
+            PresetKey.Preset3 => MenuIcons.Preset3Empty,
+            PresetKey.Preset4 => MenuIcons.Preset4Empty,
             _ => MenuIcons.Preset1Empty
         };
     }
