@@ -9,7 +9,7 @@ namespace OneApp.Core.Models.Playback
         High = 1,
         Max = 2,
         DolbyAtmos = 3,
-        HiRes,
-        ImmersiveAudio
+        HiRes = Max,
+        ImmersiveAudio = DolbyAtmos
     }
 }

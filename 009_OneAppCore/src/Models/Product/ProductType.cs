@@ -56,11 +56,11 @@ namespace OneApp.Core.Models.Product
         /// the display name when the metadata leaves them null.
         /// </summary>
         public ProductType(
-            ProductTypeMetaData metaData,
+            ProductTypeMetaData info,
             ProductPopularity popularity,
             bool isSupported,
             bool canBeDiscovered,
-            ProductSoftware productSoftware,
+            ProductSoftware software,
             Capabilities capabilities,
             List<ProductSupportLink> supportLinks,
             ProductHardwareSetup hardwareSetup,
@@ -77,14 +77,14 @@ namespace OneApp.Core.Models.Product
         )
         {
             _matchOnLinkedProductsDelegate = matchOnLinkedProductsDelegate;
-            TypeName = metaData.TypeName;
-            DisplayName = metaData.DisplayName;
-            FamilyName = metaData.FamilyName ?? DisplayName;
-            ShortName = metaData.ShortName ?? DisplayName;
+            TypeName = info.TypeName;
+            DisplayName = info.DisplayName;
+            FamilyName = info.FamilyName ?? DisplayName;
+            ShortName = info.ShortName ?? DisplayName;
             Popularity = popularity;
-            BleName = metaData.BleName;
+            BleName = info.BleName;
             IsSupported = isSupported;
-            ProductSoftware = productSoftware;
+            ProductSoftware = software;
             CanBeDiscovered = canBeDiscovered;
             SupportLinks = supportLinks;
             HardwareSetup = hardwareSetup;

@@ -86,5 +86,10 @@ public enum ProductControlTileTypes
     XboxMenu,
     XboxVolume,
     ZaldelioSpeakerVolume,
-    BATTERY = Battery
+    BATTERY = Battery,
+    AutoMusicControl = 80,
+    CallMute,
+    MusicControl,
+    Previous,
+    Play = PLAY
 }

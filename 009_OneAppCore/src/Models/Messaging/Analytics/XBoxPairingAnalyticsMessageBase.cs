@@ -25,7 +25,10 @@ public class XBoxPairingAnalyticsMessageBase : ProductSpecificAnalyticsMessageBa
     {
         DidPair,
         FailedPairing,
-        Skipped
+        Skipped,
+        Connected,
+        Success = DidPair,
+        Fail = FailedPairing
     }
 
     /// <summary>

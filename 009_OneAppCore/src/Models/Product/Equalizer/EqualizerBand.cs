@@ -25,5 +25,16 @@ public enum EqualizerBand
 	TopFullRange,
 	TopTreble,
 	UpperHighTreble,
-	UpperHighTrebleTop
+	UpperHighTrebleTop,
+	EqFrequencyNa = Unknown,
+	EqFrequency32Hz = F32,
+	EqFrequency64Hz = F64,
+	EqFrequency125Hz = F125,
+	EqFrequency250Hz = F250,
+	EqFrequency500Hz = F500,
+	EqFrequency1Khz = F1k,
+	EqFrequency2Khz = F2k,
+	EqFrequency4Khz = F4k,
+	EqFrequency8Khz = F8k,
+	EqFrequency16Khz = F16k
 }

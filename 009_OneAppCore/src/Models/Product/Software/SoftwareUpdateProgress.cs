@@ -86,7 +86,7 @@ namespace OneApp.Core.Models.Product.Software
 
     public class SoftwareVersion
     {
-        public SoftwareVersion(Version version, string description)
+        public SoftwareVersion(Version version, string description = "")
         {
             Version = version;
             Description = description;

@@ -74,7 +74,9 @@ public static class SpatialAudioValues
         DynamicStereo,
         StereoVirtualizer,
         Virtualized,
-        WorldTracking
+        WorldTracking,
+        AirPressure,
+        ClosedBooth
     }
 
     public enum StereoVirtualizerMode
@@ -94,7 +96,12 @@ public static class SpatialAudioValues
         EnableOnlyReverb,
         Off,
         Reverberation,
-        StereoVirtualizer
+        StereoVirtualizer,
+        AirPressure,
+        ClosedBooth,
+        ClassicRoom,
+        EnableMode = StereoVirtualizerEnableMode,
+        ReverbOnlyMode = StereoVirtualizerReverbOnlyMode
     }
 
     public enum SampleRate
@@ -109,6 +116,8 @@ public static class SpatialAudioValues
         Rate96,
         Sample48KHz,
         Sample96KHz,
-        Standard
+        Standard,
+        SampleRate48 = SampleRate48KHz,
+        SampleRate96 = SampleRate96KHz
     }
 }
