@@ -139,7 +139,7 @@ public static class StringExtensions
         }
     }
 
-    public static string ThrowIfParameterIsNullOrWhiteSpace(this string stringToCheck, string parameterName)
+    public static string ThrowIfParameterIsNullOrWhiteSpace(this string stringToCheck, [System.Runtime.CompilerServices.CallerArgumentExpression(nameof(stringToCheck))] string parameterName = null)
     {
         if (string.IsNullOrWhiteSpace(stringToCheck))
         {

@@ -4,6 +4,14 @@ namespace OneApp.Core.Models
 
     public class ResultBlockWithException<TValue>
     {
+        /// <summary>
+        /// A success that carries no value.
+        /// </summary>
+        public ResultBlockWithException()
+            : this(default(TValue))
+        {
+        }
+
         public ResultBlockWithException(TValue value)
         {
             IsSuccess = true;
@@ -14,7 +22,7 @@ namespace OneApp.Core.Models
         /// A false flag creates an Exception with no message, so a failure always has a non-null
         /// Exception.
         /// </summary>
-        public ResultBlockWithException(bool isSuccess, TValue value)
+        public ResultBlockWithException(bool isSuccess, TValue value = default)
         {
             IsSuccess = isSuccess;
             Value = value;
@@ -41,6 +49,12 @@ namespace OneApp.Core.Models
         public Exception Exception { get; }
 
         /// <summary>
+        /// Whether a failure leaves the connection in a state that needs a disconnect; true unless
+        /// the failure says otherwise.
+        /// </summary>
+        public bool DisconnectionRequired { get; private init; } = true;
+
+        /// <summary>
         /// On failure the original exception passes through and convert is never called. Exceptions
         /// thrown by convert are not caught.
         /// </summary>
@@ -61,6 +75,7 @@ namespace OneApp.Core.Models
         /// </summary>
         public static ResultBlockWithException<TValue> Failed() => new(false, default);
 
-        public static ResultBlockWithException<TValue> Failed(Exception exception, TValue defaultValue = default) => new(exception, defaultValue);
+        public static ResultBlockWithException<TValue> Failed(Exception exception, TValue defaultValue = default, bool disconnectionRequired = true) =>
+            new(exception, defaultValue) { DisconnectionRequired = disconnectionRequired };
     }
 }

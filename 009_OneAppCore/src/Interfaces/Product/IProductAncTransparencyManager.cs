@@ -96,5 +96,5 @@ public interface IProductAncTransparencyManager : IDisposable
     /// Sets whether the product supports presets.
     /// </summary>
     /// <returns>true on success, otherwise false.</returns>
-    Task<bool> SetProductSupportPresetsAsync(bool supportsPresets);
+    Task<bool> SetProductSupportPresetsAsync(bool supportsPresets = true);
 }

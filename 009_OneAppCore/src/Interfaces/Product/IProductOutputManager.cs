@@ -26,7 +26,7 @@ public interface IProductOutputManager
 	/// By default the test sound both repeats and uses the long variant, so callers have to stop it
 	/// explicitly with start set to false.
 	/// </summary>
-	Task<bool> StartStopSoundForChannelAsync(string channelId, bool start, bool repeat = true, bool longSound = true);
+	Task<bool> StartStopSoundForChannelAsync(string channelId, bool start = true, bool repeat = true, bool longSound = true);
 	Task<bool> ToggleCalibrationNoiseAsync(string channelId, bool start);
 	Task<bool> ModifySpeakerTypeAsync(string channelId, string productType);
 	Task<bool> RemoveConnectionAsync(string channelId);

@@ -38,7 +38,7 @@ public interface IProductPlayQueueManager: IDisposable
 	/// <param name="mediaProviderType">Type of the media provider.</param>
 	/// <param name="index">The index.</param>
 	/// <returns>true if the call succeeded</returns>
-	Task<bool> InsertToQueueAsync(string id, ContainerMetadata.ContainerTypeEnum? containerType, MusicProviderTypesEnum mediaProviderType, int? index);
+	Task<bool> InsertToQueueAsync(string id, ContainerMetadata.ContainerTypeEnum? containerType, MusicProviderTypesEnum mediaProviderType, int? index = null);
 
 	/// <summary>
 	/// clear the current playqueue

@@ -7,5 +7,5 @@ public interface IMediaServer
 {
   bool IsListening { get; }
 
-  Task ListenAsync(CancellationToken cancellationToken);
+  Task ListenAsync(CancellationToken cancellationToken = default);
 }

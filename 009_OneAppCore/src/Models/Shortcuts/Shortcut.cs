@@ -5,7 +5,7 @@ namespace OneApp.Core.Models.Shortcuts;
 
 public class Shortcut : IEquatable<Shortcut>
 {
-    public Shortcut(string id, string title, string subtitle, Action action, ShortcutImage shortcutImage)
+    public Shortcut(string id, string title, string subtitle, Action action, ShortcutImage shortcutImage = ShortcutImage.Settings)
     {
         Id = id;
         Title = title;

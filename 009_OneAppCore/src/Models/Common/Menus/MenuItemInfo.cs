@@ -11,7 +11,7 @@ public class MenuItemInfo
     public MenuItemInfo(
         string name,
         Action action,
-        string accessibilityIdentifier,
+        string accessibilityIdentifier = null,
         List<MenuItemInfo>? childItems = null,
         bool isEnabled = true,
         MenuIcons menuIcon = MenuIcons.None,

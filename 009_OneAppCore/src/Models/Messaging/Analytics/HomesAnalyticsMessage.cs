@@ -31,9 +31,9 @@ public class HomesAnalyticsMessage : AnalyticsMessage
         { "IsAutomatic", JsonValue.Create(_isAutomatic) }
     };
 
-    public static HomesAnalyticsMessage HomeCreated(List<string> productTypes, bool isAutoSuggested, bool isAutomatic) =>
+    public static HomesAnalyticsMessage HomeCreated(List<string> productTypes, bool isAutoSuggested = false, bool isAutomatic = false) =>
         new(AnalyticTypes.HomeCreated, productTypes, isAutoSuggested, isAutomatic);
 
-    public static HomesAnalyticsMessage HomeDeleted(List<string> productTypes, bool isAutoSuggested, bool isAutomatic) =>
+    public static HomesAnalyticsMessage HomeDeleted(List<string> productTypes, bool isAutoSuggested = false, bool isAutomatic = false) =>
         new(AnalyticTypes.HomeDeleted, productTypes, isAutoSuggested, isAutomatic);
 }

@@ -35,7 +35,7 @@ public class ProductAnalyticsMessageBase : ProductSpecificAnalyticsMessageBase
     /// </summary>
     public static ProductAnalyticsMessageBase ProductAddToAccountFailed(ProductInfo productInfo) => new ProductAnalyticsMessageBase(productInfo, AnalyticTypes.ProductAddedFailed, 0, "FailedToAddToAccount");
 
-    public static ProductAnalyticsMessageBase BleWifiListFailed(ProductInfo productInfo) => new ProductAnalyticsMessageBase(productInfo, AnalyticTypes.ProductAddedFailed, 0, "BleWifiList");
+    public static ProductAnalyticsMessageBase BleWifiListFailed(ProductInfo productInfo = null) => new ProductAnalyticsMessageBase(productInfo, AnalyticTypes.ProductAddedFailed, 0, "BleWifiList");
 
-    public static ProductAnalyticsMessageBase DiscoverFailed(ProductInfo productInfo) => new ProductAnalyticsMessageBase(productInfo, AnalyticTypes.ProductAddedFailed, 0, "DiscoverAfterBleFailed");
+    public static ProductAnalyticsMessageBase DiscoverFailed(ProductInfo productInfo = null) => new ProductAnalyticsMessageBase(productInfo, AnalyticTypes.ProductAddedFailed, 0, "DiscoverAfterBleFailed");
 }

@@ -15,7 +15,7 @@ namespace OneApp.Core.Models.Product.Playback
         {
         }
 
-        public PlaybackProgessChangedEvent(PlaybackProgress playbackProgress, EmissionOrigin emissionOrigin)
+        public PlaybackProgessChangedEvent(PlaybackProgress playbackProgress, EmissionOrigin emissionOrigin = EmissionOrigin.Unknown)
         {
             PlaybackProgress = playbackProgress;
             EmissionOrigin = emissionOrigin;

@@ -6,7 +6,7 @@ namespace OneApp.Core.Models.Product.Sound
         /// Nullable flags let a product leave loudness, eco mode or fade-in unreported, which is
         /// distinct from false.
         /// </summary>
-        public SoundAdjustments(RangeValue bass, RangeValue treble, bool? loudness, bool? ecoMode, bool? fadeIn)
+        public SoundAdjustments(RangeValue bass, RangeValue treble, bool? loudness, bool? ecoMode, bool? fadeIn = null)
         {
             Bass = bass;
             Treble = treble;

@@ -5,9 +5,9 @@ namespace OneApp.Core.Models.Product.TVStand;
 /// <summary>
 /// A named stand position saved at a fixed angle.
 /// </summary>
-public class StandPosition(Guid id, float angle, string friendlyName)
+public class StandPosition(Guid? id, float angle, string friendlyName)
 {
-    public Guid Id { get; } = id;
+    public Guid Id { get; } = id ?? Guid.Empty;
 
     public float Angle { get; } = angle;
 

@@ -17,14 +17,14 @@ namespace OneApp.Core.Models.ProductControl.Configuration
         /// </summary>
         public static ProductControlConfiguration Empty => new ProductControlConfiguration(tiles: new List<ProductControlTileConfiguration>(), links: new List<ProductControlLinkTypes>(), cards: new List<ProductControlCardTypes>());
 
-        public ProductControlConfiguration(IEnumerable<ProductControlTileConfiguration> tiles, IEnumerable<ProductControlLinkTypes> links, IEnumerable<ProductControlCardTypes> cards = null, IEnumerable<ProductControlTileSet> conditionalTileSets = null,
-            Func<IProduct, Task<IEnumerable<ProductControlTileConfiguration>>> conditionalTileFunc= null)
+        public ProductControlConfiguration(IEnumerable<ProductControlTileConfiguration> tiles, IEnumerable<ProductControlLinkTypes> links, IEnumerable<ProductControlCardTypes> cards = null, IEnumerable<ProductControlTileSet> sets = null,
+            Func<IProduct, Task<IEnumerable<ProductControlTileConfiguration>>> conditionalProductTiles= null)
         {
             Tiles = tiles;
             Links = links;
             Cards = cards ?? new List<ProductControlCardTypes>();
-            ConditionalTileSets = conditionalTileSets ?? new List<ProductControlTileSet>();
-            ConditionalTileFunc = conditionalTileFunc; 
+            ConditionalTileSets = sets ?? new List<ProductControlTileSet>();
+            ConditionalTileFunc = conditionalProductTiles; 
         }
 
         public IEnumerable<ProductControlTileConfiguration> Tiles { get; }
