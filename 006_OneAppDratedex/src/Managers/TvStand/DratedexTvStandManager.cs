@@ -46,7 +46,7 @@ namespace OneApp.Dratedex.Managers.TvStand
         /// Never throws: any failure, including a failed response, yields an empty list and a null
         /// active id.
         /// </summary>
-        public async Task<(List<StandItem> list, int? Active)> GetStandSetupAsync()
+        public async Task<(List<StandItem>, int?)> GetStandSetupAsync()
         {
             try
             {
@@ -69,7 +69,7 @@ namespace OneApp.Dratedex.Managers.TvStand
                     Digit = s.Digit,
                     FriendlyName = s.FriendlyName,
                     Id = s.Id,
-                    ItemType = s.ItemType,
+                    ItemType = (OneApp.Core.Models.Product.TVStand.StandItemType)s.ItemType,
                 })?.ToList() ?? new List<StandItem>();
 
                 // Active stays null when the device reports none; callers must not assume it
