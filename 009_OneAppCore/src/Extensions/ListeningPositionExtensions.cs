@@ -189,7 +189,7 @@ public static class ListeningPositionExtensions
         return null;
     }
 
-    public static string GetProductName(ProductInfo productInfo, string primarySerial)
+    public static string GetProductName(this ProductInfo productInfo, string primarySerial)
     {
         if (productInfo.IsInPair)
         {

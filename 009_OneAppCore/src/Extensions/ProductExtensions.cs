@@ -71,7 +71,7 @@ public static class ProductExtensions
     public static IProduct? FindStereoPair(this IProduct product, IEnumerable<IProduct>? products)
         => products?.FirstOrDefault(p => product?.IsStereoPairedWith(p) == true);
 
-    public static bool CheckIfProductIsEXType(IProduct? product) =>
+    public static bool CheckIfProductIsEXType(this IProduct? product) =>
         product?.ProductType?.Capabilities.PortableAudioCapabilities.PlayType is PlayProductTypesEnum.DE10
             or PlayProductTypesEnum.DE18 or PlayProductTypesEnum.DE18i or PlayProductTypesEnum.DE18GP
             or PlayProductTypesEnum.DE19 or PlayProductTypesEnum.DE20;
@@ -79,7 +79,7 @@ public static class ProductExtensions
     /// <summary>
     /// Portable buds are every EX type plus the Baldwin DE16.
     /// </summary>
-    public static bool CheckIfProductIsPortableBudsType(IProduct? product) =>
+    public static bool CheckIfProductIsPortableBudsType(this IProduct? product) =>
         CheckIfProductIsEXType(product)
         || product?.ProductType?.Capabilities.PortableAudioCapabilities.BaldwinType is
             BaldwinProductTypesEnum.DE16;

@@ -34,10 +34,13 @@ public class BatteryPainterDataBlock
 
     public bool IsChargingAndFull => IsCharging && BatteryInfo?.BatteryLevel >= 100;
 
-    public bool HasChargeLimit => BatteryInfo?.ChargeLimit != null;
+    /// <summary>
+    /// A limit below full; products report none as null, -1 or 100.
+    /// </summary>
+    public bool HasChargeLimit => BatteryInfo?.ChargeLimit is > 0 and < 100;
 
     /// <summary>
     /// The charge limit as a fraction, e.g. 0.8 for 80 percent; 1 without a limit.
     /// </summary>
-    public float ChargeLimitInDecimals => (BatteryInfo?.ChargeLimit ?? 100) / 100f;
+    public float ChargeLimitInDecimals => HasChargeLimit ? BatteryInfo!.ChargeLimit!.Value / 100f : 1f;
 }

@@ -17,6 +17,11 @@ public class PlaybackProgress
 
     public string? PlayQueueItemId { get; }
 
+    /// <summary>
+    /// The id of the item playing now, which is the queue item the progress is for.
+    /// </summary>
+    public string? NowPlayingId => PlayQueueItemId;
+
     public PlaybackState State { get; }
 
     /// <summary>

@@ -13,10 +13,13 @@ public class BatteryInfo : IEquatable<BatteryInfo>
         ChargeState = BatteryChargeState.Unknown;
     }
 
-    public BatteryInfo(int? batteryPercent, BatteryChargeState chargeState, TimeSpan? remainingPlayTime = null, TimeSpan? remainingChargingTime = null, int? chargeLimit = null)
+    /// <summary>
+    /// A fractional percent is rounded to the nearest whole percent; a null state is Unknown.
+    /// </summary>
+    public BatteryInfo(double? batteryPercent, BatteryChargeState? chargeState, TimeSpan? remainingPlayTime = null, TimeSpan? remainingChargingTime = null, int? chargeLimit = null)
     {
-        BatteryLevel = batteryPercent;
-        ChargeState = chargeState;
+        BatteryLevel = batteryPercent is { } percent ? (int)Math.Round(percent) : null;
+        ChargeState = chargeState ?? BatteryChargeState.Unknown;
         RemainingPlayTime = remainingPlayTime;
         RemainingChargingTime = remainingChargingTime;
         ChargeLimit = chargeLimit;
@@ -29,9 +32,18 @@ public class BatteryInfo : IEquatable<BatteryInfo>
 
     public BatteryChargeState ChargeState { get; }
 
+    public BatteryChargeState ChargingState => ChargeState;
+
+    /// <summary>
+    /// The level as shown, e.g. "80%"; empty when unknown.
+    /// </summary>
+    public string BatteryLevelAsText => BatteryLevel is { } level ? $"{level}%" : string.Empty;
+
     public TimeSpan? RemainingPlayTime { get; }
 
     public TimeSpan? RemainingChargingTime { get; }
+
+    public TimeSpan? RemainingTimeLeftUntilEmpty => RemainingPlayTime;
 
     public int? ChargeLimit { get; }
 
