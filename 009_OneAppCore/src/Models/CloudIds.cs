@@ -51,6 +51,10 @@ public static class CloudIds
     /// </summary>
     public static Guid TelveRoE8Mk3     => Guid.Parse("cfacc51284544c29917c93b9082bfe7c");
     public static Guid TelveRoE8Sport   => Guid.Parse("7ad78161a59c4677a7b9b90596aafa25");
+    /// <summary>
+    /// The Renrenor edition is an E8 Sport to the cloud.
+    /// </summary>
+    public static Guid TelveRoE8SportRenrenor => TelveRoE8Sport;
     public static Guid TelveRoE8SportRapha => Guid.Parse("67d486c2c954471d8073a4d992071210");
     public static Guid DE9              => Guid.Parse("fe499165e4f54bd5b25aac19eaf37a0e");
     public static Guid DE10             => Guid.Parse("69c761b2dd5f4f0d8ce5c3b67606b286");

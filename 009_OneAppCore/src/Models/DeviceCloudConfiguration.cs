@@ -44,6 +44,17 @@ public class DeviceCloudConfiguration
     }
 
     /// <summary>
+    /// A copy of this configuration reset to a lone device (see SetClearStereoPairState); this one
+    /// is left as it is.
+    /// </summary>
+    public DeviceCloudConfiguration ClearDeviceCloudConfiguration()
+    {
+        var cleared = Clone();
+        cleared.SetClearStereoPairState();
+        return cleared;
+    }
+
+    /// <summary>
     /// Secondaries is the same list instance in the copy and the original. Adding or removing items
     /// through either one shows in both, while assigning a new list affects only one.
     /// </summary>

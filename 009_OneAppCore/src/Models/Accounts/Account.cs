@@ -66,6 +66,36 @@ public class Account : Updatable<Account>
     public Dictionary<ServiceTokenType, string> ServiceTokens { get; set; }
 
     /// <summary>
+    /// Fills in the contact info's codes the cloud needs: a missing country code becomes the
+    /// device's country, else the default; a missing or unsupported language becomes the device's
+    /// language when supported, else the default. Codes are kept in lower case.
+    /// </summary>
+    public void AdjustCountryAndLanguageCodes(OneApp.Core.Interfaces.ILanguageProvider languageProvider, string defaultCountryCode, string defaultLanguageCode)
+    {
+        if (ContactInfo is null)
+        {
+            return;
+        }
+
+        if (string.IsNullOrWhiteSpace(ContactInfo.CountryCode))
+        {
+            var deviceCountry = languageProvider?.DeviceCountryCode;
+            ContactInfo.CountryCode = string.IsNullOrWhiteSpace(deviceCountry) ? defaultCountryCode : deviceCountry;
+        }
+
+        if (string.IsNullOrWhiteSpace(ContactInfo.Language) || languageProvider?.IsSupported(ContactInfo.Language) == false)
+        {
+            var deviceLanguage = languageProvider?.DeviceLanguageCode;
+            ContactInfo.Language = !string.IsNullOrWhiteSpace(deviceLanguage) && languageProvider.IsSupported(deviceLanguage)
+                ? deviceLanguage
+                : defaultLanguageCode;
+        }
+
+        ContactInfo.CountryCode = ContactInfo.CountryCode.ToLowerInvariant();
+        ContactInfo.Language = ContactInfo.Language.ToLowerInvariant();
+    }
+
+    /// <summary>
     /// Equality considers only Id and ContactInfo. Changes to tokens, profiles or email do not make
     /// two accounts unequal.
     /// </summary>

@@ -273,6 +273,18 @@ namespace OneApp.Core.Models.Product
             "E8"
         );
 
+        /// <summary>
+        /// The E8 Sport edition that differs from it only in its Play type; it shows and advertises
+        /// under the E8 Sport's names.
+        /// </summary>
+        public static ProductTypeMetaData TelveRoE8SportRenrenor { get; } = new(
+            "TELVERO_E8_SPORT_RENRENOR",
+            "Telvero E8 Sport",
+            "LE-E8 Sport",
+            "Telvero E8",
+            "E8"
+        );
+
         public static ProductTypeMetaData DE9 { get; } = new(
             "TELVERO_EQ",
             "Telvero EQ",

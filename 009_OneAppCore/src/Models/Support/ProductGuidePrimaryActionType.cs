@@ -9,5 +9,6 @@ public enum ProductGuidePrimaryActionType
     Done,
     Next,
     AddAnotherProduct,
-    OnboardingFlow
+    OnboardingFlow,
+    ChangeDevice
 }

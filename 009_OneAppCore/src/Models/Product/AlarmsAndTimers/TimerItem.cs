@@ -16,6 +16,16 @@ public class TimerItem
         TimeOfCreation = timeOfCreation;
     }
 
+    /// <summary>
+    /// The product reports when the timer last started as a point in time; it is kept as the
+    /// local time of day in seconds, as the app sets it.
+    /// </summary>
+    public TimerItem(AlarmAction alarmAction, string timerLabel, TimerStateEnum timerState, int duration, Guid? timerId, DateTimeOffset? lastStateChange)
+        : this(alarmAction, timerLabel, timerState, duration, timerId,
+            lastStateChange is { } started ? (int)started.ToLocalTime().TimeOfDay.TotalSeconds : null)
+    {
+    }
+
     public AlarmAction AlarmAction { get; set; }
 
     public string TimerLabel { get; set; }

@@ -11,7 +11,8 @@ namespace OneApp.Core.Models.Product.Software
         /// construction.
         /// </summary>
         public FullSoftwareUpdateInfo(Version currentVersion, bool isAutomatic,
-            SoftwareVersion newVersion, bool failedGettingSoftwareInfo = false, List<string> languageCodes = null, bool isPendingReboot = false)
+            SoftwareVersion newVersion, bool failedGettingSoftwareInfo = false, List<string> languageCodes = null, bool isPendingReboot = false,
+            bool isContentPlatformIncompatible = false)
         {
             CurrentVersion = currentVersion;
             NewVersion = newVersion;
@@ -19,6 +20,7 @@ namespace OneApp.Core.Models.Product.Software
             FailedGettingSoftwareInfo = failedGettingSoftwareInfo;
             LanguageCodes = languageCodes ?? new List<string>();
             IsPendingReboot = isPendingReboot;
+            IsContentPlatformIncompatible = isContentPlatformIncompatible;
         }
 
         public Version CurrentVersion { get; }
@@ -32,6 +34,11 @@ namespace OneApp.Core.Models.Product.Software
         public bool FailedGettingSoftwareInfo { get; }
 
         public bool IsPendingReboot { get; } // Device is in SoftwareUpdate state already
+
+        /// <summary>
+        /// The available update is for another content platform than the product runs.
+        /// </summary>
+        public bool IsContentPlatformIncompatible { get; }
 
         /// <summary>
         /// This is the only settable property; everything else is fixed at construction.

@@ -9,10 +9,10 @@ namespace OneApp.Core.Models.Product.Software
         /// Passing an explicit null for either nullable argument makes .Value throw
         /// InvalidOperationException; -1 is the default when an argument is omitted.
         /// </summary>
-        public SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum currentSoftwareUpdateState, double? updateProgressInPercentage = -1,
+        public SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum updateSoftwareUpdateState, double? updateProgressInPercentage = -1,
             int? remainingTimeInSec = -1, DeveloperSoftwareUpdateProgress developerInfo = null)
         {
-            CurrentSoftwareUpdateState = currentSoftwareUpdateState;
+            CurrentSoftwareUpdateState = updateSoftwareUpdateState;
             UpdateProgressInPercentage = updateProgressInPercentage.Value;
             RemainingTimeInSec = remainingTimeInSec.Value;
             // DeveloperInfo is never null; a fresh, empty progress object is used when none is

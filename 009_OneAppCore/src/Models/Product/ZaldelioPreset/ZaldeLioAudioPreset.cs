@@ -2,13 +2,13 @@ namespace OneApp.Core.Models.Product.ZaldelioPreset;
 
 /// <summary>
 /// A listening preset of a product: its name, the sound mode and the speaker group it applies.
-/// The id is kept as text, the form the product is told to activate it by.
+/// The id is the text the product names it by and is told to activate it by.
 /// </summary>
 public class ZaldeLioAudioPreset
 {
-    public ZaldeLioAudioPreset(int? id, string? friendlyName, int? soundModeId, int speakerGroupId)
+    public ZaldeLioAudioPreset(string? id, string? friendlyName, int? soundModeId, int speakerGroupId)
     {
-        Id = id?.ToString();
+        Id = id;
         FriendlyName = friendlyName;
         SoundModeId = soundModeId;
         SpeakerGroupId = speakerGroupId;

@@ -42,7 +42,7 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
         /// X and Y are clamped to [-1, 1], but Z is stored as given, so GetDspData throws later if
         /// Z lies outside [0, 1].
         /// </summary>
-        public ToneTouchConfiguration(double x, double y, double z, bool enabled, string presetName, string originalPresetName = "")
+        public ToneTouchConfiguration(double x, double y, double z, bool enabled, string presetName = null, string originalPresetName = "")
         {
             _x = x;
             _y = y;
@@ -269,6 +269,20 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
         /// <summary>
         /// Exact float comparison. Preset names are ignored, matching GetHashCode.
         /// </summary>
+        /// <summary>
+        /// Same position when each axis differs by no more than 0.01; unless onlyCoordinates is
+        /// set, a configuration must also agree on Enabled. Null is never equal.
+        /// </summary>
+        public bool AreEqual(IHaveIxsavexCoordinates other, bool onlyCoordinates = false)
+        {
+            if (other == null || Math.Abs(X - other.X) > 0.01 || Math.Abs(Y - other.Y) > 0.01 || Math.Abs(Z - other.Z) > 0.01)
+            {
+                return false;
+            }
+
+            return onlyCoordinates || other is not ToneTouchConfiguration configuration || configuration.Enabled == Enabled;
+        }
+
         public bool Equals(ToneTouchConfiguration other)
         {
             if (other == null)
