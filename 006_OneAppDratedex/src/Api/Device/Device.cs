@@ -10,14 +10,20 @@ namespace OneApp.Dratedex.Api.Device;
 /// </summary>
 public class Device : IBnrObject
 {
+    /// <summary>
+    /// The product's anonymous id (wire name derived from the member name).
+    /// </summary>
+    [JsonPropertyName("anonymousProductId")]
+    public string? AnonymousProductId { get; set; }
+
     [JsonPropertyName("productId")]
-    public DeviceProductId? ProductId { get; set; }
+    public ProductId? ProductId { get; set; }
 
     [JsonPropertyName("software")]
-    public DeviceSoftware? Software { get; set; }
+    public BnrSoftware? Software { get; set; }
 
     [JsonPropertyName("hardware")]
-    public DeviceHardware? Hardware { get; set; }
+    public Hardware? Hardware { get; set; }
 
     [JsonPropertyName("productFriendlyName")]
     public DeviceFriendlyName? ProductFriendlyName { get; set; }

@@ -14,5 +14,5 @@ public class DevicePeripheral
     public string? Type { get; set; }
 
     [JsonPropertyName("productId")]
-    public DeviceProductId? ProductId { get; set; }
+    public ProductId? ProductId { get; set; }
 }

@@ -2,7 +2,7 @@ using System.Text.Json.Serialization;
 
 namespace OneApp.Dratedex.Api.Device.Info;
 
-public class DeviceSoftware
+public class BnrSoftware
 {
     [JsonPropertyName("version")]
     public string? Version { get; set; }

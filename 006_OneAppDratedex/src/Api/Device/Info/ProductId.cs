@@ -2,7 +2,7 @@ using System.Text.Json.Serialization;
 
 namespace OneApp.Dratedex.Api.Device.Info;
 
-public class DeviceProductId
+public class ProductId
 {
     [JsonPropertyName("productType")]
     public string? ProductType { get; set; }
