@@ -20,7 +20,7 @@ namespace OneApp.Dratedex.Helpers
                 return;
             }
 
-            if (productInfo.VerifyBnrHttpResponseHeader(message, out var responseDeviceJid) == HttpVerificationResult.Mismatch)
+            if (productInfo.VerifyBnrHttpResponseHeader(message, out var responseDeviceJid) == HttpVerificationResult.IncorrectProduct)
             {
                 var msg = $"The DeviceJid of the product ({productInfo.JabberId}) does not match the DeviceJid returned in headers ({responseDeviceJid})";
                 throw new BnrException(BnrErrorCode.IncorrectProductReached, message.RequestMessage?.RequestUri, true, msg);

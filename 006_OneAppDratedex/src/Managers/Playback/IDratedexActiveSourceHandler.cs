@@ -18,7 +18,7 @@ public interface IDratedexActiveSourceHandler
 
   IObservable<Observation<ProductSource>> SecondarySourceObservable { get; }
 
-  void SetActiveSource(ProductSource? source, EmissionOrigin app);
+  void SetActiveSource(ProductSource? source, EmissionOrigin app = EmissionOrigin.App);
 
   void SetActiveSourceError(Exception exception);
 

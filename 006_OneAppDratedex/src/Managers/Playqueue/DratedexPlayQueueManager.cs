@@ -191,7 +191,7 @@ public class DratedexPlayQueueManager : IProductPlayQueueManager, IDisposable
 
     public Task SetPlayQueueSettingsAsync(bool shuffle, bool repeat)
     {
-        return DebugTask.ShouldNotBeCalledAsync(null, nameof(SetPlayQueueSettingsAsync));
+        return DebugTask.ShouldNotBeCalledAsync(caller: nameof(SetPlayQueueSettingsAsync));
     }
 
     public Task<bool> StartQueueAsync()

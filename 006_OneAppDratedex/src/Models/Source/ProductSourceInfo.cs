@@ -9,7 +9,7 @@ public class ProductSourceInfo
 {
     private static readonly List<IProduct> _sEmptyList = [];
 
-    public ProductSourceInfo(IProduct? product, IProduct? source, List<IProduct>? listeners, IProduct? listenerError)
+    public ProductSourceInfo(IProduct? product, IProduct? source, List<IProduct>? listeners, IProduct? listenerError = null)
     {
         TimeStamp = DateTime.Now;
         Product = product;
