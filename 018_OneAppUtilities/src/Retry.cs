@@ -1,55 +1,18 @@
 namespace OneApp.Utilities;
 
 /// <summary>
-/// Runs an asynchronous action again, after a pause, until it succeeds or the attempts run out.
+/// Runs an operation again, after a fixed interval, until it succeeds or the attempts run out.
 /// </summary>
 public static class Retry
 {
     /// <summary>
-    /// Up to maxAttemptCount attempts while isSuccess rejects the result or the action throws; each
-    /// exception goes to onError and the last result is returned. Cancellation ends the attempts with
-    /// a TaskCanceledException.
-    /// </summary>
-    public static async Task<T> DoAsync<T>(Func<Task<T>> action, Func<T, bool> isSuccess, TimeSpan retryInterval, int maxAttemptCount,
-        Action<Exception>? onError = null, CancellationToken cancellationToken = default)
-    {
-        T result = default!;
-        for (var attempt = 0; attempt < maxAttemptCount; attempt++)
-        {
-            if (attempt > 0)
-            {
-                await Task.Delay(retryInterval, cancellationToken).ConfigureAwait(false);
-            }
-
-            if (cancellationToken.IsCancellationRequested)
-            {
-                throw new TaskCanceledException();
-            }
-
-            try
-            {
-                result = await action().ConfigureAwait(false);
-                if (isSuccess(result))
-                {
-                    return result;
-                }
-            }
-            catch (Exception ex) when (ex is not OperationCanceledException)
-            {
-                onError?.Invoke(ex);
-            }
-        }
-
-        return result;
-    }
-
-    /// <summary>
-    /// Up to maxAttemptCount attempts while the action throws; when every attempt throws, the
-    /// exceptions are thrown together.
+    /// Runs the action up to maxAttemptCount times, waiting retryInterval after each attempt that
+    /// throws. When every attempt throws, their exceptions are thrown together.
     /// </summary>
     public static async Task DoAsync(Func<Task> action, TimeSpan retryInterval, int maxAttemptCount)
     {
         var exceptions = new List<Exception>();
+
         for (var attempt = 0; attempt < maxAttemptCount; attempt++)
         {
             if (attempt > 0)
@@ -69,5 +32,45 @@ public static class Retry
         }
 
         throw new AggregateException(exceptions);
+    }
+
+    /// <summary>
+    /// Runs the action up to maxAttemptCount times, until isSuccess accepts its result, waiting
+    /// retryInterval between attempts. An attempt that throws counts as failed and its exception
+    /// goes to onError. Returns the last result (default when the last attempt threw).
+    /// </summary>
+    public static async Task<T> DoAsync<T>(Func<Task<T>> action, Func<T, bool> isSuccess, TimeSpan retryInterval, int maxAttemptCount, Action<Exception> onError = null, CancellationToken cancellationToken = default)
+    {
+        T result = default;
+
+        for (var attempt = 0; attempt < maxAttemptCount; attempt++)
+        {
+            if (attempt > 0)
+            {
+                await Task.Delay(retryInterval, cancellationToken).ConfigureAwait(false);
+            }
+
+            cancellationToken.ThrowIfCancellationRequested();
+
+            try
+            {
+                result = await action().ConfigureAwait(false);
+                if (isSuccess(result))
+                {
+                    return result;
+                }
+            }
+            catch (OperationCanceledException) when (cancellationToken.IsCancellationRequested)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                result = default;
+                onError?.Invoke(ex);
+            }
+        }
+
+        return result;
     }
 }
