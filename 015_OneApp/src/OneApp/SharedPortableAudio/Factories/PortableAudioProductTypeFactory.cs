@@ -2,6 +2,7 @@ using System.Linq;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Common;
+using OneApp.Core.Models;
 using static OneApp.Core.Models.CloudIds;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Capability;

@@ -1,4 +1,0 @@
-// Imported by files of other parts; no type of it is used yet.
-namespace OneApp.Utilities.Debugging
-{
-}
