@@ -22,6 +22,15 @@ public enum HardwareUIPlayFunctionsEnum
     SingleEarbudAcceptCall,
     SingleEarbudEndCall,
 
+    // Functions HardwareUIData accepts that the list above lacks. The code gives no numbers for
+    // them: the call ones take the first free codes of the call group, the single-earbud ones
+    // follow that group.
+    VolumeUp = 13,
+    VolumeDown,
+    CallWaitingAnswerEnd,
+    SingleEarbudSkipPrevious = 24,
+    SingleEarbudSkipNext,
+
     // Names the gesture pages and HardwareUIData use for the same values.
     None = Unknown,
     PlayPause = MusicPlayOrPause,

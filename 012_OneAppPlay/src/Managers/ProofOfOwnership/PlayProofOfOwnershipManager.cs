@@ -226,7 +226,7 @@ public class PlayProofOfOwnershipManager : PortableAudioProductManagerBase, IPla
             return await property.WriteAsync(
                 data,
                 new CancellationToken(),
-                raiseValueChangedOnWriteSuccess: false);
+                raiseValueChangedOnSuccess: false);
         }
         return false;
     }

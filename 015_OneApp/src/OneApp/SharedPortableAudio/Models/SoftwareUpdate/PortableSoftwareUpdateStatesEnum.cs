@@ -61,5 +61,40 @@ public enum PortableSoftwareUpdateStatesEnum
     /// <summary>
     /// The device is rebooting and in the process of transferring the FW
     /// </summary>
-    BackgroundOnlyRebooting
+    BackgroundOnlyRebooting,
+
+    // States of the Play firmware update state machine.
+    Initialize,
+    GetReady,
+    Ready,
+    Requesting,
+    Processing,
+    ReadyToSendPackets,
+    Transferring,
+    UpdatingInProgress,
+    TransferComplete,
+    Timeout,
+    Error,
+    Fail = Failed,
+
+    // States the Syrotec and Baldwin update managers report.
+    Idle,
+    Initializing,
+    DownloadingPackage,
+    FileReady,
+    PreparingFileLeft,
+    PreparingFileRight,
+    TransferInProgress,
+    TransferringLeft,
+    TransferringRight,
+    AttachingRight,
+    SoftwareTransferInProgress,
+    SoftwareTransferComplete,
+    ApplyingFile,
+    Installing,
+    ReadyForDisconnect,
+    Rebooting,
+    Reconnecting,
+    UpdateFinishedSuccessfully,
+    Aborting
 }

@@ -78,4 +78,15 @@ public enum SoftwareUpdateTrigger
     /// Retry the update.
     /// </summary>
     Retry,
+
+    // Triggers of the Play firmware update state machine.
+    None,
+    PrepareForUpdate,
+    Preparing,
+    Downloading,
+    TransferTimeout,
+    TransferTimedOut = TransferTimeout,
+    HasCompletedSuccessfully,
+    HasFailed = Failed,
+    StartOver = Retry,
 }

@@ -65,7 +65,22 @@ public enum OtaStatus
     DownloadFinished = 0x03,
     UploadingToFlash = 0x04,
     Paused = 0x05,
-    Error = 0xFF
+    Error = 0xFF,
+
+    // The names the Play firmware update reads. The code gives no numbers for the Play-only
+    // states: they take the free codes after the shared ones.
+    NotInitialized = NotStarted,
+    Ready = OtaReady,
+    ReadyForDownload = 0x06,
+    OtaDataOk = 0x07,
+    OtaImageValidated = 0x08,
+    ImageTransferCompleteReboot = 0x09,
+    ReceivePackage = 0x0A,
+    ReceiveImage = 0x0B,
+    Hanging = 0x0C,
+    TransferCompleteAndValidated = 0x0D,
+    TransferTimeout = 0x0E,
+    Unknown = 0xFE
 }
 
 public enum OtaErrorCode
@@ -79,5 +94,9 @@ public enum OtaErrorCode
     OtaWaitRunFlashDfuTimeout = 0x06,
     OtaDataTransLenExceedMax = 0x07,
     OtaResumeExternalFlashFailed = 0x08,
-    OtaExternalFlashNotFormatted = 0x09
+    OtaExternalFlashNotFormatted = 0x09,
+    /// <summary>
+    /// The Play firmware update reads this; the code gives no number for it: the next free one.
+    /// </summary>
+    BleMtuExchangeFailed = 0x0A
 }
