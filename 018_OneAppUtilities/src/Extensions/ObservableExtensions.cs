@@ -1,5 +1,4 @@
 using System.Reactive.Linq;
-using System.Reactive.Threading.Tasks;
 using OneApp.Logging;
 
 namespace OneApp.Utilities.Extensions;
@@ -19,27 +18,27 @@ public static class ObservableExtensions
     }
 
     /// <summary>
-    /// Waits for the first value that matches the predicate, at most the timeout per attempt. A
-    /// timeout, an error or an end without a match fails the attempt; with retries the source is
-    /// subscribed again that many more times. True when a matching value arrived.
+    /// True when the source pushes a value matching the predicate within the timeout. A failing
+    /// source is subscribed again up to retryCount times; a timeout or a last failure gives false.
     /// </summary>
-    public static async Task<bool> WaitWithTimeoutAsync<T>(this IObservable<T> source, Func<T, bool> predicate, TimeSpan timeout, int? retries = null)
+    public static async Task<bool> WaitWithTimeoutAsync<T>(this IObservable<T> source, Func<T, bool> predicate, TimeSpan timeout, int? retryCount = null)
     {
-        var attempts = 1 + Math.Max(0, retries ?? 0);
-        for (var attempt = 1; attempt <= attempts; attempt++)
+        var matching = source.Where(predicate);
+        if (retryCount.HasValue)
         {
-            try
-            {
-                await source.FirstAsync(x => predicate(x)).Timeout(timeout).ToTask().ConfigureAwait(false);
-                return true;
-            }
-            catch (Exception exception)
-            {
-                _logger.Warn($"Waiting for {typeof(T).Name} failed (attempt {attempt} of {attempts}): {exception.Message}");
-            }
+            matching = matching.Retry(retryCount.Value + 1);
         }
 
-        return false;
+        try
+        {
+            await matching.FirstAsync().Timeout(timeout);
+            return true;
+        }
+        catch (Exception exception)
+        {
+            _logger.Warn($"No matching {typeof(T).Name} within {timeout}: {exception.Message}");
+            return false;
+        }
     }
 
     private sealed class GuardedObserver<T> : IObserver<T>

@@ -1,4 +1,4 @@
 // Imported by files of the app; no type of it is used yet.
-namespace OneApp.Dratedex.Api.Device.Profiles.Credential
+namespace OneApp.Interfaces.Buttons
 {
 }
