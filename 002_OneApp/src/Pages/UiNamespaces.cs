@@ -102,3 +102,5 @@ namespace OneApp.Views.ProductControl.Battery.Helpers { }
 namespace OneApp.Views.ProductControl.Tiles.Base { }
 namespace OneApp.Views.Text { }
 namespace OneApp.Properties { }
+namespace OneAppCore { }
+namespace OneAppTheming { }
