@@ -1,0 +1,14 @@
+namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
+
+/// <summary>
+/// A cell of a customisation section, known by its title.
+/// </summary>
+public abstract class SyrotecUiCustomisationCellDefinitionBase
+{
+    protected SyrotecUiCustomisationCellDefinitionBase(string title)
+    {
+        Title = title;
+    }
+
+    public string Title { get; }
+}
