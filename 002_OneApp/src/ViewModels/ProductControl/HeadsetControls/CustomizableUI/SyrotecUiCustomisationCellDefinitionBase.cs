@@ -1,4 +1,4 @@
-namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
+namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 
 /// <summary>
 /// A cell of a customisation section, known by its title.

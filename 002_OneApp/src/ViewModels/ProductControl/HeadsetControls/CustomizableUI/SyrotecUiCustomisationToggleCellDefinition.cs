@@ -1,4 +1,4 @@
-namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
+namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 
 /// <summary>
 /// A cell that turns a whole input of the earbud on or off.

@@ -1,6 +1,6 @@
 using OneApp.Core.Models.Images;
 
-namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
+namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 
 /// <summary>
 /// One section of the headset customisation page: its title, its cells, the help text under it,

@@ -1,7 +1,7 @@
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Product.Gesture;
 
-namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
+namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 
 /// <summary>
 /// A cell that shows what a gesture does: the gesture's number icon on the left, the icon that
