@@ -30,6 +30,9 @@ namespace Android.App
 
         public Intent Intent { get; set; } = new Intent();
 
+        /// <summary>Started like StartActivity; no result ever comes back.</summary>
+        public void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
+
         public bool IsTaskRoot { get; set; } = true;
 
         public bool IsFinishing { get; private set; }

@@ -36,6 +36,8 @@ namespace Android.Content
 
         public virtual Java.IO.File CacheDir => new Java.IO.File(System.IO.Path.GetTempPath());
 
+        public virtual Java.IO.File ExternalCacheDir => CacheDir;
+
         /// <summary>Returns the service registered under the name; the host's usual services are made on first use.</summary>
         public virtual Java.Lang.Object GetSystemService(string name)
         {
@@ -114,6 +116,7 @@ namespace Android.Content
         NoHistory = 0x40000000,
         MultipleTask = 0x08000000,
         NewDocument = 0x00080000,
+        ClearWhenTaskReset = 0x00080000,
         GrantReadUriPermission = 0x00000001,
         ResetTaskIfNeeded = 0x00200000,
     }

@@ -14,6 +14,10 @@ namespace Java.IO
 
         public string Name => System.IO.Path.GetFileName(AbsolutePath);
 
+        public bool Exists() => System.IO.File.Exists(AbsolutePath) || System.IO.Directory.Exists(AbsolutePath);
+
+        public bool CanRead() => Exists();
+
         public static File CreateTempFile(string prefix, string suffix, File directory = null)
         {
             var folder = directory?.AbsolutePath ?? System.IO.Path.GetTempPath();

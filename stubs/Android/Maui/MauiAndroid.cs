@@ -109,6 +109,17 @@ namespace Microsoft.Maui.Platform
     }
 }
 
+namespace Microsoft.Maui.Platform
+{
+    public static class StrokeExtensions
+    {
+        /// <summary>The host draws the stroke around the view; nothing is drawn here.</summary>
+        public static void UpdateBorderStroke(this Android.Views.View platformView, IBorderStroke border)
+        {
+        }
+    }
+}
+
 namespace Microsoft.Maui.Controls.Handlers.Items
 {
     public interface IItemsViewSource : IDisposable
