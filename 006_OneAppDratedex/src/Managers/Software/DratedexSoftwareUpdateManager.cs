@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using OneApp.Dratedex.Api.Core;
 using OneApp.Dratedex.Api.Device;
+using Device = OneApp.Dratedex.Api.Device.Device;
 using OneApp.Dratedex.Api.Device.Profiles.SoftwareUpdate;
 using OneApp.Dratedex.Api.Notification;
 using OneApp.Dratedex.Api.Notification.Notifications;
@@ -25,7 +26,7 @@ using OneApp.Utilities.Threading;
 
 namespace OneApp.Dratedex.Managers.Software
 {
-    public class DratedexSoftwareUpdateManager : IBnrSoftwareUpdateManager
+    public class DratedexSoftwareUpdateManager : IBnrSoftwareUpdateManager, IProductSoftwareUpdateManager
     {
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(DratedexSoftwareUpdateManager));
         private readonly IProductConnectionManager _connectionManager;
@@ -337,7 +338,7 @@ namespace OneApp.Dratedex.Managers.Software
             return await SetUpdateModeAsync(shouldAutomaticallyUpdate ? Mode.Automatic : Mode.Manual);
         }
 
-        public async Task<(string current, string available)> GetSimpleSWStatusAsync()
+        public async Task<(string, string)> GetSimpleSWStatusAsync()
         {
             var status = await GetDeviceInfoFromBnrProductAsync();
             if (status != null)
