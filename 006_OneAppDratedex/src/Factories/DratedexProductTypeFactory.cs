@@ -696,7 +696,7 @@ namespace OneApp.Dratedex.Factories
                 productScore,
                 isSupported: true,
                 canBeDiscovered: setupCategory != SetupCategory.AirStone,
-                productSoftware: software,
+                software: software,
                 capabilities: capabilities,
                 supportLinks,
                 hardwareSetup: hardwareSetup,
