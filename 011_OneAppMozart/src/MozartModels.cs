@@ -1635,6 +1635,7 @@ namespace OneApp.Mozart
     internal partial class MozartProjectorSettings
     {
         [System.Text.Json.Serialization.JsonPropertyName("connectionType")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartProjectorSettingsConnectionType ConnectionType { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("projectorId")]
@@ -1646,8 +1647,14 @@ namespace OneApp.Mozart
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
-    internal partial class MozartProjectorSettingsConnectionType
+    internal enum MozartProjectorSettingsConnectionType
     {
+        /// <summary>
+        /// The projector is reached through the serial device server of the settings.
+        /// </summary>
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("serialDeviceServer")]
+        SerialDeviceServer = 0,
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
@@ -1955,7 +1962,7 @@ namespace OneApp.Mozart
         public MozartRoomCompensationResultPlacement Placement { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("timeStamp")]
-        public string TimeStamp { get; set; }
+        public DateTimeOffset TimeStamp { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("speakerGroupSuggestion")]
         public MozartSpeakerGroup SpeakerGroupSuggestion { get; set; }
@@ -1988,7 +1995,7 @@ namespace OneApp.Mozart
         public MozartRoomCompensationStateValueState State { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("timeStamp")]
-        public string TimeStamp { get; set; }
+        public DateTimeOffset TimeStamp { get; set; }
 
     }
 
@@ -2426,9 +2433,11 @@ namespace OneApp.Mozart
         [System.Text.Json.Serialization.JsonPropertyName("redirectionLevel")]
         public int? RedirectionLevel { get; set; }
 
+        /// <summary>
+        /// The role name as the product sends it; SpeakerGroupRoleExtensions converts it.
+        /// </summary>
         [System.Text.Json.Serialization.JsonPropertyName("role")]
-        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
-        public MozartListeningModeRole Role { get; set; }
+        public string Role { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("type")]
         public string Type { get; set; }
@@ -2781,11 +2790,19 @@ namespace OneApp.Mozart
 
     }
 
+    /// <summary>
+    /// Speaker group member roles the app compares a member's role name with.
+    /// </summary>
+    internal enum MemberRole
+    {
+        None,
+    }
+
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal partial class MozartSpeakerRoles
     {
         [System.Text.Json.Serialization.JsonPropertyName("items")]
-        public ICollection<MozartListeningModeRole> Items { get; set; }
+        public ICollection<string> Items { get; set; }
 
     }
 
@@ -2854,6 +2871,13 @@ namespace OneApp.Mozart
     {
         [System.Text.Json.Serialization.JsonPropertyName("applicationVersion")]
         public string ApplicationVersion { get; set; }
+
+        [System.Text.Json.Serialization.JsonPropertyName("serialNumber")]
+        public string SerialNumber { get; set; }
+
+        [System.Text.Json.Serialization.JsonPropertyName("standType")]
+        [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
+        public OneApp.Core.Models.Product.TVStand.StandType StandType { get; set; }
 
     }
 
@@ -2996,8 +3020,11 @@ namespace OneApp.Mozart
         [System.Text.Json.Serialization.JsonConverter(typeof(System.Text.Json.Serialization.JsonStringEnumConverter))]
         public MozartTimerState State { get; set; }
 
+        /// <summary>
+        /// Seconds after midnight, as the app's timers read it.
+        /// </summary>
         [System.Text.Json.Serialization.JsonPropertyName("lastStateChange")]
-        public DateTimeOffset? LastStateChange { get; set; }
+        public int? LastStateChange { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("id")]
         public Guid? Id { get; set; }

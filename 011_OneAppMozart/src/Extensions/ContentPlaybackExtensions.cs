@@ -2,13 +2,13 @@ using System;
 
 namespace OneApp.Mozart.Extensions;
 
-internal class ContentPlaybackExtensions
+internal static class ContentPlaybackExtensions
 {
     /// <summary>
     /// Builds a play-queue action that starts at position 0 of the playlist. Its URI is "playlist:"
     /// plus the id, so id "123" gives "playlist:123".
     /// </summary>
-    public static MozartAction GetMozartActionPlaylist(string playlistId, MozartPlayQueueItemTypeValue musicProvider)
+    public static MozartAction GetMozartActionPlaylist(this string playlistId, MozartPlayQueueItemTypeValue musicProvider)
     {
         return new MozartAction
         {
@@ -25,7 +25,7 @@ internal class ContentPlaybackExtensions
     /// <summary>
     /// The Deezer Flow action carries only the user id, with no queue item.
     /// </summary>
-    public static MozartAction GetDeezerFlowAction(string deezerUserId)
+    public static MozartAction GetDeezerFlowAction(this string deezerUserId)
     {
         return new MozartAction
         {

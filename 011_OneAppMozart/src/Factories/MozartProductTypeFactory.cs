@@ -157,11 +157,11 @@ public static class MozartProductTypeFactory
         // and pass possibly null family names as they stand.
         if (All.Paris != null)
         {
-            TypeNumberToProductType.ConfigureSimilarSetups(All.Paris?.FamilyName, SetupCategory.MozartSimilar, false, All.Paris, All.ParisGVA);
+            ProductTypeFactoryExtensions.ConfigureSimilarSetups(All.Paris?.FamilyName, SetupCategory.MozartSimilar, false, All.Paris, All.ParisGVA);
         }
         // Each call groups a plain model with its GVA variant under MozartSimilar.
-        TypeNumberToProductType.ConfigureSimilarSetups(All.NewYork?.FamilyName, SetupCategory.MozartSimilar, false, All.NewYork, All.NewYorkGVA);
-        TypeNumberToProductType.ConfigureSimilarSetups(All.Tokyo?.FamilyName, SetupCategory.MozartSimilar, false, All.Tokyo, All.TokyoGVA);
+        ProductTypeFactoryExtensions.ConfigureSimilarSetups(All.NewYork?.FamilyName, SetupCategory.MozartSimilar, false, All.NewYork, All.NewYorkGVA);
+        ProductTypeFactoryExtensions.ConfigureSimilarSetups(All.Tokyo?.FamilyName, SetupCategory.MozartSimilar, false, All.Tokyo, All.TokyoGVA);
     }
 
     private static ProductType CreateMozartProductType(

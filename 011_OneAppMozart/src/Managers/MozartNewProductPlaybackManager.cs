@@ -432,9 +432,9 @@ internal class MozartNewProductPlaybackManager : INewProductPlaybackManager
             BestAudioQualityTag = TrackQuality.GetBestAudioQualityFromTags(mozartPlaybackMetadata.Tags?.ToList()),
             BitDepth = mozartPlaybackMetadata.Bitdepth.ToString(),
             SampleRate = mozartPlaybackMetadata.Samplerate.ToString(),
-            IsExplicit = mozartPlaybackMetadata.IsExplicit,
+            IsExplicit = mozartPlaybackMetadata.IsExplicit ?? false,
             Encoding = mozartPlaybackMetadata.Encoding.ToString(),
-            TrackNumber = mozartPlaybackMetadata.Track != 255 ? mozartPlaybackMetadata.Track : 1
+            TrackNumber = mozartPlaybackMetadata.Track != 255 ? mozartPlaybackMetadata.Track ?? 1 : 1
         };
 
         SetImageUrls(metadata, mozartPlaybackMetadata);

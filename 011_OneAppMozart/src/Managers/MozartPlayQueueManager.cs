@@ -597,7 +597,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         {
             // Remembers the queue id reported as playing; notifications without a payload leave it
             // unchanged.
-            _nowPlayingId = metadata.QueueId;
+            _nowPlayingId = metadata.QueueId ?? Guid.Empty;
         }
     }
 

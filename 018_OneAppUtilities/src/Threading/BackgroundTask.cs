@@ -45,7 +45,7 @@ public static class BackgroundTask
     /// <summary>
     /// Lets the task run on; a failure goes to the exception handler.
     /// </summary>
-    public static async Task RunNonBlocking(Task? task, Action<Exception> exceptionHandler, bool continueOnCapturedContext = false)
+    public static async Task RunNonBlocking(this Task? task, Action<Exception> exceptionHandler, bool continueOnCapturedContext = false)
     {
         if (task is null)
         {

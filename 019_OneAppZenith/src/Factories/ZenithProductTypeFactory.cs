@@ -103,20 +103,20 @@ public class ZenithProductTypeFactory
         ProductCategory category = ProductCategoryFactory.GetProductCategoryBySoftware(software);
 
         return new ProductType(
-            info: info,
-            productScore: productScore,
-            useEmbedded: true,
-            stopOnNetworkFailure: true,
-            software: software,
+            metaData: info,
+            popularity: productScore,
+            isSupported: true,
+            canBeDiscovered: true,
+            productSoftware: software,
             capabilities: capabilities,
             supportLinks: supportLinks,
-            productSetup: ProductHardwareSetup.ZenithSetup,
+            hardwareSetup: ProductHardwareSetup.ZenithSetup,
             setupCategory: setupCategory,
             matchOnLinkedProductsDelegate: matchOnLinkedProductsDelegate,
             productCategory: category,
             toneTouchProductTypeName: toneTouchProductTypeName,
             cloudId: cloudId,
-            productGroup: ProductGroup.None,
+            group: ProductGroup.None,
             mustMatchOnProductType: mustMatchOnProductType,
             softwareUpdateIndication: softwareUpdateIndication);
     }

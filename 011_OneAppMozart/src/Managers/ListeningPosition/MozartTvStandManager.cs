@@ -152,7 +152,7 @@ internal class MozartTvStandManager : IProductTvStandManager, IDisposable
     {
         var result = await _tvStandApi.GetPositionsAsync();
         // Returns null, not an empty sequence, when the stand returns no positions.
-        return result?.Select(x => new StandPosition(x.Id, x.Angle, x.FriendlyName));
+        return result?.Select(x => new StandPosition(x.Id ?? Guid.Empty, x.Angle, x.FriendlyName));
     }
 
     /// <inheritdoc />
@@ -429,11 +429,11 @@ internal class MozartTvStandManager : IProductTvStandManager, IDisposable
     {
         // This product does not support stand setup lists, so an empty list and no selection are
         // returned.
-        return DebugTask.ShouldNotBeCalledAsync<(List<StandItem> list, int? Selected)>((new List<StandItem>(), default(int?)), methodName: "GetStandSetupAsync");
+        return DebugTask.ShouldNotBeCalledAsync<(List<StandItem> list, int? Selected)>((new List<StandItem>(), default(int?)), functionName: "GetStandSetupAsync");
     }
 
     public Task<bool> SetSelectedStandAsync(int id)
     {
-        return DebugTask.ShouldNotBeCalledAsync(default(bool), methodName: "SetSelectedStandAsync");
+        return DebugTask.ShouldNotBeCalledAsync(default(bool), functionName: "SetSelectedStandAsync");
     }
 }

@@ -172,7 +172,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.deviceInfoGetReq = new deviceInfoGetReqt(),
                 msg => msg.deviceInfoGetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<deviceNameGetRspt>> GetDeviceNameAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
@@ -180,7 +180,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.deviceNameGetReq = new deviceNameGetReqt(),
                 msg => msg.deviceNameGetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<deviceNameSetRspt>> SetDeviceNameAsync(string newName, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
@@ -194,7 +194,7 @@ namespace OneApp.Syrotec.Api
                     }
                 },
                 msg => msg.deviceNameSetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<bdAddrGetRspt>> GetDeviceMacAddressAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
@@ -202,7 +202,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.bdAddrGetReq = new bdAddrGetReqt(),
                 msg => msg.bdAddrGetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<rssiStrengthGetRspt>> GetDeviceRssiStrengthAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
@@ -210,7 +210,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.rssiStrengthGetReq = new rssiStrengthGetReqt(),
                 msg => msg.rssiStrengthGetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<deviceInfoV2GetRspt>> GetDeviceLocaleAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
@@ -218,7 +218,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.deviceInfoV2GetReq = new deviceInfoV2GetReqt() { Attribute = deviceInfoAttributet.deviceInfoAttributelocaleString },
                 msg => msg.deviceInfoV2GetRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<authReadoutProductionDataRspt>> GetDevicsolleDexionDataAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
@@ -226,7 +226,7 @@ namespace OneApp.Syrotec.Api
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.authReadProdDataReq = new authReadoutProductionDataReqt(),
                 msg => msg.authReadProdDataRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private Task<BaldwinResponse<authDeviceVerifyRspt>> GetDeviceAuthVerificationAsync(BaldwinControlCharacteristic controlCharacteristic, bool requiresUserInteraction, string timeStamp, CancellationToken token)
@@ -238,7 +238,7 @@ namespace OneApp.Syrotec.Api
                     Timestamp = timeStamp
                 },
                 msg => msg.authDeviceVerifyRsp,
-                cancellationToken: token);
+                token: token);
         }
 
         private async Task<string> GetProductionDataByChunksAsync(CancellationToken token)
@@ -504,7 +504,7 @@ namespace OneApp.Syrotec.Api
             var result = await PerformGetSafelyAsync(_controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.authDeviceGetProductionDataReq = request,
                 data => data.authDeviceGetProductionDataRsp,
-                cancellationToken: token), data => data, onStatusFail: null, $"Device Authentication Fetch chunk number: {chunkNumber}");
+                token: token), data => data, onStatusFail: null, $"Device Authentication Fetch chunk number: {chunkNumber}");
 
             return result;
         }
@@ -517,7 +517,7 @@ namespace OneApp.Syrotec.Api
                     DurationInSeconds = windowDurationInSeconds
                 },
                 data => data.caseBondingSetRsp,
-                cancellationToken: token), data => data, onStatusFail: null, $"Requested Case Secure Connection with duration: {windowDurationInSeconds} seconds");
+                token: token), data => data, onStatusFail: null, $"Requested Case Secure Connection with duration: {windowDurationInSeconds} seconds");
 
 
             return result;

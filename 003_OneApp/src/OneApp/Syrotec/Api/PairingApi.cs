@@ -119,7 +119,7 @@ internal class PairingApi : BaldwinApi
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.pairingModeGetReq = new pairingModeGetReqt(),
             msg => msg.pairingModeGetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
     private Task<BaldwinResponse<pairingModeSetRspt>> SetPairingModeAsync(
@@ -133,7 +133,7 @@ internal class PairingApi : BaldwinApi
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.pairingModeSetReq = new pairingModeSetReqt { inPairingMode = enterPairing },
             msg => msg.pairingModeSetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
 
@@ -144,7 +144,7 @@ internal class PairingApi : BaldwinApi
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.trueWirelessStatusGetReq = new trueWirelessStatusGetReqt(),
             msg => msg.trueWirelessStatusGetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
     private Task<BaldwinResponse<trueWirelessCommandSetRspt>> SetIsTrueWirelessAsync(
@@ -155,7 +155,7 @@ internal class PairingApi : BaldwinApi
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.trueWirelessCommandSetReq = ConvertToRequest(trueWirelessWrite),
             msg => msg.trueWirelessCommandSetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
     private TrueWirelessRead Convert(trueWirelessStatusGetRspt trueWirelessStatus)

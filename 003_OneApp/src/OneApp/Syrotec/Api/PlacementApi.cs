@@ -43,7 +43,7 @@ internal class PlacementApi : BaldwinApi
             _controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.earbudLocationGetReq = new earbudLocationGetReqt(),
                 msg => msg.earbudLocationGetRsp,
-                cancellationToken: token),
+                token: token),
             location => Convert(location.Local, location.Remote, location.Side),
             null,
             "GetEarbudsPosition");

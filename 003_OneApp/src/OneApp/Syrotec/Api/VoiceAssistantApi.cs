@@ -120,7 +120,7 @@ internal class VoiceAssistantApi : BaldwinApi
     {
         var localeGetBaldwinResponse = await _controlCharacteristic.PerformRequestResponseAsync(
             hostToBaldwinMsg => hostToBaldwinMsg.voiceAssistantLocaleGetReq = new voiceAssistantLocaleGetReqt(),
-            baldwinToHostMsg => baldwinToHostMsg.voiceAssistantLocaleGetRsp, ct: token);
+            baldwinToHostMsg => baldwinToHostMsg.voiceAssistantLocaleGetRsp, token: token);
 
         var getCurrentLocaleResponse = localeGetBaldwinResponse.GetDataOrThrowException();
 
@@ -156,7 +156,7 @@ internal class VoiceAssistantApi : BaldwinApi
             hostToBaldwinMsg => hostToBaldwinMsg.voiceAssistantLocaleSupportedGetReq = new voiceAssistantLocaleSupportedGetReqt
             {
                 Index = index
-            }, baldwinToHostMsg => baldwinToHostMsg.voiceAssistantLocaleSupportedGetRsp, ct: token);
+            }, baldwinToHostMsg => baldwinToHostMsg.voiceAssistantLocaleSupportedGetRsp, token: token);
     }
 
     private void OnVoiceAssistantWriteSuccess(VoiceAssistantStatusEnum value)
@@ -204,21 +204,21 @@ internal class VoiceAssistantApi : BaldwinApi
     {
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.voiceAssistantGetReq = new voiceAssistantGetReqt(),
-            msg => msg.voiceAssistantGetRsp, ct: token);
+            msg => msg.voiceAssistantGetRsp, token: token);
     }
 
     private Task<BaldwinResponse<voiceAssistantSetRspt>> SetVoiceAssistantAsync(VoiceAssistantStatusEnum voiceAssistantStatus, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
     {
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.voiceAssistantSetReq = new voiceAssistantSetReqt { voiceAssistant = Convert(voiceAssistantStatus) },
-            msg => msg.voiceAssistantSetRsp, ct: token);
+            msg => msg.voiceAssistantSetRsp, token: token);
     }
 
     private Task<BaldwinResponse<voiceAssistantLocaleSetRspt>> SetVoiceAssistantLocaleAsync(string locale,
         BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
     {
         return controlCharacteristic.PerformRequestResponseAsync(msg => msg.voiceAssistantLocaleSetReq = new voiceAssistantLocaleSetReqt { Locale = locale },
-            msg => msg.voiceAssistantLocaleSetRsp, ct: token);
+            msg => msg.voiceAssistantLocaleSetRsp, token: token);
     }
 
     /// <summary>

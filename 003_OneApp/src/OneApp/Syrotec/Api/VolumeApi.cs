@@ -99,5 +99,5 @@ internal class VolumeApi : BaldwinApi
                 setMode = volumeSetReqt.setModet.Absolute,
                 Volume = Convert.ToUInt32(newVolume),
             }, msg => msg.volumeSetRsp, token: token,
-            isResponseWrite: true);
+            isFireAndForget: false);
 }

@@ -196,7 +196,7 @@ namespace OneApp.Syrotec.Api
         {
             return controlCharacteristic.PerformRequestResponseAsync(
                 hostToBaldwinMsg => { hostToBaldwinMsg.audioPlaybackStatusGetReq = new audioPlaybackStatusGetReqt(); },
-                baldwinToHostMsg => baldwinToHostMsg.audioPlaybackStatusGetRsp, cancellationToken: token);
+                baldwinToHostMsg => baldwinToHostMsg.audioPlaybackStatusGetRsp, token: token);
         }
 
         private Task<BaldwinResponse<audioPlaybackControlSetRspt>> SetAudioControlAsync(
@@ -210,7 +210,7 @@ namespace OneApp.Syrotec.Api
                 {
                     audioPlaybackControl = Convert(playbackCommand)
                 };
-            }, baldwinToHostMsg => baldwinToHostMsg.audioPlaybackControlSetRsp, cancellationToken: token);
+            }, baldwinToHostMsg => baldwinToHostMsg.audioPlaybackControlSetRsp, token: token);
         }
 
         private Task<BaldwinResponse<audioSourceGetRspt>> GetAudioSourceAsync(
@@ -218,7 +218,7 @@ namespace OneApp.Syrotec.Api
         {
             return controlCharacteristic.PerformRequestResponseAsync(
                 hostToBaldwinMsg => { hostToBaldwinMsg.audioSourceGetReq = new audioSourceGetReqt(); },
-                baldwinToHostMsg => baldwinToHostMsg.audioSourceGetRsp, cancellationToken: token);
+                baldwinToHostMsg => baldwinToHostMsg.audioSourceGetRsp, token: token);
         }
 
         private Task<BaldwinResponse<audioPlaybackStatusGetRspt>> GetAudioPlaybckStatusAsync(
@@ -231,7 +231,7 @@ namespace OneApp.Syrotec.Api
                     hostToBaldwinMsg.audioPlaybackStatusGetReq =
                         new audioPlaybackStatusGetReqt();
                 },
-                baldwinToHostMsg => baldwinToHostMsg.audioPlaybackStatusGetRsp, cancellationToken: token);
+                baldwinToHostMsg => baldwinToHostMsg.audioPlaybackStatusGetRsp, token: token);
         }
 
         private AudioControl Convert(audioPlaybackStatusGetRspt audioControlStatus,

@@ -40,7 +40,7 @@ namespace OneApp.Syrotec.Api
             await _controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.wakeupHistoryClearReq = new wakeupHistoryClearReqt(),
                 msg => msg.wakeupHistoryClearRsp,
-                ignoreResponse: true,
+                isFireAndForget: true,
                 token: token);
         }
 

@@ -28,7 +28,7 @@ namespace OneApp.Syrotec.Api
 
         public Task<List<Equalizer.EqualizerPair>> GetEqualizerValuesAsync(CancellationToken token = default) => PerformGetSafelyAsync(
             _controlCharacteristic.PerformRequestResponseAsync(msg => msg.equaliserBandsGetReq = new equaliserBandsGetReqt(), msg => msg.equaliserBandsGetRsp,
-                cancellationToken: token),
+                token: token),
                 data => Convert(data), new List<Equalizer.EqualizerPair>(), "Get equalizer");
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace OneApp.Syrotec.Api
             // the device stores the bands under the given index without being expected to confirm
             // or apply them.
             var result = await PerformWriteSafelyAsync(() => _controlCharacteristic.PerformRequestResponseAsync(msg => msg.equaliserBandsSetReq = request, msg => msg.equaliserBandsSetRsp,
-                cancellationToken: token, responseRequired: shouldActivate));
+                token: token, isFireAndForget: !shouldActivate));
 
             // Success means exactly WriteSucceeded; every other status from the write wrapper,
             // including any that reports no device reply, turns into false.
@@ -60,7 +60,7 @@ namespace OneApp.Syrotec.Api
         /// </summary>
         public Task<List<Equalizer.EqualizerPair>[]> GetEqualizerPresetsAsync(CancellationToken token = default) => PerformGetSafelyAsync(
             _controlCharacteristic.PerformRequestResponseAsync(msg => msg.equaliserBandsPresetsGetReq = new equaliserBandsPresetsGetReqt(),
-                msg => msg.equaliserBandsPresetsGetRsp, cancellationToken: token),
+                msg => msg.equaliserBandsPresetsGetRsp, token: token),
                 data => Convert(data), null!, "Get eq bands");
 
         /// <inheritdoc />

@@ -98,7 +98,7 @@ internal class ToneTouchApi : BaldwinApi
                 };
             },
             msg => msg.toneTouchSetRsp,
-            expectsBaldwinResponse: true,
+            isFireAndForget: false,
             token: token);
 
         // The cache is updated only after the device confirms success, so a failed or cancelled

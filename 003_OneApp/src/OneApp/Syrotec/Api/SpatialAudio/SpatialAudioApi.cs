@@ -67,7 +67,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.stereoVirtualizerGetReq = new stereoVirtualizerGetReqt(), 
                     msg => msg.stereoVirtualizerGetRsp, 
-                    cancellationToken: token),
+                    token: token),
                 data => Convert(data.Mode),
                 StereoVirtualizerMode.Disable,
             nameof(GetStereoVirtualizerAsync));
@@ -89,7 +89,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.stereoVirtualizerSetReq = request,
                     msg => msg.stereoVirtualizerSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
             return result.Status == BleApiResponseStatus.Success;
 
@@ -100,7 +100,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.lwhLibGetReq = new lwhLibGetReqt(),
                     msg => msg.lwhLibGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             nameof(GetDolbyAudioForWearablesAsync));
@@ -116,7 +116,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.lwhLibSetReq = request,
                     msg => msg.lwhLibSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -127,7 +127,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.headTrackingGetReq = new headTrackingGetReqt(),
                     msg => msg.headTrackingGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             nameof(GetHeadtrackingAsync));
@@ -143,7 +143,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.headTrackingSetReq = request,
                     msg => msg.headTrackingSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -155,7 +155,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.virtualSpeakerAngleGetReq = new virtualSpeakerAngleGetReqt(),
                     msg => msg.virtualSpeakerAngleGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Angle,
                 0,
             nameof(GetVirtualSpeakerAngleAsync));
@@ -176,7 +176,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.virtualSpeakerAngleSetReq = request,
                     msg => msg.virtualSpeakerAngleSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -188,7 +188,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.earSpeakerAngleGetReq = new earSpeakerAngleGetReqt(),
                     msg => msg.earSpeakerAngleGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Angle,
                 0,
             nameof(GetVirtualEarAngleAsync));
@@ -208,7 +208,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.earSpeakerAngleSetReq = request,
                     msg => msg.earSpeakerAngleSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -220,7 +220,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.centerReverbAmountGetReq = new centerReverbAmountGetReqt(),
                     msg => msg.centerReverbAmountGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Value,
                 0,
             nameof(GetCenterReverbAmountAsync));
@@ -241,7 +241,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.centerReverbAmountSetReq = request,
                     msg => msg.centerReverbAmountSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -253,7 +253,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.overallReverbAmountGetReq = new overallReverbAmountGetReqt(),
                     msg => msg.overallReverbAmountGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Value,
                 0,
             nameof(GetReverbAmountAsync));
@@ -273,7 +273,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.overallReverbAmountSetReq = request,
                     msg => msg.overallReverbAmountSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -284,7 +284,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.lwhEqualiserGetReq = new lwhEqualiserGetReqt(),
                     msg => msg.lwhEqualiserGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             nameof(GetSpatialEqualiserAsync));
@@ -300,7 +300,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.lwhEqualiserSetReq = request,
                     msg => msg.lwhEqualiserSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -311,7 +311,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.roomSimulationGetReq = new roomSimulationGetReqt(),
                     msg => msg.roomSimulationGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             nameof(GetRoomSimulationAsync));
@@ -327,7 +327,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.roomSimulationSetReq = request,
                     msg => msg.roomSimulationSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -338,7 +338,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.hopEnableGetReq = new hopEnableGetReqt(),
                     msg => msg.hopEnableGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             nameof(GetHOPStatusAsync));
@@ -353,7 +353,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.hopEnableSetReq = request,
                     msg => msg.hopEnableSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
             return result.Status == BleApiResponseStatus.Success;
         }
@@ -366,7 +366,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.sampleRateGetReq = new sampleRateGetReqt(),
                     msg => msg.sampleRateGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => Convert(data.sampleRate),
                 SampleRate.Sample48KHz,
             nameof(GetSampleRateAsync));
@@ -384,7 +384,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 _characteristic.PerformRequestResponseAsync(
                     msg => msg.sampleRateSetReq = request,
                     msg => msg.sampleRateSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -395,7 +395,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.spatialAudioCallGetReq = new spatialAudioCallGetReqt(),
                     msg => msg.spatialAudioCallGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             "SpatialAudioForCallsEnabled");
@@ -411,7 +411,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.spatialAudioCallSetReq = request,
                     msg => msg.spatialAudioCallSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -427,7 +427,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.fixedAncTransparencyLevelGetReq = new fixedAncTransparencyLevelGetReqt(),
                     msg => msg.fixedAncTransparencyLevelGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Enable,
                 false,
             "ANCForCallsEnabled");
@@ -445,7 +445,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.fixedAncTransparencyLevelSetReq = request,
                     msg => msg.fixedAncTransparencyLevelSetRsp,
-                    cancellationToken: token),
+                    token: token),
                  canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -460,7 +460,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.callSoundModeLevelGetReq = new callSoundModeLevelGetReqt(),
                     msg => msg.callSoundModeLevelGetRsp,
-                    cancellationToken: token),
+                    token: token),
                  data => (int)data.callSoundModeLevelValue,
                 0,
             nameof(GetCallSoundModeLevel));
@@ -476,7 +476,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.callSoundModeLevelSetReq = request,
                     msg => msg.callSoundModeLevelSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;
@@ -492,7 +492,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                  _characteristic.PerformRequestResponseAsync(
                     msg => msg.spatialAudioModeGetReq = new spatialAudioModeGetReqt(),
                     msg => msg.spatialAudioModeGetRsp,
-                    cancellationToken: token),
+                    token: token),
                 data => data.Mode,
                 spatialAudioModet.SpatialAudioModeOff,
             nameof(GetSpatialAudioModeAsync));
@@ -511,7 +511,7 @@ namespace OneApp.Syrotec.Api.SpatialAudio
                 () => _characteristic.PerformRequestResponseAsync(
                     msg => msg.spatialAudioModeSetReq = request,
                     msg => msg.spatialAudioModeSetRsp,
-                    cancellationToken: token),
+                    token: token),
                 canRetry: true);
 
             return result.Status == BleApiResponseStatus.Success;

@@ -53,7 +53,7 @@ namespace OneApp.Syrotec.Api.Xbox
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
-                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, cancellationToken: token);
+                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
                 }, ignoreException: true);
             // Anything other than Success, including an ignored exception or a cancelled token,
             // gives false.
@@ -76,7 +76,7 @@ namespace OneApp.Syrotec.Api.Xbox
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
-                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, cancellationToken: token);
+                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
                 }, ignoreException: true);
             return response.Status == SharedPortableAudio.Models.Api.BleApiResponseStatus.Success;
         }
@@ -98,7 +98,7 @@ namespace OneApp.Syrotec.Api.Xbox
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
-                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, cancellationToken: token);
+                        }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
                 }, ignoreException: true);
             return response.Status == SharedPortableAudio.Models.Api.BleApiResponseStatus.Success;
         }
@@ -109,7 +109,7 @@ namespace OneApp.Syrotec.Api.Xbox
                     (msg) =>
                     {
                         msg.gamingConnectionStatusGetReq = new gamingConnectionStatusGetReqt();
-                    }, (msg) => { return msg.gamingConnectionStatusGetRsp; }, cancellationToken: token), 
+                    }, (msg) => { return msg.gamingConnectionStatusGetRsp; }, token: token), 
                 (data) =>
                 {
                     return Convert(data);

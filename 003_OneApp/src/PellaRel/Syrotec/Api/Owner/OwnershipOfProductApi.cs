@@ -67,7 +67,7 @@ internal class OwnershipOfProductApi : BaldwinApi
     {
         var taskToExecute = _characteristic.PerformRequestResponseAsync(
                 msg => msg.keyGetReq = new keyGetReqt(),
-                msg => msg.keyGetRsp, cancellationToken: token);
+                msg => msg.keyGetRsp, token: token);
 
         return await PerformGetSafelyAsync(taskToExecute, response => response.Status == cmdStatust.CmdSuccess, false, "GetKey");
     }
@@ -82,7 +82,7 @@ internal class OwnershipOfProductApi : BaldwinApi
         // Passed as a factory so the safe-write wrapper decides when the request is started.
         var taskToExecute = () => _characteristic.PerformRequestResponseAsync(
                 msg => msg.keySetReq = request,
-                msg => msg.keySetRsp, cancellationToken: token);
+                msg => msg.keySetRsp, token: token);
 
         var result = await PerformWriteSafelyAsync(taskToExecute);
         
@@ -152,7 +152,7 @@ internal class OwnershipOfProductApi : BaldwinApi
         var oldKey = _characteristic.Key;
         _characteristic.Key = keyToCheck;
 
-        var response = await PerformWriteSafelyAsync(() => _characteristic.PerformRequestResponseAsync(msg => msg.batteryLevelGetReq = new batteryLevelGetReqt(), msg => msg.batteryLevelGetRsp, cancellationToken: token));
+        var response = await PerformWriteSafelyAsync(() => _characteristic.PerformRequestResponseAsync(msg => msg.batteryLevelGetReq = new batteryLevelGetReqt(), msg => msg.batteryLevelGetRsp, token: token));
         if (response.Status != BleApiResponseStatus.OK)
         {
             // Restores the previous key so a wrong guess does not break later requests.

@@ -71,7 +71,7 @@ internal class DeviceHistoryApi : BaldwinApi
                 deviceAction = action
             },
             msg => msg.deviceHistorySetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
     private Task<BaldwinResponse<deviceHistoryGetRspt>> GetDeviceHistoryAsync(BaldwinControlCharacteristic controlCharacteristic, deviceHistorySearcht deviceHistorySearch, CancellationToken token = default)
@@ -79,7 +79,7 @@ internal class DeviceHistoryApi : BaldwinApi
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.deviceHistoryGetReq = new deviceHistoryGetReqt { Search = deviceHistorySearch },
             msg => msg.deviceHistoryGetRsp,
-            cancellationToken: token);
+            token: token);
     }
 
     /// <summary>
