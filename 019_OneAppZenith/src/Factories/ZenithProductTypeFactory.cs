@@ -103,11 +103,11 @@ public class ZenithProductTypeFactory
         ProductCategory category = ProductCategoryFactory.GetProductCategoryBySoftware(software);
 
         return new ProductType(
-            metaData: info,
+            info: info,
             popularity: productScore,
             isSupported: true,
             canBeDiscovered: true,
-            productSoftware: software,
+            software: software,
             capabilities: capabilities,
             supportLinks: supportLinks,
             hardwareSetup: ProductHardwareSetup.ZenithSetup,
