@@ -104,19 +104,19 @@ public class ZenithProductTypeFactory
 
         return new ProductType(
             info: info,
-            productScore: productScore,
-            useEmbedded: true,
-            stopOnNetworkFailure: true,
+            popularity: productScore,
+            isSupported: true,
+            canBeDiscovered: true,
             software: software,
             capabilities: capabilities,
             supportLinks: supportLinks,
-            productSetup: ProductHardwareSetup.ZenithSetup,
+            hardwareSetup: ProductHardwareSetup.ZenithSetup,
             setupCategory: setupCategory,
             matchOnLinkedProductsDelegate: matchOnLinkedProductsDelegate,
             productCategory: category,
             toneTouchProductTypeName: toneTouchProductTypeName,
             cloudId: cloudId,
-            productGroup: ProductGroup.None,
+            group: ProductGroup.None,
             mustMatchOnProductType: mustMatchOnProductType,
             softwareUpdateIndication: softwareUpdateIndication);
     }
