@@ -54,6 +54,7 @@ namespace TimeClock.Tests
     [Collection("app")]
     public abstract class AppTest
     {
+        static App lastApp;
         protected ServerFixture Server { get; }
         protected Employee Employee => Server.Store.Employees[0];
         protected HostPlatformServices Platform { get; private set; }
@@ -73,6 +74,11 @@ namespace TimeClock.Tests
             {
                 Platform.SetCookieBannerExpiryDate();
             }
+            // The last launch's page may still be loading on the client that is about to go.
+            if (lastApp != null)
+            {
+                System.Threading.SpinWait.SpinUntil(() => !(HostRunner.CurrentPage(lastApp)?.BindingContext is BaseViewModel { IsBusy: true }), TimeSpan.FromSeconds(10));
+            }
             FormsPlatform.Init();
             RestClient.GetInstance().Dispose();
             RestClient.Initialize(Platform);
@@ -82,7 +88,7 @@ namespace TimeClock.Tests
                 DBAccess.InitTables(connection);
                 connection.DeleteAll<UserAuth>();
             }
-            App = HostRunner.StartApp(Platform);
+            App = lastApp = HostRunner.StartApp(Platform);
         }
 
         /// <summary>Signs the test employee in from the welcome page, as the user would.</summary>
