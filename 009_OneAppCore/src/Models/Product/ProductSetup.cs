@@ -17,7 +17,7 @@ public class ProductSetup : IEquatable<ProductSetup>
 
     public ProductSetup(ProductType productType,
         SetupCategory setupCategory,
-        bool mustMatchOnProductType)
+        bool mustMatchOnProductType = false)
     {
         DisplayName = productType.DisplayName;
         SingleTypeSetupCategory = setupCategory;

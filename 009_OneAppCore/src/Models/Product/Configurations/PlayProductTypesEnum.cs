@@ -73,5 +73,8 @@ public enum PlayProductTypesEnum
 	StudioConnect,
 	StudioConnect2,
 	TelveRoH4_NonGVA,
-	Calranex950 = CALRANEX950
+	Calranex950 = CALRANEX950,
+	AudioCase = 9546250,
+	AudioCaseMicro,
+	AudioCaseNano
 }
