@@ -181,7 +181,6 @@ namespace OneApp.Core.Models.Gesture.Event { }
 namespace OneApp.Core.Models.Headers { }
 namespace OneApp.Core.Models.HeatSources { }
 namespace OneApp.Core.Models.Host.Navigation.ProductNavigation.UpdateViews { }
-namespace OneApp.Core.Models.Http.Exceptions { }
 namespace OneApp.Core.Models.Interactions { }
 namespace OneApp.Core.Models.Introduction.IntroductionSheet { }
 namespace OneApp.Core.Models.Lib { }
@@ -202,7 +201,6 @@ namespace OneApp.Core.Models.Networking.Bonjour { }
 namespace OneApp.Core.Models.Notification.Notifications { }
 namespace OneApp.Core.Models.Notifiers { }
 namespace OneApp.Core.Models.Notifiers.Banners { }
-namespace OneApp.Core.Models.Ownership { }
 namespace OneApp.Core.Models.PRILATOR { }
 namespace OneApp.Core.Models.PRILATOR.NewPlaylist { }
 namespace OneApp.Core.Models.PRILATOR.Playback { }
