@@ -88,6 +88,7 @@ namespace OneApp.Core.Interfaces.Managers.Features.FrontDesk { }
 namespace OneApp.Core.Interfaces.Managers.Preferences { }
 namespace OneApp.Core.Interfaces.Managers.SignInRegistration { }
 namespace OneApp.Core.Interfaces.Managers.Sound.Triggering { }
+namespace OneApp.Core.Interfaces.Models { }
 namespace OneApp.Core.Interfaces.Monitors.Product { }
 namespace OneApp.Core.Interfaces.Navigation { }
 namespace OneApp.Core.Interfaces.Network { }
@@ -172,6 +173,7 @@ namespace OneApp.Core.Models.ErrorCodes { }
 namespace OneApp.Core.Models.ErrorCodes.Product { }
 namespace OneApp.Core.Models.Events { }
 namespace OneApp.Core.Models.Events.App { }
+namespace OneApp.Core.Models.Extensions { }
 namespace OneApp.Core.Models.Faq { }
 namespace OneApp.Core.Models.FaqSections { }
 namespace OneApp.Core.Models.FeatureFlags.FeatureFlagNames.Common { }
@@ -182,6 +184,8 @@ namespace OneApp.Core.Models.Headers { }
 namespace OneApp.Core.Models.HeatSources { }
 namespace OneApp.Core.Models.Host.Navigation.ProductNavigation.UpdateViews { }
 namespace OneApp.Core.Models.Interactions { }
+namespace OneApp.Core.Models.Interfaces { }
+namespace OneApp.Core.Models.Interfaces.Product.ProductInformation { }
 namespace OneApp.Core.Models.Introduction.IntroductionSheet { }
 namespace OneApp.Core.Models.Lib { }
 namespace OneApp.Core.Models.ListItems.Action { }
@@ -235,6 +239,7 @@ namespace OneApp.Core.Models.Product.MultiActions { }
 namespace OneApp.Core.Models.Product.NetworkConnection { }
 namespace OneApp.Core.Models.Product.Onboarding { }
 namespace OneApp.Core.Models.Product.Playback.PlayQueue { }
+namespace OneApp.Core.Models.Product.PortableAudioCapabilities { }
 namespace OneApp.Core.Models.Product.ProductAbilities { }
 namespace OneApp.Core.Models.Product.ProductImage { }
 namespace OneApp.Core.Models.Product.ProductInformation { }

@@ -1,9 +1,15 @@
 namespace OneApp.Core.Extensions;
 
-/// <summary>
-/// Imported statically by a developer page; the sequence helpers it calls (ForEach) are in
-/// OneApp.Utilities.Extensions.CollectionExtensions.
-/// </summary>
 public static class EnumerableExtensions
 {
+    /// <summary>
+    /// Runs the action on each item of the sequence, in order.
+    /// </summary>
+    public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+    {
+        foreach (var item in source)
+        {
+            action(item);
+        }
+    }
 }

@@ -3,17 +3,6 @@ namespace OneApp.Utilities.Extensions;
 public static class CollectionExtensions
 {
     /// <summary>
-    /// Runs the action on each item of the sequence, in order.
-    /// </summary>
-    public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
-    {
-        foreach (var item in source)
-        {
-            action(item);
-        }
-    }
-
-    /// <summary>
     /// Makes the list hold the source's items while keeping the instances it already has: items
     /// with no match in the source are removed, source items with no match in the list are
     /// inserted. With reorder the list ends in the source's order; without it the kept items stay

@@ -37,8 +37,8 @@ public interface IAccountManager
 
     IEnumerable<ProductInfo> GetProducts();
 
-    List<KeyValuePair<Models.Enums.SalutationEnum, string>> GetSalutations();
-    List<KeyValuePair<Models.Enums.GenderEnum, string>> GetGender();
+    List<KeyValuePair<OneApp.Core.Models.Enums.SalutationEnum, string>> GetSalutations();
+    List<KeyValuePair<OneApp.Core.Models.Enums.GenderEnum, string>> GetGender();
 
     void ClearAccount();
 

@@ -2,7 +2,7 @@ namespace OneApp.Core.Models.Messaging
 {
 	using System;
 	using System.Reflection;
-	using Interfaces.Services;
+	using OneApp.Core.Interfaces.Services;
 
 	/// <summary>
 	/// Handle returned on subscribe; disposing it unsubscribes from the hub.

@@ -2,7 +2,7 @@ namespace OneApp.Core.Models.Notification
 {
 	using System;
 	using System.Collections.Generic;
-	using Interfaces.Managers;
+	using OneApp.Core.Interfaces.Managers;
 	using Images;
 	using OneApp.Strings;
 	using InAppNotificationManager = OneApp.Core.Interfaces.Managers.InAppNotificationManager;

@@ -2,7 +2,7 @@ namespace OneApp.Core.Models.Messaging.Analytics
 {
 	using System.Collections.Generic;
 	using System.Text.Json.Nodes;
-	using Extensions;
+	using OneApp.Core.Extensions;
 
 	/// <summary>
 	/// Base analytics event; subclasses add properties by overriding GetProperties, which returns
