@@ -35,6 +35,26 @@ public abstract class ViewModelBase : INotifyPropertyChanged
         return true;
     }
 
+    /// <summary>
+    /// The named form: with raisePropertyChanged false the field takes the value silently (e.g. a
+    /// value the product reported, which must not be sent back through the setter).
+    /// </summary>
+    protected bool Set<T>(string propertyName, ref T field, T value, bool raisePropertyChanged = true)
+    {
+        if (EqualityComparer<T>.Default.Equals(field, value))
+        {
+            return false;
+        }
+
+        field = value;
+        if (raisePropertyChanged)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+
+        return true;
+    }
+
     protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
     {
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));

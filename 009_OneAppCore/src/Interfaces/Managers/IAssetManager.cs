@@ -33,7 +33,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// again.
         /// </summary>
         Task FetchGenericAssetPackageAsync(ProductType productType, bool forceUpdate = false);
-        Task FetchColorAssetPackagesAsync(ProductType productType, bool forceUpdate = false);
+        Task FetchColorAssetPackagesAsync(ProductType productType, bool forceRefresh = false);
         /// <summary>
         /// Two overloads select a colour package by material information or by colour id.
         /// </summary>
