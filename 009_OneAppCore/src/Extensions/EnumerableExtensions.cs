@@ -3,7 +3,7 @@ namespace OneApp.Core.Extensions;
 public static class EnumerableExtensions
 {
     /// <summary>
-    /// Runs the action on each item in order, as List.ForEach does for any sequence.
+    /// Runs the action on each item of the sequence, in order.
     /// </summary>
     public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
     {
