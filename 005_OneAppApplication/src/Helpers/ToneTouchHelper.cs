@@ -47,7 +47,7 @@ namespace OneApp.Application.Helpers
             return 0.5;
         }
 
-        public static ToneTouchPresets ToToneTouchPresets(this ToneTouchData data, bool isActive)
+        public static ToneTouchPresets ToToneTouchPresets(this ToneTouchData data, bool isActive = false)
         {
             // A preset with a default name is treated as original, so it can be reset but never
             // deleted.
@@ -70,7 +70,7 @@ namespace OneApp.Application.Helpers
             };
         }
 
-        public static bool LooksLikeOptimalId(string id)
+        public static bool LooksLikeOptimalId(this string id)
         {
             // This comparison uses current-culture case rules, while LooksLikeGaming uses
             // invariant-culture rules.

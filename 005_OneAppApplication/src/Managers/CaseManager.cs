@@ -391,7 +391,7 @@ namespace OneApp.Application.Managers
         private void SetBattery(double? level, bool isCaseCharging = false)
         {
             var chargingStatus = isCaseCharging ? BatteryChargeState.Charging : BatteryChargeState.Discharging;
-            CaseBattery = new BatteryInfo(level, batteryChargeState: chargingStatus);
+            CaseBattery = new BatteryInfo((int?)level, chargeState: chargingStatus);
         }
 
         private bool IsCaseFound(IBlsolleDex blsolleDex, IProduct product)

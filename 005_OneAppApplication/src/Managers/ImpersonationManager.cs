@@ -159,7 +159,7 @@ public class ImpersonationManager(
         // Session length is read before logout, while the impersonator's creation time is still
         // available.
         TinyMessengerHub.Publish(new ImpersonationAnalyticsMessage(ImpersonationAnalyticsMessage.SessionEndStatus, 0, SessionLength));
-        await AccountManager.LogOutAsImpersonatorAsync(shouldSkipFinalization: !finalizationAlreadyCompleted);
+        await AccountManager.LogOutAsImpersonatorAsync(!finalizationAlreadyCompleted);
 
         StopExpirationTimer();
 

@@ -107,7 +107,7 @@ namespace OneApp.Application.Providers
         public ProductType TelveRoE8 => _portableAudioProducts.TelveRoE8;
         public ProductType TelveRoE8MKII => _portableAudioProducts.TelveRoE8MKII;
         public ProductType TelveRoE8MKIIMotion => _portableAudioProducts.TelveRoE8MKIIMotion;
-        public ProductType TelveRoE8SportRapha => _portableAudioProducts.TelveRoE8SportRapha;
+        public ProductType TelveRoE8SportRapha => _portableAudioProducts.TelveRoE8SportRenrenor;
         /// <summary>
         /// TelveRoEQ and TelveRoEX map to DE9 and DE10; renaming either side must keep this
         /// pairing.

@@ -5,6 +5,14 @@ namespace OneApp.Utilities.Extensions;
 public static class ObjectExtensions
 {
     /// <summary>
+    /// A sequence holding only the item.
+    /// </summary>
+    public static IEnumerable<T> ToEnumerable<T>(this T item)
+    {
+        yield return item;
+    }
+
+    /// <summary>
     /// Returns the parameter, or throws <see cref="ArgumentNullException"/> naming it when null.
     /// </summary>
     public static T ThrowIfParameterIsNull<T>(this T parameter, [CallerArgumentExpression(nameof(parameter))] string? parameterName = null)

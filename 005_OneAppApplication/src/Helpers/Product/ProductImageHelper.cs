@@ -64,7 +64,7 @@ public static class ProductImageHelper
 	public static async Task<(string PrimaryAsset, string SecondaryAsset)?> GetConnectedSpeakerAssetsAsync(IProduct product)
 	{
 		// Only configurable speakers whose type maps to a known asset are considered.
-		IEnumerable<OutputSpeaker> values = from x in await product.Output.GetConnectedSpeakersAsync(refresh: false)
+		IEnumerable<OutputSpeaker> values = from x in await product.Output.GetConnectedSpeakersAsync()
 			where x.IsConfigurable && !string.IsNullOrEmpty(PowerLinkNameConverter.ConvertNameToAsset(x.Type))
 			select x;
 		OutputSpeaker outputSpeaker = values.FirstOrDefault();

@@ -257,18 +257,18 @@ namespace OneApp.Application.Managers.Ixsavex
         {
             var activeModeName = await product.Sound.UpdateSelectedSoundModeAsync(config);
 
-            if (activeModeName.saved)
+            if (activeModeName.Item1)
             {
                 _notificationManager.ShowNotification(new NotificationMessage(
                     FeatureResources
                         .ProductSoundToneTouchSettingsSaved
-                        .SafeFormat(activeModeName.friendlyName),
+                        .SafeFormat(activeModeName.Item2),
                     NotificationType.Success
                 ));
             }
             else
             { 
-                _logger.Warn($"unable to update active sound mode {activeModeName.friendlyName} with ToneTouch values");
+                _logger.Warn($"unable to update active sound mode {activeModeName.Item2} with ToneTouch values");
             }
         }
 
@@ -394,10 +394,10 @@ namespace OneApp.Application.Managers.Ixsavex
                     // starting presets of BS4 on H95 - this behavior can change later on if we add more presets
                     for (int k = 0; k < 3; k++)
                     {
-                        // Slots 0 to 2 are written in order and each call is told not to run
-                        // asynchronously. Fewer than three cached presets throws here.
+                        // Slots 0 to 2 are written in order and each slot is written without
+                        // activating it. Fewer than three cached presets throws here.
                         var equalizers = thePresets[k].Equalizer;
-                        await product.Equalizer.SetEqualizerValuesAsync(equalizers, index: k, async: false);
+                        await product.Equalizer.SetEqualizerValuesAsync(equalizers, index: k, shouldActivate: false);
 
                     }
                 }
@@ -755,7 +755,7 @@ namespace OneApp.Application.Managers.Ixsavex
                 // At most three slots are written, matching the headset's preset slots.
                 for (int i = 0; i < Math.Min(presets.Count, 3); i++)
                 {
-                    await product.Equalizer.SetEqualizerValuesAsync(presets[i].Equalizer, index: i, async: false);
+                    await product.Equalizer.SetEqualizerValuesAsync(presets[i].Equalizer, index: i, shouldActivate: false);
                 }
             }
         }

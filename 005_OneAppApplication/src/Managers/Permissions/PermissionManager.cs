@@ -162,7 +162,7 @@ namespace OneApp.Application.Managers.Permissions
                 // This result reports that the user was already asked. That stops the caller from
                 // showing denial prompts on such a device.
                 return new PermissionState(permissionType,
-                                           AppPermissionStatus.CreateIOSStatus(hasPermission: true, isDetermined: false),
+                                           AppPermissionStatus.CreateIOSStatus(isGranted: true, isDeterminedAndDenied: false),
                                            hasAskedPermissionInCurrentUserSession: true,
                                            permissionSpecs);
             }

@@ -81,9 +81,9 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Account
                     if (parameters.ProductInfo?.PreventedByBrandProtection == true)
                     {
                         ErrorMessage = SetupErrorMessageFactory.GeneralErrorMessageFactory.ConstructBrandProtectionMessage(
-                                    OnConfirm: () => _appServices.Navigation.NavigateBackToProductSetupSelector(),
-                                    OnOpenSupport: () => _appServices.Navigation.NavigateToSupportReportError(),
-                                    failedProduct: parameters.Product?.ProductInfo);
+                                    primaryAction: () => _appServices.Navigation.NavigateBackToProductSetupSelector(),
+                                    secondaryAction: () => _appServices.Navigation.NavigateToSupportReportError(),
+                                    productInfo: parameters.Product?.ProductInfo);
 
                         throw new SetupTaskException("Prevented by Brand Protection");
                     }

@@ -104,7 +104,7 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
                         {
                             // No dialog on the last attempt, because the step then fails with its
                             // own connection error message.
-                            await _connectionErrorHandler.DisplayConnectionErrorDialogForProductInFtsIfNeededAsync(product, isServicingUpdate: false);
+                            await _connectionErrorHandler.DisplayConnectionErrorDialogForProductInFtsIfNeededAsync(product, false);
                         }
                     }
                 }

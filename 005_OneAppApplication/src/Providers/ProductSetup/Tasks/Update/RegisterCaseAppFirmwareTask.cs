@@ -63,7 +63,7 @@ public class RegisterCaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
         //lets also already refresh the session manager with this fact, so we dont need to wait with the synching of the update to have completed
         _logger.Info("let's refresh UpdateSession and also try to connect to the case");
         // Also tries to connect to the case, so this call may take as long as a BLE connect.
-        await _sessionManager.UpdateSession.DoesThisProductHaveAnUpdateAsync(product, checkForBlsolleDex: true, tryToConnect: true);
+        await _sessionManager.UpdateSession.DoesThisProductHaveAnUpdateAsync(product, true, true);
         _logger.Info("update session was refreshed");
 
         UpdateMonitorWithStateOnly(CommonSoftwareUpdateStatesEnum.Registering);

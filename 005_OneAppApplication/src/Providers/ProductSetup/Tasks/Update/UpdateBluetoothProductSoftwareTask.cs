@@ -125,7 +125,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                         if (!product.IsConnected)
                         {
                             _logger.Info($"Connecting to product as part of sw update: attempt={attempt}");
-                            var isConnected = await product.ConnectionManager.Connect(out _).WaitWithTimeoutAsync(x => x,
+                            var isConnected = await product.ConnectionManager.Connect().WaitWithTimeoutAsync(x => x,
                                 PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
 
                             if (!isConnected)
