@@ -130,6 +130,14 @@ public static class CollectionExtensions
     }
 
     /// <summary>
+    /// The value under the key, or defaultValue when there is none.
+    /// </summary>
+    public static TValue GetOrDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue = default)
+    {
+        return dictionary.GetOrDefaultValue(key, defaultValue);
+    }
+
+    /// <summary>
     /// The item at the index, or default when the index is outside the list.
     /// </summary>
     public static T? IndexOrDefault<T>(this IReadOnlyList<T> list, int index)

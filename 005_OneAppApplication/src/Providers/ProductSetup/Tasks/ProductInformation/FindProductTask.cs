@@ -78,7 +78,7 @@ public class FindProductTask(IProductLocator productLocator, ITinyMessengerHub t
 
         if (productSetup.Group != ProductGroup.Bluetooth)
         {
-            tasks.Add(_productLocator.FindBonjourProductAsync(d => productSetup.MatchesOnTypeNumber(d.TypeNumber, d.ProductTypeString), TimeSpan.FromSeconds(15), cancellationToken));
+            tasks.Add(_productLocator.FindBonjourProductAsync(d => productSetup.MatchesOnTypeNumber(d.TypeNumber, d.ProductTypeString), TimeSpan.FromSeconds(15), default));
         }
 
         while(tasks.Count > 0)
