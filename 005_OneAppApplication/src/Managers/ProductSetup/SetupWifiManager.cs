@@ -152,7 +152,7 @@ namespace OneApp.Application.Managers.ProductSetup
         private async Task<List<IWirelessNetwork>> GetWifiListFromProductAsync()
         {
             var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(_bleConnectedAudioProduct);
-            var wifiListFromProduct = await _bleConnectedAudioProduct.ReadWifiListAsync(waitTimeInSeconds: 3, productType.Capabilities.SetupCapabilities.RequireSpecialBleSetup);
+            var wifiListFromProduct = await _bleConnectedAudioProduct.ReadWifiListAsync(3, productType.Capabilities.SetupCapabilities.RequireSpecialBleSetup);
             // A missing list becomes an empty one, and the caller treats that as "poll again".
             // Entries that are not IWirelessNetwork become null, not dropped.
             return wifiListFromProduct?.WifiList?.Select(wifi => wifi as IWirelessNetwork).ToList() ?? new List<IWirelessNetwork>();
