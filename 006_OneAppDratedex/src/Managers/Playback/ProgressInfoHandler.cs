@@ -34,7 +34,7 @@ namespace OneApp.Dratedex.Managers.Playback
             _logger = LoggerFactory.CreateLogger($"Progress-{productInfo?.LogName}");
 
             PlaybackProgress = new PlaybackProgress();
-            _playbackProgressSubject = new BehaviorSubject<PlaybackProgessChangedEvent>(new PlaybackProgessChangedEvent(PlaybackProgress));
+            _playbackProgressSubject = new BehaviorSubject<PlaybackProgessChangedEvent>(new PlaybackProgessChangedEvent(PlaybackProgress, EmissionOrigin.Unknown));
 
             notificationEvents.ProgressInformationNotification += HandleProgressInformationNotification;
         }
@@ -54,9 +54,9 @@ namespace OneApp.Dratedex.Managers.Playback
             {
                 SetPlaybackProgress(CreateProgress(notification.Data));
             }
-            else if (!string.IsNullOrEmpty(PlaybackProgress.NowPlayingId) && !string.IsNullOrEmpty(currentPlayId) && !currentPlayId.Equals(notification.Data.PlayQueueItemId))
+            else if (!string.IsNullOrEmpty(PlaybackProgress.PlayQueueItemId) && !string.IsNullOrEmpty(currentPlayId) && !currentPlayId.Equals(notification.Data.PlayQueueItemId))
             {
-                _logger.Debug(() => $"Progress Information ignored - currentNowPlayingId[{PlaybackProgress.NowPlayingId}] != progressInformationNowPlayingId[{notification.Data.PlayQueueItemId}]");
+                _logger.Debug(() => $"Progress Information ignored - currentNowPlayingId[{PlaybackProgress.PlayQueueItemId}] != progressInformationNowPlayingId[{notification.Data.PlayQueueItemId}]");
             }
             else
             {

@@ -308,7 +308,7 @@ public class DratedexRoomCompensationManager : RoomCompensationManagerBase, IPro
         // Waits at most _timeoutForRoomCompensationCompletionInMs (15000 ms) for a terminal
         // notification; if none arrives, the result counts as not completed with the value false.
         return _performingRCCompletionSource is null 
-            ? new TaskResultBlock<bool>(resultIfNotCompleted: false)
+            ? new TaskResultBlock<bool>(false, false)
             : await _performingRCCompletionSource.Task.WaitWithTimeoutAsync(timeout, cancellationtoken);
     }
 

@@ -46,7 +46,7 @@ public class DratedexSoundManager : IProductSoundManager
         var adjustment = await setup.GetSoundAdjustmentAsync();
         var bass = CreateRangeValue(adjustment.Bass, adjustment.GetBassRange());
         var treble = CreateRangeValue(adjustment.Treble, adjustment.GetTrebleRange());
-        return new SoundAdjustments(bass, treble, adjustment.Loudness, adjustment.EcoMode);
+        return new SoundAdjustments(bass, treble, adjustment.Loudness, adjustment.EcoMode, null);
     }
 
     public async Task SetBassAsync(int bass)

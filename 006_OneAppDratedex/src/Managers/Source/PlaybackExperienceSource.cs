@@ -3,8 +3,37 @@ using OneApp.Dratedex.Extensions;
 
 namespace OneApp.Dratedex.Managers.Source;
 
-public class PlaybackExperienceSource(OneApp.Core.Models.Product.ProductInfo productInfo) : OneApp.Core.Models.Product.Source.Source(productInfo)
+public class PlaybackExperienceSource : OneApp.Core.Models.Product.Source.Source
 {
+    public PlaybackExperienceSource(OneApp.Core.Models.Product.ProductInfo productInfo) : base(productInfo)
+    {
+    }
+
+    /// <summary>
+    /// A source of the product's source list, played by the named product; inUse marks the one
+    /// active now, and the lipsync flag whether its sound delay can be changed.
+    /// </summary>
+    public PlaybackExperienceSource(OneApp.Core.Models.Product.ProductInfo productInfo, BnrSource source, bool? inUse, string productName,
+        bool supportsSoundDelayChange, int originalIndex = 0)
+        : base(productInfo, source?.Id, source?.FriendlyName, productName, source?.Product?.JId,
+            source?.SourceType?.Type.ToSourceType() ?? default, category: source?.Category?.ToString(), isActive: inUse,
+            soundMode: source?.SoundMode, soundDelay: source?.SoundDelay, remoteList: source?.RemoteList,
+            supportsSoundDelayChange: supportsSoundDelayChange, originalIndex: originalIndex)
+    {
+        BnrSource = source;
+        HasShareUsageData = source?.ShareUsageData == true;
+        HasAcceptedTermsAndConditions = source?.TermsAndConditions == SourceTerms.Accepted;
+    }
+
+    /// <summary>
+    /// A source of an Mk1 product's list, whose type is read from its friendly name.
+    /// </summary>
+    public PlaybackExperienceSource(OneApp.Core.Models.Product.ProductInfo productInfo, LegacySource legacySource)
+        : base(productInfo, legacySource?.Id, legacySource?.FriendlyName, null, legacySource?.Jid,
+            GetPlaybackSourceType(legacySource), category: legacySource?.Category?.ToString())
+    {
+    }
+
     public BnrSource BnrSource { get; }
 
     public bool HasShareUsageData { get; }

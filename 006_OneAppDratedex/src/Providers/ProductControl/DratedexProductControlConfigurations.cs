@@ -242,7 +242,7 @@ public static class DratedexProductControlConfigurations
     ],
     cards: [],
     conditionalTileSets: null,
-    updateConfigurationFromProduct: null
+    conditionalTileFunc: null
   );
 
   /// <summary>

@@ -62,7 +62,7 @@ public class BnrProductSoftwareUpdateHelper : IObserver<Observation<SoftwareUpda
         using var subscription = _manager.SoftwareUpdateObservable.Subscribe(this);
 
         progressCallback?.Invoke(new SoftwareUpdateProgress(
-            updateSoftwareUpdateState: CommonSoftwareUpdateStatesEnum.CheckingForUpdates));
+            currentSoftwareUpdateState: CommonSoftwareUpdateStatesEnum.CheckingForUpdates));
 
         _logger.Info("Starting check for SW update on the product");
 
@@ -87,7 +87,7 @@ public class BnrProductSoftwareUpdateHelper : IObserver<Observation<SoftwareUpda
             token.ThrowIfCancellationRequested();
 
             progressCallback?.Invoke(new SoftwareUpdateProgress(
-                updateSoftwareUpdateState: CommonSoftwareUpdateStatesEnum.CheckingForUpdates));
+                currentSoftwareUpdateState: CommonSoftwareUpdateStatesEnum.CheckingForUpdates));
 
             using (_listLock.EnterScope())
             {
