@@ -8,9 +8,10 @@ namespace OneApp.Tests.Dratedex;
 
 /// <summary>
 /// Stands in for the HTTP executor under a Dratedex product's protocol API: each request's path is
-/// answered with the JSON given for it (404 otherwise), and the requests are kept.
+/// answered with the JSON given for it (404 otherwise), and the requests are kept. onRequest may
+/// change the answers, as the product's state changes with a request.
 /// </summary>
-internal sealed class FakeProductHttp(Dictionary<string, string> answers) : IHttpRequestExecutor
+internal sealed class FakeProductHttp(Dictionary<string, string> answers, Action<HttpMethod, string, Dictionary<string, string>>? onRequest = null) : IHttpRequestExecutor
 {
     public List<(HttpMethod Method, string Path, string? Body)> Requests { get; } = [];
 
@@ -24,6 +25,7 @@ internal sealed class FakeProductHttp(Dictionary<string, string> answers) : IHtt
         var path = request.RequestUri!.AbsolutePath;
         var body = request.Content == null ? null : await request.Content.ReadAsStringAsync(cancellationToken);
         Requests.Add((request.Method, path, body));
+        onRequest?.Invoke(request.Method, path, answers);
 
         var found = answers.TryGetValue(path, out var json);
         return new HttpResponseMessage(found ? HttpStatusCode.OK : HttpStatusCode.NotFound)
