@@ -69,7 +69,7 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Radio
     ],
     cards: [],
-    conditionalTileSets:
+    sets:
     [
       new ProductControlTileSet(
         CheckIfDefaultTvHasStandAsync,
@@ -214,7 +214,7 @@ public static class DratedexProductControlConfigurations
      tiles: Default.Tiles,
       links: Default.Links,
       cards: Default.Cards,
-      conditionalTileSets: [
+      sets: [
         new ProductControlTileSet(CheckIfStageIsLGIntegrated, StageWithLGIntegration)
       ]
   );
@@ -241,8 +241,8 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Radio
     ],
     cards: [],
-    conditionalTileSets: null,
-    updateConfigurationFromProduct: null
+    sets: null,
+    conditionalProductTiles: null
   );
 
   /// <summary>
