@@ -7,5 +7,12 @@ public enum AncState
 {
 	AncEnabledTransparencyDisabled,
 	AncEnabledTransparencyEnabled,
-	AncDisabledTransparencyDisabled
+	AncDisabledTransparencyDisabled,
+
+	// The names the Play ANC manager and its level converter use for the same states.
+	Off = AncDisabledTransparencyDisabled,
+	Normal = AncEnabledTransparencyDisabled,
+	Anc = AncEnabledTransparencyDisabled,
+	TransparencyMode = AncEnabledTransparencyEnabled,
+	Transparency = AncEnabledTransparencyEnabled
 }

@@ -9,5 +9,15 @@ public enum AncStateTrigger
 	EnableAnc,
 	DisableAnc,
 	EnableTransparency,
-	DisableTransparency
+	DisableTransparency,
+
+	// The names the Play ANC manager and its level converter use for the same triggers.
+	Normal = EnableAnc,
+	AncOn = EnableAnc,
+	Anc = EnableAnc,
+	NoAnc = DisableAnc,
+	AncOff = DisableAnc,
+	EnterTransparencyMode = EnableTransparency,
+	Transparency = EnableTransparency,
+	TransparencyToNomalAnc = DisableTransparency
 }
