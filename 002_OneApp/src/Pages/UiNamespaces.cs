@@ -104,3 +104,4 @@ namespace OneApp.Views.Text { }
 namespace OneApp.Properties { }
 namespace OneAppCore { }
 namespace OneAppTheming { }
+namespace RalvinexDTO.Models { }

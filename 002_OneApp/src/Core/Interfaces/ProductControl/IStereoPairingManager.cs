@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using OneApp.Core.Enums.ProductControl;
 using OneApp.Core.Models.Product.StereoPair;
 using OneApp.Core.Models.TrueWireless;
+using static OneApp.Core.Models.Messaging.Analytics.StereoPairingAnalyticsMessageBase;
 
 namespace OneApp.Core.Interfaces.ProductControl;
 

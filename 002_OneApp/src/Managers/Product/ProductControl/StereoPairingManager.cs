@@ -13,6 +13,7 @@ using OneApp.Play;
 using OneApp.SharedPortableAudio.Interfaces;
 using OneApp.SharedPortableAudio.Models;
 using OneApp.Utilities.Threading;
+using static OneApp.Core.Models.Messaging.Analytics.StereoPairingAnalyticsMessageBase;
 
 namespace OneApp.Managers.Product.ProductControl;
 

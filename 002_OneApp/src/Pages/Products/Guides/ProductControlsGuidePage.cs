@@ -9,7 +9,6 @@ using OneApp.PageModels.Features.Products.SettingPreferences.Control;
 using OneApp.PageModels.Products.Guides;
 using OneApp.Translations.Extensions;
 using OneApp.Views.Cells;
-using PropertyChanged;
 using CollectionExtension = OneApp.Controls.Common.CollectionExtension;
 
 namespace OneApp.Pages.Products.Guides

@@ -14,6 +14,7 @@ using OneApp.Loader;
 using OneApp.Utilities.Threading;
 using OneApp.Syrotec.Interfaces;
 using OneApp.Strings;
+using static OneApp.Core.Models.Product.SpatialAudio.SpatialAudioValues;
 
 namespace OneApp.ViewModels.ProductControl.SoundControl.AdvancedSound;
 
