@@ -57,6 +57,7 @@ public interface ISheetManager : ISheetManagerBase
     /// </summary>
     Task DisplayNewProductSheetAsync(SetupReadyProduct productPair, bool imageOnly = false);
     Task DisplayHeroAnimationListSheetAsync(HeroAnimationListSheetModel model);
+    Task DisplayListSheetAsync(ListSheetModel model, bool isLongList = false);
     /// <summary>
     /// Returns the selected cell; originBounds gives the rectangle the sheet opens from.
     /// </summary>
