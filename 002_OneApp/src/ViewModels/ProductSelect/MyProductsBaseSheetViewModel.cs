@@ -4,6 +4,7 @@ using OneApp.Application.Interfaces.Services;
 using OneApp.Controls.Common;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Events;
+using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models;
@@ -37,9 +38,9 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
         StandbyCommand = new AsyncRelayCommand(OpenStandbySheetAsync);
     }
 
-    public DispatchedObservableCollection<MyProductCellViewModel> ProductsToShow { get; } = new();
+    public DispatchedObservableCollection<AppMyProductCellViewModel> ProductsToShow { get; } = new();
 
-    public DispatchedObservableCollection<MyProductCellViewModel> OnlineBluetoothProducts { get; } = new();
+    public DispatchedObservableCollection<AppMyProductCellViewModel> OnlineBluetoothProducts { get; } = new();
 
     /// <summary>
     /// Set by the sheet: closes it, with true when the add-product setup should follow.
@@ -75,6 +76,7 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
     public void Closed()
     {
         OnClosed();
+        OnlineBluetoothProducts.ForEach(x => x.Unload());
         foreach (var product in _followedBluetoothProducts)
         {
             product.IsReachableChanged -= OnBluetoothProductReachableChanged;
@@ -95,7 +97,7 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
     {
         if (product != null)
         {
-            ProductsToShow.AddOnUI((MyProductCellViewModel)CreateCell(product));
+            ProductsToShow.AddOnUI((AppMyProductCellViewModel)CreateCell(product));
         }
     }
 
@@ -134,7 +136,9 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
     {
         if (!OnlineBluetoothProducts.Any(x => x.ProductInfo == product.ProductInfo))
         {
-            OnlineBluetoothProducts.AddOnUI((MyProductCellViewModel)CreateCell(product));
+            var cell = (AppMyProductCellViewModel)CreateCell(product);
+            cell.Load();
+            OnlineBluetoothProducts.AddOnUI(cell);
         }
 
         HasOnlineBluetoothProducts = true;
@@ -145,6 +149,7 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
         var cell = OnlineBluetoothProducts.FirstOrDefault(x => x.ProductInfo == product.ProductInfo);
         if (cell != null)
         {
+            cell.Unload();
             OnlineBluetoothProducts.RemoveOnUI(cell);
         }
 
