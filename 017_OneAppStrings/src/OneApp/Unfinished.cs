@@ -46,6 +46,8 @@ public class Unfinished
 
     public static Unfinished DH14 { get; } = new("DH14");
 
+    public static Unfinished BAB { get; } = new("BAB");
+
     public static Unfinished Tidal { get; } = new("Tidal BOAPP-3153");
 
     public static Unfinished SoundDirectivity { get; } = new("BOAPP-1320");
@@ -129,6 +131,13 @@ public class Unfinished
     /// Use this for future awkward translations.
     /// </summary>
     public void FUTURE(string comment)
+    {
+    }
+
+    /// <summary>
+    /// Use this for code whose workings still need to be understood.
+    /// </summary>
+    public void UNDERSTAND(string comment)
     {
     }
 

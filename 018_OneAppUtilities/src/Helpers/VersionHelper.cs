@@ -8,7 +8,7 @@ public static class VersionHelper
     /// <summary>
     /// The version with at most fieldCount parts, fewer when the version has fewer.
     /// </summary>
-    public static string ConvertVersionToString(Version version, int fieldCount = 3)
+    public static string ConvertVersionToString(this Version version, int fieldCount = 3)
     {
         var defined = version.Revision >= 0 ? 4 : version.Build >= 0 ? 3 : 2;
         return version.ToString(Math.Clamp(fieldCount, 1, defined));

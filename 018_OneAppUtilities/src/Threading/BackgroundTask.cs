@@ -97,7 +97,7 @@ public static class BackgroundTask
     /// time; a timeout or cancellation of the wait gives no success (DidTimeOut on a timeout). A
     /// failure of the task itself is thrown.
     /// </summary>
-    public static async Task<TaskResultBlock<T>> WaitWithTimeoutAsync<T>(Task<T> task, TimeSpan timeout, CancellationToken cancellationToken = default)
+    public static async Task<TaskResultBlock<T>> WaitWithTimeoutAsync<T>(this Task<T> task, TimeSpan timeout, CancellationToken cancellationToken = default)
     {
         try
         {

@@ -139,15 +139,15 @@ namespace OneApp.Syrotec
                 // gets a non-empty name.
                 var friendlyNameOrDefault = string.IsNullOrEmpty(FriendlyName) ? "case" : FriendlyName;
                 return new FirmwareUpgradeCoordinator(
-                    productConnector: this,
-                    portablsolleDexConnector: productConnector,
+                    upgradeDevice: this,
+                    productConnector: productConnector,
                     firmwareMetadata: firmwareMetadata,
                     abToggleManager: abToggleManager,
-                    maxPduSize: _mtuSizeHandler.MtuSize,
-                    softDeviceReset: true,
-                    tinyMessengerHub: _tinyMessengerHub,
+                    mtuSize: _mtuSizeHandler.MtuSize,
+                    isSyrotec: true,
+                    messengerHub: _tinyMessengerHub,
                     dataSenderFactory: _dataSenderFactory,
-                    friendlyName: friendlyNameOrDefault);
+                    ownerName: friendlyNameOrDefault);
             }
 
             return null;
@@ -164,15 +164,15 @@ namespace OneApp.Syrotec
             {
                 var friendlyNameOrDefault = string.IsNullOrEmpty(FriendlyName) ? "case" : FriendlyName;
                 return new BackgroundFirmwareUpgradeCoordinator(
-                    productConnector: this,
-                    portablsolleDexConnector: productConnector,
+                    upgradeDevice: this,
+                    productConnector: productConnector,
                     firmwareMetadata: firmwareMetadata,
                     abToggleManager: abToggleManager,
                     tinyMessengerHub: _tinyMessengerHub,
-                    maxPduSize: _mtuSizeHandler.MtuSize,
-                    configurablsolleDexVariant: BaldwinProductTypesEnum.RalvinexCaseDE16,
+                    mtuSize: _mtuSizeHandler.MtuSize,
+                    productTypeEnum: BaldwinProductTypesEnum.RalvinexCaseDE16,
                     dataSenderFactory: _dataSenderFactory,
-                    friendlyName: friendlyNameOrDefault);
+                    ownerName: friendlyNameOrDefault);
             }
 
             return null;
@@ -211,7 +211,7 @@ namespace OneApp.Syrotec
                 service.GetCharacteristicAsync(BaldwinConstants.ControlEndpointCharacteristic),
                 _mtuSizeHandler.GetMtuSize,
                 0u,
-                friendlyName: Device?.Name ?? "SyrotecCaseBlsolleDex");
+                ownerNameForLogging: Device?.Name ?? "SyrotecCaseBlsolleDex");
 
             var dataCharacteristic = await service.GetCharacteristicAsync(BaldwinConstants.DataEndpointCharacteristics);
             _dataCharacteristic = new BaldwinDataCharacteristic(dataCharacteristic);
@@ -223,31 +223,31 @@ namespace OneApp.Syrotec
         private void InitializeApis(BaldwinControlCharacteristic characteristic)
         {
             DeviceInfoApi = new DeviceInfoApi(
-                            characteristic: characteristic,
+                            controlCharacteristic: characteristic,
                             tinyMessengerHub: _tinyMessengerHub,
-                            getIsConnected: GetIsConnected);
+                            isBleConnectedFunc: GetIsConnected);
 
             PowerApi = new PowerApi(
-                            characteristic: characteristic,
+                            controlCharacteristic: characteristic,
                             tinyMessengerHub: _tinyMessengerHub,
-                            getIsConnected: GetIsConnected,
-                            updateBaseConnectionUi: true,
-                            silenceLogs: false);
+                            isBleConnectedFunc: GetIsConnected,
+                            isBatterySupported: true,
+                            isMultiBatterySupported: false);
 
             AnalyticsApi = new AnalyticsApi(
-                            characteristic: characteristic,
+                            controlCharacteristic: characteristic,
                             tinyMessengerHub: _tinyMessengerHub,
-                            getIsConnected: GetIsConnected);
+                            isBleConnectedFunc: GetIsConnected);
 
             GestureApi = new GestureMappingApi(
-                            characteristic: characteristic,
+                            controlCharacteristic: characteristic,
                             tinyMessengerHub: _tinyMessengerHub,
-                            getIsConnected: GetIsConnected);
+                            isBleConnectedFunc: GetIsConnected);
 
             KeepAliveApi = new KeepAliveApi(
-                            characteristic: characteristic,
+                            controlCharacteristic: characteristic,
                             tinyMessengerHub: _tinyMessengerHub,
-                            getIsConnected: GetIsConnected);
+                            isBleConnectedFunc: GetIsConnected);
         }
 
         /// <summary>

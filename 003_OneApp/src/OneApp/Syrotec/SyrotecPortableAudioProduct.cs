@@ -102,7 +102,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
 
     #region Constructors
 
-    public SyrotecPortableAudioProduct(IBlsolleDex blsolleDex, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, Func<ICharacteristic, IBleDataSender> dataSenderFactory, IRalvinexBleAdapter ralvinexBleAdapter) : base(blsolleDex, ralvinexBleAdapter)
+    public SyrotecPortableAudioProduct(IBlsolleDex blsolleDex, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, Func<ICharacteristic, IBleDataSender> dataSenderFactory, IRalvinexBleAdapter ralvinexBleAdapter) : base((BlsolleDex)blsolleDex, ralvinexBleAdapter)
     {
         _logger = CreateLogger(blsolleDex?.BLEName, blsolleDex?.Serial);
 

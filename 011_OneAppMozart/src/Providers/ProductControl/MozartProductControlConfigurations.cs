@@ -62,7 +62,7 @@ public static class MozartProductControlConfigurations
 				ProductControlLinkTypes.Support,
 				ProductControlLinkTypes.Info,
 			],
-			conditionalProductTiles: GetCA44ConditionalSet
+			conditionalTileFunc: GetCA44ConditionalSet
 		)
 		{
 			HasExternalSpeakerBar = true
@@ -77,7 +77,7 @@ public static class MozartProductControlConfigurations
 			ProductControlLinkTypes.Support,
 			ProductControlLinkTypes.Info,
 		],
-		conditionalProductTiles: GetCA33ConditionalSet
+		conditionalTileFunc: GetCA33ConditionalSet
 	)
 	{
 		HasExternalSpeakerBar = true
@@ -154,7 +154,7 @@ public static class MozartProductControlConfigurations
 			ProductControlCardTypes.Playback,
 			ProductControlCardTypes.SelectInput
 		],
-		conditionalSets: new List<ProductControlTileSet>
+		conditionalTileSets: new List<ProductControlTileSet>
 		{
 			new(CheckIfEZ4HasShapeSetup, EZ4WithShape)
 		}

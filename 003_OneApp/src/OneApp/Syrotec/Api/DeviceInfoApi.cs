@@ -377,11 +377,11 @@ namespace OneApp.Syrotec.Api
                     if (res.IsValid && (!completionSource.Task.IsCompleted))
                     {
                         Safe.Call(
-                            action: () =>
+                            actionToCall: () =>
                             {
                                 completionSource.TrySetResult(res);
                             },
-                            onError: ex => _logger.Error($"Caught exception from BLE indication. Message={ex.Message}"));
+                            exceptionCallback: ex => _logger.Error($"Caught exception from BLE indication. Message={ex.Message}"));
 
                         return;
                     }
@@ -504,7 +504,7 @@ namespace OneApp.Syrotec.Api
             var result = await PerformGetSafelyAsync(_controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.authDeviceGetProductionDataReq = request,
                 data => data.authDeviceGetProductionDataRsp,
-                token: token), data => data, onStatusFail: null, $"Device Authentication Fetch chunk number: {chunkNumber}");
+                token: token), data => data, fallbackValue: null, $"Device Authentication Fetch chunk number: {chunkNumber}");
 
             return result;
         }
@@ -517,7 +517,7 @@ namespace OneApp.Syrotec.Api
                     DurationInSeconds = windowDurationInSeconds
                 },
                 data => data.caseBondingSetRsp,
-                token: token), data => data, onStatusFail: null, $"Requested Case Secure Connection with duration: {windowDurationInSeconds} seconds");
+                token: token), data => data, fallbackValue: null, $"Requested Case Secure Connection with duration: {windowDurationInSeconds} seconds");
 
 
             return result;

@@ -33,7 +33,7 @@ internal class MLPerformanceMonitorApi : BaldwinApi
         {
             // The type pattern matches only a non-null indication, so a message without this field
             // raises no event.
-            case audioSceneDebugInd debugInd:
+            case audioSceneDebugIndt debugInd:
                 // Copies the raw readings into the app model so subscribers do not depend on the
                 // protobuf type.
                 var audioSceneInd = new AudioSceneDebugInd()

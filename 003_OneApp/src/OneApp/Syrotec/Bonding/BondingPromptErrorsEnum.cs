@@ -9,6 +9,7 @@ namespace OneApp.Syrotec.Bonding
         General,
         MissingPeerPairingInformation,
         BondingNeverStartedError,
-        BondingNeverFinishedError
+        BondingNeverFinishedError,
+        UserCancelledPrompt
     }
 }

@@ -216,13 +216,13 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
                 _errorCoordinator.DidReceiveDfuIsDifferentIndication = false;
                 resumePoint = await _executor.Initializer.InitializeUpgradeAsync(
                     controlCharacteristic: ControlCharacteristic!,
-                    deviceProvider: () => _currentDevice,
+                    getCurrentDevice: () => _currentDevice,
                     _firmwareMetadata,
-                    isInitializingTransfer: true,
-                    responseWaitTime: _defaultResponseWaitTimeOta,
-                    token: activeToken,
-                    throwOnDfuIsDifferentIndication: true,
-                    throwOnErrorResultCodeIndication: true);
+                    allowTimedOutRequests: true,
+                    explicitTimeout: _defaultResponseWaitTimeOta,
+                    cancellationToken: activeToken,
+                    backgroundOta: true,
+                    allowRecursion: true);
 
                 // Gives the device one second to deliver any "DFU is different" indication before
                 // the flag below is checked.
@@ -325,13 +325,13 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
                 _errorCoordinator.DidReceiveDfuIsDifferentIndication = false;
                 resumePoint = await _executor.Initializer.InitializeUpgradeAsync(
                     controlCharacteristic: ControlCharacteristic!,
-                    deviceProvider: () => _currentDevice,
+                    getCurrentDevice: () => _currentDevice,
                     _firmwareMetadata,
-                    isInitializingTransfer: true,
-                    responseWaitTime: _defaultResponseWaitTimeOta,
-                    token: activeToken,
-                    throwOnDfuIsDifferentIndication: true,
-                    throwOnErrorResultCodeIndication: true);
+                    allowTimedOutRequests: true,
+                    explicitTimeout: _defaultResponseWaitTimeOta,
+                    cancellationToken: activeToken,
+                    backgroundOta: true,
+                    allowRecursion: true);
                 if (resumePoint != null)
                 {
                     _log.Info($"Finished upgrade initialization, resume point is {resumePoint}");
@@ -392,13 +392,13 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
             // bank before the commit.
             var currentResumePoint = await _executor.Initializer.InitializeUpgradeAsync(
                 controlCharacteristic: ControlCharacteristic!,
-                deviceProvider: () => _currentDevice,
+                getCurrentDevice: () => _currentDevice,
                 _firmwareMetadata,
-                isInitializingTransfer: false,
-                responseWaitTime: _defaultResponseWaitTimeOta,
-                token: activeToken,
-                throwOnDfuIsDifferentIndication: true,
-                throwOnErrorResultCodeIndication: true);
+                allowTimedOutRequests: false,
+                explicitTimeout: _defaultResponseWaitTimeOta,
+                cancellationToken: activeToken,
+                backgroundOta: true,
+                allowRecursion: true);
             _log.Info($"Initialization after reboot finished with resume point - {currentResumePoint}");
 
             if (currentResumePoint != resumePointt.postReboot)
@@ -636,7 +636,7 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
 
         SetProgress(PortableSoftwareUpdateStatesEnum.Installing);
 
-        _productConnector.Disconnect(ref cancellationToken, isUnexpectedDisconnection: true);
+        _productConnector.Disconnect(ref cancellationToken, force: true);
         _log.Info("Disconnect called");
         await Task.Delay((int)_baldwinProductType == ApolloPrototypsolleDexType ? TimeSpan.FromSeconds(35) : TimeSpan.FromSeconds(15), cancellationToken);
 

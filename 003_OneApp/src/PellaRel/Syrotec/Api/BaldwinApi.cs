@@ -34,7 +34,7 @@ internal class BaldwinApi
 
     protected Func<bool> IsBleConnectedFunc { get; }
 
-    internal LazyResultBlock<TData> CreateAndAssignLazyResultBlock<TData>(ref Task<TData> task, Func<Task<TData>> property, EventHandler<TData> eventHandler)
+    internal LazyResultBlock<TData> CreateAndAssignLazyResultBlock<TData>(ref Task<TData> task, Func<Task<TData>> property, EventHandler<TData> eventHandler = null)
     {
         // Only a missing or faulted task starts a new request. A running or completed task is
         // reused, so the property request is sent once and later callers share its result. A
@@ -50,7 +50,7 @@ internal class BaldwinApi
         return new LazyResultBlock<TData>(task, default!);
     }
 
-    internal Task<TData> LazilyInitiateAsync<TData>(Task<TData> property, Action<TData> eventUpdater)
+    internal Task<TData> LazilyInitiateAsync<TData>(Task<TData> property, Action<TData> eventUpdater = null)
     {
         return LazilyInitiateAsync(property, eventUpdater, (data) => data);
     }
@@ -72,9 +72,19 @@ internal class BaldwinApi
         return converted;
     }
 
-    internal async Task<BleApiResponse> PerformWriteSafelyAsync<TWriteResponse>(Func<Task<BaldwinResponse<TWriteResponse>>> writeTaskFunc, Action onSuccess = null, bool publishMessageOnError = true, bool throwExceptionOnError = true)
+    internal async Task<BleApiResponse> PerformWriteSafelyAsync<TWriteResponse>(Func<Task<BaldwinResponse<TWriteResponse>>> writeTaskFunc, Action onSuccess = null, bool publishMessageOnError = true, bool throwExceptionOnError = true, bool canRetry = false)
         where TWriteResponse : class, IBaldwinResponse
     {
+        // A write that may be retried is first tried quietly; only the second try reports errors.
+        if (canRetry)
+        {
+            var firstTry = await PerformWriteSafelyAsync(writeTaskFunc, onSuccess, false, false);
+            if (firstTry.Status == BleApiResponseStatus.Success)
+            {
+                return firstTry;
+            }
+        }
+
         try
         {
             // writeTaskFunc is only invoked while connected, so no write is started otherwise. Not
@@ -126,7 +136,7 @@ internal class BaldwinApi
         return new BleApiResponse { Status = BleApiResponseStatus.Error };
     }
 
-    protected internal async Task<TResult> PerformGetSafelyAsync<TResult, TResponse>(Task<BaldwinResponse<TResponse>> requestTask, Func<TResponse, TResult> extractFunc, TResult fallbackValue, string debugName) where TResponse : class
+    protected internal async Task<TResult> PerformGetSafelyAsync<TResult, TResponse>(Task<BaldwinResponse<TResponse>> requestTask, Func<TResponse, TResult> extractFunc, TResult fallbackValue = default, string debugName = "") where TResponse : class
     {
         var resultBlock = await PerformGetWithResultBlockAsync(requestTask, extractFunc, debugName);
         return resultBlock.IsSuccess ? resultBlock.Result : fallbackValue;
@@ -137,14 +147,14 @@ internal class BaldwinApi
         return false;
     }
 
-    protected internal async Task HandleIndicatorMessageAsync(baldwinToHostMsg notificationMessage, DateTime? receivedTimestamp = null)
+    protected internal async Task HandleIndicatorMessageAsync(baldwinToHostMsg notificationMessage, DateTime? receivedTime = null)
     {
-        await OnHandleIndicatorMessageAsync(notificationMessage, receivedTimestamp);
+        await OnHandleIndicatorMessageAsync(notificationMessage, receivedTime);
 
         // Timing is only logged when the caller supplied a receive time.
-        if (receivedTimestamp.HasValue)
+        if (receivedTime.HasValue)
         {
-            DateTime time = receivedTimestamp.Value;
+            DateTime time = receivedTime.Value;
             _logger.Debug(() => $"[{GetType().Name}] finished in {DateTime.UtcNow.Subtract(time).TotalMilliseconds}ms," +
                 $" notification={GetReceivedNotificationAsText(notificationMessage)}");
         }

@@ -44,8 +44,8 @@ namespace OneApp.Syrotec.Api.Anc
         {
                 return CreateAndAssignLazyResultBlock(
                     ref _ancTransparencyTask,
-                    FunctionName: () => GetAncTransparencyAsync(),
-                    EventName: AncTransparencyChanged);
+                    property: () => GetAncTransparencyAsync(),
+                    eventHandler: AncTransparencyChanged);
             }
         }
         internal LazyResultBlock<AncMode> AncModeInfo
@@ -54,8 +54,8 @@ namespace OneApp.Syrotec.Api.Anc
         {
                 return CreateAndAssignLazyResultBlock(
                     ref _ancModeTask,
-                    FunctionName: () => GetAncModeAsync(),
-                    EventName: AncModeChanged);
+                    property: () => GetAncModeAsync(),
+                    eventHandler: AncModeChanged);
             }
         }
         internal LazyResultBlock<GameChatBalanceInfo> ChatModeInfo
@@ -64,8 +64,8 @@ namespace OneApp.Syrotec.Api.Anc
             {
                 return CreateAndAssignLazyResultBlock(
                     ref _chatModeTask,
-                    FunctionName: () => GetChatModeAsync(),
-                    EventName: ChatModeChanged);
+                    property: () => GetChatModeAsync(),
+                    eventHandler: ChatModeChanged);
             }
         }
 
@@ -158,21 +158,21 @@ namespace OneApp.Syrotec.Api.Anc
         private async Task<AncTransparencyInfo> GetAncTransparencyAsync(CancellationToken token = default)
         {
             return await PerformGetSafelyAsync(
-                requestResponseFunction: GetAncTransparencyAsync(_controlCharacteristic, token),
-                convertor: (data) => new AncTransparencyInfo(data.ancTransparencyLevel, Convert(data.ancTransparencyMode), Convert(data.ancTransparencyFeaturesConfigs)),
-                defaultResponse: new AncTransparencyInfo(),
-                getName: "Baldwin AncTransparency Fetch");
+                requestTask: GetAncTransparencyAsync(_controlCharacteristic, token),
+                extractFunc: (data) => new AncTransparencyInfo(data.ancTransparencyLevel, Convert(data.ancTransparencyMode), Convert(data.ancTransparencyFeaturesConfigs)),
+                fallbackValue: new AncTransparencyInfo(),
+                debugName: "Baldwin AncTransparency Fetch");
         }
         private async Task<GameChatBalanceInfo> GetChatModeAsync(CancellationToken token = default)
         {
             return await PerformGetSafelyAsync(
-                requestResponseFunction: GetGameChatModeAsync(_controlCharacteristic, token),
-                convertor: (data) => new GameChatBalanceInfo(data.xboxGameChatLevel),
-                defaultResponse: new GameChatBalanceInfo(),
-                getName: "Baldwin AncMode Fetch");
+                requestTask: GetGameChatModeAsync(_controlCharacteristic, token),
+                extractFunc: (data) => new GameChatBalanceInfo(data.xboxGameChatLevel),
+                fallbackValue: new GameChatBalanceInfo(),
+                debugName: "Baldwin AncMode Fetch");
         }
 
-        private Task<BaldwinResponse<xboxGameChatSetRspt>?> SetGameChatBalanceAsync(int level, xboxGameChatModet mode, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
+        private Task<BaldwinResponse<xboxGameChatSetRspt>> SetGameChatBalanceAsync(int level, xboxGameChatModet mode, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {
@@ -189,13 +189,13 @@ namespace OneApp.Syrotec.Api.Anc
             // Off is what a failed fetch reports, which is indistinguishable from a headset that
             // is really off.
             return await PerformGetSafelyAsync(
-                requestResponseFunction: GetAncModeAsync(_controlCharacteristic, token),
-                convertor: (data) => Convert(data.ancMode),
-                defaultResponse: AncMode.Off,
-                getName: "Baldwin AncMode Fetch");
+                requestTask: GetAncModeAsync(_controlCharacteristic, token),
+                extractFunc: (data) => Convert(data.ancMode),
+                fallbackValue: AncMode.Off,
+                debugName: "Baldwin AncMode Fetch");
         }
 
-        private Task<BaldwinResponse<ancTransparencySettingsGetRspt>?> GetAncTransparencyAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
+        private Task<BaldwinResponse<ancTransparencySettingsGetRspt>> GetAncTransparencyAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {
@@ -207,7 +207,7 @@ namespace OneApp.Syrotec.Api.Anc
             return controlCharacteristic.PerformRequestResponseAsync(requestSetup, selectResponsePayload, token: token);
         }
 
-        private Task<BaldwinResponse<ancTransparencySettingsSetRspt>?> SetAncTransparencyAsync(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
+        private Task<BaldwinResponse<ancTransparencySettingsSetRspt>> SetAncTransparencyAsync(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {
@@ -226,7 +226,7 @@ namespace OneApp.Syrotec.Api.Anc
             return controlCharacteristic.PerformRequestResponseAsync(requestSetup, selectResponsePayload, null, token, false, BaldwinWriteType.AncTransparency);
         }
 
-        private Task<BaldwinResponse<ancModeGetRspt>?> GetAncModeAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
+        private Task<BaldwinResponse<ancModeGetRspt>> GetAncModeAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {
@@ -238,7 +238,7 @@ namespace OneApp.Syrotec.Api.Anc
             return controlCharacteristic.PerformRequestResponseAsync(requestSetup, selectResponsePayload, token: token);
         }
 
-        private Task<BaldwinResponse<ancModeSetRspt>?> SetAncModeAsync(AncMode ancMode, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
+        private Task<BaldwinResponse<ancModeSetRspt>> SetAncModeAsync(AncMode ancMode, BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {
@@ -249,7 +249,7 @@ namespace OneApp.Syrotec.Api.Anc
 
             return controlCharacteristic.PerformRequestResponseAsync(requestSetup, selectResponsePayload, null, token, false, BaldwinWriteType.AncMode);
         }
-        private Task<BaldwinResponse<xboxGameChatGetRspt>?> GetGameChatModeAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
+        private Task<BaldwinResponse<xboxGameChatGetRspt>> GetGameChatModeAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token = default)
         {
             Action<hostToBaldwinMsg> requestSetup = msg =>
             {

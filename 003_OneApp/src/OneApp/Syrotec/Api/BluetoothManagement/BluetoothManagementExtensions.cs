@@ -39,7 +39,7 @@ public static class BluetoothManagementExtensions
     /// </summary>
     public static string GetDeviceClassName(this SyrotecBluetoothManagementDeviceClassEnum deviceClass)
     {
-        _ = Unfinished.DH14.TODO("We might not be able to rely on Airoha to give us the class name - TELNEMEX-5514");
+        Unfinished.DH14.TODO("We might not be able to rely on Airoha to give us the class name - TELNEMEX-5514");
         return deviceClass switch
         {
             SyrotecBluetoothManagementDeviceClassEnum.Misc => FeatureResources.GeneralMisc,

@@ -65,7 +65,7 @@ internal class SyrotecBluetoothManagementApi : BaldwinApi
                                                         token: token
                                                     ),
                                                     data => data,
-                                                    opName: "SyrotecGetConnectedDevice"
+                                                    debugName: "SyrotecGetConnectedDevice"
         );
         if (response is not null)
         {

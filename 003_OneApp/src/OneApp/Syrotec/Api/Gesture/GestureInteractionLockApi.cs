@@ -33,7 +33,7 @@ internal class GestureInteractionLockApi : BaldwinApi
         return await PerformGetSafelyAsync(GetInteractionLockAsync(_controlCharacteristic, baldwinControl, token),
                                            data => ConvertLockToApp(data?.lockStatus),
                                            GesturesControlLockStatus.Unknown,
-                                            opName: "Baldwin Gesture Fetching Interaction Lock"
+                                            debugName: "Baldwin Gesture Fetching Interaction Lock"
         );
     }
 

@@ -141,7 +141,7 @@ namespace OneApp.Syrotec.Api.VoicePrompt
                 case HeadsetOn:
                     eventName = FeatureResources.AudioIndicator_HeadsetOn;
                     break;
-                case Battery:
+                case AudioIndicatorEventsEnum.Battery:
                     eventName = FeatureResources.AudioIndicator_BatteryLow;
                     break;
                 case Unmute:
@@ -253,7 +253,7 @@ namespace OneApp.Syrotec.Api.VoicePrompt
             {
                 // List order is the order the kinds are offered in; each case builds a fresh list,
                 // so callers may modify the result.
-                case Battery:
+                case AudioIndicatorEventsEnum.Battery:
                     supportedMethods.Add(Voice);
                     supportedMethods.Add(Tone);
                     supportedMethods.Add(AudioIndicatorMethodsEnum.None);

@@ -47,14 +47,14 @@ namespace OneApp.Syrotec.Api.Xbox
                 gamingConnectionAction = gamingConnectionActiont.GamingActionConnect
             };
             var response = await PerformWriteSafelyAsync<gamingConnectionActionSetRspt>(
-                operation: () =>
+                writeTaskFunc: () =>
                 {
                     return _characteristic.PerformRequestResponseAsync<gamingConnectionActionSetRspt>(
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
                         }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
-                }, ignoreException: true);
+                }, throwExceptionOnError: false);
             // Anything other than Success, including an ignored exception or a cancelled token,
             // gives false.
             return response.Status == SharedPortableAudio.Models.Api.BleApiResponseStatus.Success;
@@ -70,14 +70,14 @@ namespace OneApp.Syrotec.Api.Xbox
                 gamingConnectionAction = gamingConnectionActiont.GamingActionDisconnect
             };
             var response = await PerformWriteSafelyAsync<gamingConnectionActionSetRspt>(
-                operation: () =>
+                writeTaskFunc: () =>
                 {
                     return _characteristic.PerformRequestResponseAsync<gamingConnectionActionSetRspt>(
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
                         }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
-                }, ignoreException: true);
+                }, throwExceptionOnError: false);
             return response.Status == SharedPortableAudio.Models.Api.BleApiResponseStatus.Success;
         }
 
@@ -92,14 +92,14 @@ namespace OneApp.Syrotec.Api.Xbox
                 gamingConnectionAction = gamingConnectionActiont.GamingActionPairAndConnect
             };
             var response = await PerformWriteSafelyAsync<gamingConnectionActionSetRspt>(
-                operation: () =>
+                writeTaskFunc: () =>
                 {
                     return _characteristic.PerformRequestResponseAsync<gamingConnectionActionSetRspt>(
                         (msg) =>
                         {
                             msg.gamingConnectionActionSetReq = request;
                         }, (msg) => { return msg.gamingConnectionActionSetRsp; }, token: token);
-                }, ignoreException: true);
+                }, throwExceptionOnError: false);
             return response.Status == SharedPortableAudio.Models.Api.BleApiResponseStatus.Success;
         }
 

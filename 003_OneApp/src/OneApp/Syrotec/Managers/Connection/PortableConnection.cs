@@ -474,7 +474,7 @@ public class PortableConnection
         {
             // Marked as not needing disconnection; the caller maps this exception to
             // SyrotecMissingControlService.
-            return ResultBlockWithException<bool>.Failed(e, disconnectionRequired: false);
+            return ResultBlockWithException<bool>.Failed(e, defaultValue: false);
         }
         catch (Exception e)
         {

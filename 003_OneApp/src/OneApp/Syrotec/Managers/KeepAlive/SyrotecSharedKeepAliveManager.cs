@@ -88,7 +88,7 @@ namespace OneApp.Syrotec.Managers.KeepAlive
             }
         }
 
-        private bool AppIsInForeground => ApplicationStateHandler.ApplicationState == Utilities.App.ApplicationState.InForeground;
+        private bool AppIsInForeground => ApplicationStateHandler.ApplicationState == OneApp.Utilities.App.ApplicationState.InForeground;
 
         /// <summary>
         /// Must mirror Load: it returns early when unsupported, because Load then subscribed

@@ -198,7 +198,7 @@ internal class SharedSyrotecBatteryManager
         }
 
         return new BatteryInfo(
-            syrotecBatteryData.Percentage,
+            (int)syrotecBatteryData.Percentage,
             syrotecBatteryData.GetChargingState(),
             syrotecBatteryData.RemainingPlayTime,
             syrotecBatteryData.RemainingChargingTime,

@@ -7,6 +7,7 @@ namespace OneApp.Syrotec.Models.Peripherals
     {
         Na = 0,
         First = 1,
-        Next = 2
+        Next = 2,
+        Undefined = Na
     }
 }

@@ -10,6 +10,11 @@ namespace OneApp.Syrotec.Utilities.HeadTracking
     {
         private ISyrotecProduct syrotecProduct;
 
+        public DefaultSyrotecSpatialAudioPolicy(ISyrotecProduct product, IABToggleManager abToggleManager) : base(product, abToggleManager)
+        {
+            syrotecProduct = product;
+        }
+
         //
         // Summary:
         //     Checks if spatial audio should be enabled for the incoming playback source.

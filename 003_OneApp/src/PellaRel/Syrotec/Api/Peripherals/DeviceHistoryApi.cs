@@ -93,7 +93,7 @@ internal class DeviceHistoryApi : BaldwinApi
                 return DeviceHistoryStatusEnum.Connected;
             case deviceHistoryStatust.DeviceHistoryStatusDisconnected:
                 return DeviceHistoryStatusEnum.Disconnected;
-            case deviceHistoryStatust.DeviceHistoryStatusRemove:
+            case deviceHistoryStatust.DeviceHistoryStatusNa:
             default:
                 return DeviceHistoryStatusEnum.Remove;
         }

@@ -16,7 +16,7 @@ namespace OneApp.Syrotec.Ble.Protocol
         private readonly byte[] _dataToSend;
         private int  _clusterSize;
 
-        internal SyrotecDataTransferSink(byte[] dataToSend, int mtuSize, int clusterSize)
+        internal SyrotecDataTransferSink(byte[] dataToSend, int mtuSize, int clusterSize = 4)
         {
             _dataToSend = dataToSend;
             _clusterSize = clusterSize;

@@ -59,7 +59,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
         _logger.Info("Starting software update transfer");
         // Transfer-in-progress at 0 is reported before the file is read, so listeners see this
         // state even if validation fails.
-        UpdateProgressCallback?.Invoke(new BackgroundSoftwareUpdateProgressInfo(OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum.SoftwareTransferInProgress, progressInDecimals: 0, developerSoftwareFirmwareProgress: null));
+        UpdateProgressCallback?.Invoke(new BackgroundSoftwareUpdateProgressInfo(OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum.SoftwareTransferInProgress, progressInDecimals: 0, developerSoftwareProgressInfo: null));
         var firmware = SyrotecFirmwareMetadata.ReadFirmwareFile(productFirmwareUpdatePackage.Data);
         try
         {

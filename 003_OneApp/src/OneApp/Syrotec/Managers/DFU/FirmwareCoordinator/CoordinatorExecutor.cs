@@ -27,4 +27,5 @@ internal class CoordinatorExecutor
     internal InitializeUpgradeCoordinatorExecutor Initializer { get; }
     internal GetOffsetCoordinatorExecutor OffsetGetter { get; }
     internal AborterCoordinatorExecutor Aborter { get; }
+    internal ConnectionValidityChecker ValidityChecker { get; } = new();
 }

@@ -48,7 +48,7 @@ internal class GetOffsetCoordinatorExecutor
                 _log.Debug("Getting offset...");
                 var response = await _firmwareUpdateApi.GetDataTransferOffsetRequestAsync(
                         controlCharacteristic,
-                        timeout: TimeSpan.FromSeconds(5),
+                        waitTime: TimeSpan.FromSeconds(5),
                         token);
                 if (response.Status == BaldwinResponseStatus.Timeout)
                 {

@@ -63,15 +63,15 @@ internal class InitializeUpgradeCoordinatorExecutor
         var result = response.GetDataOrThrowException();
 
         _log.Info($"Result of upgrade init: status: {result.Status}, resume-point: {result.resumePoint}, version info: {result.upgradeVersion?.Major}.{result.upgradeVersion?.Minor}");
-        if (result.Status == upgradeStatust.Success)
+        if (result.Status == upgradeStatust.UpgradeSuccess)
         {
             switch (result.resumePoint)
             {
                 // These resume points tell the caller where to continue the transfer.
-                case resumePointt.Erased:
-                case resumePointt.Cleared:
-                case resumePointt.Validated:
-                case resumePointt.Completed:
+                case resumePointt.Start:
+                case resumePointt.preValidation:
+                case resumePointt.preReboot:
+                case resumePointt.postReboot:
                     return result.resumePoint;
                 // Tries only once. The recursive call passes allowRecursion false, so a second
                 // Error ends up in the exception below. It also passes backgroundOta false.
