@@ -1,22 +1,17 @@
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using OneApp.Logging;
 
 namespace OneApp.Utilities.Debugging;
 
-/// <summary>
-/// Helpers for following the flow of the app in its log while debugging.
-/// </summary>
 public static class DebuggingTools
 {
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(DebuggingTools));
 
     /// <summary>
-    /// Writes the calling member and the stack above it to the debug log, so the log shows who
-    /// triggered it.
+    /// Logs the call stack from the method that calls this, to show who called that method.
     /// </summary>
-    public static void LogStackTrace_WhoCalledMe([CallerMemberName] string caller = "")
+    public static void LogStackTrace_WhoCalledMe()
     {
-        _logger.Debug(() => $"{caller} called from:{Environment.NewLine}{new StackTrace(1, false)}");
+        _logger.Debug($"Called from:{Environment.NewLine}{new StackTrace(1, false)}");
     }
 }
