@@ -23,10 +23,4 @@ public static class PlaybackNowPlayingExtensions
 
         return false;
     }
-
-    /// <summary>
-    /// The same queue item and metadata in the given state.
-    /// </summary>
-    public static PlaybackNowPlaying ToNewPlaybackState(this PlaybackNowPlaying playbackNowPlaying, PlaybackState state)
-        => new(playbackNowPlaying.NowPlayingId, state, playbackNowPlaying.Metadata);
 }
