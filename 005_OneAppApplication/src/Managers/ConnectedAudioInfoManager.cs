@@ -17,10 +17,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Logging;
 using OneApp.SettingsOnly;
 using OneApp.SettingsOnly.Models;
-using BnrSoftware = OneApp.Dratedex.Api.Device.Info.DeviceSoftware;
 using Device = OneApp.Dratedex.Api.Device.Device;
-using Hardware = OneApp.Dratedex.Api.Device.Info.DeviceHardware;
-using ProductId = OneApp.Dratedex.Api.Device.Info.DeviceProductId;
 
 namespace OneApp.Application.Managers;
 
