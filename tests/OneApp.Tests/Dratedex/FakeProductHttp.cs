@@ -9,9 +9,11 @@ namespace OneApp.Tests.Dratedex;
 /// <summary>
 /// Stands in for the HTTP executor under a Dratedex product's protocol API: each request's path is
 /// answered with the JSON given for it (404 otherwise), and the requests are kept. onRequest may
-/// change the answers, as the product's state changes with a request.
+/// change the answers, as the product's state changes with a request; respond may answer from the
+/// request's body.
 /// </summary>
-internal sealed class FakeProductHttp(Dictionary<string, string> answers, Action<HttpMethod, string, Dictionary<string, string>>? onRequest = null) : IHttpRequestExecutor
+internal sealed class FakeProductHttp(Dictionary<string, string> answers, Action<HttpMethod, string, Dictionary<string, string>>? onRequest = null,
+    Func<HttpMethod, string, string?, string?>? respond = null) : IHttpRequestExecutor
 {
     public List<(HttpMethod Method, string Path, string? Body)> Requests { get; } = [];
 
@@ -27,7 +29,8 @@ internal sealed class FakeProductHttp(Dictionary<string, string> answers, Action
         Requests.Add((request.Method, path, body));
         onRequest?.Invoke(request.Method, path, answers);
 
-        var found = answers.TryGetValue(path, out var json);
+        var json = respond?.Invoke(request.Method, path, body);
+        var found = json != null || answers.TryGetValue(path, out json);
         return new HttpResponseMessage(found ? HttpStatusCode.OK : HttpStatusCode.NotFound)
         {
             RequestMessage = request,
