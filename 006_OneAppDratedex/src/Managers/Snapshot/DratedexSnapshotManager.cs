@@ -2,7 +2,7 @@ namespace OneApp.Dratedex.Managers.Snapshot;
 
 using OneApp.Dratedex.Api.Zone;
 using OneApp.Dratedex.Api.Zone.Resources.Snapshot;
-using OneApp.Core.Models;
+using OneApp.Core.Interfaces.Models;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Product.Snapshot;
