@@ -1,6 +1,7 @@
 using Plugin.BLE.Abstractions.Contracts;
 using OneApp.Core.Models.Product.Capability;
 using OneApp.SharedPortableAudio.Services;
+using PortableAudioType = OneApp.Core.Models.Product.Configurations.PlayProductTypesEnum;
 
 namespace OneApp.Play.Api.Language
 {

@@ -18,6 +18,7 @@ using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Statemachines;
 using OneApp.Utilities.Threading;
 using PortableSoftwareUpdateStatesEnum = OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum;
+using PlayProductType = OneApp.Core.Models.Product.Configurations.PlayProductTypesEnum;
 
 namespace OneApp.Play.Managers.DFU
 {

@@ -975,8 +975,8 @@ namespace OneApp.SharedPortableAudio.Factories
             return new ProductType(
                 info: info,
                 popularity: productPopularity,
-                hasSmallImage: true,
-                hasAppImageSet: true,
+                isSupported: true,
+                canBeDiscovered: true,
                 software: software,
                 capabilities: capabilities,
                 supportLinks: supportLinks,
@@ -1011,8 +1011,8 @@ namespace OneApp.SharedPortableAudio.Factories
             return new ProductType(
                 info: info,
                 popularity: productPopularity,
-                hasSmallImage: true,
-                hasAppImageSet: true,
+                isSupported: true,
+                canBeDiscovered: true,
                 software: software,
                 capabilities: capabilities,
                 supportLinks: supportLinks,
