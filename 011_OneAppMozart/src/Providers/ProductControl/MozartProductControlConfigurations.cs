@@ -62,7 +62,7 @@ public static class MozartProductControlConfigurations
 				ProductControlLinkTypes.Support,
 				ProductControlLinkTypes.Info,
 			],
-			conditionalTileFunc: GetCA44ConditionalSet
+			conditionalProductTiles: GetCA44ConditionalSet
 		)
 		{
 			HasExternalSpeakerBar = true
@@ -77,7 +77,7 @@ public static class MozartProductControlConfigurations
 			ProductControlLinkTypes.Support,
 			ProductControlLinkTypes.Info,
 		],
-		conditionalTileFunc: GetCA33ConditionalSet
+		conditionalProductTiles: GetCA33ConditionalSet
 	)
 	{
 		HasExternalSpeakerBar = true
@@ -154,7 +154,7 @@ public static class MozartProductControlConfigurations
 			ProductControlCardTypes.Playback,
 			ProductControlCardTypes.SelectInput
 		],
-		conditionalTileSets: new List<ProductControlTileSet>
+		sets: new List<ProductControlTileSet>
 		{
 			new(CheckIfEZ4HasShapeSetup, EZ4WithShape)
 		}
