@@ -266,7 +266,7 @@ public class BnrActiveSourceHandler : IDratedexActiveSourceHandler
                           productSourceName ?? source?.Product?.FriendlyName,
                           source?.Product?.JId,
                           source?.SourceType?.Type.ToSourceType() ?? default,
-                          enabledForSwitch: enabled,
+                          isEnabled: enabled,
                           category: category,
                           signalsensed: source?.SignalSensed,
                           listeners: listeners?.GetListeners(),

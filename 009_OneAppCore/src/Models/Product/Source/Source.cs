@@ -31,7 +31,9 @@ public class Source : IEquatable<Source>
         List<RemoteLists> remoteList = null,
         List<string> listeners = null,
         bool? supportsSoundDelayChange = null,
-        int originalIndex = 0)
+        int originalIndex = 0,
+        bool? signalsensed = null,
+        bool? playsLocally = null)
     {
         Product = product;
         Id = id;
@@ -50,6 +52,8 @@ public class Source : IEquatable<Source>
         RemoteList = remoteList;
         SupportsSoundDelayChange = supportsSoundDelayChange;
         OriginalIndex = originalIndex;
+        SignalSensed = signalsensed;
+        PlaysLocally = playsLocally;
     }
 
     public ProductInfo Product { get; }
@@ -73,6 +77,8 @@ public class Source : IEquatable<Source>
     public bool? SupportsSoundDelayChange { get; }
     public string Category { get; }
     public int OriginalIndex { get; }
+    public bool? SignalSensed { get; }
+    public bool? PlaysLocally { get; }
 
     /// <summary>
     /// Equality and hash use only Id, so sources that differ in product, name or type still count
