@@ -1,7 +1,7 @@
 namespace OneApp.Utilities.Exceptions;
 
 /// <summary>
-/// An over-the-air update failed because the product gave no usable offset for the next data.
+/// During a firmware transfer the product did not answer with the offset to continue from.
 /// </summary>
 public class OtaFailedGettingOffsetResponseException : Exception
 {
