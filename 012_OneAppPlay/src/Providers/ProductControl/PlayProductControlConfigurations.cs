@@ -19,13 +19,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration Default => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Volume, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.Previous, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Presets,
@@ -42,13 +42,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration EX => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.MusicControl, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.Previous, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -64,13 +64,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration EX_WFH => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.MusicControl, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Equalizer,
@@ -85,13 +85,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration EX_Calranex => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.MusicControl, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.Previous, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Fn,
@@ -108,13 +108,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration EQ => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.MusicControl, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Presets,
@@ -131,13 +131,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration E8Gen1AndGen2 => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Transparency, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -151,13 +151,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration E8Gen3AndSport => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Transparency, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -173,13 +173,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration H9 => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Volume, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -194,13 +194,13 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration H8i => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Volume, 4),
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -215,12 +215,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration SimpleWithSingleBattery => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -235,12 +235,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration P2 => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.MultiRoom,
@@ -255,12 +255,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration S3 => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.AutoMusicControl, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.ListeningPosition,
@@ -277,12 +277,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration E6 => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.CallMute, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -297,12 +297,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration StereoPair => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.AutoMusicControl, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.Speaker,
@@ -316,12 +316,12 @@ public static class PlayProductControlConfigurations
     /// </summary>
     private static ProductControlConfiguration StereoPairWithOneTouch => new
     (
-        tileConfigurations: new List<ProductControlTileConfiguration>
+        tiles: new List<ProductControlTileConfiguration>
         {
             new ProductControlTileConfiguration(PTypes.Play, 2),
             new ProductControlTileConfiguration(PTypes.AutoMusicControl, 2)
         },
-        linkTypes: new List<Core.Models.ProductControl.ProductControlLinkTypes>
+        links: new List<Core.Models.ProductControl.ProductControlLinkTypes>
         {
             Core.Models.ProductControl.ProductControlLinkTypes.ThreeDotMenu,
             Core.Models.ProductControl.ProductControlLinkTypes.MultiRoom,

@@ -76,5 +76,7 @@ public enum PlayProductTypesEnum
 	Calranex950 = CALRANEX950,
 	AudioCase = 9546250,
 	AudioCaseMicro,
-	AudioCaseNano
+	AudioCaseNano,
+	Play4020,
+	FreeWayPlay
 }
