@@ -10,5 +10,5 @@ public enum ChangePasswordResponse
   WrongPassword,
 
   Success,
-  WrongCurrentPassword
+  WrongCurrentPassword = WrongPassword
 }

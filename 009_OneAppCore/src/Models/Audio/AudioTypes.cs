@@ -26,30 +26,30 @@ public enum PlaybackCommand
   /// </summary>
   SelectPreset,
   AcceptIncomingCall,
-  AncSelectPreset,
-  DisableAnc,
-  DisableProximitySensors,
-  DisableTransparencyMode,
-  EnableAnc,
-  EnableProximitySensors,
-  EnableTransparencyMode,
-  Next,
-  NextItem,
   PlayOrPause,
-  Prev,
-  PrevTrack,
-  Previous,
-  PreviousOrRepeat,
   RejectIncomingCall,
-  Set,
   SetFullTransparencyMode,
   SetTransparencyCustom,
   SetTransparencyVoice,
   Stop,
-  TransparencyOff,
-  TransparencyOn,
   AncOff = Anc_Off,
-  AncOn = Anc_On
+  AncOn = Anc_On,
+  AncSelectPreset = SelectPreset,
+  Set = SelectPreset,
+  EnableAnc = Anc_On,
+  DisableAnc = Anc_Off,
+  EnableProximitySensors = ProximitySensors_On,
+  DisableProximitySensors = ProximitySensors_Off,
+  Next = NextTrack,
+  NextItem = NextTrack,
+  Prev = PreviousTrack,
+  PrevTrack = PreviousTrack,
+  Previous = PreviousTrack,
+  PreviousOrRepeat = PreviousTrack,
+  TransparencyOff = Transparency_Level_0,
+  DisableTransparencyMode = Transparency_Level_0,
+  TransparencyOn = Transparency_Level_5,
+  EnableTransparencyMode = Transparency_Level_5
 }
 
 /// <summary>
@@ -60,9 +60,9 @@ public enum PlaybackStatus
   Playing,
   Pause,
   Stop,
-  Paused,
-  Play,
-  Stopped
+  Paused = Pause,
+  Play = Playing,
+  Stopped = Stop
 }
 
 /// <summary>

@@ -9,5 +9,5 @@ public enum DeviceConnectionState
   Connecting,
   Connected,
   Limited,
-  Online
+  Online = Connected
 }

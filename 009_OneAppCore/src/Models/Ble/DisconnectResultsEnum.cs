@@ -12,9 +12,9 @@ public enum DisconnectResultsEnum
   DisconnectedSuccessfully,
   StillConnectedAfterDisconnectionError,
   ErrorOccuredDuringDisconnection,
-  ActualDisconnectionOfProductNotPerformed,
-  AlreadyDonnnecting,
-  DisconnectionFailed,
-  DisconnectionHandled,
-  MissingCoreBlsolleDex
+  AlreadyDonnnecting = AlreadyDisconnecting,
+  MissingCoreBlsolleDex = NoDeviceToDisconnect,
+  ActualDisconnectionOfProductNotPerformed = StillConnectedAfterDisconnectionError,
+  DisconnectionHandled = DisconnectedSuccessfully,
+  DisconnectionFailed = ErrorOccuredDuringDisconnection
 }

@@ -10,9 +10,9 @@ public enum ImageAspect
   Fill,
   Aspect23By17,
   Center,
-  Fit,
   Square,
   Tall,
   Wide,
-  WidescreenSquished
+  WidescreenSquished,
+  Fit = AspectFit
 }

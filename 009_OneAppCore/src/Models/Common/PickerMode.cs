@@ -9,8 +9,8 @@ public enum PickerMode
   Date,
   Time,
   CountdownTimer,
-  Clock,
-  CountUp,
-  Countdown,
-  DayTime
+  Clock = Time,
+  DayTime = Time,
+  Countdown = CountdownTimer,
+  CountUp = CountdownTimer
 }

@@ -26,9 +26,9 @@ public enum CaseSecureConnectionStatusEnum
   ///   This ignores bonding requirements when new buds are bonded with an old case.
   /// </summary>
   NoCaseAvailable,
-  Authenticated,
-  CaseNotPresent,
-  Idle,
-  Unkown,
-  WindowStarted
+  Unkown = Unknown,
+  Idle = NotAvailable,
+  WindowStarted = BondingWindowOpen,
+  CaseNotPresent = NoCaseAvailable,
+  Authenticated = BondingWindowOpen
 }

@@ -8,8 +8,8 @@ namespace OneApp.Core.Models.Playback
         PlayNow, 
         PlayNext, 
         InsertLast,
-        PlayQueueLast,
-        PlayQueueNext,
-        PlayQueueNow
+        PlayQueueNow = PlayNow,
+        PlayQueueNext = PlayNext,
+        PlayQueueLast = InsertLast
     }
 }

@@ -20,10 +20,10 @@ public enum DiscoveryMethod
 	Ap,
 	Asa,
 	Beacon,
-	Bluetooth,
 	CloudMqtt,
 	DiscoveredProduct,
 	WiFi,
 	BLE = Ble,
-	Wifi = WiFi
+	Wifi = WiFi,
+	Bluetooth = Ble
 }

@@ -26,7 +26,7 @@ public enum InAppPairingResult
 	/// </summary>
 	Failed,
 	AlreadyEstablished,
-	Established,
 	NotAvailable,
-	NotStarted
+	NotStarted,
+	Established = Succeeded
 }

@@ -8,10 +8,10 @@ public enum RoomCompensationPlacement
 	Unknown,
 	Free,
 	NearWall,
-	FloorSide,
-	Near,
 	Shelf,
-	SideWalls,
-	Wall,
-	WallCorner
+	Near = NearWall,
+	Wall = NearWall,
+	WallCorner = NearWall,
+	FloorSide = NearWall,
+	SideWalls = Free
 }

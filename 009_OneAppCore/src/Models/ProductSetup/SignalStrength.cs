@@ -9,6 +9,6 @@ public enum SignalStrength
     Weak,
     Medium,
     Strong,
-    Full,
-    Med
+    Med = Medium,
+    Full = Strong
 }

@@ -12,7 +12,7 @@ public enum WifiConnectionStatus
     NetworkNotFound,
     JsonError,
     SearchingForProduct,
-    None,
-    Searching,
-    WrongPassword
+    None = Idle,
+    Searching = SearchingForProduct,
+    WrongPassword = PasswordIncorrect
 }

@@ -10,9 +10,9 @@ public enum WifiErrorState
     HotspotSetup, 
     None = NoError,
     APSetupFailed = 3,
-    Ble,
     Error,
-    Hotspot,
     HotspotNotFound,
-    SetupFailed
+    SetupFailed,
+    Ble = BleSetup,
+    Hotspot = HotspotSetup
 }

@@ -9,9 +9,9 @@ public enum AutomaticStandbyStatus
     Automatic,
     AlwaysOn,
     BeforeLink,
-    Disabled,
-    Enabled,
-    On,
-    Standard,
-    Unknown
+    Unknown,
+    Standard = Automatic,
+    On = Automatic,
+    Enabled = Automatic,
+    Disabled = Off
 }

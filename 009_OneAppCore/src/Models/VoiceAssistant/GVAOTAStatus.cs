@@ -7,7 +7,7 @@ public enum GVAOTAStatus
 {
     OTANotInProgress,
     OTARunning,
-    InProgress,
-    NoChange,
-    None
+    InProgress = OTARunning,
+    NoChange = OTANotInProgress,
+    None = OTANotInProgress
 }

@@ -7,6 +7,6 @@ public enum WindNoiseReduction
 {
     Off,
     On,
-    Disabled,
-    Enabled
+    Enabled = On,
+    Disabled = Off
 }

@@ -41,13 +41,11 @@ namespace OneApp.Play.Api.EventsPrompt
         };
 
         /// <summary>
-        /// None and Disabled both encode as 0; decoding 0 returns Disabled, so None does not
-        /// round-trip.
+        /// None (also named Disabled) encodes as 0.
         /// </summary>
         public static byte ConvertMethodToByte(AudioIndicatorMethodsEnum method) => method switch
         {
             AudioIndicatorMethodsEnum.None => 0,
-            AudioIndicatorMethodsEnum.Disabled => 0,
             AudioIndicatorMethodsEnum.Voice => 1,
             AudioIndicatorMethodsEnum.Tone => 2,
             _ => 0

@@ -10,11 +10,11 @@ namespace OneApp.Core.Interfaces.Product.Battery
         ChargingTemperatureError = 101,
         ChargingBatteryError = 102,
         BatteryNotPresent = 103,
-        BatteryFault,
-        BatteryMissing,
-        InternalError,
-        NoError,
-        TemperatureFault
+        NoError = None,
+        InternalError = ChargingInputError,
+        TemperatureFault = ChargingTemperatureError,
+        BatteryFault = ChargingBatteryError,
+        BatteryMissing = BatteryNotPresent
     }
 
     /// <summary>

@@ -14,14 +14,14 @@ public enum EarbudElementsConnectedStatesEnum
   RightBudOnly,
   BothBudsOnly,
   CaseAndBudsCharging,
-  CaseConnected,
-  EarbudsAndCaseConnected,
-  EarbudsConnectedCaseLost,
-  LeftEarBudAndCaseConnected,
-  LeftEarBudConnectedCaseLost,
-  NoConnection,
-  RightEarBudConnectedCaseLost,
-  RightEarbudAndCaseConnected
+  CaseConnected = CaseOnly,
+  EarbudsAndCaseConnected = CaseAndBuds,
+  EarbudsConnectedCaseLost = BothBudsOnly,
+  LeftEarBudAndCaseConnected = CaseAndLeftBud,
+  LeftEarBudConnectedCaseLost = LeftBudOnly,
+  NoConnection = Unknown,
+  RightEarBudConnectedCaseLost = RightBudOnly,
+  RightEarbudAndCaseConnected = CaseAndRightBud
 }
 
 /// <summary>
@@ -32,7 +32,7 @@ public enum SupportedBatteryTypesEnum
   NoBattery,
   PercentagesOnly,
   TimeRemaining,
-  BatteryIcon,
-  Icons,
-  None
+  None = NoBattery,
+  BatteryIcon = PercentagesOnly,
+  Icons = TimeRemaining
 }

@@ -9,8 +9,8 @@ public enum DeviceHistoryStatusEnum
 	Connected,
 	Disconnected,
 	Playing,
-	Connect,
-	Disconnect,
-	NotConnected,
-	Remove
+	Remove,
+	Connect = Connected,
+	Disconnect = Disconnected,
+	NotConnected = Disconnected
 }

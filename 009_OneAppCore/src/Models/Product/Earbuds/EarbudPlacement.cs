@@ -9,5 +9,5 @@ public enum EarbudPlacement
 	Outside,
 	InCase,
 	InEar,
-	Undefined
+	Undefined = Unknown
 }

@@ -8,6 +8,6 @@ public enum SideEnum
 	None,
 	Left,
 	Right,
-	Na,
-	Unspecified
+	Na = None,
+	Unspecified = None
 }

@@ -11,6 +11,6 @@ public enum MultiroomJoinStatus
 	Idle,
 	Joined,
 	Failed,
-	Fail,
-	Success
+	Fail = Failed,
+	Success = Joined
 }

@@ -8,5 +8,5 @@ public enum OutputStatus
 	Unavailable,
 	Offline,
 	Online,
-	Connected
+	Connected = Online
 }

@@ -8,7 +8,7 @@ public enum PUCSettingsOutput
 	/// </summary>
 	PUC_A,
 	PUC_B,
-	A,
-	B,
-	Loudspeaker
+	Loudspeaker,
+	A = PUC_A,
+	B = PUC_B
 }

@@ -10,6 +10,6 @@ public enum PUCStandbyOption
 	OffAtSourceChange,
 	AlwaysOn,
 	ManualControl,
-	SameAsProduct,
-	SourceChanged
+	SourceChanged = OffAtSourceChange,
+	SameAsProduct = OffAtTVStandby
 }

@@ -13,7 +13,7 @@ public enum ProductPowerState
 	ShallowSleep,
 	Sleep,
 	Standby,
-	Active,
-	Normal,
-	POWERON
+	Active = On,
+	Normal = On,
+	POWERON = On
 }

@@ -10,6 +10,6 @@ public enum PowerLinkSettingsChannelSelect
 	Right,
 	Unknown,
 	Mono,
-	Stereo_L,
-	Stereo_R
+	Stereo_L = Left,
+	Stereo_R = Right
 }

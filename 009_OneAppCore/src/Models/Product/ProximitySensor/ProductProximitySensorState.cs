@@ -8,6 +8,6 @@ public enum ProductProximitySensorState
 	Unknown,
 	On,
 	Off,
-	Disabled,
-	Enabled
+	Enabled = On,
+	Disabled = Off
 }

@@ -9,5 +9,5 @@ public enum RoomCompensationCurrentMeasurementState
 	Done,
 	LastDone,
 	Error,
-	Completed
+	Completed = Done
 }

@@ -10,10 +10,10 @@ public enum RoomCompensationStateValueState
 	/// Stopped (4) is a separate value from Error (3).
 	/// </summary>
 	Stopped,
-	Before,
-	Completed,
-	Failed,
-	MeasurementInProgress,
-	Success,
-	Unavailable
+	Unavailable,
+	Completed = Done,
+	Success = Done,
+	Failed = Error,
+	MeasurementInProgress = Running,
+	Before = NotStarted
 }

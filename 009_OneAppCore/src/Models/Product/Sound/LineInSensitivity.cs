@@ -10,6 +10,6 @@ public enum LineInSensitivity
 	Low,
 	Disabled,
 	NotAvailable,
-	Off,
-	Unsupported
+	Unsupported = NotAvailable,
+	Off = Disabled
 }

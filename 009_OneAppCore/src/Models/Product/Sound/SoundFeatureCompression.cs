@@ -8,6 +8,6 @@ public enum SoundFeatureCompression
 	Off,
 	Medium,
 	Maximum,
-	Max,
-	Night
+	Night,
+	Max = Maximum
 }

@@ -70,13 +70,13 @@ public static class SpatialAudioValues
         Virtualise,
         Immersive,
         DolbyAudioVirtualizerAtmos,
-        Dynamic,
         DynamicStereo,
         StereoVirtualizer,
-        Virtualized,
         WorldTracking,
         AirPressure,
-        ClosedBooth
+        ClosedBooth,
+        Virtualized = Virtualise,
+        Dynamic = Immersive
     }
 
     public enum StereoVirtualizerMode
@@ -90,18 +90,18 @@ public static class SpatialAudioValues
         ErrorOccured,
         StereoVirtualizerSetByDevice,
         Approaching,
-        Disable,
         DolbyAudioVirtualizerAtmos,
-        Enable,
-        EnableOnlyReverb,
         Off,
-        Reverberation,
         StereoVirtualizer,
         AirPressure,
         ClosedBooth,
         ClassicRoom,
         EnableMode = StereoVirtualizerEnableMode,
-        ReverbOnlyMode = StereoVirtualizerReverbOnlyMode
+        ReverbOnlyMode = StereoVirtualizerReverbOnlyMode,
+        Enable = StereoVirtualizerEnableMode,
+        Disable = StereoVirtualizerDisableMode,
+        Reverberation = StereoVirtualizerReverbOnlyMode,
+        EnableOnlyReverb = StereoVirtualizerReverbOnlyMode
     }
 
     public enum SampleRate
@@ -112,12 +112,12 @@ public static class SpatialAudioValues
         HiRes,
         Lpcm_16_44_1,
         Lpcm_24_96,
-        Rate48,
-        Rate96,
-        Sample48KHz,
-        Sample96KHz,
         Standard,
         SampleRate48 = SampleRate48KHz,
-        SampleRate96 = SampleRate96KHz
+        SampleRate96 = SampleRate96KHz,
+        Sample48KHz = SampleRate48KHz,
+        Rate48 = SampleRate48KHz,
+        Sample96KHz = SampleRate96KHz,
+        Rate96 = SampleRate96KHz
     }
 }

@@ -11,11 +11,11 @@ public enum PotentialSecondaryState
     NotConnected,
     AlreadyInGroup,
     None,
-    Disconnected,
-    GroupedAlready,
-    IncompatibleSoftware,
-    InstalledButNotAPeer,
-    Matches,
-    NotAvailable,
-    SupportsDifferentProtocolVersion
+    Matches = Available,
+    InstalledButNotAPeer = NotAPeer,
+    NotAvailable = NotAPeer,
+    IncompatibleSoftware = SoftwareMismatch,
+    SupportsDifferentProtocolVersion = SoftwareMismatch,
+    Disconnected = NotConnected,
+    GroupedAlready = AlreadyInGroup
 }

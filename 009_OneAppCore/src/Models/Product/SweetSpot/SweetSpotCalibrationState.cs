@@ -8,7 +8,7 @@ namespace OneApp.Core.Models.Product.SweetSpot
         Initialised,
         Successful,
         Failure,
-        Failed,
-        NotCalibrated
+        NotCalibrated,
+        Failed = Failure
     }
 }

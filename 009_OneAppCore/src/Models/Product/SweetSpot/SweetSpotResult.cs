@@ -39,19 +39,19 @@ namespace OneApp.Core.Models.Product.SweetSpot
 
         LimitsOutsideRatio,
         Active,
-        GrantPermissions,
-        NotEnabled,
-        NotInStereoConfig,
-        NotPairedInStereo,
-        NotReachable,
-        NotSupported,
-        OperationFailed,
         Ready,
-        Successful,
         SweetSpotDisableError,
         SweetSpotLimitsUnavailable,
         UnableToGetProductStatus,
-        UnsupportedHardware,
-        UwbError
+        UwbError,
+        Successful = Success,
+        NotSupported = UwbNotSupported,
+        UnsupportedHardware = UwbNotSupported,
+        NotEnabled = UwbNotEnabled,
+        NotInStereoConfig = NotStereoPair,
+        NotPairedInStereo = NotStereoPair,
+        OperationFailed = Failed,
+        GrantPermissions = NoPermissions,
+        NotReachable = NotConnected
     }
 }

@@ -25,7 +25,7 @@ namespace OneApp.Core.Models.Product.VoiceAssistant
         /// </summary>
         Succes,
         NotSupported,
-        ProductIsBusyTryAgainLater,
-        Success
+        Success = Succes,
+        ProductIsBusyTryAgainLater = Busy
     }
 }

@@ -9,8 +9,8 @@ public enum AudioIndicatorMethodsEnum
     Voice = 1,
     Tone = 2,
     NoIndicator = 3,
-    Disabled,
-    NoIndication,
-    None,
-    NA = Na
+    NA = Na,
+    NoIndication = NoIndicator,
+    None = NoIndicator,
+    Disabled = NoIndicator
 }

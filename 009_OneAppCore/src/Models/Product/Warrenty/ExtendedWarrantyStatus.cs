@@ -19,7 +19,7 @@ public enum ExtendedWarrantyStatus
     /// Extension is active
     /// </summary>
     Active,
-    Activated,
-    Default,
-    PendingDoubleOptIn
+    Activated = Active,
+    PendingDoubleOptIn = Pending,
+    Default = None
 }

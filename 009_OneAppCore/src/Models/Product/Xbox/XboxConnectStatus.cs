@@ -9,7 +9,7 @@ public enum XboxConnectStatus
     Connecting,
     Failed,
     Disconnected,
-    ConnectingFailed,
-    NotConnected,
-    Unknown
+    Unknown,
+    ConnectingFailed = Failed,
+    NotConnected = Disconnected
 }

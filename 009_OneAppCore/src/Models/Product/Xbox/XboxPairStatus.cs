@@ -11,7 +11,7 @@ public enum XboxPairStatus
     Unpaired,
     AlreadyPaired,
     Connecting,
-    NotPaired,
-    PairingFailed,
-    Unknown
+    Unknown,
+    PairingFailed = Failed,
+    NotPaired = Unpaired
 }

@@ -710,9 +710,6 @@ namespace OneApp.Syrotec.Managers.Playback
                 case AudioSource.DAB:
                     return SourceType.DigitalTelevision;
 
-                case AudioSource.Line:
-                    return SourceType.LineIn;
-
                 case AudioSource.Optical:
                     return SourceType.HDMI;
 

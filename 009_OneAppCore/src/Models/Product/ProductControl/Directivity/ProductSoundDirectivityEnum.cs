@@ -8,7 +8,7 @@ public enum ProductSoundDirectivityEnum
 	Unknown,
 	OmniWide,
 	FrontNarrow,
-	Narrow,
 	Off,
-	Wide
+	Narrow = FrontNarrow,
+	Wide = OmniWide
 }
