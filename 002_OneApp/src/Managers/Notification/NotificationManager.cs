@@ -5,6 +5,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Messaging;
+using OneApp.Core.Models.Notification;
 using OneApp.Core.Models.Product;
 using OneApp.Interfaces;
 using OneApp.Logging;
@@ -41,6 +42,8 @@ public class NotificationManager : INotificationManager
         // Subscribing here resolves the lazy messenger hub as soon as the manager is constructed.
         MessengerHub.Subscribe<NotificationMessage>(HandleNotifications);
     }
+
+    public NotificationEventArgs<NotificationMessage> NotificationSet { get; private set; }
 
     private IRepository Repository => _repository.Value;
 
@@ -80,6 +83,7 @@ public class NotificationManager : INotificationManager
                 break;
         }
 
+        NotificationSet = new NotificationEventArgs<NotificationMessage>(message);
         SnackbarManager.DisplaySnackbarAsync(snackbarViewModel);
     }
 
@@ -102,12 +106,14 @@ public class NotificationManager : INotificationManager
             message.ClickAction.Invoke();
         });
 
+        NotificationSet = new NotificationEventArgs<NotificationMessage>(message);
         await SnackbarManager.DisplaySnackbarAsync(_interactiveNotification);
     }
 
     public bool HideNotification()
     {
         SnackbarManager.DismissCurrentlyShownSnackbar();
+        NotificationSet = null;
 
         return true;
     }

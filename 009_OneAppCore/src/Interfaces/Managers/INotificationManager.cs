@@ -1,5 +1,6 @@
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models;
+using OneApp.Core.Models.Notification;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -14,6 +15,10 @@ namespace OneApp.Core.Interfaces.Managers
         void ShowNotification(NotificationMessage message);
         Task ShowInteractiveNotificationAsync(NotificationMessage message);
         bool HideNotification();
+        /// <summary>
+        /// The notification shown last, until it is hidden; null when none is set.
+        /// </summary>
+        NotificationEventArgs<NotificationMessage> NotificationSet { get; }
         /// <summary>
         /// When skipRead is true, feed items already read are left out.
         /// </summary>

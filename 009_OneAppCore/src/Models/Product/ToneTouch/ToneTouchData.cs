@@ -36,9 +36,23 @@ public class ToneTouchData() : Updatable<ToneTouchData>
 
     public List<int>? Equalizer { get; set; }
 
-    public DirectivityState Direction { get; set; }
+    public Configurations.DirectivityState Direction { get; set; }
     
     public RoomCompensationPlacement Placement { get; set; }
+
+    /// <summary>
+    /// The directions a preset is read under, as values of Direction.
+    /// </summary>
+    public static class DirectionName
+    {
+        public const Configurations.DirectivityState Static = Configurations.DirectivityState.Static;
+        public const Configurations.DirectivityState Dynamic = Configurations.DirectivityState.Dynamic;
+    }
+
+    public static class DirectivityState
+    {
+        public const Configurations.DirectivityState Wide = Configurations.DirectivityState.Wide;
+    }
 
     /// <summary>
     /// Equality ignores name, coordinates, equalizer and direction, so an edited preset still
