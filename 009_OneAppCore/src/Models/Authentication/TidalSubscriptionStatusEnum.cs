@@ -7,5 +7,5 @@ public enum TidalSubscriptionStatusEnum
 {
   Unknown,
   Active,
-  Subscribed
+  Subscribed = Active
 }

@@ -7,6 +7,6 @@ public enum AppDeviceType
 {
   Pad,
   Phone,
-  MobilePhone,
-  Tablet
+  MobilePhone = Phone,
+  Tablet = Pad
 }

@@ -12,7 +12,6 @@ public enum CloudConnectionStatus
 	ConnectedToOtherCloud,
 	ConfiguredButNotConnected,
 	ConfiguredButUnknown,
-	Connected,
 	Connecting,
 	ConnectionError,
 	Disconnected,
@@ -20,5 +19,6 @@ public enum CloudConnectionStatus
 	NotConnected,
 	NotYetSetup,
 	ValidConfiguration,
-	ValidConfigurationNoStreamingRights
+	ValidConfigurationNoStreamingRights,
+	Connected = CloudConnected
 }

@@ -8,7 +8,7 @@ public enum BatteryLevelStatesEnum
 	BatteryOk,
 	BatteryLow,
 	BatteryWarning,
-	GreaterThanTwentyPercent,
-	LowerThanTenPercent,
-	TenTwentyPercent
+	GreaterThanTwentyPercent = BatteryOk,
+	TenTwentyPercent = BatteryLow,
+	LowerThanTenPercent = BatteryWarning
 }

@@ -9,8 +9,8 @@ public enum BatterySidesEnum
 	/// </summary>
 	Right,
 	Left,
-	Undefined,
 	both,
 	left = Left,
-	right = Right
+	right = Right,
+	Undefined = Unknown
 }
