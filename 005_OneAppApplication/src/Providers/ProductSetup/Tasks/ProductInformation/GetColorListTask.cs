@@ -59,7 +59,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
                 executionContext.SkipCurrentComponent = true;
             }
 
-            await _assetManager.FetchColorAssetPackagesAsync(_productType, forceUpdate: false);
+            await _assetManager.FetchColorAssetPackagesAsync(_productType, forceRefresh: false);
 
             StandType? standTypeForColor = null;
             int? tvSize = null;
