@@ -15,7 +15,6 @@ using OneApp.Strings;
 using OneApp.Utilities.Commands;
 using OneApp.Utilities.Threading;
 using PhoneNumbers;
-using PlatformResources = Resources.Strings.Platforms;
 
 namespace OneApp.PageModels.Menu.Account;
 
