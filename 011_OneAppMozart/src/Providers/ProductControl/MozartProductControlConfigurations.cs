@@ -154,7 +154,7 @@ public static class MozartProductControlConfigurations
 			ProductControlCardTypes.Playback,
 			ProductControlCardTypes.SelectInput
 		],
-		conditionalSets: new List<ProductControlTileSet>
+		sets: new List<ProductControlTileSet>
 		{
 			new(CheckIfEZ4HasShapeSetup, EZ4WithShape)
 		}
