@@ -38,6 +38,8 @@ public class SelectInputViewModel : InputBaseViewModel
 
     public ICommand OpenSelectCommand => _openSelectCommand;
 
+    public bool AllowDefaultValue { get; set; }
+
     public ImageType SelectIcon => ImageType.ArrowDown;
 
     public bool IsOpen

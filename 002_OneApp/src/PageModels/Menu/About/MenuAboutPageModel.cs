@@ -70,14 +70,14 @@ public class MenuAboutPageModel : FixedArchetypeModel
 		_termsOfUseAction = new CommandActionCellViewModel(
 			Strings.FeatureResources.RegisterSentenceTerms,
 			new RelayCommand(NavigateToTermsOfUse),
-			fontImage: FontImageEnum.ArrowNext,
-			accessibleHint: true);
+			rightFontImage: FontImageEnum.ArrowNext)
+			{ AccessibleHint = true };
 
 		_privacyPolicyAction = new CommandActionCellViewModel(
 			Strings.FeatureResources.RegisterSentencePrivacyPolicy,
 			new RelayCommand(NavigateToPrivacyPolicy),
-			fontImage: FontImageEnum.ArrowNext,
-			accessibleHint: true);
+			rightFontImage: FontImageEnum.ArrowNext)
+			{ AccessibleHint = true };
 
 		_deviceInformation = deviceInformation;
 		_navigationService = navigationService;

@@ -67,7 +67,7 @@ public class AcceptUpdatedTermsPageModel : ContentArchetypeViewModel
 
         FooterViewModel.UsePrimaryButton(FeatureResources.AcceptTermsButtonAccept,
                                          new RelayCommand(AcceptUpdatedTerms),
-                                         primaryEnabled: false);
+                                         isEnabled: false);
         FooterViewModel.UseSecondaryButton(FeatureResources.DisagreeToTerms, new RelayCommand(DissagreeTerms));
     }
 

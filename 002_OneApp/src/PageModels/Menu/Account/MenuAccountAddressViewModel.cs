@@ -56,7 +56,7 @@ internal class MenuAccountAddressViewModel : ContentArchetypeViewModel
         // names.
         _countries = LanguageProvider.GetCountries().ToList();
         List<string> countryNames = _countries.Select(x => x.Item1).ToList();
-        Country = new(new SelectInputViewModel(FeatureResources.RegisterCountryHeader, countryNames, SheetManager, allowDefaultValue: true)) { Title = FeatureResources.RegisterCountryHeader };
+        Country = new(new SelectInputViewModel(FeatureResources.RegisterCountryHeader, countryNames, SheetManager) { AllowDefaultValue = true }) { Title = FeatureResources.RegisterCountryHeader };
     }
 
     public override bool UseBigTitle => true;
@@ -77,7 +77,7 @@ internal class MenuAccountAddressViewModel : ContentArchetypeViewModel
     {
         // The fields are filled from the account each time the view initializes; with no contact
         // info every field starts empty and Save stays disabled.
-        Account account = _accountManager.GetAccount();
+        var account = _accountManager.GetAccount();
         _accountAddress = account.ContactInfo;
 
         AddressLine1.Value = _accountAddress?.Address1 ?? string.Empty;

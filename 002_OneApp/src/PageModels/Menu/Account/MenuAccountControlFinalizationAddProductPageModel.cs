@@ -68,14 +68,14 @@ public class MenuAccountControlFinalizationAddProductPageModel : ContentArchetyp
         SelectedAction = new SelectInputViewModel(
             FeatureResources.AccountTakeoverSummaryProductActionHeader,
             _allActions.Select(x => x.DisplayName).ToList(),
-            _sheetManager,
-            allowDefaultValue: false);
+            _sheetManager)
+            { AllowDefaultValue = false };
 
         SelectedProduct = new SelectInputViewModel(
             FeatureResources.AccountTakeoverSummaryProductProductHeader,
             new(),
-            _sheetManager,
-            allowDefaultValue: false);
+            _sheetManager)
+            { AllowDefaultValue = false };
 
         _comment = new EditorInputViewModel { Value = string.Empty, Lines = 3 };
 

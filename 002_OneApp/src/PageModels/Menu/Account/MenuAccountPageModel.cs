@@ -213,29 +213,29 @@ public class MenuAccountPageModel : PageViewModelBase
             new CommandActionCellViewModel(
                 FeatureResources.AccountSettingsLabelName,
                 new RelayCommand(OnContactInformationClicked),
-                itemType: FontImageEnum.RightChevron,
-                showDivider: true),
+                rightFontImage: FontImageEnum.RightChevron)
+                { ShowDivider = true },
             new CommandActionCellViewModel(
                 FeatureResources.ResetPasswordLabelEmail,
                 new RelayCommand(OnEmailClicked),
-                itemType: FontImageEnum.RightChevron,
-                hasGlow: HasAccountAction,
-                showDivider: true),
+                rightFontImage: FontImageEnum.RightChevron,
+                isNotificationDotVisible: HasAccountAction)
+                { ShowDivider = true },
             new CommandActionCellViewModel(
                 FeatureResources.RegisterLabelPassword,
                 new RelayCommand(OnPasswordClicked),
-                itemType: FontImageEnum.RightChevron,
-                showDivider: true),
+                rightFontImage: FontImageEnum.RightChevron)
+                { ShowDivider = true },
             new CommandActionCellViewModel(
                 Unfinished.BetaTestCommunity.Text("Join the Contoso Tester Community"),
                 new RelayCommand(NavigateToBetaCommunity),
-                itemType: FontImageEnum.Link,
-                showDivider: true),
+                rightFontImage: FontImageEnum.Link)
+                { ShowDivider = true },
             new CommandActionCellViewModel(
                 FeatureResources.TroubleshootButtonSendAppLogs,
                 new RelayCommand(OnAppLogsUploadTapped),
-                itemType: FontImageEnum.RightChevron,
-                showDivider: true)
+                rightFontImage: FontImageEnum.RightChevron)
+                { ShowDivider = true }
         };
         return items;
     }
@@ -262,7 +262,7 @@ public class MenuAccountPageModel : PageViewModelBase
 
     private void OnAppLogsUploadTapped()
     {
-        NavigationService.NavigateToTroubleshootSendLogs();
+        NavigationService.NavigateToTroubleshootSendLogs(null);
     }
 
     private void OnDeleteAccountClicked()

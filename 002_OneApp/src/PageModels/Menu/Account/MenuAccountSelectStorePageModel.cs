@@ -187,22 +187,22 @@ namespace OneApp.PageModels.Menu.Account
 				// receives as storeId.
 				var preferredStoreCells = nearestDealers.Select(s =>
 					new PreferredStoreCellViewModel(
-						storeId: s.Id,
-						name: s.Name,
-						address: s.Address + "\n" + s.City,
+						id: s.Id,
+						title: s.Name,
+						description: s.Address + "\n" + s.City,
 						command: new AsyncRelayCommand<string>(SaveStoreAsync),
-						queryId: s.Id
+						data: s.Id
 					)
 				).ToList();
 
 				// The "no store" row is appended last with id "0" so it is always available, even
 				// when no dealers are returned.
 				preferredStoreCells.Add(new PreferredStoreCellViewModel(
-						storeId: "0",
-						name: FeatureResources.AccountSettingsDealerSelectDealerNoStore,
-						address: FeatureResources.AccountSettingsDealerSelectDealerNoStoreDescription,
+						id: "0",
+						title: FeatureResources.AccountSettingsDealerSelectDealerNoStore,
+						description: FeatureResources.AccountSettingsDealerSelectDealerNoStoreDescription,
 						command: new AsyncRelayCommand<string>(SaveStoreAsync),
-						queryId: "0"
+						data: "0"
 					));
 
 				DealerList = preferredStoreCells.ToObservableCollection();
@@ -222,20 +222,20 @@ namespace OneApp.PageModels.Menu.Account
 			{
 				var preferredStoreCells = dealers.Select(s =>
 					new PreferredStoreCellViewModel(
-						storeId: s.DealerId,
-						name: s.Name,
-						address: s.Address + "\n" + s.City,
+						id: s.DealerId,
+						title: s.Name,
+						description: s.Address + "\n" + s.City,
 						command: new AsyncRelayCommand<string>(SaveStoreAsync),
-						queryId: s.DealerId
+						data: s.DealerId
 					)
 				).ToList();
 
 				preferredStoreCells.Add(new PreferredStoreCellViewModel(
-						storeId: "0",
-						name: FeatureResources.AccountSettingsDealerSelectDealerNoStore,
-						address: FeatureResources.AccountSettingsDealerSelectDealerNoStoreDescription,
+						id: "0",
+						title: FeatureResources.AccountSettingsDealerSelectDealerNoStore,
+						description: FeatureResources.AccountSettingsDealerSelectDealerNoStoreDescription,
 						command: new AsyncRelayCommand<string>(SaveStoreAsync),
-						queryId: "0"
+						data: "0"
 					));
 
 				DealerList = preferredStoreCells.ToObservableCollection();

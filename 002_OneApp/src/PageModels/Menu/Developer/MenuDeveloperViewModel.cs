@@ -139,7 +139,7 @@ namespace OneApp.PageModels.Menu.Developer
                     new RelayCommand(NavigateToUploadFile))
             ];
 
-            var sheet = new ListSheetModel("Misc items", actionList: actionList);
+            var sheet = new ListSheetModel("Misc items", listOfCellViewModels: actionList);
             // Awaits the sheet manager's display call before returning.
             await _sheetManager.DisplayListSheetAsync(sheet);
         }

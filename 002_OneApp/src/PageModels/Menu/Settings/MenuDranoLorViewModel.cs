@@ -78,7 +78,7 @@ public class MenuDranoLorViewModel : ContentArchetypeViewModel
     public bool ShouldShowToggleAndButton
     {
         get => _shouldShowToggleAndButton;
-        set => SetProperty(ref _shouldShowToggleAndButton, value);
+        set => Set(ref _shouldShowToggleAndButton, value);
     }
 
     protected override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)

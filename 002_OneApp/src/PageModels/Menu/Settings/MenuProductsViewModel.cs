@@ -11,6 +11,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Images;
+using OneApp.Core.Models.Common.Menus;
 using OneApp.Core.Models.Messaging;
 using OneApp.Cloud;
 using OneApp.Interfaces;
@@ -101,7 +102,7 @@ public class MenuProductsViewModel : FixedArchetypeModel
         {
             // The product is the command parameter, so the cell can open that product and can be
             // read back when the new order is saved.
-            _menuSortableItems.Add(new CommandActionCellViewModel(product.ProductInfo.FriendlyName, new RelayCommand<IProduct>(OnNavigateToProduct), ImageType.General_List, null, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true ? FeatureResources.GeneralHidden : null, product, isCommandAllowedInSortableMode: true));
+            _menuSortableItems.Add(new CommandActionCellViewModel(product.ProductInfo.FriendlyName, new RelayCommand<IProduct>(OnNavigateToProduct), ImageType.General_List, null, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true ? FeatureResources.GeneralHidden : null, product) { IsCommandAllowedInSortableMode = true });
 
             _menuHidsolleDexItems.Add(new CheckboxActionCellViewModel(product.ProductInfo.FriendlyName, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true)
             {
@@ -179,7 +180,7 @@ public class MenuProductsViewModel : FixedArchetypeModel
         
         // The order of the sortable cells at save time becomes the stored product order, and the
         // Android widget is updated too.
-        _appManagers.ProductList.UpdateOrderedProducts(_menuSortableItems.Select(x => x.CommandParameter as IProduct).ToList(), updateAndroidWidget: true);
+        _appManagers.ProductList.UpdateOrderedProducts(_menuSortableItems.Select(x => x.CommandParameter as IProduct).ToList(), shouldUpdateOrder: true);
     }
 
     private void StartSetHide()

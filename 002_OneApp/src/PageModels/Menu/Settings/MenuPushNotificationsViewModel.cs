@@ -41,7 +41,7 @@ public class MenuPushNotificationsViewModel : ContentArchetypeViewModel
         PageTitle = FeatureResources.PushNotificationTitle;
         _description = FeatureResources.PushNotificationDescription;
         _pushNotificationStatus = new CommandActionCellViewModel
-            (FeatureResources.PushNotificationStatusTitle, InfoValue: FeatureResources.GeneralDisabled);
+            (FeatureResources.PushNotificationStatusTitle, value: FeatureResources.GeneralDisabled);
         _pushNotifcationStatusDescription = FeatureResources.PushNotificationStatusDescription;
         _offersTitle = FeatureResources.PushNotificationBOOffersTitle;
         _offersDescription = FeatureResources.PushNotificationBOOffersDescription;
@@ -88,7 +88,7 @@ public class MenuPushNotificationsViewModel : ContentArchetypeViewModel
 
     private async Task DeterminePermissionStateAsync()
     {
-        var type = PermissionTypesEnum.Notification;
+        var type = PermissionTypesEnum.PushNotification;
         // This may show the system permission prompt; the status stays Enabled or Disabled
         // according to the result.
         var result = await _permissionManager.TryRequestPermissionIfNeededAsync(type);

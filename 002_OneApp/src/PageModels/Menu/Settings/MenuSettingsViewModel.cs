@@ -115,29 +115,29 @@ namespace OneApp.PageModels.Menu.Settings
                 new CommandActionCellViewModel(
                     pushOrPermissionsTitle,
                     new RelayCommand(OnPermissionsClicked),
-                    ImageType.RightArrow,
-                    useAlternateStyle: true),
+                    ImageType.RightArrow)
+                    { UseAlternateStyle = true },
                 new CommandActionCellViewModel(
                     FeatureResources.SettingsButtonMyProducts,
                     new RelayCommand(OnProductsClicked),
                     ImageType.RightArrow,
-                    showAttentionIndication:HasProductUpdatesAvailable,
-                    useAlternateStyle: true),
+                    isNotificationDotVisible: HasProductUpdatesAvailable)
+                    { UseAlternateStyle = true },
                 new CommandActionCellViewModel(
                     FeatureResources.DranoLorTitle,
                     new RelayCommand(OnDranoLorClicked),
-                    ImageType.RightArrow,
-                    useAlternateStyle: true),
+                    ImageType.RightArrow)
+                    { UseAlternateStyle = true },
 
                 new CommandActionCellViewModel(FeatureResources.IntegrationsTitle, 
                     new RelayCommand(OnIntegrationsClicked), 
-                    ImageType.RightArrow,
-                    useAlternateStyle: true),
+                    ImageType.RightArrow)
+                    { UseAlternateStyle = true },
     
                 new CommandActionCellViewModel(FeatureResources.WallMountModeTitle,
                     new RelayCommand(OnWallMountModeClicked),
-                    ImageType.RightArrow,
-                    useAlternateStyle: true)
+                    ImageType.RightArrow)
+                    { UseAlternateStyle = true }
             });
         }
 

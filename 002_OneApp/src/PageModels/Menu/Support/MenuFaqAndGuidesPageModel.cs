@@ -53,14 +53,14 @@ public class MenuFaqAndGuidesPageModel : ListArchetypeViewModel
             new GroupObservableCollection<ActionCellBaseViewModel>(FeatureResources.DiagnosticsGuidesHeader, new List<ActionCellBaseViewModel>
             {
                 new CommandActionCellViewModel(FeatureResources.DiagnosticsGuidesUserGuide, new RelayCommand(OnProductUserGuide),
-                    fontImage: FontImageEnum.ArrowRight)
+                    rightFontImage: FontImageEnum.ArrowRight)
             }),
             new GroupObservableCollection<ActionCellBaseViewModel>(FeatureResources.DiagnosticsFAQHeader, new List<ActionCellBaseViewModel>
             {
-                new CommandActionCellViewModel(FeatureResources.ProductsLabelHeader, new RelayCommand(OnProducts), fontImage: FontImageEnum.ArrowRight),
-                new CommandActionCellViewModel(FeatureResources.PageTitleMultiroom, new RelayCommand(OnMultiroom), fontImage: FontImageEnum.ArrowRight),
-                new CommandActionCellViewModel(FeatureResources.AppHeader, new RelayCommand(OnApp), fontImage: FontImageEnum.ArrowRight),
-                new CommandActionCellViewModel("TIDAL", new RelayCommand(OnTidal), fontImage: FontImageEnum.ArrowRight),
+                new CommandActionCellViewModel(FeatureResources.ProductsLabelHeader, new RelayCommand(OnProducts), rightFontImage: FontImageEnum.ArrowRight),
+                new CommandActionCellViewModel(FeatureResources.PageTitleMultiroom, new RelayCommand(OnMultiroom), rightFontImage: FontImageEnum.ArrowRight),
+                new CommandActionCellViewModel(FeatureResources.AppHeader, new RelayCommand(OnApp), rightFontImage: FontImageEnum.ArrowRight),
+                new CommandActionCellViewModel("TIDAL", new RelayCommand(OnTidal), rightFontImage: FontImageEnum.ArrowRight),
             })
         };
         return groups;

@@ -97,7 +97,7 @@ public class MenuSendUsAMessagePageModel : ContentArchetypeViewModel
         get => _formIsValid;
         set
         {
-            SetProperty(ref _formIsValid, value);
+            Set(ref _formIsValid, value);
             // The hero button follows validity, so Send cannot be pressed while any field is
             // empty.
             FooterViewModel.Hero.IsEnabled = value;

@@ -78,7 +78,7 @@ namespace OneApp.PageModels.Menu.Support
                         new CommandActionCellViewModel(
                             FeatureResources.DiagnosticsFAQGuidelinesHeader,
                             new RelayCommand(OnFAQGuides), 
-                            fontImage: FontImageEnum.arrow_u_right),
+                            rightFontImage: FontImageEnum.arrow_u_right),
                         
                         new CommandActionCellViewModel(
                             FeatureResources.AccessControlTitle,
@@ -93,11 +93,11 @@ namespace OneApp.PageModels.Menu.Support
                         new CommandActionCellViewModel(
                             FeatureResources.DiagnosticsSendMessage,
                             new RelayCommand(OnSendUsAMessage),
-                            fontImage: FontImageEnum.arrow_u_right),
+                            rightFontImage: FontImageEnum.arrow_u_right),
                         new CommandActionCellViewModel(
                             FeatureResources.AccountSettingsDealerCallUs,
                             new RelayCommand(OnCallUs),
-                            fontImage: FontImageEnum.arrow_u_right),
+                            rightFontImage: FontImageEnum.arrow_u_right),
                     }),
                     
                 new GroupObservableCollection<ActionCellBaseViewModel>(

@@ -52,6 +52,17 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
     }
 
     public object IdentificationObject { get; set; }
+
+    /// <summary>
+    /// Presentation flags the menu pages set on their rows.
+    /// </summary>
+    public bool ShowDivider { get; set; }
+
+    public bool UseAlternateStyle { get; set; }
+
+    public bool AccessibleHint { get; set; }
+
+    public bool IsCommandAllowedInSortableMode { get; set; }
 }
 
 /// <summary>

@@ -132,7 +132,7 @@ public class UwbDiagnosticsPageModel : ContentArchetypeViewModel
         {
             // The item is added before the UWB state is known, so it first shows the default
             // IsEnabled and is updated after the query returns; null counts as disabled.
-            var item = new UwbDiagnosticsItemViewModel(product);
+            var item = new UwbDiagnosticsItemViewModel(product, false);
             UwbItemsViewModel.Add(item);
 
             var enabled = await product.Uwb.GetUwbEnabledAsync();

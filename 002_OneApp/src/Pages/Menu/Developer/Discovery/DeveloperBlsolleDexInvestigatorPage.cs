@@ -70,7 +70,7 @@ public class DeveloperBlsolleDexInvestigatorPage : BasePage
             
             var tapGesture = new TapGestureRecognizer();
 
-            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, nameof(DeveloperBlsolleDexInvestigatorItemViewModel.Command));
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, nameof(DeveloperDeviceInvestigatorItemViewModel.Command));
             // "." passes the item view model itself as the command parameter, so a single command
             // can tell which item was tapped.
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty,".");
@@ -78,11 +78,11 @@ public class DeveloperBlsolleDexInvestigatorPage : BasePage
             stackLayout.GestureRecognizers.Add(tapGesture);
 
             var title = new B22Label { MaxLines = 0};
-            title.SetBinding(Label.TextProperty, nameof(DeveloperBlsolleDexInvestigatorItemViewModel.Title));
+            title.SetBinding(Label.TextProperty, nameof(DeveloperDeviceInvestigatorItemViewModel.Title));
             stackLayout.Children.Add(title);
             
             var info = new B21Label { MaxLines = 0};
-            info.SetBinding(Label.TextProperty, nameof(DeveloperBlsolleDexInvestigatorItemViewModel.Info));
+            info.SetBinding(Label.TextProperty, nameof(DeveloperDeviceInvestigatorItemViewModel.Info));
             stackLayout.Children.Add(info);
         }
     }

@@ -83,7 +83,7 @@ public class RalvinexDesignImagesPage : ContentArchetype
             VerticalOptions = LayoutOptions.End,
             HorizontalTextAlignment = TextAlignment.Center
         };
-        urlLabel.SetBinding(Label.TextProperty, nameof(RalvinexDesignImagesItemViewModel.TypeOfImage));
+        urlLabel.SetBinding(Label.TextProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.TypeOfImage));
 
         stackLayout.Children.Add(urlLabel);
         
@@ -93,7 +93,7 @@ public class RalvinexDesignImagesPage : ContentArchetype
             VerticalOptions = LayoutOptions.End,
             HorizontalTextAlignment = TextAlignment.Center
         };
-        nameLabel.SetBinding(Label.TextProperty, nameof(RalvinexDesignImagesItemViewModel.DisplayName));
+        nameLabel.SetBinding(Label.TextProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.DisplayName));
 
         stackLayout.Children.Add(nameLabel);
         
@@ -118,10 +118,10 @@ public class RalvinexDesignImagesPage : ContentArchetype
             VerticalOptions = LayoutOptions.Center,
             Aspect = Aspect.AspectFit
         };
-        image.SetBinding(CustomImage.LocalImageProperty, nameof(RalvinexDesignImagesItemViewModel.ImageType));
+        image.SetBinding(CustomImage.LocalImageProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.ImageType));
         // The bitmap and the font icon use opposite visibility from the same flag, so exactly one
         // of them shows in each cell.
-        image.SetBinding(IsVisibleProperty, nameof(RalvinexDesignImagesItemViewModel.IsFontIcon), converter: new InvertedBoolConverter());
+        image.SetBinding(IsVisibleProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.IsFontIcon), converter: new InvertedBoolConverter());
         
         gridStack.Children.Add(image);
         
@@ -130,8 +130,8 @@ public class RalvinexDesignImagesPage : ContentArchetype
             VerticalOptions = LayoutOptions.Center,
             HorizontalOptions = LayoutOptions.Center
         };
-        fontImage.SetBinding(FontImageView.FontImageProperty, nameof(RalvinexDesignImagesItemViewModel.FontImage));
-        fontImage.SetBinding(IsVisibleProperty, nameof(RalvinexDesignImagesItemViewModel.IsFontIcon));
+        fontImage.SetBinding(FontImageView.FontImageProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.FontImage));
+        fontImage.SetBinding(IsVisibleProperty, nameof(RalvinexDesignImagesViewModel.ImageItem.IsFontIcon));
         
         gridStack.Children.Add(fontImage);
 

@@ -53,7 +53,7 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
         // The null-forgiving cast turns a non-Syrotec selection into null, which the next line
         // rejects, so the page cannot be built for any other product.
         _product = (_appManagers.ProductManager.SelectedProduct as SyrotecProduct)!;
-        _product.ThrowIfObjectIsNull(paramName: nameof(_product));
+        _product.ThrowIfObjectIsNull(objectName: nameof(_product));
 
         _toolsBleHelper = new DeveloperBlsolleDexCaseInfoPoller(OnPollingForInfo);
 

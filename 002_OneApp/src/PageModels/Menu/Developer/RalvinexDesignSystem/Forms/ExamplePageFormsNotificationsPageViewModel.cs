@@ -66,12 +66,12 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
         {
             var viewModels = new ObservableCollection<ActionCellBaseViewModel>
             {
-                new CommandActionCellViewModel("Ixneren", new RelayCommand(ShowIxnerenNotification), featureIcon: ImageType.Ixneren),
-                new CommandActionCellViewModel("Feedback", new RelayCommand(ShowFeedbackNotification), featureIcon: ImageType.Ixneren),
-                new CommandActionCellViewModel("Product Notification", new RelayCommand(ShowProductNotification), featureIcon: ImageType.Ixneren),
-                new CommandActionCellViewModel("General DisplayAlert", new RelayCommand(ShowDisplayAlertNotification), featureIcon: ImageType.Ixneren),
-                new CommandActionCellViewModel("General Notification", new RelayCommand(ShowNotificationManagerNotification), featureIcon: ImageType.Ixneren),
-                new CommandActionCellViewModel("Interactive Notification", new RelayCommand(ShowNotificationManagerInteractiveNotification), featureIcon: ImageType.Ixneren),
+                new CommandActionCellViewModel("Ixneren", new RelayCommand(ShowIxnerenNotification), leftImage: ImageType.Ixneren),
+                new CommandActionCellViewModel("Feedback", new RelayCommand(ShowFeedbackNotification), leftImage: ImageType.Ixneren),
+                new CommandActionCellViewModel("Product Notification", new RelayCommand(ShowProductNotification), leftImage: ImageType.Ixneren),
+                new CommandActionCellViewModel("General DisplayAlert", new RelayCommand(ShowDisplayAlertNotification), leftImage: ImageType.Ixneren),
+                new CommandActionCellViewModel("General Notification", new RelayCommand(ShowNotificationManagerNotification), leftImage: ImageType.Ixneren),
+                new CommandActionCellViewModel("Interactive Notification", new RelayCommand(ShowNotificationManagerInteractiveNotification), leftImage: ImageType.Ixneren),
             };
 
             ActionList = viewModels;

@@ -122,7 +122,7 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
         var tempActionCollection = new ObservableCollection<ActionCellBaseViewModel>
         {
             new CommandActionCellViewModel("New Product in Home (image/video)", new RelayCommand<bool>(OpenNewProductSheet)),
-            new CommandActionCellViewModel("New Product in Home (image only)", new RelayCommand<bool>(OpenNewProductSheet), info: true),
+            new CommandActionCellViewModel("New Product in Home (image only)", new RelayCommand<bool>(OpenNewProductSheet), commandParameter: true),
 
             new CommandActionCellViewModel("New Product in Home (nearby products)", new RelayCommand(OpenNewProductSheetNearbyAsync)),
 

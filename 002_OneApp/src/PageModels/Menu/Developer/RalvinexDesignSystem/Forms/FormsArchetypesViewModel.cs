@@ -30,39 +30,33 @@ internal class FormsArchetypesViewModel : ListArchetypeViewModel
         
         ActionCellBaseViewModel basicButtonCell = new CommandActionCellViewModel(
             title: "Fixed",
-            action: new RelayCommand(NavigateToBigTitle),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);  
+            command: new RelayCommand(NavigateToBigTitle),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);  
         
         ActionCellBaseViewModel imageContentButtonCell = new CommandActionCellViewModel(
             title: "Image content",
-            action: new RelayCommand(NavigateToImageContent),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);
+            command: new RelayCommand(NavigateToImageContent),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);
         
         ActionCellBaseViewModel textContentButtonCell = new CommandActionCellViewModel(
             title: "Image text",
-            action: new RelayCommand(NavigateToTextContent),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);
+            command: new RelayCommand(NavigateToTextContent),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);
         
         ActionCellBaseViewModel videoContentButtonCell = new CommandActionCellViewModel(
             title: "Video content",
-            action: new RelayCommand(NavigateToVideoContent),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);
+            command: new RelayCommand(NavigateToVideoContent),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);
             
         ActionCellBaseViewModel listArchetypeButtonCell = new CommandActionCellViewModel(
             title: "Action cell list",
-            action: new RelayCommand(NavigateToList),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);
+            command: new RelayCommand(NavigateToList),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);
         
         ActionCellBaseViewModel scrollContentButtonCell = new CommandActionCellViewModel(
             title: "Content",
-            action: new RelayCommand(NavigateToScroll),
-            startImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT,
-            shouldShowEndImage: true);
+            command: new RelayCommand(NavigateToScroll),
+            rightImage: OneApp.Core.Models.Images.ImageType.FF_ICON_CHEVRON_RIGHT);
 
         // Rows show in the order they are added here, not the order the cells are declared above.
         actionList.Add(basicButtonCell);

@@ -32,14 +32,12 @@ public class FormsControlsViewModel : ListArchetypeViewModel
         { 
             new CommandActionCellViewModel(
                 title: "Labels",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsLabels),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true), 
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsLabels),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT), 
             new CommandActionCellViewModel(
                 title: "Archetypes",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsArchetypes),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true)
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsArchetypes),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT)
         };
         
         // The second argument is shown with the group; new control demo pages should get a row
@@ -50,84 +48,68 @@ public class FormsControlsViewModel : ListArchetypeViewModel
         { 
             new CommandActionCellViewModel(
                 title: "Loading spinners",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsLoadingSpinner),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),  
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsLoadingSpinner),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),  
             new CommandActionCellViewModel(
                 title: "Information Text",
-                action: new RelayCommand(_navigationService.Developer.NavigateToInformationTextExample),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true), 
+                command: new RelayCommand(_navigationService.Developer.NavigateToInformationTextExample),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT), 
             new CommandActionCellViewModel(
                 title: "Sheets",
-                action: new RelayCommand(_navigationService.Developer.NavigateToSheetsOverview),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToSheetsOverview),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Grids",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsGrids),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsGrids),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Tab views",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsTabViews),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsTabViews),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "List items",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsListItems),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsListItems),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Snackbars",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsSnackbars),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsSnackbars),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Buttons",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsButtons),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsButtons),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Sliders",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsSliders),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsSliders),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Form fields",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsFormFields),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsFormFields),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Cards",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsCards),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsCards),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Texts",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsTexts),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsTexts),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Button containers",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsButtonContainers),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsButtonContainers),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Animations",
-                action: new RelayCommand(_navigationService.Developer.NavigateToRalvinexAnimationsOverview),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true), 
+                command: new RelayCommand(_navigationService.Developer.NavigateToRalvinexAnimationsOverview),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT), 
             new CommandActionCellViewModel(
                 title: "Player progress view types",
-                action: new RelayCommand(_navigationService.Developer.NavigateToPlayerProgressViewTypes),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToPlayerProgressViewTypes),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
             new CommandActionCellViewModel(
                 title: "Notifications",
-                action: new RelayCommand(_navigationService.Developer.NavigateToFormsNotifications),
-                startImage: ImageType.FF_ICON_CHEVRON_RIGHT,
-                shouldShowEndImage: true),
+                command: new RelayCommand(_navigationService.Developer.NavigateToFormsNotifications),
+                rightImage: ImageType.FF_ICON_CHEVRON_RIGHT),
         };
         
         // Groups appear in the order added: the untitled group first, then Controls.

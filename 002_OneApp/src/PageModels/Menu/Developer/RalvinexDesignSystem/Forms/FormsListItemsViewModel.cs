@@ -11,6 +11,7 @@ using OneApp.Utilities.Messaging;
 using System;
 using System.Linq;
 using OneApp.ViewModels.Multiroom;
+using OneApp.Core.Models.Multiroom;
 using OneApp.Controls.ViewModels.Media;
 using System.Collections.Generic;
 using Object = OneApp.Core.Generated.API.Object;
@@ -33,11 +34,11 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
             TitleValueAndImage = new CommandActionCellViewModel("Title, value and image", null, ImageType.Dranolor, null, "Value");
             ImageAndTitle = new CommandActionCellViewModel("Image and title", null, ImageType.Add);
             LeftImage = new CommandActionCellViewModel("Image and title", null, ImageType.Dranolor, ImageType.BeovisionInfo);
-            All = new CommandActionCellViewModel("All", null, ImageType.Dranolor, ImageType.BeovisionInfo, "Value", isVisualStateDisabled: true) { SubTitle = "Subtitle"};
+            All = new CommandActionCellViewModel("All", null, ImageType.Dranolor, ImageType.BeovisionInfo, "Value", isEnabled: false) { SubTitle = "Subtitle"};
             // The product cells read the first product through ?., so an empty list leaves
             // ProductInfo null instead of throwing.
             Product = new CommandActionCellViewModel("Product", null, ImageType.Dranolor) { ProductImageType = ProductImageType.Icon, ProductInfo = productList.Products.FirstOrDefault()?.ProductInfo };
-            ProductAll = new CommandActionCellViewModel("Product all", null, ImageType.Dranolor, null, "Value", isVisualStateDisabled: true) { ProductImageType = ProductImageType.Icon, ProductInfo = productList.Products.FirstOrDefault()?.ProductInfo, SubTitle = "Subtitle" };
+            ProductAll = new CommandActionCellViewModel("Product all", null, ImageType.Dranolor, null, "Value", isEnabled: false) { ProductImageType = ProductImageType.Icon, ProductInfo = productList.Products.FirstOrDefault()?.ProductInfo, SubTitle = "Subtitle" };
             // Both actions run DoNothing, so tapping either one does nothing and only the layout
             // can be checked.
             MultiCommand = new MultiCommandActionCellViewModel("Multicommand", new List<MultiCommandActionCellViewModel.MultiCommandAction>
@@ -126,7 +127,7 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
         public string ChoosenRadio
         {
             get => _choosenRadio;
-            set => SetProperty(ref _choosenRadio, value);
+            set => Set(ref _choosenRadio, value);
         }
 
         /// <summary>
