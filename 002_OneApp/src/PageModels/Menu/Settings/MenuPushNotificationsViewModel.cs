@@ -41,7 +41,7 @@ public class MenuPushNotificationsViewModel : ContentArchetypeViewModel
         PageTitle = FeatureResources.PushNotificationTitle;
         _description = FeatureResources.PushNotificationDescription;
         _pushNotificationStatus = new CommandActionCellViewModel
-            (FeatureResources.PushNotificationStatusTitle, value: FeatureResources.GeneralDisabled);
+            (FeatureResources.PushNotificationStatusTitle, null, value: FeatureResources.GeneralDisabled);
         _pushNotifcationStatusDescription = FeatureResources.PushNotificationStatusDescription;
         _offersTitle = FeatureResources.PushNotificationBOOffersTitle;
         _offersDescription = FeatureResources.PushNotificationBOOffersDescription;

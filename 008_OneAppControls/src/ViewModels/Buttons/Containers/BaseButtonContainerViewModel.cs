@@ -20,7 +20,7 @@ namespace OneApp.Controls.ViewModels.Buttons.Containers
         /// <param name="text">Button label - if set to empty string this configuration will be hidden</param>
         /// <param name="command">Command bound to the button, it will be executed when a tap is received</param>
         /// <param name="isEnabled">Indicates whether the button is enabled or disabled</param>
-        public void UseHeroButton(string text, ICommand command, bool? isEnabled = null)
+        public BaseButtonContainerViewModel UseHeroButton(string text, ICommand command, bool? isEnabled = null)
         {
             // Setting UseContainer only runs UseContainerCommand when the value really changes, so
             // repeated Use calls fire it once.
@@ -30,6 +30,7 @@ namespace OneApp.Controls.ViewModels.Buttons.Containers
             // Without isEnabled, command must be non-null or CanExecute throws; the Command setter
             // has already synced IsEnabled, and this line overwrites that result.
             Hero.IsEnabled = isEnabled ?? command.CanExecute(Hero.CommandParameter);
+            return this;
         }
 
         /// <summary>
@@ -57,12 +58,13 @@ namespace OneApp.Controls.ViewModels.Buttons.Containers
         /// <param name="text">Button label - if set to empty string this configuration will be hidden</param>
         /// <param name="command">Command bound to the button, it will be executed when a tap is received</param>
         /// <param name="isEnabled">Indicates whether the button is enabled or disabled</param>
-        public void UsePrimaryButton(string text, ICommand command, bool? isEnabled = null)
+        public BaseButtonContainerViewModel UsePrimaryButton(string text, ICommand command, bool? isEnabled = null)
         {
             UseContainer = true;
             Primary.Text = text;
             Primary.Command = command;
             Primary.IsEnabled = isEnabled ?? command.CanExecute(Primary.CommandParameter);
+            return this;
         }
 
         /// <summary>
@@ -81,12 +83,13 @@ namespace OneApp.Controls.ViewModels.Buttons.Containers
         /// <param name="text">Button label - if set to empty string this configuration will be hidden</param>
         /// <param name="command">Command bound to the button, it will be executed when a tap is received</param>
         /// <param name="isEnabled">Indicates whether the button is enabled or disabled</param>
-        public void UseSecondaryButton(string text, ICommand command, bool? isEnabled = null)
+        public BaseButtonContainerViewModel UseSecondaryButton(string text, ICommand command, bool? isEnabled = null)
         {
             UseContainer = true;
             Secondary.Text = text;
             Secondary.Command = command;
             Secondary.IsEnabled = isEnabled ?? command.CanExecute(Secondary.CommandParameter);
+            return this;
         }
 
         /// <summary>
@@ -105,12 +108,13 @@ namespace OneApp.Controls.ViewModels.Buttons.Containers
         /// <param name="text">Button label - if set to empty string this configuration will be hidden</param>
         /// <param name="command">Command bound to the button, it will be executed when a tap is received</param>
         /// <param name="isEnabled">Indicates whether the button is enabled or disabled</param>
-        public void UseDestructiveButton(string text, ICommand command, bool? isEnabled = null)
+        public BaseButtonContainerViewModel UseDestructiveButton(string text, ICommand command, bool? isEnabled = null)
         {
             UseContainer = true;
             Destructive.Text = text;
             Destructive.Command = command;
             Destructive.IsEnabled = isEnabled ?? command.CanExecute(Destructive.CommandParameter);
+            return this;
         }
 
         /// <summary>
