@@ -7,7 +7,7 @@ using OneApp.Styles;
 namespace OneApp.Controls.AppControls;
 
 /// <summary>
-/// Inline notification card: its text and, when a primary button text is given, a button under it.
+/// Inline notification card: its text and, for each button text given (primary, secondary), a button under it.
 /// </summary>
 public class AppNotificationView : Border
 {
@@ -19,6 +19,9 @@ public class AppNotificationView : Border
 
     public static readonly BindableProperty PrimaryButtonTextProperty =
         BindableProperty.Create(nameof(PrimaryButtonText), typeof(string), typeof(AppNotificationView), default(string));
+
+    public static readonly BindableProperty SecondaryButtonTextProperty =
+        BindableProperty.Create(nameof(SecondaryButtonText), typeof(string), typeof(AppNotificationView), default(string));
 
     public AppNotificationView()
     {
@@ -35,7 +38,11 @@ public class AppNotificationView : Border
         button.SetBinding(Button.TextProperty, new Binding(nameof(PrimaryButtonText), source: this));
         button.SetBinding(IsVisibleProperty, new Binding(nameof(PrimaryButtonText), source: this, converter: new IsStringNotNullOrEmptyConverter()));
 
-        Content = new VerticalStackLayout { Spacing = 8, Children = { label, button } };
+        var secondaryButton = new Button { HorizontalOptions = LayoutOptions.Start };
+        secondaryButton.SetBinding(Button.TextProperty, new Binding(nameof(SecondaryButtonText), source: this));
+        secondaryButton.SetBinding(IsVisibleProperty, new Binding(nameof(SecondaryButtonText), source: this, converter: new IsStringNotNullOrEmptyConverter()));
+
+        Content = new VerticalStackLayout { Spacing = 8, Children = { label, button, secondaryButton } };
     }
 
     public string Text
@@ -54,5 +61,11 @@ public class AppNotificationView : Border
     {
         get => (string)GetValue(PrimaryButtonTextProperty);
         set => SetValue(PrimaryButtonTextProperty, value);
+    }
+
+    public string SecondaryButtonText
+    {
+        get => (string)GetValue(SecondaryButtonTextProperty);
+        set => SetValue(SecondaryButtonTextProperty, value);
     }
 }

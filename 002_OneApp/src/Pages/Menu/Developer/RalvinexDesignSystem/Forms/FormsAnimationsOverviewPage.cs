@@ -105,7 +105,7 @@ public class FormsAnimationsOverviewPage : BasePage
         };
         // Binds by path name against the page's binding context, so the path is "ProductInfo" and
         // not AnimateView.ProductInfo.
-        customImage.SetBinding(CustomImage.ProductInfoProperty, nameof(_viewModel.AnimateView.ProductInfo));
+        customImage.SetBinding(CustomImage.ProductInfoProperty, nameof(_viewModel.ProductInfo));
 
         return customImage;
     }
