@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using OneApp.Core.Interfaces.Collections;
 
 namespace OneApp.Controls.Common;
 
@@ -8,7 +9,7 @@ namespace OneApp.Controls.Common;
 /// Observable collection whose change events reach the bound views on the UI thread, whatever
 /// thread changes it.
 /// </summary>
-public class DispatchedObservableCollection<T> : ObservableCollection<T>
+public class DispatchedObservableCollection<T> : ObservableCollection<T>, IUICollection<T>
 {
     public DispatchedObservableCollection()
     {
@@ -17,6 +18,15 @@ public class DispatchedObservableCollection<T> : ObservableCollection<T>
     public DispatchedObservableCollection(IEnumerable<T> items) : base(items ?? Enumerable.Empty<T>())
     {
     }
+
+    /// <summary>
+    /// The change events are dispatched already, so the OnUI variants change the list directly.
+    /// </summary>
+    public void AddOnUI(T item) => Add(item);
+
+    public void InsertOnUI(int index, T item) => Insert(index, item);
+
+    public void RemoveOnUI(T item) => Remove(item);
 
     protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
     {

@@ -2,7 +2,7 @@ namespace OneApp.Controls.Helpers
 {
     public static class GridHelper
     {
-        public static void AddToGridAndFill(Grid grid, View viewToAdd)
+        public static void AddToGridAndFill(this Grid grid, View viewToAdd)
 		{
 			grid.Children.Add(viewToAdd);
 			// Spanning is only set when definitions exist, since an undefined grid already has a

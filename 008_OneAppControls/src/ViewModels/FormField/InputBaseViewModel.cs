@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using OneApp.Core.Models;
 
 namespace OneApp.Controls.ViewModels.FormField;
@@ -30,6 +31,7 @@ public class InputBaseViewModel : ControlViewModelBase
             {
                 _ = ValidateAsync();
                 ValueChanged?.Invoke(this, new InputEventArgs(oldValue, value));
+                ValueChangedCommand?.Execute(value);
             }
         }
     }
@@ -77,9 +79,27 @@ public class InputBaseViewModel : ControlViewModelBase
         }
     }
 
+    /// <summary>
+    /// Runs with the new value after each change of the value.
+    /// </summary>
+    public ICommand? ValueChangedCommand { get; set; }
+
+    public ICommand? LostFocusCommand { get; set; }
+
+    /// <summary>
+    /// A field that ignores focus events reports no loss of focus.
+    /// </summary>
+    public bool IgnoreFocusEvents { get; set; }
+
     public void RaiseLostFocus()
     {
+        if (IgnoreFocusEvents)
+        {
+            return;
+        }
+
         LostFocus?.Invoke(this, EventArgs.Empty);
+        LostFocusCommand?.Execute(null);
     }
 
     private async Task ValidateAsync()

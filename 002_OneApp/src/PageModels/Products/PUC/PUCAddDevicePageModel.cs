@@ -179,11 +179,11 @@ public class PUCAddDevicePageModel : FixedArchetypeModel
         {
             if (output == PUCSettingsOutput.A)
             {
-                PUCACommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, parameter: puc_setting_a, isWiFiRelated: true);
+                PUCACommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a, isWiFiRelated: true);
             }
             else if (output == PUCSettingsOutput.B)
             {
-                PUCBCommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, parameter: puc_setting_a, isWiFiRelated: true);
+                PUCBCommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a, isWiFiRelated: true);
             }
         }
     }
@@ -227,7 +227,7 @@ public class PUCAddDevicePageModel : FixedArchetypeModel
 
         // The choice is matched by its localized text, so a dismissed sheet or any other value
         // leaves both outputs untouched.
-        string selectedOption = await _sheetManager.DisplaySelectListAsync(FeatureResources.PUCResetSettings, optionsList);
+        string selectedOption = await _sheetManager.DisplaySelectListAsync(FeatureResources.PUCResetSettings, optionsList, null);
         if (selectedOption == resetPUCAOption)
         {
             await TryResetPUCSettingAsync(Core.Models.Product.PUC.PUCSettingsOutput.A);

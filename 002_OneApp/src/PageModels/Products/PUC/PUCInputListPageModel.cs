@@ -1,3 +1,4 @@
+using static OneApp.Core.Extensions.StringExtensions;
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;

@@ -1,3 +1,4 @@
+using static OneApp.Core.Extensions.StringExtensions;
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
@@ -97,7 +98,7 @@ public class PUCStandbyOptionPageModel : ListArchetypeViewModel
 
             // The flow moves on only when the product accepts the settings; otherwise the page
             // stays open.
-            if (await _pucAssistant.ApplySettingsAsync(_product, _setting))
+            if (await _pucAssistant.ApplySettingsAsync(_product, _setting, null))
             {
                 await SetupConductor.NextComponentAsync();
             }

@@ -153,7 +153,7 @@ namespace OneApp.PageModels.Products.Settings
             // belongs to.
             object payload = bluetoothItem;
 
-            return new CommandActionCellViewModel(name, command, iconType, payload: payload);
+            return new CommandActionCellViewModel(name, command, iconType, commandParameter: payload);
         }
 
         private async void OpenItemSheetAsync(BluetoothPairing bluetoothItem)
@@ -166,7 +166,7 @@ namespace OneApp.PageModels.Products.Settings
 
             string res = await SheetManager.DisplaySelectListAsync(
                 bluetoothItem.Name,
-                actions);
+                actions, null);
 
             // Any other result, including a dismissed sheet, does nothing.
             if (res == unpairText)

@@ -87,12 +87,12 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
         ProductActionCellViewModel = new CommandActionCellViewModel(
             title: FeatureResources.GeneralChoose,
             command: new GuardedRelayCommand(ShowSheetOnProductCommand),
-            icon: ImageType.IosChevronRight);
+            leftImage: ImageType.IosChevronRight);
 
         FeatureActionCellViewModel = new CommandActionCellViewModel(
             title: FeatureResources.GeneralChoose,
             command: new GuardedRelayCommand(ShowSheetOnCategoryCommand),
-            fontImage: FontImageEnum.Minus);
+            leftFontImage: FontImageEnum.Minus);
 
         StepsToReproduceViewModel = CreateLabelInformation(
             lines: 4,
@@ -112,7 +112,7 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
         OccurrenceRateActionCellViewModel = new CommandActionCellViewModel(
             title: FeatureResources.GeneralChoose,
             command: new GuardedRelayCommand(ShowSheetOnOccurenceRateCommand),
-            icon: ImageType.IosChevronRight);
+            leftImage: ImageType.IosChevronRight);
 
         WorkAroundViewModel = CreateLabelInformation(
             lines: 4,
@@ -122,14 +122,14 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
         WorkAroundActionCellViewModel = new CommandActionCellViewModel(
             title: FeatureResources.GeneralChoose,
             command: new GuardedRelayCommand(ShowSheetOnWorkaroundCommand),
-            icon: ImageType.IosChevronRight);
+            leftImage: ImageType.IosChevronRight);
 
         // The command keeps the loading state visible for at least 3000 ms, so a fast response
         // does not just flash the loader.
         SendErrorReportCommand = new GuardedRelayCommand(SendErrorReport, minLoadingTime: 3000);
 
         // Clearing an id or any required text disables the button again on the next change.
-        _ = this.FooterViewModel.UseHeroButton(FeatureResources.ProductBetaFeedbackSubmitBug, new GuardedRelayCommand(SendErrorReport));
+        this.FooterViewModel.UseHeroButton(FeatureResources.ProductBetaFeedbackSubmitBug, new GuardedRelayCommand(SendErrorReport));
         // Submit starts disabled; only ShouldCheckIfFieldsHasBeenFilled enables it once every
         // required field is set.
         this.FooterViewModel.Hero.IsEnabled = false;
@@ -248,7 +248,7 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
             var radioAction = new RadioActionCellViewModel(
                 title: item.Key,
                 id: item.Value,
-                isSelected: false);
+                selected: false);
             radioGroup.Add(radioAction);
         }
     }

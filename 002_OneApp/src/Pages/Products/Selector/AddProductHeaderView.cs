@@ -15,6 +15,7 @@ using OneApp.Core.Models.Product;
 using OneApp.PageModels.Features.Products.Selector;
 using OneApp.Strings;
 using OneApp.Styles;
+using AddProductHeaderViewModel = OneApp.PageModels.Features.Products.Selector.AddProductCellViewModel;
 
 namespace OneApp.Pages.Products.Selector;
 
@@ -95,10 +96,10 @@ public class AddProductHeaderView : ActionCellBase
         productImageView.SetBinding(AddProductImageView.ProductTypeProperty, nameof(AddProductHeaderViewModel.ProductType));
 
         // The image spans both columns, so it uses the full card width under the arrow column.
-        SetRow(productImageView, 1);
-        SetRowSpan(productImageView, 1);
-        SetColumn(productImageView, 0);
-        SetColumnSpan(productImageView, 2);
+        Grid.SetRow(productImageView, 1);
+        Grid.SetRowSpan(productImageView, 1);
+        Grid.SetColumn(productImageView, 0);
+        Grid.SetColumnSpan(productImageView, 2);
         Children.Add(productImageView);
     }
 
@@ -112,8 +113,8 @@ public class AddProductHeaderView : ActionCellBase
         };
             
         productInfo.SetBinding(Label.TextProperty, nameof(AddProductHeaderViewModel.Title));
-        SetRow(productInfo, 2);
-        SetColumn(productInfo, 0);
+        Grid.SetRow(productInfo, 2);
+        Grid.SetColumn(productInfo, 0);
         Children.Add(productInfo);
     }
   
@@ -139,8 +140,8 @@ public class AddProductHeaderView : ActionCellBase
             }
         };
 
-        SetRow(nearbyLabel, 0);
-        SetColumn(nearbyLabel, 0);
+        Grid.SetRow(nearbyLabel, 0);
+        Grid.SetColumn(nearbyLabel, 0);
         Children.Add(nearbyLabel);
     }
     
@@ -167,10 +168,10 @@ public class AddProductHeaderView : ActionCellBase
             }
         };
 
-        SetRow(arrow, 2);
+        Grid.SetRow(arrow, 2);
         // Column index 2 is past the two defined columns. MAUI grids add implicit columns for such
         // an index.
-        SetColumn(arrow, 2);
+        Grid.SetColumn(arrow, 2);
         Children.Add(arrow);
     }
 }

@@ -4,6 +4,7 @@ using OneApp.Controls.Views.Labels;
 using OneApp.Core.Models.Images;
 using OneApp.Layouts.Archetypes;
 using OneApp.PageModels.Products.Settings;
+using OneTouchFunctionHolder = OneApp.ViewModels.Product.StereoPairing.FunctionChoiceViewModel;
 
 namespace OneApp.Pages.Products.Settings
 {

@@ -1,5 +1,6 @@
 using FFImageLoading.Maui;
 using OneApp.Controls.Views.Actions;
+using OneApp.Controls.Views.Common;
 using OneApp.Controls.Views.Dialogs;
 using OneApp.Controls.Views.Custom;
 using OneApp.Controls.Views.Labels;

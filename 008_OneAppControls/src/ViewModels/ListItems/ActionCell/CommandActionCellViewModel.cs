@@ -14,7 +14,7 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
 
     public CommandActionCellViewModel(
         string title,
-        ICommand command,
+        ICommand command = null,
         ImageType? rightImage = null,
         ImageType? leftImage = null,
         string value = null,

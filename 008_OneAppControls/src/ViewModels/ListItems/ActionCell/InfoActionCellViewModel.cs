@@ -50,7 +50,7 @@ public class InfoActionCellViewModel : ActionCellBaseViewModel
     /// When no right glyph colour is given, it falls back to the style's black, so
     /// RightFontImageColor is never null after construction.
     /// </summary>
-    public InfoActionCellViewModel(string title, string subTitle, ImageType? rightImage = null, ImageType? leftImage = null, string infoValue = null, bool isNotificationDotVisible = false, FontImageEnum? rightFontImage = null, FontImageEnum? leftFontImage = null, Color rightFontImageColor = null)
+    public InfoActionCellViewModel(string title, string subTitle = null, ImageType? rightImage = null, ImageType? leftImage = null, string infoValue = null, bool isNotificationDotVisible = false, FontImageEnum? rightFontImage = null, FontImageEnum? leftFontImage = null, Color rightFontImageColor = null)
         : base(title)
     {
         _subTitle = subTitle;

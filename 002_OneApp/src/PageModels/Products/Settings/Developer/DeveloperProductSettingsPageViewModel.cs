@@ -10,6 +10,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Managers;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
+using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging;
 using OneApp.Layouts.Archetypes;
 using OneApp.Logging;

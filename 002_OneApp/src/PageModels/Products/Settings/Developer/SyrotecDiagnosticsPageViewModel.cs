@@ -58,28 +58,28 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
         {
             Title = Unfinished.DH14.DoNotTranslate("Wear sensor"),
             Value = 0,
-            TapCommand = new GuardedRelayCommand(() => OpenWearSensorSheet(SideT.Left))
+            TapCommand = new GuardedRelayCommand(() => OpenWearSensorSheet(SideT.SideLeft))
         };
 
         RightWearSensorTileVM = new()
         {
             Title = Unfinished.DH14.DoNotTranslate("Wear sensor"),
             Value = 0,
-            TapCommand = new GuardedRelayCommand(() => OpenWearSensorSheet(SideT.Right))
+            TapCommand = new GuardedRelayCommand(() => OpenWearSensorSheet(SideT.SideRight))
         };
 
         LeftForceSensorTileVM = new()
         {
             Title = Unfinished.DH14.DoNotTranslate("Force sensor"),
             Value = 0,
-            TapCommand = new GuardedRelayCommand(() => OpenForceSensorSheetAsync(SideT.Left))
+            TapCommand = new GuardedRelayCommand(() => OpenForceSensorSheetAsync(SideT.SideLeft))
         };
 
         RightForceSensorTileVM = new()
         {
             Title = Unfinished.DH14.DoNotTranslate("Force sensor"),
             Value = 0,
-            TapCommand = new GuardedRelayCommand(() => OpenForceSensorSheetAsync(SideT.Right))
+            TapCommand = new GuardedRelayCommand(() => OpenForceSensorSheetAsync(SideT.SideRight))
         };
 
         FactoryResetCommand = new GuardedRelayCommand(FactoryResetProduct);
@@ -199,15 +199,15 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
 
     private async void OpenWearSensorSheet(SideT side)
     {
-        var title = Unfinished.DH14.DoNotTranslate($"Wear sensor - {(side == SideT.Left ? "Left" : "Right")}");
-        var events = side == SideT.Left ? LeftWearSensorEvents : RightWearSensorEvents;
+        var title = Unfinished.DH14.DoNotTranslate($"Wear sensor - {(side == SideT.SideLeft ? "Left" : "Right")}");
+        var events = side == SideT.SideLeft ? LeftWearSensorEvents : RightWearSensorEvents;
         await OpenDiagnosticSheetAsync(title, events);
     }
 
     private async void OpenForceSensorSheetAsync(SideT side)
     {
-        var title = Unfinished.DH14.DoNotTranslate($"Force sensor - {(side == SideT.Left ? "Left" : "Right")}");
-        var events = side == SideT.Left ? LeftForceSensorEvents : RightForceSensorEvents;
+        var title = Unfinished.DH14.DoNotTranslate($"Force sensor - {(side == SideT.SideLeft ? "Left" : "Right")}");
+        var events = side == SideT.SideLeft ? LeftForceSensorEvents : RightForceSensorEvents;
         await OpenDiagnosticSheetAsync(title, events);
     }
 
@@ -324,6 +324,48 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
         }
     }
 
+    private void UpdateWearSensorsUI(SensorDiagnosticInd indication)
+    {
+        // DH14 reports a delta, DE16 a raw value; indications with neither leave the wear tiles
+        // and their histories unchanged.
+        int? value = indication.WearDetectStatusDH14?.Delta ?? (int?)indication.WearDetectStatusDE16?.Value;
+        if (value is null)
+        {
+            return;
+        }
+
+        switch (indication.Side)
+        {
+            case SideT.SideLeft:
+                LeftWearSensorTileVM.Value = value.Value;
+
+                if (!_leftWearPreviousState.HasValue || _leftWearPreviousState != LeftWearSensorTileVM.State)
+                {
+                    lock (LeftWearSensorEvents)
+                    {
+                        LeftWearSensorEvents.Insert(0, SyrotecDiagnosticsHelper.ConvertIndicationToSensorHistoryViewModel(indication));
+                        _leftWearPreviousState = LeftWearSensorTileVM.State;
+                    }
+                }
+
+                break;
+
+            case SideT.SideRight:
+                RightWearSensorTileVM.Value = value.Value;
+
+                if (!_rightWearPreviousState.HasValue || _rightWearPreviousState != RightWearSensorTileVM.State)
+                {
+                    lock (RightWearSensorEvents)
+                    {
+                        RightWearSensorEvents.Insert(0, SyrotecDiagnosticsHelper.ConvertIndicationToSensorHistoryViewModel(indication));
+                        _rightWearPreviousState = RightWearSensorTileVM.State;
+                    }
+                }
+
+                break;
+        }
+    }
+
     private void UpdateForceSensorsUI(SensorDiagnosticInd indication)
     {
         // Indications without headband status leave the force tiles and their histories unchanged.
@@ -334,7 +376,7 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
 
         switch (indication.Side)
         {
-            case SideT.Left:
+            case SideT.SideLeft:
                 LeftForceSensorTileVM.Value = indication.HeadbandStatus?.RawValue;
                 LeftForceSensorTileVM.IsTriggered = indication.HeadbandStatus?.Triggered ?? false;
 
@@ -355,7 +397,7 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
 
                 break;
             
-            case SideT.Right:
+            case SideT.SideRight:
                 RightForceSensorTileVM.Value = indication.HeadbandStatus?.RawValue;
                 RightForceSensorTileVM.IsTriggered = indication.HeadbandStatus?.Triggered ?? false;
 

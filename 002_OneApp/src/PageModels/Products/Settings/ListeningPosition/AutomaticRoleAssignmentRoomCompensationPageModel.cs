@@ -250,8 +250,8 @@ public class AutomaticRoleAssignmentRoomCompensationPageModel : FixedArchetypeMo
         if (RoomCompState == AdvancedRoomCompState.Preparing && state == RoomCompensationStateValueState.MeasurementInProgress)
         {
             RoomCompState = AdvancedRoomCompState.Running;
-            var extCout = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Where(x => x.Id.IsIdForExternalSpeaker()).ToList().Count;
-            var internalProduct = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Any(x => x.Id.IsIdForInternalSpeaker());
+            var extCout = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Where(x => ListeningPositionExtensions.IsIdForExternalSpeaker(x.Id)).ToList().Count;
+            var internalProduct = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Any(x => ListeningPositionExtensions.IsIdForInternalSpeaker(x.Id));
             // Null or zero external speakers leaves AllSpeakers unchanged. For example, an
             // internal speaker and 3 external ones read "product name + 3 speakers".
             if (extCout > 0)

@@ -32,8 +32,8 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
 
             _commandActionCellViewModel =
             new(title: SpeakerPresetText,
-                setValueCommand: openBottomSheetCommand,
-                actionImage: ImageType.RightArrow,
+                command: openBottomSheetCommand,
+                rightImage: ImageType.RightArrow,
                 showSelectionImage: true)
             { InfoValue = FeatureResources.GeneralNone };
 

@@ -98,7 +98,7 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
             InternalSpeakersActive = receivedItems?.HasActiveInternalSpeaker() ?? default;
             // allExternalSpeakers is null when no items were received, so this call is made with a
             // null argument.
-            FilteredList = allExternalSpeakers.GetExternalSpeakerList(_appManagers.ProductList);
+            FilteredList = ListeningPositionExtensions.GetExternalSpeakerList(allExternalSpeakers, _appManagers.ProductList);
         }
 
         private void OnNameChanged()

@@ -122,7 +122,7 @@ public class RemoteControlsListPageModel : ListArchetypeViewModel
             remote.Name ?? string.Empty,
             RemoteSelectedCommand,
             ImageType.RemoteControl, 
-            relayCommandParameter: remote.Id)
+            commandParameter: remote.Id)
         {
             ProductTypeAsString = BelsabexHelper.GetRemoteImage(remote.Name ?? string.Empty)
         };
@@ -146,7 +146,7 @@ public class RemoteControlsListPageModel : ListArchetypeViewModel
 
         // Unpair is the only choice; any other answer, including dismissing the sheet, does
         // nothing.
-        var answer = await SheetManager.DisplaySelectListAsync(remote.Name ?? string.Empty, choices);
+        var answer = await SheetManager.DisplaySelectListAsync(remote.Name ?? string.Empty, choices, null);
 
         if (answer == unpairRemote)
         {

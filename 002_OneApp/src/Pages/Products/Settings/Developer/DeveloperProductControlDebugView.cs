@@ -4,6 +4,7 @@ using OneApp.Application.Extensions;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.ViewModels.Dialogs;
 using OneApp.Controls.ViewModels.ListItems;
+using ActionCell = OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Controls.ViewModels.Sheets;
 using OneApp.Controls.Views.Labels;
 using OneApp.Core.Extensions;

@@ -82,9 +82,9 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition.Edit
             };
 
             _presetCell = new CommandActionCellViewModel(
-                text: Strings.FeatureResources.SetPresetIDNumber,
+                title: Strings.FeatureResources.SetPresetIDNumber,
                 command: new Command(OpenPresetSheet),
-                actionImage: ImageType.Arrow_Right_Icon,
+                rightImage: ImageType.Arrow_Right_Icon,
                 imageIsVisible: true);
 
             NameEntry = new EntryInputViewModel()
