@@ -1,4 +1,4 @@
-using static OneApp.Core.Extensions.StringExtensions;
+using OneApp.Core.Extensions;
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
@@ -45,7 +45,7 @@ public class PUCInputListPageModel : ListArchetypeViewModel
     {
         _product = SetupConductor.Parameters.Product;
         _setting = SetupConductor.Parameters.PUCSourceSetting;
-        Subtitle = SafeFormat(FeatureResources.PUCConnectedInput, _setting?.DisplayName);
+        Subtitle = StringExtensions.SafeFormat(FeatureResources.PUCConnectedInput, _setting?.DisplayName);
 
         _sourceSettings = await _product.PUC.GetPUCSourceSettingsAsync();
         var radios = _sourceSettings

@@ -1,4 +1,4 @@
-using static OneApp.Core.Extensions.StringExtensions;
+using OneApp.Core.Extensions;
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
@@ -48,7 +48,7 @@ public class PUCStandbyOptionPageModel : ListArchetypeViewModel
     {
         _product = SetupConductor.Parameters.Product;
         _setting = SetupConductor.Parameters.PUCSourceSetting;
-        Subtitle = SafeFormat(FeatureResources.PUCStandbySubtitle, _setting?.DisplayName);
+        Subtitle = StringExtensions.SafeFormat(FeatureResources.PUCStandbySubtitle, _setting?.DisplayName);
         // Every enum member except Unknown becomes a row, so new options appear without changes
         // here.
         var options = Enum.GetValues(typeof(PUCStandbyOption)).Cast<PUCStandbyOption>().ToList();

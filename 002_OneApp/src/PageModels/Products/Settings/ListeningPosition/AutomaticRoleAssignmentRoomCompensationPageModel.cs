@@ -205,7 +205,7 @@ public class AutomaticRoleAssignmentRoomCompensationPageModel : FixedArchetypeMo
             // No chosen speakers gives an empty list, not null.
             var urlIdsToUse = SetupConductor.Parameters.SpeakersToIncludeInAdvancedRoomCompensation?.Select(x => x.Id).ToList() ?? new List<string>();
 
-            AdvancedRoomCompensationState state = await Product.RoomCompensation.RunAdvancedRoomCompensationAsync(urlIdsToUse, formalCompensation: false, presetNumber: presetToUse, shouldUseLowLatency: SetupConductor.Parameters.ShouldUseLowLatency);
+            AdvancedRoomCompensationState state = await Product.RoomCompensation.RunAdvancedRoomCompensationAsync(urlIdsToUse, roomCompOnly: false, presetNumber: presetToUse, shouldUseLowLatency: SetupConductor.Parameters.ShouldUseLowLatency);
             // Success is not handled here; the Completed state event advances the flow.
             if (state != AdvancedRoomCompensationState.Success)
             {

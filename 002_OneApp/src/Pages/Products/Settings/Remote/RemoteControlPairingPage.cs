@@ -19,7 +19,7 @@ public class RemoteControlPairingPage : ImageContentArchetype
 {
     private RemoteControlPairingPageModel _pageModel;
 
-    public RemoteControlPairingPage(RemoteControlPairingPageModel pageModel) : base(pageModel)
+    public RemoteControlPairingPage(RemoteControlPairingPageModel pageModel) : base(pageModel, true)
     {
         _pageModel = pageModel;
         InitUIElements();
