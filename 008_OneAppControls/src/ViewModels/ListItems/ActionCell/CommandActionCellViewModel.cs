@@ -24,7 +24,10 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         FontImageEnum? leftFontImage = null,
         object identificationObject = null,
         bool? isEnabled = true,
-        bool destructive = false)
+        bool destructive = false,
+        bool listActionItem = false,
+        bool isHomeCell = false,
+        bool showDividerLine = false)
         : base(title, null, rightImage, leftImage, value, isNotificationDotVisible, rightFontImage, leftFontImage, null)
     {
         IsEnabled = isEnabled ?? true;
@@ -32,7 +35,25 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         _commandParameter = commandParameter;
         IdentificationObject = identificationObject;
         IsDestructive = destructive;
+        IsListActionItem = listActionItem;
+        IsHomeCell = isHomeCell;
+        ShowDividerLine = showDividerLine;
     }
+
+    /// <summary>
+    /// The cell stands as an item of a list of actions.
+    /// </summary>
+    public bool IsListActionItem { get; }
+
+    /// <summary>
+    /// The cell stands for a home in the homes list.
+    /// </summary>
+    public bool IsHomeCell { get; }
+
+    /// <summary>
+    /// A divider line is drawn under the cell.
+    /// </summary>
+    public bool ShowDividerLine { get; }
 
     /// <summary>
     /// A destructive cell shows its title in red.

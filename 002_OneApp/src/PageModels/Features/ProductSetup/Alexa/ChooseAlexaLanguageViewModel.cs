@@ -126,8 +126,8 @@ namespace OneApp.PageModels.Features.ProductSetup.Alexa
             // Continuing here always clears skipGoogle. The returned task is not awaited, and the
             // guarded command wraps this action.
             SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(
-                skipGoogle: false,
-                selectedVoiceAssistantLanguage: languageCode));
+                skip: false,
+                chosenLanguage: languageCode));
         }
 
         private string? GetSelectedLanguageCode(string selectedLanguage)

@@ -33,9 +33,9 @@ public class PushMarketingPermissionsViewModel : ContentArchetypeViewModel
         PageTitle = FeatureResources.PushMarketingPermissionPageTitle;
 
         _privacyPolicyCellViewModel = new CommandActionCellViewModel(
-            FeatureResources.RegisterSentencePrivacyPolicy, new RelayCommand(OpenPrivatePolicyUrl), trailingFontImage: FontImageEnum.OffSiteLink, showDividerLine: true);
+            FeatureResources.RegisterSentencePrivacyPolicy, new RelayCommand(OpenPrivatePolicyUrl), rightFontImage: FontImageEnum.OffSiteLink, showDividerLine: true);
         _termsOfUseCellViewModel = new CommandActionCellViewModel(
-            FeatureResources.RegisterSentenceTerms, new RelayCommand(OpenTermsUrl), trailingFontImage: FontImageEnum.OffSiteLink, showDividerLine: true);
+            FeatureResources.RegisterSentenceTerms, new RelayCommand(OpenTermsUrl), rightFontImage: FontImageEnum.OffSiteLink, showDividerLine: true);
         // The switch starts off, so consent has to be turned on explicitly.
         _acceptMarketingCellViewModel = new SwitchActionCellViewModel(
             FeatureResources.PushNotificationBOOffersCheckboxTitle, false);

@@ -8,6 +8,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.ChromeCast;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Messaging;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Strings;

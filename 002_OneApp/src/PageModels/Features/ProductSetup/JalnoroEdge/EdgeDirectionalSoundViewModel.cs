@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Models.Product.Sound.Edge;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;

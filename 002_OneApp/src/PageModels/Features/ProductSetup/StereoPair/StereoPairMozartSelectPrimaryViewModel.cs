@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product.SpeakerLink;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 
