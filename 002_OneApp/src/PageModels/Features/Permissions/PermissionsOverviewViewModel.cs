@@ -54,6 +54,7 @@ using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Extensions.Event;
 using OneApp.Utilities.Messenger;
 using OneApp.Utilities.Threading;
+using StringExtensions = OneApp.Core.Extensions.StringExtensions;
 
 namespace OneApp.PageModels.Features.Permissions
 {

@@ -25,6 +25,7 @@ using OneApp.Utilities.Extensions;
 using OneApp.Utilities.Commands;
 using OneApp.Logging;
 using OneApp.Core.Models.Enums;
+using StringExtensions = OneApp.Core.Extensions.StringExtensions;
 
 namespace OneApp.PageModels.Features.Permissions
 {
