@@ -12,4 +12,12 @@ public static class EnumerableExtensions
             action(item);
         }
     }
+
+    /// <summary>
+    /// True when the sequence is null or holds no items.
+    /// </summary>
+    public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+    {
+        return source == null || !source.Any();
+    }
 }

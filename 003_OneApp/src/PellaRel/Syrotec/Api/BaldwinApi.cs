@@ -72,9 +72,17 @@ internal class BaldwinApi
         return converted;
     }
 
-    internal async Task<BleApiResponse> PerformWriteSafelyAsync<TWriteResponse>(Func<Task<BaldwinResponse<TWriteResponse>>> writeTaskFunc, Action onSuccess = null, bool publishMessageOnError = true, bool throwExceptionOnError = true, bool canRetry = false)
+    internal async Task<BleApiResponse> PerformWriteSafelyAsync<TWriteResponse>(Func<Task<BaldwinResponse<TWriteResponse>>> writeTaskFunc, Action onSuccess = null, bool publishMessageOnError = true, bool throwExceptionOnError = true, bool canRetry = false,
+        bool requireKeepAlive = false, bool requireUniqueWriteType = false, bool fireAndForget = false, bool writeWithoutResponse = false)
         where TWriteResponse : class, IBaldwinResponse
     {
+        // A fire-and-forget write runs in the background; the caller does not wait for the product.
+        if (fireAndForget)
+        {
+            _ = BackgroundTask.RunNonBlocking(PerformWriteSafelyAsync(writeTaskFunc, onSuccess, publishMessageOnError, throwExceptionOnError, canRetry, requireKeepAlive, requireUniqueWriteType, false, writeWithoutResponse), true);
+            return new BleApiResponse(BleApiResponseStatus.Success);
+        }
+
         // A write that may be retried is first tried quietly; only the second try reports errors.
         if (canRetry)
         {
@@ -110,7 +118,7 @@ internal class BaldwinApi
                 // If the response carries data, its status is used as sent. Otherwise a
                 // fire-and-forget write counts as CmdSuccess and anything else as CmdFailureOther.
                 // For example, a fire-and-forget write with no data yields Success.
-                var status = (response.Data?.Status) ?? (response.Status == BaldwinResponseStatus.FireAndForgetSuccess ? cmdStatust.CmdSuccess : cmdStatust.CmdFailureOther);
+                var status = (response.Data?.Status) ?? (response.Status == BaldwinResponseStatus.FireAndForgetSuccess || writeWithoutResponse ? cmdStatust.CmdSuccess : cmdStatust.CmdFailureOther);
                 if (status == cmdStatust.CmdSuccess)
                 {
                     onSuccess?.Invoke();

@@ -69,5 +69,12 @@ public enum AudioIndicatorEventsEnum
     Volume4,
     Volume5,
     Volume6,
-    NA = Na
+    NCOn2,
+    TransparencyOn2,
+    NA = Na,
+    MaxVolume = VolumeMax,
+    MinVolume = VolumeMin,
+    MeetingJoin = JoinMeeting,
+    MultipleMeetingAlert = MultipleMeetingWarning,
+    NCOff = NoiseCancellationOff
 }

@@ -9,5 +9,8 @@ public enum AppBleBondStatus
     None,
     Bonding,
     Bonded,
-    NotSupported
+    NotSupported,
+    BondedOsBond = Bonded,
+    NoneButBondable = None,
+    NotRequired = NotSupported
 }

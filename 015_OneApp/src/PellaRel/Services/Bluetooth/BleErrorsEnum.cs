@@ -12,4 +12,6 @@ public enum BleErrorsEnum
     Generic,
     MissingPeerPairingInformation,
     ConnectionTimeout,
+    BluetoothNotAvailable,
+    CouldNotConnectToDevice,
 }

@@ -9,6 +9,11 @@ namespace OneApp.SharedPortableAudio.Models.Api
         Busy,
         Success,
         Failed,
-        Succeed = Success
+        Error,
+        Succeed = Success,
+        OK = Success,
+        Ok = Success,
+        Completed = Success,
+        WriteSucceeded = Success
     }
 }

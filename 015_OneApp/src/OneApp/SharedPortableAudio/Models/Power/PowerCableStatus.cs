@@ -7,5 +7,8 @@ public enum PowerCableStatus
     /// </summary>
     Battery,
     Connected,
-    Unknown
+    Unknown,
+    LimitedPower,
+    StrongPower,
+    Disconnected = Battery
 }
