@@ -236,7 +236,7 @@ namespace OneApp
                     .AddSingletonTogetherWithLazy<IProductGestureManager, OneApp.Syrotec.Managers.Gestures.SyrotecGestureCustomisationManager>()
                     .AddSingletonTogetherWithLazy<ISoftwareUpdateMonitor, OneApp.Application.SoftwareUpdate.Monitors.SoftwareUpdateMonitor>()
                     .AddSingletonTogetherWithLazy<IProductBatteryManager, OneApp.Mozart.Managers.MozartBatteryManager>()
-                    .AddSingletonTogetherWithLazy<IJalnoRoShapeManager, OneApp.Managers.JalnoRoShapeManager>()
+                    .AddSingletonTogetherWithLazy<IJalnoRoShapeManager, OneApp.Dratedex.Managers.JalnoRoShapeManager>()
                     .AddTransient<ISoundWallAdapter, OneApp.Dratedex.Managers.Sound.DratedexSoundWall>()
                     .AddTransient<ISoundWallAdapter, OneApp.Dratedex.Managers.Sound.DratedexDigitalSpeaker>()
                     .AddSingletonTogetherWithLazy<IASESettingsManager, OneApp.Dratedex.Managers.Settings.DratedexSettingsManager>()

@@ -18,6 +18,7 @@ using OneApp.Controls.FontImages;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Core.Models.FontImage;
 using FFImageLoading.Maui;
+using NavigationPage = Microsoft.Maui.Controls.NavigationPage;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Views.Tabbars;
 using CommunityToolkit.Maui.Views;
@@ -57,7 +58,7 @@ namespace OneApp.Pages
                 SwipeEnabled = setupBindableViewModelBase.SetupConductor?.Parameters == null;
             }
 
-            SetBinding(TitleProperty, new Binding(nameof(PageModelBase.PageTitle)));
+            SetBinding(TitleProperty, new Binding(nameof(PageViewModelBase.PageTitle)));
 
             On<iOS>().SetUseSafeArea(false);
             On<iOS>().SetLargeTitleDisplay(LargeTitleDisplayMode.Always);

@@ -167,7 +167,7 @@ internal class OverlayView : ContentView
         {
             var newValue = _sheetView.IsVisible;
             SheetVisibilityChanged?.Invoke(this, newValue);
-            AccessibilityHelper.DisableBackgroundContent(_miniPlayer, newValue, isInputTransparent: newValue);
+            AccessibilityHelper.DisableBackgroundContent(_miniPlayer, newValue, inAccessibleTree: newValue);
             AccessibilityHelper.DisableBackgroundContent(_tabbar, newValue, true);
         }
     }

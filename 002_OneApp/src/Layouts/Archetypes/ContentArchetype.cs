@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
+using OneApp.Controls.AppControls;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Views.Buttons.Containers;
 using OneApp.Controls.Views.Custom;

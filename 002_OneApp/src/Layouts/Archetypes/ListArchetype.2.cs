@@ -4,6 +4,7 @@ using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.StyleSheets;
 using Microsoft.Maui.Graphics;
+using OneApp.Controls.AppControls;
 using OneApp.Controls.Common;
 using OneApp.Controls.Extensions;
 using OneApp.Controls.Helpers;

@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 using Microsoft.Maui.Controls.Shapes;
+using OneApp.Controls.AppControls;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Views.Buttons.Containers;
 using OneApp.Controls.Views.ListItems;
