@@ -11,5 +11,13 @@ public enum PermissionTypesEnum
     PushNotification,
     LocalNetwork_iOS_Only,
     LocalMusic_iOS_Only,
-    DeviceActivity
+    DeviceActivity,
+    Bluetooth = BLE,
+    BluetoothLowEnergy = BLE,
+    LocationWhenInUse = Location,
+    PushNotifications = PushNotification,
+    Notification = PushNotification,
+    LocalNetwork = LocalNetwork_iOS_Only,
+    LocalMedia = LocalMusic_iOS_Only,
+    LocalMusic = LocalMusic_iOS_Only
 }
