@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+
 namespace OneApp.Core.Extensions;
 
 public static class EnumerableExtensions
@@ -11,5 +13,13 @@ public static class EnumerableExtensions
         {
             action(item);
         }
+    }
+
+    /// <summary>
+    /// Copies the sequence, in order, into a new observable collection.
+    /// </summary>
+    public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source)
+    {
+        return new ObservableCollection<T>(source);
     }
 }

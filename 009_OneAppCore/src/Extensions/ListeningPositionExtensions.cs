@@ -126,12 +126,12 @@ public static class ListeningPositionExtensions
         return externalSpeakers == null || speakerGroup.Except(externalSpeakers).ToList().Any(x => x.Role != SpeakerGroupMemberRole.None);
     }
 
-    public static bool IsWisaSpeaker(string id)
+    public static bool IsWisaSpeaker(this string id)
     {
         return id.Contains("wisa");
     }
 
-    public static bool IsPlSpeaker(string id)
+    public static bool IsPlSpeaker(this string id)
     {
         // This is a plain substring check, so any id containing "pl" matches.
         return id.Contains("pl");

@@ -561,8 +561,8 @@ namespace OneApp.Application.Managers.Ixsavex
         {
             var originalPresets = await GetOriginalToneTouchPresetsAsync(product);
 
-            var hasAmbience = product.ListeningMode.SoundFeatures?.Any(x => x.Name == "ambience") ?? false;
-            var hasDirectivity = product.Directivity.Capabilities != IDirectivityManager.DirectivityCapabilities.NotSupported;
+            var hasAmbience = (await product.ListeningMode.GetSoundFeaturesAsync())?.Any(x => x.Name == "ambience") ?? false;
+            var hasDirectivity = product.ProductType.Capabilities.SoundCapabilities.SupportsDirectivity;
 
             // Presets whose name contains "Built-in" are skipped; the rest become listening modes
             // with ids from 20 upward, in list order.
@@ -583,7 +583,7 @@ namespace OneApp.Application.Managers.Ixsavex
                 .ToList();
 
             // Migrated modes get ids 20, 21, ... For example, three modes get ids 20, 21 and 22.
-            var tasks = listeningModes.Select((l, i) => product.ListeningMode.AddListeningModeAsync(l.SetId(MigrateOffset + i))).ToList();
+            var tasks = listeningModes.Select((l, i) => product.ListeningMode.CreateNewListeningModeAsync(l.SetId(MigrateOffset + i))).ToList();
 
             var results = await Task.WhenAll(tasks);
 

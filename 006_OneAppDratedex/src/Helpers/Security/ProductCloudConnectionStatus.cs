@@ -10,5 +10,8 @@ public enum ProductCloudConnectionStatus
   NotSupported,
   NotConnected,
   Connected,
-  ConnectedToOtherCloud
+  ConnectedToOtherCloud,
+  ConnectionError,
+  Connecting,
+  NotYetSetup = NotConnected
 }

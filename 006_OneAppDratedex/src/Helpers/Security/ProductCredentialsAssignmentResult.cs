@@ -8,5 +8,7 @@ public enum ProductCredentialsAssignmentResult
   Unknown,
   Assigned,
   AlreadyAssigned,
-  Failed
+  Failed,
+  DidComplete = Assigned,
+  DidNotComplete = Failed
 }

@@ -11,5 +11,12 @@ public class ListeningModeTrigger
     {
         PowerLinkPreset = powerLinkPreset;
     }
+
+    public ListeningModeTrigger(ListeningModeTriggerType type, int powerLinkPreset = 0) : this(powerLinkPreset)
+    {
+        Type = type;
+    }
+
+    public ListeningModeTriggerType Type { get; set; }
     public int PowerLinkPreset { get; set; }
 }

@@ -20,5 +20,7 @@ public enum Role
 
   [JsonPropertyName("integratedSlave")]
   [EnumMember(Value = "integratedSlave")]
-  IntegratedSlave
+  IntegratedSlave,
+
+  Follower = IntegratedSlave
 }
