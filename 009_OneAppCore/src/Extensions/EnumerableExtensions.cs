@@ -22,4 +22,12 @@ public static class EnumerableExtensions
     {
         return new ObservableCollection<T>(source);
     }
+
+    /// <summary>
+    /// True when the sequence is null or holds no items.
+    /// </summary>
+    public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+    {
+        return source == null || !source.Any();
+    }
 }

@@ -1,3 +1,4 @@
+using OneApp.Core.Extensions;
 using CommunityToolkit.Mvvm.Input;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
@@ -47,7 +48,7 @@ public class PUCStandbyOptionPageModel : ListArchetypeViewModel
     {
         _product = SetupConductor.Parameters.Product;
         _setting = SetupConductor.Parameters.PUCSourceSetting;
-        Subtitle = SafeFormat(FeatureResources.PUCStandbySubtitle, _setting?.DisplayName);
+        Subtitle = StringExtensions.SafeFormat(FeatureResources.PUCStandbySubtitle, _setting?.DisplayName);
         // Every enum member except Unknown becomes a row, so new options appear without changes
         // here.
         var options = Enum.GetValues(typeof(PUCStandbyOption)).Cast<PUCStandbyOption>().ToList();
@@ -97,7 +98,7 @@ public class PUCStandbyOptionPageModel : ListArchetypeViewModel
 
             // The flow moves on only when the product accepts the settings; otherwise the page
             // stays open.
-            if (await _pucAssistant.ApplySettingsAsync(_product, _setting))
+            if (await _pucAssistant.ApplySettingsAsync(_product, _setting, null))
             {
                 await SetupConductor.NextComponentAsync();
             }

@@ -205,7 +205,7 @@ public class AutomaticRoleAssignmentRoomCompensationPageModel : FixedArchetypeMo
             // No chosen speakers gives an empty list, not null.
             var urlIdsToUse = SetupConductor.Parameters.SpeakersToIncludeInAdvancedRoomCompensation?.Select(x => x.Id).ToList() ?? new List<string>();
 
-            AdvancedRoomCompensationState state = await Product.RoomCompensation.RunAdvancedRoomCompensationAsync(urlIdsToUse, formalCompensation: false, presetNumber: presetToUse, shouldUseLowLatency: SetupConductor.Parameters.ShouldUseLowLatency);
+            AdvancedRoomCompensationState state = await Product.RoomCompensation.RunAdvancedRoomCompensationAsync(urlIdsToUse, roomCompOnly: false, presetNumber: presetToUse, shouldUseLowLatency: SetupConductor.Parameters.ShouldUseLowLatency);
             // Success is not handled here; the Completed state event advances the flow.
             if (state != AdvancedRoomCompensationState.Success)
             {
@@ -250,8 +250,8 @@ public class AutomaticRoleAssignmentRoomCompensationPageModel : FixedArchetypeMo
         if (RoomCompState == AdvancedRoomCompState.Preparing && state == RoomCompensationStateValueState.MeasurementInProgress)
         {
             RoomCompState = AdvancedRoomCompState.Running;
-            var extCout = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Where(x => x.Id.IsIdForExternalSpeaker()).ToList().Count;
-            var internalProduct = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Any(x => x.Id.IsIdForInternalSpeaker());
+            var extCout = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Where(x => ListeningPositionExtensions.IsIdForExternalSpeaker(x.Id)).ToList().Count;
+            var internalProduct = SetupConductor.Parameters?.SpeakersToIncludeInAdvancedRoomCompensation?.Any(x => ListeningPositionExtensions.IsIdForInternalSpeaker(x.Id));
             // Null or zero external speakers leaves AllSpeakers unchanged. For example, an
             // internal speaker and 3 external ones read "product name + 3 speakers".
             if (extCout > 0)
