@@ -43,7 +43,6 @@ namespace OneApp.Builders.Media
                 new RelayCommand<MediaItem>(async (a) => await PlayTrackLastAsync(a)),
                 null,
                 Core.Models.Images.ImageType.MenuIconPlayLast,
-                isDrillInType: false,
                 commandParameter: item);
         }
 

@@ -51,9 +51,9 @@ namespace OneApp.Builders.Media
             _mediaContentRetriever = mediaContentRetriever;
         }
 
-        protected CommandActionCellViewModel CreatePlayTracksNowCell(IContentItem item) => new(FeatureResources.QueueMenuPlayNow, new CommunityToolkit.Mvvm.Input.RelayCommand<TContentItem>(async c => await PlayItemTracksNowAsync(c)), fontImage: ImageType.Play, commandParameter: item, isAvailable: true);
-        protected CommandActionCellViewModel CreatePlayTracksNextCell(IContentItem item) => new(FeatureResources.QueueMenuPlayNext, new CommunityToolkit.Mvvm.Input.RelayCommand<TContentItem>(async a => await PlayItemTracksNextAsync(a)), fontImage: ImageType.Up2, commandParameter: item, isAvailable: true);
-        protected CommandActionCellViewModel CreatePlayTracksShuffleCell(IContentItem item, bool isContentAvailable) => new(FeatureResources.GeneralShuffle, new CommunityToolkit.Mvvm.Input.RelayCommand<IContentItem>(async c => await PlayItemTracksShuffleAsync(c)), fontImage: ImageType.Shuffle, commandParameter: item, isAvailable: isContentAvailable);
+        protected CommandActionCellViewModel CreatePlayTracksNowCell(IContentItem item) => new(FeatureResources.QueueMenuPlayNow, new CommunityToolkit.Mvvm.Input.RelayCommand<TContentItem>(async c => await PlayItemTracksNowAsync(c)), leftImage: ImageType.Play, commandParameter: item, isEnabled: true);
+        protected CommandActionCellViewModel CreatePlayTracksNextCell(IContentItem item) => new(FeatureResources.QueueMenuPlayNext, new CommunityToolkit.Mvvm.Input.RelayCommand<TContentItem>(async a => await PlayItemTracksNextAsync(a)), leftImage: ImageType.Up2, commandParameter: item, isEnabled: true);
+        protected CommandActionCellViewModel CreatePlayTracksShuffleCell(IContentItem item, bool isContentAvailable) => new(FeatureResources.GeneralShuffle, new CommunityToolkit.Mvvm.Input.RelayCommand<IContentItem>(async c => await PlayItemTracksShuffleAsync(c)), leftImage: ImageType.Shuffle, commandParameter: item, isEnabled: isContentAvailable);
 
         private async Task PlayItemTracksNowAsync(IContentItem contentItem)
         {

@@ -72,18 +72,18 @@ public class RadioMediaActionBuilder : MediaActionCollectionBuilderBase<AppRadio
 
 	private CommandActionCellViewModel CreateAddToFavouritesCell(AppRadio item)
 	{
-		return new CommandActionCellViewModel(FeatureResources.NetRadioItemAddToMyStations, new DisableWhileExecutingCommand<AppRadio>(async content => await AddToFavourites(content)), default, ImageType.Heart, contentItem: item);
+		return new CommandActionCellViewModel(FeatureResources.NetRadioItemAddToMyStations, new AsyncRelayCommand<AppRadio>(async content => await AddToFavourites(content)), default, ImageType.Heart, commandParameter: item);
 	}
 
 
 	private CommandActionCellViewModel CreateRemoveFromFavouritesCell(AppRadio item)
 	{
-		return new CommandActionCellViewModel(FeatureResources.NetRadioItemRemoveFromMyStations, new DisableWhileExecutingCommand<AppRadio>(async content => await RemoveFromFavourites(content)), default, ImageType.HeartFull, contentItem: item);
+		return new CommandActionCellViewModel(FeatureResources.NetRadioItemRemoveFromMyStations, new AsyncRelayCommand<AppRadio>(async content => await RemoveFromFavourites(content)), default, ImageType.HeartFull, commandParameter: item);
 	}
 
 	private CommandActionCellViewModel CreatePlayRadioNowCell(AppRadio item)
 	{
-		return new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNow, new DisableWhileExecutingCommand<AppRadio>(async radio => await PlayRadioNowAsync(radio)), default, ImageType.Play, contentItem: item);
+		return new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNow, new AsyncRelayCommand<AppRadio>(async radio => await PlayRadioNowAsync(radio)), default, ImageType.Play, commandParameter: item);
 	}
 
 	#endregion
@@ -92,7 +92,7 @@ public class RadioMediaActionBuilder : MediaActionCollectionBuilderBase<AppRadio
 
 	private CommandActionCellViewModel CreateAssignToFavoriteCell(AppRadio item)
 	{
-		return new CommandActionCellViewModel(FeatureResources.NetRadioItemAssignToPreset, new DisableWhileExecutingCommand<AppRadio>(async x => await ShowAssignPresetSheetAsync(x)), default, ImageType.Favorites, contentItem: item);
+		return new CommandActionCellViewModel(FeatureResources.NetRadioItemAssignToPreset, new AsyncRelayCommand<AppRadio>(async x => await ShowAssignPresetSheetAsync(x)), default, ImageType.Favorites, commandParameter: item);
 	}
 
 	private async Task PlayRadioNowAsync(AppRadio contentItem)
@@ -128,7 +128,7 @@ public class RadioMediaActionBuilder : MediaActionCollectionBuilderBase<AppRadio
 	private async Task AddToFavourites(AppRadio radio)
 	{
 		await CloseDownAfterOnActionAsync();
-		if (await NetRadioClient.AddFavoriteAsync(radio))
+		if (await NetRadioClient.AddFavoriteAsync(radio, 0))
 		{
 			AppManagers.NotificationManager.ShowNotification(new NotificationMessage(FeatureResources.NetRadioNotificationAddMyStations.SafeFormat(radio.Title), NotificationType.Success));
 		}

@@ -117,9 +117,9 @@ public class RadioViewBuilder
         var actionCellViewModels = new List<OneApp.Controls.ViewModels.ListItems.ActionCell.CommandActionCellViewModel>
         {
             new(FeatureResources.NetRadioExploreLanguage,
-                new GuardedRelayCommand(OpenLanguage), ImageType.Chevron, isVisible: true),
+                new GuardedRelayCommand(OpenLanguage), ImageType.Chevron, isEnabled: true),
             new(FeatureResources.NetRadioExploreLocation,
-                new GuardedRelayCommand(OpenLocation), ImageType.Chevron, isVisible: true)
+                new GuardedRelayCommand(OpenLocation), ImageType.Chevron, isEnabled: true)
         };
         var exploreSection = new MediaCategoryListOfActionCellViewModel(
             FeatureResources.NetRadioExplore, MediaDataTypesEnum.RadioExplore, string.Empty)

@@ -84,32 +84,32 @@ public class TrackMediaActionBuilder : MediaActionBuilderBase<AppTrack>
     
     
     private CommandActionCellViewModel CreatePlayTrackNowCell(AppTrack track)
-        => new(FeatureResources.Play, new RelayCommand<AppTrack>(async (item) => await PlayTrackNowAsync(item)), rimage: ImageType.PlaySingle, cparam: track, isVisible: track.IsAvailable);
+        => new(FeatureResources.Play, new RelayCommand<AppTrack>(async (item) => await PlayTrackNowAsync(item)), rightImage: ImageType.PlaySingle, commandParameter: track, isEnabled: track.IsAvailable);
     
     private CommandActionCellViewModel CreatePlayTrackNextCell(AppTrack track)
-        => new(FeatureResources.QueueMenuPlayNext, new RelayCommand<AppTrack>(async (item) => await PlayNextTrackAsync(item)), rimage: ImageType.Queue, cparam: track, isVisible: track.IsAvailable);
+        => new(FeatureResources.QueueMenuPlayNext, new RelayCommand<AppTrack>(async (item) => await PlayNextTrackAsync(item)), rightImage: ImageType.Queue, commandParameter: track, isEnabled: track.IsAvailable);
     
     
      private CommandActionCellViewModel CreateDeleteTrackCell(AppTrack track)
-        => new(FeatureResources.ItemDelete, new RelayCommand<AppTidalTrack>(ShowDeleteTrackPrompt), rimage: ImageType.Trash, cparam: track, isVisible: track.IsAvailable);
+        => new(FeatureResources.ItemDelete, new RelayCommand<AppTidalTrack>(ShowDeleteTrackPrompt), rightImage: ImageType.Trash, commandParameter: track, isEnabled: track.IsAvailable);
 
      private CommandActionCellViewModel CreateAddToPlaylistCell(AppTrack track)
          => new(FeatureResources.GeneralAddToPlaylist,
              new RelayCommand<AppTrack>(GoToUserPlaylistsAsync),
-             rimage: ImageType.PlaylistAddDisabled,
-             cparam: track ,
-             isVisible: track.IsAvailable);
+             rightImage: ImageType.PlaylistAddDisabled,
+             commandParameter: track ,
+             isEnabled: track.IsAvailable);
 
      private CommandActionCellViewModel CreateGoToArtistCell(AppTrack track)
          => new(FeatureResources.MenuGoToArtist, new RelayCommand<AppTrack>(GoToSelectArtist),
-         rimage: ImageType.ChevronMinimalRight, cparam: track, isVisible: true);
+         rightImage: ImageType.ChevronMinimalRight, commandParameter: track, isEnabled: true);
      
      private CommandActionCellViewModel CreateGoToAlbumCell(AppTrack track)
          => new(FeatureResources.GeneralGoToAlbum, new RelayCommand<AppTrack>(GoToAlbum),
-             rimage: ImageType.ChevronMinimalRight, cparam: track, isVisible: true);
+             rightImage: ImageType.ChevronMinimalRight, commandParameter: track, isEnabled: true);
      
      private CommandActionCellViewModel CreateTrackRadioCell(AppTrack track)
-         => new(FeatureResources.GeneralGoToTrackRadio, command: null, rimagefont: FontImageEnum.TrackRadio, isVisible: true)
+         => new(FeatureResources.GeneralGoToTrackRadio, command: null, rightFontImage: FontImageEnum.TrackRadio, isEnabled: true)
          {
              Command = new RelayCommand<AppTrack>(GoToTrackRadio), 
              CommandParameter = track

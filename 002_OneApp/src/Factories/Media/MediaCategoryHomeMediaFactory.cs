@@ -86,7 +86,7 @@ public class MediaCategoryHomeMediaFactory : MediaCategoryFactoryBase
     {
         if (model.DataSource is OneApp.Core.Interfaces.Playback.ITrack dlnaTrack)
         {
-            BackgroundTask.RunNonBlocking(PlayContentExecutor.PlayDlnaTrackAsync(dlnaTrack), exc =>
+            BackgroundTask.RunNonBlocking(PlayContentExecutor.PlayDlnaTrackAsync(dlnaTrack, Core.Models.Enums.ContentPlaybackActionTypeEnum.InsertAsPlayNow), exc =>
             {
                 _loggerFactory.Error(exc, "Media playback failed");
             });

@@ -54,7 +54,7 @@ namespace OneApp.Helpers.Media
 
             // Servers are reloaded before the first comparison so the returned flag reflects fresh
             // data.
-            _dlnaServerManager.LoadServers(reload: true);
+            _dlnaServerManager.LoadServers(skipCache: true);
 
             var result = UpdateListOfServerCategoriesIfNeeded();
             // Subscribed after the first update, so a change raised during the reload is not

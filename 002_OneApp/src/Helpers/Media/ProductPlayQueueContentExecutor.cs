@@ -181,7 +181,7 @@ public class ProductPlayQueueContentExecutor(
             // Unavailable tracks are dropped before queuing, so the queue can hold fewer tracks
             // than were passed in.
             var filteredTracks = tracks.Where(x => x.IsAvailable);
-            return await PlayQueueManager.PlayTracksLastAsync(filteredTracks.ToList<ITrack>(), containerType, musicProviderType, listOfTracksId);
+            return await PlayQueueManager.PlayTracksLastAsync(filteredTracks.ToList(), containerType, musicProviderType, listOfTracksId);
         }
         return false;
     }

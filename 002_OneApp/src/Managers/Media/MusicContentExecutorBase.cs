@@ -196,7 +196,7 @@ public abstract class MusicContentExecutorBase : IContentPlaybackExecutor
     
     protected void ShowProductNotReachableNotification()
     {
-        var notification = new NotificationMessage(text: FeatureResources.ProductNotReachable, type: NotificationType.Error);
+        var notification = new NotificationMessage(message: FeatureResources.ProductNotReachable, type: NotificationType.Error);
         AppServices.Notification.ShowNotification(notification);
     }
 
@@ -234,13 +234,13 @@ public abstract class MusicContentExecutorBase : IContentPlaybackExecutor
 
     private void ShowSuccessNotification()
     {
-        AppServices.Notification.ShowNotification(new NotificationMessage(text: FeatureResources.NotificationPlayQueueAdded, type: NotificationType.Success));
+        AppServices.Notification.ShowNotification(new NotificationMessage(message: FeatureResources.NotificationPlayQueueAdded, type: NotificationType.Success));
     }
 
     private void ShowProductAndAppEnvironmentMismatch(ProductAndAppEnvironmentMatchResult result)
     {
         // Diagnostic text with both environment values, marked DoNotTranslate so it stays as
         // written.
-        AppServices.Notification.ShowNotification(new NotificationMessage(text: ($"Couldnt play content - product and app environment mismatch" + $" (App={result.CurrentAppEnvironment}, Product={result.SelectedProductEnvironment})").DoNotTranslate(), type: NotificationType.Error));
+        AppServices.Notification.ShowNotification(new NotificationMessage(message: ($"Couldnt play content - product and app environment mismatch" + $" (App={result.CurrentAppEnvironment}, Product={result.SelectedProductEnvironment})").DoNotTranslate(), type: NotificationType.Error));
     }
 }

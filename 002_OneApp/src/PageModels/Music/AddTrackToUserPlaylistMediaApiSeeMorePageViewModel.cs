@@ -127,7 +127,7 @@ namespace OneApp.PageModels.Music
                 if (result) // perform undo
                 {
                     AppServices.Navigation.GoBack();
-                    await AppManagers.NotificationManager.ShowInteractiveNotificationAsync(new NotificationMessage(AddedtoUserPlaylistText, NotificationType.ConfirmationNotification, notificationDuration: NotificationDuration.Static, action: async () =>
+                    await AppManagers.NotificationManager.ShowInteractiveNotificationAsync(new NotificationMessage(AddedtoUserPlaylistText, NotificationType.ConfirmationNotification, duration: NotificationDuration.Static, clickAction: async () =>
                     {
                         // NumberOfTracks was captured before the add, so it is the index of the
                         // appended track. For example, 5 tracks means the new one sits at index 5.

@@ -74,7 +74,7 @@ public class CreateUserPlaylistPageViewModel : UserPlaylistManagementPageViewMod
                     // The undo action runs later, once the page has already been popped, so it
                     // relies only on the captured tidalPlaylist and the API.
                     await AppManagers.NotificationManager.ShowInteractiveNotificationAsync(new NotificationMessage(message:FeatureResources.CreateUserPlaylistPageAddedToPlaylist,
-                                                                                                                    displayAction:async () =>
+                                                                                                                    clickAction:async () =>
                                                                                                                     {
                                                                                                                         // Undo removes by index, using NumberOfTracks from
                                                                                                                         // the playlist object returned at creation. That is

@@ -74,7 +74,7 @@ public class TidalAccountPageViewModel : FixedArchetypeModel
 
         // Kept in a field because its title is filled in later by GetSubscriptionStatusAsync; it
         // starts with an empty title until that call succeeds.
-        _subscriptionActionCellViewModel = new CommandActionCellViewModel(string.Empty, new RelayCommand(GoToSubscription), ImageType.ChevronRight, ImageType.Check, shouldCloseView: true);
+        _subscriptionActionCellViewModel = new CommandActionCellViewModel(string.Empty, new RelayCommand(GoToSubscription), ImageType.ChevronRight, ImageType.Check);
 
         // Cells are built once here, so the list never changes after construction; only the
         // subscription cell's title is updated later.
@@ -246,12 +246,12 @@ public class TidalAccountPageViewModel : FixedArchetypeModel
     /// </summary>
     private void SetActionCells()
     {
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralProfile, new RelayCommand(GoToProfile), imageType: ImageType.ChevronRight, trailingImageType: ImageType.Person, shouldCloseView: true));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralProfile, new RelayCommand(GoToProfile), leftImage: ImageType.ChevronRight, rightImage: ImageType.Person));
         ActionCells.Add(_subscriptionActionCellViewModel);
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralPayment, new RelayCommand(GoToPayment), imageType: ImageType.ChevronRight, trailingImageType: ImageType.CreditCard, shouldCloseView: true));
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralOfflineDevices, new RelayCommand(GoToOfflineDevices), imageType: ImageType.ChevronRight, trailingImageType: ImageType.Devices, shouldCloseView: true));
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralRedeem, new RelayCommand(GoToRedeem), imageType: ImageType.ChevronRight, trailingImageType: ImageType.Gift, shouldCloseView: true));
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.ExpandMenuHelp, new RelayCommand(GoToHelp), imageType: ImageType.ChevronRight, trailingImageType: ImageType.QuestionCircle, shouldCloseView: true));
-        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralSignOut, new RelayCommand(SignOut), trailingImageType: ImageType.BoxArrowRight, shouldCloseView: true));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralPayment, new RelayCommand(GoToPayment), leftImage: ImageType.ChevronRight, rightImage: ImageType.CreditCard));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralOfflineDevices, new RelayCommand(GoToOfflineDevices), leftImage: ImageType.ChevronRight, rightImage: ImageType.Devices));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralRedeem, new RelayCommand(GoToRedeem), leftImage: ImageType.ChevronRight, rightImage: ImageType.Gift));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.ExpandMenuHelp, new RelayCommand(GoToHelp), leftImage: ImageType.ChevronRight, rightImage: ImageType.QuestionCircle));
+        ActionCells.Add(new CommandActionCellViewModel(FeatureResources.GeneralSignOut, new RelayCommand(SignOut), rightImage: ImageType.BoxArrowRight));
     }
 }

@@ -316,7 +316,7 @@ namespace OneApp.PageModels.Music
             buttonContainer.UseSecondaryButton(FeatureResources.GeneralCancel, new Command(() => { }));
             buttonContainer.UseDestructiveButton(FeatureResources.GeneralClear, new Command(ClearSearchHistory));
 
-            var listSheet = new ListSheetModel(FeatureResources.TidalClearSearchHistory, string.Empty, actionCellModels: null, footerModel: buttonContainer);
+            var listSheet = new ListSheetModel(FeatureResources.TidalClearSearchHistory, string.Empty, listOfCellViewModels: null, baseButtonContainerViewModel: buttonContainer);
             await _sheetManager.DisplayListSheetAsync(listSheet);
         }
 

@@ -38,7 +38,7 @@ namespace OneApp.PageModels.Music
             _signInProvider = new TidalSignInProvider(appManagers.Account);
 
             ImageAspect = ImageAspect.WidescreenSquished;
-            ImageType = ImageType.Welcome_Tidal;
+            ImageType = Core.Models.Images.ImageType.Welcome_Tidal;
 
             FooterViewModel.UseHeroButton(FeatureResources.GeneralSignIn, new GuardedRelayCommand(GoToSignIn));
 

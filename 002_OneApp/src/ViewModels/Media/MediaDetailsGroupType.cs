@@ -40,7 +40,6 @@ using OneApp.Core.Interfaces.AudioConfigService.Entity;
 using OneApp.Core.Models.Enum;
 using OneApp.Sources.Dratedex.Services.Interfaces;
 using OneApp.Sources.Shared.Models.Media;
-using Playback.Core.Services.AudioSourcesSharedData;
 using DynamicAudioParameters = OneApp.Core.Models.Playback.DynamicAudioParameters;
 using OneApp.Utilities;
 using OneApp.Core.Utilities;

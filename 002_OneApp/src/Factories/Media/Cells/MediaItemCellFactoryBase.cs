@@ -44,7 +44,7 @@ public abstract class MediaItemCellFactoryBase
         
         // Tag order is year, explicit, then audio quality; the order of these calls sets the order
         // shown.
-        item.TagsVM.AddAudioQualityTag(album.BestAudioQuality, useShortTags: useShortTags);
+        item.TagsVM.AddAudioQualityTag(album.BestAudioQuality, useShortTag: useShortTags);
         
         item.Command = selectedCommand;
         item.CommandParameter = item;
@@ -113,7 +113,7 @@ public abstract class MediaItemCellFactoryBase
             item.CommandParameter = item;
         }
         
-        item.TagsVM.AddAudioQualityTag(track.BestAudioQuality, useShortTags: useShortTags);
+        item.TagsVM.AddAudioQualityTag(track.BestAudioQuality, useShortTag: useShortTags);
 
         // Special case: Deezer tracks may carry an alternative track
         if (track is AppDeezerTrack appDeezerTrack)

@@ -199,11 +199,11 @@ public abstract class PlaylistDetailsArchetypePageViewModelBase<TPlaylist> : Med
         BackgroundTask.RunNonBlocking(
             PlayContentExecutor.PlayTracksNowAsync(
                 tracks,
-                playlist: Playlist.Id,
+                listOfTracksId: Playlist.Id,
                 ContainerMetadata.ContainerTypeEnum.Playlist,
                 shuffle: shuffle,
                 0,
-                mediaSortingOption: MediaSortingOptionsEnum.CollectionDefault),
+                sortingOption: MediaSortingOptionsEnum.CollectionDefault),
             exc => _logger.Error(exc, "Media playback failed"));
     }
 

@@ -105,7 +105,7 @@ public abstract class TidalRadioDetailsPageBaseViewModel : MediaDetailsArchetype
         var shuffleButton = new MediaActionButtonViewModel(
             ImageType.FontAwesome_Shuffle,
             FeatureResources.Play,
-            useHalfBackground: true)
+            isDarkButtonStyle: true)
         {
             OuterCommand = new Microsoft.Maui.Controls.Command<bool>(OnPlayContent),
             CommandParameter = false,

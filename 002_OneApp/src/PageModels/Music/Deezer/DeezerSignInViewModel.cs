@@ -242,8 +242,8 @@ public class DeezerSignInViewModel : FixedArchetypeModel
         {
             var result = await DialogService.ShowPromptAsync(
                 FeatureResources.DeezerAuthenticateDialogSubscriptionRequired,
-                defaultButtonText: FeatureResources.DeezerAuthenticateDialogSeeOffer,
-                cancelButtonText: FeatureResources.DeezerAuthenticateDialogNoThanks);
+                positiveText: FeatureResources.DeezerAuthenticateDialogSeeOffer,
+                negativeText: FeatureResources.DeezerAuthenticateDialogNoThanks);
 
             if (result)
             {

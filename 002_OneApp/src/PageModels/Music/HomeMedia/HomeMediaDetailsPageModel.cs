@@ -220,8 +220,8 @@ public class HomeMediaDetailsPageModel : PageViewModelBase
                 new NotificationMessage(
                     FeatureResources.DlnaServerBrowseCouldNotRetrieveContent,
                     NotificationType.Error,
-                    notificationButtonText: FeatureResources.DlnaServerCouldNotLoadGoHome,
-                    onNotificationTapped: NavigateBackToHome));
+                    actionText: FeatureResources.DlnaServerCouldNotLoadGoHome,
+                    clickAction: NavigateBackToHome));
 
             return;
         }
@@ -272,9 +272,8 @@ public class HomeMediaDetailsPageModel : PageViewModelBase
                     new CommandActionCellViewModel(
                         mediaObject.Title,
                         new RelayCommand<MediaObject>(HandleDlnaFolder),
-                        dataSource: mediaObject,
-                        controlIcon: FontImageEnum.Chevronright,
-                        hasDivider: true));
+                        commandParameter: mediaObject,
+                        rightFontImage: FontImageEnum.Chevronright));
 
                 allItemsAreTracks = false;
             }
@@ -415,18 +414,15 @@ public class HomeMediaDetailsPageModel : PageViewModelBase
     {
         List<ActionCellBaseViewModel> cells =
         [
-            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNow, new RelayCommand(() => PlayTracksNow()), null, ImageType.playicon, hasDivider: true),
-            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNext, new RelayCommand(PlayTracksNext), null, ImageType.queuemusicnext, hasDivider: true),
-            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayLast, new RelayCommand(PlayTracksLast), null, ImageType.queuemusicnext, hasDivider: true),
+            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNow, new RelayCommand(() => PlayTracksNow()), null, ImageType.playicon),
+            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayNext, new RelayCommand(PlayTracksNext), null, ImageType.queuemusicnext),
+            new CommandActionCellViewModel(FeatureResources.QueueMenuPlayLast, new RelayCommand(PlayTracksLast), null, ImageType.queuemusicnext),
         ];
 
         var sheetModel = new ListSheetModel(
             string.Empty,
             "",
-            cells: cells,
-            closeButton: null,
-            identifier: "",
-            message: null);
+            listOfCellViewModels: cells);
 
         // The sheet is not awaited. The menu is fire-and-forget from the toolbar command.
         SheetManager.DisplayListSheetAsync(sheetModel, false);
@@ -439,7 +435,7 @@ public class HomeMediaDetailsPageModel : PageViewModelBase
             OuterCommand = new Command(PlayContentShuffled),
         };
 
-        var playButton = new MediaActionButtonViewModel(ImageType.playicon, FeatureResources.Play, isPrimaryButton: true)
+        var playButton = new MediaActionButtonViewModel(ImageType.playicon, FeatureResources.Play, isDarkButtonStyle: true)
         {
             OuterCommand = new Command(PlayContent),
         };

@@ -31,7 +31,7 @@ public class SpotifyWelcomeViewModel : ImageTextArchetypeViewModel
         FooterViewModel.UseSecondaryButton(FeatureResources.GeneralLearnMore, LearnMoreCommand);
         FooterViewModel.UseHeroButton(FeatureResources.GetSpotifyFree, OpenSpotifyCommand);
 
-        ImageType = ImageType.SpotifySafariIcon;
+        ImageType = Core.Models.Images.ImageType.SpotifySafariIcon;
         FormattedText = new FormattedText(FeatureResources.SpotifyWelcomeHeadingText);
     }
 

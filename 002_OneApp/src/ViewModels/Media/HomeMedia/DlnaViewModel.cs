@@ -52,13 +52,13 @@ public class DlnaViewModel : MediaItemViewModel
 
     public Uri ContentUri { get; }
 
-    public bool IsTrack => Item.Type == DlnaType.MusicTrack;
+    public bool IsTrack => Item.Type == DlnaType.Track;
 
     /// <summary>
     /// Items with an unknown type are reported as unsupported so the view can treat them
     /// differently.
     /// </summary>
-    public bool IsSupported => Item.Type != DlnaType.UnknownType;
+    public bool IsSupported => Item.Type != DlnaType.Unknown;
 
     public HomeContentCategory ContentCategory
     {
@@ -89,17 +89,17 @@ public class DlnaViewModel : MediaItemViewModel
     {
         // Only tracks get a menu; albums, containers and unknown items return null and show no
         // menu.
-        return Item.Type is DlnaType.MusicTrack
+        return Item.Type is DlnaType.Track
             ? new MenuInfo
             {
                 MenuItemInfos =
                 {
-                    new MenuItemInfo(FeatureResources.QueueMenuPlayNow, PlayDlnaNowAsync, "MediaItemPlayNowButton", pinned: true,
-                        icon: MenuIcons.Play),
+                    new MenuItemInfo(FeatureResources.QueueMenuPlayNow, PlayDlnaNowAsync, "MediaItemPlayNowButton",
+                        menuIcon: MenuIcons.Play),
                     new MenuItemInfo(FeatureResources.QueueMenuPlayNext, PlayDlnaNextAsync, "MediaItemPlayNextButton",
-                        pinned: true, icon: MenuIcons.Insert),
+                        menuIcon: MenuIcons.Insert),
                     new MenuItemInfo(FeatureResources.QueueMenuPlayLast, PlayDlnaLastAsync, "MediaItemPlayLastButton",
-                        pinned: true, icon: MenuIcons.Queue)
+                        menuIcon: MenuIcons.Queue)
                 }
             }
             : null;
@@ -143,7 +143,7 @@ public class DlnaViewModel : MediaItemViewModel
         // no subtitle.
         return Item.Type switch
         {
-            DlnaType.MusicTrack or DlnaType.MusicAlbum => string.IsNullOrEmpty(Item.Artist) ? Item.Creator : Item.Artist,
+            DlnaType.Track or DlnaType.Album => string.IsNullOrEmpty(Item.Artist) ? Item.Creator : Item.Artist,
             _ => string.Empty,
         };
     }

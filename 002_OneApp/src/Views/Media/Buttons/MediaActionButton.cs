@@ -6,6 +6,7 @@ using OneApp.Controls.Factory;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Helpers.Accessibility;
 using OneApp.Controls.Views.Custom;
+using OneApp.Controls.AppControls;
 using OneApp.Controls.Views.Labels;
 using OneApp.ViewModels.Media.ActionButton;
 

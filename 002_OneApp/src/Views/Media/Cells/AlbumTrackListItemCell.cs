@@ -1,3 +1,4 @@
+using OneApp.Controls.ViewModels.Labels;
 using CommunityToolkit.Maui.Markup;
 using MPowerKit.Lottie;
 using OneApp.Controls.Helpers.Accessibility;
@@ -8,6 +9,7 @@ using OneApp.Controls.Views.General;
 using OneApp.Core.Models.Animation;
 using OneApp.Styles;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 using OneApp.Controls.Helpers;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 using OneApp.Controls.Views.Media;
@@ -51,7 +53,7 @@ public class AlbumTrackListItemCell : ContentView
 
         // Screen readers announce the title text for the whole row rather than reading each child
         // separately.
-        grid.Bind(AccessibilityBehaviour.DescriptionProperty, nameof(AlbumTrackListItemCellViewModel.TitleVM) + "." + nameof(IBindableLabelViewModel.Text));
+        grid.Bind(AccessibilityBehaviour.DescriptionProperty, nameof(AlbumTrackListItemCellViewModel.TitleVM) + "." + nameof(LabelViewModel.Text));
 
         SupplyItemGestures();
     }

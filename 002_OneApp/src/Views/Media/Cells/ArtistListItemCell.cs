@@ -1,5 +1,7 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.Controls.Views.Media;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 
 namespace OneApp.Views.Media.Cells;
 

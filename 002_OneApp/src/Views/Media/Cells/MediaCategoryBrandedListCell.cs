@@ -1,9 +1,11 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.Views.Media.Templates;
 using OneApp.Controls.Styles;
 using OneApp.Controls.Views.Custom;
 using OneApp.Helpers;
 using OneApp.Styles;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 
 namespace OneApp.Views.Media.Cells;
 

@@ -1,4 +1,6 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 using OneApp.Controls.Styles;
 
 namespace OneApp.Views.Media.Cells;
@@ -24,7 +26,7 @@ public class MediaCategoryCellBase : ContentView
         {
             MediaCategoryHeaderView header = new MediaCategoryHeaderView();
 
-            header.Bind(BindableObject.BindingContextProperty, nameof(MediaCategoryCellViewModel.CategoryHeaderViewModel));
+            header.Bind(BindableObject.BindingContextProperty, nameof(MediaCategoryViewModelBase.CategoryHeaderViewModel));
 
             _rootStack.Children.Add(header);
         }

@@ -1,5 +1,7 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.Controls.Views.Common;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 using OneApp.Controls.Styles;
 namespace OneApp.Views.Media.Cells;
 

@@ -1,5 +1,7 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.Controls.Views.Labels;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 using OneApp.Controls.Styles;
 using OneApp.Styles;
 

@@ -1,4 +1,6 @@
+using CommunityToolkit.Maui.Markup;
 using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
 using OneApp.Controls.Styles;
 using OneApp.Controls.Views.Custom;
 
