@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+
 namespace OneApp.Core.Extensions;
 
 public static class EnumerableExtensions
@@ -11,5 +13,21 @@ public static class EnumerableExtensions
         {
             action(item);
         }
+    }
+
+    /// <summary>
+    /// Copies the sequence, in order, into a new observable collection.
+    /// </summary>
+    public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source)
+    {
+        return new ObservableCollection<T>(source);
+    }
+
+    /// <summary>
+    /// True when the sequence is null or holds no items.
+    /// </summary>
+    public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+    {
+        return source == null || !source.Any();
     }
 }
