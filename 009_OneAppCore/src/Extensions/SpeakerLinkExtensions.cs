@@ -69,6 +69,14 @@ namespace OneApp.Core.Extensions
         }
 
         /// <summary>
+        /// The opposite channel of a channel that may be unknown; null stays null.
+        /// </summary>
+        public static SpeakerLinkChannel? OtherChannel(this SpeakerLinkChannel? channel)
+        {
+            return channel?.OtherChannel();
+        }
+
+        /// <summary>
         /// Resets a device to a standalone, unlinked setup. It changes and returns the given
         /// object, or a new one when null is passed.
         /// </summary>
