@@ -37,7 +37,7 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         IsDestructive = destructive;
         IsListActionItem = listActionItem;
         IsHomeCell = isHomeCell;
-        ShowDividerLine = showDividerLine;
+        ShowDivider = showDividerLine;
     }
 
     /// <summary>
@@ -49,11 +49,6 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
     /// The cell stands for a home in the homes list.
     /// </summary>
     public bool IsHomeCell { get; }
-
-    /// <summary>
-    /// A divider line is drawn under the cell.
-    /// </summary>
-    public bool ShowDividerLine { get; }
 
     /// <summary>
     /// A destructive cell shows its title in red.
@@ -75,10 +70,13 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
     public object IdentificationObject { get; set; }
 
     /// <summary>
-    /// Presentation flags the menu pages set on their rows.
+    /// A divider line is drawn under the cell (set by the constructor's showDividerLine or by the menu pages).
     /// </summary>
     public bool ShowDivider { get; set; }
 
+    /// <summary>
+    /// Presentation flags the menu pages set on their rows.
+    /// </summary>
     public bool UseAlternateStyle { get; set; }
 
     public bool AccessibleHint { get; set; }
