@@ -170,12 +170,12 @@ public abstract class NavigationServiceBase
     /// Pushes a page instance to the navigation stack, displaying it on the screen.
     /// </summary>
     /// <param name="parameters">Dictionary containing the data needed for the new page.</param>
-    /// <param name="clearHistory">Choose if the navigation history shoul be cleared after pushing the page.</param>
+    /// <param name="isRoot">Choose if the page becomes the root: the navigation history is cleared after pushing the page.</param>
     /// <typeparam name="T">Page type to navigate to.</typeparam>
-    protected async Task Push<T>(IDictionary<string, string>? parameters = null, bool clearHistory = false, bool animate = true)
+    protected async Task Push<T>(IDictionary<string, string>? parameters = null, bool isRoot = false, bool isAnimated = true)
         where T : BasePage
     {
-        _logger.Debug(() => $"Starting Push navigation to: {typeof(T).Name}, clearHistory: {clearHistory}");
+        _logger.Debug(() => $"Starting Push navigation to: {typeof(T).Name}, isRoot: {isRoot}");
         // A new page instance is resolved from the service container on every push.
         var page = ServiceHelper.GetService<T>();
 
@@ -188,11 +188,11 @@ public abstract class NavigationServiceBase
             ResetScrollBehaviours(page);
             _logger.Debug(() => $"Navigating to: {page.GetType().Name} with parameters: {parameters?.Keys} {parameters?.Values}");
 
-            await App.NavigationPage.PushAsync(page, animate);
+            await App.NavigationPage.PushAsync(page, isAnimated);
 
             // History is cleared only after the push completes, so the new page is never removed
             // with the rest.
-            if (clearHistory)
+            if (isRoot)
             {
                 var pagesToRemove = App.NavigationPage.Navigation.NavigationStack
                     .Where(stackPage => stackPage != page)
