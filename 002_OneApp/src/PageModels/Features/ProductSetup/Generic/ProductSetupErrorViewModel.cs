@@ -30,7 +30,7 @@ public class ProductSetupErrorViewModel : ImageTextArchetypeViewModel
 	
 	#region Properties
 
-	public override BackButtonTypesEnum BackButtonType { get; } = BackButtonTypesEnum.Show;
+	public override BackButtonTypesEnum BackButtonType => BackButtonTypesEnum.Show;
 
     public RelayCommand PrimaryActionCommand { get; }
 

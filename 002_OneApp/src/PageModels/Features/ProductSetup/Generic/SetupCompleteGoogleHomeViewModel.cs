@@ -114,7 +114,7 @@ public class SetupCompleteGoogleHomeViewModel : ImageTextArchetypeViewModel
             // and is still handed to Convert.
             ChromeCastSetupInfo chromeCastSetupInfo = await _product.Sources.ChromeCast.GetChromeCastSetupInfoAsync();
             _logger.Info("this is the chromecast version: " + (chromeCastSetupInfo?.CastVersion ?? "no castversion found"));
-            int converted = ChromecastVersionInfoExtension.Convert(chromeCastSetupInfo, _logger);
+            Version converted = ChromecastVersionInfoExtension.Convert(chromeCastSetupInfo, _logger);
             // Newer cast firmware gets the activation button, which advances with skipAll set but
             // navigate false.
             if (converted >= MozartConstants.Chromecast2Version) {

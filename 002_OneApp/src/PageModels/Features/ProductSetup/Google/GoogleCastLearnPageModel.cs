@@ -26,8 +26,8 @@ public class GoogleCastLearnPageModel : ImageContentArchetypeViewModel
     {
         PageTitle = FeatureResources.PageTitleGoogleLearnToCast;
         
-        _externalAppService = ThrowIfParameterIsNull(externalAppService);
-        _navigationService = ThrowIfParameterIsNull(navigationService);
+        _externalAppService = externalAppService.ThrowIfParameterIsNull();
+        _navigationService = navigationService.ThrowIfParameterIsNull();
 
         LearnToCastFromWebCommand = new RelayCommand(LearnToCastFromWeb);
         // The handler is async void, so the command returns before the Google Home app opens and

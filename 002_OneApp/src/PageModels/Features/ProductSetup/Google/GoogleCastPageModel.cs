@@ -33,7 +33,7 @@ public class GoogleCastPageModel : ImageTextArchetypeViewModel
         // BodyText builds a new FormattedText and new link commands on each read, so it is read
         // once here and kept.
         FormattedText = BodyText;
-        ImageType = ImageType.ProductSetupGoogleCast;
+        ImageType = Core.Models.Images.ImageType.ProductSetupGoogleCast;
     }
 
     public ArchetypeContentTypes ContentType => ArchetypeContentTypes.Text;

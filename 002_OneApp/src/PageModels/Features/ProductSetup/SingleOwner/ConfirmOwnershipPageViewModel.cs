@@ -74,7 +74,7 @@ public class ConfirmOwnershipPageViewModel : ImageContentArchetypeViewModel
 
         FailedNotificationVM = new AppDialogViewModel(FeatureResources.ProofOfOwnershipWarningFailed)
         {
-            FeatureIcon = ImageType.Barricade
+            FeatureIcon = Core.Models.Images.ImageType.Barricade
         };
 
         TextVM = new BodyTextViewModel();

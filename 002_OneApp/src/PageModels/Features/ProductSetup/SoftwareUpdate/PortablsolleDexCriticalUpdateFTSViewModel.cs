@@ -52,7 +52,7 @@ public class PortablsolleDexCriticalUpdateFTSViewModel : ImageContentArchetypeVi
     /// <summary>
     /// The back button is shown except once the product has already been set up.
     /// </summary>
-    public override BackButtonTypesEnum BackButtonType { get; } = BackButtonTypesEnum.ShowBackButton_NotAfterProductHasSetup;
+    public override BackButtonTypesEnum BackButtonType => BackButtonTypesEnum.ShowBackButton_NotAfterProductHasSetup;
 
     private string _descriptionText = string.Empty;
     public string DescriptionText

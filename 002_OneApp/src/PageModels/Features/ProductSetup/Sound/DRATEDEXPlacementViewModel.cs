@@ -134,7 +134,7 @@ namespace OneApp.PageModels.Features.ProductSetup.Sound
 
         private PositionParameter CreateTaskParameter(SpeakerPositionDSPFilterItemViewModel selectedItem)
         {
-            var parameter = CreatsolleDexParameter<PositionParameter>();
+            var parameter = CreatePositionParameter();
             parameter.DspFilterType = selectedItem.DspFilterType;
             return parameter;
         }

@@ -57,7 +57,7 @@ namespace OneApp.PageModels.Features.ProductSetup.Sound
             if (!ActionList.Any())
             {
                 await _appServices.Dialog.ShowMessageAsync(FeatureResources.SpeakerPositionsNoPositionsAvailableBody, FeatureResources.SpeakerPositionsNoPositionsAvailableTitle);
-                var parameter = CreatsolleDexParameter<RoomCompensationPlacementParameter>();
+                var parameter = CreateRoomCompensationPlacementParameter();
                 parameter.Placement = RoomCompensationPlacement.Near;
                 await SetupConductor.NextComponentAsync(parameter);
                 return;
@@ -100,7 +100,7 @@ namespace OneApp.PageModels.Features.ProductSetup.Sound
 
         private RoomCompensationPlacementParameter CreateTaskParameter(SpeakerPositionRoomCompensationItemViewModel selectedItem)
         {
-            var parameter = CreatsolleDexParameter<RoomCompensationPlacementParameter>();
+            var parameter = CreateRoomCompensationPlacementParameter();
             parameter.Placement = selectedItem.Placement;
             return parameter;
         }

@@ -7,6 +7,7 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Application.Factories;
 using OneApp.Application.Interfaces.Managers;
 using OneApp.Controls.ViewModels;
+using OneApp.Controls.ViewModels.Dialogs;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Services;

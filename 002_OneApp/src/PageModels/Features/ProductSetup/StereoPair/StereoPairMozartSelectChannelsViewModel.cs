@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.Input;
+using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Common;
@@ -186,7 +187,7 @@ public class StereoPairMozartSelectChannelsViewModel : FixedArchetypeModel
                 // unload handler does not restore it a second time.
                 SetFadeInToInitialState();
 
-                SetupConductor.Parameters.SpeakerLinkPairGroup = TaskParameterConverters.CreateSpeakerLinkPairGroupParameter(GetSpeakerLinkProduct(SpeakerSide.Left),
+                SetupConductor.Parameters.SpeakerLinkPairGroup = CreateSpeakerLinkPairGroupParameter(GetSpeakerLinkProduct(SpeakerSide.Left),
                     GetSpeakerLinkProduct(SpeakerSide.Right));
                 await SetupConductor.NextComponentAsync();
             }

@@ -93,7 +93,7 @@ public class ProductSupportLightIndicatorPageModel : ProductSupportTablePageMode
         // The product comes from the typed parameter under ParameterKey, while the base call at
         // the end reads ProductParameterKey, GuideTypeParameterKey and IsVideoParameterKey, so
         // both key sets must be supplied.
-        ProductInfo = parameters.GetTypedValue<ProductInfo>(ParameterKey);
+        ProductInfo = ParseNavigationParameter<ProductInfo>(parameters, ParameterKey);
         var lightInfo = ProductGuideMapper.GetProductGuideFromType(ProductTypeFactory.GetByProductInfo(ProductInfo), OneApp.Core.Models.Enums.ProductGuideType.LightIndicator).LightInformationList;
         if (lightInfo != null && lightInfo.Any())
         {

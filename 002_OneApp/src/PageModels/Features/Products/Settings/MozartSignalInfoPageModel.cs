@@ -150,6 +150,6 @@ public class MozartSignalInfoPageModel : ListArchetypeViewModel
         var bitdepth = metadata.Bitdepth;
         // Sample rate is in Hz, shown in kHz with one decimal under the current culture: 48000
         // gives "48.0 kHz / 24 bit"; zero parts print "-".
-        _sampleRateBitDepth.InfoValue = $"{(samplerate > 0 ? (samplerate / 1000.0).ToString("N1") : DefaultValue)} kHz / {(bitdepth > 0 ? bitdepth.ToString() : DefaultValue)} bit";
+        _sampleRateBitDepth.InfoValue = $"{(samplerate > 0 ? (samplerate.Value / 1000.0).ToString("N1") : DefaultValue)} kHz / {(bitdepth > 0 ? bitdepth.ToString() : DefaultValue)} bit";
     }
 }

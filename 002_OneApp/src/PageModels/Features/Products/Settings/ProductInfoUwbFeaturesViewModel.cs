@@ -84,7 +84,7 @@ public class ProductInfoUwbFeaturesViewModel : ContentArchetypeViewModel
         else
         {
             // Outside setup there is no next step, so the Next button is removed.
-            _ = FooterViewModel.RemovePrimaryButton();
+            FooterViewModel.RemovePrimaryButton();
         }
 
         // Only products whose type reports UWB support are kept; unresolved ids fall out here.

@@ -663,7 +663,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             // The proxy link type decides whether a stand is connected, and whether it is a floor
             // stand or a wall mount.
-            if (StandConnectedHelper.IsStandConnected(_product?.ProductInfo?.ProxyLinkType))
+            if (StandTypeHelper.GetStandType(_product?.ProductInfo?.ProxyLinkType) != Core.Models.Product.TVStand.StandType.None)
             {
                 var standTypeText = StandTypeHelper.IsFloorStand(_product?.ProductInfo?.ProxyLinkType) ? FeatureResources.MotorisedFloorStand : FeatureResources.MotorisedWallMount;
 
@@ -1262,7 +1262,7 @@ namespace OneApp.PageModels.Features.Products.Settings
             {
                 // Null setup info compares as false, so that case never reaches the Chromecast 2
                 // page.
-                if (_chromecastSetupInfo?.Convert(_logger) >= Constants.MozartConstants.Chromecast2Version)
+                if (_chromecastSetupInfo?.Convert(_logger) >= Strings.Constants.MozartConstants.Chromecast2Version)
                 {
                     _appServices.Navigation.NavigateToGoogleChromecast2(_product?.ProductInfo?.JabberId);
                 }

@@ -13,6 +13,7 @@ using OneApp.Application.Providers.ProductSetup;
 using OneApp.Application.Utils;
 using OneApp.Controls.Common;
 using OneApp.Controls.ViewModels;
+using OneApp.Controls.ViewModels.Dialogs;
 using OneApp.Controls.ViewModels.Buttons;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems;
@@ -520,7 +521,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		private FormattedText CreateFormattedText()
 		{
 			var formattedText = new FormattedText(FeatureResources.RemovsolleDexExplanationMeta.ReplaceBreakKeywordsWithNewLines());
-			formattedText.SetLink(StringExtensions.GoToTroubleshootLinkTag, new RelayCommand(GoToTroubleshoot));
+			formattedText.SetLink(Core.Extensions.StringExtensions.GoToTroubleshootLinkTag, new RelayCommand(GoToTroubleshoot));
 			return formattedText;
 		}
 

@@ -12,12 +12,14 @@ using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models;
 using OneApp.Core.Logging;
 using OneApp.Interfaces;
 using OneApp.Logging.SentrySetup;
 using OneApp.Play;
 using OneApp.Strings;
 using OneApp.Utilities.Helpers;
+using PlayProduct = OneApp.Play.Interfaces.IPlayProduct;
 
 namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
 {

@@ -87,13 +87,13 @@ public class ProductBatteryHealthPageViewModel : ContentArchetypeViewModel
 
     private void UpdateSliderFromBatteryInfo()
     {
-        // The slider and play time stay at their defaults until battery info is available.
-        if (_product?.BatteryManager?.CurrentBatteryInfo == null)
+        // The slider and play time stay at their defaults until battery info with a charge limit is available.
+        if (_product?.BatteryManager?.CurrentBatteryInfo?.ChargeLimit == null)
         {
             return;
         }
 
-        var currentChargeLimit = _product.BatteryManager.CurrentBatteryInfo.ChargeLimit;
+        var currentChargeLimit = _product.BatteryManager.CurrentBatteryInfo.ChargeLimit.Value;
         ChargingLimitSliderViewModel.SetSlideValueFromCode(currentChargeLimit);
         SetRemainingTimeBasedOnChargeLimit(currentChargeLimit);
     }
