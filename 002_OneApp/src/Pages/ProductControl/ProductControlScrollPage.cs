@@ -234,7 +234,7 @@ public class ProductControlScrollPage : BasePage
         HeaderView?.SetMargin(
             imageVerticalCenteringMargin,
             maxOffset,
-            useSnap: HeaderView.LastScrollY == 0);
+            forceSet: HeaderView.LastScrollY == 0);
 
         // For margins
         _paddingView.BackgroundColor = Colors.Transparent;

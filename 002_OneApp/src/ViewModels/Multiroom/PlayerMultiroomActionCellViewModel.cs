@@ -12,6 +12,7 @@ using OneApp.Core.Models;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Messaging.Analytics;
 using OneApp.Core.Models.Multiroom;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Multiroom;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Interfaces;

@@ -30,7 +30,7 @@ public abstract class MusicViewModelBase : ControlViewModelBase
     {
         AppServices = appServices;
         ContentRefreshDeterminator = new MusicPageContentRefreshDeterminator();
-        var mediaCategoryFactories = new MediaCategoryFactories(appServices: appServices, appManagers: appManagers, musicManager: musicManager, mediaActionSheetManager: mediaSheetManager);
+        var mediaCategoryFactories = new MediaCategoryFactories(appServices: appServices, appManagers: appManagers, musicManager: musicManager, mediaSheetManager: mediaSheetManager);
         CategoryBuilder = new MediaCategoryBuilder(mediaCategoryFactories);
         MediaOverviewVM = new MediaOverviewContentViewModel();
         _homeMediaConfigurator = new MusicPageHomeMediaConfigurator(homeMediaServerManager, appServices, appManagers, musicManager, mediaSheetManager);

@@ -39,7 +39,7 @@ public class TidalMediaOverviewContentRetriever
     {
         _tidalMusicManager = musicManager.TidalMusicManager;
         _brandContentExector = new BrandContentExecutor(musicManager, tidalApi);
-        var mediaCategoryFactories = new MediaCategoryFactories(appServices: appServices, appManagers: appManagers, musicManager: musicManager, mediaActionSheetManager: mediaSheetManager);
+        var mediaCategoryFactories = new MediaCategoryFactories(appServices: appServices, appManagers: appManagers, musicManager: musicManager, mediaSheetManager: mediaSheetManager);
         _categoryBuilder = new MediaCategoryBuilder(mediaCategoryFactories);
     }
 

@@ -8,10 +8,10 @@ using OneApp.Controls.ViewModels.Media;
 using OneApp.Controls.ViewModels.Sliders;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Product.Playback;
-using Strings = OneApp.Strings.FeatureResources;
 
 namespace OneApp.ViewModels.Player
 {
+	using Strings = OneApp.Strings.FeatureResources;
 	public class PlayerProgressViewModel : ViewModelBase
 	{
 

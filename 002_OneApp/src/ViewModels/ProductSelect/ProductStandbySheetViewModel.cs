@@ -25,8 +25,8 @@ public class ProductStandbySheetViewModel : ListSheetModel
 
     public ProductStandbySheetViewModel() : base(FeatureResources.Standby, string.Empty, new List<ActionCellBaseViewModel>(), null)
     {
-        _productManager = Controls.Helpers.ServiceHelper.GetService<IProductManager>();
-        _appManagers = Controls.Helpers.ServiceHelper.GetService<IAppManagers>();
+        _productManager = ServiceHelper.GetService<IProductManager>();
+        _appManagers = ServiceHelper.GetService<IAppManagers>();
         CreatsolleDexStandbyCommandCellViewModels();
     }
 

@@ -60,7 +60,7 @@ public class RemoteNavigationControlsView : Grid
         };
 
         backgroundHome.GestureRecognizers.Add(backgroundHomeTapGesture);
-        SetColumn(backgroundHome, 0);
+        SetColumn((BindableObject)backgroundHome, 0);
         Children.Add(backgroundHome);
 
         var backgroundBack = new Border
@@ -82,7 +82,7 @@ public class RemoteNavigationControlsView : Grid
         };
 
         backgroundBack.GestureRecognizers.Add(backgroundBackTapGesture);
-        SetColumn(backgroundBack, 1);
+        SetColumn((BindableObject)backgroundBack, 1);
         Children.Add(backgroundBack);
     }
 

@@ -254,7 +254,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
             await product.SyrotecSpatialAudio.ToggleSpatialAudioForCallsAsync(true);
 
             // Turning spatial audio on for calls is reported to analytics as world tracking.
-            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioMode.WorldTracking));
+            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioValues.SpatialAudioMode.WorldTracking));
         }
     }
 
@@ -265,7 +265,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
             await product.SyrotecSpatialAudio.ToggleSpatialAudioForCallsAsync(false);
 
             // Turning it off is reported as dynamic stereo.
-            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioMode.DynamicStereo));
+            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioValues.SpatialAudioMode.DynamicStereo));
         }
     }
 

@@ -172,7 +172,7 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
         if (PortablsolleDex?.IsConnected ?? false)
         {
             var ancValues = await PortablsolleDex!.AncPresets.ReadCurrentPresetsAsync();
-            base.SetSelected(ancValues.defaultPreset);
+            base.SetSelected(ancValues.CurrentDefaultPreset);
             
             var presets = await PortablsolleDex.AncPresets.GetPresetsAsync();
 
@@ -278,11 +278,11 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
         var result = await Product.AncPresets.ReadCurrentPresetsAsync();
         if (inCall)
         {
-            OnCurrentInCallPresetChanged(this, result.inCallPreset);
+            OnCurrentInCallPresetChanged(this, result.CurrentInCallPreset);
         }
         else
         {
-            OnCurrentDefaultPresetChanged(this, result.defaultPreset);
+            OnCurrentDefaultPresetChanged(this, result.CurrentDefaultPreset);
         }
     }
     

@@ -335,7 +335,7 @@ public class ProductControlFavouriteTileViewModel : ProductControlTileBaseViewMo
                 var uriParsed = Uri.TryCreate(d.Key, UriKind.Absolute, out var uri);
                 // Keys that are not absolute URIs become null and are filtered out next, so only
                 // parseable CD entries are listed.
-                return uriParsed ? (uri, d.Value) : ((Uri?)null, d.Value);
+                return uriParsed ? (uri, d.Value) : (uri: (Uri?)null, d.Value);
             })
             .Where(d => d.uri is not null)
             .Select(d =>

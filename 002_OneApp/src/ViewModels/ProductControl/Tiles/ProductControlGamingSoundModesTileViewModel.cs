@@ -22,6 +22,7 @@ using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Constants.Product.Persistency;
 using FFImageLoading.Maui;
 using OneApp.Services;
+using OneApp.Syrotec.Managers.Equalizer;
 using OneApp.Styles.Resources;
 using Button = Microsoft.Maui.Controls.Button;
 using Grid = Microsoft.Maui.Controls.Grid;

@@ -1,3 +1,4 @@
+using Microsoft.Maui.Layouts;
 using CommunityToolkit.Maui.Converters;
 using OneApp.Controls.Effects;
 using OneApp.Controls.Helpers;

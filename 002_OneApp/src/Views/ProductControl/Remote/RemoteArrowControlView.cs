@@ -42,11 +42,11 @@ namespace OneApp.Views.ProductControl.Remote
             _buttonSelect = CreateSelectButton(_viewModel.SelectCommand);
             // Arrows sit in the 1-star outer cells and select takes the 2-star centre cell, half
             // the grid in each direction.
-            Add(_arrowButtonUp, column: 1, row: 0);
-            Add(_arrowButtonLeft, column: 0, row: 1);
-            Add(_buttonSelect, column: 1, row: 1);
-            Add(_arrowButtonRight, column: 2, row: 1);
-            Add(_arrowButtonDown, column: 1, row: 2);
+            this.Add(_arrowButtonUp, column: 1, row: 0);
+            this.Add(_arrowButtonLeft, column: 0, row: 1);
+            this.Add(_buttonSelect, column: 1, row: 1);
+            this.Add(_arrowButtonRight, column: 2, row: 1);
+            this.Add(_arrowButtonDown, column: 1, row: 2);
             // DeviceDisplay is static and holds this handler, keeping the view alive until
             // OnUnload removes it.
             DeviceDisplay.MainDisplayInfoChanged += OnOrientationChanged;

@@ -51,17 +51,17 @@ namespace OneApp.Views.ProductControl.Remote
             };
 
             _remotChannelControl = new RemoteUpDownControl(_viewModel.RemoteChannelControlViewModel);
-            SetColumn(_remotChannelControl, 0);
+            SetColumn((BindableObject)_remotChannelControl, 0);
             Children.Add(_remotChannelControl);
 
             _remoteHeaderSourcesView = new RemoteHeaderSourcesView(_viewModel.RemoteSourcesControlViewModel);
-            SetColumn(_remoteHeaderSourcesView, 1);
+            SetColumn((BindableObject)_remoteHeaderSourcesView, 1);
             Children.Add(_remoteHeaderSourcesView);
 
             // The right column uses the volume subclass so the icon follows the product's mute
             // state; the field is typed as the base class.
             _remoteVolumeControl = new RemoteUpDownVolumeControl(_viewModel.RemoteVolumeControlViewModel);
-            SetColumn(_remoteVolumeControl, 2);
+            SetColumn((BindableObject)_remoteVolumeControl, 2);
             Children.Add(_remoteVolumeControl);
         }
     }

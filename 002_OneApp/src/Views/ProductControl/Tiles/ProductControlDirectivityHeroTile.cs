@@ -222,7 +222,7 @@ namespace OneApp.Views.ProductControl.Tiles
 
             // When sweet spot is shown, the 40 padding on the inner side keeps the icon and label
             // clear of the overlapping round button.
-            innerContainer.SetBinding(Layout.PaddingProperty, nameof(_viewModel.IsSweetSpotSupported), BindingMode.OneWay, new BoolToObjectConverter<Thickness>
+            innerContainer.SetBinding(Microsoft.Maui.Controls.Layout.PaddingProperty, nameof(_viewModel.IsSweetSpotSupported), BindingMode.OneWay, new BoolToObjectConverter<Thickness>
             {
                 TrueObject = isLeft ? new Thickness(0, 0, 40, 0) : new Thickness(40, 0, 0, 0), // Padding assigned with sweetspot condition
                 FalseObject = new Thickness(0, 0, 0, 0) // Default padding

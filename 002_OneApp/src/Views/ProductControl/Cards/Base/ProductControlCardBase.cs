@@ -1,3 +1,4 @@
+using Microsoft.Maui.Controls.Shapes;
 using OneApp.Controls.Effects;
 using OneApp.Styles;
 using OneApp.Controls.Views.Buttons;
@@ -72,7 +73,7 @@ public abstract class ProductControlCardBase : Grid
             Aspect = Aspect.AspectFill,
             ProductImage = _viewModel.ProductImageType,
             ProductInfo = _viewModel.ProductImageType != null ? _viewModel.Product?.ProductInfo : null,
-            LocalImage = _viewModel.ImageType,
+            LocalImage = _viewModel.ImageType ?? default,
             InputTransparent = true
         };
         _backgroundContainer.Content = backgroundImage;

@@ -42,13 +42,13 @@ public class SyrotecProductHeadphonesAutoOnOffSettingsPage : ProductAutoOnOffSet
     {
         return new SectionHeaderView
         {
-            SubTitle = Resources.AutomaticBehaviourLabel
+            SubTitle = OneApp.Strings.FeatureResources.AutomaticBehaviourLabel
         };
     }
     
     private View CreateTimerDescriptionView()
     {
-        var descriptionView = new DescriptionView() { Text = Resources.AutomaticOnOffDescription };
+        var descriptionView = new DescriptionView() { Text = OneApp.Strings.FeatureResources.AutomaticOnOffDescription };
         // The binding context is the timer cell's view model rather than the page's. The
         // description therefore fades along with that cell's IsEnabled.
         descriptionView.BindingContext = _pageViewModel.AutoOnOffTimerCommandViewModel;

@@ -178,7 +178,7 @@ public class SyrotecCustomisableUIPage : ContentArchetype
         public SyrotecUiCustomisationSectionView(SyrotecUiCustomisationSectionViewModel viewModel)
         {
             BindingContext = viewModel;
-            SetBinding(IsVisibleProperty, nameof(viewModel.IsVisible));
+            this.SetBinding(IsVisibleProperty, nameof(viewModel.IsVisible));
             
             var cellsView = new GroupedActionCellsView<Controls.ViewModels.ListItems.ActionCell.ActionCellBaseViewModel>(viewModel.Cells);
             Content = cellsView;
