@@ -27,7 +27,7 @@ public abstract class ImageContentArchetype : ContentArchetypeBase
     /// </summary>
     /// <param name="pageModel">The page archetype ViewModel.</param>
     /// <param name="isScrollable">Determines whether content should always be scrollable or fit on screen.</param>
-    public ImageContentArchetype(ImageContentArchetypeViewModel pageModel, bool isScrollable) : base(pageModel, isScrollable)
+    public ImageContentArchetype(ImageContentArchetypeViewModel pageModel, bool isScrollable = true) : base(pageModel, isScrollable)
     {
         // The image is added to the grid before the grid is handed to the base as TopContainer, so
         // the header already holds the image when it is placed.

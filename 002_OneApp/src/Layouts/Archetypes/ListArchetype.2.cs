@@ -171,7 +171,7 @@ public abstract class ListArchetype<TActionCell> : BasePage where TActionCell : 
         return new ContentView{ HeightRequest = 0, Padding = 0, Margin = 0, IsVisible = false };
     }
 
-    protected virtual ContentView CreateViewCell() => ActionViewType.CreateViewCell(_logger);
+    protected virtual ContentView CreateViewCell() => ActionCellExtensions.CreateViewCell(ActionViewType, _logger);
 
     protected H2Label CreateTitleLabel()
     {

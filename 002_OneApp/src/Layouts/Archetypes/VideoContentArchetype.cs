@@ -16,7 +16,7 @@ public class VideoContentArchetype : ContentArchetypeBase {
     protected Grid TopContainerGrid { get; } = new Grid();
     protected MediaElement VideoView { get; } = new MediaElement();
     
-    protected VideoContentArchetype(VideoContentArchetypeViewModel pageModel, bool isScrollable) : base(pageModel, isScrollable) {
+    protected VideoContentArchetype(VideoContentArchetypeViewModel pageModel, bool isScrollable = true) : base(pageModel, isScrollable) {
         _pagemodel = pageModel;
     }
 

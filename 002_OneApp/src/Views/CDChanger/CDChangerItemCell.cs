@@ -72,7 +72,7 @@ public class CDChangerItemCell : Grid
 
         // The selection frame spans all three columns and both rows, and it is added first so
         // every other child draws on top of it.
-        Add(selectionFrame, 0, 3, 0, 2);
+        this.Add(selectionFrame, 0, 3, 0, 2);
 
 
         TapGestureRecognizer tapGestureRecognizer = new TapGestureRecognizer();
@@ -95,7 +95,7 @@ public class CDChangerItemCell : Grid
         };
 
 
-        Add(image, 0, 0);
+        this.Add(image, 0, 0);
         Grid.SetRowSpan(image, 2);
 
         _cdId.TextColor = RalvinexColors.RalvinexWhite;
@@ -116,7 +116,7 @@ public class CDChangerItemCell : Grid
         _trackId.Opacity = 0;
         _trackId.SetBinding(Label.TextProperty, "TrackId");
 
-        Add(_trackId, 1, 1);
+        this.Add(_trackId, 1, 1);
 
 
         _playingAnimation.AnimationType = LottieAnimationTypes.CDPlaying;
@@ -127,7 +127,7 @@ public class CDChangerItemCell : Grid
         _playingAnimation.RepeatMode = RepeatMode.Infinite;
         _playingAnimation.Opacity = 0;
 
-        Add(_playingAnimation, 2, 0);
+        this.Add(_playingAnimation, 2, 0);
         Grid.SetRowSpan(_playingAnimation, 2);
 
         // Binding IsActive to IsSelected is the one trigger for the pulse, the fades and the

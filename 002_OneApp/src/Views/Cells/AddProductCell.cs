@@ -6,6 +6,7 @@ using OneApp.Controls.Views.ListItems.Actions;
 using OneApp.Pages.Products.Selector;
 using OneApp.Styles;
 using OneApp.ViewModels;
+using ProductSelectorGroupItemViewModel = OneApp.PageModels.Features.Products.Selector.AddProductCellViewModel;
 
 namespace OneApp.Views.Cells
 {
@@ -32,7 +33,7 @@ namespace OneApp.Views.Cells
             Padding = new Thickness(0);
             AccessibilityHelper.SetAccessibilityRole(this, AccessibilityViewType.Button);
 
-            SetBinding(OpacityProperty, nameof(ProductSelectorGroupItemViewModel.Opacity));
+            this.SetBinding(OpacityProperty, nameof(ProductSelectorGroupItemViewModel.Opacity));
             // The screen-reader description is built from the title and the nearby flag together,
             // so it changes when either one changes.
             SetBinding(AccessibilityBehaviour.DescriptionProperty,
@@ -57,9 +58,9 @@ namespace OneApp.Views.Cells
 
             // The same command and parameter are bound for the Android accessibility action, so
             // activating it through a screen reader does what a tap does.
-            SetBinding(AccessibilityBehaviour.AndroidCommandProperty,
+            this.SetBinding(AccessibilityBehaviour.AndroidCommandProperty,
                 nameof(ProductSelectorGroupItemViewModel.ClickCommand));
-            SetBinding(AccessibilityBehaviour.AndroidCommandParameterProperty, ".");
+            this.SetBinding(AccessibilityBehaviour.AndroidCommandParameterProperty, ".");
 
             GestureRecognizers.Add(tapGestureRecognizer);
 

@@ -1,6 +1,7 @@
 using OneApp.Controls.Views.Common;
 using OneApp.Controls.Views.ListItems.Actions;
 using OneApp.ViewModels;
+using ProductSelectorGroupItemViewModel = OneApp.ViewModels.Cells.HomesProductActionCellViewModel;
 
 namespace OneApp.Views.Cells
 {

@@ -2,6 +2,7 @@ using OneApp.Controls.Styles;
 using OneApp.Helpers;
 using OneApp.Styles;
 using OneApp.ViewModels.Cells;
+using TextButtonViewModel = OneApp.ViewModels.Common.TableFilterButtonCellViewModel;
 
 namespace OneApp.Views.Cells;
 

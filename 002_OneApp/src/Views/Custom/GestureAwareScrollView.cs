@@ -41,4 +41,16 @@ public class GestureAwareScrollView : ScrollView, IDisableScroll
         get => (bool)GetValue(IsScrollEnabledProperty);
         set => SetValue(IsScrollEnabledProperty, value);
     }
+
+    /// <summary>
+    /// Scrolls vertically to y over length milliseconds with the given easing, where the
+    /// platform's animated scroll has a fixed duration. Completes when the scroll is done.
+    /// </summary>
+    public Task ScrollVerticalAsync(double y, uint length, Easing easing)
+    {
+        var completion = new TaskCompletionSource<bool>();
+        new Animation(value => ScrollToAsync(ScrollX, value, false), ScrollY, y, easing)
+            .Commit(this, nameof(ScrollVerticalAsync), 16, length, finished: (_, cancelled) => completion.TrySetResult(!cancelled));
+        return completion.Task;
+    }
 }

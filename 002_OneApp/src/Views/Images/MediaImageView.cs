@@ -1,3 +1,4 @@
+using CommunityToolkit.Maui.Converters;
 using Microsoft.Maui.Controls.Shapes;
 using OneApp.Controls.Helpers;
 using OneApp.Controls.ViewModels.Media;

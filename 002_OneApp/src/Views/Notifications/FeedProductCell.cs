@@ -1,6 +1,7 @@
 using OneApp.Controls.Views.Labels;
 using OneApp.Styles;
 using OneApp.ViewModels.Notifications;
+using Shapes = Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Views.Notifications;
 

@@ -312,7 +312,7 @@ public class PlayerMetaTextView : Grid
         Remove(_subTitleSlider);
         // Row 1. With icons it takes column 1 only; without icons it starts at column 0 and spans
         // all 3 columns.
-        AddWithSpan(_subTitleSlider, 1, sourceHaveAnyIcons ? 1 : 0, 1, sourceHaveAnyIcons ? 1 : 3);
+        this.AddWithSpan(_subTitleSlider, 1, sourceHaveAnyIcons ? 1 : 0, 1, sourceHaveAnyIcons ? 1 : 3);
     }
 
     private void SetTitlePosition()
@@ -324,7 +324,7 @@ public class PlayerMetaTextView : Grid
         Remove(_titleSlider);
         // An empty subtitle lets the title span both rows, which centres it vertically in the
         // view.
-        AddWithSpan(_titleSlider, 0, sourceHaveAnyIcons ? 1 : 0,
+        this.AddWithSpan(_titleSlider, 0, sourceHaveAnyIcons ? 1 : 0,
                 string.IsNullOrEmpty(_subTitleLabel.Text) ? 2 : 1, sourceHaveAnyIcons ? 1 : 3);
     }
 
@@ -369,7 +369,7 @@ public class PlayerMetaTextView : Grid
         _queueAnimation.VerticalOptions = LayoutOptions.Center;
         // Queue and CD changer are both placed at column 2 spanning two rows, so they overlap.
         // Which one is shown is controlled only by their IsVisible flags.
-        AddWithSpan(_queueAnimation, 0, 2, 2, 1);
+        this.AddWithSpan(_queueAnimation, 0, 2, 2, 1);
     }
     
     private void SetupCDChanger()
@@ -381,14 +381,14 @@ public class PlayerMetaTextView : Grid
         // Hidden until ProductHasCDChanger changes. Its default is false, so the handler runs only
         // when it is set to true.
         _cdChanger.IsVisible = false;
-        AddWithSpan(_cdChanger, 0, 2, 2, 1);
+        this.AddWithSpan(_cdChanger, 0, 2, 2, 1);
     }
 
     private void SetupFavourite()
     {
         _favouriteAnimation.ClickCommand = new RelayCommand(OnFavouriteClicked);
         _favouriteAnimation.VerticalOptions = LayoutOptions.Center;
-        AddWithSpan(_favouriteAnimation, 0, 0, 2, 1);
+        this.AddWithSpan(_favouriteAnimation, 0, 0, 2, 1);
     }
 
     private void SetupTitle()
@@ -400,7 +400,7 @@ public class PlayerMetaTextView : Grid
         // side.
         _titleSlider.Margin = new Thickness(12, 0);
 
-        AddWithSpan(_titleSlider, 0, 1, 1, 1);
+        this.AddWithSpan(_titleSlider, 0, 1, 1, 1);
     }
 
     private void SetupSubtitle()
@@ -410,6 +410,6 @@ public class PlayerMetaTextView : Grid
 
         _subTitleSlider.Margin = new Thickness(12, 0);
 
-        AddWithSpan(_subTitleSlider, 1, 1, 1, 1);
+        this.AddWithSpan(_subTitleSlider, 1, 1, 1, 1);
     }
 }

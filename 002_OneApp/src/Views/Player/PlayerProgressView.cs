@@ -271,10 +271,10 @@ public class PlayerProgressView : Grid
 
     private void SetBindings()
     {
-        SetBinding(TrackProgressProperty, nameof(PlayerProgressViewModel.CurrentProgress));
-        SetBinding(TrackViewModelProperty, nameof(PlayerProgressViewModel.TrackViewModel));
-        SetBinding(IsLiveProperty, nameof(PlayerProgressViewModel.IsLive));
-        SetBinding(HasTagsProperty, nameof(PlayerProgressViewModel.HasTags));
+        this.SetBinding(TrackProgressProperty, nameof(PlayerProgressViewModel.CurrentProgress));
+        this.SetBinding(TrackViewModelProperty, nameof(PlayerProgressViewModel.TrackViewModel));
+        this.SetBinding(IsLiveProperty, nameof(PlayerProgressViewModel.IsLive));
+        this.SetBinding(HasTagsProperty, nameof(PlayerProgressViewModel.HasTags));
 
         _tagsListView.SetBinding(BindingContextProperty, nameof(PlayerProgressViewModel.TagsViewModel));
     }

@@ -293,7 +293,7 @@ public class PlayerSourceView : Grid
         // trigger through the gesture recognizer.
         AccessibilityHelper.SetAndroidAction(_standbyContainer, OnStandbyClicked);
 
-        Add(_standbyContainer, 2, 0);
+        this.Add(_standbyContainer, 2, 0);
     }
 
     /// <summary>
@@ -331,7 +331,7 @@ public class PlayerSourceView : Grid
 
         AccessibilityHelper.SetAndroidAction(closeChevronContainer, OnCloseClicked);
         
-        Add(closeChevronContainer, 0, 0);
+        this.Add(closeChevronContainer, 0, 0);
     }
 
     /// <summary>
@@ -361,7 +361,7 @@ public class PlayerSourceView : Grid
 
         _moreSourcesContainer.GestureRecognizers.Add(_sourceTap);
 
-        Add(_moreSourcesContainer, 2, 0);
+        this.Add(_moreSourcesContainer, 2, 0);
     }
 
     private void SetupSourceIconContainer()
@@ -372,7 +372,7 @@ public class PlayerSourceView : Grid
         _sourceViewContainer.GestureRecognizers.Add(_sourceTap);
         AccessibilityHelper.SetAndroidAction(_sourceViewContainer, OnSourceSelectClicked);
 
-        Add(_sourceViewContainer, 1, 0);
+        this.Add(_sourceViewContainer, 1, 0);
     }
 
     #endregion

@@ -59,10 +59,10 @@ public class PlayerVolumeSlider : VolumeSlider
         BindingContext = viewModel;
 
         // Only multiroom is bound here; IsLightMode must be set or bound by the containing view.
-        SetBinding(IsMultiroomProperty, nameof(PlayerVolumeSliderViewModel.IsMultiroom));
+        this.SetBinding(IsMultiroomProperty, nameof(PlayerVolumeSliderViewModel.IsMultiroom));
 
         // The double braces leave a literal {0} in the format string for the bound volume value.
-        SetBinding(AccessibilityBehaviour.DescriptionProperty, nameof(PlayerVolumeSliderViewModel.Value),
+        this.SetBinding(AccessibilityBehaviour.DescriptionProperty, nameof(PlayerVolumeSliderViewModel.Value),
             stringFormat: $"{FeatureResources.ProductTutorialTelveroE8SportFourthStepTitle}: {{0}}");
     }
 

@@ -107,9 +107,9 @@ public class MyProductActionCell : ProductHeroActionCellBase
 		SetupAnimation();
 		SetupErrorImage();
 
-		SetBinding(IsSelectedProperty, nameof(MyProductCellViewModel.IsSelected));
-		SetBinding(IsConnectedProperty, nameof(MyProductCellViewModel.IsConnected));
-		SetBinding(IsErrorProperty, nameof(MyProductCellViewModel.IsError));
+		this.SetBinding(IsSelectedProperty, nameof(MyProductCellViewModel.IsSelected));
+		this.SetBinding(IsConnectedProperty, nameof(MyProductCellViewModel.IsConnected));
+		this.SetBinding(IsErrorProperty, nameof(MyProductCellViewModel.IsError));
 	}
 
 	private void SetupErrorImage()

@@ -42,7 +42,7 @@ public class MyProductListTabletView : ContentView
     private Grid _homesContextGrid;
     private AppCollectionView _productsCollection = new(true);
     private StackLayout _onlineBluetoothProducts = new();
-    private CustomProductsGrid _offlineBluetoothProducts = new(isTablet: true);
+    private CustomProductsGrid _offlineBluetoothProducts = new(hasStandbyButton: true);
     private readonly TapGestureRecognizer _tap = new();
 
     public MyProductListTabletView(MyProductListTabletViewModel model)

@@ -1,4 +1,5 @@
 using Microsoft.Maui.Controls;
+using MyProductsGroupHeaderViewModel = OneApp.ViewModels.ProductSelect.ProductLocationGroup;
 using OneApp.Controls.Converters;
 using OneApp.Controls.Views.General;
 using OneApp.Controls.Views.Labels;
@@ -23,7 +24,7 @@ public class MyProductsGroupHeaderCell : Grid
 
 		// Binds the cell's own IsGroupVisible to the view model property of the same name. OneWay,
 		// default true.
-		SetBinding(IsGroupVisibleProperty, nameof(IsGroupVisible));
+		this.SetBinding(IsGroupVisibleProperty, nameof(IsGroupVisible));
 	}
 	
 	public bool IsGroupVisible
@@ -52,7 +53,7 @@ public class MyProductsGroupHeaderCell : Grid
 	{
 		// A hidden header can still take layout space in some list layouts. The trigger below
 		// forces height 0 while IsVisible is false.
-		SetBinding(IsVisibleProperty, nameof(MyProductsGroupHeaderViewModel.IsHeaderVisible));
+		this.SetBinding(IsVisibleProperty, nameof(MyProductsGroupHeaderViewModel.IsHeaderVisible));
 		
 		var visibilityTrigger = new Trigger(typeof(Grid))
 		{
@@ -89,7 +90,7 @@ public class MyProductsGroupHeaderCell : Grid
 				FalseObject = Core.Models.FontImage.FontImageEnum.ArrowDown
 			}));
 
-		SetColumn(_icon, 1);
+		Grid.SetColumn(_icon, 1);
 		Children.Add(_icon);
 	}
 

@@ -9,6 +9,7 @@ using OneApp.Controls.Views.Tabbars;
 using OneApp.Core.Models.TrueWireless;
 using OneApp.Logging;
 using OneApp.Strings;
+using OneApp.Styles;
 using OneApp.Utilities.Threading;
 using OneApp.ViewModels.Sheet;
 

@@ -78,7 +78,7 @@ public class SnackbarOverlay : Grid
         await (Task.WhenAll
         (
             _content.FadeTo(1, 750, Easing.CubicInOut),
-            _content.TranslateTo(translationX: 0, translationY: 0, 750, Easing.CubicInOut)
+            _content.TranslateTo(x: 0, y: 0, 750, Easing.CubicInOut)
         ));
     }
 

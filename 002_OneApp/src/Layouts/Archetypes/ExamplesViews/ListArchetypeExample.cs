@@ -19,7 +19,7 @@ public class ListArchetypeExample : ListArchetype
         {
             var infoActionCell = new InfoActionCell()
             {
-                BindingContext = new Controls.ViewModels.ListItems.ActionCell.InfoActionCellViewModel("More header"),
+                BindingContext = new OneApp.Controls.ViewModels.ListItems.ActionCell.InfoActionCellViewModel("More header"),
             };
             AddToHeader(infoActionCell);
         }

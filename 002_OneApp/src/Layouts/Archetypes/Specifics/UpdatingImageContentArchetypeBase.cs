@@ -78,12 +78,13 @@ public abstract class UpdatingImageContentArchetypeBase : ImageContentArchetype 
     }
 
     private void SetupContent() {
-        Container = new VerticalStackLayout {
+        var container = new VerticalStackLayout {
             VerticalOptions = LayoutOptions.Start
         };
+        Container = container;
 
         var updateLabel = new BodyTextView();
-        Container.Add(updateLabel);
+        container.Add(updateLabel);
         updateLabel.SetBinding(BodyTextView.TextProperty, nameof(UpdatingImageContentArchetypeViewModelBase.BodyText));
         updateLabel.SetBinding(BodyTextView.MetaTextProperty, nameof(UpdatingImageContentArchetypeViewModelBase.MetaText));
 
@@ -96,7 +97,7 @@ public abstract class UpdatingImageContentArchetypeBase : ImageContentArchetype 
             };
             developerInfoLabel.SetBinding(Label.TextProperty, nameof(UpdatingImageContentArchetypeViewModelBase.DeveloperInfoText));
 
-            Container.Add(developerInfoLabel);
+            container.Add(developerInfoLabel);
         }
     }
 

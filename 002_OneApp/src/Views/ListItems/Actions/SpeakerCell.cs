@@ -58,21 +58,21 @@ public class SpeakerCell : ActionCellBase
         var titleLabel = new B12Label() { VerticalOptions = LayoutOptions.End, Margin = new Thickness(SharedDimens.Spacing16, 0, 0, 0) };
         titleLabel.SetBinding(Label.TextProperty, "Title");
         // Title and subtitle span columns 1 and 2, on rows 0 and 1.
-        Add(titleLabel, 1, 3, 0, 1);
+        this.Add(titleLabel, 1, 3, 0, 1);
 
         var subTileLabel = new B21Label() { Margin = new Thickness(SharedDimens.Spacing16, 0, 0, 0) };
         subTileLabel.SetBinding(Label.TextProperty, "SubTitle");
-        Add(subTileLabel, 1, 3, 1, 2);
+        this.Add(subTileLabel, 1, 3, 1, 2);
 
         var firstValueLabel = new B21Label();
         firstValueLabel.SetBinding(Label.TextProperty, "FirstValue");
         // Both values sit in row 1, beside the subtitle. The second value is right-aligned inside
         // the fixed 75-unit last column.
-        Add(firstValueLabel, 3, 1);
+        this.Add(firstValueLabel, 3, 1);
 
         var secondValueLabel = new B21Label() { HorizontalTextAlignment = TextAlignment.End, Margin = new Thickness(0, 0, SharedDimens.Spacing16, 0) };
         secondValueLabel.SetBinding(Label.TextProperty, "SecondValue");
-        Add(secondValueLabel, 4, 1);
+        this.Add(secondValueLabel, 4, 1);
 
         // The 56 image plus its 4+4 vertical margin fills the cell's 64 height.
         var image = new CustomImage()

@@ -49,7 +49,7 @@ public class MediaCategoryBrandedListCell : MediaCategoryCellBase
             }
         };
 
-        _collectionView.Bind(ItemsView.ItemsSourceProperty, nameof(MediaCategoryBrandedListCellViewModel.Items));
+        _collectionView.Bind(ItemsView.ItemsSourceProperty, nameof(MediaCategoryBrandedCardListCellViewModel.Items));
 
         AddContent(_collectionView);
     }

@@ -7,6 +7,7 @@ using OneApp.Core.Models.Product.Playback;
 using OneApp.Extensions.Music;
 using OneApp.Pages.Player;
 using OneApp.Styles;
+using Shapes = Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Views.Player.Cells;
 
