@@ -8,5 +8,6 @@ public enum LogFilterType
     All,
     Fatal,
     Error,
-    Warning
+    Warning,
+    None
 }

@@ -31,6 +31,7 @@ using OneApp.Layouts.Pages.Product;
 using OneApp.Layouts.Pages.SetDevicePreferences;
 using OneApp.Layouts.Pages.SetupNewProduct;
 using OneApp.Layouts.Pages.TermsAndConditions;
+using OneApp.Managers;
 using CommunityToolkit.Maui.Behaviors;
 using OneApp.Strings;
 using OneApp.UserPreferences;

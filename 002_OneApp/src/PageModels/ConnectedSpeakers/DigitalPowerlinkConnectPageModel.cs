@@ -13,6 +13,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models;
 using OneApp.Core.Models.Animation;
 using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Feature;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Messaging;

@@ -10,7 +10,10 @@ public enum IdentificationState
     ReadyForSoundTest,
     SoundPlayingNoneSelected,
     SoundPlayingSelected,
+    SoundPlayingPrimarySelected,
     SoundPlayingTwoSelected,
+    SelectPrimary,
+    SelectDaisyChain,
     Loading,
     PartiallyDone,
     Done

@@ -91,7 +91,7 @@ public class CreateUserPlaylistPageViewModel : UserPlaylistManagementPageViewMod
                                                                                                                             ShowNotificationFailedToRemove();
                                                                                                                         }
                                                                                                                     },
-                                                                                                                    actionTitle: FeatureResources.GeneralUndo));
+                                                                                                                    actionText: FeatureResources.GeneralUndo));
                 }
             }
             else

@@ -207,7 +207,7 @@ namespace OneApp.PageModels.Notifications
             {
                 // For FAQ, the secondary action value selects the expanded FAQ URL when it equals
                 // the Multiroom value, ignoring case and culture.
-                var url = feed.SecondaryButtonAction.Equals(Constants.EcomValues.Multiroom, StringComparison.InvariantCultureIgnoreCase) ? FaqConstants.FaqUrlExpand : FaqConstants.FaqUrl;
+                var url = feed.SecondaryButtonAction.Equals(Strings.Constants.EcomValues.Multiroom, StringComparison.InvariantCultureIgnoreCase) ? FaqConstants.FaqUrlExpand : FaqConstants.FaqUrl;
                 _ = BrowserService.OpenUrlInBrowserAsync(url);
             }
             else if (PageLoader.IsLoading)

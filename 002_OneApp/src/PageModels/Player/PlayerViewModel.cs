@@ -843,19 +843,19 @@ internal class PlayerViewModel : ViewModelBase
     private void Next()
     {
         EnsureProgressReset();
-        _ = _playerManager.SendNext();
+        _playerManager.SendNext();
     }
 
     private void Prev()
     {
         EnsureProgressReset();
-        _ = _playerManager.SendPrevious();
+        _playerManager.SendPrevious();
     }
 
     private void PrevOrReplay()
     {
         EnsureProgressReset();
-        _ = _playerManager.SendPreviousOrReplay();
+        _playerManager.SendPreviousOrReplay();
     }
 
     private void EnsureProgressReset()
@@ -926,12 +926,12 @@ internal class PlayerViewModel : ViewModelBase
 
     private void OnRepeat()
     {
-        _ = _playerManager.ToggleRepeatAll();
+        _playerManager.ToggleRepeatAll();
     }
 
     private void OnShuffle()
     {
-        _ = _playerManager.ToggleShuffle();
+        _playerManager.ToggleShuffle();
     }
 
     private void OnSeekManualChanged(int position)

@@ -204,7 +204,7 @@ public class RadioBrowseSubviewPageModel : ListArchetypeViewModel<ControlViewMod
     private void OnItemMoreAction(MediaListItemCellViewModelBase model)
     {
         // Runs in the background; a failure only logs a warning and the tap returns at once.
-        BackgroundTask.RunNonBlocking(MediaActionSheetManager.OpenActionSheetAsync(model, source: null),
+        BackgroundTask.RunNonBlocking(MediaActionSheetManager.OpenActionSheetAsync(model, null),
                                       exc => _logger.Warn(exc, "Failed to show action sheet for radio browse element"));
     }
 

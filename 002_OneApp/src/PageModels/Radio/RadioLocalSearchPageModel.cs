@@ -130,7 +130,7 @@ public class RadioLocalSearchPageModel : ListArchetypeViewModel<MediaListItemCel
     /// </summary>
     private async void ShowMediaActionsSheet(MediaListItemCellViewModelBase item)
     {
-        await _mediaSheetManager.OpenActionSheetAsync(item, source: null);
+        await _mediaSheetManager.OpenActionSheetAsync(item, null);
     }
 
     private void OnSearchCompleted(object? sender, string searchQuery)

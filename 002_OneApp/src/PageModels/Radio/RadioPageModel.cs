@@ -14,6 +14,7 @@ using OneApp.Strings;
 using OneApp.Utilities.Commands;
 using OneApp.Utilities.Threading;
 using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Common.Menus;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Messaging;
 using OneApp.ViewModels.Media;

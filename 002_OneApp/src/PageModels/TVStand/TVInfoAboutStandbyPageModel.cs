@@ -6,6 +6,7 @@ using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Product.TVStand;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Layouts.Archetypes;
 using OneApp.Strings;

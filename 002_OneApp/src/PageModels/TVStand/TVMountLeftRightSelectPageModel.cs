@@ -30,6 +30,12 @@ internal partial class TVMountLeftRightSelectPageModel : FixedArchetypeModel
     [ObservableProperty]
     private string? _selectedSegment;
 
+    public string? SelectedSegment
+    {
+        get => _selectedSegment;
+        set => Set(ref _selectedSegment, value);
+    }
+
     public TVMountLeftRightSelectPageModel()
     {
         PageTitle = FeatureResources.GeneralHingeOrientation;

@@ -7,6 +7,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product.TVStand;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Core.Providers;
 using OneApp.Interfaces;

@@ -103,7 +103,7 @@ public class SeeMoreExtendedSupportPage : ContentArchetype
         // remaining width.
         var checkBox = new CheckBox
         {
-            Margin = new Thickness(horizontal: 16, vertical: 0)
+            Margin = new Thickness(16, 0)
         };
         viewCheckBoxNow.AddWithSpan(checkBox, column: 1);
         // Two-way so ticking the box writes IsProactiveSupportAccepted back to the model.

@@ -72,7 +72,7 @@ namespace OneApp.Pages.Player
             _volumeSlider = new PlayerVolumeSlider(model.VolumeViewModel);
             _progressBar = new PlayerProgressView(model.ProgressViewModel);
             
-            SetBinding(HasMorsolleDexsOnAccountProperty, nameof(PlayerViewModel.HasMorsolleDexsOnAccount));
+            this.SetBinding(HasMorsolleDexsOnAccountProperty, nameof(PlayerViewModel.HasMorsolleDexsOnAccount));
 
             SetupContainer();
             SetupSourceBarLayout();

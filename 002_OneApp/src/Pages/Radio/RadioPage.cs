@@ -2,6 +2,7 @@ using OneApp.Controls.Styles;
 using OneApp.Models;
 using OneApp.Models.Messages;
 using OneApp.PageModels.Radio;
+using OneApp.Strings;
 using static OneApp.Strings.FeatureResources;
 using OneApp.Views.Radio;
 

@@ -87,7 +87,7 @@ public class MenuIntegrationsViewModel  : ContentArchetypeViewModel
     private async void HandleCreateNew()
     {
         var result = await _appServices.Dialog.ShowInputPromptAsync(FeatureResources.IntegrationsNewBody, FeatureResources.IntegrationsNewTitle,
-            FeatureResources.GeneralCreate, FeatureResources.GeneralCancel, checkIfCancellationRequested: true);
+            FeatureResources.GeneralCreate, FeatureResources.GeneralCancel);
 
         // A null result means the prompt was cancelled, and nothing is created.
         if (result != null)
@@ -131,7 +131,7 @@ public class MenuIntegrationsViewModel  : ContentArchetypeViewModel
     
     private async void DeleteAsync(string token)
     {
-        var deleteSuccess = await _appServices.Dialog.ShowPromptAsync(FeatureResources.IntegrationsDeleteBody, FeatureResources.IntegrationsDeleteTitle, FeatureResources.ItemDelete, FeatureResources.GeneralCancel, checkIfCancellationRequested: true);
+        var deleteSuccess = await _appServices.Dialog.ShowPromptAsync(FeatureResources.IntegrationsDeleteBody, FeatureResources.IntegrationsDeleteTitle, FeatureResources.ItemDelete, FeatureResources.GeneralCancel);
         
         // Only an explicit confirmation goes on; a dismissed or cancelled prompt is not true and
         // leaves the list unchanged.

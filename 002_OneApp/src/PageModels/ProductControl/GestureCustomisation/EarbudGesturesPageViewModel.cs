@@ -133,7 +133,7 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             // A null batteryInfo, or any state other than both earbuds connected, disables the
             // command cell. A gesture can therefore be changed only while both earbuds are
             // connected.
-            if (batteryInfo?.GetEarbudConnectionType() != OneApp.Core.Models.Product.Battery.EarbudConnectionType.EarbudBothConnected)
+            if (batteryInfo?.GetEarbudConnectionType() != OneApp.Core.Models.Earbuds.EarbudsConnectionTypes.Both)
             {
                 CommandCellViewModel.IsEnabled = false;
                 CanCustomizeGesture = true;

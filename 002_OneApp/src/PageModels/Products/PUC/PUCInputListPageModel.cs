@@ -11,6 +11,7 @@ using OneApp.Layouts.Archetypes;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
 using static OneApp.Core.Extensions.StringExtensions;
+using StringExtensions = OneApp.Core.Extensions.StringExtensions;
 
 namespace OneApp.PageModels.Products.PUC;
 

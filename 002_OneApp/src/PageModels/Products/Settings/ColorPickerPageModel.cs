@@ -5,6 +5,7 @@ using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Layouts.Archetypes.Base;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Setup;
 using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;

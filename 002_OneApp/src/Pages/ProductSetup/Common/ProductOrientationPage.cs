@@ -21,7 +21,7 @@ public class ProductOrientationPage : VideoContentArchetype
     private StackLayout _stackLayout = new StackLayout();
     private Grid _positionGrid = new Grid();
 
-    public ProductOrientationPage(ProductOrientationPageModel viewModel) : base(viewModel)
+    public ProductOrientationPage(ProductOrientationPageModel viewModel) : base(viewModel, true)
     {
         _viewModel = viewModel;
 

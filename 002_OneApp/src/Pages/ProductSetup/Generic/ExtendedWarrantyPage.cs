@@ -13,7 +13,7 @@ public class ExtendedWarrantyPage : ImageContentArchetype
     private readonly ExtendedWarrantyViewModel _pageModel;
     private BodyTextView _body = new BodyTextView();
 
-    public ExtendedWarrantyPage(ExtendedWarrantyViewModel pageModel) : base(pageModel)
+    public ExtendedWarrantyPage(ExtendedWarrantyViewModel pageModel) : base(pageModel, true)
     {
         _pageModel = pageModel;
         SetupBody();

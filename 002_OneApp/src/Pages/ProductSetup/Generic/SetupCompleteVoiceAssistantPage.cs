@@ -14,7 +14,7 @@ public class SetupCompleteVoiceAssistantPage : ImageContentArchetype
     private readonly SetupCompleteVoiceAssistantViewModel _viewModel;
     private DescriptionView _description;
 
-    public SetupCompleteVoiceAssistantPage(SetupCompleteVoiceAssistantViewModel viewModel) : base(viewModel)
+    public SetupCompleteVoiceAssistantPage(SetupCompleteVoiceAssistantViewModel viewModel) : base(viewModel, true)
     {
         _viewModel = viewModel;
         // GenerateDesign must run before SetBindings, otherwise _description is still null when it

@@ -7,6 +7,7 @@ using OneApp.Converters;
 using OneApp.Fonts;
 using OneApp.SDK.Helpers;
 using OneApp.SDK.Helpers.Ixsavex;
+using OneApp.Views;
 using OneApp.Views.Ixsavex;
 
 namespace OneApp.Pages.ProductSetup.Sound

@@ -19,7 +19,7 @@ public class ProductSupportBluetoothPairingImageContentPage : ImageContentArchet
     public BodyTextView BodyLabel { get; set; }
     public B21Label NoteLabel { get; set; }
  
-    public ProductSupportBluetoothPairingImageContentPage(ProductSupportBluetoothPairingImagePageModel pageModel) : base(pageModel)
+    public ProductSupportBluetoothPairingImageContentPage(ProductSupportBluetoothPairingImagePageModel pageModel) : base(pageModel, true)
     {
         // Fails early because the labels bind to this model when the page becomes visible.
         _pageModel = pageModel ?? throw new ArgumentNullException(nameof(pageModel));

@@ -250,7 +250,7 @@ public abstract class StandBasePageModel : FixedArchetypeModel
 		await _product.TvStand.MoveAsync(isMovingLeft: false, continous, canBeCanceled: true, IgnoreEndstops);
 	}
 
-	public async void StopMoveAsync()
+	public async Task StopMoveAsync()
 	{
 		_movingLeft = false;
 		_movingRight = false;

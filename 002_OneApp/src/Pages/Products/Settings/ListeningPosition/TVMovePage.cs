@@ -35,7 +35,7 @@ namespace OneApp.Pages.Products.Settings.ListeningPosition
             // from adding a duplicate control to the grid.
             if (_standControl == null && _viewModel.IsFloorStand)
             {
-                _standControl = new TVStandControl(_viewModel.Product, true);
+                _standControl = new TVStandControl(_viewModel.Product, true, isCalibration: false);
                 _standControl.SetBinding(TVStandControl.AngleProperty, nameof(_viewModel.CurrentAngle));
                 SetupControl();
             }

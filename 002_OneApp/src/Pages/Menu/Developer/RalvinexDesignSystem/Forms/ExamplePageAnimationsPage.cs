@@ -10,6 +10,9 @@ using OneApp.Styles;
 
 namespace OneApp.Pages.Menu.Developer.RalvinexDesignSystem.Forms;
 
+using SelectableCells = OneApp.Controls.ViewModels.SelectableCells;
+using Sheets = OneApp.Controls.ViewModels.Sheets;
+
 /// <summary>
 /// Demo page with eight tappable cells, two per corner of the grid; odd-numbered cells open a hero
 /// list sheet and even-numbered cells open a context menu, both animating from the tapped cell's
