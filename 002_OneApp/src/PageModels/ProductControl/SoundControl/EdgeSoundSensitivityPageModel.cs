@@ -99,7 +99,7 @@ namespace OneApp.PageModels.ProductControl.SoundControl
             var options = new List<string> { _boBracket, _thirdPartyBracket };
 
             // An empty or null result means the sheet was dismissed, and nothing is sent.
-            var bracketType = await _sheetManager.DisplaySelectListAsync(value: string.Empty, availableOptions: options);
+            var bracketType = await _sheetManager.DisplaySelectListAsync(string.Empty, options, string.Empty);
 
             if (!string.IsNullOrEmpty(bracketType))
             {

@@ -312,7 +312,7 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
         // The names are copied into a list at this moment, so products found later are not
         // offered.
         var productsNames = ProductDiscoveryManager.AllFoundProducts.Select(x => x.FriendlyName).ToList();
-        var selectedProduct = await _sheetManager.DisplaySelectListAsync("Products", productsNames);
+        var selectedProduct = await _sheetManager.DisplaySelectListAsync("Products", productsNames, null);
 
         // A null or empty result means nothing was picked, and no sheet is opened.
         if (string.IsNullOrEmpty(selectedProduct) is false)
