@@ -98,7 +98,7 @@ namespace OneApp.Extensions
         /// </summary>
         public static OneApp.Core.Models.Common.Menus.MenuIcons? GetMenuIcon(this OneApp.Core.Models.Product.Gesture.GestureAction action)
         {
-            var menuIcons = action switch
+            OneApp.Core.Models.Common.Menus.MenuIcons? menuIcons = action switch
             {
                 OneApp.Core.Models.Product.Gesture.GestureAction.StartStopVoiceRecorder => OneApp.Core.Models.Common.Menus.MenuIcons.MuteUnmuteControl,
                 OneApp.Core.Models.Product.Gesture.GestureAction.PlayPause => OneApp.Core.Models.Common.Menus.MenuIcons.MultiButtonShop,

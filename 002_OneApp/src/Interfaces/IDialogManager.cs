@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using OneApp.Controls.ViewModels;
 using OneApp.Controls.ViewModels.Dialogs;
+using OneApp.SharedPortableAudio.Connection;
 
 namespace OneApp.Interfaces;
 
@@ -34,4 +35,10 @@ public interface IDialogManager
     Task DisplayHeroNofiticationAsDialogAsync(HeroDialogViewModel model);
 
     Task DismissAsync();
+
+    /// <summary>
+    /// Shows the cannot-reach-your-product error view when the connection attempt did not connect;
+    /// does nothing when it did.
+    /// </summary>
+    void TryDisplayConnectionErrorView(PortableConnectionResult connectionResult);
 }

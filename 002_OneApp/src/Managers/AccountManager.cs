@@ -515,7 +515,7 @@ namespace OneApp.Managers
 				}, null);
 		}
 
-		public async Task<(bool IsSuccessful, bool EmailSent)> ChangeEmailAsync(string email)
+		public async Task<(bool, bool)> ChangeEmailAsync(string email)
 		{
 			var (isSuccessful, emailSent) = await Repository.ChangeAccountEmailAsync(email);
 			if (isSuccessful)

@@ -23,10 +23,11 @@ using OneApp.Managers.Product;
 using OneApp.Utilities;
 using OneApp.Utilities.Extensions;
 using ColorPickerData = OneApp.Core.Models.Content.Color.ColorPickerData;
-using Factories = OneApp.Application.Factories;
 
 namespace OneApp.Managers
 {
+    using Factories = OneApp.Application.Factories;
+
     public class AssetManager : IAssetManager
     {
         private const string SetupGenericPackageName = "setup_generic";

@@ -260,7 +260,7 @@ public class DlnaServerManager : IDlnaServerManager
 
         // Zero update time makes the cache treat its data as stale on the next load.
         _serverCache.SetUpdateTime(0);
-        DlnaServersUpdated?.Invoke(this, new CollectionChangedEventArgs<IDlnaServer>([]));
+        DlnaServersUpdated?.Invoke(this, new ReadOnlyCollectionChangedEventArgs<IDlnaServer>([]));
 
         using (_lockPinnedFoldersList.EnterScope())
         {

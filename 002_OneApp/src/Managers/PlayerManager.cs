@@ -56,7 +56,7 @@ public class PlayerManager : IPlayerManager
     public BehaviorSubject<string?> TrackIdBehavior => _trackIdBehavior;
     public BehaviorSubject<int?> CurrentIndexBehavior => _currentIndexBehavior;
     public BehaviorSubject<List<PlayerTrackMetadata>?> TrackQueueBehavior => _trackQueueBehavior;
-    public BehaviorSubject<(bool isShuffleEnabled, bool isRepeatModeEnabled)> QueueStateBehavior => _queueStateBehavior;
+    public BehaviorSubject<(bool, bool)> QueueStateBehavior => _queueStateBehavior;
     public BehaviorSubject<SourceCapabilitiesBase?> CapabilitiesBehavior => _capabilitiesBehavior;
     public RangeValue? Volume { get; private set; }
     public bool VolumeMuted { get; private set; }

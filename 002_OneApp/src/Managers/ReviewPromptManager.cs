@@ -166,7 +166,7 @@ public class ReviewPromptManager(Lazy<IAccountManager> accountManager, Lazy<ISes
         try
         {
             var intent = GetRateIntent(appUriString);
-            Application.Context.StartActivity(intent);
+            global::Android.App.Application.Context.StartActivity(intent);
         }
         catch (Exception ex)
         {

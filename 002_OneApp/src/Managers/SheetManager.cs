@@ -390,7 +390,7 @@ internal class SheetManager : ISheetManager, IDialogService
     {
         // This closes sheets through the shared Sheet host, so it affects any sheet presented via
         // DisplaySheetAsync, not just the most recent call.
-        await Sheet.DismissSheetsAsync();
+        await OverlayView.Sheet.DismissSheetsAsync();
     }
     
     #endregion
@@ -402,7 +402,7 @@ internal class SheetManager : ISheetManager, IDialogService
     /// </summary>
     private async Task DisplaySheetAsync(SheetBase sheet, Rect? originCenterPoint = null)
     {
-        await Sheet.DisplaySheetsAsync(sheet, originCenterPoint, animatedOrigin: false);
+        await OverlayView.Sheet.DisplaySheetsAsync(sheet, originCenterPoint);
     }
     #endregion
 }

@@ -18,6 +18,7 @@ using static OneApp.Core.Models.Setup.TaskParams;
 using OneApp.Logging;
 using OneApp.Strings;
 using OneApp.Utilities.Threading;
+using OneApp.Utilities.Extensions;
 
 namespace OneApp.Managers
 {

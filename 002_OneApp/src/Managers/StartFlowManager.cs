@@ -3,6 +3,8 @@ using OneApp.Core.Interfaces.Common;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Interfaces.Storage;
+using OneApp.Utilities.Threading;
+using OneApp.Managers.Notification;
 namespace OneApp.Managers;
 
 /// <summary>

@@ -1,6 +1,8 @@
 using OneApp.Logging;
 using OneApp.Cloud;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Messaging;
+using OneApp.Utilities;
 namespace OneApp.Managers;
 
 /// <summary>

@@ -2,6 +2,9 @@ using OneApp.Logging;
 using OneApp.Application.Interfaces.Services;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Messaging;
+using OneApp.Strings;
 namespace OneApp.Managers;
 
 /// <summary>

@@ -128,9 +128,7 @@ public class BluetoothManagementPeripheralsHandler
                     _sheetItems,
                     buttonContainerViewModel: buttonContainerViewModel);
 
-                // dismissIfDisplayed is false so a sheet already on screen is not closed by this
-                // call.
-                await _sheetManager.DisplayListSheetAsync(listSheetModel, dismissIfDisplayed: false);
+                await _sheetManager.DisplayListSheetAsync(listSheetModel, isLongList: false);
             }
         }
     }

@@ -16,6 +16,7 @@ using OneApp.Sources.Tidal.Models.Manager;
 using FFImageLoading;
 using OneApp.Core.Models.Playback;
 using OneApp.Sources.Shared.Models;
+using OneApp.Pages.Music.HomeMedia;
 
 namespace OneApp.Services;
 

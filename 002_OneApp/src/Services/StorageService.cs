@@ -6,6 +6,7 @@ using OneApp.Logging;
 using System.Diagnostics;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using OneApp.Converters;
 
 namespace OneApp.Services;
 

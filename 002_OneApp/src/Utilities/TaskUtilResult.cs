@@ -5,6 +5,6 @@ namespace OneApp.Utilities;
 /// </summary>
 public enum TaskUtilResult
 {
-    Completed,
-    TimedOut
+    Success,
+    Timeout
 }

@@ -77,7 +77,7 @@ public class RadioViewBuilder
                 FeatureResources.GeneralMyStations,
                 MediaDataTypesEnum.Radio,
                 favouriteRadios,
-                showRightChevron: true);
+                contentIdOrPath: string.Empty);
         }
     }
     

@@ -8,9 +8,12 @@ using OneApp.Controls.ViewModels;
 using OneApp.Controls.ViewModels.Dialogs;
 using OneApp.Controls.Views.Common;
 using OneApp.Controls.Views.Dialogs;
+using OneApp.Core.Models.Messaging;
 using OneApp.Interfaces;
 using OneApp.Pages;
 using OneApp.Services;
+using OneApp.SharedPortableAudio.Connection;
+using OneApp.Strings;
 using OneApp.Views.Dialogs;
 
 namespace OneApp.Managers.Dialogs;
@@ -68,7 +71,7 @@ public class DialogManager : IDialogManager
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
                     dialog.IsDismiseed = true;
-                    await dialog.DismissContentAsync();
+                    await dialog.DismissContentAsync(false);
                     OverlayView.DialogContainer.Remove(dialog);
                     _currentShowingDialog = null;
                     _isDialogShowing = false;
@@ -84,6 +87,18 @@ public class DialogManager : IDialogManager
 
         // Set before the main-thread add runs, so DismissAsync can reach this dialog at once.
         _currentShowingDialog = dialog;
+    }
+
+    public void TryDisplayConnectionErrorView(PortableConnectionResult connectionResult)
+    {
+        if (connectionResult.IsConnected)
+        {
+            return;
+        }
+
+        var buttonState = ErrorMessageButtonState.Create().SetupPrimaryButton(FeatureResources.GeneralClose, () => { });
+        DisplayErrorView(new ErrorMessageModel().FromMessageBlock(new ErrorMessageBlock(FeatureResources.GeneralWeCannotReachYourProduct,
+            FeatureResources.PortablsolleDexNotConnectedInstructions, buttonState)));
     }
 
     /// <summary>
@@ -125,7 +140,7 @@ public class DialogManager : IDialogManager
                     model.NotifyDialogHasBeenDismissed();
                     dialog.IsDismiseed = true;
                     await view.OnDismissedAsync();
-                    await dialog.DismissContentAsync();
+                    await dialog.DismissContentAsync(false);
                     OverlayView.DialogContainer.Remove(dialog);
                     _currentShowingDialog = null;
                     _isDialogShowing = false;

@@ -125,7 +125,7 @@ namespace OneApp.Managers.Social
                 {
                     _logger.Info("Got external access token. Convert it to RalvinexCloud access token");
                     ExternalProviderToken tokenDto = CreateExternalProviderTokenDto(signInResult.AccessToken, signInResult.IdToken, signInResult.AuthenticationContext, providerName);
-                    OAuthTokenResponse r = await _tokenRequester.AuthenticateByExternalProviderAsync(tokenDto);
+                    AuthenticationResult r = await _tokenRequester.AuthenticateByExternalProviderAsync(tokenDto);
 
                     // Success depends only on the token response's IsError flag.
                     return !r.IsError;

@@ -45,12 +45,12 @@ public class AppLoader : IAppLoader {
 
   /// <summary>
   /// Reads the top page of the first window. It is false when there is no app, no window, or the
-  /// top page is not a BindablePage.
+  /// top page is not a BasePage.
   /// </summary>
   private bool DoesCurrentPageInterceptLoading {
     get {
-      var current = Application.Current?.Windows[0]?.Page?.Navigation?.NavigationStack.LastOrDefault();
-      if (current is BindablePage bindablePage) {
+      var current = Microsoft.Maui.Controls.Application.Current?.Windows.FirstOrDefault()?.Page?.Navigation?.NavigationStack.LastOrDefault();
+      if (current is BasePage bindablePage) {
         return (bindablePage.BindingContext as SetupBindableViewModelBase)?.InterceptsAppLoaderMessages ?? false;
       }
 
