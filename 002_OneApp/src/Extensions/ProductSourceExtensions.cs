@@ -211,18 +211,18 @@ internal static class ProductSourceExtensions
     {
         return new SelectableCellViewModel(
             title: x.SourceName,
-            subtitle: x.SourcsolleDexName == productName ? null : x.SourcsolleDexName,
-            source: x,
-            tag: null);
+            subTitle: x.SourcsolleDexName == productName ? null : x.SourcsolleDexName,
+            commandParameter: x,
+            command: null);
     }
 
     private static SelectableCellViewModel CreateSelectableCellViewModel(MozartRemoteSourceViewModel x)
     {
         return new SelectableCellViewModel(
             title: x.Title ?? string.Empty,
-            subtitle: null,
-            source: x.Id,
-            tag: null);
+            subTitle: null,
+            commandParameter: x.Id,
+            command: null);
     }
 
     private static DratedexRemoteSourceViewModel CreateBnrRemoteItem(Source x)

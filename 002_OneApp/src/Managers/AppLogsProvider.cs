@@ -58,8 +58,8 @@ namespace OneApp.Managers
 
             SheetGroup sheet =
             [
-                new CommandActionCellViewModel(FeatureResources.UploadSheetUploadToPHC, image: ImageType.Upload, identificationObject: "UploadAppLogsToPHC"),
-                new CommandActionCellViewModel(FeatureResources.UploadSheetShareViaOtherApps, image: ImageType.Share, identificationObject: "ShareBySystemSheet")
+                new CommandActionCellViewModel(FeatureResources.UploadSheetUploadToPHC, leftImage: ImageType.Upload, identificationObject: "UploadAppLogsToPHC"),
+                new CommandActionCellViewModel(FeatureResources.UploadSheetShareViaOtherApps, leftImage: ImageType.Share, identificationObject: "ShareBySystemSheet")
             ];
             CommandActionCellViewModel? uploadChoice =
                 await _sheetManager.DisplaySelectListAsync(FeatureResources.UploadSheetTitle, sheet);

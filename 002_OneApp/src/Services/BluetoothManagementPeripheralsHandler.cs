@@ -126,7 +126,7 @@ public class BluetoothManagementPeripheralsHandler
                 var listSheetModel = new ListSheetModel(FeatureResources.DeviceHistoryTitle,
                     FeatureResources.GeneralConnectSlashDisconnectDevices,
                     _sheetItems,
-                    buttonContainerViewModel: buttonContainerViewModel);
+                    baseButtonContainerViewModel: buttonContainerViewModel);
 
                 // dismissIfDisplayed is false so a sheet already on screen is not closed by this
                 // call.

@@ -28,6 +28,19 @@ public class DispatchedObservableCollection<T> : ObservableCollection<T>, IUICol
 
     public void RemoveOnUI(T item) => Remove(item);
 
+    /// <summary>
+    /// The items are copied first, so a range taken from this same list can be added to it.
+    /// </summary>
+    public void AddRangeOnUI(IEnumerable<T> items)
+    {
+        foreach (var item in items.ToList())
+        {
+            Add(item);
+        }
+    }
+
+    public void ClearOnUI() => Clear();
+
     protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
     {
         Dispatch(() => base.OnCollectionChanged(e));

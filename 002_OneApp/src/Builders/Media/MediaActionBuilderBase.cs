@@ -125,7 +125,7 @@ namespace OneApp.Builders.Media
 
             if (initialIsFavoriteState == true)
             {
-                var removalItemNotification = new AppDialogViewModel(string.Empty, isOverlay: true)
+                var removalItemNotification = new AppDialogViewModel(string.Empty)
                 {
                     FeatureIcon = ImageType.RemoveFavouriteIcon,
                     Headline = FeatureResources.MenuItemRemoveFromFavorites,

@@ -100,7 +100,7 @@ namespace OneApp.Builders.Media
 
         private CommandActionCellViewModel CreatePlaylistDescriptionCell(AppPlaylist item)
         {
-            return new CommandActionCellViewModel(FeatureResources.GeneralPlaylistDescription, new Command<AppPlaylist>(async (a) => await GoToPlaylistDescriptionAsync(a)), default, leftImage: ImageType.SuffixAngleRightBold, contentItem: item);
+            return new CommandActionCellViewModel(FeatureResources.GeneralPlaylistDescription, new Command<AppPlaylist>(async (a) => await GoToPlaylistDescriptionAsync(a)), default, leftImage: ImageType.SuffixAngleRightBold, commandParameter: item);
         }
 
         private async Task GoToPlaylistDescriptionAsync(AppPlaylist item)
@@ -112,12 +112,12 @@ namespace OneApp.Builders.Media
 
         private CommandActionCellViewModel CreateRenamePlaylistCell(IContentItem item)
         {
-            return new CommandActionCellViewModel(FeatureResources.GeneralRename, new RelayCommand<IContentItem>(async (a) => await RenamePlaylistAsync(a)), default, leftImage: ImageType.EditRename, contentItem: item);
+            return new CommandActionCellViewModel(FeatureResources.GeneralRename, new RelayCommand<IContentItem>(async (a) => await RenamePlaylistAsync(a)), default, leftImage: ImageType.EditRename, commandParameter: item);
         }
 
         private CommandActionCellViewModel CreateDeletePlaylistCell(AppPlaylist item)
         {
-            return new CommandActionCellViewModel(FeatureResources.ItemDelete, new RelayCommand<AppPlaylist>(async (a) => await DeletePlaylistAsync(a)), default, leftImage: ImageType.Trash, contentItem: item);
+            return new CommandActionCellViewModel(FeatureResources.ItemDelete, new RelayCommand<AppPlaylist>(async (a) => await DeletePlaylistAsync(a)), default, leftImage: ImageType.Trash, commandParameter: item);
         }
 
         private async Task RenamePlaylistAsync(IContentItem contentItem)

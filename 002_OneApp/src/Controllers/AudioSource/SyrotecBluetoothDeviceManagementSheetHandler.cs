@@ -72,7 +72,7 @@ public class SyrotecBluetoothDeviceManagementSheetHandler
 
         // One group holds every device cell; the sheet has no subtitle or body text.
         var heroListItem = new SelectableCellGroupViewModel(new(CreateBluetoothDeviceCellViewModels(allSyrotecDevices)));
-        var sheetModel = new HeroListSheetModel(FeatureResources.BluetoothDevices, "", "", items: [heroListItem]);
+        var sheetModel = new HeroListSheetModel(FeatureResources.BluetoothDevices, "", "", cellGroups: [heroListItem]);
         await _sheetManager.Value.DisplayHeroListSheetAsync(sheetModel);
     }
 

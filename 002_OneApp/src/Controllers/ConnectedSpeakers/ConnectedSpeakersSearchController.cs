@@ -133,7 +133,7 @@ public class ConnectedSpeakersSearchController(ConnectedSpeakersParameters? conn
       return;
     }
 
-    dataCollection.RemoveAllOnUI();
+    dataCollection.ClearOnUI();
 
     // A null list throws here, because the method dereferences it without a check.
     foreach (var channel in connectedSpeakers!)
@@ -169,7 +169,7 @@ public class ConnectedSpeakersSearchController(ConnectedSpeakersParameters? conn
       return;
     }
 
-    dataCollection.RemoveAllOnUI();
+    dataCollection.ClearOnUI();
 
     if (connectedSpeakers != null)
     {
@@ -202,7 +202,7 @@ public class ConnectedSpeakersSearchController(ConnectedSpeakersParameters? conn
       return;
     }
 
-    dataCollection.RemoveAllOnUI();
+    dataCollection.ClearOnUI();
 
     if (connectedSpeakers != null)
     {

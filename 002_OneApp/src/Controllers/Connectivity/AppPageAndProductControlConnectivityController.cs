@@ -117,8 +117,8 @@ namespace OneApp.Controllers.Connectivity
                     : FeatureResources.GeneralWi_fiRequired;
 
                 ConnectionInfoControlViewModel.SetDisconnectedState(
-                    notConnectedText: notConnectedText,
-                    titleImageTypeOverride: Core.Models.Images.ImageType.Waiting);
+                    name: notConnectedText,
+                    icon: Core.Models.Images.ImageType.Waiting);
             }
         }
 
@@ -233,7 +233,7 @@ namespace OneApp.Controllers.Connectivity
 
         private async Task ShowDialogAsync(string title, string message)
         {
-            var viewModel = new HeroDialogViewModel(title: title, message: message);
+            var viewModel = new HeroDialogViewModel(title: title, description: message);
             viewModel.SmallPrimaryButtonViewModel.Text = FeatureResources.GeneralDismiss;
             // The only button closes the dialog; the dialog does nothing else.
             viewModel.SmallPrimaryButtonViewModel.Command = new RelayCommand(() => _dialogManager.DismissAsync());

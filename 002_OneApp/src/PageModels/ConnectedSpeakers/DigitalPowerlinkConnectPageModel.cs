@@ -223,7 +223,7 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
         {
             // The checkbox list is replaced by status cells, one for each selected speaker,
             // showing sync progress.
-            _speakerGroup.RemoveAllOnUI();
+            _speakerGroup.ClearOnUI();
 
             // Old serials are known only if the association lookup in the search succeeded. Any
             // previous secondary not picked again is treated as removed and its cloud config is
@@ -338,7 +338,7 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
 
         try
         {
-            _speakerGroup.RemoveAllOnUI();
+            _speakerGroup.ClearOnUI();
             if (peersOnAccount != null)
             {
                 foreach (var item in peersOnAccount.Select(s => CreateActionCell(s, wisaSerialNumbers: wisaSerialNumbers)))
@@ -369,7 +369,7 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
         // available and opens an explanation sheet instead of a checkbox.
         if (wisaSerialNumbers?.Contains(product.ProductInfo.Serial) == true)
         {
-            return new CommandActionCellViewModel(text: product.ProductInfo.FriendlyName, rightText: FeatureResources.NotAvailable, fontRightImage: FontImageEnum.ChevronRight)
+            return new CommandActionCellViewModel(title: product.ProductInfo.FriendlyName, value: FeatureResources.NotAvailable, rightFontImage: FontImageEnum.ChevronRight)
             {
                 ProductInfo = DeviceInfo.Platform == DevicePlatform.iOS ? product.ProductInfo : null,
                 IdentificationObject = product,
@@ -382,7 +382,7 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
         // already associated, so an existing link stays visible and can be removed.
         if (!product.IsReachable && !isSelected)
         {
-            return new InfoActionCellViewModel(text: product.ProductInfo.FriendlyName, rightText: FeatureResources.GeneralOffline)
+            return new InfoActionCellViewModel(title: product.ProductInfo.FriendlyName, infoValue: FeatureResources.GeneralOffline)
             {
                 ProductInfo = DeviceInfo.Platform == DevicePlatform.iOS ? product.ProductInfo : null
             };

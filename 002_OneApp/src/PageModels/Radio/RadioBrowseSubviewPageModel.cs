@@ -147,7 +147,7 @@ public class RadioBrowseSubviewPageModel : ListArchetypeViewModel<ControlViewMod
                 // Each group opens a deeper subview of the same page type for that group's id.
                 ActionList?.Add(new CommandActionCellViewModel(result.Name, 
                                                     new RelayCommand<NetRadioBrowseResult>(NavigateToSubview),
-                                                    parameter:result, fontImage:FontImageEnum.ChevronRight));
+                                                    commandParameter:result, rightFontImage:FontImageEnum.ChevronRight));
             }
         }
     }

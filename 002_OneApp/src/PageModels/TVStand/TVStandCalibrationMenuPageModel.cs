@@ -42,14 +42,12 @@ internal class TVStandCalibrationMenuPageModel : ListArchetypeViewModel
         _rotationLimitAction = new CommandActionCellViewModel(
             FeatureResources.GeneralRotationLimits,
             new RelayCommand(StartRecalibrationTask),
-            ImageType.ArrowRight,
-            autoDeselect: false);
+            ImageType.ArrowRight);
 
         _standbyPositionAction = new CommandActionCellViewModel(
             FeatureResources.GeneralStandbyPosition,
             new RelayCommand(NavigateToStandbyPosition),
-            ImageType.ArrowRight,
-            autoDeselect: false);
+            ImageType.ArrowRight);
 
         ActionList.Add(_rotationLimitAction);
         ActionList.Add(_standbyPositionAction);

@@ -156,7 +156,7 @@ public class ConfigureVoicePromptPageViewModel : ListArchetypeViewModel
 
         // Each row's parameter model is the state UpdateItemIfAny mutates, so it also holds the
         // method currently shown for that event.
-        var item = new CommandActionCellViewModel<AudioIndicatorModel>(displayName, new RelayCommand<AudioIndicatorModel>(DisplayIndicatorMethods), ImageType.ForwardArrow, paramCommand: new AudioIndicatorModel(notification, AudioIndicatorMethodsEnum.None));
+        var item = new CommandActionCellViewModel<AudioIndicatorModel>(displayName, new RelayCommand<AudioIndicatorModel>(DisplayIndicatorMethods), ImageType.ForwardArrow, commandParameter: new AudioIndicatorModel(notification, AudioIndicatorMethodsEnum.None));
         itemList.Add(item);
       }
 

@@ -62,7 +62,7 @@ public class WarrantyRequestListPageModel : ListArchetypeViewModel
       item.ReferenceNumber,
       new RelayCommand<WarrantyRequestStatus>(NavigateToWarrantyRequest),
       ImageType.ForwardArrow,
-      paramCommand: item));
+      commandParameter: item));
 
     var list = new GroupListObservableCollection
     {

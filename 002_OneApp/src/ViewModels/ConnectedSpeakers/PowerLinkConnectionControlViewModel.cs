@@ -237,7 +237,7 @@ public class PowerLinkConnectionControlViewModel : BindableViewModelBase
         var speakerList = new List<CommandActionCellViewModel>();
         // Each supported product name becomes a label-only row; the chosen row's title is used
         // both as the name and as the product type.
-        _supportedSpeakers.ForEach(productString => speakerList.Add(new CommandActionCellViewModel(productString, null, isAsLabel: true) { ExternalSpeakerAsString = productString }));
+        _supportedSpeakers.ForEach(productString => speakerList.Add(new CommandActionCellViewModel(productString, null) { ExternalSpeakerAsString = productString }));
         var speakerActionCell = await _sheetManager.DisplaySelectListAsync(FeatureResources.GeneralSpecifyConnectedSpeaker,
             speakerList);
         // A cancelled sheet returns null; a choice becomes a stereo speaker with an empty id.

@@ -112,9 +112,9 @@ public class MyProductsLocationsSheetViewModel : MyProductsLocationBaseSheetView
         foreach (LocationItem location in _savedLocations)
         {
             contextMenuItems.Add(new ContextMenuItemViewModel(
-                name: location.Name,
+                text: location.Name,
                 command: new RelayCommand<string>(SelectLocation),
-                openCommandParameter: location.Id,
+                commandParameter: location.Id,
                 identificationObject: location,
                 isSelected: location.Id == _selectedLocation?.Id)
             );

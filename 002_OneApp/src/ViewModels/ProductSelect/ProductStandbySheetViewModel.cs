@@ -85,7 +85,7 @@ public class ProductStandbySheetViewModel : ListSheetModel
                 BackgroundTask.RunNonBlocking(_productManager.StandbyAllProductsAsync());
                 CloseSheet();
             }),
-            alwaysPressable: true);
+            isEnabled: true);
         Items.Add(cellViewModel);
     }
 
@@ -106,7 +106,7 @@ public class ProductStandbySheetViewModel : ListSheetModel
             CloseSheet();
         });
 
-        Items.Add(new CommandActionCellViewModel(friendlyName, sheetItemCommand, alwaysPressable: true)
+        Items.Add(new CommandActionCellViewModel(friendlyName, sheetItemCommand, isEnabled: true)
         {
             ProductImageType = ProductImageType.ProductImageSquare,
             ProductInfo = product.ProductInfo

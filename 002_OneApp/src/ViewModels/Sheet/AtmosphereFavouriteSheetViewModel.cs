@@ -257,7 +257,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
             new Command<bool>(OnPlaylistsClicked),
             ImageType.ArrowRight,
             commandParameter: true,
-            showShortBottomLine: true);
+            showDividerLine: true);
 
         // The playlist cell shows the current name as its info text only when the saved favourite
         // came from a playlist source; NameVM may still be empty if the preset has not loaded yet.
@@ -288,7 +288,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                 new Command<bool>(OnPlaylistsClicked),
                 ImageType.ArrowRight, 
                 commandParameter: false,
-                showShortBottomLine: true);
+                showDividerLine: true);
 
             switch (_initialPreset?.Source)
             {
@@ -320,7 +320,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                     _lgTVAppsCommand = new CommandActionCellViewModel(FeatureResources.GeneralLGTVApps,
                         new Command(OnTVSourcesClicked),
                         ImageType.ArrowRight,
-                        showShortBottomLine: true);
+                        showDividerLine: true);
 
                     MySources.Add(_lgTVAppsCommand);
                 }
@@ -330,7 +330,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                     _inputsInTvCommand = new CommandActionCellViewModel(FeatureResources.SourceMapperTVHdmiInputs,
                         new Command(OnInputsInTVClicked),
                         ImageType.ArrowRight,
-                        showShortBottomLine: true);
+                        showDividerLine: true);
 
                     MySources.Add(_inputsInTvCommand);
                 }
@@ -340,7 +340,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                     _inputsInSoundbarCommand = new CommandActionCellViewModel(FeatureResources.SourceMapperSoundbar,
                         new Command(OnSoundBarInputsClicked),
                         ImageType.ArrowRight,
-                        showShortBottomLine: true);
+                        showDividerLine: true);
 
                     MySources.Add(_inputsInSoundbarCommand);
                 } else if (itemViewModel.GroupIdentificationObject == SourceGroups.LivePlayer.ToString())
@@ -349,7 +349,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                     _sourceToCastFromCommand = new CommandActionCellViewModel(FeatureResources.GeneralCastingFromOtherDevices,
                         new Command(OnCastingFromAnotherDeviceClicked),
                         ImageType.ArrowRight,
-                        showShortBottomLine: true);
+                        showDividerLine: true);
 
                     MySources.Add(_sourceToCastFromCommand);
                 }

@@ -45,9 +45,9 @@ namespace OneApp.Views.Cells
             CreateChildren().ForEach(Children.Add);
 
             // No description row is added when the description is null or empty.
-            if (!string.IsNullOrEmpty(_viewModel.Description))
+            if (!string.IsNullOrEmpty(_viewModel.Footer))
             {
-                Children.Add(new DescriptionView { Text = _viewModel.Description });
+                Children.Add(new DescriptionView { Text = _viewModel.Footer });
             }
         }
 

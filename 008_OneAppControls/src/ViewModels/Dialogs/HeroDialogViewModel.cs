@@ -22,9 +22,9 @@ public class HeroDialogViewModel : DialogBaseViewModel
     /// </summary>
     public TaskCompletionSource<bool> TaskCompletionSource { get; private set; } = new ();
 
-    public HeroDialogViewModel(string? headlineText, string? description, LottieAnimationTypes? animation = null, FontImageEnum? fontIcon = null, ProductType? productType = null,  ProductImageType? productImageType = OneApp.Core.Models.Images.ProductImageType.RalvinexSymbolZero, string? videoSource = null)
+    public HeroDialogViewModel(string? title = null, string? description = null, LottieAnimationTypes? animation = null, FontImageEnum? fontIcon = null, ProductType? productType = null,  ProductImageType? productImageType = OneApp.Core.Models.Images.ProductImageType.RalvinexSymbolZero, string? videoSource = null)
     {
-        Headline = headlineText;
+        Headline = title;
         Description = description;
         Animation = animation;
         FontIcon = fontIcon;

@@ -11,17 +11,34 @@ public class LabelViewModel : ControlBaseViewModel
 
     /// <summary>
     /// With formatText false, incoming text is stored exactly as given. A selectable label lets
-    /// the user select and copy its text.
+    /// the user select and copy its text. The other flags are read by the label the view model is
+    /// attached to.
     /// </summary>
-    public LabelViewModel(bool formatText = true, bool isSelectable = false)
+    public LabelViewModel(bool formatText = true, bool isSelectable = false, bool isBold = false, bool isHeader = false,
+        bool isMultiline = false, bool addMarginBottom = false, bool requireFullWidth = false)
     {
         _formatText = formatText;
         IsSelectable = isSelectable;
+        IsBold = isBold;
+        IsHeader = isHeader;
+        IsMultiline = isMultiline;
+        AddMarginBottom = addMarginBottom;
+        RequireFullWidth = requireFullWidth;
         // Runs before any text is set, so a new label starts hidden.
         UpdateVisibilityBasedOnTextContent();
     }
 
     public bool IsSelectable { get; }
+
+    public bool IsBold { get; }
+
+    public bool IsHeader { get; }
+
+    public bool IsMultiline { get; }
+
+    public bool AddMarginBottom { get; }
+
+    public bool RequireFullWidth { get; }
 
     public string? Text
     {

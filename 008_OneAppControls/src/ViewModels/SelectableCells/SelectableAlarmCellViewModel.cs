@@ -25,8 +25,8 @@ public class SelectableAlarmCellViewModel : SelectableCellViewModel
     /// </summary>
     public event EventHandler<bool?> ValueChanged;
 
-    public SelectableAlarmCellViewModel(string switchTitle, ICommand command, object commandParameter,
-        string leftImageSource, ImageType? leftImageType = null, bool? switchValue = null,
+    public SelectableAlarmCellViewModel(string switchTitle, ICommand command = null, object commandParameter = null,
+        string leftImageSource = null, ImageType? leftImageType = null, bool? switchValue = null,
         List<DayOfWeek> activeDays = null, DayOfWeek firstDayOfWeek = DayOfWeek.Monday) : base(string.Empty, command,
         commandParameter)
     {

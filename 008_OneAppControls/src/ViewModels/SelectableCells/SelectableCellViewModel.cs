@@ -22,7 +22,7 @@ namespace OneApp.Controls.ViewModels.SelectableCells
         /// </summary>
         private List<SwipeItemViewModel> _rightSwipeItems = new();
 
-        public SelectableCellViewModel(string title, ICommand command, object commandParameter, object identificationObject = null,
+        public SelectableCellViewModel(string title, ICommand command = null, object commandParameter = null, object identificationObject = null,
             string subTitle = null, List<SwipeItemViewModel> rightSwipeItems = null)
          {
              _cellText = title;

@@ -13,13 +13,14 @@ public class SwipeItemViewModel
     /// <summary>
     /// dismissOnInvoked is nullable; null leaves the choice to the swipe view.
     /// </summary>
-    public SwipeItemViewModel(FontImageEnum image, Color backgroundColor, ICommand command, object commandParameter, bool? dismissOnInvoked = false)
+    public SwipeItemViewModel(FontImageEnum image, Color backgroundColor, ICommand command, object commandParameter, bool? dismissOnInvoked = false, bool iconPositionNearCell = false)
     {
         Image = image;
         BackgroundColor = backgroundColor;
         Command = command;
         CommandParameter = commandParameter;
         DismissOnInvoked = dismissOnInvoked;
+        IconPositionNearCell = iconPositionNearCell;
     }
 
     public FontImageEnum Image { get; }
@@ -28,4 +29,9 @@ public class SwipeItemViewModel
     public object CommandParameter { get; }
 
     public bool? DismissOnInvoked { get; }
+
+    /// <summary>
+    /// The icon sits at the item's edge next to the cell instead of in its middle.
+    /// </summary>
+    public bool IconPositionNearCell { get; }
 }

@@ -17,7 +17,7 @@ namespace OneApp.Controls.ViewModels.SelectableCells
         /// </summary>
         private bool _isAvailable;
 
-        public SwipeableActionCellViewModel(string title, ICommand command, object commandParameter, FontImageEnum? rightFontImage = null, LottieAnimationTypes? animation = null,
+        public SwipeableActionCellViewModel(string title, ICommand command = null, object commandParameter = null, FontImageEnum? rightFontImage = null, LottieAnimationTypes? animation = null,
             object identificationObject = null, List<SwipeItemViewModel> rightSwipeItems = null)
             : base(title, command, commandParameter, identificationObject, null, rightSwipeItems)
         {

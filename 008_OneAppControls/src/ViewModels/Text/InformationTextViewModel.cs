@@ -24,7 +24,8 @@ namespace OneApp.Controls.ViewModels.Text
             None,
             Image,
             Title,
-            Details
+            Details,
+            Link
         }
 
         private ImageType _image;

@@ -56,9 +56,9 @@ public abstract class OverlayBase : ContentView
 
     /// <summary>
     /// Overrides should call base so the background tap is disconnected and DismissAction still
-    /// runs.
+    /// runs. A dismissal the code asks for (no argument) is not a cancellation.
     /// </summary>
-    public virtual Task DismissContentAsync(bool isCancelled)
+    public virtual Task DismissContentAsync(bool isCancelled = false)
     {
         // disconnect handler to prevent multiple invokes from multiple components
         if (TapGestureRecognizer != null)

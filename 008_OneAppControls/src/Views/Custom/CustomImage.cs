@@ -1,5 +1,6 @@
 using OneApp.Controls.Helpers;
 using OneApp.Controls.Providers;
+using OneApp.Controls.ViewModels.Custom;
 using OneApp.Core.Models.FontImage;
 using OneApp.Core.Models.Images;
 using OneApp.Core.Models.Product;
@@ -146,6 +147,24 @@ public class CustomImage : Image
         get => (bool)GetValue(IsSelectorImageProperty);
         set => SetValue(IsSelectorImageProperty, value);
     }
+
+    /// <summary>
+    /// Shows the view model's image: its image type, or its product picture when it has a product.
+    /// </summary>
+    public void AttachViewModel(CustomImageViewModel viewModel)
+    {
+        BindingContext = viewModel;
+        ShouldAnimateOnChange = viewModel.FadeWhenChangingProductImageType;
+        this.SetupControlBaseBindings();
+        this.SetBinding(LocalImageProperty, nameof(CustomImageViewModel.ImageType));
+        this.SetBinding(ProductImageProperty, nameof(CustomImageViewModel.ProductImageType));
+        this.SetBinding(ProductInfoProperty, nameof(CustomImageViewModel.ProductInfo));
+    }
+
+    /// <summary>
+    /// Loads the product picture again, e.g. after the asset packages changed.
+    /// </summary>
+    public void ForceUpdateImageView() => UpdateProductImage();
 
     private static void OnLocalImageChanged(BindableObject bindable, object oldValue, object newValue)
     {

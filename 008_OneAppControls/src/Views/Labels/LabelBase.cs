@@ -38,6 +38,11 @@ public abstract class LabelBase : Label
         BindingContext = viewModel;
         // Bindings are relative to BindingContext, so it has to be set first.
         SetupBindings();
+        if (viewModel.IsBold) FontFamily = Typography.CreateFont(FontType.Bold);
+        if (viewModel.IsHeader) SemanticProperties.SetHeadingLevel(this, SemanticHeadingLevel.Level1);
+        if (viewModel.IsMultiline) Multiline = true;
+        if (viewModel.AddMarginBottom) Margin = new Thickness(Margin.Left, Margin.Top, Margin.Right, SharedDimens.Spacing16);
+        if (viewModel.RequireFullWidth) HorizontalOptions = LayoutOptions.Fill;
     }
 
     public void SetupBindings()

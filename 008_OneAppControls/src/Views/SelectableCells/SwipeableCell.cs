@@ -68,7 +68,7 @@ public class SwipeableCell : SelectableCell
 
             foreach(SwipeItemViewModel item in vm.RightSwipeItems)
             {
-                SwipeItemView view = GetSwipeItemView(item.Image, item.BackgroundColor, item.Command, item.CommandParameter);
+                SwipeItemView view = GetSwipeItemView(item.Image, item.BackgroundColor, item.Command, item.CommandParameter, item.IconPositionNearCell);
                 // For dismissing items, the cell's own Command also runs after the swipe action.
                 if(item.DismissOnInvoked is true)
                 {
@@ -125,11 +125,11 @@ public class SwipeableCell : SelectableCell
         Content = _swipeView;
     }
 
-    private SwipeItemView GetSwipeItemView(FontImageEnum fontImage, Color backgroundColour, ICommand? command, object? commandParameter)
+    private SwipeItemView GetSwipeItemView(FontImageEnum fontImage, Color backgroundColour, ICommand? command, object? commandParameter, bool iconNearCell = false)
     {
         FontImageView fontImageView = new()
         {
-            HorizontalOptions = LayoutOptions.Center,
+            HorizontalOptions = iconNearCell ? LayoutOptions.Start : LayoutOptions.Center,
             VerticalOptions = LayoutOptions.Center,
             FontImage = fontImage,
             TextColor = RalvinexColors.RalvinexWhite,

@@ -38,6 +38,12 @@ public abstract class HeroSheetBase : SwipeSheetBase
         }
     }
 
+    /// <summary>
+    /// Share of the parent's height a sheet may take: the overlay keeps the top 20% of the screen
+    /// free.
+    /// </summary>
+    public const double MaxHeightRatio = 0.8;
+
     protected virtual bool HeroSheetWithTitle => true;
 
     public override void ApplySafeAreaInsetsIfAny(Thickness safeAreaInsets)

@@ -1,3 +1,4 @@
+using OneApp.Controls.ViewModels.Sliders;
 using OneApp.Controls.Views.General;
 using OneApp.Core.Models.Animation;
 using OneApp.Styles;
@@ -19,6 +20,15 @@ public class VolumeSlider : BaseSlider
         VerticalOptions = LayoutOptions.Center,
         InputTransparent = true,
     };
+
+    public VolumeSlider()
+    {
+    }
+
+    public VolumeSlider(BaseSliderViewModel viewModel)
+    {
+        BindingContext = viewModel;
+    }
 
     protected override void SetupLayout()
     {

@@ -17,7 +17,7 @@ public abstract class DeveloperBleInfoPollerBase
     protected DeveloperBleInfoPollerBase(Action<string> callbackAction)
     {
         _callbackAction     = callbackAction;
-        InfoLabelViewModel  = new LabelViewModel(wordWrap: true);
+        InfoLabelViewModel  = new LabelViewModel(isMultiline: true);
     }
 
     public LabelViewModel InfoLabelViewModel { get; }

@@ -28,18 +28,18 @@ public class ImageContentArchetypeExampleViewModel : ImageContentArchetypeViewMo
 
         // The six actions appear twice, making the list long enough to scroll under the image
         // header.
-        ActionCells.Add(new CommandActionCellViewModel("Setup overview", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Guides & FAQ", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Access control", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Call us", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Send us a message", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Send logs", new RelayCommand(EmptyCommand), HasInformation : true));
-        ActionCells.Add(new CommandActionCellViewModel("Setup overview", new RelayCommand(EmptyCommand), HasInformation: true));
-        ActionCells.Add(new CommandActionCellViewModel("Guides & FAQ", new RelayCommand(EmptyCommand), HasInformation: true));
-        ActionCells.Add(new CommandActionCellViewModel("Access control", new RelayCommand(EmptyCommand), HasInformation: true));
-        ActionCells.Add(new CommandActionCellViewModel("Call us", new RelayCommand(EmptyCommand), HasInformation: true));
-        ActionCells.Add(new CommandActionCellViewModel("Send us a message", new RelayCommand(EmptyCommand), HasInformation: true));
-        ActionCells.Add(new CommandActionCellViewModel("Send logs", new RelayCommand(EmptyCommand), HasInformation: true));
+        ActionCells.Add(new CommandActionCellViewModel("Setup overview", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Guides & FAQ", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Access control", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Call us", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Send us a message", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Send logs", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Setup overview", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Guides & FAQ", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Access control", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Call us", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Send us a message", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
+        ActionCells.Add(new CommandActionCellViewModel("Send logs", new RelayCommand(EmptyCommand), isNotificationDotVisible: true));
     }
 
     /// <summary>

@@ -320,7 +320,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
         return new CommandActionCellViewModel(
             title: device.FriendlyName,
             command: new RelayCommand<PeripheralResult>(DisplaySheetForSelectedPeripheral),
-            imageType: ImageType.BluetoothIcon,
+            rightImage: ImageType.BluetoothIcon,
             null,
             null,
             device,
@@ -328,7 +328,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
             null,
             null,
             null,
-            enabled: true)
+            isEnabled: true)
         { Id = device.Index.ToString() };
     }
 
@@ -548,7 +548,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
         var container = new BaseButtonContainerViewModel();
 
         container.UsePrimaryButton(
-            title: peripheralResult.IsConnected ? FeatureResources.GeneralDisconnect : FeatureResources.GeneralConnect,
+            text: peripheralResult.IsConnected ? FeatureResources.GeneralDisconnect : FeatureResources.GeneralConnect,
             command: new RelayCommand(ConnectOrDisconnectPeripheral));
 
         var showRemove = true;
@@ -567,7 +567,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
         if(showRemove)
         {
             container.UseSecondaryButton(
-                title: FeatureResources.GeneralRemove,
+                text: FeatureResources.GeneralRemove,
                 command: new RelayCommand(RemovePeripheral));
         }
 

@@ -71,11 +71,11 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             CommandCellViewModel = new OneApp.Controls.ViewModels.ListItems.ActionCell.CommandActionCellViewModel(
                 title: OneApp.Strings.FeatureResources.GiveControlCustomDuration,
                 command: OpenSelectionMenuCommand,
-                imageSource: OneApp.Core.Models.Images.ImageType.IconNext,
-                imageHatch: null,
-                infoValue: ConvertToString(_currentGesture.Function),
-                badgeValue: null,
-                withFooter: false);
+                rightImage: OneApp.Core.Models.Images.ImageType.IconNext,
+                leftImage: null,
+                value: ConvertToString(_currentGesture.Function),
+                isNotificationDotVisible: false,
+                showDividerLine: false);
 
 
             CreateSheetList();

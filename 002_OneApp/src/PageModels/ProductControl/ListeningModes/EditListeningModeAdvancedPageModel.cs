@@ -113,7 +113,7 @@ public class EditListeningModeAdvancedPageModel : EditListeningModeLegacyPageMod
             ContentProcessingVM.InfoValue = result.Title;
         });
 
-        ContentProcessingVM = new CommandActionCellViewModel(ContentProcessingTitle, contentProcessingTapCommand, ImageType.ArrowRight, selectedValue: SelectedContentProcessingName, infinity: contentProcessingOptions, showDetail: true);
+        ContentProcessingVM = new CommandActionCellViewModel(ContentProcessingTitle, contentProcessingTapCommand, ImageType.ArrowRight, value: SelectedContentProcessingName);
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ namespace OneApp.PageModels.ProductControl.SoundControl
             _productList = productList;
             _notificationManager = notificationManager;
             _sheetManager = sheetManager;
-            _bracketTypeCell = new CommandActionCellViewModel(FeatureResources.BracketTypeLabel, new RelayCommand(OpenBracketTypeSheetAsync), isIsolatedCell: true);
+            _bracketTypeCell = new CommandActionCellViewModel(FeatureResources.BracketTypeLabel, new RelayCommand(OpenBracketTypeSheetAsync));
             _localVolumeCell = new SwitchActionCellViewModel(FeatureResources.VolumeControlSwitchLabel);
         }
 

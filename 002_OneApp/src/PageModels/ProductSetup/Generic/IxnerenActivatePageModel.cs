@@ -135,10 +135,10 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		};
 		AreaCodeSelectViewModel = SetupAreaCodeSelectViewModel();
 		PhoneNumberInputViewModel = SetupPhoneNumberInputViewModel();
-		AcceptIxnerenTermsAndConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.IxnerenAcceptTerms, isGeneratedByMsal: false);
+		AcceptIxnerenTermsAndConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.IxnerenAcceptTerms);
 		IxnerenTermsDescription = new FormattedText(FeatureResources.IxnerenTermsDescription, isHtmlText: false);
 		IxnerenTermsDescription.SetLink(StringExtensions.IxnerenTermsLinkTag, OpenIxnerenTermsAndConditionsCommand);
-		AcceptMarketingConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.CreateAccountReceiveNewsText, isGeneratedByMsal: false);
+		AcceptMarketingConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.CreateAccountReceiveNewsText);
 		ReceiveMarketingExplanation = new FormattedText(FeatureResources.IxnerenMarketingExplanation, isHtmlText: false);
 		ReceiveMarketingExplanation.SetLink(StringExtensions.TermsLinkTag, OpenTermsUrlCommand);
 		ReceiveMarketingExplanation.SetLink(StringExtensions.PrivacyLinkTag, OpenPrivacyPolicyUrlCommand);
@@ -375,7 +375,7 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 				orderby code
 				select code
 			select $"+{code} ({_phoneNumberUtil.GetRegionCodeForCountryCode(code)})").ToList();
-		SelectInputViewModel input = new SelectInputViewModel(FeatureResources.AccountSettingsPhoneNumber, list, _sheetManager, showTristateValidationAndSheetSearch: true);
+		SelectInputViewModel input = new SelectInputViewModel(FeatureResources.AccountSettingsPhoneNumber, list, _sheetManager, isLongList: true);
 		return new FormFieldViewModel(input)
 		{
 			Title = FeatureResources.GeneralAreaCode
@@ -419,7 +419,7 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 	private FormFieldViewModel SetupSalutationSelectViewModel()
 	{
 		List<KeyValuePair<SalutationEnum, string>> salutations = _appManagers.Account.GetSalutations();
-		SelectInputViewModel selectInputViewModel = new SelectInputViewModel(options: salutations.Select((KeyValuePair<SalutationEnum, string> x) => x.Value).ToList(), sheetManager: _sheetManager, placeholder: FeatureResources.GeneralTitle, showTristateValidationAndSheetSearch: false)
+		SelectInputViewModel selectInputViewModel = new SelectInputViewModel(options: salutations.Select((KeyValuePair<SalutationEnum, string> x) => x.Value).ToList(), sheetManager: _sheetManager, title: FeatureResources.GeneralTitle, isLongList: false)
 		{
 			Validator = ValidateSalutationAsync
 		};

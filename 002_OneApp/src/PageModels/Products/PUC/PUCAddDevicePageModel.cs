@@ -179,11 +179,11 @@ public class PUCAddDevicePageModel : FixedArchetypeModel
         {
             if (output == PUCSettingsOutput.A)
             {
-                PUCACommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a, isWiFiRelated: true);
+                PUCACommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a);
             }
             else if (output == PUCSettingsOutput.B)
             {
-                PUCBCommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a, isWiFiRelated: true);
+                PUCBCommandActionCellViewModel = new(FeatureResources.PUCAddDevice, _goToConnectedDeviceCommand, ImageType.control_add, commandParameter: puc_setting_a);
             }
         }
     }

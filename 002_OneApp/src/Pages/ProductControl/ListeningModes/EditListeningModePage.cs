@@ -325,7 +325,7 @@ public class EditListeningModePage : FixedArchetype
                 {
                     var selectTitle = ListeningModeSoundFeatureMapping.GetFeatureTranslation(selectFeature.Name);
                     var cell = new CommandActionCell();
-                    var cellVM = new CommandActionCellViewModel(selectTitle, ImageType: ImageType.AssetsImage, InfoValue: selectFeature.Value);
+                    var cellVM = new CommandActionCellViewModel(selectTitle, rightImage: ImageType.AssetsImage, value: selectFeature.Value);
                     selectFeature.UpdateUICommand = new Command(() => cellVM.InfoValue = selectFeature.Value);
                     
                     var navCommand = new Command(async () =>
@@ -350,7 +350,7 @@ public class EditListeningModePage : FixedArchetype
                 {
                     var title = ListeningModeSoundFeatureMapping.GetFeatureTranslation(valueFeature.Name);
                     var cell = new CommandActionCell();
-                    var cellVM = new CommandActionCellViewModel(title, ImageType: ImageType.AssetsImage, InfoValue: valueFeature.Value.Text);
+                    var cellVM = new CommandActionCellViewModel(title, rightImage: ImageType.AssetsImage, value: valueFeature.Value.Text);
                     valueFeature.UpdateUICommand = new Command(() => cellVM.InfoValue = valueFeature.Value.Text);
                     
                     var navCommand = new Command(async () =>

@@ -80,7 +80,7 @@ namespace OneApp.ViewModels.ProductControl.Remote
         /// </summary>
         private async Task ShowSourcesSheetAsync(List<SelectableCellGroupViewModel> options)
         {
-            var hlsModel = new HeroListSheetModel(FeatureResources.RemoteControlLabelSource, selectionGroups: options);
+            var hlsModel = new HeroListSheetModel(FeatureResources.RemoteControlLabelSource, cellGroups: options);
             SelectableCellViewModel selectedItemInHls = await _sheetManager.DisplayHeroListSheetAsync(hlsModel, null);
 
             if (selectedItemInHls is not null)

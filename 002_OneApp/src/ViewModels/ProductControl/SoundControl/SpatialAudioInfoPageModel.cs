@@ -42,17 +42,17 @@ public class SpatialAudioInfoPageModel : ContentArchetypeViewModel
         HeadtrackingBody.Text = FeatureResources.SpatialAudioInfoPageHeadTrackingDescription;
 
         // Cell labels are literal strings, not localized resources.
-        TidalInBOAppCell = new CommandActionCellViewModel("TIDAL x SOLTEVO App", new RelayCommand(TidalInBOAppSelected), suffixFontImage: FontImageEnum.ExternalLink);
+        TidalInBOAppCell = new CommandActionCellViewModel("TIDAL x SOLTEVO App", new RelayCommand(TidalInBOAppSelected), rightFontImage: FontImageEnum.ExternalLink);
 
-        TidaliOSAppCell = new CommandActionCellViewModel("TIDAL (iOS)", new RelayCommand(TidaliOSAppSelected), suffixFontImage: FontImageEnum.ExternalLink);
+        TidaliOSAppCell = new CommandActionCellViewModel("TIDAL (iOS)", new RelayCommand(TidaliOSAppSelected), rightFontImage: FontImageEnum.ExternalLink);
 
-        TidalAndroidAppCell = new CommandActionCellViewModel("TIDAL (Android)", new RelayCommand(TidalAndroidAppSelected), suffixFontImage: FontImageEnum.ExternalLink);
+        TidalAndroidAppCell = new CommandActionCellViewModel("TIDAL (Android)", new RelayCommand(TidalAndroidAppSelected), rightFontImage: FontImageEnum.ExternalLink);
 
         // The Apple Music cells open the same articles as the matching TIDAL cells for each
         // platform.
-        AppleMusiciOSCell = new CommandActionCellViewModel("Apple Music (iOS)", new RelayCommand(AppleMusiciOSSelected), suffixFontImage: FontImageEnum.ExternalLink);
+        AppleMusiciOSCell = new CommandActionCellViewModel("Apple Music (iOS)", new RelayCommand(AppleMusiciOSSelected), rightFontImage: FontImageEnum.ExternalLink);
 
-        AppleMusicAndroidCell = new CommandActionCellViewModel("Apple Music (Android)", new RelayCommand(AppleMusicAndroidSelected), suffixFontImage: FontImageEnum.ExternalLink);
+        AppleMusicAndroidCell = new CommandActionCellViewModel("Apple Music (Android)", new RelayCommand(AppleMusicAndroidSelected), rightFontImage: FontImageEnum.ExternalLink);
     }
 
     public BodyTextViewModel Description { get; }

@@ -62,7 +62,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
 
         _customForCallsSwitchCell = new SwitchActionCellViewModel(Strings.FeatureResources.ProductANCInCallCustomForCalls);
         _ancHeader = Strings.FeatureResources.WorldVolumeLabel;
-        _requiresUpdateNotificationVM = new AppDialogViewModel(string.Empty, isHeroDialog: true, productInfo: null) { IsVisible = false };
+        _requiresUpdateNotificationVM = new AppDialogViewModel(string.Empty, productInfo: null) { IsVisible = false };
 
         PageTitle = Strings.FeatureResources.ProductANCInCallPageTitle;
     }

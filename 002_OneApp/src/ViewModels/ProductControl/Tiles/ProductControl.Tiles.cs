@@ -502,9 +502,9 @@ public class ProductControlSoundModesTileViewModel : ProductControlTileViewModel
         _sheetList = new SelectableCellGroupViewModel(
         [
             .. _soundModes.Select(CreateCell)
-        ], selectableCell: selectableCell);
+        ], footerItem: selectableCell);
 
-        var sheet = new HeroListSheetModel(Title, selectableCellGroupList: [_sheetList]);
+        var sheet = new HeroListSheetModel(Title, cellGroups: [_sheetList]);
 
         var selectedCell = await SheetManager.DisplayHeroListSheetAsync(sheet);
 

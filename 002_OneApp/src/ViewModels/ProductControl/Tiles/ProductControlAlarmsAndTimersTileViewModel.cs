@@ -189,12 +189,12 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
             string formattedTime = time.ToString(_languageProvider.GetTimeFormat());
 
             var item = new SelectableAlarmCellViewModel(
-                title: formattedTime,
-                imageUrl: alarm?.ImageUrl ?? string.Empty,
-                image: Convert(alarm?.PresetIcon),
-                isToggled: alarm?.AlarmItem.Enabled,
-                alarmRepeatDays: alarm?.AlarmItem.AutoRepeat == true ? alarm?.AlarmItem.AlarmSchedule.Days : null,
-                firstDayOfTheWeek: firstDayOfTheWeek)
+                switchTitle: formattedTime,
+                leftImageSource: alarm?.ImageUrl ?? string.Empty,
+                leftImageType: Convert(alarm?.PresetIcon),
+                switchValue: alarm?.AlarmItem.Enabled,
+                activeDays: alarm?.AlarmItem.AutoRepeat == true ? alarm?.AlarmItem.AlarmSchedule.Days : null,
+                firstDayOfWeek: firstDayOfTheWeek)
             {
                 IdentificationObject = alarm
             };
@@ -209,10 +209,10 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
             string formattedTime = endTime.ToString(_languageProvider.GetTimeFormat());
 
             var item = new SelectableAlarmCellViewModel(
-                title: formattedTime,
-                imageUrl: alarm?.ImageUrl ?? string.Empty,
-                image: Convert(alarm?.PresetIcon),
-                firstDayOfTheWeek: firstDayOfTheWeek)
+                switchTitle: formattedTime,
+                leftImageSource: alarm?.ImageUrl ?? string.Empty,
+                leftImageType: Convert(alarm?.PresetIcon),
+                firstDayOfWeek: firstDayOfTheWeek)
             {
                 IdentificationObject = alarm
             };

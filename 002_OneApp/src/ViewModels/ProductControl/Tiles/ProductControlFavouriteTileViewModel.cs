@@ -342,7 +342,7 @@ public class ProductControlFavouriteTileViewModel : ProductControlTileBaseViewMo
             {
                 var title = Strings.FeatureResources.ProductControlGesturesComponentTouchPanel + " " +
                             d.uri!.Segments.LastOrDefault();
-                return new SelectableActionCellViewModel(title, (FontImageEnum?)null, customModel: d);
+                return new SelectableActionCellViewModel(title, (FontImageEnum?)null, identificationObject: d);
             }).OrderBy(x => x.CellText);
 
         return new SelectableCellGroupViewModel(new ObservableCollection<SelectableCellViewModelBase>(models),

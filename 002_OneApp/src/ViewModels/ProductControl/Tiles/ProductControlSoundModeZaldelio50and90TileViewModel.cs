@@ -54,7 +54,7 @@ public class ProductControlSoundModeZaldelio50And90TileViewModel : ProductContro
         }
 
         var group = new SelectableCellGroupViewModel([..cells]);
-        var sheet = new HeroListSheetModel(FeatureResources.GeneralSoundMode, children: [group]);
+        var sheet = new HeroListSheetModel(FeatureResources.GeneralSoundMode, cellGroups: [group]);
         var result = await SheetManager.DisplayHeroListSheetAsync(sheet);
 
         if (result?.IdentificationObject is string id)

@@ -749,15 +749,15 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
         // skips it and only the mode cells get icons.
         _sheetList = new ObservableCollection<SelectableCellViewModel>
         {
-            new SelectableAnimationCellViewModel(_off,command:new RelayCommand(TurnOffAsync),identificationObject:_off,animation:LottieAnimationTypes.SpatialAudioOff){IdentificationObject = _off,IsSelected = ActiveAnimation != null && ActiveAnimation.Value == LottieAnimationTypes.SpatialAudioOff},
-            new SelectableAnimationCellViewModel(_virtualStereo, FeatureResources.GeneralStereoContentFor,command: new RelayCommand(TurnOnVirtualiseAsync), identificationObject:_virtualStereo,animation:headTrackingState ? LottieAnimationTypes.SpatialAudioVirtualiserActiveModeHt : LottieAnimationTypes.SpatialAudioVirtualiserActiveMode)
+            new SelectableAnimationCellViewModel(_off,null,command:new RelayCommand(TurnOffAsync),commandParameter:_off,icon:LottieAnimationTypes.SpatialAudioOff){IdentificationObject = _off,IsSelected = ActiveAnimation != null && ActiveAnimation.Value == LottieAnimationTypes.SpatialAudioOff},
+            new SelectableAnimationCellViewModel(_virtualStereo, FeatureResources.GeneralStereoContentFor,command: new RelayCommand(TurnOnVirtualiseAsync), commandParameter:_virtualStereo,icon:headTrackingState ? LottieAnimationTypes.SpatialAudioVirtualiserActiveModeHt : LottieAnimationTypes.SpatialAudioVirtualiserActiveMode)
             {
                 IdentificationObject = _virtualStereo,
                 IsSelected=ActiveAnimation != null && 
                            (ActiveAnimation.Value == LottieAnimationTypes.SpatialAudioVirtualiserActiveMode ||
                             ActiveAnimation.Value == LottieAnimationTypes.SpatialAudioVirtualiserActiveModeHt)
             },
-            new SelectableAnimationCellViewModel(_immersive,FeatureResources.GeneralDolbyAtmosForContent,command: new RelayCommand(TurnOnImmersiveAsync), identificationObject:_immersive,animation:headTrackingState ? LottieAnimationTypes.SpatialAudioImmersiveActiveModeHt : LottieAnimationTypes.SpatialAudioImmersiveActiveMode)
+            new SelectableAnimationCellViewModel(_immersive,FeatureResources.GeneralDolbyAtmosForContent,command: new RelayCommand(TurnOnImmersiveAsync), commandParameter:_immersive,icon:headTrackingState ? LottieAnimationTypes.SpatialAudioImmersiveActiveModeHt : LottieAnimationTypes.SpatialAudioImmersiveActiveMode)
             {
                 IdentificationObject = _immersive, 
                 IsSelected=ActiveAnimation != null && 

@@ -27,7 +27,8 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         bool destructive = false,
         bool listActionItem = false,
         bool isHomeCell = false,
-        bool showDividerLine = false)
+        bool showDividerLine = false,
+        bool isChevronVisible = false)
         : base(title, null, rightImage, leftImage, value, isNotificationDotVisible, rightFontImage, leftFontImage, null)
     {
         IsEnabled = isEnabled ?? true;
@@ -38,6 +39,8 @@ public class CommandActionCellViewModel : InfoActionCellViewModel
         IsListActionItem = listActionItem;
         IsHomeCell = isHomeCell;
         ShowDivider = showDividerLine;
+        // A cell given no right image of its own shows the chevron.
+        if (isChevronVisible && !GotRightImage) RightImage = ImageType.ChevronRight;
     }
 
     /// <summary>

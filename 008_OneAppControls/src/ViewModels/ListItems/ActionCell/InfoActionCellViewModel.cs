@@ -159,6 +159,7 @@ public class InfoActionCellViewModel : ActionCellBaseViewModel
         set
         {
             Set(ref _rightFontImage, value, "RightFontImage");
+            RaisePropertyChanged("GotRightImage");
         }
     }
 
@@ -349,6 +350,11 @@ public class InfoActionCellViewModel : ActionCellBaseViewModel
             return true;
         }
     }
+
+    /// <summary>
+    /// True when there is a right image or a right glyph.
+    /// </summary>
+    public bool GotRightImage => _rightImage.HasValue || _rightFontImage.HasValue;
 
     public bool GotSubTitle => SubTitle != null;
 }

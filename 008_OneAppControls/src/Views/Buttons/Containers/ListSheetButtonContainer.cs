@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using OneApp.Controls.ViewModels.Buttons.Containers;
 
 namespace OneApp.Controls.Views.Buttons.Containers;
 
@@ -18,5 +19,36 @@ public class ListSheetButtonContainer : BaseButtonContainer
                     dismissCommand.Execute(null);
             };
         }
+    }
+
+    private BaseButtonContainerViewModel _ownViewModel;
+
+    /// <summary>
+    /// A container set up without a view model gets its own on first use, so only the buttons
+    /// given a text show.
+    /// </summary>
+    private BaseButtonContainerViewModel OwnViewModel
+    {
+        get
+        {
+            if (_ownViewModel == null)
+            {
+                _ownViewModel = new BaseButtonContainerViewModel();
+                SetBindingsForContainer(_ownViewModel);
+            }
+            return _ownViewModel;
+        }
+    }
+
+    public string SecondaryText
+    {
+        get => OwnViewModel.Secondary.Text;
+        set => OwnViewModel.Secondary.Text = value;
+    }
+
+    public ICommand SecondaryCommand
+    {
+        get => OwnViewModel.Secondary.Command;
+        set => OwnViewModel.Secondary.Command = value;
     }
 }

@@ -34,8 +34,8 @@ public class GoogleCastLearnPageModel : ImageContentArchetypeViewModel
         // any exception from the open call escapes the command.
         LearnToCastFromAppCommand = new RelayCommand(LearnToCastFromAppAsync);
         
-        LearCastWebViewModel = new MultilineInfoActionCellViewModel(LearnToCastWebTitle, onClickCommand: LearnToCastFromWebCommand);
-        LearnCastAppViewModel = new MultilineInfoActionCellViewModel(LearnToCastTitle, onClickCommand: LearnToCastFromAppCommand);
+        LearCastWebViewModel = new MultilineInfoActionCellViewModel(LearnToCastWebTitle, command: LearnToCastFromWebCommand);
+        LearnCastAppViewModel = new MultilineInfoActionCellViewModel(LearnToCastTitle, command: LearnToCastFromAppCommand);
         
         FooterViewModel.IsStatic = true;
         // Despite the "Next" label, this calls the skip path: NoThanks passes true to

@@ -339,7 +339,7 @@ public class BackgroundSoftwareUpdateViewModel : UpdatingImageContentArchetypeVi
         FooterViewModel.RemoveHeroButton();
         // The button starts enabled only when the product is connected at this moment; later
         // changes come through OnConnectionStateChanged.
-        FooterViewModel.UseHeroButton(FeatureResources.GeneralComplete, new GuardedRelayCommand(CompleteUpdate), hasCommand: _product?.IsConnected == true);
+        FooterViewModel.UseHeroButton(FeatureResources.GeneralComplete, new GuardedRelayCommand(CompleteUpdate), isEnabled: _product?.IsConnected == true);
         ShowProgress = false;
         ReleaseContentViewModel.IsVisible = false;
         BackButtonType = BackButtonTypesEnum.None;
@@ -358,7 +358,7 @@ public class BackgroundSoftwareUpdateViewModel : UpdatingImageContentArchetypeVi
         BodyText = FeatureResources.BackgroundOtaTransferringText.SafeFormat(ProductInfo.FriendlyName ?? FeatureResources.GeneralProduct);
         // The restart button is shown but without an active command while transferring, so it
         // cannot install before the transfer is ready.
-        FooterViewModel.UseHeroButton(FeatureResources.GeneralRestartNow, new AsyncRelayCommand(InstallUpdateAsync), hasCommand: false);
+        FooterViewModel.UseHeroButton(FeatureResources.GeneralRestartNow, new AsyncRelayCommand(InstallUpdateAsync), isEnabled: false);
         ReleaseContentViewModel.IsVisible = true;
     }
 
@@ -390,7 +390,7 @@ public class BackgroundSoftwareUpdateViewModel : UpdatingImageContentArchetypeVi
         BackButtonType = BackButtonTypesEnum.Back;
 
         ReleaseContentViewModel.IsVisible = true;
-        FooterViewModel.UseHeroButton(FeatureResources.GeneralRestartNow, new AsyncRelayCommand(InstallUpdateAsync), hasCommand: _product?.IsConnected == true);
+        FooterViewModel.UseHeroButton(FeatureResources.GeneralRestartNow, new AsyncRelayCommand(InstallUpdateAsync), isEnabled: _product?.IsConnected == true);
     }
 
     private void SetInstallingUI()

@@ -72,7 +72,7 @@ public class SetupSoftwareUpdatePageViewModel : SetupSoftwareUpdatePageViewModel
                 _updateInProgress = true;
                 FooterViewModel.RemoveHeroButton();
                 FooterViewModel.RemoveSecondaryButton();
-                FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new GuardedRelayCommand(Continue), hasMargin: false);
+                FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new GuardedRelayCommand(Continue));
             }
         }
 
@@ -91,7 +91,7 @@ public class SetupSoftwareUpdatePageViewModel : SetupSoftwareUpdatePageViewModel
         // from here.
         FooterViewModel.RemoveHeroButton();
         FooterViewModel.RemoveSecondaryButton();
-        FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new GuardedRelayCommand(Continue), hasMargin: false);
+        FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new GuardedRelayCommand(Continue));
 
         await SetupConductor?.NextComponentAsync();
     }

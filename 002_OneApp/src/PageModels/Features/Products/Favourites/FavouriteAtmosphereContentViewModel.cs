@@ -143,7 +143,7 @@ namespace OneApp.PageModels.Features.Products.Favourites
                    x.Id,
                    x.Name,
                    false,
-                   customColor: IxsavexColorCreator.GetIxsavexSharedColor(
+                   color: IxsavexColorCreator.GetIxsavexSharedColor(
                         PresetColorCreator.ConvertToCircleCoords(new RalvinexPoint(x.X, x.Y)))))
                .ToList() ?? new List<GridSelectableItemViewModel>();
 

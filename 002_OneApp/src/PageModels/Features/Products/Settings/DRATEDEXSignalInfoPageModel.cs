@@ -67,12 +67,12 @@ public class DRATEDEXSignalInfoPageModel : ListArchetypeViewModel
 		_managers = managers;
 
 		// All cells are disabled, so they display values without acting on taps.
-		_inputDolbyIndicator = new CommandActionCellViewModel(FeatureResources.GeneralInputSignal, null, null, null, DefaultValue, isDisabled: true);
-		_inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, null, null, null, DefaultValue, isDisabled: true);
-		_inputCodec = new CommandActionCellViewModel("CODEC", null, null, null, DefaultValue, isDisabled: true);
+		_inputDolbyIndicator = new CommandActionCellViewModel(FeatureResources.GeneralInputSignal, null, null, null, DefaultValue, isEnabled: false);
+		_inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, null, null, null, DefaultValue, isEnabled: false);
+		_inputCodec = new CommandActionCellViewModel("CODEC", null, null, null, DefaultValue, isEnabled: false);
 		
-		_outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, null, null, null, DefaultValue, isDisabled: true);
-		_outputChannelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, null, null, null, DefaultValue, isDisabled: true);
+		_outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, null, null, null, DefaultValue, isEnabled: false);
+		_outputChannelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, null, null, null, DefaultValue, isEnabled: false);
 		
 		ListArchetypeType = ListArchetypeTypesEnum.Grouped;
 		GroupedList = CreateGroupedList();

@@ -32,11 +32,11 @@ public class MozartSignalInfoPageModel : ListArchetypeViewModel
         PageTitle = FeatureResources.SoundInfoLabel;
         BodyTextVM.Text = FeatureResources.SignalInfoBody;
         _managers = managers;
-        _inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, rightText: DefaultValue);
-        _codec = new CommandActionCellViewModel("CODEC", rightText: DefaultValue);
-        _outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, rightText: DefaultValue);
-        _channelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, rightText: DefaultValue);
-        _sampleRateBitDepth = new CommandActionCellViewModel(FeatureResources.SamepleRateBitDepth, rightText: DefaultValue);
+        _inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, value: DefaultValue);
+        _codec = new CommandActionCellViewModel("CODEC", value: DefaultValue);
+        _outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, value: DefaultValue);
+        _channelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, value: DefaultValue);
+        _sampleRateBitDepth = new CommandActionCellViewModel(FeatureResources.SamepleRateBitDepth, value: DefaultValue);
         ListArchetypeType = ListArchetypeTypesEnum.InfoOnly;
 
         GroupedList = CreateGroupedList();

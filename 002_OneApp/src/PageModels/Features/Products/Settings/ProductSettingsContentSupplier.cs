@@ -1471,7 +1471,7 @@ namespace OneApp.PageModels.Features.Products.Settings
         {
             // Every command cell starts disabled, and EnableAlwaysEnabledSettings or the caller
             // turns it on. An image type of null means a right arrow.
-            return new CommandActionCellViewModel(title, command, imageType ?? ImageType.RightArrow, InfoValue: value)
+            return new CommandActionCellViewModel(title, command, imageType ?? ImageType.RightArrow, value: value)
             {
                 IsEnabled = false
             };

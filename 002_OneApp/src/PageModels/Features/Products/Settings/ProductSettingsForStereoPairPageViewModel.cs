@@ -151,9 +151,9 @@ public class ProductSettingsForStereoPairPageViewModel : ListArchetypeViewModel
         {
             group.Add(new CommandActionCellViewModel(FeatureResources.FlexibleSweetSpotExperienceUwbFeaturesTitle,
 #if !IOS
-                NavigateToSpatialInteractionsCommand, parameter: product
+                NavigateToSpatialInteractionsCommand, commandParameter: product
 #else
-                NavigationCommand, parameter: product
+                NavigationCommand, commandParameter: product
 #endif
             ));
         }
@@ -163,7 +163,7 @@ public class ProductSettingsForStereoPairPageViewModel : ListArchetypeViewModel
         if(productVersion > new Version(2, 5, 4) && (StaticBuildTypeManager.IsInternalOrDebug || FeatureFlagManager.SpeakerLinkDiagnosticsEnabled(EvaluationContext.WithoutProductContext)))
         {
             group.Add(new CommandActionCellViewModel("Stereo Pair Diagnostics",
-                StereoPairDiagnosticsCommand, parameter: product
+                StereoPairDiagnosticsCommand, commandParameter: product
             ));
         }
         
@@ -178,7 +178,7 @@ public class ProductSettingsForStereoPairPageViewModel : ListArchetypeViewModel
             ? GetRoleOrChannel(role) + " - " + product.FriendlyName
             : GetRoleOrChannel(role);
 
-        return new CommandActionCellViewModel(subtitle, NavigationCommand, ImageType.Speaker, parameter: product)
+        return new CommandActionCellViewModel(subtitle, NavigationCommand, ImageType.Speaker, commandParameter: product)
         {
             SubTitle = product.ProductType.DisplayName
         };

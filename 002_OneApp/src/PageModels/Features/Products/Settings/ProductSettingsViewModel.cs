@@ -504,7 +504,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		{
 			var buttonVM = new BaseButtonContainerViewModel();
 			// Starts disabled; ProductRemovalReasonChanged is the only place that enables it.
-			buttonVM.UseDestructiveButton(FeatureResources.GeneralRemove, new AsyncRelayCommand(RemovsolleDexAsync), enabled: false);
+			buttonVM.UseDestructiveButton(FeatureResources.GeneralRemove, new AsyncRelayCommand(RemovsolleDexAsync), isEnabled: false);
 
 			return buttonVM;
 		}

@@ -103,7 +103,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         RequirementsNotificationVM = new HeroDialogViewModel() {IsVisible = false};
         ReleaseNotesVM = new LabelViewModel(true);
         AutomaticUpdateActionVM = new(FeatureResources.SoftwareAutomaticUpdates, false) {ToggledCommand = new RelayCommand<SwitchActionCellViewModel>(AutomaticUpdateToggled)};
-        EarlierReleasesActionVM = new(FeatureResources.SoftwareEarlierReleases, new GuardedRelayCommand(() => NavigateToEarlierReleases(Product.ProductInfo.JabberId)), ImageType.WriteOnly, setColorCodeForArrow: true);
+        EarlierReleasesActionVM = new(FeatureResources.SoftwareEarlierReleases, new GuardedRelayCommand(() => NavigateToEarlierReleases(Product.ProductInfo.JabberId)), ImageType.WriteOnly);
         LoadingVM = new LoadingSpinnerWithDescriptionViewModel()
         {
             IsVisible = true,

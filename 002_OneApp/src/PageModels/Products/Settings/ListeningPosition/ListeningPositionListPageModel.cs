@@ -79,7 +79,7 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
                 // position id to the edit command.
                 var commandActionCellVmList = listeningPositionInfo
                                              .Where(x => !string.IsNullOrEmpty(x.Name))
-                                             .Select(x => new CommandActionCellViewModel(x.Name, new Command<string>(NavigateToListeningPositionEdit), ImageType.RightArrow, commandParameter: x.Id, showSelectionImage: true));
+                                             .Select(x => new CommandActionCellViewModel(x.Name, new Command<string>(NavigateToListeningPositionEdit), ImageType.RightArrow, commandParameter: x.Id, isChevronVisible: true));
 
                 var actionList = new ObservableCollection<ActionCellBaseViewModel>();
                 foreach (var item in commandActionCellVmList)

@@ -34,7 +34,7 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
             new(title: SpeakerPresetText,
                 command: openBottomSheetCommand,
                 rightImage: ImageType.RightArrow,
-                showSelectionImage: true)
+                isChevronVisible: true)
             { InfoValue = FeatureResources.GeneralNone };
 
             CreateSelectableList();

@@ -97,7 +97,7 @@ public class SourceBehaviourPageModel : ListArchetypeViewModel
                     // Unavailable triggers and the "classicsAdapter" and "dranolor" ids are never
                     // listed. Entries sharing a title keep only the first, so two triggers with
                     // the same title give one row, and its command opens the first trigger's id.
-                    contentTriggers.Where(x => x.Available && x.Id != "classicsAdapter" && x.Id != "dranolor").DistinctBy(x => x.Title).ForEach(x => sources.Add(new SourceCommandActionCellViewModel(x.Title ?? string.Empty, new RelayCommand<string>(MozartSourceSelected), ImageType.COMMUNITY, commandParameter: x.Id, isResolutionIndependent: true)));
+                    contentTriggers.Where(x => x.Available && x.Id != "classicsAdapter" && x.Id != "dranolor").DistinctBy(x => x.Title).ForEach(x => sources.Add(new SourceCommandActionCellViewModel(x.Title ?? string.Empty, new RelayCommand<string>(MozartSourceSelected), ImageType.COMMUNITY, commandParameter: x.Id)));
                 }
             }
             else
@@ -127,7 +127,7 @@ public class SourceBehaviourPageModel : ListArchetypeViewModel
                 // Comparison is exact and case-sensitive, so a category of "tv" appears in neither
                 // list.
                 sourceList.Where(x => sourceCategory.Contains(x.Category)).ToList()
-                    .ForEach(x => sources.Add(new SourceCommandActionCellViewModel(x.Title ?? string.Empty, new RelayCommand<RemoteControlConfigureItemViewModel>(DRATEDEXSourceSelected), commandParameter: x, isResolutionIndependent: true, fontImageIcon: FontImageEnum.profile_settings)));
+                    .ForEach(x => sources.Add(new SourceCommandActionCellViewModel(x.Title ?? string.Empty, new RelayCommand<RemoteControlConfigureItemViewModel>(DRATEDEXSourceSelected), commandParameter: x, rightFontImage: FontImageEnum.profile_settings)));
             }
         }
 

@@ -56,8 +56,8 @@ public class SourcesPageModel : ListArchetypeViewModel
 
         // The startup cells are built once and reused, so their InfoValue can be refreshed on each
         // load without rebuilding the groups.
-        _tvStandbyCell = new CommandActionCellViewModel(FeatureResources.RemoteListChooseSourceAtStartup, command: new RelayCommand(() => NavigateToSourceFromStandby(true)), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true);
-        _musicStandbyCell = new CommandActionCellViewModel(FeatureResources.RemoteListChooseSourceAtStartup, command: new RelayCommand(() => NavigateToSourceFromStandby()), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true);
+        _tvStandbyCell = new CommandActionCellViewModel(FeatureResources.RemoteListChooseSourceAtStartup, command: new RelayCommand(() => NavigateToSourceFromStandby(true)), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true);
+        _musicStandbyCell = new CommandActionCellViewModel(FeatureResources.RemoteListChooseSourceAtStartup, command: new RelayCommand(() => NavigateToSourceFromStandby()), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true);
 
         PageTitle = FeatureResources.SourcesLabel;
         ListArchetypeType = ListArchetypeTypesEnum.lWithoutSearch;
@@ -89,12 +89,12 @@ public class SourcesPageModel : ListArchetypeViewModel
 
         if (SupportsSourceEditing)
         {
-            _musicGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceBehaviour, command: new RelayCommand(() => NavigateToSourceBehaviourPage()), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true));
-            _tvGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceBehaviour, command: new RelayCommand(() => NavigateToSourceBehaviourPage(true)), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true));
+            _musicGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceBehaviour, command: new RelayCommand(() => NavigateToSourceBehaviourPage()), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true));
+            _tvGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceBehaviour, command: new RelayCommand(() => NavigateToSourceBehaviourPage(true)), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true));
         }
 
-        _musicGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceRearrange.SafeFormat(MusicTabLabel.ToUpper()), command: new RelayCommand(() => NavigateToSourceRearrange()), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true));
-        _tvGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceRearrange.SafeFormat(TVTabLabel.ToUpper()), command: new RelayCommand(() => NavigateToSourceRearrange(true)), imagePrefix: FontImageEnum.ChevronRight, isEnabled: true));
+        _musicGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceRearrange.SafeFormat(MusicTabLabel.ToUpper()), command: new RelayCommand(() => NavigateToSourceRearrange()), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true));
+        _tvGroup.Add(new CommandActionCellViewModel(FeatureResources.RemoteListSourceRearrange.SafeFormat(TVTabLabel.ToUpper()), command: new RelayCommand(() => NavigateToSourceRearrange(true)), rightFontImage: FontImageEnum.ChevronRight, isEnabled: true));
 
         GroupedList = new GroupListObservableCollection<ActionCellBaseViewModel>();
 

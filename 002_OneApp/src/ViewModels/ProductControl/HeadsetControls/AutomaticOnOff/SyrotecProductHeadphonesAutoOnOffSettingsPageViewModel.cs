@@ -60,7 +60,6 @@ public class SyrotecProductHeadphonesAutoOnOffSettingsPageViewModel : ProductAut
         _autoTurnOffSheetHandler = new AutoTurnOffSheetHandler(sheetManager, new RelayCommand<AutoOnOffTimerValues>(
             AutoTurnOffDurationChanged));
         RequiresUpdateNotificationViewModel = new AppDialogViewModel(string.Empty,
-            showingFeatureImage: true,
             productInfo: null)
         {
             IsVisible = false,
@@ -80,7 +79,7 @@ public class SyrotecProductHeadphonesAutoOnOffSettingsPageViewModel : ProductAut
 
         AutoOnOffSwitchViewModel = new SwitchActionCellViewModel(FeatureResources.AutomaticOnOffLabel);
         AutoOnOffTimerCommandViewModel = new CommandActionCellViewModel(FeatureResources.GeneralPowerOffAfter,
-            new GuardedRelayCommand(OpenAutoOnOffSelectionSheet), ImageType.chevronRight, description: FeatureResources.TurnOffAfterDescription);
+            new GuardedRelayCommand(OpenAutoOnOffSelectionSheet), ImageType.chevronRight) { SubTitle = FeatureResources.TurnOffAfterDescription };
         AutomaticPlayAndPauseSwitchViewModel =
             new SwitchWithDescriptionActionCellViewModel(FeatureResources.ProductControlWearDetectionLabel, false,
                 FeatureResources.WearDetectionDescription);

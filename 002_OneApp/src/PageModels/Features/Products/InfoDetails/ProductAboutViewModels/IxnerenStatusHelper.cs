@@ -74,7 +74,7 @@ public class IxnerenStatusHelper
                 : Core.Models.Images.ImageType.Warning,
             null,
             ixnerenStatusText,
-            enabled: true);
+            isEnabled: true);
     }
 
     (

@@ -88,16 +88,16 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
         List<ActionCellBaseViewModel> hardwareInfoItems =
         [
             new InfoActionCellViewModel(FeatureResources.ProductInfoHardwareRev, null, null, null,
-                value: _deviceInfo?.HardwareRevision),
+                infoValue: _deviceInfo?.HardwareRevision),
 
             new InfoActionCellViewModel(FeatureResources.ProductStandType, null, null, null,
-                value: _standInfo?.StandType.ToString())
+                infoValue: _standInfo?.StandType.ToString())
         ];
         if (!string.IsNullOrEmpty(_deviceInfo?.TouchVersion))
         {
             // Index 1 places this right after the hardware revision and before the stand type row.
             hardwareInfoItems.Insert(1, new InfoActionCellViewModel(FeatureResources.ProductInfoTouchVersion, null, null, null,
-                value: _deviceInfo.TouchVersion));
+                infoValue: _deviceInfo.TouchVersion));
         }
 
         if (!string.IsNullOrEmpty(_deviceInfo?.FepVersion))
@@ -105,7 +105,7 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
             // Also inserts at index 1 and runs after the touch-version insert, so when both exist
             // the order is hardware revision, FEP version, touch version, stand type.
             hardwareInfoItems.Insert(1, new InfoActionCellViewModel(FeatureResources.ProductInfoFepVersion, null, null, null,
-                value: _deviceInfo.FepVersion));
+                infoValue: _deviceInfo.FepVersion));
         }
 
         // The stand version and serial rows appear only when the value is non-null. An empty
@@ -113,18 +113,18 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
         if (_standInfo?.Version is not null)
         {
             hardwareInfoItems.Add(new InfoActionCellViewModel(FeatureResources.ProductStandVersion, null, null, null,
-                value: _standInfo.Version));
+                infoValue: _standInfo.Version));
         }
 
         if (_standInfo?.SerialNumber is not null)
         {
             hardwareInfoItems.Add(new InfoActionCellViewModel(FeatureResources.ProductStandSerialNumber, null, null, null,
-                value: _standInfo.SerialNumber));
+                infoValue: _standInfo.SerialNumber));
         }
         // The microphone row is always added. It shows Off if any microphone is off, On if none
         // are, and no value when the microphone info is missing.
         hardwareInfoItems.Add(new InfoActionCellViewModel(FeatureResources.ProductInfoMicrophoneState, null, null, null,
-                value: _micInfo != null ? _micInfo.AnyMicrophonesOff ? FeatureResources.GeneralOff : FeatureResources.GeneralOn : null));
+                infoValue: _micInfo != null ? _micInfo.AnyMicrophonesOff ? FeatureResources.GeneralOff : FeatureResources.GeneralOn : null));
 
         GroupedList.Add(new GroupObservableCollection<ActionCellBaseViewModel>(FeatureResources.HardwareInfoLabel,
             hardwareInfoItems));
@@ -135,19 +135,19 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
         List<ActionCellBaseViewModel> networkInfoItems =
         [
             new InfoActionCellViewModel(FeatureResources.ProductInfoIpAddress, null, null, null,
-                value: _networkInfo?.IpAddress),
+                infoValue: _networkInfo?.IpAddress),
             new InfoActionCellViewModel(FeatureResources.ProductInfoWifiState, null, null, null,
-                value: _networkInfo?.WifiStatus.ToFeatureResource()),
+                infoValue: _networkInfo?.WifiStatus.ToFeatureResource()),
             new InfoActionCellViewModel(FeatureResources.ProductInfoConnectionQuality, null, null, null,
-                value: _networkInfo?.WifiQuality),
+                infoValue: _networkInfo?.WifiQuality),
             new InfoActionCellViewModel(FeatureResources.ProductnfoWifiMacAddress, null, null, null,
-                value: _deviceInfo?.WifiMacAddress),
+                infoValue: _deviceInfo?.WifiMacAddress),
             new InfoActionCellViewModel(FeatureResources.ProductInfoWifiCountryCode, null, null, null,
-                value: _deviceInfo?.WifiCountryCode),
+                infoValue: _deviceInfo?.WifiCountryCode),
             new InfoActionCellViewModel(FeatureResources.ProductInfoEthernetStatus, null, null, null,
-                value: _networkInfo?.EthernetStatus.ToFeatureResource()),
+                infoValue: _networkInfo?.EthernetStatus.ToFeatureResource()),
             new InfoActionCellViewModel(FeatureResources.ProductInfoEthernetMacAddress, null, null, null,
-                value: _deviceInfo?.EthernetMacAddress)
+                infoValue: _deviceInfo?.EthernetMacAddress)
         ];
         GroupedList.Add(new GroupObservableCollection<ActionCellBaseViewModel>(FeatureResources.NetworkInfoLabel,
             networkInfoItems));
@@ -165,42 +165,42 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
                 null,
                 null,
                 null,
-                value: _deviceInfo?.ProductName ?? selectedProduct.ProductInfo.ProductType),
+                infoValue: _deviceInfo?.ProductName ?? selectedProduct.ProductInfo.ProductType),
 
             new InfoActionCellViewModel(
                 FeatureResources.ProductInfoNameLabel,
                 null,
                 null,
                 null,
-                value: selectedProduct.ProductInfo.FriendlyName),
+                infoValue: selectedProduct.ProductInfo.FriendlyName),
 
             new InfoActionCellViewModel(
                 FeatureResources.ProductInfoSoftwareLabel,
                 null,
                 null,
                 null,
-                value: VersionHelper.ProductSoftwareVersion(selectedProduct.ProductInfo.SoftwareVersion)),
+                infoValue: VersionHelper.ProductSoftwareVersion(selectedProduct.ProductInfo.SoftwareVersion)),
 
             new InfoActionCellViewModel(
                 FeatureResources.ProductInfoSerialNumber,
                 null,
                 null,
                 null,
-                value: selectedProduct.ProductInfo.Serial),
+                infoValue: selectedProduct.ProductInfo.Serial),
 
             new InfoActionCellViewModel(
                 FeatureResources.ProductInfoProductTypeNumber,
                 null,
                 null,
                 null,
-                value: selectedProduct.ProductInfo.TypeNumber),
+                infoValue: selectedProduct.ProductInfo.TypeNumber),
 
             new InfoActionCellViewModel(
                 FeatureResources.ProductInfoItemNumber,
                 null,
                 null,
                 null,
-                value: selectedProduct.ProductInfo.ItemNumber)
+                infoValue: selectedProduct.ProductInfo.ItemNumber)
         };
 
         // The status cell is added only when DetermineIxnerenStatus returns a non-null cell.

@@ -280,7 +280,7 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
             buttonModel.UseHeroButton("Hero", new Command(DoNothing));
         }
 
-        RadioListSheetModel radioListSheetModel = new RadioListSheetModel(title: "Radio options", "Description", radioGroup, buttonContainerModel: buttonModel, isDraggable: true);
+        RadioListSheetModel radioListSheetModel = new RadioListSheetModel(title: "Radio options", "Description", radioGroup, baseButtonContainerViewModel: buttonModel);
 
         await _sheetManager.DisplayRadioListSheetAsync(radioListSheetModel);
 
@@ -352,12 +352,12 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
         List<SelectableCellViewModel> alarms = new()
         {
             new SelectableAlarmCellViewModel("DR P3",
-                image: "https://upload.wikimedia.org/wikipedia/en/thumb/c/c4/DR_P3_logo_2020.svg/1200px-DR_P3_logo_2020.svg.png", enabled:true,
-                daysOfWeek:new List<DayOfWeek>{DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Friday}),
+                leftImageSource: "https://upload.wikimedia.org/wikipedia/en/thumb/c/c4/DR_P3_logo_2020.svg/1200px-DR_P3_logo_2020.svg.png", switchValue:true,
+                activeDays:new List<DayOfWeek>{DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Friday}),
             new SelectableAlarmCellViewModel("DR P4",
-                image: "https://upload.wikimedia.org/wikipedia/en/thumb/d/da/DR_P4_logo_2020.svg/1200px-DR_P4_logo_2020.svg.png",
-                enabled:false,
-                daysOfWeek: new List<DayOfWeek>{DayOfWeek.Thursday, DayOfWeek.Saturday}),
+                leftImageSource: "https://upload.wikimedia.org/wikipedia/en/thumb/d/da/DR_P4_logo_2020.svg/1200px-DR_P4_logo_2020.svg.png",
+                switchValue:false,
+                activeDays: new List<DayOfWeek>{DayOfWeek.Thursday, DayOfWeek.Saturday}),
         };
         var list = new SelectableCellGroupViewModel(new ObservableCollection<SelectableCellViewModelBase>(alarms), null,
                 new SelectableActionCellViewModel("Create Alarm", LucideImageIcons.PlusBox));
@@ -384,14 +384,14 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
             new SwipeableActionCellViewModel("Kim's iPad Pro", null, null, LucideImageIcons.Tablet, ApplicationQRCodeTypes.MelteFenLogo,
                 "Kim's iPad Pro", new List<SwipeItemViewModel>
                 {
-                    new(LucideImageIcons.Pen, RalvinexColors.HighlightBlack, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Edit", showText:false),
-                    new(LucideImageIcons.BatteryLow, RalvinexColors.WarningRed, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Low battery", showText:false),
-                    new(LucideImageIcons.BatteryMedium, RalvinexColors.RalvinexYellow, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Mid battery", showText:false),
-                    new(LucideImageIcons.BatteryCharging, RalvinexColors.IxsavexGreen, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Battery full", showText:false) }),
+                    new(LucideImageIcons.Pen, RalvinexColors.HighlightBlack, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Edit"),
+                    new(LucideImageIcons.BatteryLow, RalvinexColors.WarningRed, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Low battery"),
+                    new(LucideImageIcons.BatteryMedium, RalvinexColors.RalvinexYellow, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Mid battery"),
+                    new(LucideImageIcons.BatteryCharging, RalvinexColors.IxsavexGreen, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Battery full") }),
             new SwipeableActionCellViewModel("Kim's Galaxy S22 Ultra", null, null, LucideImageIcons.Phone, null,
                 "Kim's Galaxy S22 Ultra", new List<SwipeItemViewModel>
                 {
-                    new(LucideImageIcons.Pen, RalvinexColors.HighlightBlack, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Edit", showText:false),
+                    new(LucideImageIcons.Pen, RalvinexColors.HighlightBlack, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(ShowTestMessageCommand), "Edit"),
                 }),
         };
 
@@ -418,7 +418,7 @@ internal class ExamplePageFormsSheetsPageViewModel : ListArchetypeViewModel
                 // parameter. If the text changes before the item is used, the delete lookup finds
                 // nothing and no dialog is shown. Cells whose RightSwipeItems is null get no trash
                 // action.
-                currentCell.RightSwipeItems?.Add(new SwipeItemViewModel(LucideImageIcons.Trash, RalvinexColors.HighlightRed, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(DeleteBluetoothDeviceCommand), currentCell.CellText, showText: false));
+                currentCell.RightSwipeItems?.Add(new SwipeItemViewModel(LucideImageIcons.Trash, RalvinexColors.HighlightRed, new CommunityToolkit.Mvvm.Input.RelayCommand<string>(DeleteBluetoothDeviceCommand), currentCell.CellText));
             }
         }
 

@@ -85,7 +85,7 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition.Edit
                 title: Strings.FeatureResources.SetPresetIDNumber,
                 command: new Command(OpenPresetSheet),
                 rightImage: ImageType.Arrow_Right_Icon,
-                imageIsVisible: true);
+                isChevronVisible: true);
 
             NameEntry = new EntryInputViewModel()
             {

@@ -51,7 +51,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         [
             new ContextMenuItemViewModel("Test 1"),
             new ContextMenuItemViewModel("Long Test 2"),
-            new ContextMenuItemViewModel("Very Long Test 3", isDestructive: true),
+            new ContextMenuItemViewModel("Very Long Test 3"),
             new ContextMenuItemViewModel("Very Very Very Long Test 4")
         ];
         
@@ -195,8 +195,8 @@ public class ExamplePageAnimationsPage : FixedArchetype
 
         var cellViewModels = new List<SelectableCells.SelectableCellViewModel>()
         {
-            new SelectableCells.SelectableAlarmCellViewModel("Alarm 1", selectedDays: [DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday]),
-            new SelectableCells.SelectableAlarmCellViewModel("Alarm 2", isOn:false, selectedDays:  [DayOfWeek.Tuesday, DayOfWeek.Thursday])
+            new SelectableCells.SelectableAlarmCellViewModel("Alarm 1", activeDays: [DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday]),
+            new SelectableCells.SelectableAlarmCellViewModel("Alarm 2", switchValue:false, activeDays:  [DayOfWeek.Tuesday, DayOfWeek.Thursday])
         };
         
         var cellGroup = new SelectableCells.SelectableCellGroupViewModel(

@@ -77,17 +77,12 @@ namespace OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Helper
                             var cellVm = new CommandActionCellViewModel(
                                 title: cellDef.Title,
                                 command: null,
-                                imageType: null,
-                                commandButtonImageType: null,
-                                defaultInfoValue: "-",
-                                imageBadgeViewModel: null,
-                                isSelectable: false,
-                                rightImage: commandCell.RightImage,
-                                leftIcon: commandCell.LeftImage,
+                                value: "-",
+                                rightFontImage: commandCell.RightImage,
+                                leftFontImage: commandCell.LeftImage,
                                 identificationObject: new GestureMapping(commandCell.Mapping.Component,
                                     commandCell.Mapping.Gesture, commandCell.Mapping.Context,
-                                    GestureAction.AudioPlayback_PlayPause, NearTapDetectionSetting.Off),
-                                gotRightArrow: true);
+                                    GestureAction.AudioPlayback_PlayPause, NearTapDetectionSetting.Off));
                             // A tap command is attached only when the cell has a right image, so
                             // cells without one cannot be tapped.
                             cellVm.Command = cellVm.GotRightImage ? new RelayCommand<CommandActionCellViewModel>(onItemTapped) : null;
