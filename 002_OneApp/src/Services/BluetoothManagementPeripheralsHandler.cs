@@ -126,7 +126,7 @@ public class BluetoothManagementPeripheralsHandler
                 var listSheetModel = new ListSheetModel(FeatureResources.DeviceHistoryTitle,
                     FeatureResources.GeneralConnectSlashDisconnectDevices,
                     _sheetItems,
-                    buttonContainerViewModel: buttonContainerViewModel);
+                    baseButtonContainerViewModel: buttonContainerViewModel);
 
                 await _sheetManager.DisplayListSheetAsync(listSheetModel, isLongList: false);
             }
