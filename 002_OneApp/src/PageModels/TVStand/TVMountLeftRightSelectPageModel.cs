@@ -27,7 +27,6 @@ internal partial class TVMountLeftRightSelectPageModel : FixedArchetypeModel
 
     private StandType _standType;
 
-    [ObservableProperty]
     private string? _selectedSegment;
 
     public string? SelectedSegment
