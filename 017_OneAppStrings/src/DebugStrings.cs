@@ -9,6 +9,13 @@ public static class DebugStrings
         => text;
 
     /// <summary>
+    /// Returns the text unchanged; marks a literal at its call site as wording that stays as
+    /// written and is never translated.
+    /// </summary>
+    public static string DoNotTranslate(this string text)
+        => text;
+
+    /// <summary>
     /// These are expression-bodied properties, so each read returns the same fixed literal.
     /// </summary>
     public static string BadPOOMessage

@@ -38,7 +38,7 @@ internal static class ProductSourceExtensions
             return new List<DratedexRemoteSourceViewModel>();
         }
 
-        var bnrSources = await product.Sources.GetAllRemoteSourcesAsync(excludeUnavailable: true, includeSpecial: true);
+        var bnrSources = await product.Sources.GetAllRemoteSourcesAsync(usefilter: true, useNormalFilter: false);
 
         var remoteList = new List<DratedexRemoteSourceViewModel>();
         foreach (var source in bnrSources)
@@ -71,7 +71,7 @@ internal static class ProductSourceExtensions
         // Radio, each fetched separately.
         if (productType == ProductSoftware.Beonic || productType == ProductSoftware.Etna)
         {
-            var productSources = await product.Sources.GetAllRemoteSourcesAsync(excludeUnavailable: true, includeSpecial: true);
+            var productSources = await product.Sources.GetAllRemoteSourcesAsync(usefilter: true, useNormalFilter: false);
             var tvRemoteItems = await product.GetRemoteSourcesByCategoryDRATEDEXAsync("Tv");
             tvRemoteItems.AddRange(await product.GetRemoteSourcesByCategoryDRATEDEXAsync("Media"));
             var favoritesRemoteItems = await product.GetRemoteSourcesByCategoryDRATEDEXAsync("Music");
@@ -83,7 +83,7 @@ internal static class ProductSourceExtensions
         {
             // Other platforms pick TV and favorites by each source's RemoteList entries rather
             // than by category.
-            var productSources = await product.Sources.GetAllRemoteSourcesAsync(excludeUnavailable: true, includeSpecial: true);
+            var productSources = await product.Sources.GetAllRemoteSourcesAsync(usefilter: true, useNormalFilter: false);
             var tvRemoteItems = product.GetDratedexRemoteSources(productSources, RemoteLists.TV);
             var favoritesRemoteItems = product.GetDratedexRemoteSources(productSources, RemoteLists.Favorites);
             var musicRemoteItems = await product.GetRemoteSourcesByCategoryDRATEDEXAsync("Music", musicWhiteList, productSources);
@@ -181,7 +181,7 @@ internal static class ProductSourceExtensions
 
         // Sources are fetched only when the caller did not pass them; a null result gives an empty
         // list.
-        remoteSources ??= await product.Sources.GetAllRemoteSourcesAsync(excludeUnavailable: true, includeSpecial: true);
+        remoteSources ??= await product.Sources.GetAllRemoteSourcesAsync(usefilter: true, useNormalFilter: false);
 
         if (remoteSources == null)
         {

@@ -24,6 +24,6 @@ public static class ZaldeLioTypePicker
             return ZaldeLioType.LaptopCamera;
         }
 
-        return ZaldeLioType.None; 
+        return ZaldeLioType.Unknown; 
     }
 }

@@ -84,7 +84,7 @@ public class ConfigurationLoader : IConfigurationLoader
             _logger.Info($"Got SoundWall info; {soundWallInfo}");
 
             // Refuses to start while another configuration is initiated or running on the product.
-            if (soundWallInfo.IsInStates(SoundWallStatus.ConfigureInitiated, SoundWallStatus.ConfigureInProgress))
+            if (soundWallInfo.IsInStates(SoundWallStatus.SetupInProgress))
             {
                 callback.Failed(Strings.FeatureResources.ShapeConfigurationSetupAlreadyInProgress);
                 return;
@@ -129,7 +129,7 @@ public class ConfigurationLoader : IConfigurationLoader
             await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken);
 
             // Waits until either final state appears or the time limit passes.
-            var states = new[] { SoundWallStatus.ConfigureSuccess, SoundWallStatus.ConfigureError };
+            var states = new[] { SoundWallStatus.Complete, SoundWallStatus.Error };
             var soundWallStatusInfo = await ShapeManager.WaitForSoundWallStatusAsync(
                 product,
                 maximumWaitTime,
@@ -183,7 +183,7 @@ public class ConfigurationLoader : IConfigurationLoader
     /// </summary>
     private async Task ReactOnStateAsync(SoundWallStatusInfo state, IShapeConfigurationCallback callback,ISoundWallAdapter soundWallApi,ShapeConfiguration configuration, IProduct product, int maximumWaitTimeInSec)
     {
-        if (state.Information.IsInStates(SoundWallStatus.ConfigureSuccess))
+        if (state.Information.IsInStates(SoundWallStatus.Complete))
         {
             // A mismatch found here is only logged and does not turn success into failure.
             await ValidateNumberOfAmplifiersInSetupAsync(soundWallApi, configuration, product);
@@ -197,7 +197,7 @@ public class ConfigurationLoader : IConfigurationLoader
             callback.Failed(Strings.FeatureResources.ShapeConfigurationTakingTooLong);
             return;
         }
-        if (state.Information.IsInStates(SoundWallStatus.ConfigureError))
+        if (state.Information.IsInStates(SoundWallStatus.Error))
         {
             string message = GetErrorMessage(state, product);
             callback.Failed(message);

@@ -170,7 +170,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
                 connectionResult = await manager.ConnectAndWaitForResultAsync();
                 didConnect = manager.IsConnected;
                 _logger.Debug(() =>
-                    $"Finished connect: {matchingPortablsolleDex.GetProductNameOrDefault()}: connectionResult={connectionResult}");
+                    $"Finished connect: {matchingPortablsolleDex.GetProductNameOrDefault(false)}: connectionResult={connectionResult}");
             }
             else
             {
@@ -181,7 +181,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
                     .WaitWithTimeoutAsync(result => result, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
             }
 
-            _logger.Debug(() => $"Finished connecting to {matchingPortablsolleDex.GetProductNameOrDefault()}: didConnect={didConnect}");
+            _logger.Debug(() => $"Finished connecting to {matchingPortablsolleDex.GetProductNameOrDefault(false)}: didConnect={didConnect}");
 
             // For the non-portable path, connectionResult stays Unknown when it is recorded.
             if (!didConnect)

@@ -71,7 +71,7 @@ public class DealerManager : IDealerManager
             _location = new Location(latitude: 55.12, longitude: 12.55);
         }
 
-        var list = await _repository.GetNearestDealerListAsync(_location.Latitude, _location.Longitude, dealerCount: 10);
+        var list = await _repository.GetNearestDealerListAsync(_location.Latitude, _location.Longitude, count: 10);
         // Distance is converted from meters to kilometres, so 2500 m shows as 2.5 km.
         return list.Select(x => CreateDealerItemWithDistance(x)).ToList();
     }

@@ -12,6 +12,7 @@ public class GuardedRelayCommand : ICommand
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(GuardedRelayCommand));
     private readonly Func<Task> _execute;
     private readonly Func<bool>? _canExecute;
+    private readonly TimeSpan _minLoadingTime;
     private int _isExecuting;
 
     public GuardedRelayCommand(Action execute, Func<bool>? canExecute = null)
@@ -27,6 +28,25 @@ public class GuardedRelayCommand : ICommand
     {
         _execute = execute;
         _canExecute = canExecute;
+    }
+
+    /// <summary>
+    /// The command stays guarded for at least minLoadingTime, even when the action ends sooner,
+    /// so repeated taps within that time start nothing.
+    /// </summary>
+    public GuardedRelayCommand(Action execute, TimeSpan minLoadingTime) : this(execute) => _minLoadingTime = minLoadingTime;
+
+    public GuardedRelayCommand(Func<Task> execute, TimeSpan minLoadingTime) : this(execute) => _minLoadingTime = minLoadingTime;
+
+    /// <summary>
+    /// minLoadingTime in milliseconds.
+    /// </summary>
+    public GuardedRelayCommand(Action execute, int minLoadingTime) : this(execute, TimeSpan.FromMilliseconds(minLoadingTime))
+    {
+    }
+
+    public GuardedRelayCommand(Func<Task> execute, int minLoadingTime) : this(execute, TimeSpan.FromMilliseconds(minLoadingTime))
+    {
     }
 
     public event EventHandler? CanExecuteChanged;
@@ -51,9 +71,15 @@ public class GuardedRelayCommand : ICommand
         }
 
         RaiseCanExecuteChanged();
+        var startedAt = DateTime.UtcNow;
         try
         {
             await _execute();
+            var remaining = _minLoadingTime - (DateTime.UtcNow - startedAt);
+            if (remaining > TimeSpan.Zero)
+            {
+                await Task.Delay(remaining);
+            }
         }
         catch (Exception exception)
         {

@@ -45,6 +45,21 @@ public class ThrottlingExecutor<T>
     /// </summary>
     public T Value { get; private set; } = default!;
 
+    /// <summary>
+    /// True from a change until the interval after the last passed-on value has ended, the time in
+    /// which the target may still echo older values back.
+    /// </summary>
+    public bool VerificationPending
+    {
+        get
+        {
+            lock (_sync)
+            {
+                return _timer != null;
+            }
+        }
+    }
+
     public void ChangeValue(T value)
     {
         bool executeNow = false;

@@ -87,7 +87,7 @@ namespace OneApp.Dratedex.Managers
             var soundwallInterface = await this.GetSoundwallInterfaceAsync(product);
 
             var info = await soundwallInterface.GetInfoFromProductAsync();
-            return info.Status == SoundWallStatus.Configured;
+            return info.Status == SoundWallStatus.Complete;
         }
 
         /// <inheritdoc />
@@ -98,7 +98,7 @@ namespace OneApp.Dratedex.Managers
                 _logger.Info($"Product is not a JalnoRo Shape. Return empty status");
                 // Non-Shape products get an NA status with zero and null details instead of an
                 // exception.
-                return new ShapsolleDexStatus(new SoundWallInformation(SoundWallStatus.NA, null, null), 0, null, null);
+                return new ShapsolleDexStatus(new SoundWallInformation(SoundWallStatus.Unknown, null, null), 0, null, null);
             }
             var shapeInterface = await this.GetSoundwallInterfaceAsync(product);
 
@@ -106,7 +106,7 @@ namespace OneApp.Dratedex.Managers
             var productStatus = await shapeInterface.GetSoundwallProductStatusAsync();
 
             // status return says configuration OK -> this also means that we have now information about current configuration on shape
-            if (productStatus.SoundWallStatus == SoundWallStatus.Configured)
+            if (productStatus.SoundWallStatus == SoundWallStatus.Complete)
             {
 
                 // we ask information from the cloud
@@ -217,7 +217,7 @@ namespace OneApp.Dratedex.Managers
             _logger.Info($"Cancelled wait for speaker state.");
             // Reaching this point means cancellation was seen at the top of the loop. The caller
             // receives NA with DidTimeOut left false.
-            info.Information = new SoundWallInformation(SoundWallStatus.NA);
+            info.Information = new SoundWallInformation(SoundWallStatus.Unknown);
             return info;
         }
 

@@ -469,7 +469,7 @@ internal class CreateAccountPageModel : ContentArchetypeViewModel
 
         try
         {
-            var response = await Repository.RegisterAsync(registration);
+            var response = await Repository.RegisterAsync(registration, false);
             if (!response.IsSuccess)
             {
                 _logger.Error("Error sending registration request");

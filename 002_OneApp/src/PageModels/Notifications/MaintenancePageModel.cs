@@ -66,7 +66,7 @@ namespace OneApp.PageModels.Notifications
 
             // With showActiveOnly set, a notice that is no longer active comes back as null and
             // takes the resolved-and-go-back branch.
-            _maintenanceMessage = await Repository.GetMaintenanceNotificationAsync(showActiveOnly: true);
+            _maintenanceMessage = await Repository.GetMaintenanceNotificationAsync(onlyActive: true);
 
             if(_maintenanceMessage is not null)
             {

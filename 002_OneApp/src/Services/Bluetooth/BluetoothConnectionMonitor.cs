@@ -158,14 +158,14 @@ namespace OneApp.Services.Bluetooth
             bool canGoToSettings = false;
             switch (bleError)
             {
-                case BleErrorsEnum.NotPairedToDevice:
+                case BleErrorsEnum.MissingPeerPairingInformation:
                     errorMessageSb.AppendLine();
                     errorMessageSb.AppendLine($"Go to settings and forget device; name={errorEventArgs.Device?.Name}");
                     errorMessageSb.AppendLine();
                     errorMessageSb.AppendLine($"Maybe also, close the lid for 10 sec. and re-open it.");
                     canGoToSettings = true;
                     break;
-                case BleErrorsEnum.CaseStuck:
+                case BleErrorsEnum.ConnectionTimeout:
                     errorMessageSb.AppendLine();
                     errorMessageSb.AppendLine($"Close the lit for 10 sec. and re-open it.");
                     canGoToSettings = true;

@@ -36,7 +36,7 @@ public class ImpersonationAccessInfoSheetModel : BindableViewModelBase
     protected override Task OnLoadAsync()
     {
         _impersonationManager.ImpersonationExpiryChanged += ImpersonationManager_ImpersonationExpiryChanged;
-        DurationLabelVM.Text = _impersonationManager.DurationToString();
+        DurationLabelVM.Text = _impersonationManager.DurationToString(TimeDisplay.Long);
         CustomerNameLabelVM.Text = _impersonationManager.CustomerName;
         CustomerEmailLabelVM.Text = _impersonationManager.CustomerEmail;
         return base.OnLoadAsync();
@@ -50,7 +50,7 @@ public class ImpersonationAccessInfoSheetModel : BindableViewModelBase
 
     private void ImpersonationManager_ImpersonationExpiryChanged(object sender, EventArgs e)
     {
-        DurationLabelVM.Text = _impersonationManager.DurationToString();
+        DurationLabelVM.Text = _impersonationManager.DurationToString(TimeDisplay.Long);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class ImpersonationAccessInfoSheetModel : BindableViewModelBase
     /// </summary>
     private async void EndAccessAsync()
     {
-        await _impersonationManager.LogOutAsImpersonatorAsync();
+        await _impersonationManager.LogOutAsImpersonatorAsync(true);
     }
 
     private void RequestExtend()

@@ -35,7 +35,7 @@ public class NewProductSheet : SwipeSheetBase
         _productType = ProductTypeFactory.GetProductTypeByFoundProduct(_product.Product);
         // imageOnly forces an empty video source, so GenerateDesign takes the animated-image path
         // instead of the video path.
-        _productVideo = imageOnly ? string.Empty : ProductVideoProvider.GetProductVideoUrlOrNull(_productType);
+        _productVideo = imageOnly ? string.Empty : ProductVideoProvider.GetProductVideoUrlOrNull(_productType, Core.Interfaces.Managers.AppContent.VideoType.NewProductInHome);
 
         TitleLabel = new HeadlineView { Text = _product.ProductName };
         CenterTitle();

@@ -132,7 +132,7 @@ public class ZaldeLioControlShared
         // area.
         _pressedZaldeLioDirection = GetDirectionForPoint(touchX, touchY);
         // Returns false for presses outside every area; a second press overwrites the earlier one.
-        return _pressedZaldeLioDirection != ZaldeLioDirection.None;
+        return _pressedZaldeLioDirection != ZaldeLioDirection.Unknown;
     }
 
     /// <summary>
@@ -152,11 +152,11 @@ public class ZaldeLioControlShared
         // Releasing on the area that is already selected raises no event and returns false.
         bool isTouchingNewArea = _selectedDirection != releasePoint;
 
-        if (successfulTouch && isTouchingNewArea && releasePoint != ZaldeLioDirection.None)
+        if (successfulTouch && isTouchingNewArea && releasePoint != ZaldeLioDirection.Unknown)
         {
             _selectedDirection = releasePoint;
             // Reset only on success; a failed release leaves the pressed area as it was.
-            _pressedZaldeLioDirection = ZaldeLioDirection.None;
+            _pressedZaldeLioDirection = ZaldeLioDirection.Unknown;
             DirectionSelectedByUser?.Invoke(this, _selectedDirection);
             return true;
         }
@@ -194,7 +194,7 @@ public class ZaldeLioControlShared
         canvas.Translate(_center); //moving canvas origin from top left corner to center
 
         var controlShapeFrame = new SKRect(-_radius, -_radius, _radius, _radius); //the container for the zaldelio square control
-        // For ZaldeLioType.None nothing is drawn after clearing.
+        // For ZaldeLioType.Unknown nothing is drawn after clearing.
         if (_zaldeLioType == ZaldeLioType.ZaldeLio50)
         {
             DrawZaldeLio50Control(canvas, controlShapeFrame);
@@ -214,7 +214,7 @@ public class ZaldeLioControlShared
 
         // Type None never accepts touches, which also avoids hit testing against paths that are
         // never built.
-        if (_zaldeLioType == ZaldeLioType.None)
+        if (_zaldeLioType == ZaldeLioType.Unknown)
         {
             return false;
         }
@@ -277,7 +277,7 @@ public class ZaldeLioControlShared
     private void DrawOuterCircle(SKCanvas canvas, SKRect controlShapeBox)
     {
         _circlePath = CreateOuterCirclePath(controlShapeBox);
-        canvas.DrawPath(_circlePath, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSlices));
+        canvas.DrawPath(_circlePath, GetSelectedStatePaintForPath(ZaldeLioDirection.Omni));
     }
 
     private void DrawHalfCircleSliceCrust(SKCanvas canvas, SKRect halfCircleCrustFrame)
@@ -286,7 +286,7 @@ public class ZaldeLioControlShared
         // lower half.
         int startDegree = GetStartDegree(90);
         _halfCirclePath = CreateHalfCircleSliceWithMask(halfCircleCrustFrame, startDegree);
-        canvas.DrawPath(_halfCirclePath, GetSelectedStatePaintForPath(ZaldeLioDirection.HalfCircleSlice));
+        canvas.DrawPath(_halfCirclePath, GetSelectedStatePaintForPath(ZaldeLioDirection.Wide));
     }
 
     private void DrawSliceCrusts(SKCanvas canvas, SKRect sliceCrustFrame)
@@ -295,23 +295,23 @@ public class ZaldeLioControlShared
         // bottom-right, bottom-left, left order.
         int startDegree = GetStartDegree(0);
         _slice1Path = CreateSliceWithMask(sliceCrustFrame, startDegree);
-        canvas.DrawPath(_slice1Path, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSliceTop));
+        canvas.DrawPath(_slice1Path, GetSelectedStatePaintForPath(ZaldeLioDirection.Front));
 
         startDegree = GetStartDegree(FifthOfCircleDegree);
         _slice2Path = CreateSliceWithMask(sliceCrustFrame, startDegree);
-        canvas.DrawPath(_slice2Path, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSliceRight));
+        canvas.DrawPath(_slice2Path, GetSelectedStatePaintForPath(ZaldeLioDirection.RightFront));
 
         startDegree = GetStartDegree(FifthOfCircleDegree * 2);
         _slice3Path = CreateSliceWithMask(sliceCrustFrame, startDegree);
-        canvas.DrawPath(_slice3Path, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSliceBottomRight));
+        canvas.DrawPath(_slice3Path, GetSelectedStatePaintForPath(ZaldeLioDirection.RightBack));
 
         startDegree = GetStartDegree(FifthOfCircleDegree * 3);
         _slice4Path = CreateSliceWithMask(sliceCrustFrame, startDegree);
-        canvas.DrawPath(_slice4Path, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSliceBottomLeft));
+        canvas.DrawPath(_slice4Path, GetSelectedStatePaintForPath(ZaldeLioDirection.LeftBack));
 
         startDegree = GetStartDegree(FifthOfCircleDegree * 4);
         _slice5Path = CreateSliceWithMask(sliceCrustFrame, startDegree);
-        canvas.DrawPath(_slice5Path, GetSelectedStatePaintForPath(ZaldeLioDirection.OuterSliceLeft));
+        canvas.DrawPath(_slice5Path, GetSelectedStatePaintForPath(ZaldeLioDirection.LeftFront));
     }
 
     private void DrawInnerSlice(SKCanvas canvas, SKRect innerSliceFrame)
@@ -320,7 +320,7 @@ public class ZaldeLioControlShared
         // o'clock.
         int startDegree = GetStartDegree(144);
         _innerSlicePath = CreateInnerSlice(innerSliceFrame, startDegree);
-        canvas.DrawPath(_innerSlicePath, GetSelectedStatePaintForPath(ZaldeLioDirection.InnerSlice));
+        canvas.DrawPath(_innerSlicePath, GetSelectedStatePaintForPath(ZaldeLioDirection.Narrow));
     }
 
     private int GetStartDegree(int angle) => angle - AdjustmentDegreesToStartVertically;
@@ -435,13 +435,13 @@ public class ZaldeLioControlShared
             // the point.
             if (_halfCirclePath.Contains(touchPoint.X, touchPoint.Y))
             {
-                return ZaldeLioDirection.HalfCircleSlice;
+                return ZaldeLioDirection.Wide;
             }
         }
         else if (_zaldeLioType == ZaldeLioType.ZaldeLio90)
         {
             ZaldeLioDirection pressedDirection = GetPressedZaldeLio90DirectionIfAny(touchPoint);
-            if (pressedDirection != ZaldeLioDirection.None)
+            if (pressedDirection != ZaldeLioDirection.Unknown)
             {
                 return pressedDirection;
             }
@@ -449,10 +449,10 @@ public class ZaldeLioControlShared
 
         if (_innerSlicePath.Contains(touchPoint.X, touchPoint.Y))
         {
-            return ZaldeLioDirection.InnerSlice;
+            return ZaldeLioDirection.Narrow;
         }
 
-        return ZaldeLioDirection.None;
+        return ZaldeLioDirection.Unknown;
     }
 
     private ZaldeLioDirection GetPressedZaldeLio90DirectionIfAny(SKPoint touchPoint)
@@ -462,24 +462,24 @@ public class ZaldeLioControlShared
 
         // The outer ring is tested first, then the five slices, in drawing order.
         if (_circlePath.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSlices;
+            return ZaldeLioDirection.Omni;
 
         if (_slice1Path.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSliceTop;
+            return ZaldeLioDirection.Front;
 
         if (_slice2Path.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSliceRight;
+            return ZaldeLioDirection.RightFront;
 
         if (_slice3Path.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSliceBottomRight;
+            return ZaldeLioDirection.RightBack;
 
         if (_slice4Path.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSliceBottomLeft;
+            return ZaldeLioDirection.LeftBack;
 
         if (_slice5Path.Contains(touchXInCanvas, touchYInCanvas))
-            return ZaldeLioDirection.OuterSliceLeft;
+            return ZaldeLioDirection.LeftFront;
 
-        return ZaldeLioDirection.None;
+        return ZaldeLioDirection.Unknown;
     }
 
     private bool IsDirectionSupportedForZaldeLio(ZaldeLioDirection direction)
@@ -492,15 +492,15 @@ public class ZaldeLioControlShared
         if (_zaldeLioType == ZaldeLioType.ZaldeLio90)
         {
             // The 90 type accepts every direction except the half circle slice, including None.
-            return direction != ZaldeLioDirection.HalfCircleSlice;
+            return direction != ZaldeLioDirection.Wide;
         }
         return false;
     }
 
     private static bool IsDirectionSupportedForZaldeLio50(ZaldeLioDirection direction)
     {
-        return direction == ZaldeLioDirection.None
-            || direction == ZaldeLioDirection.InnerSlice
-            || direction == ZaldeLioDirection.HalfCircleSlice;
+        return direction == ZaldeLioDirection.Unknown
+            || direction == ZaldeLioDirection.Narrow
+            || direction == ZaldeLioDirection.Wide;
     }
 }

@@ -66,7 +66,7 @@ public class ZaldeLioDirectionControl : SKCanvasView
 
     private void Initialize()
     {
-        SetZaldeLioType(ZaldeLioType.None);
+        SetZaldeLioType(ZaldeLioType.Unknown);
         PaintSurface += ZaldeLioDirectionControl_PaintSurface;
 
         EnableTouchEvents = true;

@@ -7,7 +7,7 @@ using OneApp.Application.Extensions;
 using OneApp.Application.Factories;
 using OneApp.Application.Interfaces.ProductSetup.Setups;
 using OneApp.Application.Models.ProductSetup;
-using OneApp.ProductSetup;
+using OneApp.SettingsOnly.Models;
 using NodaTime;
 using OneApp.Core.Factories;
 using OneApp.Core.Interfaces;

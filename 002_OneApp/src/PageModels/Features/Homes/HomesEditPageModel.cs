@@ -348,7 +348,7 @@ public class HomesEditPageModel : ContentArchetypeViewModel
             // Clearing the location makes SavingIsNeeded return false when the screen unloads, so
             // a deleted home is not saved again on the way back.
             _currentLocation = null;
-            _appServices.Navigation.GoBack(stackLength: 1);
+            _appServices.Navigation.GoBack(levels: 1);
         }
     }
 }

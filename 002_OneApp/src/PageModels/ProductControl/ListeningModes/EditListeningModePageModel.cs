@@ -289,7 +289,7 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
 
                     if (_listeningMode == null)
                     {
-                        _listeningMode = await ListeningModeHelper.CreateTemperaryListeningModeAsync(Product);
+                        _listeningMode = await ListeningModeHelper.CreateTemperaryListeningModeAsync(Product, null);
                     }
 
                     await GetSecondariesAsync();

@@ -136,10 +136,10 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		AreaCodeSelectViewModel = SetupAreaCodeSelectViewModel();
 		PhoneNumberInputViewModel = SetupPhoneNumberInputViewModel();
 		AcceptIxnerenTermsAndConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.IxnerenAcceptTerms, isGeneratedByMsal: false);
-		IxnerenTermsDescription = new FormattedText(FeatureResources.IxnerenTermsDescription, isHtmlText: false);
+		IxnerenTermsDescription = new FormattedText(FeatureResources.IxnerenTermsDescription, ignoreTextToSpans: false);
 		IxnerenTermsDescription.SetLink(StringExtensions.IxnerenTermsLinkTag, OpenIxnerenTermsAndConditionsCommand);
 		AcceptMarketingConditionsCheckboxViewModel = new CheckboxActionCellViewModel(FeatureResources.CreateAccountReceiveNewsText, isGeneratedByMsal: false);
-		ReceiveMarketingExplanation = new FormattedText(FeatureResources.IxnerenMarketingExplanation, isHtmlText: false);
+		ReceiveMarketingExplanation = new FormattedText(FeatureResources.IxnerenMarketingExplanation, ignoreTextToSpans: false);
 		ReceiveMarketingExplanation.SetLink(StringExtensions.TermsLinkTag, OpenTermsUrlCommand);
 		ReceiveMarketingExplanation.SetLink(StringExtensions.PrivacyLinkTag, OpenPrivacyPolicyUrlCommand);
 		FooterViewModel.UseSecondaryButton(FeatureResources.GeneralMaybeLater, new RelayCommand(delegate

@@ -56,6 +56,6 @@ public class ProductControlCardConnectedSpeakersViewModel : ProductControlCardBa
         base.OnTap();
         // The returned task is not awaited, so errors from the setup start do not surface here.
         ServiceHelper.GetService<IProductSetupInitializer>()
-            .InitializeWisaPowerLinkSpeakerIdentificationFromSettingsAsync(Product);
+            .InitializeWisaPowerLinkSpeakerIdentificationFromSettingsAsync(Product, Core.Models.Enums.SetupStartType.FromProductControl);
     }
 }

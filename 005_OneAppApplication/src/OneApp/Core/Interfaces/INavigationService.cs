@@ -65,7 +65,7 @@ namespace OneApp.Core.Interfaces
         /// Takes the product's jabber id rather than a ProductInfo, plus the action the guide
         /// offers as its main button.
         /// </summary>
-        void NavigateToProductGuide(string jabberId, ProductGuidePrimaryActionType primaryActionType);
+        void NavigateToProductGuide(string jabberId, ProductGuidePrimaryActionType primaryActionType = ProductGuidePrimaryActionType.None);
 
         void NavigateToSpotifyWelcome();
 
@@ -191,7 +191,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToProductInfoCast(ProductInfo productInfo);
 
-        void NavigateToProductSupportTable(ProductInfo product, ProductGuideType productGuideType, bool isVideo);
+        void NavigateToProductSupportTable(ProductInfo product, ProductGuideType productGuideType, bool isVideo = false);
 
         /// <summary>
         /// The video ratio defaults to VideoTypeFixSize.

@@ -15,9 +15,12 @@ public class FormattedText
     private readonly string _text = string.Empty;
     private readonly List<FormattedTextSpan> _spans = new List<FormattedTextSpan>();
 
-    public FormattedText(string text, bool ignoreTextToSpans = false)
+    /// <summary>
+    /// addBoldTagsIfMissing wraps a text that holds no bold tag in one, so all of it is bold.
+    /// </summary>
+    public FormattedText(string text, bool ignoreTextToSpans = false, bool addBoldTagsIfMissing = false)
     {
-        _text = text;
+        _text = addBoldTagsIfMissing && text != null && !Regex.IsMatch(text, @"<b[\s>]") ? $"<b>{text}</b>" : text;
 
         // Spans stay empty; a later tag method seeds one span with the whole text.
         if (ignoreTextToSpans)

@@ -143,13 +143,13 @@ public class SetupCompleteGoogleHomeViewModel : ImageTextArchetypeViewModel
     /// Advances without skipAll, so the components that follow are not skipped.
     /// </summary>
     private void OpenGoogleHome() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter());
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: false, skipGoogle20: false));
 
     private void Skip() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipAll: true));
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: true, skipGoogle20: true));
 
     private void OpenNewGoogleChromecast() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipAll: true, navigate: false));
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: true, skipGoogle20: false));
 
     #endregion
 }

@@ -66,7 +66,7 @@ public class GoogleCastLearnPageModel : ImageContentArchetypeViewModel
     /// Both skip and enable on the Cast pages ask for the post-queue task; only the skip flag
     /// differs.
     /// </summary>
-    private async void NoThanks() => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(true, addPostQueueTask: true));
+    private async void NoThanks() => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(true));
 
     private async void LearnToCastFromAppAsync() => await _externalAppService.OpenAppGoogleHomeAppAsync();
 

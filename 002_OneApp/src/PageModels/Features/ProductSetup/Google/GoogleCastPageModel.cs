@@ -63,7 +63,7 @@ public class GoogleCastPageModel : ImageTextArchetypeViewModel
     /// <summary>
     /// shouldSkip defaults to false, so enabling Cast is the call without an argument.
     /// </summary>
-    private async Task ExecuteNextAsync(bool shouldSkip = false) => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(shouldSkip, addPostQueueTask: true));
+    private async Task ExecuteNextAsync(bool shouldSkip = false) => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(shouldSkip));
 
     private async void OpenPrivacyPolicyUrl() => await _browserService.OpenUrlInBrowserAsync("https://support.google.com/chromecastbuiltin/answer/6076570", AppBrowserLaunchMode.SystemPreferred);
 

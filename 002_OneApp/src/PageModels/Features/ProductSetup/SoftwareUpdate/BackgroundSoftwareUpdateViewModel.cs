@@ -271,7 +271,7 @@ public class BackgroundSoftwareUpdateViewModel : UpdatingImageContentArchetypeVi
     {
         if (progress.CurrentSoftwareUpdateState == CommonSoftwareUpdateStatesEnum.Transferring)
         {
-            var updateMetaData = SoftwareUpdateTextProvider.GetCurrentUpdateProgressTextBlock(_product, progress, isUsingDeferredRestart: false);
+            var updateMetaData = SoftwareUpdateTextProvider.GetCurrentUpdateProgressTextBlock(_product, progress);
             MetaText = updateMetaData.ProgressText;
         }
     }

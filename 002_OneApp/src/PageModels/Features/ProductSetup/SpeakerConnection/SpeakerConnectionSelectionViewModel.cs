@@ -109,7 +109,7 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 
 	public FormattedText PowerLinkDescriptionText => new(FeatureResources.WirelessPowerLinkPowerLinkExplanationText);
 
-	public FormattedText WisaPowerLinkDescriptionText => new FormattedText(FeatureResources.WirelessPowerLinkWisaExplanationText, isHtmlContent: true).ConvertBoldTagsToSpan();
+	public FormattedText WisaPowerLinkDescriptionText => new FormattedText(FeatureResources.WirelessPowerLinkWisaExplanationText, ignoreTextToSpans: true).ConvertBoldTagsToSpan();
 
 	public string PLText => "Power Link";
 	

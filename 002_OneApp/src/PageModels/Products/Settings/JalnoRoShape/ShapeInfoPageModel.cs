@@ -146,7 +146,7 @@ public class ShapeInfoPageModel : ListArchetypeViewModel
             // The diagnostics action is appended only when the wall reports Configured, so it
             // never appears for error, update or not-configured states, and it always comes after
             // the load design row.
-            if (shapeStatus.SoundWallStatus == Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Configured)
+            if (shapeStatus.SoundWallStatus == Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Complete)
             {
                 ActionList.Add(runDiagnostics);
             }
@@ -160,11 +160,11 @@ public class ShapeInfoPageModel : ListArchetypeViewModel
         // Any SoundWallStatus not listed here, including values added later, is shown as unknown.
         return status.SoundWallStatus switch
         {
-            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Configured => FeatureResources.ShapeConfigurationStatusConfigured,
+            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Complete => FeatureResources.ShapeConfigurationStatusConfigured,
             Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Error => FeatureResources.ShapeConfigurationStatusError,
-            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.OtaInProgress => FeatureResources.ShapeConfigurationStatusUpdatingFirmware,
-            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.ConfigurationInProgress => FeatureResources.ShapeConfigurationStatusConfigurationInProgress,
-            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.NotConfigured => FeatureResources.ShapeConfigurationStatusNotConfigured,
+            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.FirmwareUpdateInProgress => FeatureResources.ShapeConfigurationStatusUpdatingFirmware,
+            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.SetupInProgress => FeatureResources.ShapeConfigurationStatusConfigurationInProgress,
+            Dratedex.Api.Zone.Resources.Sound.SoundWall.SoundWallStatus.Init => FeatureResources.ShapeConfigurationStatusNotConfigured,
             _ => FeatureResources.ShapeConfigurationStatusUnknown
         };
     }

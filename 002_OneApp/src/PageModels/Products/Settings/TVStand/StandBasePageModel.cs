@@ -240,14 +240,14 @@ public abstract class StandBasePageModel : FixedArchetypeModel
 		_movingLeft = true;
 		// Any manual move cancels centering before the command is sent.
 		Centering = false;
-		await _product.TvStand.MoveAsync(isMovingLeft: true, continous, canBeCanceled: true, IgnoreEndstops);
+		await _product.TvStand.MoveAsync(clockWise: true, continous, slow: true, IgnoreEndstops);
 	}
 
 	public virtual async void MoveRightAsync(bool continous)
 	{
 		_movingRight = true;
 		Centering = false;
-		await _product.TvStand.MoveAsync(isMovingLeft: false, continous, canBeCanceled: true, IgnoreEndstops);
+		await _product.TvStand.MoveAsync(clockWise: false, continous, slow: true, IgnoreEndstops);
 	}
 
 	public async void StopMoveAsync()

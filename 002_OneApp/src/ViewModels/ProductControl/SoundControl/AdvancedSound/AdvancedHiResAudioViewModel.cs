@@ -139,7 +139,7 @@ public class AdvancedHiResAudioViewModel : ContentArchetypeViewModel
     private void ExitOnSomeError()
     {
         _appServices.Notification.ShowNotification(new NotificationMessage(OneApp.Strings.FeatureResources.GeneralError, NotificationType.Error, CooldownDuration.Long));
-        _appServices.Navigation.GoBack(numbers: 1);
+        _appServices.Navigation.GoBack(levels: 1);
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
 using OneApp.Logging;
-using OneApp.ProductSetup;
+using OneApp.SettingsOnly.Models;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Utilities.Factories;
 using SetupProduct = OneApp.Application.Models.ProductSetup.SetupProduct;

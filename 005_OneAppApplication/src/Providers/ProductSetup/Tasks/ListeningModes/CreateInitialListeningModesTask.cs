@@ -93,6 +93,6 @@ public class CreateInitialListeningModesTask(IAppLoader appLoader, IRepository r
             _ => DirectivityState.None
         };
 
-        return MozartToneTouchHelper.CreateMozartListeningMode(id, speakerPreset, presetDto.Name, (float)presetDto.X, (float)presetDto.Y, (float)presetDto.Z, movementType, multichannel: multichannel);
+        return MozartToneTouchHelper.CreateMozartListeningMode(id, speakerPreset, presetDto.Name, (float)presetDto.X, (float)presetDto.Y, (float)presetDto.Z, movementType, null, multichannel: multichannel);
     }
 }

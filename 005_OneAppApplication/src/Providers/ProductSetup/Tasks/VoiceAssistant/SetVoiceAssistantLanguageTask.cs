@@ -45,7 +45,7 @@ public class SetVoiceAssistantLanguageTask : SetupTask<bool>
                 await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(VoiceAssistantStatusEnum.Enabled);
                 var result = await portablsolleDex.VoiceAssistant.SetCurrentVoiceAssistantLocaleAsync(new VoiceAssistantLocale(skip.ChosenLanguage));
                 // Only a busy response records an error. Any other status continues.
-                if (result.Status == BleApiResponseStatus.BusyTryAgainLater)
+                if (result.Status == BleApiResponseStatus.Busy)
                 {
                     SetErrorMessage(new ErrorMessageBlock(FeatureResources.ProductSetupProductIsBusy, FeatureResources.ProductSetupTryAgain), FeatureResources.ProductSetupLanguageOnProductFailed.SafeFormat(parameters.ProductSetup));
                 }

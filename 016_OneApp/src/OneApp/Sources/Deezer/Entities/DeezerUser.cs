@@ -10,6 +10,9 @@ public class DeezerUser
     [JsonPropertyName("name")]
     public string Name { get; set; }
 
+    [JsonPropertyName("email")]
+    public string Email { get; set; }
+
     [JsonPropertyName("status")]
     public UserStatus Status { get; set; }
 }

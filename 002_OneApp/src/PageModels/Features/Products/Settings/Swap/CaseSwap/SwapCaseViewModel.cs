@@ -149,10 +149,10 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
         // Any other state, including the loading ones where the button is disabled, does nothing.
         switch (_pairingState)
         {
-            case PairingStateType.WaitingForPairingAction:
+            case PairingStateType.Ready:
                 PerformPairingAsync();
                 break;
-            case PairingStateType.PairingSuccess:
+            case PairingStateType.Success:
                 _cancellationTokenSource?.Cancel();
                 // Goes back two pages, not one, so this page and the one that opened it both
                 // close.
@@ -205,7 +205,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
         if (!result)
             return;
 
-        UpdatePairingState(PairingStateType.PairingSuccess);
+        UpdatePairingState(PairingStateType.Success);
         // Cleared on success so a later page finalize does not cancel a finished swap. On failure
         // the source and _lock are left as they are.
         _cancellationTokenSource = null;
@@ -219,7 +219,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     /// <returns>Returns the found case, or null if none was found or the search was cancelled.</returns>
     private async Task<IRalvinexCaseBlsolleDex> StartFindCaseAsync(CancellationToken token)
     {
-        UpdatePairingState(PairingStateType.SearchingForCase);
+        UpdatePairingState(PairingStateType.Searching);
         // After 5000 ms of searching the spinner text switches to the long-search message; the
         // search itself keeps going.
         _longSearchTimer = new Timer(5000);
@@ -264,7 +264,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     private void OnLongSearchElapsed(object sender, ElapsedEventArgs e)
     {
         // Raised on a timer thread, not the UI thread.
-        UpdatePairingState(PairingStateType.SearchingForCaseTimerExceeded);
+        UpdatePairingState(PairingStateType.SearchingForSeveralSeconds);
     }
 
     private void UpdatePairingState(PairingStateType stateType)
@@ -285,11 +285,11 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     {
         switch (_pairingState)
         {
-            case PairingStateType.SearchingForCase:
-            case PairingStateType.SearchingForCaseTimerExceeded:
-            case PairingStateType.ConnectionSucceeded:
-            case PairingStateType.PairingInProgress:
-            case PairingStateType.CaseRebooting:
+            case PairingStateType.Searching:
+            case PairingStateType.SearchingForSeveralSeconds:
+            case PairingStateType.Connecting:
+            case PairingStateType.Pairing:
+            case PairingStateType.Rebooting:
                 return true;
             default:
                 return false;
@@ -300,15 +300,15 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     {
         switch (_pairingState)
         {
-            case PairingStateType.SearchingForCase:
+            case PairingStateType.Searching:
                 return FeatureResources.ProductInfoReplaceCasePairStateSearching;
-            case PairingStateType.SearchingForCaseTimerExceeded:
+            case PairingStateType.SearchingForSeveralSeconds:
                 return FeatureResources.ProductInfoReplaceCasePairStateSearchingLong.ReplaceBreakKeywordsWithNewLines();
-            case PairingStateType.ConnectionSucceeded:
+            case PairingStateType.Connecting:
                 return FeatureResources.GeneralConnectingDots;
-            case PairingStateType.PairingInProgress:
+            case PairingStateType.Pairing:
                 return FeatureResources.PairedDevicesStartPairing;
-            case PairingStateType.CaseRebooting:
+            case PairingStateType.Rebooting:
                 return FeatureResources.ProductInfoReplaceCasePairStateRebooting;
             default:
                 return String.Empty;
@@ -319,9 +319,9 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     {
         switch (_pairingState)
         {
-            case PairingStateType.WaitingForPairingAction:
+            case PairingStateType.Ready:
                 return FeatureResources.ProductInfoReplaceCasePairStateReady.ReplaceBreakKeywordsWithNewLines();
-            case PairingStateType.PairingSuccess:
+            case PairingStateType.Success:
                 return FeatureResources.ProductInfoReplaceCasePairStateSuccess;
             default:
                 return String.Empty;
@@ -330,7 +330,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
 
     private String GetCurrentButtonText()
     {
-        if (_pairingState == PairingStateType.WaitingForPairingAction)
+        if (_pairingState == PairingStateType.Ready)
         {
             return FeatureResources.GeneralNext;
         }
