@@ -47,6 +47,7 @@ using OneApp.Layouts.Archetypes.Base;
 using OneApp.Layouts.Archetypes.Events;
 using OneApp.Logging;
 using OneApp.SharedPortableAudio;
+using OneApp.SharedPortableAudio.Connection;
 using OneApp.SharedPortableAudio.Models.Power;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
@@ -415,7 +416,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 						.WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
 					if (!result)
 					{
-						_dialogManager.TryDisplayConnectionErrorView(new ConnectionResult(result));
+						_dialogManager.TryDisplayConnectionErrorView(new PortableConnectionResult(result));
 						return;
 					}
 
