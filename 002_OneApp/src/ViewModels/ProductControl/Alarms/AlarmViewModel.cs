@@ -11,8 +11,10 @@ public class AlarmViewModel : ViewModelBase
         AlarmItem? alarmItem = null,
         TimerItem? timerItem = null,
         string? imageUrl = null,
-        MenuIcons presetIcon = MenuIcons.None)
+        MenuIcons presetIcon = MenuIcons.None,
+        bool isEditable = false)
     {
+        IsEditable = isEditable;
         AlarmItem = alarmItem;
         DaysInWeek = daysInWeek;
         Enabled = enabled;
@@ -28,4 +30,5 @@ public class AlarmViewModel : ViewModelBase
     public bool Enabled { get; set; }
     public string ImageUrl { get; set; }
     public MenuIcons PresetIcon { get; set; } = MenuIcons.None;
+    public bool IsEditable { get; }
 }

@@ -117,7 +117,7 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
         {
             // The message text depends on call state because slot 2 reads as own voice during a
             // call instead of transparency.
-            MessageController?.SetMessage(value: ConvertToANCTextValues(i, await PortablsolleDex.AncTransparency.IsInCall), duration: TimeSpan.FromSeconds(5));
+            MessageController?.SetMessage(message: ConvertToANCTextValues(i, await PortablsolleDex.AncTransparency.IsInCall), duration: TimeSpan.FromSeconds(5));
         }
         
         SetValue(i);

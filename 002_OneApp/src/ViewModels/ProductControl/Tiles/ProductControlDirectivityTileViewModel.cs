@@ -62,7 +62,7 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
 
     #region Constructor
     public ProductControlDirectivityTileViewModel(IProduct product)
-        : base(product, columns: 4)
+        : base(product, column: 4)
     {
         _sweetSpotManager = ServiceHelper.GetService<ISweetSpotManager>();
         _sheetManager = ServiceHelper.GetService<ISheetManager>();
