@@ -71,11 +71,11 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             CommandCellViewModel = new OneApp.Controls.ViewModels.ListItems.ActionCell.CommandActionCellViewModel(
                 title: OneApp.Strings.FeatureResources.GiveControlCustomDuration,
                 command: OpenSelectionMenuCommand,
-                imageSource: OneApp.Core.Models.Images.ImageType.IconNext,
-                imageHatch: null,
-                infoValue: ConvertToString(_currentGesture.Function),
-                badgeValue: null,
-                withFooter: false);
+                rightImage: OneApp.Core.Models.Images.ImageType.IconNext,
+                leftImage: null,
+                value: ConvertToString(_currentGesture.Function),
+                isNotificationDotVisible: false,
+                showDividerLine: false);
 
 
             CreateSheetList();
@@ -133,7 +133,7 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             // A null batteryInfo, or any state other than both earbuds connected, disables the
             // command cell. A gesture can therefore be changed only while both earbuds are
             // connected.
-            if (batteryInfo?.GetEarbudConnectionType() != OneApp.Core.Models.Product.Battery.EarbudConnectionType.EarbudBothConnected)
+            if (batteryInfo?.GetEarbudConnectionType() != OneApp.Core.Models.Earbuds.EarbudsConnectionTypes.Both)
             {
                 CommandCellViewModel.IsEnabled = false;
                 CanCustomizeGesture = true;

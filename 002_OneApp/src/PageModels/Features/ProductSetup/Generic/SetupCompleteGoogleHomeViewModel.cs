@@ -114,7 +114,7 @@ public class SetupCompleteGoogleHomeViewModel : ImageTextArchetypeViewModel
             // and is still handed to Convert.
             ChromeCastSetupInfo chromeCastSetupInfo = await _product.Sources.ChromeCast.GetChromeCastSetupInfoAsync();
             _logger.Info("this is the chromecast version: " + (chromeCastSetupInfo?.CastVersion ?? "no castversion found"));
-            int converted = ChromecastVersionInfoExtension.Convert(chromeCastSetupInfo, _logger);
+            Version converted = ChromecastVersionInfoExtension.Convert(chromeCastSetupInfo, _logger);
             // Newer cast firmware gets the activation button, which advances with skipAll set but
             // navigate false.
             if (converted >= MozartConstants.Chromecast2Version) {
@@ -143,13 +143,13 @@ public class SetupCompleteGoogleHomeViewModel : ImageTextArchetypeViewModel
     /// Advances without skipAll, so the components that follow are not skipped.
     /// </summary>
     private void OpenGoogleHome() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter());
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: false, skipGoogle20: false));
 
     private void Skip() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipAll: true));
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: true, skipGoogle20: true));
 
     private void OpenNewGoogleChromecast() =>
-        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipAll: true, navigate: false));
+        SetupConductor.NextComponentAsync(CreateSkipComponentsParameter(skipGoogle: true, skipGoogle20: false));
 
     #endregion
 }
