@@ -25,8 +25,8 @@ public class ProductStandbySheetViewModel : ListSheetModel
 
     public ProductStandbySheetViewModel() : base(FeatureResources.Standby, string.Empty, new List<ActionCellBaseViewModel>(), null)
     {
-        _productManager = Controls.Helpers.ServiceHelper.GetService<IProductManager>();
-        _appManagers = Controls.Helpers.ServiceHelper.GetService<IAppManagers>();
+        _productManager = ServiceHelper.GetService<IProductManager>();
+        _appManagers = ServiceHelper.GetService<IAppManagers>();
         CreatsolleDexStandbyCommandCellViewModels();
     }
 
@@ -85,7 +85,7 @@ public class ProductStandbySheetViewModel : ListSheetModel
                 BackgroundTask.RunNonBlocking(_productManager.StandbyAllProductsAsync());
                 CloseSheet();
             }),
-            alwaysPressable: true);
+            isEnabled: true);
         Items.Add(cellViewModel);
     }
 
@@ -106,7 +106,7 @@ public class ProductStandbySheetViewModel : ListSheetModel
             CloseSheet();
         });
 
-        Items.Add(new CommandActionCellViewModel(friendlyName, sheetItemCommand, alwaysPressable: true)
+        Items.Add(new CommandActionCellViewModel(friendlyName, sheetItemCommand, isEnabled: true)
         {
             ProductImageType = ProductImageType.ProductImageSquare,
             ProductInfo = product.ProductInfo

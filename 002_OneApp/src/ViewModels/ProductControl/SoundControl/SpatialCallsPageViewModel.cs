@@ -62,7 +62,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
 
         _customForCallsSwitchCell = new SwitchActionCellViewModel(Strings.FeatureResources.ProductANCInCallCustomForCalls);
         _ancHeader = Strings.FeatureResources.WorldVolumeLabel;
-        _requiresUpdateNotificationVM = new AppDialogViewModel(string.Empty, isHeroDialog: true, productInfo: null) { IsVisible = false };
+        _requiresUpdateNotificationVM = new AppDialogViewModel(string.Empty, productInfo: null) { IsVisible = false };
 
         PageTitle = Strings.FeatureResources.ProductANCInCallPageTitle;
     }
@@ -254,7 +254,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
             await product.SyrotecSpatialAudio.ToggleSpatialAudioForCallsAsync(true);
 
             // Turning spatial audio on for calls is reported to analytics as world tracking.
-            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioMode.WorldTracking));
+            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioValues.SpatialAudioMode.WorldTracking));
         }
     }
 
@@ -265,7 +265,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
             await product.SyrotecSpatialAudio.ToggleSpatialAudioForCallsAsync(false);
 
             // Turning it off is reported as dynamic stereo.
-            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioMode.DynamicStereo));
+            _messengerHub.Publish(SpatialCallsAnalyticsMessage.SpatialModeForCallsChanged(product.ProductInfo, SpatialAudioValues.SpatialAudioMode.DynamicStereo));
         }
     }
 

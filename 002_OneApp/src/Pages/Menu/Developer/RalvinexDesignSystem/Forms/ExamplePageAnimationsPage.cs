@@ -10,6 +10,9 @@ using OneApp.Styles;
 
 namespace OneApp.Pages.Menu.Developer.RalvinexDesignSystem.Forms;
 
+using SelectableCells = OneApp.Controls.ViewModels.SelectableCells;
+using Sheets = OneApp.Controls.ViewModels.Sheets;
+
 /// <summary>
 /// Demo page with eight tappable cells, two per corner of the grid; odd-numbered cells open a hero
 /// list sheet and even-numbered cells open a context menu, both animating from the tapped cell's
@@ -51,7 +54,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         [
             new ContextMenuItemViewModel("Test 1"),
             new ContextMenuItemViewModel("Long Test 2"),
-            new ContextMenuItemViewModel("Very Long Test 3", isDestructive: true),
+            new ContextMenuItemViewModel("Very Long Test 3"),
             new ContextMenuItemViewModel("Very Very Very Long Test 4")
         ];
         
@@ -195,8 +198,8 @@ public class ExamplePageAnimationsPage : FixedArchetype
 
         var cellViewModels = new List<SelectableCells.SelectableCellViewModel>()
         {
-            new SelectableCells.SelectableAlarmCellViewModel("Alarm 1", selectedDays: [DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday]),
-            new SelectableCells.SelectableAlarmCellViewModel("Alarm 2", isOn:false, selectedDays:  [DayOfWeek.Tuesday, DayOfWeek.Thursday])
+            new SelectableCells.SelectableAlarmCellViewModel("Alarm 1", activeDays: [DayOfWeek.Monday, DayOfWeek.Wednesday, DayOfWeek.Friday]),
+            new SelectableCells.SelectableAlarmCellViewModel("Alarm 2", switchValue:false, activeDays:  [DayOfWeek.Tuesday, DayOfWeek.Thursday])
         };
         
         var cellGroup = new SelectableCells.SelectableCellGroupViewModel(
