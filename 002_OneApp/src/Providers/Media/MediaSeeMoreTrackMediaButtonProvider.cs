@@ -62,7 +62,7 @@ public class MediaSeeMoreTrackMediaButtonProvider
             OuterCommand = new Command(PlayContentShuffled)
         };
 
-        var playButtonViewModel = new MediaActionButtonViewModel(ImageType.GeneralPlayButton, FeatureResources.Play, isColoredButton: true)
+        var playButtonViewModel = new MediaActionButtonViewModel(ImageType.GeneralPlayButton, FeatureResources.Play, isDarkButtonStyle: true)
         {
             OuterCommand = new Command(PlayContent)
         };
