@@ -26,16 +26,16 @@ public class GoogleCastLearnPageModel : ImageContentArchetypeViewModel
     {
         PageTitle = FeatureResources.PageTitleGoogleLearnToCast;
         
-        _externalAppService = ThrowIfParameterIsNull(externalAppService);
-        _navigationService = ThrowIfParameterIsNull(navigationService);
+        _externalAppService = externalAppService.ThrowIfParameterIsNull();
+        _navigationService = navigationService.ThrowIfParameterIsNull();
 
         LearnToCastFromWebCommand = new RelayCommand(LearnToCastFromWeb);
         // The handler is async void, so the command returns before the Google Home app opens and
         // any exception from the open call escapes the command.
         LearnToCastFromAppCommand = new RelayCommand(LearnToCastFromAppAsync);
         
-        LearCastWebViewModel = new MultilineInfoActionCellViewModel(LearnToCastWebTitle, onClickCommand: LearnToCastFromWebCommand);
-        LearnCastAppViewModel = new MultilineInfoActionCellViewModel(LearnToCastTitle, onClickCommand: LearnToCastFromAppCommand);
+        LearCastWebViewModel = new MultilineInfoActionCellViewModel(LearnToCastWebTitle, command: LearnToCastFromWebCommand);
+        LearnCastAppViewModel = new MultilineInfoActionCellViewModel(LearnToCastTitle, command: LearnToCastFromAppCommand);
         
         FooterViewModel.IsStatic = true;
         // Despite the "Next" label, this calls the skip path: NoThanks passes true to
@@ -66,7 +66,7 @@ public class GoogleCastLearnPageModel : ImageContentArchetypeViewModel
     /// Both skip and enable on the Cast pages ask for the post-queue task; only the skip flag
     /// differs.
     /// </summary>
-    private async void NoThanks() => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(true, addPostQueueTask: true));
+    private async void NoThanks() => await SetupConductor.NextComponentAsync(CreateSkipGoogleParameter(true));
 
     private async void LearnToCastFromAppAsync() => await _externalAppService.OpenAppGoogleHomeAppAsync();
 

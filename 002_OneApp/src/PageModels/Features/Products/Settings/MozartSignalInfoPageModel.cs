@@ -32,11 +32,11 @@ public class MozartSignalInfoPageModel : ListArchetypeViewModel
         PageTitle = FeatureResources.SoundInfoLabel;
         BodyTextVM.Text = FeatureResources.SignalInfoBody;
         _managers = managers;
-        _inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, rightText: DefaultValue);
-        _codec = new CommandActionCellViewModel("CODEC", rightText: DefaultValue);
-        _outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, rightText: DefaultValue);
-        _channelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, rightText: DefaultValue);
-        _sampleRateBitDepth = new CommandActionCellViewModel(FeatureResources.SamepleRateBitDepth, rightText: DefaultValue);
+        _inputChannelsAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocation, value: DefaultValue);
+        _codec = new CommandActionCellViewModel("CODEC", value: DefaultValue);
+        _outputChannelAllocation = new CommandActionCellViewModel(FeatureResources.GeneralChannelAllocationOutput, value: DefaultValue);
+        _channelProcessing = new CommandActionCellViewModel(FeatureResources.GeneralChannelProcessingOutput, value: DefaultValue);
+        _sampleRateBitDepth = new CommandActionCellViewModel(FeatureResources.SamepleRateBitDepth, value: DefaultValue);
         ListArchetypeType = ListArchetypeTypesEnum.InfoOnly;
 
         GroupedList = CreateGroupedList();
@@ -150,6 +150,6 @@ public class MozartSignalInfoPageModel : ListArchetypeViewModel
         var bitdepth = metadata.Bitdepth;
         // Sample rate is in Hz, shown in kHz with one decimal under the current culture: 48000
         // gives "48.0 kHz / 24 bit"; zero parts print "-".
-        _sampleRateBitDepth.InfoValue = $"{(samplerate > 0 ? (samplerate / 1000.0).ToString("N1") : DefaultValue)} kHz / {(bitdepth > 0 ? bitdepth.ToString() : DefaultValue)} bit";
+        _sampleRateBitDepth.InfoValue = $"{(samplerate > 0 ? (samplerate.Value / 1000.0).ToString("N1") : DefaultValue)} kHz / {(bitdepth > 0 ? bitdepth.ToString() : DefaultValue)} bit";
     }
 }
