@@ -48,7 +48,7 @@ public static class ActionCellExtensions
     /// The type needs a public parameterless constructor and must derive from View. Otherwise the
     /// failure is logged below.
     /// </summary>
-    public static ContentView CreateViewCell(Type type, ILogger logger)
+    public static ContentView CreateViewCell(this Type type, ILogger logger)
     {
         return CreateViewCell(() => (View)Activator.CreateInstance(type), logger);
     }
