@@ -126,11 +126,9 @@ public class BluetoothManagementPeripheralsHandler
                 var listSheetModel = new ListSheetModel(FeatureResources.DeviceHistoryTitle,
                     FeatureResources.GeneralConnectSlashDisconnectDevices,
                     _sheetItems,
-                    buttonContainerViewModel: buttonContainerViewModel);
+                    baseButtonContainerViewModel: buttonContainerViewModel);
 
-                // dismissIfDisplayed is false so a sheet already on screen is not closed by this
-                // call.
-                await _sheetManager.DisplayListSheetAsync(listSheetModel, dismissIfDisplayed: false);
+                await _sheetManager.DisplayListSheetAsync(listSheetModel, isLongList: false);
             }
         }
     }
