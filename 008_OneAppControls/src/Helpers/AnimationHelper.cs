@@ -8,14 +8,14 @@ namespace OneApp.Controls.Helpers;
 /// </summary>
 public static class AnimationHelper
 {
-    public static Task<bool> WidthTo(VisualElement view, double width, uint length = 250, Easing easing = null)
+    public static Task<bool> WidthTo(this VisualElement view, double width, uint length = 250, Easing easing = null)
     {
         // A view without a requested width starts from its laid-out width.
         var start = view.WidthRequest >= 0 ? view.WidthRequest : view.Width;
         return AnimateAsync(view, nameof(WidthTo), start, width, value => view.WidthRequest = value, length, easing);
     }
 
-    public static Task<bool> HeightTo(VisualElement view, double height, uint length = 250, Easing easing = null)
+    public static Task<bool> HeightTo(this VisualElement view, double height, uint length = 250, Easing easing = null)
     {
         var start = view.HeightRequest >= 0 ? view.HeightRequest : view.Height;
         return AnimateAsync(view, nameof(HeightTo), start, height, value => view.HeightRequest = value, length, easing);
@@ -24,7 +24,7 @@ public static class AnimationHelper
     /// <summary>
     /// The border's shape becomes a rounded rectangle if it is not one already.
     /// </summary>
-    public static Task<bool> CornerRadiusTo(Border border, double cornerRadius, uint length = 250, Easing easing = null)
+    public static Task<bool> CornerRadiusTo(this Border border, double cornerRadius, uint length = 250, Easing easing = null)
     {
         if (border.StrokeShape is not RoundRectangle shape)
         {

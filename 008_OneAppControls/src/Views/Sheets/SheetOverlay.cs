@@ -98,7 +98,7 @@ namespace OneApp.Controls.Views.Sheets
             }
         }
 
-        public override async Task DismissContentAsync(bool isCancelled)
+        public override async Task DismissContentAsync(bool isCancelled = false)
         {
             // Leaves the same way it entered: shrink toward the origin if one was given, otherwise
             // slide down.

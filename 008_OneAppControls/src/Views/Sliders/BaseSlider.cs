@@ -1,5 +1,6 @@
 using OneApp.Controls.Helpers;
 using OneApp.Controls.ViewModels.Sliders;
+using OneApp.Core.Events;
 using OneApp.Controls.Views.Labels;
 
 namespace OneApp.Controls.Views.Sliders;
@@ -16,7 +17,7 @@ public abstract class BaseSlider : Border
         BindableProperty.Create(nameof(Title), typeof(string), typeof(BaseSlider), string.Empty, propertyChanged: OnTitleChanged);
 
     public static readonly BindableProperty ValueProperty =
-        BindableProperty.Create(nameof(Value), typeof(int), typeof(BaseSlider), 0, BindingMode.TwoWay, propertyChanged: OnValueChanged);
+        BindableProperty.Create(nameof(Value), typeof(int), typeof(BaseSlider), 0, BindingMode.TwoWay, propertyChanged: OnValuePropertyChanged);
 
     public static readonly BindableProperty MinValueProperty =
         BindableProperty.Create(nameof(MinValue), typeof(int), typeof(BaseSlider), 0, propertyChanged: OnRangeChanged);
@@ -28,10 +29,15 @@ public abstract class BaseSlider : Border
         BindableProperty.Create(nameof(ValueChangedCommand), typeof(Command<int>), typeof(BaseSlider));
 
     public static readonly BindableProperty SetValueFuncProperty =
-        BindableProperty.Create(nameof(SetValueFunc), typeof(Func<int, string>), typeof(BaseSlider), propertyChanged: OnValueChanged);
+        BindableProperty.Create(nameof(SetValueFunc), typeof(Func<int, string>), typeof(BaseSlider), propertyChanged: OnValuePropertyChanged);
 
     public static readonly BindableProperty UpdateOnSlideProperty =
         BindableProperty.Create(nameof(UpdateOnSlide), typeof(bool), typeof(BaseSlider), false);
+
+    /// <summary>
+    /// Raised for each step the user slides the value by; values set in code do not raise it.
+    /// </summary>
+    public event EventHandler<EventArg<int>> OnValueChanged;
 
     private int _panStartValue;
     private bool _hasWidth;
@@ -190,7 +196,12 @@ public abstract class BaseSlider : Border
                 OnStartPanning();
                 break;
             case GestureStatus.Running:
+                var previousValue = Value;
                 Value = ValueForPan(e.TotalX);
+                if (Value != previousValue)
+                {
+                    OnValueChanged?.Invoke(this, new EventArg<int>(Value));
+                }
                 OnRunningPanning(e.TotalX);
                 break;
             case GestureStatus.Completed:
@@ -220,7 +231,7 @@ public abstract class BaseSlider : Border
         }
     }
 
-    private static void OnValueChanged(BindableObject bindable, object oldValue, object newValue)
+    private static void OnValuePropertyChanged(BindableObject bindable, object oldValue, object newValue)
     {
         if (bindable is BaseSlider slider)
         {

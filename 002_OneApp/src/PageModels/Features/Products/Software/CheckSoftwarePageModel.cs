@@ -380,7 +380,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
             // The button starts disabled; LoadSoftwareUpdateInformationAsync enables it only after
             // CanProductPerformAnyUpdateAsync reports no unmet requirement. The 500 ms guard
             // absorbs repeated taps.
-            FooterViewModel.UseHeroButton(FeatureResources.SoftwareInstallNow, new GuardedRelayCommand(TriggerPatch, TimeSpan.FromMilliseconds(500)), enabled: false);
+            FooterViewModel.UseHeroButton(FeatureResources.SoftwareInstallNow, new GuardedRelayCommand(TriggerPatch, TimeSpan.FromMilliseconds(500)), isEnabled: false);
         }
         else
         {

@@ -23,7 +23,7 @@ public abstract class ProductControlCommandLinkBaseViewModel : CommandActionCell
     #region Constructors
 
     public ProductControlCommandLinkBaseViewModel(string title, IProduct product)
-        : base(title, imageArrow: ImageType.ChevronRight)
+        : base(title, rightImage: ImageType.ChevronRight)
     {
         _appManagers = ServiceHelper.GetService<IAppManagers>();
         _appServices = ServiceHelper.GetService<IAppServices>();
@@ -32,7 +32,7 @@ public abstract class ProductControlCommandLinkBaseViewModel : CommandActionCell
     }
 
     public ProductControlCommandLinkBaseViewModel(string title, IProduct product, System.Action actionForCommand)
-        : base(title, new RelayCommand(actionForCommand), imageArrow: ImageType.ChevronRight)
+        : base(title, new RelayCommand(actionForCommand), rightImage: ImageType.ChevronRight)
     {
         _appManagers = ServiceHelper.GetService<IAppManagers>();
         _appServices = ServiceHelper.GetService<IAppServices>();

@@ -205,7 +205,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         var cellGroup = new SelectableCells.SelectableCellGroupViewModel(
             [..cellViewModels], 
             null, 
-            new SelectableCells.SelectableActionCellViewModel("Add Item"));
+            new SelectableCells.SelectableActionCellViewModel("Add Item", null));
     
         var model = new Sheets.HeroListSheetModel($"Animation Test (cell {cellNumber})", "", "", [cellGroup]);
         await _sheetManager.DisplayHeroListSheetAsync(model, originRect);
