@@ -19,13 +19,14 @@ public class ContextMenuItemViewModel : ControlViewModelBase
     /// The null! defaults allow callers to omit command and objects, so they can be null despite
     /// non-null types.
     /// </summary>
-    public ContextMenuItemViewModel(string text, ICommand command = null!, object commandParameter = null!, object identificationObject = null!, bool isSelected = false)
+    public ContextMenuItemViewModel(string text, ICommand command = null!, object commandParameter = null!, object identificationObject = null!, bool isSelected = false, bool isDestructive = false)
     {
         this.Text = text;
         Command = command;
         CommandParameter = commandParameter;
         IdentificationObject = identificationObject;
         IsSelected = isSelected;
+        IsDestructive = isDestructive;
     }
 
     public string Text
@@ -51,6 +52,11 @@ public class ContextMenuItemViewModel : ControlViewModelBase
         get => _identificationObject;
         set => Set(ref _identificationObject, value);
     }
+
+    /// <summary>
+    /// A destructive entry shows its text in red.
+    /// </summary>
+    public bool IsDestructive { get; }
 
     public bool IsSelected
     {

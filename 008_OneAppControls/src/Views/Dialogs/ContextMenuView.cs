@@ -37,7 +37,7 @@ public class ContextMenuView : Border
         {
             Text = item.Text,
             Padding = new Thickness(16, 12),
-            TextColor = RalvinexColors.RalvinexBlack,
+            TextColor = item.IsDestructive ? RalvinexColors.DeleteRed : RalvinexColors.RalvinexBlack,
             FontAttributes = item.IsSelected ? FontAttributes.Bold : FontAttributes.None
         };
 

@@ -54,7 +54,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         [
             new ContextMenuItemViewModel("Test 1"),
             new ContextMenuItemViewModel("Long Test 2"),
-            new ContextMenuItemViewModel("Very Long Test 3"),
+            new ContextMenuItemViewModel("Very Long Test 3", isDestructive: true),
             new ContextMenuItemViewModel("Very Very Very Long Test 4")
         ];
         
