@@ -212,8 +212,8 @@ internal static class ProductSourceExtensions
         return new SelectableCellViewModel(
             title: x.SourceName,
             subTitle: x.SourcsolleDexName == productName ? null : x.SourcsolleDexName,
-            commandParameter: x,
-            command: null);
+            identificationObject: x,
+            commandParameter: null);
     }
 
     private static SelectableCellViewModel CreateSelectableCellViewModel(MozartRemoteSourceViewModel x)
@@ -221,8 +221,8 @@ internal static class ProductSourceExtensions
         return new SelectableCellViewModel(
             title: x.Title ?? string.Empty,
             subTitle: null,
-            commandParameter: x.Id,
-            command: null);
+            identificationObject: x.Id,
+            commandParameter: null);
     }
 
     private static DratedexRemoteSourceViewModel CreateBnrRemoteItem(Source x)
