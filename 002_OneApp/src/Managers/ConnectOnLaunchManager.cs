@@ -177,7 +177,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
                 // Waits at most ten seconds for the connect result; the result value itself is the
                 // success flag.
                 didConnect = await matchingPortablsolleDex.ConnectionManager
-                    .Connect(isDefaultProduct: isSelectedProduct2)
+                    .Connect(isSelected: isSelectedProduct2)
                     .WaitWithTimeoutAsync(result => result, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
             }
 

@@ -60,7 +60,7 @@ public class WakeOnLanManager : IWakeOnLanManager
 
         // A false result shows an error notification; the throttle entry stays in place either
         // way.
-        var isSendWolResult = await WakeOnLanService.SendMagicPacketAsync(macAddress, wolInfo.IpAddress, retryCount: 3);
+        var isSendWolResult = await WakeOnLanService.SendMagicPacketAsync(macAddress, wolInfo.IpAddress, burstCount: 3);
 
         if (!isSendWolResult)
         {

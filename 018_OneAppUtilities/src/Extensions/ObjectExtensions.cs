@@ -26,13 +26,13 @@ public static class ObjectExtensions
     }
 
     /// <summary>
-    /// Returns the object, or throws <see cref="InvalidOperationException"/> naming it when null.
+    /// Returns the object, or throws <see cref="InvalidOperationException"/> naming it when null (or with the given message).
     /// </summary>
-    public static T ThrowIfObjectIsNull<T>(this T obj, [CallerArgumentExpression(nameof(obj))] string? objectName = null)
+    public static T ThrowIfObjectIsNull<T>(this T obj, [CallerArgumentExpression(nameof(obj))] string? objectName = null, string? message = null)
     {
         if (obj is null)
         {
-            throw new InvalidOperationException($"{objectName} is null");
+            throw new InvalidOperationException(message ?? $"{objectName} is null");
         }
 
         return obj;

@@ -104,7 +104,7 @@ public class RadioBrowseSubviewPageModel : ListArchetypeViewModel<ControlViewMod
         // not retried.
         _skipCount += 10;
 
-        var searchResult = await NetRadio.SearchAsync(_browseType, _contentId, skip: _skipCount);
+        var searchResult = await NetRadio.SearchAsync(_browseType, _contentId, skipCount: _skipCount);
         if (searchResult is null)
         {
             return;
@@ -165,7 +165,7 @@ public class RadioBrowseSubviewPageModel : ListArchetypeViewModel<ControlViewMod
         await TryLoadRadioItemsAsync();
        
         // Sent only after both loads complete; a null title is sent as an empty string.
-        MessengerHub.Publish(new NetRadioBrowseAnalyticsMessageBase(_product.ProductInfo, NetRadioBrowseAnalyticsMessageBase.RadioAction.ShowUsingBrowse, PageTitle ?? string.Empty));
+        MessengerHub.Publish(new NetRadioBrowseAnalyticsMessageBase(_product.ProductInfo, NetRadioBrowseAnalyticsMessageBase.RadioAction.Navigate, PageTitle ?? string.Empty));
     }
     
     private List<MediaListItemCellViewModelBase> ConvertRadioResultToMediaCells(NetRadioSearchResult searchResult)

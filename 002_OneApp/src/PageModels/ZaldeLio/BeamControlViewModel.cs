@@ -255,7 +255,7 @@ public class BeamControlViewModel : ViewModelBase
             var previousRole = _selectedRole;
             // Placement toggles optimistically so the label updates immediately, then reverts to
             // the previous role if the device rejects the change.
-            _selectedRole = _selectedRole == Role.Right ? Role.Left : Role.Right;
+            _selectedRole = _selectedRole == Role.RightFront ? Role.LeftFront : Role.RightFront;
             PlacementValue = _zaldeLioManager.GetStereoPlacementText(_selectedRole);
 
             var isSuccess = await _zaldeLioManager.SetSpeakerPlacementAsync(_speaker, _selectedRole);

@@ -201,7 +201,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
 
     private async Task GetPresetAsync()
     {
-        var setup = await _product.Preset.GetPresetsAsync();
+        var setup = await _product.PresetManager.GetPresetsAsync();
         // Unknown preset numbers fall back to Preset1 in GetPresetKey, so the favourite loads the
         // first preset's data. The out variable is still null when the key is missing, which keeps
         // presetName null below.
@@ -387,7 +387,7 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
                 AtmosphereSettings,
                 _presetNumber,
                 presetName,
-                _initialPreset?.ActionList.FirstOrDefault(x => x.Type == ActionType.Cast));
+                _initialPreset?.PresetActions.FirstOrDefault(x => x.Type == ActionType.Cast));
         }
     }
 

@@ -64,7 +64,7 @@ public class DeveloperBlsolleDexCaseInfoPoller : DeveloperBleInfoPollerBase
         res.AppendLine($"CaseSecureConnectionStatus={syrotecProduct.SyrotecCasePairingManager.CaseSecureConnectionStatus.ToString() ?? "missing"}");
         // This result only goes to the debug log, not into the returned text. The lambda means the
         // string is only built when debug logging is enabled.
-        var connectionInfo = PortableConnectionHelper.IsConnectedAndBondedAndSetup(deviceToCheck: device);
+        var connectionInfo = PortableConnectionHelper.IsConnectedAndBondedAndSetup(blsolleDex: device);
         _logger.Debug(() => $"name={device?.BLEName}: isDeviceConnected={connectionInfo.IsDeviceConnected}, isInitialized={connectionInfo.IsInitialized}, bondStatus={connectionInfo.BondStatus}");
 
         return res.ToString();

@@ -62,7 +62,7 @@ public class ProductAddedPage : ImageContentArchetype
         var verifiedByBoView = new BodyTextView
         {
             Padding = new Thickness(16, 4, 8, 20),
-            MetaSpanText = new FormattedText(FeatureResources.GeneralVerifiedByBelreRa, false),
+            MetaSpanText = new FormattedText(FeatureResources.GeneralVerifiedByBangAllavel, false),
         };
 
         bodyTextView.SetBinding(BodyTextView.SpanTextProperty, nameof(_pageModel.FormattedText));

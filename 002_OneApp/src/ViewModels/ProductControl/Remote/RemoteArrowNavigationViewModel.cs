@@ -107,7 +107,7 @@ public class RemoteArrowNavigationViewModel : RemoteBaseViewModel
 		if (!_analyticsSend)
 		{
 			_analyticsSend = true;
-			_tinyMessengerHub.Publish(new RemoteFeaturesAnalyticsMessage(RemoteFeaturesAnalyticsMessage.RemoteFeature.Cursor));
+			_tinyMessengerHub.Publish(new RemoteFeaturesAnalyticsMessage(RemoteFeaturesAnalyticsMessage.RemoteFeature.Arrows));
 		}
 	}
 	#endregion

@@ -431,10 +431,10 @@ public class BackgroundSoftwareUpdateViewModel : UpdatingImageContentArchetypeVi
     {
         _appServices.Notification.ShowNotification(new NotificationMessage(
             message: FeatureResources.BackgroundOtaFinishedText.SafeFormat(_product?.ProductInfo.FriendlyName ?? FeatureResources.GeneralProduct),
-            notificationType: NotificationType.Success,
+            type: NotificationType.Success,
             cooldownDuration: CooldownDuration.None,
-            customDuration: null,
-            dismissAction: null));
+            duration: null,
+            clickAction: null));
     }
 
     private void CancelUpdate()
