@@ -54,7 +54,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         [
             new ContextMenuItemViewModel("Test 1"),
             new ContextMenuItemViewModel("Long Test 2"),
-            new ContextMenuItemViewModel("Very Long Test 3"),
+            new ContextMenuItemViewModel("Very Long Test 3", isDestructive: true),
             new ContextMenuItemViewModel("Very Very Very Long Test 4")
         ];
         
@@ -205,7 +205,7 @@ public class ExamplePageAnimationsPage : FixedArchetype
         var cellGroup = new SelectableCells.SelectableCellGroupViewModel(
             [..cellViewModels], 
             null, 
-            new SelectableCells.SelectableActionCellViewModel("Add Item"));
+            new SelectableCells.SelectableActionCellViewModel("Add Item", null));
     
         var model = new Sheets.HeroListSheetModel($"Animation Test (cell {cellNumber})", "", "", [cellGroup]);
         await _sheetManager.DisplayHeroListSheetAsync(model, originRect);
