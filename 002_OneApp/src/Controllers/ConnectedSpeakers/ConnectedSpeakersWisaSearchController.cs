@@ -325,7 +325,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
           };
           speakerList.Add(actionCellViewModel);
         }));
-        CommandActionCellViewModel speaker = await this._sheetManager.DisplaySelectListAsync(FeatureResources.GeneralSupportedSpeakers, (IEnumerable<CommandActionCellViewModel>) speakerList);
+        CommandActionCellViewModel speaker = await this._sheetManager.DisplaySelectListAsync(FeatureResources.GeneralSupportedSpeakers, speakerList);
         // A dismissed sheet or an entry with a blank title sends nothing to the product.
         if (speaker == null || string.IsNullOrWhiteSpace(speaker.Title))
           return;
