@@ -375,6 +375,7 @@ namespace OneApp
                     .AddSingletonTogetherWithLazy<IUltraWideBandPermissionManager, UltraWideBandPermissionManager>()
                     .AddSingletonTogetherWithLazy<IExternalAppService, AndroidExternalAppService>()
                     .AddSingletonTogetherWithLazy<IAndroidPushNotificationService, OneApp.Managers.AndroidPushNotificationService>()
+                    .AddSingletonTogetherWithLazy<Plugin.FirebasePushNotifications.IFirebasePushNotification, Plugin.FirebasePushNotifications.FirebasePushNotificationManager>()
                     .AddSingletonTogetherWithLazy<OneApp.Managers.IPlatformStartFlowManager, OneApp.Managers.PlatformStartFlowManager>()
                     .AddSingletonTogetherWithLazy<Application.Interfaces.Services.IWakeOnLanService, OneApp.Platforms.Android.Services.WakeOnLanService>()
                     .AddSingletonTogetherWithLazy<IBleDisconnector, AndroidBleDisconnector>()
