@@ -91,8 +91,8 @@ public static class AncHelper
     };
 
     /// <summary>
-    /// Value -100 or below gives AncOnly. Value 100 or above gives Transparency, or OwnVoice during
-    /// a call. Exactly 0 gives Off. Every other value gives AncAndTransparencyOff.
+    /// Value -100 or below gives Anc. Value 100 or above gives Transparency, or VoiceCall during
+    /// a call. Exactly 0 gives Off. Every other value gives AncNA.
     /// </summary>
     public static BaldwinAncTransparencyMode GetBaldwinAncState(int value, bool inCall = false)
     {
@@ -100,11 +100,11 @@ public static class AncHelper
         {
             if (value < ApiSteps)
             {
-                return value != 0 ? BaldwinAncTransparencyMode.AncAndTransparencyOff : BaldwinAncTransparencyMode.Off;
+                return value != 0 ? BaldwinAncTransparencyMode.AncNA : BaldwinAncTransparencyMode.Off;
             }
-            return inCall ? BaldwinAncTransparencyMode.OwnVoice : BaldwinAncTransparencyMode.Transparency;
+            return inCall ? BaldwinAncTransparencyMode.VoiceCall : BaldwinAncTransparencyMode.Transparency;
         }
-        return BaldwinAncTransparencyMode.AncOnly;
+        return BaldwinAncTransparencyMode.Anc;
     }
 
     public static BaldwinAncTransparencyMode ConvertAncTransparencyLevelToBaldwin(AncOrTransparencyLevels level)
@@ -114,7 +114,7 @@ public static class AncHelper
             case AncOrTransparencyLevels.Off:
                 return BaldwinAncTransparencyMode.Off;
             case AncOrTransparencyLevels.Anc:
-                return BaldwinAncTransparencyMode.AncOnly;
+                return BaldwinAncTransparencyMode.Anc;
             case AncOrTransparencyLevels.TransparencyLow:
                 return BaldwinAncTransparencyMode.Transparency;
             case AncOrTransparencyLevels.TransparencyMedium:
@@ -126,7 +126,7 @@ public static class AncHelper
             case AncOrTransparencyLevels.AncMedium:
                 return BaldwinAncTransparencyMode.Transparency;
         }
-        return BaldwinAncTransparencyMode.AncAndTransparencyOff;
+        return BaldwinAncTransparencyMode.AncNA;
     }
 
     /// <summary>

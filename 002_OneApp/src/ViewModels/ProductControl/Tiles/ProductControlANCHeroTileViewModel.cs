@@ -24,7 +24,7 @@ public class ProductControlANCHeroTileViewModel : ProductControlTileBaseViewMode
     private const int NeutralSteps = 40;
     private const int HalfNeutral = NeutralSteps / 2;
     private int _ancValue;
-    private BaldwinAncTransparencyMode _ancMode = BaldwinAncTransparencyMode.Neutral;
+    private BaldwinAncTransparencyMode _ancMode = BaldwinAncTransparencyMode.Off;
 
     /// <summary>
     /// Slider range passed through AncHelper.SliderValueToAnc when Min or Max mode is chosen;
@@ -124,9 +124,9 @@ public class ProductControlANCHeroTileViewModel : ProductControlTileBaseViewMode
     private Task UpdateANCModeAsync(BaldwinAncTransparencyMode mode) =>
         mode switch
         {
-            BaldwinAncTransparencyMode.MaximumNoiseCancellation => Product.AncTransparency.SetAncTransparencyAsync(AncHelper.SliderValueToAnc(MinMaxValues.Min)),
-            BaldwinAncTransparencyMode.Transparent => Product.AncTransparency.SetAncTransparencyAsync(AncHelper.SliderValueToAnc(MinMaxValues.Max)),
-            BaldwinAncTransparencyMode.Neutral => Product.AncTransparency.SetAncTransparencyAsync(0),
+            BaldwinAncTransparencyMode.Anc => Product.AncTransparency.SetAncTransparencyAsync(AncHelper.SliderValueToAnc(MinMaxValues.Min)),
+            BaldwinAncTransparencyMode.Transparency => Product.AncTransparency.SetAncTransparencyAsync(AncHelper.SliderValueToAnc(MinMaxValues.Max)),
+            BaldwinAncTransparencyMode.Off => Product.AncTransparency.SetAncTransparencyAsync(0),
             _ => Task.CompletedTask,
         };
 

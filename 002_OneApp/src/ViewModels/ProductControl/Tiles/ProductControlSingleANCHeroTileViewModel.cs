@@ -46,8 +46,8 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
             {
                 var newAnimationValue = value.Value switch
                 {
-                    BaldwinAncTransparencyMode.NCOff => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_InactiveNC,
-                    BaldwinAncTransparencyMode.NCOn => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_ActiveNC,
+                    BaldwinAncTransparencyMode.Off => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_InactiveNC,
+                    BaldwinAncTransparencyMode.Anc => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_ActiveNC,
                     _ => LottieAnimationTypes.Tile_Talk100_HP_Straight_Dark_Transparency,
                 };
 
@@ -129,7 +129,7 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
     }
 
     /// <summary>
-    /// Device levels written per mode: Transparency is -100, NCOff is 100, NCOn is 0; other modes
+    /// Device levels written per mode: Transparency is -100, Off is 100, Anc is 0; other modes
     /// send nothing.
     /// </summary>
     private Task UpdateANCModeAsync(BaldwinAncTransparencyMode mode)
@@ -137,8 +137,8 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
         return mode switch
         {
             BaldwinAncTransparencyMode.Transparency => Product.AncTransparency.SetAncTransparencyAsync(-100),
-            BaldwinAncTransparencyMode.NCOff => Product.AncTransparency.SetAncTransparencyAsync(100),
-            BaldwinAncTransparencyMode.NCOn => Product.AncTransparency.SetAncTransparencyAsync(0),
+            BaldwinAncTransparencyMode.Off => Product.AncTransparency.SetAncTransparencyAsync(100),
+            BaldwinAncTransparencyMode.Anc => Product.AncTransparency.SetAncTransparencyAsync(0),
             _ => Task.CompletedTask,
         };
     }

@@ -18,9 +18,9 @@ public class ProductControlANCHeroTile : ProductControlTileBase
 {
     private static readonly BaldwinAncTransparencyMode[] Modes =
     [
-        BaldwinAncTransparencyMode.MaximumNoiseCancellation,
-        BaldwinAncTransparencyMode.Neutral,
-        BaldwinAncTransparencyMode.Transparent
+        BaldwinAncTransparencyMode.Anc,
+        BaldwinAncTransparencyMode.Off,
+        BaldwinAncTransparencyMode.Transparency
     ];
 
     private readonly ProductControlANCHeroTileViewModel _viewModel;
