@@ -353,7 +353,7 @@ public class BleDiscovery : IBleDiscovery
                 // raised only when no notification is currently set.
                 if (isListEmpty && IsScanningPaused == false && (_notificationManager.NotificationSet == null || _notificationManager.NotificationSet.Notification == null))
                 {
-                    AlertUser(AppStringsBase.fNothingFoundSearchForAvailableStereoSetsInYourArea);
+                    AlertUser(Strings.FeatureResources.ProductSetupSelectorDialogNoneFound);
                 }
 
                 // Cancellation here throws OperationCanceledException, which is caught below and

@@ -75,9 +75,9 @@ public class EditListeningModeAdvancedPageModel : EditListeningModeLegacyPageMod
     {
         // Each switch goes through a ThrottlingExecutor, so quick toggling is coalesced into fewer
         // device writes. If Product is null, no call is made.
-        _enableUpmixExecutor = new(enabled => Product?.SoundFilter.SetUpmixAsync(enabled));
-        _enableVirtualizeExecutor = new(enabled => Product?.SoundFilter.SetVirtualizeAsync(enabled));
-        _enableLfeTuningEecutor = new(enabled => Product?.SoundFilter.SetLfeTuningAsync(enabled));
+        _enableUpmixExecutor = new(enabled => Product?.SoundFilter.SetUpmixAsync(enabled), 500);
+        _enableVirtualizeExecutor = new(enabled => Product?.SoundFilter.SetVirtualizeAsync(enabled), 500);
+        _enableLfeTuningEecutor = new(enabled => Product?.SoundFilter.SetLfeTuningAsync(enabled), 500);
         _messengerHub = messengerHub;
         _soundManager = soundManager;
         _notificationManager = notificationManager;
