@@ -87,9 +87,14 @@ public class PortableAudioConnectionManager : IProductConnectionManager
         return _isConnectedSubject;
     }
 
+    /// <summary>
+    /// Changes only: the current state is not replayed on subscribing, so a product that
+    /// subscribes while already holding its BLE product does not take the initial false as a
+    /// disconnect.
+    /// </summary>
     public IObservable<bool> ListenForConnectionChanges()
     {
-        return _isConnectedSubject.DistinctUntilChanged();
+        return _isConnectedSubject.Skip(1).DistinctUntilChanged();
     }
 
     public void Dispose()
