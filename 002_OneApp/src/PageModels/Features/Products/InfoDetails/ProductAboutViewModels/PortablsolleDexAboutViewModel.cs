@@ -19,7 +19,6 @@ using OneApp.Logging.SentrySetup;
 using OneApp.Play;
 using OneApp.Strings;
 using OneApp.Utilities.Helpers;
-using PlayProduct = OneApp.Play.Interfaces.IPlayProduct;
 
 namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
 {
