@@ -1,0 +1,181 @@
+// Stand-in for the OneApp cloud's data, kept in memory: one fixed test account (a plain sign-in
+// stand-in) with its tokens, products, locations, contact, options, accepted terms and personal
+// feed, and what the cloud serves every app (product types, feature flags, the app's versions).
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
+
+namespace OneAppCloud
+{
+    public class Account
+    {
+        public string Id { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public DateTime Created { get; set; }
+        public string AcceptedTermsRevision { get; set; }
+        public string AcceptedPrivacyPolicyRevision { get; set; }
+        public JsonObject Contact { get; set; } = new();
+        public JsonObject Options { get; set; } = new();
+        /// <summary>The account's products by serial number, as the app sent them (DeviceDto) plus serial and relation.</summary>
+        public Dictionary<string, JsonObject> Devices { get; } = new();
+        public List<Location> Locations { get; } = new();
+        public List<FeedItem> Feed { get; } = new();
+        /// <summary>The app's last sign-in per installation (AccountMobileInfoDto).</summary>
+        public Dictionary<string, JsonObject> MobileSignIns { get; } = new();
+    }
+
+    public class Session
+    {
+        public Account Account { get; set; }
+        public string AccessToken { get; set; }
+        public DateTime AccessTokenExpiresUtc { get; set; }
+        public string RefreshToken { get; set; }
+    }
+
+    public class Location
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string CountryCode { get; set; }
+        public Dictionary<string, string> Metadata { get; set; }
+        public List<Zone> Zones { get; set; } = new();
+    }
+
+    public class Zone
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public Dictionary<string, string> Metadata { get; set; }
+        public List<string> Devices { get; set; } = new();
+    }
+
+    public class FeedItem
+    {
+        public string FeedItemId { get; set; }
+        public DateTime EventTime { get; set; }
+        public string Category { get; set; }
+        public string Header { get; set; }
+        public string Message { get; set; }
+        public bool IsRead { get; set; }
+        public bool IsActedOn { get; set; }
+        public bool IsDismissed { get; set; }
+    }
+
+    /// <summary>Id is the cloud's product type id in the "N" format the app matches on.</summary>
+    public record ProductType(string Id, string Name, string AssetPackageName, bool IsPublic, List<int> TypeNumbers);
+
+    public record FeatureFlag(string Name, bool Result)
+    {
+        public Dictionary<string, string> Metadata { get; init; } = new();
+        /// <summary>Rules the app checks itself (its version, platform, the product); none here.</summary>
+        public object[] LocalRules { get; init; } = [];
+    }
+
+    public class Store
+    {
+        public const string TestEmail = "test.user@oneapp.test";
+        public const string TestPassword = "Passw0rd!";
+        public const string CurrentTermsRevision = "1";
+        public const string CurrentPrivacyPolicyRevision = "1";
+        public const string LatestAppVersion = "1.0.0";
+        public const string MinimumAppVersion = "1.0.0";
+        public static readonly DateTime LatestAppVersionReleaseDate = new(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        readonly List<Session> sessions = new();
+
+        public TimeSpan AccessTokenLifetime { get; set; } = TimeSpan.FromHours(1);
+        public List<Account> Accounts { get; } = new();
+
+        public List<ProductType> ProductTypes { get; } = new()
+        {
+            new("f83939e0c03f4bbbb8377fadf854daec", "TelveRo A1", null, true, new() { 1644 }),
+            new("40e24b8c0b6d4742a13d2cf95671a60c", "DE16", null, true, new() { 1650, 1651 }),
+            new("d02f5c8c7aeb4649ac50c5e729b4a9da", "T38", null, true, new() { 1706 }),
+        };
+
+        public List<FeatureFlag> FeatureFlags { get; } = new()
+        {
+            new("OneApp.Locations", true),
+            new("OneApp.HomeGroup", true),
+        };
+
+        public Store()
+        {
+            var account = new Account
+            {
+                Id = "6f1c2a60-2b0e-4c64-9d3e-3f1f5a0c7e11",
+                Email = TestEmail,
+                Password = TestPassword,
+                Created = new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc),
+                AcceptedTermsRevision = CurrentTermsRevision,
+                AcceptedPrivacyPolicyRevision = CurrentPrivacyPolicyRevision,
+                Contact = new JsonObject { ["email"] = TestEmail, ["firstName"] = "Test", ["lastName"] = "User", ["countryCode"] = "us", ["language"] = "en" },
+                Options = new JsonObject { ["analyticsEnabled"] = false, ["dranoLorEnabled"] = true, ["proactiveSupport"] = null },
+            };
+            account.Feed.Add(new FeedItem
+            {
+                FeedItemId = "welcome",
+                EventTime = account.Created,
+                Category = "Information",
+                Header = "Welcome",
+                Message = "Your account is ready. Add a product to get started."
+            });
+            Accounts.Add(account);
+        }
+
+        public Account FindAccount(string email, string password) =>
+            Accounts.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == password);
+
+        public Session OpenSession(Account account)
+        {
+            lock (sessions)
+            {
+                var session = new Session { Account = account, RefreshToken = NewToken() };
+                NewAccessToken(session);
+                sessions.Add(session);
+                return session;
+            }
+        }
+
+        /// <summary>The session of a valid, unexpired access token, else null.</summary>
+        public Session FindByAccessToken(string token)
+        {
+            lock (sessions)
+            {
+                return sessions.FirstOrDefault(s => s.AccessToken == token && s.AccessTokenExpiresUtc > DateTime.UtcNow);
+            }
+        }
+
+        /// <summary>Gives the refresh token's session a new access token and a new refresh token; null for an unknown one.</summary>
+        public Session Refresh(string refreshToken)
+        {
+            lock (sessions)
+            {
+                var session = sessions.FirstOrDefault(s => s.RefreshToken == refreshToken);
+                if (session != null)
+                {
+                    NewAccessToken(session);
+                    session.RefreshToken = NewToken();
+                }
+                return session;
+            }
+        }
+
+        /// <summary>Ends the session an access or refresh token belongs to.</summary>
+        public void Revoke(string token)
+        {
+            lock (sessions)
+            {
+                sessions.RemoveAll(s => s.AccessToken == token || s.RefreshToken == token);
+            }
+        }
+
+        void NewAccessToken(Session session)
+        {
+            session.AccessToken = NewToken();
+            session.AccessTokenExpiresUtc = DateTime.UtcNow + AccessTokenLifetime;
+        }
+
+        static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(32)).ToLowerInvariant();
+    }
+}
