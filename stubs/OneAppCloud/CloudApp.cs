@@ -1,5 +1,5 @@
 // Stand-in for the OneApp cloud: the identity server's token, userinfo and revocation endpoints
-// (a plain sign-in stand-in: password and refresh-token grants for the accounts in Store) and the
+// (a plain sign-in stand-in: password grant for the accounts in Store) and the
 // api/v1 paths the app calls on its start path and for its account, products, locations and
 // personal feed. JSON as the app reads it (System.Text.Json web defaults: camelCase, enums as
 // numbers); a failed call answers {"errorCode": "..."} with its status.
@@ -47,13 +47,6 @@ namespace OneAppCloud
                             return TokenError("invalid_grant", "invalid_username_or_password");
                         }
                         session = db.OpenSession(account);
-                        break;
-                    case "refresh_token":
-                        session = db.Refresh(form["refresh_token"]);
-                        if (session == null)
-                        {
-                            return TokenError("invalid_grant", "invalid_refresh_token");
-                        }
                         break;
                     default:
                         return TokenError("unsupported_grant_type", null);

@@ -146,21 +146,6 @@ namespace OneAppCloud
             }
         }
 
-        /// <summary>Gives the refresh token's session a new access token and a new refresh token; null for an unknown one.</summary>
-        public Session Refresh(string refreshToken)
-        {
-            lock (sessions)
-            {
-                var session = sessions.FirstOrDefault(s => s.RefreshToken == refreshToken);
-                if (session != null)
-                {
-                    NewAccessToken(session);
-                    session.RefreshToken = NewToken();
-                }
-                return session;
-            }
-        }
-
         /// <summary>Ends the session an access or refresh token belongs to.</summary>
         public void Revoke(string token)
         {
