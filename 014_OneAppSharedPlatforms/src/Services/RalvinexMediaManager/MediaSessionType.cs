@@ -7,5 +7,9 @@ public enum MediaSessionType {
     Unkwown,
     Bluetooth,
     Radio,
-    Music
+    Music,
+    /// <summary>
+    /// The phone's own player session (music played from the phone), which the player page reads as External.
+    /// </summary>
+    External = Music
 }
