@@ -27,11 +27,16 @@ public abstract class ImageContentArchetype : ContentArchetypeBase
     /// </summary>
     /// <param name="pageModel">The page archetype ViewModel.</param>
     /// <param name="isScrollable">Determines whether content should always be scrollable or fit on screen.</param>
-    public ImageContentArchetype(ImageContentArchetypeViewModel pageModel, bool isScrollable = true) : base(pageModel, isScrollable)
+    /// <param name="showLogo">Shows the brand logo over the top of the image.</param>
+    public ImageContentArchetype(ImageContentArchetypeViewModel pageModel, bool isScrollable = true, bool showLogo = false) : base(pageModel, isScrollable)
     {
         // The image is added to the grid before the grid is handed to the base as TopContainer, so
         // the header already holds the image when it is placed.
         TopContainerGrid.Children.Add(ImageView);
+        if (showLogo)
+        {
+            TopContainerGrid.Children.Add(new CustomImage { LocalImage = ImageType.BOLogo, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Start, Margin = new Thickness(0, 16) });
+        }
         TopContainer = TopContainerGrid;
         SetBindings();
     }
