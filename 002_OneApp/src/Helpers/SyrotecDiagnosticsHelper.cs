@@ -28,17 +28,17 @@ public static class SyrotecDiagnosticsHelper
 
         switch (ev)
         {
-            case icm45605Eventt.eventTap:
+            case icm45605Eventt.SingleTap:
                 return FeatureResources.ProductSupportDailyUseGestureTap;
-            case icm45605Eventt.eventDoubletap:
+            case icm45605Eventt.DoubleTap:
                 return FeatureResources.ProductSupportDailyUseGestureDoubleTap;
-            case icm45605Eventt.eventTilt:
+            case icm45605Eventt.TiltDetection:
                 return "Tilt detected".DoNotTranslate();
-            case icm45605Eventt.eventWom:
+            case icm45605Eventt.Wom:
                 return "Wake on motion".DoNotTranslate();
-            case icm45605Eventt.eventSmd:
+            case icm45605Eventt.Smd:
                 return "Significant motion detected".DoNotTranslate();
-            case icm45605Eventt.eventWualm:
+            case icm45605Eventt.R2w:
                 return "Raise to wake".DoNotTranslate();
         }
 
@@ -58,9 +58,9 @@ public static class SyrotecDiagnosticsHelper
 
         switch (side)
         {
-            case SideT.sideLeft:
+            case SideT.SideLeft:
                 return FeatureResources.GenericLeft;
-            case SideT.sideRight:
+            case SideT.SideRight:
                 return FeatureResources.GenericRight;
         }
 
@@ -76,7 +76,7 @@ public static class SyrotecDiagnosticsHelper
     {
         var sensorData = string.Empty;
         var detectionResult = string.Empty;
-        if (ind.Sensor == diagDeviceIdt.DIAG_DEVICE_DF8800)
+        if (ind.Sensor == diagDeviceIdt.Df8800)
         {
             // This is null when the headband status is missing. The constructor call below turns
             // that null into an empty string.
@@ -86,22 +86,22 @@ public static class SyrotecDiagnosticsHelper
             detectionResult = ind.HeadbandStatus  is { RawValue: > 0 } ?
                 "Triggered".DoNotTranslate() : "Not triggered".DoNotTranslate();
         }
-        else if (ind.Sensor == diagDeviceIdt.DIAG_DEVICE_IND40P)
+        else if (ind.Sensor == diagDeviceIdt.Iqs7223)
         {
             // Shows the value as "counts(delta)", for example "12(3)". If the status is missing,
             // this becomes "()".
             sensorData = $"{ind.WearDetectStatusDH14?.Counts}({ind.WearDetectStatusDH14?.Delta})";
             var state = ind.WearDetectStatusDH14?.State;
             // A missing state is shown as "Not detected", not as unknown.
-            detectionResult = state.HasValue && state.Value == wearDetectStatust.wd_state_detected ?
+            detectionResult = state.HasValue && state.Value == wearDetectStatust.WearDetectTrue ?
                 "Detected".DoNotTranslate() :
                 "Not detected".DoNotTranslate();
         }
-        else if (ind.Sensor == diagDeviceIdt.DIAG_DEVICE_DE16)
+        else if (ind.Sensor == diagDeviceIdt.Tmd2635)
         {
             sensorData = $"{ind.WearDetectStatusDE16?.Value}";
             var state = ind.WearDetectStatusDE16?.State;
-            detectionResult = state.HasValue && state.Value == wearDetectStatust.wd_state_detected ?
+            detectionResult = state.HasValue && state.Value == wearDetectStatust.WearDetectTrue ?
                 "Detected".DoNotTranslate() :
                 "Not detected".DoNotTranslate();
         }
@@ -132,20 +132,20 @@ public static class SyrotecDiagnosticsHelper
         {
             // Motion-sensor rows have no side text. The third argument is an empty string here,
             // while the wear cases pass the side.
-            case diagDeviceIdt.DIAG_DEVICE_IOS:
+            case diagDeviceIdt.Icm45605:
                 detectionResult = ConvertIMUEventToText(indication.IMUStatus);
                 return new DiagnosticActionCellViewModel(indication.Timestamp.ToString("HH:mm:ss"), detectionResult, string.Empty, indication.Timestamp);
-            case diagDeviceIdt.DIAG_DEVICE_IND40P:
-                detectionResult = ("Wear " + (indication.WearDetectStatusDH14?.State.HasValue == true && indication.WearDetectStatusDH14?.State == wearDetectStatust.wd_state_detected ?
+            case diagDeviceIdt.Iqs7223:
+                detectionResult = ("Wear " + (indication.WearDetectStatusDH14?.State != null && indication.WearDetectStatusDH14?.State == wearDetectStatust.WearDetectTrue ?
                     "Detected" :
                     "Not detected")).DoNotTranslate();
                 return new DiagnosticActionCellViewModel(indication.Timestamp.ToString("HH:mm:ss"), detectionResult ?? string.Empty, side, indication?.Timestamp ?? DateTime.Now);
-            case diagDeviceIdt.DIAG_DEVICE_DE16:
-                detectionResult = ("Wear " + (indication.WearDetectStatusDE16?.State.HasValue == true && indication.WearDetectStatusDE16?.State == wearDetectStatust.wd_state_detected ?
+            case diagDeviceIdt.Tmd2635:
+                detectionResult = ("Wear " + (indication.WearDetectStatusDE16?.State != null && indication.WearDetectStatusDE16?.State == wearDetectStatust.WearDetectTrue ?
                     "Detected" :
                     "Not detected")).DoNotTranslate();
                 return new DiagnosticActionCellViewModel(indication.Timestamp.ToString("HH:mm:ss"), detectionResult ?? string.Empty, side, indication?.Timestamp ?? DateTime.Now);
-            case diagDeviceIdt.DIAG_DEVICE_DF8800:
+            case diagDeviceIdt.Df8800:
                 // Accoridng to headband doc a force sensor trigger shuold only be noted if 
                 // triggered is true.
                 if (indication.HeadbandStatus?.Triggered == true)

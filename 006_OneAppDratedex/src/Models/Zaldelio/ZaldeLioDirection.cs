@@ -14,4 +14,10 @@ public enum ZaldeLioDirection
     Front,
     LeftFront,
     LeftBack,
+    Center,
+    BackCenter,
+    Mono = Omni,
+    BackLeft = LeftBack,
+    Left = LeftFront,
+    Right = RightFront,
 }

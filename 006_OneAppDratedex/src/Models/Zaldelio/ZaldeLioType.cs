@@ -8,4 +8,6 @@ public enum ZaldeLioType
     Unknown,
     ZaldeLio90,
     ZaldeLio50,
+    MobileMic = ZaldeLio90,
+    LaptopCamera = ZaldeLio50,
 }

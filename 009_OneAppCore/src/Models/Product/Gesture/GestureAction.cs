@@ -140,6 +140,17 @@ public enum GestureAction
 	WorldVolumeUpDown_NextPreviousTrack,
 	WorldVolumeWheelDir,
 	WorldVolumeWheelDirMode,
+	ChangePerceivedLoudnessDown,
+	ChangePerceivedLoudnessUp,
+	AmbientSound,
+	GoBackTenSeconds,
+	ChangeCallVolume,
+	AnswerOrEndCall,
 	AudioTransferAg = AudioTransferAG,
-	AudioTransferHfp = AudioTransferHFP
+	AudioTransferHfp = AudioTransferHFP,
+	PlayPauseMedia = PlayPause,
+	NoiseCancelling = AncToggle,
+	NextMedia = NextTrack,
+	StartMedia = Play,
+	MuteToggle = CtrlMuteUnmute
 }

@@ -62,5 +62,11 @@ public enum GestureComponent
 	TouchBar,
 	TouchPanelLeft,
 	TouchPanelRight,
-	Touchbar = TouchBar
+	Touchbar = TouchBar,
+	SliderR = RightSlider,
+	SliderL = LeftSlider,
+	EarBudR = RightTouchPanel,
+	EarBudL = LeftTouchPanel,
+	ButtonR = ButtonRight,
+	ButtonL = ButtonLeft
 }

@@ -58,5 +58,9 @@ public enum GestureContext
 	RingingCallAnnouncement,
 	Touch,
 	TvAndGaming,
-	Incoming_call = IncomingCall
+	AncOn,
+	Incoming_call = IncomingCall,
+	MediaPlayback = Music,
+	OnCall = InCall,
+	NoAudioMode = Idle
 }

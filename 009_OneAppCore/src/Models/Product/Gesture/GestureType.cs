@@ -93,7 +93,9 @@ public enum GestureType
 	WheelRotate,
 	WheelTurnedDown,
 	WheelTurnedUp,
+	Slide,
 	Long_press = LongPress,
 	Swipe_backward = SwipeBackward,
-	Swipe_forward = SwipeForward
+	Swipe_forward = SwipeForward,
+	FirstTap = Tap
 }

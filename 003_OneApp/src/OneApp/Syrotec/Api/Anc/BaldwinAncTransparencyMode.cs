@@ -10,5 +10,13 @@ public enum BaldwinAncTransparencyMode
     Anc,
     AdaptiveAnc,
     AncNA,
-    VoiceCall
+    VoiceCall,
+    AncAndTransparencyOff,
+    AncOnly = Anc,
+    OwnVoice = VoiceCall,
+    MaximumNoiseCancellation = Anc,
+    Neutral = Off,
+    Transparent = Transparency,
+    NCOff = Off,
+    NCOn = Anc
 }
