@@ -16,4 +16,5 @@ public enum HardwareUIPlayGesturesEnum
     LeftDoubleTap,
     RightTripleTap,
     LeftTripleTap,
+    Maestro_BothGestures,
 }

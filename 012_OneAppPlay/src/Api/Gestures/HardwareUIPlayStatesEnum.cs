@@ -8,6 +8,6 @@ public enum HardwareUIPlayStatesEnum
     Unknown,
     Music,
     Call,
-    SingleEarbud
-
+    SingleEarbud,
+    Maestro_Ready = Music
 }

@@ -7,5 +7,6 @@ public enum MediaSessionType {
     Unkwown,
     Bluetooth,
     Radio,
-    Music
+    Music,
+    External = Music
 }

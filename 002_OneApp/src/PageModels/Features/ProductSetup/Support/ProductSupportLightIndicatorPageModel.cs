@@ -101,8 +101,8 @@ public class ProductSupportLightIndicatorPageModel : ProductSupportTablePageMode
             // colour commands are not used; every filter shares SelectFilterCommand.
             _lightInfo = lightInfo.ToTableViewModelGroupList();
             // Only the first group starts selected, matching the list shown below it.
-            Filters = lightInfo.Select((l, i) => new TableFilterButtonCellViewModel(l.withName, SelectFilterCommand, i == 0)).ToList();
-            InformationList = lightInfo[0].lightInformation.ToTableViewModelList();
+            Filters = lightInfo.Select((l, i) => new TableFilterButtonCellViewModel(l.symbol, SelectFilterCommand, i == 0)).ToList();
+            InformationList = lightInfo[0].contentList.ToTableViewModelList();
         }
         else
         {

@@ -412,7 +412,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 				{
 					// maintainConnection is false here, unlike the default used in
 					// ConnectToPortableAudioProductAsync.
-					var result = await _product.ConnectionManager.Connect(cancellationToken: default, maintainConnection: false)
+					var result = await _product.ConnectionManager.Connect(token: default, isSelected: false)
 						.WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
 					if (!result)
 					{

@@ -62,14 +62,27 @@ public class SyrotecProductCaseAnalyticsManager : ProductCaseManagerBase, IProdu
             return true;
         }
 
-        var specification = await _repository.FileUploadRequestAsync(AnalyticsUploadProjectId);
-        if (specification is null || !await _appContentClient.UploadBytesAsync(specification, dataSet.DataFromAllChunks))
+        if (!await UploadAdaptiveBatteryAnalyticsAsync(dataSet.DataFromAllChunks))
         {
-            _logger.Warn("Uploading the case's analytics data failed");
             return false;
         }
 
         // Erased only after the cloud has the data, so a failed upload keeps it on the case.
         return await TriggerDeleteAnalyticsDataSetAsync();
+    }
+
+    /// <summary>
+    /// Uploads the case's (adaptive battery) analytics data to the cloud; the data stays on the case.
+    /// </summary>
+    public async Task<bool> UploadAdaptiveBatteryAnalyticsAsync(byte[] data)
+    {
+        var specification = await _repository.FileUploadRequestAsync(AnalyticsUploadProjectId);
+        if (specification is null || !await _appContentClient.UploadBytesAsync(specification, data))
+        {
+            _logger.Warn("Uploading the case's analytics data failed");
+            return false;
+        }
+
+        return true;
     }
 }
