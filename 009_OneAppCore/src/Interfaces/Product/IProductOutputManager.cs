@@ -16,7 +16,10 @@ public interface IProductOutputManager
 	event EventHandler OnOutputsChanged;
 
 	//Methods
-	Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false);
+	/// <summary>
+	/// excludeWiSA leaves the WiSA speakers out of the list.
+	/// </summary>
+	Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false, bool excludeWiSA = false);
 	/// <summary>
 	/// Returns product type names, which are the values ModifySpeakerTypeAsync accepts.
 	/// </summary>

@@ -31,7 +31,7 @@ internal class MozartOutputManager : IProductOutputManager
     public event EventHandler<NotificationEventArgs<WisaOutState>> OnWisaDiscoveryStateChanged;
     public event EventHandler OnOutputsChanged;
 
-    public async Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false)
+    public async Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false, bool excludeWiSA = false)
     {
         var response = await _mozartOutputApi.GetConnectedSpeakersAsync(showAll);
 
@@ -41,7 +41,7 @@ internal class MozartOutputManager : IProductOutputManager
             // A speaker with an empty or null Type counts as not connected; the flag is true only
             // if at least one item has a type.
             _areSpeakersConnected = speakers.Any(x => !string.IsNullOrEmpty(x.Type));
-            return speakers.Select(x => x.Convert()).ToList();
+            return speakers.Select(x => x.Convert()).Where(x => !excludeWiSA || x.OutputType != OutputType.Wisa).ToList();
         }
 
         // A failed request counts as "no speakers" and overwrites any earlier cached true.

@@ -14,7 +14,7 @@ public class UnavailableOutputManager : IProductOutputManager
 
     public event EventHandler OnOutputsChanged;
 
-    public Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false)
+    public Task<List<OutputSpeaker>> GetConnectedSpeakersAsync(bool showAll = false, bool excludeWiSA = false)
     {
         return DebugTask.ShouldNotBeCalledAsync(new List<OutputSpeaker>());
     }
