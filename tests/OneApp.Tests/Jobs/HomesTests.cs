@@ -1,0 +1,27 @@
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using Xunit;
+
+namespace OneApp.Tests.Jobs;
+
+/// <summary>
+/// Job 9 (HomesPageModel still pending): a signed-in user makes a home with a room and the joined
+/// Wi-Fi, which the cloud keeps; the start empties the local copy and reads it back.
+/// </summary>
+public class HomesTests
+{
+    [Fact]
+    public async Task ANewHomeWithItsRoomComesBackFromTheCloudAtTheNextStart()
+    {
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        var homes = app.Get<IDeviceLocationManager>();
+
+        var created = await homes.CreateLocationWithProductsAsync("Home", "Living room", new List<IProduct>(), "DK", storeWifiSsid: true);
+        await homes.InitializeAsync();
+
+        var home = homes.GetDeviceLocation(created.Id);
+        Assert.Equal(("Home", "Home"), (home.Name, home.Metadata["ssid"]));
+        Assert.Equal("Living room", Assert.Single(home.Zones).Name);
+    }
+}
