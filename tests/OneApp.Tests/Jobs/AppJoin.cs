@@ -55,7 +55,7 @@ public sealed class AppJoin : IDisposable
         {
         }
 
-        var baseUrl = Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value;
+        var baseUrl = BaseUrl = Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value;
         Assert.NotEmpty(baseUrl);
 
         // The registrations of ServiceSetup.cs (still pending) that the jobs below go through, with
@@ -78,6 +78,7 @@ public sealed class AppJoin : IDisposable
         Add<ITinyMessengerHub, TinyMessengerHub>(services);
         Add<ISystemClock, SystemClock>(services);
         Add<IApplicationEvents, ApplicationEvents>(services);
+        Add<ISessionStorage, SessionStorage>(services);
         Add<IPushNotificationClient, PushNotificationClient>(services);
         Add<ICache<Account>, AccountCache>(services);
         Add<IAuthenticationManager, AuthenticationManager>(services);
@@ -93,6 +94,8 @@ public sealed class AppJoin : IDisposable
     }
 
     public IServiceProvider Services { get; }
+
+    public string BaseUrl { get; }
 
     public T Get<T>() => Services.GetRequiredService<T>();
 
