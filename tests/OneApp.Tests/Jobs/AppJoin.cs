@@ -88,6 +88,7 @@ public sealed class AppJoin : IDisposable
         Add<IAppManagers, AppManagers>(services);
         Add<ICollectionCache<LocationItem>, LocationCache>(services);
         Add<IDeviceLocationManager, DeviceLocationManager>(services);
+        Add<IFeatureFlagManager, FeatureFlagManager>(services);
         // A Lazy of a service not joined here fails only if the job reaches for it.
         services.AddTransient(typeof(Lazy<>), typeof(Joined<>));
         Services = services.BuildServiceProvider();
