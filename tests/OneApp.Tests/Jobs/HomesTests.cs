@@ -6,12 +6,12 @@ namespace OneApp.Tests.Jobs;
 
 /// <summary>
 /// Job 9 (HomesPageModel still pending): a signed-in user makes a home with a room and the joined
-/// Wi-Fi, which the cloud keeps; the start empties the local copy and reads it back.
+/// Wi-Fi, which the cloud keeps (the start empties the local copy and reads it back), then deletes it.
 /// </summary>
 public class HomesTests
 {
     [Fact]
-    public async Task ANewHomeWithItsRoomComesBackFromTheCloudAtTheNextStart()
+    public async Task ANewHomeWithItsRoomComesBackFromTheCloudAtTheNextStartUntilDeleted()
     {
         using var app = new AppJoin();
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
@@ -23,5 +23,10 @@ public class HomesTests
         var home = homes.GetDeviceLocation(created.Id);
         Assert.Equal(("Home", "Home"), (home.Name, home.Metadata["ssid"]));
         Assert.Equal("Living room", Assert.Single(home.Zones).Name);
+
+        // Deleting, as the edit page does: the home goes, then the list is refreshed.
+        Assert.True(await homes.DeleteLocationAsync(home.Id));
+        await homes.RefreshDeviceLocationsAsync();
+        Assert.Null(homes.GetDeviceLocation(home.Id));
     }
 }
