@@ -838,11 +838,11 @@ namespace OneApp.Cloud
         {
             var url = "api/v1/devicelocation/locations";
 
-            // countryCode is accepted but not placed in the body. A new location always starts
-            // with an empty zone list.
+            // A new location always starts with an empty zone list.
             LocationDto body = new LocationDto
             {
                 Name = locationName,
+                CountryCode = countryCode,
                 Metadata = metadata,
                 Zones = new List<ZoneDto>()
             };

@@ -21,7 +21,7 @@ public class HomesTests
         await homes.InitializeAsync();
 
         var home = homes.GetDeviceLocation(created.Id);
-        Assert.Equal(("Home", "Home"), (home.Name, home.Metadata["ssid"]));
+        Assert.Equal(("Home", "Home", "DK"), (home.Name, home.Metadata["ssid"], home.CountryCode));
         Assert.Equal("Living room", Assert.Single(home.Zones).Name);
 
         // Deleting, as the edit page does: the home goes, then the list is refreshed.
