@@ -343,7 +343,7 @@ public class PowerLinkIdentifierController
         // The started flag is cleared on every stop, so the next Next click starts sound again
         // before it takes a selection.
         _hasStartedPlayingSound = false;
-        await product.Output.StartStopSoundForChannelAsync(channelToPlay, false, testMode: true);
+        await product.Output.StartStopSoundForChannelAsync(channelToPlay, false);
     }
 
     private async Task StopPlayingSoundOnAllChannelsAsync(IProduct product)
@@ -450,7 +450,7 @@ public class PowerLinkIdentifierController
     {
         _logger.Debug(() => $"Start playing on channel {channelToPlay}");
         _hasStartedPlayingSound = true;
-        await product.Output.StartStopSoundForChannelAsync(channelToPlay, testMode: true);
+        await product.Output.StartStopSoundForChannelAsync(channelToPlay);
     }
 
     private void SetViewModelStateToDone(PowerLinkConnectionControlViewModel vm)

@@ -172,9 +172,7 @@ public class AcceptTermsAndConditionsForChinaPageModel : ContentArchetypeViewMod
             FeatureResources.AcceptUpdatedTermsContentIfUserIsInChina.ReplaceBreakKeywordsWithNewLines(), 
             string.Empty, 
             FeatureResources.AcceptTermsButtonAccept,
-            FeatureResources.DisagreeToTerms, 
-            autoCloseButtonClick: false,
-            hasCloseButton: false);
+            FeatureResources.DisagreeToTerms);
 
         // A null response, such as the prompt being dismissed without a choice, falls through and
         // leaves the page open with the current ticks.

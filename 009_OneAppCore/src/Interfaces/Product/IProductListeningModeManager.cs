@@ -81,4 +81,9 @@ public interface IProductListeningModeManager
 	/// received.
 	/// </summary>
 	Task<bool> CreateNewListeningModeAsync(ListeningMode listeningMode);
+	/// <summary>
+	/// Marks the given modes as the product's favourites (the ToneTouch migration passes the ids of
+	/// the former position presets).
+	/// </summary>
+	Task AddFavoriteListeningModesAsync(List<int> listeningModeIds);
 }

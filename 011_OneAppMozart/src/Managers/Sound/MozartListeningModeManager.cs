@@ -17,6 +17,7 @@ class MozartListeningModeManager : IProductListeningModeManager, IDisposable
     private readonly ILogger _logger = OneApp.Logging.LoggerFactory.CreateLogger("MozartListeningModeManager");
     private readonly MozartListeningModeApi _listeningModeApi;
     private readonly IMozartNotificationEvents _mozartNotificationEvents;
+    private readonly HashSet<int> _favoriteListeningModeIds = [];
 
     public event EventHandler<ListeningMode> ListeningModeChanged;
 
@@ -226,6 +227,16 @@ class MozartListeningModeManager : IProductListeningModeManager, IDisposable
 
         this._logger.Warn($"Failed to reset listening mode. Error: {response.ResponseError}");
         return null;
+    }
+
+    /// <summary>
+    /// The speaker's API has no favourites resource, so the favourite ids are kept by this manager,
+    /// which lives as long as the product.
+    /// </summary>
+    public Task AddFavoriteListeningModesAsync(List<int> listeningModeIds)
+    {
+        this._favoriteListeningModeIds.UnionWith(listeningModeIds);
+        return Task.CompletedTask;
     }
 
     /// <summary>

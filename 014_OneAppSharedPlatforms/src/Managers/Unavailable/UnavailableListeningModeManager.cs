@@ -52,6 +52,11 @@ public class UnavailableListeningModeManager : IProductListeningModeManager
         return DebugTask.ShouldNotBeCalledAsync(false);
     }
 
+    public Task AddFavoriteListeningModesAsync(List<int> listeningModeIds)
+    {
+        return DebugTask.ShouldNotBeCalledAsync();
+    }
+
     public Task<bool> UpdateListeningModeAsync(ListeningMode listeningMode, int id)
     {
         return DebugTask.ShouldNotBeCalledAsync(false);

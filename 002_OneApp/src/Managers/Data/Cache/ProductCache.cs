@@ -172,9 +172,9 @@ public class ProductCache : ICollectionCache<ProductInfo>
     {
         var result = new CloudResponse<bool>();
 
-        // Only products that have a OneId are deleted from the cloud. Without one, no call is made
+        // Only products that have an Id (their serial) are deleted from the cloud. Without one, no call is made
         // and the result keeps a null error, so the method returns true.
-        if (!string.IsNullOrEmpty(product.OneId))
+        if (!string.IsNullOrEmpty(product.Id))
         {
             _logger.Debug($"Deleting {product.Serial} from the cloud");
             result = await Repository.DeleteAccountDeviceAsync(product.Serial, reason);

@@ -126,7 +126,7 @@ public class ZenithSetProductOnRemoteViewModel : FixedArchetypeModel
 		if(selectedProducts?.Any() == false)
 		{
 			if (!await _appServices.Dialog.ShowPromptAsync(FeatureResources.SetupProductOnRemoteWarningLabel,
-					FeatureResources.DialogContinuePromptTitle,  FeatureResources.GeneralContinue, FeatureResources.GeneralCancel, useSwitch:false))
+					FeatureResources.DialogContinuePromptTitle,  FeatureResources.GeneralContinue, FeatureResources.GeneralCancel))
 				return;
 		}
 

@@ -175,8 +175,7 @@ public class WifiCredentialsViewModel : ContentArchetypeViewModel
                 FeatureResources.WiFiListSsidConflictBody.SafeFormat(wirelessNetwork.WirelessNetworkItem.Ssid, _softApConnector.PhoneWifiSsid ?? string.Empty),
                 FeatureResources.WiFiListSsidConflictHeader,
                 FeatureResources.WifiProceed,
-                FeatureResources.GeneralCancel,
-                acceptOnTap: false, cancelOnTap: false))
+                FeatureResources.GeneralCancel))
             {
                 return;
             }
@@ -200,8 +199,7 @@ public class WifiCredentialsViewModel : ContentArchetypeViewModel
                 FeatureResources.ConnectToWifiDialogPasswordEmptyBody,
                 FeatureResources.ConnectToWifiDialogPasswordEmptyTitle,
                 FeatureResources.GeneralContinue,
-                FeatureResources.GeneralCancel,
-                acceptOnTap: false, cancelOnTap: false))
+                FeatureResources.GeneralCancel))
             {
                 return;
             }
