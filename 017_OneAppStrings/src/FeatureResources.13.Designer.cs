@@ -59,5 +59,13 @@ namespace OneApp.Strings {
         public static string HomesSelectProducts => ResourceManager.GetString("HomesSelectProducts");
         public static string HomesDeleteOneHome => ResourceManager.GetString("HomesDeleteOneHome");
         public static string HomesNotInHome => ResourceManager.GetString("HomesNotInHome");
+
+        /// <summary>
+        /// Texts of the notification center, read under their page-prefixed keys.
+        /// </summary>
+        public static class NotificationCenterPage
+        {
+            public static string IssueHasBeenResolved => ResourceManager.GetString("NotificationCenterPage_IssueHasBeenResolved");
+        }
     }
 }

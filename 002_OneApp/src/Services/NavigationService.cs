@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Text.Json;
 using FFImageLoading.Helpers;
 using OneApp.Application.Interfaces.Services;
+using OneApp.Application.Navigation;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
@@ -137,6 +138,17 @@ internal class NavigationService : NavigationServiceBase, INavigationService
     public void GoBack(int levels = 1)
     {
         TryGoBack(levels);
+    }
+
+    public void GoBack(NavigationStrategyType navigationStrategy)
+    {
+        switch (navigationStrategy)
+        {
+            case NavigationStrategyType.ModalOnboardingCloseSetup:
+                // The setup page was pushed on the current stack, so closing it pops that page.
+                TryGoBack();
+                break;
+        }
     }
 
     /// <summary>

@@ -54,7 +54,7 @@ namespace OneApp.Core.Extensions
         /// </summary>
         /// <param name="roleAsString">The internal speaker group role as a string.</param>
         /// <returns>Enum value of the speaker group role.</returns>
-        public static SpeakerGroupMemberRole Convert(string roleAsString) => roleAsString switch
+        public static SpeakerGroupMemberRole Convert(this string roleAsString) => roleAsString switch
         {
             "None" => SpeakerGroupMemberRole.None,
             "LeftFront" => SpeakerGroupMemberRole.FrontLeft,

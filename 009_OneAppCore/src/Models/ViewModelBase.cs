@@ -55,7 +55,7 @@ public abstract class ViewModelBase : INotifyPropertyChanged
         return true;
     }
 
-    protected void RaisePropertyChanged([CallerMemberName] string propertyName = null)
+    protected virtual void RaisePropertyChanged([CallerMemberName] string propertyName = null)
     {
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }

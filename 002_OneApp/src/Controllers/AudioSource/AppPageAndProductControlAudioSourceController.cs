@@ -222,7 +222,7 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
             AudioSourceInfoControlViewModel.SetCurrentActiveSource(
                 primaryAudioSourceText,
                 primaryAudioSourceImage,
-                isCallOnGoing: appPrimaryAudioSource is not AppAudioSource.Bluetooth);
+                show: appPrimaryAudioSource is not AppAudioSource.Bluetooth);
         }
     }
 
@@ -271,7 +271,7 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
                             secondDevice?.GetNameOrFallback(),
                             firstDevice.IsPlaying,
                             secondDevice?.IsPlaying ?? false,
-                            changeOrderOfDevices: Core.Models.FontImage.FontImageEnum.AeSwitchHoriz);
+                            primaryIcon: Core.Models.FontImage.FontImageEnum.AeSwitchHoriz);
                         result = true;
                     }
                     _logger.Debug(() => $"Connected devices to show:{Environment.NewLine}1. {connectedDevices.ElementAtOrDefault(0)?.DebugString ?? "no first"}{Environment.NewLine}2. {connectedDevices.ElementAtOrDefault(1)?.DebugString ?? "no second"}");

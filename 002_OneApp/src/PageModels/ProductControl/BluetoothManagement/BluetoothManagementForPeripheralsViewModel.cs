@@ -286,8 +286,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
                 metaDescription);
 
             await _sheetManager.DisplayListSheetAsync(
-                model,
-                showCloseButton: false);
+                model);
         }
     }
 

@@ -89,9 +89,9 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
         get => _isUpdatingSweetSpot;
         set
         {
-            SetProperty(ref _isUpdatingSweetSpot, value);
+            Set(ref _isUpdatingSweetSpot, value);
             // IsEnabled is derived from this flag, so it must raise its own change notification.
-            OnPropertyChanged(nameof(IsEnabled));
+            RaisePropertyChanged(nameof(IsEnabled));
         }
     }
 
@@ -100,8 +100,8 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
         get => _isUpdatingDirectivity;
         set
         {
-            SetProperty(ref _isUpdatingDirectivity, value);
-            OnPropertyChanged(nameof(IsEnabled));
+            Set(ref _isUpdatingDirectivity, value);
+            RaisePropertyChanged(nameof(IsEnabled));
         }
     }
 
@@ -139,19 +139,19 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
     public bool IsSweetSpotSupported
     {
         get => _isSweetSpotSupported;
-        set => SetProperty(ref _isSweetSpotSupported, value);
+        set => Set(ref _isSweetSpotSupported, value);
     }
 
     public bool IsSweetSpotReady
     {
         get => _isSweetSpotReady;
-        set => SetProperty(ref _isSweetSpotReady, value);
+        set => Set(ref _isSweetSpotReady, value);
     }
 
     public bool IsSweetSpotActive
     {
         get => _isSweetSpotActive;
-        set => SetProperty(ref _isSweetSpotActive, value);
+        set => Set(ref _isSweetSpotActive, value);
     }
 
     public string NarrowButtonLabel => ProductSoundDirectivityEnum.Narrow.ToText(Product);

@@ -70,7 +70,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		{
 			// The callback runs only when the value really changed and the command allows it, so
 			// setting the same value twice fires it once.
-			if (SetProperty(ref _isActive, value, "IsActive") && OnIsActiveChanged?.CanExecute(value) == true)
+			if (Set(ref _isActive, value, "IsActive") && OnIsActiveChanged?.CanExecute(value) == true)
 			{
 				OnIsActiveChanged.Execute(value);
 			}
@@ -85,7 +85,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _value, value, "Value");
+			Set(ref _value, value, "Value");
 		}
 	}
 
@@ -97,7 +97,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _title, value, "Title");
+			Set(ref _title, value, "Title");
 		}
 	}
 
@@ -111,7 +111,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		{
 			// Passes the current active state, not the new animation, so the view can pick the
 			// normal or active animation.
-			if (SetProperty(ref _animation, value, "Animation") && OnAnimationChanged?.CanExecute(_isActive) == true)
+			if (Set(ref _animation, value, "Animation") && OnAnimationChanged?.CanExecute(_isActive) == true)
 			{
 				OnAnimationChanged.Execute(_isActive);
 			}
@@ -126,7 +126,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			if (SetProperty(ref _activeAnimation, value, "ActiveAnimation") && OnAnimationChanged?.CanExecute(_isActive) == true)
+			if (Set(ref _activeAnimation, value, "ActiveAnimation") && OnAnimationChanged?.CanExecute(_isActive) == true)
 			{
 				OnAnimationChanged.Execute(_isActive);
 			}
@@ -148,7 +148,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _fontImage, value, "FontImage");
+			Set(ref _fontImage, value, "FontImage");
 		}
 	}
 
@@ -160,7 +160,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _productImageType, value, "ProductImageType");
+			Set(ref _productImageType, value, "ProductImageType");
 		}
 	}
 
@@ -172,7 +172,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _imageTypeIcon, value, "ImageTypeIcon");
+			Set(ref _imageTypeIcon, value, "ImageTypeIcon");
 		}
 	}
 
@@ -184,7 +184,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _fontImageColor, value, "FontImageColor");
+			Set(ref _fontImageColor, value, "FontImageColor");
 		}
 	}
 
@@ -196,7 +196,7 @@ public class ProductControlTileViewModel : ProductControlTileBaseViewModel
 		}
 		set
 		{
-			SetProperty(ref _productInfo, value, "ProductInfo");
+			Set(ref _productInfo, value, "ProductInfo");
 		}
 	}
 

@@ -60,7 +60,7 @@ public class ProductControlZaldelioVolumeTileViewModel : ProductControlTileBaseV
     public PlayerVolumeSliderViewModel VolumeViewModel
     {
         get { return _volumeViewModel; }
-        set { SetProperty(ref _volumeViewModel, value); }
+        set { Set(ref _volumeViewModel, value); }
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using OneApp.Application.Interfaces.Services;
+using OneApp.Application.Navigation;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces.Product.ConnectedAudio.Bnr.Region;
 using OneApp.Core.Models;
@@ -34,6 +35,11 @@ namespace OneApp.Core.Interfaces
         /// int, so zero or negative values are not ruled out by the signature.
         /// </summary>
         void GoBack(int levels = 1);
+
+        /// <summary>
+        /// Goes back the way the given strategy names.
+        /// </summary>
+        void GoBack(NavigationStrategyType navigationStrategy);
 
         /// <summary>
         /// Without an argument the origin is InitialWelcomeView, so callers that reach Welcome from

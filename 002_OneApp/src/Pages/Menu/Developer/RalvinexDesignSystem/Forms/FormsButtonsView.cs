@@ -154,9 +154,9 @@ public class FormsButtonsView : ContentArchetype
         // Fourth and Half mean those fractions of the width.
         var buttons = new List<MediaActionButtonContainerRequest>()
         {
-            new (ButtonSizeTypesEnum.Fourth, new MediaActionButtonViewModel(Core.Models.Images.ImageType.Like, isToggled:true)),
+            new (ButtonSizeTypesEnum.Fourth, new MediaActionButtonViewModel(Core.Models.Images.ImageType.Like, isDarkButtonStyle:true)),
             new (ButtonSizeTypesEnum.Fourth, new MediaActionButtonViewModel(Core.Models.Images.ImageType.Pause)),
-            new (ButtonSizeTypesEnum.Half, new MediaActionButtonViewModel(Core.Models.Images.ImageType.Play, "Hello!", isToggled: true)),
+            new (ButtonSizeTypesEnum.Half, new MediaActionButtonViewModel(Core.Models.Images.ImageType.Play, "Hello!", isDarkButtonStyle: true)),
         };
         
         // The requests are handed to the container view model when it is built; the list is not

@@ -1,4 +1,0 @@
-// Imported by files of the app; no type of it is used yet.
-namespace OneApp.RouteRegistration
-{
-}
