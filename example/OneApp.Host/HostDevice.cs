@@ -1,11 +1,12 @@
 // The phone's device services for OneApp: plain stand-ins for what MAUI's Android build gives
-// (main thread, device facts, preferences, secure storage, app folders, app info), set through
+// (main thread, device facts, preferences, secure storage, app folders, app info, network), set through
 // MAUI's own SetCurrent/SetDefault points of each service. Preferences and secure storage are kept
 // in JSON files under the host's app-data folder; nothing is encrypted.
 using System.Reflection;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
+using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
 
 namespace OneApp.Host;
@@ -19,6 +20,7 @@ public static class HostDevice
         Call(typeof(DeviceInfo), "SetCurrent", new Device());
         Call(typeof(AppInfo), "SetCurrent", new App());
         Call(typeof(FileSystem), "SetCurrent", new Folders(dataDirectory));
+        Call(typeof(Connectivity), "SetCurrent", new Network());
         Call(typeof(Preferences), "SetDefault", new Store(Path.Combine(dataDirectory, "preferences.json")));
         Call(typeof(SecureStorage), "SetDefault", new Store(Path.Combine(dataDirectory, "secure-storage.json")));
     }
@@ -37,6 +39,14 @@ public static class HostDevice
         public DevicePlatform Platform => DevicePlatform.Android;
         public DeviceIdiom Idiom => DeviceIdiom.Phone;
         public DeviceType DeviceType => DeviceType.Virtual;
+    }
+
+    /// <summary>On Wi-Fi with internet, and stays so.</summary>
+    private sealed class Network : IConnectivity
+    {
+        public IEnumerable<ConnectionProfile> ConnectionProfiles => new[] { ConnectionProfile.WiFi };
+        public NetworkAccess NetworkAccess => NetworkAccess.Internet;
+        public event EventHandler<ConnectivityChangedEventArgs>? ConnectivityChanged { add { } remove { } }
     }
 
     /// <summary>The app's package facts, taken from the head's assembly.</summary>
