@@ -1,7 +1,7 @@
 // Stand-in for the OneApp cloud: the identity server's token, userinfo and revocation endpoints
 // (a plain sign-in stand-in: password grant for the accounts in Store) and the
 // api/v1 paths the app calls on its start path and for its account, products, locations and
-// personal feed. JSON as the app reads it (System.Text.Json web defaults: camelCase, enums as
+// personal feed (the other jobs' paths are in CloudAppSupport.cs). JSON as the app reads it (System.Text.Json web defaults: camelCase, enums as
 // numbers); a failed call answers {"errorCode": "..."} with its status.
 using System.Text;
 using System.Text.Json;
@@ -14,7 +14,7 @@ namespace OneAppCloud
     public record ZoneBody(string Name, Dictionary<string, string> Metadata);
     public record FeedItemChange(bool IsRead, bool IsActedOn, bool IsDismissed);
 
-    public static class CloudApp
+    public static partial class CloudApp
     {
         static readonly JsonSerializerOptions WebJson = new(JsonSerializerDefaults.Web);
 
@@ -284,6 +284,7 @@ namespace OneAppCloud
                     return Json(new { Result = true });
                 })));
 
+            MapSupport(app, api, user);
             return app;
         }
 

@@ -1,6 +1,9 @@
-// Stand-in for the OneApp cloud's data, kept in memory: one fixed test account (a plain sign-in
-// stand-in) with its tokens, products, locations, contact, options, accepted terms and personal
-// feed, and what the cloud serves every app (product types, feature flags, the app's versions).
+// Stand-in for the OneApp cloud's data, kept in memory: one fixed test account and those created
+// (a plain sign-in stand-in) with their tokens, products, locations, contact, options, accepted
+// terms, personal feed, preferred dealer, remote-support consent and access codes, feedback,
+// extended warranties and radio favourites; password resets asked for; uploaded log files; and
+// what the cloud serves every app (product types, feature flags, the app's versions, dealers,
+// radio stations).
 using System.Security.Cryptography;
 using System.Text.Json.Nodes;
 
@@ -22,6 +25,33 @@ namespace OneAppCloud
         public List<FeedItem> Feed { get; } = new();
         /// <summary>The app's last sign-in per installation (AccountMobileInfoDto).</summary>
         public Dictionary<string, JsonObject> MobileSignIns { get; } = new();
+        public string PreferredDealerId { get; set; }
+        /// <summary>Consent to remote diagnostics: given until ConsentUntil, for ConsentHours.</summary>
+        public DateTime? ConsentUntil { get; set; }
+        public int ConsentHours { get; set; } = 72;
+        public List<AccessCode> AccessCodes { get; } = new();
+        /// <summary>Feedback sent from the app (its CloudApiRegisterFeedbackModel).</summary>
+        public List<JsonObject> Feedback { get; } = new();
+        /// <summary>Serial numbers of products whose extended warranty is activated.</summary>
+        public HashSet<string> ExtendedWarranties { get; } = new();
+        /// <summary>Favourite radio station ids with their order.</summary>
+        public Dictionary<string, int> RadioFavorites { get; } = new();
+    }
+
+    public record AccessCode(string Label, string PinCode, DateTime PinCodeValidTo, DateTime ValidTo, int Purpose);
+
+    public record Dealer(string DealerId, string Name, string CountryCode, string CountryName, string Email, string Address,
+        string State, string ZipCode, string Phone, string City, double Latitude, double Longitude, bool IsB1Store);
+
+    public record RadioStation(string Id, string Title, string Description, string Country, string Language, long Popularity, string StreamUrl);
+
+    /// <summary>A file the app uploads (a product's or the app's logs); Content is null until the upload URL is put.</summary>
+    public class Upload
+    {
+        public string Serial { get; set; }
+        public string FileName { get; set; }
+        public byte[] Content { get; set; }
+        public bool Confirmed { get; set; }
     }
 
     public class Session
@@ -85,6 +115,23 @@ namespace OneAppCloud
 
         public TimeSpan AccessTokenLifetime { get; set; } = TimeSpan.FromHours(1);
         public List<Account> Accounts { get; } = new();
+        /// <summary>E-mail addresses a password reset was asked for.</summary>
+        public List<string> PasswordResets { get; } = new();
+        public Dictionary<Guid, Upload> Uploads { get; } = new();
+
+        public List<Dealer> Dealers { get; } = new()
+        {
+            new("d-1001", "Sound House Copenhagen", "dk", "Denmark", "shop@soundhouse.test", "Vesterbrogade 1", "", "1620", "+45 11 22 33 44", "Copenhagen", 55.6736, 12.5646, true),
+            new("d-1002", "Aarhus Audio", "dk", "Denmark", "info@aarhusaudio.test", "Store Torv 2", "", "8000", "+45 55 66 77 88", "Aarhus", 56.1567, 10.2108, false),
+            new("d-2001", "Hamburg Hifi", "de", "Germany", "hallo@hamburghifi.test", "Mönckebergstraße 3", "Hamburg", "20095", "+49 40 123456", "Hamburg", 53.5503, 10.0006, false),
+        };
+
+        public List<RadioStation> RadioStations { get; } = new()
+        {
+            new("s-1", "Jazz Radio", "Jazz all day", "us", "en", 900, "http://127.0.0.1/streams/jazz.mp3"),
+            new("s-2", "Smooth Jazz Denmark", "Smooth jazz", "dk", "da", 400, "http://127.0.0.1/streams/smoothjazz.mp3"),
+            new("s-3", "Classic FM", "Classical music", "us", "en", 700, "http://127.0.0.1/streams/classic.mp3"),
+        };
 
         public List<ProductType> ProductTypes { get; } = new()
         {
@@ -123,8 +170,28 @@ namespace OneAppCloud
             Accounts.Add(account);
         }
 
-        public Account FindAccount(string email, string password) =>
-            Accounts.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == password);
+        public Account FindAccount(string email, string password)
+        {
+            lock (Accounts)
+            {
+                return Accounts.FirstOrDefault(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase) && a.Password == password);
+            }
+        }
+
+        /// <summary>A new account, or null when the e-mail address is taken.</summary>
+        public Account CreateAccount(string email, string password, JsonObject contact)
+        {
+            lock (Accounts)
+            {
+                if (Accounts.Any(a => string.Equals(a.Email, email, StringComparison.OrdinalIgnoreCase)))
+                {
+                    return null;
+                }
+                var account = new Account { Id = Guid.NewGuid().ToString(), Email = email, Password = password, Created = DateTime.UtcNow, Contact = contact };
+                Accounts.Add(account);
+                return account;
+            }
+        }
 
         public Session OpenSession(Account account)
         {

@@ -24,6 +24,9 @@ using OneApp.Services;
 using OneApp.Utilities;
 using OneApp.Core.Interfaces.Providers;
 using OneApp.Core.Interfaces.Storage;
+using OneApp.Interfaces;
+using OneApp.SharedPlatforms.Interfaces.Permissions;
+using OneApp.Sources.Radio.Clients;
 using Xunit;
 
 namespace OneApp.Tests.Jobs;
@@ -89,6 +92,12 @@ public sealed class AppJoin : IDisposable
         Add<ICollectionCache<LocationItem>, LocationCache>(services);
         Add<IDeviceLocationManager, DeviceLocationManager>(services);
         Add<IFeatureFlagManager, FeatureFlagManager>(services);
+        Add<IDeviceService, DeviceService>(services);
+        Add<IPermissionManager, OneApp.Application.Managers.Permissions.PermissionManager>(services);
+        Add<IDealerManager, DealerManager>(services);
+        Add<ISupportGateway, OneApp.Managers.Data.SupportGateway>(services);
+        Add<IAllowRemoteDiagnosticsManager, AllowRemoteDiagnosticsManager>(services);
+        Add<INetRadioClient, OneApp.Application.Services.Radio.NetRadioClient>(services);
         // A Lazy of a service not joined here fails only if the job reaches for it.
         services.AddTransient(typeof(Lazy<>), typeof(Joined<>));
         Services = services.BuildServiceProvider();

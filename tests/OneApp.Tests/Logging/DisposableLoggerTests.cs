@@ -19,7 +19,8 @@ public class DisposableLoggerTests
     [Fact]
     public void LinesCarryTimestampAndJoinedPartsInTimeOrder()
     {
-        var logger = new MemoryLogger();
+        // Disposed: left to the finalizer, the flush clears a bag that may already be finalized and crashes the test host.
+        using var logger = new MemoryLogger();
         logger.WriteLog("a", "b");
         Thread.Sleep(5);
         logger.WriteLog("c");
