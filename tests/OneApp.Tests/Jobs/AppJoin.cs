@@ -98,6 +98,11 @@ public sealed class AppJoin : IDisposable
         Add<ISupportGateway, OneApp.Managers.Data.SupportGateway>(services);
         Add<IAllowRemoteDiagnosticsManager, AllowRemoteDiagnosticsManager>(services);
         Add<INetRadioClient, OneApp.Application.Services.Radio.NetRadioClient>(services);
+        Add<OneApp.Utilities.IO.IFileSystem>(services, new Files(Directory.CreateTempSubdirectory("oneapp-").FullName));
+        Add<IAppContentClient, AppContentClient>(services);
+        // Internal to the app: joined by name.
+        services.AddSingleton(typeof(OneApp.Interfaces.ISheetManager), typeof(DealerManager).Assembly.GetType("OneApp.Managers.SheetManager")!);
+        services.AddSingleton(typeof(IAppLogsProvider), typeof(DealerManager).Assembly.GetType("OneApp.Managers.AppLogsProvider")!);
         // A Lazy of a service not joined here fails only if the job reaches for it.
         services.AddTransient(typeof(Lazy<>), typeof(Joined<>));
         Services = services.BuildServiceProvider();
@@ -201,6 +206,62 @@ public sealed class AppJoin : IDisposable
         public Task<bool> FindAndConnectToHotspotAsync(string[] hotspotNames, int maxRetries = 30) => Task.FromResult(false);
 
         public bool DisconnectCurrentWifi() => false;
+    }
+
+    /// <summary>The phone's file system, in a folder of its own.</summary>
+    private class Files(string root) : OneApp.Utilities.IO.IFileSystem
+    {
+        public string AppFolderPath => root;
+
+        public string BinaryCacheFolderPath => Directory.CreateDirectory(Path.Combine(root, "binary-cache")).FullName;
+
+        public List<string> GetAllFilesInDirectory(string directory, bool includeSubDirs = true) =>
+            Directory.GetFiles(directory, "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
+
+        public List<string> GetAllDirectoriesInDirectory(string directory, bool includeSubDirs = true) =>
+            Directory.GetDirectories(directory, "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
+
+        public void SaveStream(string fileName, Stream stream)
+        {
+            using var file = File.Create(fileName);
+            stream.CopyTo(file);
+        }
+
+        public async Task SaveStreamAsync(string fileName, Stream stream)
+        {
+            await using var file = File.Create(fileName);
+            await stream.CopyToAsync(file);
+        }
+
+        public Stream ReadStream(string filePath) => File.OpenRead(filePath);
+
+        public byte[] ReadFileBytes(string filePath) => File.ReadAllBytes(filePath);
+
+        public Task<string> ReadTextFromFileAsync(string filePath) => File.ReadAllTextAsync(filePath);
+
+        public string ReadTextFromFile(string filePath) => File.ReadAllText(filePath);
+
+        public bool SaveTextToFile(string filePath, string text)
+        {
+            File.WriteAllText(filePath, text);
+            return true;
+        }
+
+        public void DeleteFileIfExists(string filePath) => File.Delete(filePath);
+
+        public void DeleteFolderIfExists(string folderPath)
+        {
+            if (Directory.Exists(folderPath))
+            {
+                Directory.Delete(folderPath, true);
+            }
+        }
+
+        public bool FileExists(string filePath) => File.Exists(filePath);
+
+        public bool FolderExists(string folderPath) => Directory.Exists(folderPath);
+
+        public void MoveFolder(string sourceFolderName, string destinationFolderName) => Directory.Move(sourceFolderName, destinationFolderName);
     }
 
     private class Clients : OneApp.Core.Interfaces.Http.IHttpClientFactory

@@ -1,5 +1,6 @@
 using OneApp.Cloud;
 using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
 using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
 using OneApp.Core.Models.Mail;
 using OneApp.Interfaces;
@@ -10,7 +11,8 @@ using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
-/// <summary>Jobs 11, 13, 14, 15 and 30 for a signed-in user, through the managers the pages use.</summary>
+/// <summary>Jobs 11, 13, 14, 15, 16 and 30 for a signed-in user, through the managers the pages use.</summary>
+[Collection("Global logging")]
 public class SupportTests
 {
     private static async Task<AppJoin> SignedInAsync()
@@ -97,5 +99,16 @@ public class SupportTests
         var favorites = await radio.GetFavoritesAsync();
         Assert.Equal(station.Id, Assert.Single(favorites.Result).Id);
         Assert.NotEmpty(await app.Get<IRepository>().GetStationStreamListAsync(station.Id));
+    }
+
+    [Fact]
+    public async Task TheAppsLogsAreUploadedAndConfirmed()
+    {
+        using var app = await SignedInAsync();
+        // As the app's start does (ConfigureLogging), into the phone's folder.
+        OneApp.Logging.LoggerFactory.ConfigureLogging(new OneApp.Logging.PlatformLoggerFactory(app.Get<OneApp.Utilities.IO.IFileSystem>().AppFolderPath));
+        OneApp.Logging.LoggerFactory.CreateLogger("Test").Info("a line for support");
+
+        Assert.True(await app.Get<IAppLogsProvider>().UploadAppLogsToPHCAsync());
     }
 }

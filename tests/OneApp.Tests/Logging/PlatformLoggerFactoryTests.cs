@@ -3,6 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Logging;
 
+[Collection("Global logging")]
 public class PlatformLoggerFactoryTests
 {
     [Fact]
