@@ -22,8 +22,8 @@ namespace OneApp.Logging
         /// </summary>
         ~DisposableLogger()
         {
-            // Runs only when Dispose was never called, so overrides of StopLogAsync and
-            // FlushLogAsync may also run on the finalizer thread.
+            // Runs only when Dispose was never called; the log bag may already be finalized, so
+            // nothing is flushed here.
             Dispose(false);
         }
 
@@ -66,7 +66,10 @@ namespace OneApp.Logging
         protected virtual void Dispose(bool disposing)
         {
             // The returned task is not awaited here.
-            StopLogAsync();
+            if (disposing)
+            {
+                StopLogAsync();
+            }
         }
 
         /// <summary>
