@@ -110,7 +110,7 @@ namespace OneApp.Helpers
         /// </summary>
         private TidalAppLinksEnum GetAppLinkTypeIfAny(string url)
         {
-            if (url?.Contains("https://cloud.speakervendor.example/applinks/tidal/signedin",
+            if (url?.Contains(OneApp.Sources.Tidal.UniversalLinkIdentifiers.TidalRedirectUrl,
                     StringComparison.CurrentCultureIgnoreCase) == true)
             {
                 // The analytics message is published on every classification, including
@@ -119,7 +119,7 @@ namespace OneApp.Helpers
                 return TidalAppLinksEnum.SignedIn;
             }
 
-            if (url?.Contains("https://cloud.speakervendor.example/applinks/tidal/signup/campaign/completed",
+            if (url?.Contains(OneApp.Sources.Tidal.UniversalLinkIdentifiers.TidalCampaignRedirectUrl,
                     StringComparison.CurrentCultureIgnoreCase) == true)
             {
                 _tinyMessengerHub.Publish(TidalAnalyticsMessage.AccountCreatedTroughCampaign());

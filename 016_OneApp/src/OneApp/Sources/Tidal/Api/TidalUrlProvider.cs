@@ -18,7 +18,10 @@ public static class TidalUrlProvider
 
     public const string CampaignUrl = "https://offer.tidal.com/campaigns/661d36d5bee5e60e5a711b98";
 
-    public const string BaseApiUrl = "https://api.tidal.com";
+    /// <summary>
+    /// Set from outside through the environment variable ONEAPP_TIDAL_API_URL.
+    /// </summary>
+    public static readonly string BaseApiUrl = OneApp.Configuration.CloudConfigurationBase.Setting("ONEAPP_TIDAL_API_URL", "https://api.tidal.com").TrimEnd('/');
 
     public const string Version = "v1";
 

@@ -18,8 +18,10 @@ namespace OneApp.Sources.Tidal.Api.Clients;
 public class TidalAuthenticateApiClient (IHttpRequestExecutor httpRequestExecutor, ITidalIdentity identity, IAppConfiguration appConfiguration)
     : TidalApiClientBase(httpRequestExecutor, identity)
 {
-    private const string AuthUrl = "https://auth.tidal.com/v1/oauth2/token";
-    private const string UserUrl = " https://auth.tidal.com/v1/user";
+    // The auth host is set from outside through the environment variable ONEAPP_TIDAL_AUTH_URL.
+    private static readonly string AuthBaseUrl = OneApp.Configuration.CloudConfigurationBase.Setting("ONEAPP_TIDAL_AUTH_URL", "https://auth.tidal.com/v1").TrimEnd('/');
+    private static readonly string AuthUrl = $"{AuthBaseUrl}/oauth2/token";
+    private static readonly string UserUrl = $"{AuthBaseUrl}/user";
     
     private readonly IAppConfiguration _appConfiguration = appConfiguration;
     private readonly ITidalIdentity _tidalIdentity = identity;

@@ -21,7 +21,8 @@ namespace OneApp.Sources.Deezer.Api.Clients;
 public abstract class DeezerClientBase
 {
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(DeezerClientBase));
-    private const string ApiUrl = "https://api.deezer.com";
+    // Set from outside through the environment variable ONEAPP_DEEZER_API_URL.
+    private static readonly string ApiUrl = OneApp.Configuration.CloudConfigurationBase.Setting("ONEAPP_DEEZER_API_URL", "https://api.deezer.com").TrimEnd('/');
     private readonly Action<HttpDeezerErrorException> _onDeezerException;
     private readonly ITinyMessengerHub _messenger;
     
