@@ -191,10 +191,11 @@ namespace OneAppCloud
                 return Json(new { SerialNumber = serial, IsActivated = failure == null, IsPending = false, ActivationFailureReason = failure });
             }));
 
-            user.MapPost("netradio/search", (HttpContext http, Store db, string term, bool? filterByCurrentCountry, int? skipCount) => Locked(http, me =>
+            user.MapPost("netradio/search", (HttpContext http, Store db, string term, bool? filterByCurrentCountry, int? skipCount, string genreId, string locationId, string languageIso) => Locked(http, me =>
             {
                 var found = db.RadioStations
                     .Where(s => (s.Title + " " + s.Description).Contains(term ?? "", StringComparison.OrdinalIgnoreCase))
+                    .Where(s => RadioMatches(s, genreId, locationId, languageIso))
                     .Where(s => filterByCurrentCountry != true || s.Country == me.Contact["countryCode"]?.ToString())
                     .OrderByDescending(s => s.Popularity)
                     .ToList();

@@ -100,11 +100,12 @@ public class RadioBrowseSubviewPageModel : ListArchetypeViewModel<ControlViewMod
 
     public async Task TryLoadRadioItemsAsync()
     {
-        // Incremented before the call, so a null result still advances the offset and that page is
-        // not retried.
+        // Advanced before the call, so a null result still moves the offset on and that page is
+        // not retried; the first page starts at 0.
+        var skipCount = _skipCount;
         _skipCount += 10;
 
-        var searchResult = await NetRadio.SearchAsync(_browseType, _contentId, skipCount: _skipCount);
+        var searchResult = await NetRadio.SearchAsync(_browseType, _contentId, skipCount: skipCount);
         if (searchResult is null)
         {
             return;
