@@ -198,7 +198,7 @@ public class NotificationManager : INotificationManager
 
         // Strictly later. For example, a ShortMessage last shown at 12:00:00 shows again only
         // after 12:00:03.
-        return timeStamp + cooldownTimeSpan < DateTime.Now;
+        return DateTime.Now - timeStamp > cooldownTimeSpan;
     }
 
     /// <summary>
