@@ -1,0 +1,107 @@
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using OneApp.Cloud;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Managers.Music;
+using OneApp.Core.Interfaces.Providers;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Authentication;
+using OneApp.Helpers;
+using OneApp.Services;
+using OneApp.Sources.Tidal;
+using OneApp.Sources.Tidal.Access;
+using OneApp.Sources.Tidal.Api.Clients;
+using OneApp.Sources.Tidal.Constants;
+using OneApp.Tests.Jobs;
+using Xunit;
+
+namespace OneApp.Tests.Music;
+
+/// <summary>Job 31: TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription and search, with the TIDAL stand-in.</summary>
+[Collection("Global logging")]
+public class TidalTests
+{
+    [Fact]
+    public async Task SigningInOnTheLoginPageGivesTheAppATokenThatSearchesTheCatalogueWithoutASubscription()
+    {
+        using var tidal = Stub.Start("TidalApi", "TIDAL stand-in on");
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_AUTH_URL", tidal.Url + "/v1");
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_API_URL", tidal.Url);
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_LOGIN_URL", tidal.Url + "/authorize");
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+
+        // The browser: the login page, signed in, redirects to the app's link with a code.
+        using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        var signedIn = await browser.PostAsync(TidalApiUrls.LoginBaseUrl, new FormUrlEncodedContent(new Dictionary<string, string>
+        {
+            ["client_id"] = TidalConstants.TidalClientId, ["code_challenge"] = "pvfjBn274q90gtO1iM5sUCMDmKS6EaBWwHOuLeWnxH8",
+            ["code_challenge_method"] = "S256", ["redirect_uri"] = UniversalLinkIdentifiers.TidalRedirectUrl, ["response_type"] = "code",
+            ["username"] = "tidal.user@oneapp.test", ["password"] = "Passw0rd!",
+        }));
+        var code = Regex.Match(signedIn.Headers.Location!.ToString(), "code=([0-9a-f]+)").Groups[1].Value;
+
+        var identity = new TidalIdentity(new Lazy<IAccountManager>(() => null!), app.Get<Lazy<IRepository>>(), app.Get<Lazy<ISecuredDataProvider>>(),
+            new Lazy<ITidalUserSubscriptionManager>(() => null!), app.Get<ITinyMessengerHub>());
+        var executor = app.Get<IHttpRequestExecutor>();
+        var authentication = new TidalAuthenticateApiClient(executor, identity, null!);
+        Assert.True(await authentication.SignInAsync(code));
+
+        Assert.Equal("190001", identity.UserId);
+        Assert.Equal(TidalSubscriptionTypesEnum.NoActiveSubscription, (await authentication.GetSubscriptionInfoAsync()).Type);
+        var found = await new TidalSearchApiClient(executor, identity).SearchContentAsync("night train");
+        Assert.Equal("Night Train", Assert.Single(found!.Tracks.Items).Title);
+    }
+
+    [Fact]
+    public void TheLoginPagesRedirectIsTakenAsTheSignedInAppLink()
+    {
+        var handler = new TidalDeepLinkHandler(null!, new TinyMessengerHub(), null!, null!);
+
+        Assert.True(handler.IsValidAppLink(UniversalLinkIdentifiers.TidalRedirectUrl + "?code=abc"));
+    }
+}
+
+/// <summary>A stand-in from stubs/ started as its own process on a free port of 127.0.0.1; killed when disposed.</summary>
+public sealed class Stub : IDisposable
+{
+    private readonly Process _process;
+
+    private Stub(Process process, string url)
+    {
+        _process = process;
+        Url = url;
+    }
+
+    public string Url { get; }
+
+    public static Stub Start(string name, string banner, params string[] args)
+    {
+        var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+        var root = bin;
+        while (!Directory.Exists(Path.Combine(root.FullName, "stubs", name)))
+        {
+            root = root.Parent!;
+        }
+        var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+        start.ArgumentList.Add(Path.Combine(root.FullName, "stubs", name, "bin", bin.Parent!.Name, bin.Name, name + ".dll"));
+        foreach (var arg in new[] { "--urls", "http://127.0.0.1:0" }.Concat(args))
+        {
+            start.ArgumentList.Add(arg);
+        }
+        var process = Process.Start(start)!;
+        string? line;
+        while ((line = process.StandardOutput.ReadLine()) != null && !line.Contains(banner))
+        {
+        }
+        return new Stub(process, Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value);
+    }
+
+    public void Dispose()
+    {
+        _process.Kill(entireProcessTree: true);
+        _process.Dispose();
+    }
+}
