@@ -1,0 +1,34 @@
+using OneApp.Cloud;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Sources.Deezer.Access;
+using OneApp.Tests.Jobs;
+using Xunit;
+
+namespace OneApp.Tests.Music;
+
+/// <summary>Job 32: Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, with the Deezer stand-in.</summary>
+[Collection("Global logging")]
+public class DeezerTests
+{
+    [Fact]
+    public async Task TheCloudsTokenReadsAFreeUserSearchesAndOpensAPlaylist()
+    {
+        using var deezer = Stub.Start("DeezerApi", "Deezer stand-in on");
+        Environment.SetEnvironmentVariable("ONEAPP_DEEZER_API_URL", deezer.Url);
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        var repository = app.Get<IRepository>();
+        Assert.Null(await repository.AuthenticateWithDeezerAsync("deezer.user@oneapp.test", "wrong"));
+
+        var token = await repository.AuthenticateWithDeezerAsync("deezer.user@oneapp.test", "Passw0rd!");
+        var api = new OneApp.Sources.Deezer.Api.DeezerApi(app.Get<IHttpRequestExecutor>(), new DeezerIdentity(token), app.Get<ITinyMessengerHub>());
+
+        Assert.Equal(OneApp.Sources.Deezer.Entities.UserStatus.Freemium, (await api.User.GetInfoAsync())!.Status);
+        var found = await api.Search.GetBatchSearchResultsAsync("rain");
+        var playlist = Assert.Single(found.Playlists.Data!);
+        var tracks = await api.Media.GetPagedListOfTracksAsync(playlist.Tracklist);
+        Assert.Equal(["Neon Rain", "Paper Boats", "Golden Hour"], tracks!.Select(t => t.Title));
+    }
+}
