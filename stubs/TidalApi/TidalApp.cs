@@ -1,7 +1,8 @@
 // Stand-in for the TIDAL music service: the login page (a plain sign-in stand-in that redirects back with
 // a code), auth (/v1/oauth2/token with authorization_code + PKCE S256 verifier, or refresh_token;
 // /v1/user) and the API v1 calls the app makes (subscription, search top-hits, mixes, editorial pages,
-// album/artist/track/playlist details, favourites, the user's playlists, playback info), answered from
+// album/artist/track/playlist details, favourites, the user's playlists, playback info) and the vendor's file of
+// promoted playlists (/resource-files/tidal_playlists_promotion.json), answered from
 // Catalogue with TIDAL's paging (limit, offset, totalNumberOfItems, items). Playback needs a subscription.
 using System.Text;
 using System.Text.Json;
@@ -92,6 +93,10 @@ namespace TidalApi
                     return Valid(db, access_token) ? Json(User()) : Results.Unauthorized();
                 }
             });
+
+            // The vendor's file of promoted playlists (its app content), naming the catalogue's editorial playlists.
+            app.MapGet("/resource-files/tidal_playlists_promotion.json", (Catalogue db) => Json(db.Playlists.Where(p => p.Type == "EDITORIAL")
+                .ToDictionary(p => p.Title, p => new { uuid = p.Uuid, releaseDateTimeUtc = p.Created })));
 
             // The stream a playback manifest names: one second of silence as a WAV file.
             app.MapGet("/streams/{id:int}.wav", (Catalogue db, int id) => db.Track(id) is null ? NotFound() : Results.File(Silence(), "audio/wav"));

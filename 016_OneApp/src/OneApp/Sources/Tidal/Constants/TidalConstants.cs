@@ -13,10 +13,13 @@ public static class TidalConstants
     private const string LiveTidalClientId = "YOUR_TIDAL_LIVE_CLIENT_ID";
     private const string IntegrationTidalClientId = "YOUR_TIDAL_INTEGRATION_CLIENT_ID";
 
+    /// <summary>
+    /// Set from outside through the environment variable ONEAPP_TIDAL_PROMOTION_URL.
+    /// </summary>
     public static string TidalPromotionPlaylistFileUri
-        => StaticBuildTypeManager.IsInternalOrDebug
+        => OneApp.Configuration.CloudConfigurationBase.Setting("ONEAPP_TIDAL_PROMOTION_URL", StaticBuildTypeManager.IsInternalOrDebug
             ? StaticBuildTypeManager.IsLiveInChina ? _chinaTidalPromotionPlaylistFileUriInt : _tidalPromotionPlaylistFileUriInt
-            : StaticBuildTypeManager.IsLiveInChina ? _chinaTidalPromotionPlaylistFileUriProd : _tidalPromotionPlaylistFileUriProd;
+            : StaticBuildTypeManager.IsLiveInChina ? _chinaTidalPromotionPlaylistFileUriProd : _tidalPromotionPlaylistFileUriProd);
 
     public static string TidalClientId => StaticBuildTypeManager.IsLiveAnyWhere
             ? LiveTidalClientId
