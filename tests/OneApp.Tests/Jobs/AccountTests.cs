@@ -9,6 +9,7 @@ namespace OneApp.Tests.Jobs;
 /// Jobs 3 and 5, as CreateAccountPageModel and ResetPasswordPageModel call the cloud. Signed in first: with no
 /// token on the phone the app looks in the platform's older secure store, which a test host lacks.
 /// </summary>
+[Collection(AppJoin.Globals)]
 public class AccountTests
 {
     [Fact]

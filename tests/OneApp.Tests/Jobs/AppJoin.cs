@@ -2,6 +2,8 @@ using System.Diagnostics;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Hosting;
 using OneApp.Application.Interfaces.Caches;
 using OneApp.Application.Interfaces.Services;
 using OneApp.Application.Services;
@@ -27,23 +29,35 @@ using OneApp.Core.Interfaces.Storage;
 using OneApp.Interfaces;
 using OneApp.SharedPlatforms.Interfaces.Permissions;
 using OneApp.Sources.Radio.Clients;
+using OneApp.Host;
 using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// The app's services as the shared head (UseSharedMauiApp) joins them, with the cloud at its stand-in on 127.0.0.1 and
-/// the phone's preference and secure stores kept in memory (the only registrations replaced).
+/// The app's services as the shared head joins them (UseSharedMauiApp, as MauiProgram.CreateMauiApp does), on the
+/// host's phone (example/OneApp.Host's main thread and device services), with the cloud at its stand-in on 127.0.0.1.
+/// Only what the phone gives each test is replaced: its preference and secure stores (in memory), its network and
+/// its app folder, and the cloud address setting. The app keeps globals (ServiceHelper, the logger), so one join
+/// runs at a time.
 /// </summary>
 public sealed class AppJoin : IDisposable
 {
+    /// <summary>The collection of the tests that join the app or set its globals: they run one after another.</summary>
+    public const string Globals = "The app's globals";
+
     public const string TestEmail = "test.user@oneapp.test";
     public const string TestPassword = "Passw0rd!";
 
+    private static readonly SemaphoreSlim OneAtATime = new(1, 1);
+    private static readonly Lazy<HostMainThread> MainThread = new(StartPhone);
+
     private readonly Process _cloud;
+    private readonly MauiApp _app;
 
     public AppJoin()
     {
+        OneAtATime.Wait();
         var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
         var root = bin;
         while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "OneAppCloud")))
@@ -61,51 +75,33 @@ public sealed class AppJoin : IDisposable
         var baseUrl = BaseUrl = Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value;
         Assert.NotEmpty(baseUrl);
 
-        // The registrations of ServiceSetup.cs (still pending) that the jobs below go through, with
-        // the same implementations; the phone's stores and network adapter are the test's.
-        var services = new ServiceCollection();
-        Add<ICloudConfiguration>(services, new Configuration(baseUrl));
-        Add<IStorageService>(services, new Storage());
-        Add<ISecuredDataProvider>(services, new SecureStorage());
-        Add<INetworkPlatformAdapter>(services, new PhoneNetwork());
-        Add<OneApp.Core.Interfaces.Http.IHttpClientFactory>(services, new Clients());
-        Add<CoreDeviceInformation>(services, new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false));
-        Add<IAppConfiguration>(services, OneApp.Configuration.AppConfigurations.GetConfiguration());
-        Add<IHttpRequestExecutor, HttpRequestExecutor>(services);
-        Add<IAccessTokenStorage, AccessTokenStorage>(services);
-        Add<IOAuthTokenRequester, OAuthTokenRequester>(services);
-        Add<IETagCache, ETagCache>(services);
-        Add<IRepository, Repository>(services);
-        Add<IDeviceInfoProvider>(services, new Phone());
-        Add<ILanguageProvider, OneApp.Platforms.Android.Utilities.LanguageProvider>(services);
-        Add<ITinyMessengerHub, TinyMessengerHub>(services);
-        Add<ISystemClock, SystemClock>(services);
-        Add<IApplicationEvents, ApplicationEvents>(services);
-        Add<ISessionStorage, SessionStorage>(services);
-        Add<IPushNotificationClient, PushNotificationClient>(services);
-        Add<ICache<Account>, AccountCache>(services);
-        Add<IAuthenticationManager, AuthenticationManager>(services);
-        Add<INotificationManager, NotificationManager>(services);
-        Add<INetworkService, NetworkService>(services);
-        Add<IAppServices, AppServices>(services);
-        Add<IAppManagers, AppManagers>(services);
-        Add<ICollectionCache<LocationItem>, LocationCache>(services);
-        Add<IDeviceLocationManager, DeviceLocationManager>(services);
-        Add<IFeatureFlagManager, FeatureFlagManager>(services);
-        Add<IDeviceService, DeviceService>(services);
-        Add<IPermissionManager, OneApp.Application.Managers.Permissions.PermissionManager>(services);
-        Add<IDealerManager, DealerManager>(services);
-        Add<ISupportGateway, OneApp.Managers.Data.SupportGateway>(services);
-        Add<IAllowRemoteDiagnosticsManager, AllowRemoteDiagnosticsManager>(services);
-        Add<INetRadioClient, OneApp.Application.Services.Radio.NetRadioClient>(services);
-        Add<OneApp.Utilities.IO.IFileSystem>(services, new Files(Directory.CreateTempSubdirectory("oneapp-").FullName));
-        Add<IAppContentClient, AppContentClient>(services);
-        // Internal to the app: joined by name.
-        services.AddSingleton(typeof(OneApp.Interfaces.ISheetManager), typeof(DealerManager).Assembly.GetType("OneApp.Managers.SheetManager")!);
-        services.AddSingleton(typeof(IAppLogsProvider), typeof(DealerManager).Assembly.GetType("OneApp.Managers.AppLogsProvider")!);
-        // A Lazy of a service not joined here fails only if the job reaches for it.
-        services.AddTransient(typeof(Lazy<>), typeof(Joined<>));
-        Services = services.BuildServiceProvider();
+        _ = MainThread.Value;
+        var builder = MauiApp.CreateBuilder();
+        builder.UseSharedMauiApp();
+        // A single resolve (and the app's Lazy<T>) takes the last registration: these replace the phone's parts.
+        builder.Services.AddSingleton<ICloudConfiguration>(new Configuration(baseUrl))
+            .AddSingleton<IStorageService>(new Storage())
+            .AddSingleton<ISecuredDataProvider>(new SecureStorage())
+            .AddSingleton<INetworkPlatformAdapter>(new PhoneNetwork())
+            .AddSingleton<OneApp.Utilities.IO.IFileSystem>(new Files(Directory.CreateTempSubdirectory("oneapp-").FullName));
+        _app = builder.Build();
+        Services = _app.Services;
+    }
+
+    /// <summary>The phone, once: its main thread (pumped on a thread of its own) and MAUI's device services.</summary>
+    private static HostMainThread StartPhone()
+    {
+        var started = new TaskCompletionSource<HostMainThread>();
+        new Thread(() =>
+        {
+            var mainThread = new HostMainThread();
+            SynchronizationContext.SetSynchronizationContext(mainThread);
+            DispatcherProvider.SetCurrent(mainThread);
+            HostDevice.Install(mainThread, Directory.CreateTempSubdirectory("oneapp-phone-").FullName);
+            started.SetResult(mainThread);
+            mainThread.RunUntilIdle(Timeout.InfiniteTimeSpan);
+        }) { IsBackground = true, Name = "main" }.Start();
+        return started.Task.Result;
     }
 
     public IServiceProvider Services { get; }
@@ -114,20 +110,12 @@ public sealed class AppJoin : IDisposable
 
     public T Get<T>() => Services.GetRequiredService<T>();
 
-    /// <summary>As ServiceSetup's AddSingletonTogetherWithLazy: the service and a Lazy of it.</summary>
-    private static void Add<TService, TImplementation>(IServiceCollection services)
-        where TService : class
-        where TImplementation : class, TService =>
-        services.AddSingleton<TService, TImplementation>().AddSingleton(p => new Lazy<TService>(() => p.GetService<TService>()));
-
-    private static void Add<TService>(IServiceCollection services, TService instance)
-        where TService : class =>
-        services.AddSingleton(instance).AddSingleton(p => new Lazy<TService>(() => p.GetService<TService>()));
-
     public void Dispose()
     {
+        _app.Dispose();
         _cloud.Kill(entireProcessTree: true);
         _cloud.Dispose();
+        OneAtATime.Release();
     }
 
     private class Configuration(string baseUrl) : ICloudConfiguration
@@ -139,39 +127,6 @@ public sealed class AppJoin : IDisposable
         public string BaseUrl => baseUrl;
 
         public string Scopes => "openid profile offline_access";
-    }
-
-    private sealed class Joined<T>(IServiceProvider services) : Lazy<T>(() => services.GetRequiredService<T>())
-        where T : notnull;
-
-    /// <summary>The phone's and app's details, which the app reads from the platform.</summary>
-    private class Phone : IDeviceInfoProvider
-    {
-        public string VersionNumber => "1.0.0";
-
-        public string BuildVersionNumber => "1";
-
-        public string Release => "Dev";
-
-        public string DeviceId => "phone-1";
-
-        public string AppTypeNumber => "oneapp";
-
-        public string OS => "Android";
-
-        public string OSVersion => "14";
-
-        public string Manufacturer => "Phone maker";
-
-        public string Model => "Phone";
-
-        public string Name => "phone";
-
-        public Version Version => new(1, 0, 0);
-
-        public AppEnvironment Environment => AppEnvironment.Develop;
-
-        public string GetDeviceInfoAsString() => $"{Manufacturer} {Model} {OS} {OSVersion}";
     }
 
     /// <summary>The phone on a Wi-Fi network with internet.</summary>
@@ -262,13 +217,6 @@ public sealed class AppJoin : IDisposable
         public bool FolderExists(string folderPath) => Directory.Exists(folderPath);
 
         public void MoveFolder(string sourceFolderName, string destinationFolderName) => Directory.Move(sourceFolderName, destinationFolderName);
-    }
-
-    private class Clients : OneApp.Core.Interfaces.Http.IHttpClientFactory
-    {
-        private readonly HttpClient _client = new();
-
-        public HttpClient GetHttpClient(bool prefersWifi, TimeSpan timeout, bool closeConnection = false) => _client;
     }
 
     private class SecureStorage : ISecuredDataProvider

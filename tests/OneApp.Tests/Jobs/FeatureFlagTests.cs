@@ -11,6 +11,7 @@ namespace OneApp.Tests.Jobs;
 /// The rule homes (job 9) rest on: the cloud's flags, loaded once signed in, switch the feature on,
 /// and a sign-out switches it off at once.
 /// </summary>
+[Collection(AppJoin.Globals)]
 public class FeatureFlagTests
 {
     [Fact]

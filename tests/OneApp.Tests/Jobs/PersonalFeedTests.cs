@@ -5,6 +5,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>Job 10: the signed-in user's personal feed, read and then dismissed.</summary>
+[Collection(AppJoin.Globals)]
 public class PersonalFeedTests
 {
     [Fact]

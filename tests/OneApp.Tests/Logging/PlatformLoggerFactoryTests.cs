@@ -3,7 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Logging;
 
-[Collection("Global logging")]
+[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
 public class PlatformLoggerFactoryTests
 {
     [Fact]

@@ -13,7 +13,7 @@ using Xunit;
 namespace OneApp.Tests.ProductControl;
 
 /// <summary>Shares the app-wide ServiceHelper with the other product control tests, so they run one at a time.</summary>
-[Collection(nameof(ServiceHelper))]
+[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
 public class FlexibleSweetSpotExperienceSheetModelTests
 {
     /// <summary>Answers the calls the sheet makes: a Mozart product, the manager's start result, a silent hub.</summary>

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace OneApp.Tests.ProductControl;
 
-[Collection(nameof(ServiceHelper))]
+[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
 public class ProductControlControlsLinkViewModelTests
 {
     /// <summary>A product of the given type, app services whose navigation records the calls, silent others.</summary>
