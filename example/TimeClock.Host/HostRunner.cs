@@ -17,6 +17,7 @@ namespace TimeClock.Host
         public static App StartApp(HostPlatformServices platformServices)
         {
             FormsPlatform.Init();
+            PhoneLauncher.Install();
             DependencyService.Register<OneApp.Interfaces.Platform.IToast, ToastMessage>();
             DependencyService.Register<OneApp.Interfaces.Platform.ILocationPermission, LocationPermission>();
             var app = new App(platformServices);

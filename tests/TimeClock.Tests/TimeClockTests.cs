@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using OneApp.Models;
@@ -153,5 +155,29 @@ namespace TimeClock.Tests
             Assert.IsType<Welcome>(Current);
             Assert.False(Platform.IsCookieBannerExpired());
         }
+
+        [Fact]
+        public async Task The_banner_privacy_link_reaches_the_phone_browser_and_the_app_goes_on()
+        {
+            Launch(cookiesAgreed: false);
+            var link = Descendants(Current).OfType<Label>()
+                .SelectMany(label => label.FormattedText?.Spans ?? Enumerable.Empty<Span>()).OfType<OneApp.ResuableElements.HyperlinkSpan>().Single();
+            var output = new System.IO.StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                ((TapGestureRecognizer)link.GestureRecognizers[0]).Command.Execute(null);
+                await WaitFor(() => output.ToString().Contains(link.Url));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.IsType<CookieBanner>(Current);
+        }
+
+        static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
     }
 }
