@@ -9,7 +9,7 @@ using Xunit;
 namespace OneApp.Tests.Music;
 
 /// <summary>Job 32: Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, with the Deezer stand-in.</summary>
-[Collection("Global logging")]
+[Collection(AppJoin.Globals)]
 public class DeezerTests
 {
     [Fact]
@@ -23,6 +23,7 @@ public class DeezerTests
         Assert.Null(await repository.AuthenticateWithDeezerAsync("deezer.user@oneapp.test", "wrong"));
 
         var token = await repository.AuthenticateWithDeezerAsync("deezer.user@oneapp.test", "Passw0rd!");
+        // As the sign-in page does: a one-off API on the fresh token.
         var api = new OneApp.Sources.Deezer.Api.DeezerApi(app.Get<IHttpRequestExecutor>(), new DeezerIdentity(token), app.Get<ITinyMessengerHub>());
 
         Assert.Equal(OneApp.Sources.Deezer.Entities.UserStatus.Freemium, (await api.User.GetInfoAsync())!.Status);

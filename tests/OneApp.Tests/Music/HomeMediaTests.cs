@@ -2,13 +2,14 @@ using OneApp.Core.Models.Http;
 using OneApp.Sources.Dlna.Api;
 using OneApp.Sources.Dlna.Managers;
 using OneApp.Sources.Dlna.Models;
+using OneApp.Tests.Jobs;
 using OneApp.Tests.Sources;
 using Xunit;
 
 namespace OneApp.Tests.Music;
 
 /// <summary>Job 33: a home media server on the network is found over SSDP and browsed two levels down, with the DLNA server stand-in.</summary>
-[Collection("Global logging")]
+[Collection(AppJoin.Globals)]
 public class HomeMediaTests
 {
     [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 namespace OneApp.Tests.Music;
 
 /// <summary>Job 30: browsing the radio by genre down to its stations, through the app's radio client and the cloud stand-in.</summary>
-[Collection("Global logging")]
+[Collection(AppJoin.Globals)]
 public class RadioBrowseTests
 {
     [Fact]

@@ -1,18 +1,13 @@
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using OneApp.Cloud;
-using OneApp.Core.Interfaces.Http;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
-using OneApp.Core.Interfaces.Managers.Music;
-using OneApp.Core.Interfaces.Providers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Authentication;
 using OneApp.Helpers;
 using OneApp.Services;
 using OneApp.Sources.Tidal;
-using OneApp.Sources.Tidal.Access;
-using OneApp.Sources.Tidal.Api.Clients;
+using OneApp.Sources.Tidal.Api;
 using OneApp.Sources.Tidal.Constants;
 using OneApp.Tests.Jobs;
 using Xunit;
@@ -20,16 +15,16 @@ using Xunit;
 namespace OneApp.Tests.Music;
 
 /// <summary>Job 31: TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription and search, with the TIDAL stand-in.</summary>
-[Collection("Global logging")]
+[Collection(AppJoin.Globals)]
 public class TidalTests
 {
     [Fact]
     public async Task SigningInOnTheLoginPageGivesTheAppATokenThatSearchesTheCatalogueWithoutASubscription()
     {
-        using var tidal = Stub.Start("TidalApi", "TIDAL stand-in on");
-        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_AUTH_URL", tidal.Url + "/v1");
-        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_API_URL", tidal.Url);
-        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_LOGIN_URL", tidal.Url + "/authorize");
+        using var service = Stub.Start("TidalApi", "TIDAL stand-in on");
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_AUTH_URL", service.Url + "/v1");
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_API_URL", service.Url);
+        Environment.SetEnvironmentVariable("ONEAPP_TIDAL_LOGIN_URL", service.Url + "/authorize");
         using var app = new AppJoin();
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
 
@@ -43,15 +38,12 @@ public class TidalTests
         }));
         var code = Regex.Match(signedIn.Headers.Location!.ToString(), "code=([0-9a-f]+)").Groups[1].Value;
 
-        var identity = new TidalIdentity(new Lazy<IAccountManager>(() => null!), app.Get<Lazy<IRepository>>(), app.Get<Lazy<ISecuredDataProvider>>(),
-            new Lazy<ITidalUserSubscriptionManager>(() => null!), app.Get<ITinyMessengerHub>());
-        var executor = app.Get<IHttpRequestExecutor>();
-        var authentication = new TidalAuthenticateApiClient(executor, identity, null!);
-        Assert.True(await authentication.SignInAsync(code));
+        var tidal = app.Get<ITidalApi>();
+        Assert.True(await tidal.Authentication.SignInAsync(code));
 
-        Assert.Equal("190001", identity.UserId);
-        Assert.Equal(TidalSubscriptionTypesEnum.NoActiveSubscription, (await authentication.GetSubscriptionInfoAsync()).Type);
-        var found = await new TidalSearchApiClient(executor, identity).SearchContentAsync("night train");
+        Assert.Equal("190001", tidal.Identity.UserId);
+        Assert.Equal(TidalSubscriptionTypesEnum.NoActiveSubscription, (await tidal.Authentication.GetSubscriptionInfoAsync()).Type);
+        var found = await tidal.Search.SearchContentAsync("night train");
         Assert.Equal("Night Train", Assert.Single(found!.Tracks.Items).Title);
     }
 
