@@ -1,38 +1,49 @@
-using OneApp.Core.Models.Http;
+using OneApp.Core.Interfaces;
+using OneApp.Interfaces;
 using OneApp.Sources.Dlna.Api;
-using OneApp.Sources.Dlna.Managers;
 using OneApp.Sources.Dlna.Models;
 using OneApp.Tests.Jobs;
-using OneApp.Tests.Sources;
 using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 33: a home media server on the network is found over SSDP and browsed two levels down, with the DLNA server stand-in.</summary>
+/// <summary>Job 33: a home media server on the network is found over SSDP, added to the account and browsed two levels down, with the DLNA server stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class HomeMediaTests
 {
     [Fact]
-    public async Task TheServerIsFoundAndItsFoldersBrowsedTwoLevelsDown()
+    public async Task TheServerIsFoundAddedToTheAccountAndItsFoldersBrowsedTwoLevelsDown()
     {
         var media = Directory.CreateTempSubdirectory("oneapp-media-");
         Directory.CreateDirectory(Path.Combine(media.FullName, "Albums", "North Window"));
         await File.WriteAllBytesAsync(Path.Combine(media.FullName, "Albums", "North Window", "01 Frost Field.wav"), new byte[64]);
         await File.WriteAllBytesAsync(Path.Combine(media.FullName, "Welcome.mp3"), new byte[64]);
-        using var server = Stub.Start("DlnaServer", "DLNA media server stand-in on", "--media", media.FullName, "--name", "Test Media " + Environment.ProcessId);
+        using var mediaServer = Stub.Start("DlnaServer", "DLNA media server stand-in on", "--media", media.FullName, "--name", "Test Media " + Environment.ProcessId);
 
-        var discovery = new DlnaDiscovery();
-        var found = new List<DiscoveredDlnaServerInfo>();
-        discovery.NewDeviceAvailable += (_, info) => { lock (found) found.Add(info); };
-        await discovery.SearchForMediaServersAsync(TimeSpan.FromSeconds(2));
-        DiscoveredDlnaServerInfo info;
-        lock (found) info = Assert.Single(found, f => f.FriendlyName == "Test Media " + Environment.ProcessId);
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
 
-        var api = new DlnaApi(new HttpRequestExecutor(new HandlerClientFactory(new HttpClientHandler())));
-        var top = await api.Browse.BrowseItemsAsync(info.BaseControlUrl, MediaObject.RootContentId);
+        // Found over SSDP as the home media page's discovery does, then added to the account.
+        var discovery = app.Get<IDlnaDiscoveryManager>();
+        var name = "Test Media " + Environment.ProcessId;
+        _ = discovery.StartDiscoveryAsync(TimeSpan.FromSeconds(5));
+        for (int i = 0; i < 100 && !discovery.DiscoveredDlnaServers.Any(s => s.FriendlyName == name); i++)
+        {
+            await Task.Delay(100);
+        }
+        var found = Assert.Single(discovery.DiscoveredDlnaServers, s => s.FriendlyName == name);
+        // The discovery waits to be stopped, as the page stops it when it goes.
+        await discovery.StopDiscoveryAsync();
+        var servers = app.Get<IDlnaServerManager>();
+        Assert.True(await servers.AddDlnaServerAsync(found));
+        var server = Assert.Single(await servers.GetAllServersAsync());
+
+        var browse = app.Get<IDlnaApi>().Browse;
+        var contentUri = server.ContentUri;
+        var top = await browse.BrowseItemsAsync(contentUri, MediaObject.RootContentId);
         Assert.Equal(["Albums", "Welcome"], top.Select(o => o.Title));
-        var albums = await api.Browse.BrowseItemsAsync(info.BaseControlUrl, top.OfType<MediaContainer>().Single().ContentId);
-        var album = await api.Browse.BrowseItemsAsync(info.BaseControlUrl, Assert.IsType<MediaContainer>(Assert.Single(albums)).ContentId);
+        var albums = await browse.BrowseItemsAsync(contentUri, top.OfType<MediaContainer>().Single().ContentId);
+        var album = await browse.BrowseItemsAsync(contentUri, Assert.IsType<MediaContainer>(Assert.Single(albums)).ContentId);
         Assert.Equal("01 Frost Field", Assert.IsType<MediaItem>(Assert.Single(album)).Title);
     }
 }
