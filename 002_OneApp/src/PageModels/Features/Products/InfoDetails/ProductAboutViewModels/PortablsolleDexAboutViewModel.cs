@@ -36,7 +36,7 @@ namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
         public PortablsolleDexAboutViewModel(IAppManagers appManagers, IRepository repository, IAppServices appServices, ISheetManager sheetManager, ICaseManager caseManager, IRelovedManager relovedManager)
             : base(appManagers, repository, appServices, sheetManager, relovedManager)
         {
-            ListArchetypeType = Core.Models.Enums.ListArchetypeTypesEnum.List;
+            ListArchetypeType = Core.Models.Enums.ListArchetypeTypesEnum.GroupedList;
             GroupedList = new GroupListObservableCollection<ActionCellBaseViewModel>();
             _caseManager = caseManager;
             _repository = repository;
