@@ -95,6 +95,7 @@ using OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 using OneApp.ViewModels.ProductControl.SoundControl;
 using OneApp.ViewModels.ProductControl.SoundControl.AdvancedSound;
 using OneApp.Layouts.Archetypes.ExamplesViewModels;
+using OneApp.Layouts.Archetypes.Base;
 
 namespace OneApp
 {
@@ -472,6 +473,7 @@ namespace OneApp
             .AddTransient<ImageContentArchetypeExampleViewModel>()
             .AddTransient<ListArchetypeExampleViewModel>()
             .AddTransient<FixedArchetypeExampleViewModel>()
+            .AddTransient<ContentArchetypeViewModel>()
             .AddTransient<ContentArchetypeExampleViewModel>();
 
             // The same collection is returned so the caller can keep chaining registrations after

@@ -1,3 +1,4 @@
+using System.Reflection;
 using OneApp.Strings;
 using Xunit;
 
@@ -9,5 +10,15 @@ public class FeatureResourcesTests
     public void AccessorReturnsItsEntryFromTheEmbeddedResources()
     {
         Assert.Equal("A9Gen5TutorialStep_Join_HelpText", FeatureResources.A9Gen5TutorialStep_Join_HelpText);
+    }
+
+    [Fact]
+    public void EveryLabelAccessorFindsItsEntry()
+    {
+        var missing = typeof(FeatureResources).GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static)
+            .Where(p => p.PropertyType == typeof(string) && p.GetValue(null) == null)
+            .Select(p => p.Name);
+
+        Assert.Empty(missing);
     }
 }
