@@ -43,7 +43,6 @@ public enum ProductControlTileTypes
     ActiveNoiseCancellationSlider,
     AdvancedANCLevels,
     AlarmsAndTimers,
-    AmbientMode,
     BALANCE,
     Beroomo,
     Boost,
@@ -65,7 +64,6 @@ public enum ProductControlTileTypes
     SHAPE,
     ScrollTile,
     SingleActiveNoiseCancellation,
-    SoftwareUpdate,
     Sound,
     SoundMode,
     SoundModeZaldelio50And90,
@@ -91,5 +89,7 @@ public enum ProductControlTileTypes
     CallMute,
     MusicControl,
     Previous,
-    Play = PLAY
+    Play = PLAY,
+    AmbientMode = Transparency,
+    SoftwareUpdate = Software
 }
