@@ -14,7 +14,7 @@ using Answering = OneApp.Tests.ProductControl.ProductControlControlsLinkViewMode
 
 namespace OneApp.Tests.Controls;
 
-[Collection(nameof(ServiceHelper))]
+[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
 public class ProductControlLinkTests
 {
     [Fact]

@@ -1,37 +1,47 @@
-using OneApp.Core.Models.Enums;
+using Microsoft.Maui.Dispatching;
 using OneApp.Layouts.Archetypes;
-using OneApp.Layouts.Archetypes.ExamplesViewModels;
-using OneApp.Layouts.Archetypes.ExamplesViews;
+using OneApp.Pages.Menu.Settings;
+using OneApp.Pages.Menu.Support;
+using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.Views;
 
+[Collection(AppJoin.Globals)]
 public class ListArchetypeTests
 {
-    private class SupportModel : ListArchetypeViewModel
+    /// <summary>Builds the page on the phone's main thread, as navigation does; the model's list and the list the page shows.</summary>
+    private static (object? Filled, object? Shown, bool Grouped) Open<TPage>(AppJoin join, Func<ListArchetypeViewModel, object> list) where TPage : Page
     {
-        public SupportModel() => ListArchetypeType = ListArchetypeTypesEnum.Groups;
+        (object?, object?, bool) seen = default;
+        Exception? failed = null;
+        ((SynchronizationContext)DispatcherProvider.Current).Send(_ =>
+        {
+            try
+            {
+                var page = join.Get<TPage>();
+                var model = (ListArchetypeViewModel)page.BindingContext;
+                seen = (list(model), page.GetVisualTreeDescendants().OfType<CollectionView>().Single().ItemsSource, model.IsGrouped);
+            }
+            catch (Exception e)
+            {
+                failed = e;
+            }
+        }, null);
+        return failed == null ? seen : throw failed;
     }
 
-    private class SupportPage(ListArchetypeViewModel model) : ListArchetype(model);
-
-    private static object? Shown(Page page) =>
-        page.GetVisualTreeDescendants().OfType<CollectionView>().Single().ItemsSource;
-
     [Fact]
-    public void APageModelThatNeverSetsTheTypeBindsItsActionList()
+    public void TheCallUsAndSettingsPagesShowTheListTheirModelsFill()
     {
-        var model = new ListArchetypeExampleViewModel();
+        using var join = new AppJoin();
 
-        Assert.Same(model.ActionList, Shown(new ListArchetypeExample(model)));
-    }
+        var callUs = Open<MenuCallUsPage>(join, m => m.GroupedList);
+        var settings = Open<MenuSettingsView>(join, m => m.ActionList);
 
-    [Fact]
-    public void AGroupedTypeUnderAnAppendedNameBindsTheGroupedListWithGroupHeaders()
-    {
-        var model = new SupportModel();
-
-        Assert.Same(model.GroupedList, Shown(new SupportPage(model)));
-        Assert.True(model.IsGrouped);
+        Assert.Same(callUs.Filled, callUs.Shown);
+        Assert.True(callUs.Grouped);
+        Assert.Same(settings.Filled, settings.Shown);
+        Assert.False(settings.Grouped);
     }
 }
