@@ -46,16 +46,16 @@ public enum SetupStartType
   OnlySoftwareUpdateOnly1Earbud,
   PostSetup,
   ProductAdd,
-  ProductAddition,
   ProductPair,
   ProductResetting,
   Reconfigure,
   Regrouping,
   SelectPlaceScreenCalledFlow,
-  Selector,
   StandardSetup,
   Transfer,
   TransferOwnership,
   Troubleshooting,
-  V2Migration
+  V2Migration,
+  Selector = FromProductSetupSelector,
+  ProductAddition = FromProductSetupSelector
 }
