@@ -1,11 +1,18 @@
 // The phone's device services for OneApp: plain stand-ins for what MAUI's Android build gives
 // (main thread, device facts, preferences, secure storage, app folders, app info, network), set through
 // MAUI's own SetCurrent/SetDefault points of each service. Preferences and secure storage are kept
-// in JSON files under the host's app-data folder; nothing is encrypted.
+// in JSON files under the host's app-data folder; nothing is encrypted. Around the app, the phone's
+// launcher starts its main activity, its user allows what it asks, and its other apps (browser, mail,
+// dialer, share sheet, sign-in browser) take what the app hands them and print it on the host's output.
+using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
 using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.Communication;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
+using Microsoft.Maui.Authentication;
 using Microsoft.Maui.Devices;
+using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
 
@@ -20,6 +27,7 @@ public static class HostDevice
         Call(typeof(DeviceInfo), "SetCurrent", new Device());
         Call(typeof(AppInfo), "SetCurrent", new App());
         Call(typeof(FileSystem), "SetCurrent", new Folders(dataDirectory));
+        InstallPhone(mainThread);
         Call(typeof(Connectivity), "SetCurrent", new Network());
         Call(typeof(Preferences), "SetDefault", new Store(Path.Combine(dataDirectory, "preferences.json")));
         Call(typeof(SecureStorage), "SetDefault", new Store(Path.Combine(dataDirectory, "secure-storage.json")));
@@ -27,6 +35,122 @@ public static class HostDevice
 
     private static void Call(Type type, string method, params object[] arguments) =>
         type.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, arguments);
+
+    /// <summary>The phone around the app. Its locale is ONEAPP_HOST_LOCALE (a culture name such as da-DK; default:
+    /// the host's culture, en-US where that names no country); its position ONEAPP_HOST_LOCATION ("lat,lon"; unset:
+    /// no fix).</summary>
+    private static void InstallPhone(HostMainThread mainThread)
+    {
+        // As Android does once the application is created: the launcher starts the app's main activity.
+        mainThread.Post(_ => Launch(), null);
+        var locale = Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCALE") is { Length: > 0 } name ? CultureInfo.GetCultureInfo(name)
+            : CultureInfo.CurrentCulture.IsNeutralCulture || CultureInfo.CurrentCulture.Name.Length == 0 ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.CurrentCulture;
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = locale;
+        var apps = new OtherApps();
+        Call(typeof(Browser), "SetDefault", apps);
+        Call(typeof(Launcher), "SetDefault", apps);
+        Call(typeof(Email), "SetDefault", apps);
+        Call(typeof(PhoneDialer), "SetDefault", apps);
+        Call(typeof(Share), "SetDefault", apps);
+        Call(typeof(WebAuthenticator), "SetDefault", new SignInBrowser());
+        Call(typeof(Geolocation), "SetDefault", new Gps(Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCATION")));
+        global::Android.Content.Context.ActivityStarted += intent => Console.WriteLine($"other app started: {intent}");
+        global::Android.App.Activity.PermissionsRequested += (activity, requestCode, permissions) => mainThread.Post(_ => Allow(activity, requestCode, permissions), null);
+    }
+
+    /// <summary>The launcher's tap: Android creates the app's main activity, which shows the application's window.</summary>
+    private static void Launch()
+    {
+        if (Microsoft.Maui.MauiApplication.Current != null)
+        {
+            new OneApp.Platforms.Android.MainActivity().PerformCreate(null);
+        }
+    }
+
+    /// <summary>The phone's user allows each permission the app asks for.</summary>
+    private static void Allow(global::Android.App.Activity activity, int requestCode, string[] permissions)
+    {
+        Console.WriteLine($"permissions allowed: {string.Join(", ", permissions)}");
+        activity.GrantedPermissions.UnionWith(permissions);
+        activity.OnRequestPermissionsResult(requestCode, permissions, permissions.Select(_ => global::Android.Content.PM.Permission.Granted).ToArray());
+    }
+
+    /// <summary>The phone's other apps: browser, launcher (apps for web, mail, phone and store links), mail, dialer,
+    /// share sheet. Each prints what the app hands it.</summary>
+    private sealed class OtherApps : IBrowser, ILauncher, IEmail, IPhoneDialer, IShare
+    {
+        private static readonly string[] Schemes = ["http", "https", "mailto", "tel", "market"];
+
+        private static Task<bool> Show(string app, string what)
+        {
+            Console.WriteLine($"{app}: {what}");
+            return Task.FromResult(true);
+        }
+
+        public Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options) => Show("browser", uri.ToString());
+
+        public Task<bool> CanOpenAsync(Uri uri) => Task.FromResult(Schemes.Contains(uri.Scheme));
+
+        public Task<bool> OpenAsync(Uri uri) => Show("launcher", uri.ToString());
+
+        public Task<bool> OpenAsync(OpenFileRequest request) => Show("launcher", $"file {request.File?.FullPath}");
+
+        public Task<bool> TryOpenAsync(Uri uri) => Schemes.Contains(uri.Scheme) ? OpenAsync(uri) : Task.FromResult(false);
+
+        public bool IsComposeSupported => true;
+
+        public Task ComposeAsync(EmailMessage? message) => Show("mail",
+            $"to {string.Join(", ", message?.To ?? [])}, subject \"{message?.Subject}\", body \"{message?.Body}\", attachments: {string.Join(", ", message?.Attachments?.Select(a => a.FileName) ?? [])}");
+
+        public bool IsSupported => true;
+
+        public void Open(string number) => Show("dialer", number);
+
+        public Task RequestAsync(ShareTextRequest request) => Show("share", $"\"{request.Title}\" {request.Text} {request.Uri}".TrimEnd());
+
+        public Task RequestAsync(ShareFileRequest request) => Show("share", $"\"{request.Title}\" file {request.File?.FileName}");
+
+        public Task RequestAsync(ShareMultipleFilesRequest request) => Show("share", $"\"{request.Title}\" files {string.Join(", ", request.Files?.Select(f => f.FileName) ?? [])}");
+    }
+
+    /// <summary>The browser the app signs in through: it requests the URL it is given, following the server's
+    /// web redirects, and returns the query and fragment of the redirect back to the app's callback scheme.</summary>
+    private sealed class SignInBrowser : IWebAuthenticator
+    {
+        private static readonly HttpClient Browser = new();
+
+        public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options) => AuthenticateAsync(options, CancellationToken.None);
+
+        public async Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options, CancellationToken cancellationToken)
+        {
+            // A redirect to a scheme other than http(s) is not followed: it ends the browser's requests.
+            using var response = await Browser.GetAsync(options.Url, cancellationToken);
+            var location = response.Headers.Location;
+            Console.WriteLine($"sign-in browser: {options.Url} -> {(location?.ToString() ?? $"{(int)response.StatusCode} {response.ReasonPhrase}")}");
+            return location is { IsAbsoluteUri: true } && location.Scheme == options.CallbackUrl?.Scheme
+                ? new WebAuthenticatorResult(location)
+                : throw new TaskCanceledException("The sign-in did not return to the app.");
+        }
+    }
+
+    /// <summary>The phone's position: the fixed reading the host is given, else no fix.</summary>
+    private sealed class Gps : IGeolocation
+    {
+        private readonly Location? _reading;
+
+        public Gps(string? reading) => _reading = reading?.Split(',') is [var latitude, var longitude]
+            ? new Location(double.Parse(latitude, CultureInfo.InvariantCulture), double.Parse(longitude, CultureInfo.InvariantCulture), DateTimeOffset.Now)
+            : null;
+
+        public bool IsListeningForeground => false;
+        public bool IsEnabled => _reading != null;
+        public event EventHandler<GeolocationLocationChangedEventArgs>? LocationChanged { add { } remove { } }
+        public event EventHandler<GeolocationListeningFailedEventArgs>? ListeningFailed { add { } remove { } }
+        public Task<Location?> GetLastKnownLocationAsync() => Task.FromResult(_reading);
+        public Task<Location?> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(_reading);
+        public Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request) => Task.FromResult(false);
+        public void StopListeningForeground() { }
+    }
 
     /// <summary>An Android phone.</summary>
     private sealed class Device : IDeviceInfo

@@ -1,12 +1,12 @@
 // Host example for OneApp: does the Android host's part and no more. It makes this thread the
 // app's main thread (MAUI's dispatcher and the SynchronizationContext), gives MAUI the device
 // services it asks the platform for, creates the Android head's MainApplication (whose OnCreate
-// builds MauiProgram.CreateMauiApp()), creates the application's window and prints the page it
-// shows: the window's first page, then each page put over it while the start settles. Usage:
+// builds MauiProgram.CreateMauiApp()); the launcher then starts the app's MainActivity, which
+// creates the application's window. It prints the page the window shows: the first page, then
+// each page put over it while the start settles. Usage:
 //   dotnet run --project example/OneApp.Host
 // ONEAPP_CLOUD_BASE_URL points the app at its cloud (the stand-in: stubs/OneAppCloud);
 // ONEAPP_HOST_DATA is the phone's app-data folder (default: a folder under the temp folder).
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Dispatching;
 using OneApp.Droid;
 
@@ -23,11 +23,10 @@ public static class Program
 
         var mainApplication = new MainApplication(IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
         mainApplication.OnCreate();
-        var services = mainApplication.Services;
-        var application = services.GetRequiredService<IApplication>();
-        var window = (Window)application.CreateWindow(new ActivationState(new MauiContext(services)));
-        // What the start posted to the main thread runs before the pages are read.
+        // The launcher then starts the app's MainActivity (HostDevice), which shows the application's window;
+        // what the start posted to the main thread runs before the pages are read.
         mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(500));
+        var window = mainApplication.Application.Windows.OfType<Window>().First();
 
         IReadOnlyList<Page> pages = window.Page is NavigationPage navigation ? navigation.Navigation.NavigationStack : window.Page is { } page ? [page] : [];
         foreach (var shown in pages.Concat(window.Page?.Navigation.ModalStack ?? []))

@@ -44,6 +44,12 @@ namespace Android.App
         /// <summary>Permission requests made with ActivityCompat.RequestPermissions, in order.</summary>
         public List<(int RequestCode, string[] Permissions)> PermissionRequests { get; } = new();
 
+        /// <summary>Raised for each permission request, so that the host (the phone's user) can answer it through OnRequestPermissionsResult.</summary>
+        public static event Action<Activity, int, string[]> PermissionsRequested;
+
+        internal static void RaisePermissionsRequested(Activity activity, int requestCode, string[] permissions) =>
+            PermissionsRequested?.Invoke(activity, requestCode, permissions);
+
         /// <summary>Views added with AddContentView, in order.</summary>
         public List<Android.Views.View> ContentViews { get; } = new();
 
@@ -52,12 +58,21 @@ namespace Android.App
         public virtual void AddContentView(Android.Views.View view, Android.Views.ViewGroup.LayoutParams @params)
         {
             view.LayoutParameters = @params;
-            ContentViews.Add(view);
+            SetContentView(view);
         }
 
-        public virtual void SetContentView(Android.Views.View view) => ContentViews.Add(view);
+        /// <summary>The view goes into the window's decor view, as on a phone.</summary>
+        public virtual void SetContentView(Android.Views.View view)
+        {
+            ContentViews.Add(view);
+            ((Android.Views.ViewGroup)Window.DecorView).AddView(view);
+        }
 
         protected virtual void OnCreate(Android.OS.Bundle savedInstanceState)
+        {
+        }
+
+        protected virtual void OnPostCreate(Android.OS.Bundle savedInstanceState)
         {
         }
 
@@ -74,7 +89,11 @@ namespace Android.App
         }
 
         /// <summary>Lets a host drive the activity's lifecycle, as the system would.</summary>
-        public void PerformCreate(Android.OS.Bundle savedInstanceState) => OnCreate(savedInstanceState);
+        public void PerformCreate(Android.OS.Bundle savedInstanceState)
+        {
+            OnCreate(savedInstanceState);
+            OnPostCreate(savedInstanceState);
+        }
 
         public void PerformNewIntent(Intent intent) => OnNewIntent(intent);
 

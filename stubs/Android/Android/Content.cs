@@ -15,14 +15,18 @@ namespace Android.Content
         public const string WindowService = "window";
 
         private readonly Dictionary<string, Java.Lang.Object> _services = new();
+        private readonly HashSet<string> _grantedPermissions = new();
         private Android.Content.Res.Resources _resources;
         private Android.Content.PM.PackageManager _packageManager;
 
-        /// <summary>Permissions the host has granted to the app.</summary>
-        public HashSet<string> GrantedPermissions { get; } = new();
+        /// <summary>Permissions the host has granted to the app: one set, the application context's, for all its contexts.</summary>
+        public HashSet<string> GrantedPermissions => ApplicationContext == this || ApplicationContext == null ? _grantedPermissions : ApplicationContext.GrantedPermissions;
 
         /// <summary>Intents handed to StartActivity, in order; nothing is launched.</summary>
         public List<Intent> StartedActivities { get; } = new();
+
+        /// <summary>Raised for each intent handed to StartActivity, so that the host can show what the app hands to the phone's other apps.</summary>
+        public static event Action<Intent> ActivityStarted;
 
         public virtual Context ApplicationContext => Android.App.Application.Context;
 
@@ -74,7 +78,11 @@ namespace Android.Content
             }
         }
 
-        public virtual void StartActivity(Intent intent) => StartedActivities.Add(intent);
+        public virtual void StartActivity(Intent intent)
+        {
+            StartedActivities.Add(intent);
+            ActivityStarted?.Invoke(intent);
+        }
 
         /// <summary>Intents of the services started and not stopped; the host runs none of them itself.</summary>
         public List<Intent> StartedServices { get; } = new();
@@ -224,6 +232,20 @@ namespace Android.Content
         {
             _extras[name] = value;
             return this;
+        }
+
+        /// <summary>As Android writes an intent, with its extras spelt out (lists item by item).</summary>
+        public override string ToString()
+        {
+            var parts = new List<string> { "act=" + Action };
+            if (Data != null) parts.Add("dat=" + Data);
+            if (Type != null) parts.Add("typ=" + Type);
+            if (Component != null) parts.Add("cmp=" + Component.FullName);
+            foreach (var (name, value) in _extras)
+            {
+                parts.Add(name + "=" + (value is System.Collections.IEnumerable items and not string ? "[" + string.Join(", ", System.Linq.Enumerable.Cast<object>(items)) + "]" : value));
+            }
+            return "Intent { " + string.Join(" ", parts) + " }";
         }
     }
 

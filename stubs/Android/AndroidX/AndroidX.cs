@@ -18,8 +18,11 @@ namespace AndroidX.Core.App
     public static class ActivityCompat
     {
         /// <summary>Records the request on the activity; the answer comes from the host through OnRequestPermissionsResult.</summary>
-        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) =>
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
+        {
             activity.PermissionRequests.Add((requestCode, permissions));
+            Activity.RaisePermissionsRequested(activity, requestCode, permissions);
+        }
 
         /// <summary>No request has been answered by a user on the stand-in host, so there is no rationale to show.</summary>
         public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;

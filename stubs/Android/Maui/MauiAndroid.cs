@@ -1,26 +1,47 @@
 // Stand-in for the members of .NET MAUI that exist only in MAUI's Android build (net10.0-android), in the
-// namespaces the app's code names; they sit on the Android stand-in and do nothing of their own.
+// namespaces the app's code names; they sit on the Android stand-in. MauiApplication and MauiAppCompatActivity
+// start the app and show its window as MAUI's Android build does (the handlers: MauiAndroidHandlers.cs).
 using System;
+using System.Linq;
 using Android.App;
 using Android.Content;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.ApplicationModel;
 
 namespace Microsoft.Maui
 {
     public class MauiAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
     {
+        private IWindow _window;
+
+        /// <summary>As MAUI's Android build does: the activity becomes the current one and shows the application's window.</summary>
         protected override void OnCreate(Android.OS.Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = this;
+            if (IPlatformApplication.Current?.Application is IApplication application && application.Handler?.MauiContext is IMauiContext applicationContext)
+            {
+                var windowContext = new MauiContext(applicationContext.Services);
+                // A window the host created itself before any activity came (it has no handler yet) is the one this activity shows.
+                _window = application.Windows.FirstOrDefault(window => window.Handler == null) ?? application.CreateWindow(new ActivationState(windowContext));
+                Microsoft.Maui.Platform.ElementExtensions.SetWindowHandler(this, _window, windowContext);
+            }
+        }
+
+        /// <summary>The window is created, as MAUI's lifecycle events do after the activity's OnCreate.</summary>
+        protected override void OnPostCreate(Android.OS.Bundle savedInstanceState)
+        {
+            base.OnPostCreate(savedInstanceState);
+            _window?.Created();
         }
     }
 
-    public abstract class MauiApplication : Android.App.Application
+    public abstract class MauiApplication : Android.App.Application, IPlatformApplication
     {
         protected MauiApplication()
         {
             Current = this;
+            IPlatformApplication.Current = this;
             Android.App.Application.Context = this;
         }
 
@@ -32,10 +53,17 @@ namespace Microsoft.Maui
 
         public IServiceProvider Services { get; protected set; }
 
-        /// <summary>The host starts the app here: the head's MauiApp is built and its services kept.</summary>
+        public IApplication Application { get; protected set; }
+
+        /// <summary>The host starts the app here, as MAUI's Android build does: the head's MauiApp is built, the
+        /// application's scope made (AndroidApplicationScope), and the app's IApplication created and given its handler.</summary>
         public override void OnCreate()
         {
-            Services = CreateMauiApp().Services;
+            var applicationContext = new MauiContext(new AndroidApplicationScope(CreateMauiApp().Services));
+            Services = applicationContext.Services;
+            Application = Services.GetRequiredService<IApplication>();
+            Microsoft.Maui.Platform.ElementExtensions.SetApplicationHandler(this, Application, applicationContext);
+            Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, AndroidFontNamedSizeService>();
             base.OnCreate();
         }
 

@@ -36,7 +36,7 @@ public class AppStartTests
         cloud.Kill(entireProcessTree: true);
 
         Assert.Equal(0, host.ExitCode);
-        Assert.StartsWith("OneApp.Pages.Auth.WelcomePage:", pages.First());
+        Assert.StartsWith("OneApp.Pages.Auth.WelcomePage:", pages.First(line => line.StartsWith("OneApp.Pages.")));
     }
 
     private static Process Start(string dll, string[] arguments, params (string Name, string Value)[] environment)

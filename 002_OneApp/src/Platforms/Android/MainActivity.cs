@@ -7,7 +7,10 @@ using Android.OS;
 
 using Microsoft.Maui;
 
+using OneApp.Application;
 using OneApp.Managers.Notification;
+using OneApp.SharedPlatforms.Interfaces.Permissions;
+using OneApp.SharedPlatforms.Models.Permissions;
 
 namespace OneApp.Platforms.Android;
 
@@ -40,6 +43,16 @@ public class MainActivity : MauiAppCompatActivity {
     HandlePushNotificationsIfAny(intent);
 
     base.OnNewIntent(intent);
+  }
+
+  public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) {
+    // Android answers the app's permission requests here; the permission managers await that answer.
+    var result = new AndroidPermissionResultBlock(requestCode);
+    result.AddRange(permissions.Select((permission, i) => new AndroidRequestedPermissionResult(permission,
+      grantResults[i] == Permission.Granted ? AndroidPermissionStateEnum.PermissionGranted : AndroidPermissionStateEnum.PermissionDenied)));
+    ServiceHelper.GetService<IPermissionManager>().AndroidOnly_OnRequestPermissionsResult(result);
+
+    base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
   }
 
   protected override void OnDestroy() {
