@@ -8,8 +8,10 @@ public class AppStartTests
 {
     /// <summary>
     /// The start as the Android host runs it (example/OneApp.Host: MainApplication builds
-    /// MauiProgram.CreateMauiApp(), the application creates its window), with the cloud at its
-    /// stand-in: nobody is signed in on a new phone, so the window's first page is the welcome page.
+    /// MauiProgram.CreateMauiApp(), the launcher starts MainActivity, which creates the window and
+    /// gives it the activity's handler), with the cloud at its stand-in: the app's AndroidWindow
+    /// finds the activity's toolbar to lay its overlay over, and nobody is signed in on a new phone,
+    /// so the window's first page is the welcome page.
     /// </summary>
     [Fact]
     public void NotSignedInTheFirstPageIsTheWelcomePage()
@@ -36,6 +38,7 @@ public class AppStartTests
         cloud.Kill(entireProcessTree: true);
 
         Assert.Equal(0, host.ExitCode);
+        Assert.Contains(pages, line => line.EndsWith("Google.Android.Material.AppBar.MaterialToolbar"));
         Assert.StartsWith("OneApp.Pages.Auth.WelcomePage:", pages.First(line => line.StartsWith("OneApp.Pages.")));
     }
 
