@@ -45,7 +45,8 @@ public static class HostDevice
         mainThread.Post(_ => Launch(), null);
         var locale = Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCALE") is { Length: > 0 } name ? CultureInfo.GetCultureInfo(name)
             : CultureInfo.CurrentCulture.IsNeutralCulture || CultureInfo.CurrentCulture.Name.Length == 0 ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.CurrentCulture;
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = locale;
+        // The region's formats and country; names (of countries too) stay in the host's own display language.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = locale;
         var apps = new OtherApps();
         Call(typeof(Browser), "SetDefault", apps);
         Call(typeof(Launcher), "SetDefault", apps);

@@ -42,7 +42,8 @@ namespace Java.Util
             }
         }
 
-        /// <summary>Name of the country in the current UI language, or empty for a language-only locale.</summary>
+        /// <summary>Name of the country in the display language, one name for each country whatever the locale's own
+        /// language (as Android gives it); the stand-in's display language is English. Empty for a language-only locale.</summary>
         public string DisplayCountry
         {
             get
@@ -54,7 +55,7 @@ namespace Java.Util
 
                 try
                 {
-                    return new RegionInfo(_culture?.Name ?? Country).DisplayName;
+                    return new RegionInfo(Country).EnglishName;
                 }
                 catch (System.ArgumentException)
                 {
