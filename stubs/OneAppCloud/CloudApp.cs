@@ -49,7 +49,12 @@ namespace OneAppCloud
                         session = db.OpenSession(account);
                         break;
                     default:
-                        return TokenError("unsupported_grant_type", null);
+                        session = OtherGrant(db, form, out var error, out var description);
+                        if (session == null)
+                        {
+                            return TokenError(error, description);
+                        }
+                        break;
                 }
                 return Results.Json(new Dictionary<string, object>
                 {
@@ -58,6 +63,7 @@ namespace OneAppCloud
                     ["expires_in"] = (int)db.AccessTokenLifetime.TotalSeconds,
                     ["refresh_token"] = session.RefreshToken,
                     ["scope"] = form["scope"].ToString(),
+                    ["email"] = session.Account.Email,
                 });
             });
 
@@ -91,7 +97,7 @@ namespace OneAppCloud
                 MinimumVersion = Store.MinimumAppVersion,
             }));
 
-            api.MapGet("featureflags", (Store db) => Json(db.FeatureFlags));
+            api.MapGet("featureflags", (HttpContext http, Store db) => Json(FlagsFor(http, db)));
 
             api.MapGet("productmetadata/producttypes", (HttpContext http, Store db) =>
             {
@@ -121,7 +127,7 @@ namespace OneAppCloud
             {
                 Account = new { me.Created, me.Email, me.Id },
                 me.Contact,
-                db.FeatureFlags,
+                FeatureFlags = FlagsFor(http, db),
                 me.Options,
                 TermsAndPrivacy = Terms(me),
                 User = User(me),
@@ -285,6 +291,7 @@ namespace OneAppCloud
                 })));
 
             MapSupport(app, api, user);
+            MapAccount(app, api, user);
             return app;
         }
 
@@ -292,8 +299,9 @@ namespace OneAppCloud
         {
             me.Id,
             me.Email,
-            HasPassword = true,
+            HasPassword = me.Password != null,
             IsVerified = true,
+            me.UnconfirmedEmail,
             SocialLogins = new List<string>(),
         };
 

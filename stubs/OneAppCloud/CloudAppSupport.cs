@@ -93,11 +93,11 @@ namespace OneAppCloud
                 return Json(me.AccessCodes);
             }));
 
-            // An installer's code: the pin is good for a day, the access it gives for a week.
+            // The account gives an installer access (Purpose 2, GiveAccess): the pin is good for a day, the access it gives for a week.
             user.MapPost("user/account/access/installation", (HttpContext http, JsonObject body) => Locked(http, me =>
             {
-                var access = new AccessCode(body["label"]?.ToString(), Random.Shared.Next(100000, 1000000).ToString(),
-                    DateTime.UtcNow.AddDays(1), DateTime.UtcNow.AddDays(7), 0);
+                var access = new AccessCode(body["label"]?.ToString(), NewPinCode(),
+                    DateTime.UtcNow.AddDays(1), DateTime.UtcNow.AddDays(7), 2);
                 me.AccessCodes.Add(access);
                 return Json(access);
             }));

@@ -9,7 +9,7 @@ using System.Text.Json.Nodes;
 
 namespace OneAppCloud
 {
-    public class Account
+    public partial class Account
     {
         public string Id { get; set; }
         public string Email { get; set; }
@@ -101,7 +101,7 @@ namespace OneAppCloud
         public object[] LocalRules { get; init; } = [];
     }
 
-    public class Store
+    public partial class Store
     {
         public const string TestEmail = "test.user@oneapp.test";
         public const string TestPassword = "Passw0rd!";
@@ -224,8 +224,8 @@ namespace OneAppCloud
 
         void NewAccessToken(Session session)
         {
-            session.AccessToken = NewToken();
             session.AccessTokenExpiresUtc = DateTime.UtcNow + AccessTokenLifetime;
+            session.AccessToken = Jwt(session.Account, session.AccessTokenExpiresUtc);
         }
 
         static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(32)).ToLowerInvariant();
