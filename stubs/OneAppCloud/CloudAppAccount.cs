@@ -27,6 +27,8 @@ namespace OneAppCloud
         public string EmailConfirmationToken { get; set; }
         /// <summary>Marketing consents by the app's camelCase name (televisionInterest, pushMarketing, ...).</summary>
         public Dictionary<string, OptIn> Marketing { get; } = new(StringComparer.OrdinalIgnoreCase);
+        /// <summary>Installers' reports on finishing their work on this account (the app's AccountControlFinalizationSummaryDto).</summary>
+        public List<JsonObject> FinalizationReports { get; } = new();
         /// <summary>Settings the app keeps in the cloud by key (productorderkey, DeezerCredentials, radioservice, ...).</summary>
         public Dictionary<string, JsonNode> Settings { get; } = new();
         /// <summary>Providers this account signed in with through the delegated sign-in page.</summary>
@@ -48,6 +50,9 @@ namespace OneAppCloud
 
         /// <summary>Mails the cloud sent: address and the link in it.</summary>
         public List<(string To, string Link)> SentMails { get; } = new();
+
+        /// <summary>Sessions opened with an installer's code: the installer signed in when it was taken.</summary>
+        public Dictionary<Session, Account> Installers { get; } = new();
 
         /// <summary>Image packages by name; the stand-in holds no images.</summary>
         public Dictionary<string, List<JsonObject>> ImagePackages { get; } = new() { ["oneapp"] = new() };
@@ -269,8 +274,9 @@ namespace OneAppCloud
             }));
 
             // Taking control: the signed-in installer gets a session on the account that gave the code.
-            user.MapPost("identity/authenticate/installation/{pin}", (Store db, string pin) =>
+            user.MapPost("identity/authenticate/installation/{pin}", (HttpContext http, Store db, string pin) =>
             {
+                var installer = (Account)http.Items[nameof(Account)];
                 List<Account> accounts;
                 lock (db.Accounts)
                 {
@@ -286,11 +292,50 @@ namespace OneAppCloud
                     if (access != null)
                     {
                         var session = db.OpenSession(account, access.ValidTo);
+                        lock (db.Installers)
+                        {
+                            db.Installers[session] = installer;
+                        }
                         return Json(new { session.AccessToken, ExpiresTime = access.ValidTo.ToString("o"), SessionCreatedAt = DateTime.UtcNow.ToString("o") });
                     }
                 }
                 return Error(StatusCodes.Status404NotFound, "Error_AccessNotFound");
             });
+
+            // An installer in control may report on the work before leaving the account.
+            user.MapGet("user/account/access/finalization", (HttpContext http, Store db) =>
+            {
+                var session = Bearer(http, db);
+                Account installer;
+                lock (db.Installers)
+                {
+                    installer = db.Installers.GetValueOrDefault(session);
+                }
+                return Locked(http, me => Json(new
+                {
+                    AllowFinalizationReport = installer != null,
+                    CustomerServiceEventContext = installer == null ? null : new
+                    {
+                        CustomerEmail = me.Email,
+                        CustomerUserId = me.Id,
+                        PartnerId = (string)null,
+                        ServiceUserEmail = installer.Email,
+                        ServiceUserId = installer.Id,
+                        StoreId = me.PreferredDealerId,
+                    },
+                }));
+            });
+
+            user.MapPost("user/account/access/{pin}/finalize", (HttpContext http, string pin, JsonObject report) => Locked(http, me =>
+            {
+                if (me.AccessCodes.All(a => a.PinCode != pin))
+                {
+                    return Error(StatusCodes.Status404NotFound, "Error_AccessNotFound");
+                }
+                report["pinCode"] = pin;
+                me.FinalizationReports.Add(report);
+                return Json(new { Result = true });
+            }));
 
             api.MapGet("mobileapp/context", (Store db) => Json(new { CountryCode = db.Country, BaseCdnHost = (string)null }));
 

@@ -1340,7 +1340,7 @@ internal class NavigationService : NavigationServiceBase, INavigationService
     {
         var parameters = new Dictionary<string, string>
         {
-            { "JabberIdKey", productJabberId }
+            { "JabberIdKey", JsonSerializer.Serialize(productJabberId) }
         };
 
         Push<MenuFaqAndGuidesPage>(parameters, isRoot: false);

@@ -221,13 +221,13 @@ public static class StringExtensions
     {
         if (string.IsNullOrEmpty(lastName))
         {
-            // An empty or null first name throws here. Only the lastName-present branch uses
-            // null-conditional access.
+            // An empty or null first name throws here (the contact form saves only with a first
+            // or a last name). With a last name, an empty or null first name adds no initial.
             return firstName.Substring(0, 1);
         }
         else
         {
-            return firstName?.Substring(0, 1) + lastName?.Substring(0, 1);
+            return (string.IsNullOrEmpty(firstName) ? null : firstName.Substring(0, 1)) + lastName.Substring(0, 1);
         }
     }
 
