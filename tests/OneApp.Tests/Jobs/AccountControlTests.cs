@@ -13,6 +13,7 @@ namespace OneApp.Tests.Jobs;
 /// Jobs 4, 7, 14 and 35 as their pages call the cloud: changing the password and e-mail, giving and
 /// taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
 /// </summary>
+[Collection(AppJoin.Globals)]
 public class AccountControlTests
 {
     private static async Task<AppJoin> SignedInAsync()
