@@ -6,6 +6,7 @@ using Xunit;
 
 namespace OneApp.Tests.App;
 
+[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
 public class WindowAnimationTests
 {
     /// <summary>
@@ -18,6 +19,7 @@ public class WindowAnimationTests
     {
         var mainThread = new HostMainThread();
         var context = global::Android.App.Application.Context;
+        var dispatchers = DispatcherProvider.Current;
         DispatcherProvider.SetCurrent(mainThread);
         try
         {
@@ -42,7 +44,7 @@ public class WindowAnimationTests
         }
         finally
         {
-            DispatcherProvider.SetCurrent(null);
+            DispatcherProvider.SetCurrent(dispatchers);
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
         }
     }
