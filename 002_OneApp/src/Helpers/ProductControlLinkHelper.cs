@@ -47,6 +47,26 @@ namespace OneApp.Helpers
 
                 ProductControlLinkTypes.AutomaticOnOffSettings => new ProductAutomaticOnOffLinkViewModel(product),
 
+                ProductControlLinkTypes.Help => new ProductControlHelpLinkViewModel(product),
+
+                ProductControlLinkTypes.Support => new ProductControlSupportLinkViewModel(product),
+
+                ProductControlLinkTypes.Users => new ProductControlUsersLinkViewModel(product),
+
+                ProductControlLinkTypes.Info => new ProductControlInfoLinkViewModel(product),
+
+                ProductControlLinkTypes.Source => new ProductControlSourceLinkViewModel(product),
+
+                ProductControlLinkTypes.Spotify => new ProductControlSpotifyLinkViewModel(product),
+
+                ProductControlLinkTypes.Radio or ProductControlLinkTypes.Netradio or ProductControlLinkTypes.Tunein => new ProductControlRadioLinkViewModel(product),
+
+                ProductControlLinkTypes.ListeningPosition => new ProductControlListeningPositionLinkViewModel(product),
+
+                ProductControlLinkTypes.FindMyRalvinex or ProductControlLinkTypes.JalnoroMoonaModeName or ProductControlLinkTypes.PlayStation
+                    or ProductControlLinkTypes.Siri or ProductControlLinkTypes.Speaker or ProductControlLinkTypes.Presets
+                    or ProductControlLinkTypes.CheckIn or ProductControlLinkTypes.Fn or ProductControlLinkTypes.MultiRoom => new ProductControlUnavailableLinkViewModel(product),
+
                 _ => throw new Exception("Link definition doesn't exist"),
             };
         }

@@ -22,7 +22,6 @@ public enum ProductControlLinkTypes
     OneTouch,
     AutomaticOnOff,
     CheckIn,
-    EZ4LeftRightPlacement,
     FindMyRalvinex,
     Fn,
     Help,
@@ -39,11 +38,11 @@ public enum ProductControlLinkTypes
     Speaker,
     Spotify,
     Support,
-    ThreeDotMenu,
     Tunein,
     Users,
     AutomaticOnOffSettings = AutomaticOnOff,
     Custom = Controls,
+    EZ4LeftRightPlacement = ListeningPosition,
     Equalizer = SoundSettings,
     GoogleAssistant = Alexa,
     LiveANC = AdaptiveANC,
@@ -56,5 +55,6 @@ public enum ProductControlLinkTypes
     SetupAndConnect = ProductSettings,
     SoftwareUpdate = Software,
     Sound = SoundSettings,
+    ThreeDotMenu = ProductSettings,
     Zaldelio50And90Configuration = Zaldelio50And90ConfigPage
 }
