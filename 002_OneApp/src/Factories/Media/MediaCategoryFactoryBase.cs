@@ -42,7 +42,7 @@ public abstract class MediaCategoryFactoryBase
     }
 
     /// <summary>
-    /// Recent-item categories go to the cached see-more page, edit-playlist goes to radio sorting,
+    /// Recent-item and editorial-selection categories go to the cached see-more page, edit-playlist goes to radio sorting,
     /// and every other type goes to the API see-more page with its content id or path.
     /// </summary>
     private void SeeMoreCategorySelected(MediaCategoryViewModelBase category)
@@ -56,6 +56,12 @@ public abstract class MediaCategoryFactoryBase
             case MediaDataTypesEnum.RecentFavorites:
             case MediaDataTypesEnum.RecentPlaylists:
             case MediaDataTypesEnum.RecentTracks:
+            case MediaDataTypesEnum.EditorialSelectionAlbums:
+            case MediaDataTypesEnum.EditorialSelectionArtists:
+            case MediaDataTypesEnum.EditorialSelectionPlaylist:
+            case MediaDataTypesEnum.EditorialSelectionReleasesAlbums:
+            case MediaDataTypesEnum.EditorialSelectionSelectionAlbums:
+            case MediaDataTypesEnum.EditorialSelectionTracks:
                 AppServices.Navigation.Media.NavigateToDeezerCachedMediaSeeMorePage(mediaDataType, category.CategoryHeaderViewModel.Title);
                 return;
             case MediaDataTypesEnum.EditPlaylist:

@@ -9,9 +9,9 @@ public enum ProductControlCardTypes
     ShapeSetup,
     ConnectedSpeakersUSBSetup,
     Balance,
-    ConnectedSpeakers,
     Playback,
-    SHAPE,
     SelectInput,
-    USB
+    ConnectedSpeakers = ConnectedSpeakersSetup,
+    SHAPE = ShapeSetup,
+    USB = ConnectedSpeakersUSBSetup
 }

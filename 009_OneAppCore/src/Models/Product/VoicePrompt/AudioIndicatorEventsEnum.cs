@@ -38,12 +38,9 @@ public enum AudioIndicatorEventsEnum
     CallReject,
     ConnectedToPhone,
     ConnectionSavingStopped,
-    EndCall,
     EnergySaving,
     Fail,
     GestureActive,
-    IncomingCall,
-    LowBattery,
     Mute,
     NCNeutral,
     NCOn,
@@ -54,7 +51,6 @@ public enum AudioIndicatorEventsEnum
     OwnVoiceANC,
     PauseMusic,
     PreviousMusic,
-    RejectedCall,
     ResumeMusic,
     SourceAux,
     SourceBlueTooth,
@@ -76,5 +72,9 @@ public enum AudioIndicatorEventsEnum
     MinVolume = VolumeMin,
     MeetingJoin = JoinMeeting,
     MultipleMeetingAlert = MultipleMeetingWarning,
-    NCOff = NoiseCancellationOff
+    NCOff = NoiseCancellationOff,
+    LowBattery = BatteryLow,
+    IncomingCall = CallIncoming,
+    EndCall = CallEnded,
+    RejectedCall = CallRejected
 }
