@@ -29,5 +29,5 @@ public enum ActionType
 	MotorizedStand,
 	VolumeFallBack,
 	Cast,
-	ShortButtonPress
+	ShortButtonPress = ButtonShortPress
 }
