@@ -4,7 +4,8 @@
 // provider signs in a cloud account with its e-mail and password) and the token endpoint's
 // externalprovider and refresh_token grants, feature flags served per account (the setting
 // --feature-flags / ONEAPP_CLOUD_FEATURE_FLAGS), and what every app reads (the phone's context,
-// release notes, image packages, the support phone lines file) or sends (analytics).
+// release notes, a maintenance notice, image packages, the support phone lines file) or sends
+// (analytics).
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -44,6 +45,10 @@ namespace OneAppCloud
 
         /// <summary>The country the phone is in as the cloud sees it (the setting --country / ONEAPP_CLOUD_COUNTRY).</summary>
         public string Country { get; set; } = "us";
+
+        /// <summary>The maintenance notice in force (the setting --maintenance / ONEAPP_CLOUD_MAINTENANCE,
+        /// "title|description|read-more URL"), else null.</summary>
+        public object Maintenance { get; set; }
 
         /// <summary>Analytics events as the app sent them, one JSON object each.</summary>
         public List<JsonNode> Analytics { get; } = new();
@@ -116,6 +121,10 @@ namespace OneAppCloud
             {
                 int colon = flag.LastIndexOf(':');
                 store.AccountFlags.Add(colon < 0 ? (null, flag) : (flag[..colon], flag[(colon + 1)..]));
+            }
+            if ((app.Configuration["maintenance"] ?? app.Configuration["ONEAPP_CLOUD_MAINTENANCE"])?.Split('|') is { Length: >= 2 } notice)
+            {
+                store.Maintenance = new { Title = notice[0], Description = notice[1], ReadMoreUrl = notice.ElementAtOrDefault(2) ?? "", Updated = DateTime.UtcNow };
             }
             store.Country = app.Configuration["country"] ?? app.Configuration["ONEAPP_CLOUD_COUNTRY"] ?? store.Country;
 
@@ -338,6 +347,8 @@ namespace OneAppCloud
             }));
 
             api.MapGet("mobileapp/context", (Store db) => Json(new { CountryCode = db.Country, BaseCdnHost = (string)null }));
+
+            api.MapGet("mobileapp/maintenance/notification", (Store db) => Json(db.Maintenance));
 
             api.MapGet("mobileapp/release-notes", (Store db) => Json(db.ReleaseNotes));
 
