@@ -302,7 +302,7 @@ namespace OneAppCloud
             HasPassword = me.Password != null,
             IsVerified = true,
             me.UnconfirmedEmail,
-            SocialLogins = new List<string>(),
+            me.SocialLogins,
         };
 
         static object Terms(Account me) => new
