@@ -129,19 +129,27 @@ namespace OneAppCloud
             store.Country = app.Configuration["country"] ?? app.Configuration["ONEAPP_CLOUD_COUNTRY"] ?? store.Country;
 
             // The delegated sign-in page of a social provider: without credentials it shows its form
-            // (sent back here by GET); with the account's e-mail and password it returns to the app.
-            app.MapGet("/delegatelogin", (Store db, string provider, string returnUrl, string email, string password) =>
+            // (sent back here by GET) and asks the browser for them (HTTP basic authentication); with
+            // the account's e-mail and password, from either, it returns to the app.
+            app.MapGet("/delegatelogin", (HttpContext http, Store db, string provider, string returnUrl, string email, string password) =>
             {
+                var header = http.Request.Headers.Authorization.ToString();
+                if (email == null && header.StartsWith("Basic "))
+                {
+                    var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring("Basic ".Length))).Split(':', 2);
+                    (email, password) = (pair[0], pair.ElementAtOrDefault(1));
+                }
                 var account = email == null ? null : db.FindAccount(email, password);
                 if (account == null)
                 {
                     string Attr(string value) => WebUtility.HtmlEncode(value ?? "");
+                    http.Response.Headers.WWWAuthenticate = $"Basic realm=\"{provider}\"";
                     return Results.Content(
                         $"<html><body><h1>Sign in with {Attr(provider)}</h1>{(email == null ? "" : "<p>Wrong e-mail or password.</p>")}" +
                         $"<form method=\"get\" action=\"/delegatelogin\"><input type=\"hidden\" name=\"provider\" value=\"{Attr(provider)}\"/>" +
                         $"<input type=\"hidden\" name=\"returnUrl\" value=\"{Attr(returnUrl)}\"/><input name=\"email\" value=\"{Attr(email)}\"/>" +
                         "<input name=\"password\" type=\"password\"/><button type=\"submit\">Sign in</button></form></body></html>",
-                        "text/html", statusCode: email == null ? 200 : 401);
+                        "text/html", statusCode: 401);
                 }
                 lock (account)
                 {

@@ -59,11 +59,20 @@ public class AccountControlTests
     public async Task TheDelegatedSignInPageReturnsATokenTheAppReadsAndTradesForItsOwn()
     {
         using var app = new AppJoin();
-        using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
-        var page = $"{app.BaseUrl}/delegatelogin?provider=Google&returnUrl=belreramobileappauth&email={Uri.EscapeDataString(AppJoin.TestEmail)}&password=";
+        var page = $"{app.BaseUrl}/delegatelogin?provider=Google&returnUrl=belreramobileappauth";
+        // A browser asked for the account's credentials: none, wrong ones, the right ones.
+        HttpClient Browser(string password) => new(new HttpClientHandler { AllowAutoRedirect = false, Credentials = password == null ? null : new System.Net.NetworkCredential(AppJoin.TestEmail, password) });
 
-        Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await browser.GetAsync(page + "wrong")).StatusCode);
-        var back = (await browser.GetAsync(page + Uri.EscapeDataString(AppJoin.TestPassword))).Headers.Location!;
+        using (var browser = Browser(null))
+        {
+            Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await browser.GetAsync(page)).StatusCode);
+        }
+        using (var browser = Browser("wrong"))
+        {
+            Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await browser.GetAsync(page)).StatusCode);
+        }
+        using var signedIn = Browser(AppJoin.TestPassword);
+        var back = (await signedIn.GetAsync(page)).Headers.Location!;
         Assert.Equal("belreramobileappauth", back.Scheme);
         var token = Regex.Match(back.Query, "access_token=([^&]+)").Groups[1].Value;
 
