@@ -57,7 +57,20 @@ namespace OneAppCloud
         public List<(string To, string Link)> SentMails { get; } = new();
 
         /// <summary>Sessions opened with an installer's code: the installer signed in when it was taken.</summary>
-        public Dictionary<Session, Account> Installers { get; } = new();
+        public Dictionary<Session, (Account Installer, string PinCode)> Installers { get; } = new();
+
+        /// <summary>Ends the sessions taken with one of the account's codes.</summary>
+        public void EndInstallerSessions(Account account, string pinCode)
+        {
+            lock (Installers)
+            {
+                foreach (var session in Installers.Where(i => i.Key.Account == account && i.Value.PinCode == pinCode).Select(i => i.Key).ToList())
+                {
+                    Installers.Remove(session);
+                    Revoke(session.AccessToken);
+                }
+            }
+        }
 
         /// <summary>Image packages by name; the stand-in holds no images.</summary>
         public Dictionary<string, List<JsonObject>> ImagePackages { get; } = new() { ["oneapp"] = new() };
@@ -311,7 +324,7 @@ namespace OneAppCloud
                         var session = db.OpenSession(account, access.ValidTo);
                         lock (db.Installers)
                         {
-                            db.Installers[session] = installer;
+                            db.Installers[session] = (installer, pin);
                         }
                         return Json(new { session.AccessToken, ExpiresTime = access.ValidTo.ToString("o"), SessionCreatedAt = DateTime.UtcNow.ToString("o") });
                     }
@@ -326,7 +339,7 @@ namespace OneAppCloud
                 Account installer;
                 lock (db.Installers)
                 {
-                    installer = db.Installers.GetValueOrDefault(session);
+                    installer = session != null && db.Installers.TryGetValue(session, out var taken) ? taken.Installer : null;
                 }
                 return Locked(http, me => Json(new
                 {

@@ -102,10 +102,16 @@ namespace OneAppCloud
                 return Json(access);
             }));
 
-            user.MapDelete("user/account/access/{pinCode}", (HttpContext http, string pinCode) => Locked(http, me =>
-                me.AccessCodes.RemoveAll(a => a.PinCode == pinCode) > 0
-                    ? Json(new { Result = true })
-                    : Error(StatusCodes.Status404NotFound, "Error_AccessNotFound")));
+            // Ending a code ends the control taken with it.
+            user.MapDelete("user/account/access/{pinCode}", (HttpContext http, Store db, string pinCode) => Locked(http, me =>
+            {
+                if (me.AccessCodes.RemoveAll(a => a.PinCode == pinCode) == 0)
+                {
+                    return Error(StatusCodes.Status404NotFound, "Error_AccessNotFound");
+                }
+                db.EndInstallerSessions(me, pinCode);
+                return Json(new { Result = true });
+            }));
 
             user.MapPost("support/feedback", async (HttpContext http) =>
             {
