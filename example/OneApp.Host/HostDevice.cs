@@ -115,17 +115,32 @@ public static class HostDevice
     }
 
     /// <summary>The browser the app signs in through: it requests the URL it is given, following the server's
-    /// web redirects, and returns the query and fragment of the redirect back to the app's callback scheme.</summary>
+    /// web redirects, and returns the query and fragment of the redirect back to the app's callback scheme. When a
+    /// page asks for credentials (HTTP basic authentication), the phone's user answers with ONEAPP_HOST_SIGNIN
+    /// ("e-mail:password"; unset: none).</summary>
     private sealed class SignInBrowser : IWebAuthenticator
     {
-        private static readonly HttpClient Browser = new();
+        private static readonly HttpClient Browser = new(new HttpClientHandler
+        {
+            AllowAutoRedirect = false,
+            Credentials = Environment.GetEnvironmentVariable("ONEAPP_HOST_SIGNIN")?.Split(':', 2) is [var user, var password] ? new System.Net.NetworkCredential(user, password) : null,
+        });
 
         public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options) => AuthenticateAsync(options, CancellationToken.None);
 
         public async Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options, CancellationToken cancellationToken)
         {
-            // A redirect to a scheme other than http(s) is not followed: it ends the browser's requests.
-            using var response = await Browser.GetAsync(options.Url, cancellationToken);
+            // A redirect to a scheme other than http(s) is not followed: it ends the browser's requests (followed
+            // here, as the handler's own redirects fail on a Location with another scheme).
+            var url = options.Url;
+            HttpResponseMessage response;
+            while ((response = await Browser.GetAsync(url, cancellationToken)).Headers.Location is { } next
+                && new Uri(url, next) is { Scheme: "http" or "https" } web)
+            {
+                response.Dispose();
+                url = web;
+            }
+            using var _ = response;
             var location = response.Headers.Location;
             Console.WriteLine($"sign-in browser: {options.Url} -> {(location?.ToString() ?? $"{(int)response.StatusCode} {response.ReasonPhrase}")}");
             return location is { IsAbsoluteUri: true } && location.Scheme == options.CallbackUrl?.Scheme
