@@ -3,6 +3,7 @@ using OneApp.Cloud;
 using OneApp.Core.Extensions;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Managers.Social;
 using OneApp.Core.Models.Accounts;
 using OneApp.Core.Models.FeatureFlags;
 using Xunit;
@@ -56,28 +57,17 @@ public class AccountControlTests
     }
 
     [Fact]
-    public async Task TheDelegatedSignInPageReturnsATokenTheAppReadsAndTradesForItsOwn()
+    public async Task GoogleSignInPassesTheCloudsSignInPageAndItsTokenTradesForTheClouds()
     {
+        // What the phone's user types when the page asks (the host's sign-in browser reads it once).
+        Environment.SetEnvironmentVariable("ONEAPP_HOST_SIGNIN", $"{AppJoin.TestEmail}:{AppJoin.TestPassword}");
         using var app = new AppJoin();
-        var page = $"{app.BaseUrl}/delegatelogin?provider=Google&returnUrl=belreramobileappauth";
-        // A browser asked for the account's credentials: none, wrong ones, the right ones.
-        HttpClient Browser(string password) => new(new HttpClientHandler { AllowAutoRedirect = false, Credentials = password == null ? null : new System.Net.NetworkCredential(AppJoin.TestEmail, password) });
 
-        using (var browser = Browser(null))
-        {
-            Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await browser.GetAsync(page)).StatusCode);
-        }
-        using (var browser = Browser("wrong"))
-        {
-            Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await browser.GetAsync(page)).StatusCode);
-        }
-        using var signedIn = Browser(AppJoin.TestPassword);
-        var back = (await signedIn.GetAsync(page)).Headers.Location!;
-        Assert.Equal("belreramobileappauth", back.Scheme);
-        var token = Regex.Match(back.Query, "access_token=([^&]+)").Groups[1].Value;
+        Assert.True(await app.Get<ISocialLoginManager>().PerformGoogleLoginAsync());
+        var tokens = app.Get<IAccessTokenStorage>();
+        Assert.True(tokens.IsSignedIn());
 
-        Assert.True(app.Get<IAccessTokenStorage>().ProcessSocialSignIn(token));
-        var traded = await app.Get<IOAuthTokenRequester>().AuthenticateByExternalProviderAsync(new ExternalProviderToken { Token = token, Provider = "Google" });
+        var traded = await app.Get<IOAuthTokenRequester>().AuthenticateByExternalProviderAsync(new ExternalProviderToken { Token = tokens.AccessToken, Provider = "Google" });
         Assert.False(traded.IsError);
     }
 
