@@ -4,7 +4,8 @@
 // provider signs in a cloud account with its e-mail and password) and the token endpoint's
 // externalprovider and refresh_token grants, feature flags served per account (the setting
 // --feature-flags / ONEAPP_CLOUD_FEATURE_FLAGS), and what every app reads (the phone's context,
-// release notes, image packages, the support phone lines file) or sends (analytics).
+// release notes, a maintenance notice, image packages, the support phone lines file) or sends
+// (analytics).
 using System.Net;
 using System.Text;
 using System.Text.Json;
@@ -45,6 +46,10 @@ namespace OneAppCloud
         /// <summary>The country the phone is in as the cloud sees it (the setting --country / ONEAPP_CLOUD_COUNTRY).</summary>
         public string Country { get; set; } = "us";
 
+        /// <summary>The maintenance notice in force (the setting --maintenance / ONEAPP_CLOUD_MAINTENANCE,
+        /// "title|description|read-more URL"), else null.</summary>
+        public object Maintenance { get; set; }
+
         /// <summary>Analytics events as the app sent them, one JSON object each.</summary>
         public List<JsonNode> Analytics { get; } = new();
 
@@ -52,7 +57,20 @@ namespace OneAppCloud
         public List<(string To, string Link)> SentMails { get; } = new();
 
         /// <summary>Sessions opened with an installer's code: the installer signed in when it was taken.</summary>
-        public Dictionary<Session, Account> Installers { get; } = new();
+        public Dictionary<Session, (Account Installer, string PinCode)> Installers { get; } = new();
+
+        /// <summary>Ends the sessions taken with one of the account's codes.</summary>
+        public void EndInstallerSessions(Account account, string pinCode)
+        {
+            lock (Installers)
+            {
+                foreach (var session in Installers.Where(i => i.Key.Account == account && i.Value.PinCode == pinCode).Select(i => i.Key).ToList())
+                {
+                    Installers.Remove(session);
+                    Revoke(session.AccessToken);
+                }
+            }
+        }
 
         /// <summary>Image packages by name; the stand-in holds no images.</summary>
         public Dictionary<string, List<JsonObject>> ImagePackages { get; } = new() { ["oneapp"] = new() };
@@ -117,22 +135,34 @@ namespace OneAppCloud
                 int colon = flag.LastIndexOf(':');
                 store.AccountFlags.Add(colon < 0 ? (null, flag) : (flag[..colon], flag[(colon + 1)..]));
             }
+            if ((app.Configuration["maintenance"] ?? app.Configuration["ONEAPP_CLOUD_MAINTENANCE"])?.Split('|') is { Length: >= 2 } notice)
+            {
+                store.Maintenance = new { Title = notice[0], Description = notice[1], ReadMoreUrl = notice.ElementAtOrDefault(2) ?? "", Updated = DateTime.UtcNow };
+            }
             store.Country = app.Configuration["country"] ?? app.Configuration["ONEAPP_CLOUD_COUNTRY"] ?? store.Country;
 
             // The delegated sign-in page of a social provider: without credentials it shows its form
-            // (sent back here by GET); with the account's e-mail and password it returns to the app.
-            app.MapGet("/delegatelogin", (Store db, string provider, string returnUrl, string email, string password) =>
+            // (sent back here by GET) and asks the browser for them (HTTP basic authentication); with
+            // the account's e-mail and password, from either, it returns to the app.
+            app.MapGet("/delegatelogin", (HttpContext http, Store db, string provider, string returnUrl, string email, string password) =>
             {
+                var header = http.Request.Headers.Authorization.ToString();
+                if (email == null && header.StartsWith("Basic "))
+                {
+                    var pair = Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring("Basic ".Length))).Split(':', 2);
+                    (email, password) = (pair[0], pair.ElementAtOrDefault(1));
+                }
                 var account = email == null ? null : db.FindAccount(email, password);
                 if (account == null)
                 {
                     string Attr(string value) => WebUtility.HtmlEncode(value ?? "");
+                    http.Response.Headers.WWWAuthenticate = $"Basic realm=\"{provider}\"";
                     return Results.Content(
                         $"<html><body><h1>Sign in with {Attr(provider)}</h1>{(email == null ? "" : "<p>Wrong e-mail or password.</p>")}" +
                         $"<form method=\"get\" action=\"/delegatelogin\"><input type=\"hidden\" name=\"provider\" value=\"{Attr(provider)}\"/>" +
                         $"<input type=\"hidden\" name=\"returnUrl\" value=\"{Attr(returnUrl)}\"/><input name=\"email\" value=\"{Attr(email)}\"/>" +
                         "<input name=\"password\" type=\"password\"/><button type=\"submit\">Sign in</button></form></body></html>",
-                        "text/html", statusCode: email == null ? 200 : 401);
+                        "text/html", statusCode: 401);
                 }
                 lock (account)
                 {
@@ -294,7 +324,7 @@ namespace OneAppCloud
                         var session = db.OpenSession(account, access.ValidTo);
                         lock (db.Installers)
                         {
-                            db.Installers[session] = installer;
+                            db.Installers[session] = (installer, pin);
                         }
                         return Json(new { session.AccessToken, ExpiresTime = access.ValidTo.ToString("o"), SessionCreatedAt = DateTime.UtcNow.ToString("o") });
                     }
@@ -309,7 +339,7 @@ namespace OneAppCloud
                 Account installer;
                 lock (db.Installers)
                 {
-                    installer = db.Installers.GetValueOrDefault(session);
+                    installer = session != null && db.Installers.TryGetValue(session, out var taken) ? taken.Installer : null;
                 }
                 return Locked(http, me => Json(new
                 {
@@ -338,6 +368,8 @@ namespace OneAppCloud
             }));
 
             api.MapGet("mobileapp/context", (Store db) => Json(new { CountryCode = db.Country, BaseCdnHost = (string)null }));
+
+            api.MapGet("mobileapp/maintenance/notification", (Store db) => Json(db.Maintenance));
 
             api.MapGet("mobileapp/release-notes", (Store db) => Json(db.ReleaseNotes));
 
