@@ -37,16 +37,15 @@ public static class HostDevice
         type.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, arguments);
 
     /// <summary>The phone around the app. Its locale is ONEAPP_HOST_LOCALE (a culture name such as da-DK; default:
-    /// the host's culture, en-US where that names no country); its position ONEAPP_HOST_LOCATION ("lat,lon"; unset:
-    /// no fix).</summary>
+    /// the host's culture, en-US where that names no country), the device's language and country the app reads;
+    /// its position ONEAPP_HOST_LOCATION ("lat,lon"; unset: no fix).</summary>
     private static void InstallPhone(HostMainThread mainThread)
     {
         // As Android does once the application is created: the launcher starts the app's main activity.
         mainThread.Post(_ => Launch(), null);
-        var locale = Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCALE") is { Length: > 0 } name ? CultureInfo.GetCultureInfo(name)
-            : CultureInfo.CurrentCulture.IsNeutralCulture || CultureInfo.CurrentCulture.Name.Length == 0 ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.CurrentCulture;
-        // The region's formats and country; names (of countries too) stay in the host's own display language.
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = locale;
+        var region = Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCALE") is { Length: > 0 } name ? name
+            : CultureInfo.CurrentCulture.Name.Contains('-') ? CultureInfo.CurrentCulture.Name : "en-US";
+        global::Java.Util.Locale.SetDefault(new global::Java.Util.Locale(region.Split('-')[0], region.Split('-')[^1]));
         var apps = new OtherApps();
         Call(typeof(Browser), "SetDefault", apps);
         Call(typeof(Launcher), "SetDefault", apps);
@@ -62,7 +61,7 @@ public static class HostDevice
     /// <summary>The launcher's tap: Android creates the app's main activity, which shows the application's window.</summary>
     private static void Launch()
     {
-        if (Microsoft.Maui.MauiApplication.Current != null)
+        if (Microsoft.Maui.IPlatformApplication.Current != null)
         {
             new OneApp.Platforms.Android.MainActivity().PerformCreate(null);
         }

@@ -20,7 +20,12 @@ namespace Java.Util
             Country = country ?? string.Empty;
         }
 
-        public static Locale Default => FromCulture(CultureInfo.CurrentCulture);
+        private static Locale _default;
+
+        /// <summary>The phone's locale: the one the host sets, else the current culture's.</summary>
+        public static Locale Default => _default ?? FromCulture(CultureInfo.CurrentCulture);
+
+        public static void SetDefault(Locale newLocale) => _default = newLocale;
 
         public static Locale Chinese => new Locale("zh");
 

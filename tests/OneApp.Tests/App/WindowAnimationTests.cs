@@ -2,10 +2,12 @@ using Microsoft.Maui.Dispatching;
 using OneApp.Controls.ViewModels.Sheets;
 using OneApp.Controls.Views.Sheets;
 using OneApp.Host;
+using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.App;
 
+[Collection(AppJoin.Globals)]
 public class WindowAnimationTests
 {
     /// <summary>
@@ -17,12 +19,11 @@ public class WindowAnimationTests
     public void ASheetSlidesInAndOutToItsEnd()
     {
         var mainThread = new HostMainThread();
-        var context = global::Android.App.Application.Context;
+        var (dispatchers, context, application) = (DispatcherProvider.Current, global::Android.App.Application.Context, Microsoft.Maui.Controls.Application.Current);
         DispatcherProvider.SetCurrent(mainThread);
         try
         {
             new Phone().OnCreate();
-            global::Android.App.Application.Context = context;
             new Microsoft.Maui.MauiAppCompatActivity().PerformCreate(null);
             var page = (ContentPage)Microsoft.Maui.Controls.Application.Current!.Windows[0].Page!;
             var dismissed = false;
@@ -42,7 +43,10 @@ public class WindowAnimationTests
         }
         finally
         {
-            DispatcherProvider.SetCurrent(null);
+            DispatcherProvider.SetCurrent(dispatchers);
+            global::Android.App.Application.Context = context;
+            Microsoft.Maui.Controls.Application.Current = application;
+            IPlatformApplication.Current = null;
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
         }
     }
