@@ -1,0 +1,68 @@
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Mail;
+using OneApp.Platforms.Android;
+using OneApp.SharedPlatforms.Interfaces.Permissions;
+using OneApp.SharedPlatforms.Models.Permissions;
+using OneApp.Tests.Jobs;
+using Xunit;
+
+namespace OneApp.Tests.App;
+
+/// <summary>The app's jobs that go to the phone (the host's device services) through its main activity.</summary>
+[Collection(AppJoin.Globals)]
+public class PhoneServicesTests
+{
+    [Fact]
+    public async Task ABluetoothRequestIsAnsweredThroughTheMainActivityAndAllowedByTheUser()
+    {
+        using var app = new AppJoin();
+        Platform.CurrentActivity = new MainActivity();
+        try
+        {
+            var request = app.Get<IPermissionManager>().TryRequestPermissionIfNeededAsync(PermissionTypesEnum.BLE);
+
+            Assert.True(request.Wait(TimeSpan.FromSeconds(10)));
+            Assert.True(request.Result.PermissionStatus.IsGranted);
+        }
+        finally
+        {
+            Platform.CurrentActivity = null;
+            global::Android.App.Application.Context.GrantedPermissions.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheLogMailGoesToTheMailAppWithItsAttachment()
+    {
+        using var app = new AppJoin();
+        var activity = new MainActivity();
+        Platform.CurrentActivity = activity;
+        var log = Path.GetTempFileName();
+        try
+        {
+            File.WriteAllText(log, "a log line");
+
+            app.Get<IMailComposerService>().SendAttachments([new Attachment([], "OneApp.log", log)]);
+
+            var mail = Assert.Single(activity.StartedActivities).ToString();
+            Assert.Contains("act=android.intent.action.SEND_MULTIPLE typ=message/rfc822", mail);
+            Assert.Matches(@"android\.intent\.extra\.STREAM=\[content://\S+/OneApp\w*\.log\]", mail);
+        }
+        finally
+        {
+            Platform.CurrentActivity = null;
+            File.Delete(log);
+        }
+    }
+
+    [Fact]
+    public void CreateAccountsCountryIsThePhonesCountry()
+    {
+        using var app = new AppJoin();
+        var languages = app.Get<ILanguageProvider>();
+
+        Assert.Equal(global::Java.Util.Locale.Default.Country, languages.DeviceCountryCode);
+        Assert.False(string.IsNullOrEmpty(languages.ConvertCountryCodeToCountryName(languages.DeviceCountryCode)));
+    }
+}
