@@ -10,10 +10,10 @@ namespace Android.App
     {
         private static Context _context;
 
-        /// <summary>The application context; a plain one until the host sets its own application.</summary>
+        /// <summary>The application context; a plain one until the host sets its own application (one for all threads).</summary>
         public static Context Context
         {
-            get => _context ??= new Application();
+            get => System.Threading.LazyInitializer.EnsureInitialized(ref _context, () => new Application());
             set => _context = value;
         }
 

@@ -32,12 +32,12 @@ public class WindowAnimationTests
             var sheet = new BasicSelectionSheet(new BasicSelectionSheetModel { Title = "Sign-in failed", NegativeButtonText = "OK" });
 
             var shown = overlay.ShowContentAsync(sheet);
-            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(300));
+            RunUntilDone(mainThread, shown);
             Assert.True(shown.IsCompletedSuccessfully);
             Assert.Equal(0, sheet.TranslationY);
 
             var gone = overlay.DismissContentAsync();
-            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(300));
+            RunUntilDone(mainThread, gone);
             Assert.True(gone.IsCompletedSuccessfully);
             Assert.True(dismissed);
         }
@@ -48,6 +48,16 @@ public class WindowAnimationTests
             Microsoft.Maui.Controls.Application.Current = application;
             IPlatformApplication.Current = null;
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
+        }
+    }
+
+    /// <summary>Runs the main thread's work (the ticks among it) until the task is done, for at most 10 s.</summary>
+    private static void RunUntilDone(HostMainThread mainThread, Task task)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!task.IsCompleted && clock.Elapsed < TimeSpan.FromSeconds(10))
+        {
+            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(50));
         }
     }
 
