@@ -114,22 +114,49 @@ public static class HostDevice
     }
 
     /// <summary>The browser the app signs in through: it requests the URL it is given, following the server's
-    /// web redirects, and returns the query and fragment of the redirect back to the app's callback scheme.</summary>
+    /// web redirects, and returns the query and fragment of the redirect back to the app's callback scheme. On a
+    /// sign-in page the phone's user fills in its form once, with the account ONEAPP_HOST_SIGNIN gives ("e-mail
+    /// password"); without one the user closes the browser.</summary>
     private sealed class SignInBrowser : IWebAuthenticator
     {
-        private static readonly HttpClient Browser = new();
+        private static readonly HttpClient Browser = new(new HttpClientHandler { AllowAutoRedirect = false });
+        private static readonly string[]? User = Environment.GetEnvironmentVariable("ONEAPP_HOST_SIGNIN")?.Split(' ', 2) is [_, _] user ? user : null;
 
         public Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options) => AuthenticateAsync(options, CancellationToken.None);
 
         public async Task<WebAuthenticatorResult> AuthenticateAsync(WebAuthenticatorOptions options, CancellationToken cancellationToken)
         {
-            // A redirect to a scheme other than http(s) is not followed: it ends the browser's requests.
-            using var response = await Browser.GetAsync(options.Url, cancellationToken);
-            var location = response.Headers.Location;
-            Console.WriteLine($"sign-in browser: {options.Url} -> {(location?.ToString() ?? $"{(int)response.StatusCode} {response.ReasonPhrase}")}");
-            return location is { IsAbsoluteUri: true } && location.Scheme == options.CallbackUrl?.Scheme
-                ? new WebAuthenticatorResult(location)
-                : throw new TaskCanceledException("The sign-in did not return to the app.");
+            var address = options.Url;
+            for (var filledIn = false; ;)
+            {
+                using var response = await Browser.GetAsync(address, cancellationToken);
+                var location = response.Headers.Location is { } to ? new Uri(address, to) : null;
+                Console.WriteLine($"sign-in browser: {address} -> {(location?.ToString() ?? $"{(int)response.StatusCode} {response.ReasonPhrase}")}");
+                if (location != null && location.Scheme == options.CallbackUrl?.Scheme)
+                {
+                    return new WebAuthenticatorResult(location);
+                }
+                address = location ?? (filledIn || User == null ? null : FilledInForm(address, await response.Content.ReadAsStringAsync(cancellationToken)));
+                filledIn |= location == null;
+                if (address == null)
+                {
+                    throw new TaskCanceledException("The sign-in did not return to the app.");
+                }
+            }
+        }
+
+        /// <summary>The page's form (sent with GET) as the user sends it: hidden fields as they are, the password
+        /// field with the password, the other fields with the e-mail.</summary>
+        private static Uri? FilledInForm(Uri page, string html)
+        {
+            var form = System.Text.RegularExpressions.Regex.Match(html, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", System.Text.RegularExpressions.RegexOptions.Singleline);
+            var fields = System.Text.RegularExpressions.Regex.Matches(form.Groups[2].Value, "<input([^>]*)>").Select(input =>
+            {
+                string Attribute(string name) => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(input.Groups[1].Value, name + "=\"([^\"]*)\"").Groups[1].Value);
+                var value = Attribute("type") switch { "hidden" => Attribute("value"), "password" => User![1], _ => User![0] };
+                return Attribute("name") + "=" + Uri.EscapeDataString(value);
+            });
+            return form.Success ? new Uri(page, System.Net.WebUtility.HtmlDecode(form.Groups[1].Value) + "?" + string.Join("&", fields)) : null;
         }
     }
 
