@@ -2,11 +2,12 @@ using Microsoft.Maui.Dispatching;
 using OneApp.Controls.ViewModels.Sheets;
 using OneApp.Controls.Views.Sheets;
 using OneApp.Host;
+using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.App;
 
-[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
+[Collection(AppJoin.Globals)]
 public class WindowAnimationTests
 {
     /// <summary>
@@ -18,13 +19,11 @@ public class WindowAnimationTests
     public void ASheetSlidesInAndOutToItsEnd()
     {
         var mainThread = new HostMainThread();
-        var context = global::Android.App.Application.Context;
-        var dispatchers = DispatcherProvider.Current;
+        var (dispatchers, context, application) = (DispatcherProvider.Current, global::Android.App.Application.Context, Microsoft.Maui.Controls.Application.Current);
         DispatcherProvider.SetCurrent(mainThread);
         try
         {
             new Phone().OnCreate();
-            global::Android.App.Application.Context = context;
             new Microsoft.Maui.MauiAppCompatActivity().PerformCreate(null);
             var page = (ContentPage)Microsoft.Maui.Controls.Application.Current!.Windows[0].Page!;
             var dismissed = false;
@@ -33,19 +32,32 @@ public class WindowAnimationTests
             var sheet = new BasicSelectionSheet(new BasicSelectionSheetModel { Title = "Sign-in failed", NegativeButtonText = "OK" });
 
             var shown = overlay.ShowContentAsync(sheet);
-            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(300));
+            RunUntilDone(mainThread, shown);
             Assert.True(shown.IsCompletedSuccessfully);
             Assert.Equal(0, sheet.TranslationY);
 
             var gone = overlay.DismissContentAsync();
-            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(300));
+            RunUntilDone(mainThread, gone);
             Assert.True(gone.IsCompletedSuccessfully);
             Assert.True(dismissed);
         }
         finally
         {
             DispatcherProvider.SetCurrent(dispatchers);
+            global::Android.App.Application.Context = context;
+            Microsoft.Maui.Controls.Application.Current = application;
+            IPlatformApplication.Current = null;
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
+        }
+    }
+
+    /// <summary>Runs the main thread's work (the ticks among it) until the task is done, for at most 10 s.</summary>
+    private static void RunUntilDone(HostMainThread mainThread, Task task)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!task.IsCompleted && clock.Elapsed < TimeSpan.FromSeconds(10))
+        {
+            mainThread.RunUntilIdle(TimeSpan.FromMilliseconds(50));
         }
     }
 
