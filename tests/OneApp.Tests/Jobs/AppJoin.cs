@@ -58,34 +58,44 @@ public sealed class AppJoin : IDisposable
     public AppJoin()
     {
         OneAtATime.Wait();
-        var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-        var root = bin;
-        while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "OneAppCloud")))
+        try
         {
-            root = root.Parent!;
-        }
+            var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            var root = bin;
+            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "OneAppCloud")))
+            {
+                root = root.Parent!;
+            }
 
-        var dll = Path.Combine(root.FullName, "stubs", "OneAppCloud", "bin", bin.Parent!.Name, bin.Name, "OneAppCloud.dll");
-        _cloud = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", "http://127.0.0.1:0" }, RedirectStandardOutput = true })!;
-        string? line;
-        while ((line = _cloud.StandardOutput.ReadLine()) != null && !line.Contains("http://127.0.0.1:"))
+            var dll = Path.Combine(root.FullName, "stubs", "OneAppCloud", "bin", bin.Parent!.Name, bin.Name, "OneAppCloud.dll");
+            _cloud = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", "http://127.0.0.1:0" }, RedirectStandardOutput = true })!;
+            string? line;
+            while ((line = _cloud.StandardOutput.ReadLine()) != null && !line.Contains("http://127.0.0.1:"))
+            {
+            }
+
+            var baseUrl = BaseUrl = Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value;
+            Assert.NotEmpty(baseUrl);
+
+            _ = MainThread.Value;
+            var builder = MauiApp.CreateBuilder();
+            builder.UseSharedMauiApp();
+            // A single resolve (and the app's Lazy<T>) takes the last registration: these replace the phone's parts.
+            builder.Services.AddSingleton<ICloudConfiguration>(new Configuration(baseUrl))
+                .AddSingleton<IStorageService>(new Storage())
+                .AddSingleton<ISecuredDataProvider>(new SecureStorage())
+                .AddSingleton<INetworkPlatformAdapter>(new PhoneNetwork())
+                .AddSingleton<OneApp.Utilities.IO.IFileSystem>(new Files(Directory.CreateTempSubdirectory("oneapp-").FullName));
+            _app = builder.Build();
+            Services = _app.Services;
+        }
+        catch
         {
+            // A join that could not start lets the next test have its turn.
+            _cloud?.Kill(entireProcessTree: true);
+            OneAtATime.Release();
+            throw;
         }
-
-        var baseUrl = BaseUrl = Regex.Match(line ?? "", @"http://127\.0\.0\.1:\d+").Value;
-        Assert.NotEmpty(baseUrl);
-
-        _ = MainThread.Value;
-        var builder = MauiApp.CreateBuilder();
-        builder.UseSharedMauiApp();
-        // A single resolve (and the app's Lazy<T>) takes the last registration: these replace the phone's parts.
-        builder.Services.AddSingleton<ICloudConfiguration>(new Configuration(baseUrl))
-            .AddSingleton<IStorageService>(new Storage())
-            .AddSingleton<ISecuredDataProvider>(new SecureStorage())
-            .AddSingleton<INetworkPlatformAdapter>(new PhoneNetwork())
-            .AddSingleton<OneApp.Utilities.IO.IFileSystem>(new Files(Directory.CreateTempSubdirectory("oneapp-").FullName));
-        _app = builder.Build();
-        Services = _app.Services;
     }
 
     /// <summary>The phone, once: its main thread (pumped on a thread of its own) and MAUI's device services.</summary>
@@ -112,10 +122,16 @@ public sealed class AppJoin : IDisposable
 
     public void Dispose()
     {
-        _app.Dispose();
-        _cloud.Kill(entireProcessTree: true);
-        _cloud.Dispose();
-        OneAtATime.Release();
+        try
+        {
+            _cloud.Kill(entireProcessTree: true);
+            _cloud.Dispose();
+            _app.Dispose();
+        }
+        finally
+        {
+            OneAtATime.Release();
+        }
     }
 
     private class Configuration(string baseUrl) : ICloudConfiguration
