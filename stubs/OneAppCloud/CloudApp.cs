@@ -285,6 +285,7 @@ namespace OneAppCloud
                 })));
 
             MapSupport(app, api, user);
+            MapProducts(app, api, user);
             return app;
         }
 
