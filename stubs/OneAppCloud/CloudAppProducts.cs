@@ -67,12 +67,13 @@ namespace OneAppCloud
             new("4dae556241444156b0731250cb6a1164", "Telvero DP3", "TELVERO_DP3", [1672]),
         };
 
-        /// <summary>Passive speakers a product drives over Power Link (the app's PowerLinkSpeakerTypeDto).</summary>
+        /// <summary>Passive speakers a product drives over Power Link (the app's PowerLinkSpeakerTypeDto); TypeName is the asset package name.</summary>
         public static readonly List<ProductKind> ConnectedSpeakerKinds = new()
         {
-            new("0c6e8d5a7f3b4e21a9d84c2b61f0e7a3", "Jalnoro 18", "JALNORO_18", [2100]),
-            new("5b2f9e13c8a74d06b1e3f7a28d4c9b60", "Jalnoro 20", "JALNORO_20", [2101]),
-            new("9d41a7e2b6c3480f8e5a1c7d3b2f6e94", "Jalnoro 50", "JALNORO_50", [2102]),
+            new("eaac96fabcc74ba2a93920babeaa6777", "Zaldelio 90", "zaldelio_90", [2100]),
+            new("8df6c854d01d44009df41bbfde777845", "Zaldelio 50", "zaldelio_s50", [2101]),
+            new("aab3a94637df42f186dbea2f3f837847", "Zaldelio 1", "zaldelio_1", [2102]),
+            new("bf1ad15b3f734abdbda4902dafcfc325", "Zaldelio 10", "zaldelio_10", [2103]),
         };
 
         /// <summary>Each type's software releases, oldest first; the last is the latest.</summary>
@@ -102,7 +103,7 @@ namespace OneAppCloud
             }
 
             api.MapGet("productmetadata/producttypes/connectedSpeakers", () =>
-                Json(ConnectedSpeakerKinds.Select(k => new { Id = k.CloudId, k.Name, AssetPackageName = k.TypeName.ToLowerInvariant(), k.TypeNumbers })));
+                Json(ConnectedSpeakerKinds.Select(k => new { Id = k.CloudId, k.Name, AssetPackageName = k.TypeName, k.TypeNumbers })));
 
             // Paired to another account than the one asking.
             user.MapGet("devices/{serial}/paired", (HttpContext http, Store db, string serial) =>

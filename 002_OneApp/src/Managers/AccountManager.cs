@@ -329,11 +329,11 @@ namespace OneApp.Managers
 			// information when product entries are built.
 			await PrepareInitialDataAsync();
 
-
+			// The account comes before the products: a Play product is built with the account's id.
+			await _accountCache.InitializeAsync();
 			await _productCache.InitializeAsync();
 			await _deviceLocationManager.InitializeAsync();
 
-			await _accountCache.InitializeAsync();
 			await _accountOptionsCache.InitializeAsync();
 
 			// The error reporting scope is tagged with the account id, or with null when no

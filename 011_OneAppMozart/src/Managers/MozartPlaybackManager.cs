@@ -145,7 +145,7 @@ namespace OneApp.Mozart.Managers
             if (_connectionManager.IsConnected)
             {
                 var stateResponse = await _playbackApi.GetPlayState();
-                if (stateResponse.IsSuccessful)
+                if (stateResponse.IsSuccessful && stateResponse.Result?.State != null)
                 {
                     MozartRenderingState state = stateResponse.Result.State;
                     // The state is applied to the existing now-playing entry; if none exists yet
@@ -198,7 +198,7 @@ namespace OneApp.Mozart.Managers
                 _log.Warn("Failed to get current playback state");
             }
 
-            return playbackState.Result.Metadata.Convert();
+            return playbackState.Result?.Metadata?.Convert();
         }
 
         public void StartFlow()

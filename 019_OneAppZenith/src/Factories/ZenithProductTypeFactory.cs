@@ -116,7 +116,7 @@ public class ZenithProductTypeFactory
             productCategory: category,
             toneTouchProductTypeName: toneTouchProductTypeName,
             cloudId: cloudId,
-            group: ProductGroup.None,
+            group: ProductGroup.ConnectedAudio,
             mustMatchOnProductType: mustMatchOnProductType,
             softwareUpdateIndication: softwareUpdateIndication);
     }

@@ -69,7 +69,7 @@ namespace OneApp.Core.Models.Product
             ProductCategory productCategory,
             string toneTouchProductTypeName,
             Guid cloudId,
-            ProductGroup group = ProductGroup.PortableAudio,
+            ProductGroup group = ProductGroup.ConnectedAudio,
             bool mustMatchOnProductType = false, // false is default for most products
             Dictionary<string, int>? typeNumberItemNumberMapping = null,
             SoftwareUpdateIndication softwareUpdateIndication = SoftwareUpdateIndication.Percentage,

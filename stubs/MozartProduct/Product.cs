@@ -1,0 +1,212 @@
+// Stand-in for a Mozart product: what the product keeps (power, volume and mute, sources and the
+// active one, playback state and play queue, sound settings and listening modes, speaker groups and
+// multiroom, product info and friendly name, software version and the update it can install,
+// alarms and timers) and the WebSocket notifications it raises when these change.
+using System.Net.WebSockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+
+namespace MozartProduct
+{
+    public class Product
+    {
+        readonly List<WebSocket> listeners = new();
+
+        public Product(Options options)
+        {
+            Options = options;
+            FriendlyName = string.IsNullOrEmpty(options.Name) ? $"Mozart {options.Serial}" : options.Name;
+            SoftwareVersion = options.Version;
+            AvailableUpdate = options.Update;
+            Mac = string.Join(":", MD5.HashData(Encoding.UTF8.GetBytes(options.Serial)).Take(6).Select(b => b.ToString("x2")));
+            foreach (var (type, name) in new[] { ("spotify", "Spotify Connect"), ("netRadio", "Radio"), ("bluetooth", "Bluetooth"), ("lineIn", "Line-In"), ("airPlay", "AirPlay"), ("chromeCast", "Chromecast built-in"), ("deezer", "Deezer"), ("tidalConnect", "TIDAL Connect") })
+            {
+                Sources.Add(new JsonObject { ["id"] = type, ["name"] = name, ["type"] = new JsonObject { ["value"] = type }, ["isEnabled"] = true });
+            }
+            ActiveSourceId = "spotify";
+            ResetListeningModes();
+            var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0 };
+            SpeakerGroups.Add(group);
+            ActiveSpeakerGroupId = group["id"].ToString();
+        }
+
+        public Options Options { get; }
+        public string JabberId => $"{Options.TypeNumber}.{Options.ItemNumber}.{Options.Serial}@products.vendor.example";
+        public string Mac { get; }
+
+        public string Power { get; set; } = "on";
+        public int StandbyTimeout { get; set; } = 20;
+        public int Volume { get; set; } = 25;
+        public int DefaultVolume { get; set; } = 25;
+        public int MaximumVolume { get; set; } = 90;
+        public bool Muted { get; set; }
+
+        public List<JsonObject> Sources { get; } = new();
+        public string ActiveSourceId { get; set; }
+
+        public string PlaybackState { get; set; } = "idle";
+        public List<JsonObject> Queue { get; } = new();
+        public int QueuePosition { get; set; } = -1;
+        public int Progress { get; set; }
+        public JsonObject QueueSettings { get; set; } = new() { ["consume"] = false, ["gapless"] = true, ["repeat"] = "none", ["shuffle"] = false };
+
+        public int Bass { get; set; }
+        public int Treble { get; set; }
+        public bool Loudness { get; set; } = true;
+        public bool EcoMode { get; set; }
+        public bool FadeIn { get; set; } = true;
+        public string Directivity { get; set; } = "narrow";
+        public double Ambience { get; set; }
+        public JsonObject ToneTouch { get; set; } = new() { ["x"] = 0.0, ["y"] = 0.0 };
+        public List<JsonObject> ListeningModes { get; } = new();
+        public int ActiveListeningModeId { get; set; }
+        public int NextListeningModeId { get; set; } = 1;
+        public JsonObject SweetSpot { get; set; } = new() { ["left"] = 2.5, ["right"] = 2.5 };
+        public string Placement { get; set; } = "standing";
+        public bool ProximityDisabled { get; set; }
+        public bool UwbEnabled { get; set; }
+
+        public List<JsonObject> SpeakerGroups { get; } = new();
+        public string ActiveSpeakerGroupId { get; set; }
+        public bool MultiroomEnabled { get; set; } = true;
+        /// <summary>JabberIds of products listening to this one (it leads); the leader this one listens to.</summary>
+        public List<string> Listeners { get; } = new();
+        public string Leader { get; set; }
+
+        public string FriendlyName { get; set; }
+        public string Environment { get; set; } = "live";
+        public bool UsageReport { get; set; }
+        public bool UserDataUpload { get; set; }
+        public bool CastTosAccepted { get; set; }
+
+        public string SoftwareVersion { get; set; }
+        /// <summary>The version the product can install; empty once installed.</summary>
+        public string AvailableUpdate { get; set; }
+        public string UpdateState { get; set; } = "idle";
+        public int SecondsRemaining { get; set; }
+        public bool AutomaticUpdate { get; set; } = true;
+
+        public Dictionary<string, JsonObject> Alarms { get; } = new();
+        public Dictionary<string, JsonObject> Timers { get; } = new();
+        public string[] AlarmTones { get; } = { "Morning", "Birds", "Chimes" };
+
+        public IEnumerable<(string, string)> TxtRecords() =>
+            new[] { ("wa", Mac), ("tn", Options.TypeNumber), ("in", Options.ItemNumber), ("sn", Options.Serial), ("fv", SoftwareVersion), ("fn", FriendlyName) };
+
+        public JsonObject VolumeState() => new()
+        {
+            ["default"] = new JsonObject { ["level"] = DefaultVolume },
+            ["level"] = new JsonObject { ["level"] = Volume },
+            ["maximum"] = new JsonObject { ["level"] = MaximumVolume },
+            ["muted"] = new JsonObject { ["muted"] = Muted },
+        };
+
+        public JsonObject ActiveSource() => (JsonObject)Sources.First(s => s["id"].ToString() == ActiveSourceId).DeepClone();
+
+        /// <summary>The playing queue item's metadata; empty when nothing is queued.</summary>
+        public JsonObject Metadata()
+        {
+            var metadata = new JsonObject { ["source"] = ActiveSourceId };
+            if (QueuePosition >= 0 && QueuePosition < Queue.Count)
+            {
+                var item = Queue[QueuePosition];
+                metadata["title"] = item["title"]?.DeepClone();
+                metadata["artistName"] = item["artistName"]?.DeepClone();
+                metadata["albumName"] = item["metadata"]?["albumName"]?.DeepClone();
+                metadata["art"] = item["art"]?.DeepClone() ?? new JsonArray();
+                metadata["uri"] = item["uri"]?.DeepClone();
+                metadata["queueId"] = item["id"]?.DeepClone();
+                metadata["track"] = QueuePosition + 1;
+                metadata["trackCount"] = Queue.Count;
+                metadata["totalDuration"] = item["metadata"]?["totalDuration"]?.DeepClone() ?? 180;
+            }
+            return metadata;
+        }
+
+        public JsonObject Playback() => new() { ["state"] = new JsonObject { ["value"] = PlaybackState }, ["metadata"] = Metadata() };
+
+        public JsonObject Adjustments() => new()
+        {
+            ["bass"] = Bass, ["treble"] = Treble, ["loudness"] = Loudness, ["ecoMode"] = EcoMode, ["fadein"] = FadeIn,
+            ["directivity"] = Directivity, ["ambience"] = Ambience,
+        };
+
+        public JsonObject ProductInfo() => new()
+        {
+            ["name"] = new JsonObject { ["friendlyName"] = FriendlyName },
+            ["production"] = new JsonObject
+            {
+                ["serialNumber"] = Options.Serial, ["typeNumber"] = Options.TypeNumber, ["itemNumber"] = Options.ItemNumber,
+                ["hardwareRevision"] = "1", ["productDefaultName"] = $"Mozart {Options.TypeNumber}", ["wifiCountryCode"] = "DK",
+                ["macAddresses"] = new JsonObject { ["macAddresses"] = new JsonArray(new JsonObject { ["address"] = Mac, ["type"] = "wireless" }) },
+            },
+        };
+
+        public JsonObject UpdateStatus() => new()
+        {
+            ["softwareVersion"] = SoftwareVersion,
+            ["availableUpdate"] = AvailableUpdate,
+            ["state"] = new JsonObject { ["value"] = UpdateState, ["secondsRemaining"] = SecondsRemaining },
+        };
+
+        public JsonObject ListeningMode(int id) => ListeningModes.FirstOrDefault(m => (int)m["id"] == id);
+
+        /// <summary>The product's own listening modes, as it left the factory.</summary>
+        public void ResetListeningModes()
+        {
+            ListeningModes.Clear();
+            foreach (var (name, x, y) in new[] { ("Optimal", 0.0, 0.0), ("Speech", 0.2, 0.6), ("Night", -0.4, -0.2) })
+            {
+                ListeningModes.Add(new JsonObject
+                {
+                    ["id"] = NextListeningModeId++, ["name"] = name, ["origin"] = "default", ["role"] = "all",
+                    ["features"] = new JsonObject { ["toneTouch"] = new JsonObject { ["x"] = new JsonObject { ["value"] = x }, ["y"] = new JsonObject { ["value"] = y } } },
+                    ["triggers"] = new JsonArray(),
+                });
+            }
+            ActiveListeningModeId = (int)ListeningModes[0]["id"];
+        }
+
+        public void Listen(WebSocket socket)
+        {
+            lock (listeners)
+            {
+                listeners.Add(socket);
+            }
+        }
+
+        public void Forget(WebSocket socket)
+        {
+            lock (listeners)
+            {
+                listeners.Remove(socket);
+            }
+        }
+
+        /// <summary>Sends {"eventType": ..., "eventData": ...} to every connected app.</summary>
+        public void Notify(string eventType, JsonNode data)
+        {
+            var bytes = Encoding.UTF8.GetBytes(new JsonObject { ["eventType"] = eventType, ["eventData"] = data?.DeepClone() }.ToJsonString());
+            List<WebSocket> open;
+            lock (listeners)
+            {
+                open = listeners.Where(l => l.State == WebSocketState.Open).ToList();
+            }
+            foreach (var socket in open)
+            {
+                lock (socket)
+                {
+                    try
+                    {
+                        socket.SendAsync(bytes, WebSocketMessageType.Text, true, CancellationToken.None).GetAwaiter().GetResult();
+                    }
+                    catch (Exception e) when (e is WebSocketException or ObjectDisposedException)
+                    {
+                        Forget(socket);
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+// Stand-in for a Mozart product: multiroom (the product leads others that listen to it, or joins
+// another's experience) and its speaker groups.
+using System.Text.Json.Nodes;
+
+namespace MozartProduct
+{
+    public static partial class Routes
+    {
+        static void MapMultiroom(RouteGroupBuilder api, Product p)
+        {
+            api.MapGet("dranolor/enabled", () => Locked(p, () => Json(new JsonObject { ["enabled"] = p.MultiroomEnabled })));
+
+            api.MapPut("dranolor/enabled", (JsonObject body) => Locked(p, () =>
+            {
+                p.MultiroomEnabled = (bool?)body["enabled"] ?? p.MultiroomEnabled;
+                return Ok();
+            }));
+
+            api.MapGet("dranolor/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
+
+            api.MapGet("dranolor/available/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
+
+            api.MapGet("dranolor/audio/leader", () => Locked(p, () => p.Leader == null
+                ? Error(StatusCodes.Status404NotFound, "noLeader", "Not listening to another product")
+                : Json(new JsonObject { ["jid"] = p.Leader })));
+
+            api.MapGet("dranolor/peers", () => Json(new JsonArray()));
+
+            api.MapPost("dranolor/expand/{jabberId}", (string jabberId) => Locked(p, () =>
+            {
+                if (!p.MultiroomEnabled || jabberId == p.JabberId)
+                {
+                    return Error(StatusCodes.Status409Conflict, "cannotExpand", "Multiroom is off, or that is this product");
+                }
+                if (!p.Listeners.Contains(jabberId))
+                {
+                    p.Listeners.Add(jabberId);
+                }
+                return Ok();
+            }));
+
+            api.MapPost("dranolor/unexpand/{jabberId}", (string jabberId) => Locked(p, () =>
+                p.Listeners.Remove(jabberId) ? Ok() : Error(StatusCodes.Status404NotFound, "notListening", $"{jabberId} does not listen")));
+
+            // Joining another product's experience: this one plays what the leader plays.
+            api.MapPost("join/dranolor/peer/{jabberId}", (string jabberId) => Locked(p, () =>
+            {
+                if (!p.MultiroomEnabled || jabberId == p.JabberId)
+                {
+                    return Error(StatusCodes.Status409Conflict, "cannotJoin", "Multiroom is off, or that is this product");
+                }
+                return Join(p, jabberId);
+            }));
+
+            api.MapPost("join/latest/dranolor/experience", () => Locked(p, () => p.Leader == null
+                ? Error(StatusCodes.Status404NotFound, "noExperience", "No experience to join")
+                : Join(p, p.Leader)));
+
+            api.MapPost("dranolor/leave", () => Locked(p, () =>
+            {
+                p.Leader = null;
+                p.ActiveSourceId = p.Sources[0]["id"].ToString();
+                p.Notify("WebSocketEventSourceChange", p.ActiveSource());
+                SetPlayback(p, "stopped");
+                return Ok();
+            }));
+
+            api.MapGet("speakergroups", () => Locked(p, () => Json(new JsonObject { ["items"] = new JsonArray(p.SpeakerGroups.Select(g => (JsonNode)Overview(g)).ToArray()) })));
+
+            api.MapGet("speakergroup/active", () => Locked(p, () => Json(Overview(p.SpeakerGroups.First(g => g["id"].ToString() == p.ActiveSpeakerGroupId)))));
+
+            api.MapGet("speakergroup/{id:guid}", (Guid id, bool? includeDetails) => Locked(p, () => WithGroup(p, id, Json)));
+
+            api.MapPost("speakergroup", (JsonObject group) => Locked(p, () =>
+            {
+                group["id"] = Guid.NewGuid().ToString();
+                group["isDeleteable"] = true;
+                group["items"] ??= new JsonArray();
+                p.SpeakerGroups.Add(group);
+                return Json(group);
+            }));
+
+            api.MapPut("modify/speakergroup/{id:guid}", (Guid id, JsonObject changes) => Locked(p, () => WithGroup(p, id, group =>
+            {
+                foreach (var (key, value) in changes.Where(c => c.Key is not ("id" or "isDeleteable")).ToList())
+                {
+                    group[key] = value?.DeepClone();
+                }
+                return Ok();
+            })));
+
+            api.MapDelete("speakergroup/{id:guid}", (Guid id) => Locked(p, () => WithGroup(p, id, group =>
+            {
+                if (group["isDeleteable"]?.GetValue<bool>() != true || id.ToString() == p.ActiveSpeakerGroupId)
+                {
+                    return Error(StatusCodes.Status409Conflict, "cannotDelete", "The group is built in or active");
+                }
+                p.SpeakerGroups.Remove(group);
+                return Ok();
+            })));
+
+            api.MapPost("speakergroup/activate/{id:guid}", (Guid id) => Locked(p, () => WithGroup(p, id, group =>
+            {
+                p.ActiveSpeakerGroupId = id.ToString();
+                p.Notify("WebSocketEventActiveSpeakerGroup", Overview(group));
+                return Ok();
+            })));
+        }
+
+        static IResult Join(Product p, string leader)
+        {
+            p.Leader = leader;
+            p.Sources.RemoveAll(s => s["id"].ToString() == "dranolor");
+            p.Sources.Add(new JsonObject { ["id"] = "dranolor", ["name"] = "Multiroom", ["type"] = new JsonObject { ["value"] = "dranolor" }, ["isEnabled"] = false });
+            p.ActiveSourceId = "dranolor";
+            p.Notify("WebSocketEventSourceChange", p.ActiveSource());
+            var request = Guid.NewGuid().ToString();
+            p.Notify("WebSocketEventDranolorJoinResult", new JsonObject { ["jid"] = leader, ["requestID"] = request, ["status"] = "joined", ["type"] = "join", ["error"] = "ok" });
+            return Json(new JsonObject { ["requestID"] = request });
+        }
+
+        static JsonObject Overview(JsonObject group) => new()
+        {
+            ["id"] = group["id"]?.DeepClone(),
+            ["friendlyName"] = group["friendlyName"]?.DeepClone(),
+            ["isDeleteable"] = group["isDeleteable"]?.DeepClone(),
+        };
+
+        static IResult WithGroup(Product p, Guid id, Func<JsonObject, IResult> handler) =>
+            p.SpeakerGroups.FirstOrDefault(g => g["id"].ToString() == id.ToString()) is { } group
+                ? handler(group)
+                : Error(StatusCodes.Status404NotFound, "unknownSpeakerGroup", $"No speaker group {id}");
+    }
+}
