@@ -15,6 +15,12 @@ namespace MozartProduct
             builder.WebHost.UseUrls(url);
             var app = builder.Build();
             app.UseWebSockets();
+            // One line a request, as the product's log.
+            app.Use(async (http, next) =>
+            {
+                await next(http);
+                Console.WriteLine($"{DateTime.Now:HH:mm:ss.fff} {http.Request.Method} {http.Request.Path}{http.Request.QueryString} {http.Response.StatusCode}");
+            });
 
             app.Map("/api/v1/notifications", async (HttpContext http) =>
             {
@@ -50,7 +56,6 @@ namespace MozartProduct
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>
             {
-                Console.WriteLine($"not served: {http.Request.Method} {http.Request.Path}{http.Request.QueryString}");
                 return Error(StatusCodes.Status404NotFound, "notFound", "No such operation");
             });
             return app;
