@@ -1,0 +1,95 @@
+using System.Diagnostics;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
+using Microsoft.Maui.Dispatching;
+using OneApp.Tests.Jobs;
+using OneApp.Utilities.Threading;
+using Xunit;
+
+namespace OneApp.Tests.Mozart;
+
+/// <summary>
+/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on 127.0.0.9 with a serial of its own, on
+/// the test account through the cloud stand-in's product setting; the app signed in, its products read from the
+/// cloud and the product found over mDNS, as the app's start does.
+/// </summary>
+public sealed class MozartJob : IDisposable
+{
+    public const string Address = "127.0.0.9";
+
+    private readonly Process _product;
+
+    public MozartJob(string version = "2.0.0")
+    {
+        Serial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
+        // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
+        if (Microsoft.Maui.MauiApplication.Current is null)
+        {
+            _ = new OneApp.Droid.MainApplication(IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        }
+
+        var bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+        var root = bin;
+        while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "MozartProduct")))
+        {
+            root = root.Parent!;
+        }
+
+        var dll = Path.Combine(root.FullName, "stubs", "MozartProduct", "bin", bin.Parent!.Name, bin.Name, "MozartProduct.dll");
+        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", "1800", "--serial", Serial, "--address", Address, "--version", version }, RedirectStandardOutput = true })!;
+        try
+        {
+            string? line;
+            while ((line = _product.StandardOutput.ReadLine()) != null && !line.Contains("advertised"))
+            {
+            }
+
+            Assert.NotNull(line);
+            _ = _product.StandardOutput.ReadToEndAsync();
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", $"PARIS,{Serial},{Address},{version}");
+            App = new AppJoin();
+            // The app's main-thread context, as App's constructor sets it: discovery raises its finds there.
+            UiContext.Initialize((SynchronizationContext)DispatcherProvider.Current);
+        }
+        catch
+        {
+            _product.Kill(entireProcessTree: true);
+            throw;
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
+        }
+    }
+
+    public AppJoin App { get; }
+
+    public string Serial { get; }
+
+    /// <summary>Signs in, reads the account's products and waits until the app has found this one and connected it.</summary>
+    public async Task<IProduct> ConnectAsync()
+    {
+        Assert.Null((await App.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await App.Get<IAccountManager>().InitializeCachesFromCloud();
+        await App.Get<IProductDiscoveryManager>().StartDiscoveryInBackgroundIfNeededAsync();
+        var products = App.Get<IProductManager>();
+        for (var waited = Stopwatch.StartNew(); waited.Elapsed < TimeSpan.FromSeconds(45); await Task.Delay(250))
+        {
+            if (products.AllProducts.FirstOrDefault(p => p.ProductInfo.Serial == Serial) is { IsConnected: true } product)
+            {
+                return product;
+            }
+        }
+
+        var bonjour = App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>();
+        throw new TimeoutException($"the app did not connect {Serial}; it has {string.Join(", ", products.AllProducts.Select(p => p.ProductInfo.JabberId + " " + p.IsConnected + " " + p.ConnectionManager.GetType().Name))}; found {string.Join(", ", bonjour.AllReachablsolleDexs.Select(p => p.Serial + " " + p.IpAddress))}");
+    }
+
+    public void Dispose()
+    {
+        App.Dispose();
+        _product.Kill(entireProcessTree: true);
+        _product.Dispose();
+    }
+}
