@@ -139,8 +139,12 @@ namespace MozartProduct
             {
                 ["serialNumber"] = Options.Serial, ["typeNumber"] = Options.TypeNumber, ["itemNumber"] = Options.ItemNumber,
                 ["hardwareRevision"] = "1", ["productDefaultName"] = $"Mozart {Options.TypeNumber}", ["wifiCountryCode"] = "DK",
-                ["macAddresses"] = new JsonObject { ["macAddresses"] = new JsonArray(new JsonObject { ["address"] = Mac, ["type"] = "wireless" }) },
+                ["productionTimestamp"] = "2025-05-12T08:30:00Z",
+                ["macAddresses"] = new JsonObject { ["macAddresses"] = new JsonArray(new JsonObject { ["name"] = "wlansta0", ["mac"] = Mac }) },
             },
+            ["apple"] = new JsonObject { ["homeApp"] = false },
+            ["fep"] = new JsonObject { ["version"] = SoftwareVersion },
+            ["touch"] = new JsonObject { ["version"] = SoftwareVersion },
         };
 
         public JsonObject UpdateStatus() => new()

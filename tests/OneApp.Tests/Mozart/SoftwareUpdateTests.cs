@@ -1,0 +1,25 @@
+using OneApp.Core.Models.Product.Software;
+using Xunit;
+
+namespace OneApp.Tests.Mozart;
+
+/// <summary>Job 26: the user checks the Mozart product for software and installs the update it finds; the product comes back on the new version.</summary>
+[Collection(Jobs.AppJoin.Globals)]
+public class SoftwareUpdateTests
+{
+    [Fact]
+    public async Task TheFoundUpdateIsDownloadedInstalledAndRebootedInto()
+    {
+        using var job = new MozartJob(version: "2.0.0");
+        var product = await job.ConnectAsync();
+
+        Assert.Equal(SetupUpdateCheckState.UpdateAvailable, await product.SoftwareUpdate.CheckForUpdateAvailableAsync());
+
+        var states = new List<CommonSoftwareUpdateStatesEnum>();
+        Assert.Equal(SoftwareUpdateResult.Success, await product.SoftwareUpdate.RunUpdateProcessAsync(p => states.Add(p.CurrentSoftwareUpdateState)));
+        Assert.Contains(CommonSoftwareUpdateStatesEnum.Installing, states);
+
+        Assert.Equal(("2.1.0", ""), await product.SoftwareUpdate.GetSimpleSWStatusAsync());
+        Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await product.SoftwareUpdate.CheckForUpdateAvailableAsync());
+    }
+}
