@@ -20,7 +20,7 @@ public sealed class MozartJob : IDisposable
 
     private readonly Process _product;
 
-    public MozartJob(string version = "2.0.0")
+    public MozartJob(string version = "2.0.0", bool onAccount = true)
     {
         Serial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
         // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
@@ -47,7 +47,7 @@ public sealed class MozartJob : IDisposable
 
             Assert.NotNull(line);
             _ = _product.StandardOutput.ReadToEndAsync();
-            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", $"PARIS,{Serial},{Address},{version}");
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", onAccount ? $"PARIS,{Serial},{Address},{version}" : null);
             App = new AppJoin();
             // The app's main-thread context, as App's constructor sets it: discovery raises its finds there.
             UiContext.Initialize((SynchronizationContext)DispatcherProvider.Current);
@@ -70,9 +70,21 @@ public sealed class MozartJob : IDisposable
     /// <summary>Signs in, reads the account's products and waits until the app has found this one and connected it.</summary>
     public async Task<IProduct> ConnectAsync()
     {
+        await SignInAsync();
+        return await ConnectedAsync();
+    }
+
+    /// <summary>Signs in, reads the account's products from the cloud and starts looking for products.</summary>
+    public async Task SignInAsync()
+    {
         Assert.Null((await App.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await App.Get<IAccountManager>().InitializeCachesFromCloud();
         await App.Get<IProductDiscoveryManager>().StartDiscoveryInBackgroundIfNeededAsync();
+    }
+
+    /// <summary>This product once it is on the account and the app has connected it.</summary>
+    public async Task<IProduct> ConnectedAsync()
+    {
         var products = App.Get<IProductManager>();
         for (var waited = Stopwatch.StartNew(); waited.Elapsed < TimeSpan.FromSeconds(45); await Task.Delay(250))
         {
