@@ -89,7 +89,7 @@ namespace MozartProduct
 
         public Dictionary<string, JsonObject> Alarms { get; } = new();
         public Dictionary<string, JsonObject> Timers { get; } = new();
-        public string[] AlarmTones { get; } = { "Morning", "Birds", "Chimes" };
+        public string[] AlarmTones { get; } = { "alarm_1", "alarm_2" };
 
         public IEnumerable<(string, string)> TxtRecords() =>
             new[] { ("wa", Mac), ("tn", Options.TypeNumber), ("in", Options.ItemNumber), ("sn", Options.Serial), ("fv", SoftwareVersion), ("fn", FriendlyName) };
