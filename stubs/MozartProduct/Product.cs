@@ -111,8 +111,8 @@ namespace MozartProduct
             if (QueuePosition >= 0 && QueuePosition < Queue.Count)
             {
                 var item = Queue[QueuePosition];
-                metadata["title"] = item["title"]?.DeepClone();
-                metadata["artistName"] = item["artistName"]?.DeepClone();
+                metadata["title"] = item["metadata"]?["title"]?.DeepClone();
+                metadata["artistName"] = item["metadata"]?["artistName"]?.DeepClone();
                 metadata["albumName"] = item["metadata"]?["albumName"]?.DeepClone();
                 metadata["art"] = item["art"]?.DeepClone() ?? new JsonArray();
                 metadata["uri"] = item["uri"]?.DeepClone();

@@ -52,15 +52,26 @@ namespace MozartProduct
 
             api.MapGet("count/queue", () => Locked(p, () => Json(new JsonObject { ["count"] = p.Queue.Count })));
 
+            // The item goes in at its index (else last); startNowFromPosition plays the queue from that place now.
             api.MapPost("add/to/queue", (JsonObject item) => Locked(p, () =>
             {
-                item["id"] = Guid.NewGuid().ToString();
-                p.Queue.Add(item);
-                Renumber(p);
-                if (item["startNowFromPosition"] is not null)
+                if (string.IsNullOrEmpty(item["uri"]?.ToString()))
                 {
-                    p.QueuePosition = p.Queue.Count - 1;
-                    p.Progress = (int)item["startNowFromPosition"];
+                    return Error(StatusCodes.Status400BadRequest, "invalidQueueItem", "A queue item needs a uri");
+                }
+                item["id"] = Guid.NewGuid().ToString();
+                item["metadata"] ??= new JsonObject { ["title"] = item["title"]?.DeepClone() ?? item["uri"].ToString(), ["artistName"] = item["artistName"]?.DeepClone() };
+                int index = Math.Clamp((int?)item["index"] ?? p.Queue.Count, 0, p.Queue.Count);
+                p.Queue.Insert(index, item);
+                if (p.QueuePosition >= index)
+                {
+                    p.QueuePosition++;
+                }
+                Renumber(p);
+                if ((int?)item["startNowFromPosition"] is int start && start >= 0 && start < p.Queue.Count)
+                {
+                    p.QueuePosition = start;
+                    p.Progress = 0;
                     return Play(p);
                 }
                 return Ok();
@@ -137,7 +148,7 @@ namespace MozartProduct
             api.MapPut("netradio/station/{radioId}", (string radioId) => Locked(p, () =>
             {
                 p.Queue.Clear();
-                p.Queue.Add(new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["title"] = radioId, ["uri"] = $"netradio:{radioId}", ["provider"] = new JsonObject { ["value"] = "radio" }, ["type"] = "track" });
+                p.Queue.Add(new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["uri"] = $"netradio:{radioId}", ["provider"] = new JsonObject { ["value"] = "radio" }, ["type"] = "track", ["metadata"] = new JsonObject { ["title"] = radioId } });
                 Renumber(p);
                 p.QueuePosition = 0;
                 p.ActiveSourceId = "netRadio";
