@@ -43,6 +43,10 @@ namespace MozartProduct
         public bool Muted { get; set; }
 
         public List<JsonObject> Sources { get; } = new();
+        public JsonObject LineIn { get; set; } = new() { ["delayBypass"] = false, ["delayMs"] = 0, ["lineinSensitivity"] = "medium" };
+        /// <summary>Bluetooth devices paired with the product.</summary>
+        public List<JsonObject> BluetoothDevices { get; } = new() { new JsonObject { ["address"] = "5c:f3:70:12:34:56", ["name"] = "Phone" } };
+        public bool BluetoothVisible { get; set; }
         public string ActiveSourceId { get; set; }
 
         public string PlaybackState { get; set; } = "idle";

@@ -138,6 +138,35 @@ namespace MozartProduct
 
             api.MapGet("active/source", () => Locked(p, () => Json(p.ActiveSource())));
 
+            api.MapGet("linein/settings", () => Locked(p, () => Json(p.LineIn)));
+
+            api.MapPut("linein/settings", (JsonObject body) => Locked(p, () =>
+            {
+                if (body["lineinSensitivity"]?.ToString() is not ("high" or "medium" or "low" or "disabled") || (int?)body["delayMs"] is not >= 0)
+                {
+                    return Error(StatusCodes.Status400BadRequest, "invalidLineIn", "sensitivity high|medium|low|disabled, delayMs 0 or more");
+                }
+                p.LineIn = (JsonObject)body.DeepClone();
+                return Ok();
+            }));
+
+            // A speaker: no HDMI inputs and no stand.
+            api.MapGet("hdmi/all", () => Json(new JsonArray()));
+
+            api.MapGet("stand/info", () => Error(StatusCodes.Status404NotFound, "noStand", "This product has no stand"));
+
+            api.MapGet("bluetooth/devices/status", () => Locked(p, () => Json(new JsonObject { ["items"] = Array(p.BluetoothDevices) })));
+
+            // Visible, a phone nearby can pair with the product over Bluetooth.
+            api.MapPut("bluetooth/visibility/on", (bool enable) => Locked(p, () =>
+            {
+                p.BluetoothVisible = enable;
+                return Ok();
+            }));
+
+            api.MapDelete("unpair/device/{address}", (string address) => Locked(p, () =>
+                p.BluetoothDevices.RemoveAll(d => d["address"].ToString() == address) > 0 ? Ok() : Error(StatusCodes.Status404NotFound, "unknownDevice", $"No device {address}")));
+
             // Choosing a source wakes the product.
             api.MapPut("active/source/{sourceId}", (string sourceId) => Locked(p, () =>
             {
