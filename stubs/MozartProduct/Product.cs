@@ -74,6 +74,9 @@ namespace MozartProduct
         public List<JsonObject> SpeakerGroups { get; } = new();
         public string ActiveSpeakerGroupId { get; set; }
         public bool MultiroomEnabled { get; set; } = true;
+        public int WiredLatency { get; set; } = 0;
+        public int WirelessLatency { get; set; } = 120;
+        public bool AirplayAllowed { get; set; } = true;
         /// <summary>JabberIds of products listening to this one (it leads); the leader this one listens to.</summary>
         public List<string> Listeners { get; } = new();
         public string Leader { get; set; }

@@ -16,6 +16,26 @@ namespace MozartProduct
                 return Ok();
             }));
 
+            api.MapGet("dranolor/latency", () => Locked(p, () => Json(new JsonObject { ["wiredMs"] = p.WiredLatency, ["wirelessMs"] = p.WirelessLatency })));
+
+            api.MapPut("dranolor/latency", (JsonObject body) => Locked(p, () =>
+            {
+                if ((int?)body["wiredMs"] is not (>= 0 and <= 1000) || (int?)body["wirelessMs"] is not (>= 0 and <= 1000))
+                {
+                    return Error(StatusCodes.Status400BadRequest, "invalidLatency", "Latencies lie in 0..1000 ms");
+                }
+                (p.WiredLatency, p.WirelessLatency) = ((int)body["wiredMs"], (int)body["wirelessMs"]);
+                return Ok();
+            }));
+
+            api.MapGet("dranolor/airplay", () => Locked(p, () => Json(new JsonObject { ["allowed"] = p.AirplayAllowed })));
+
+            api.MapPut("dranolor/airplay", (JsonObject body) => Locked(p, () =>
+            {
+                p.AirplayAllowed = (bool?)body["allowed"] ?? p.AirplayAllowed;
+                return Ok();
+            }));
+
             api.MapGet("dranolor/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
 
             api.MapGet("dranolor/available/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
