@@ -72,6 +72,9 @@ namespace MozartProduct
         public bool UwbEnabled { get; set; }
 
         public List<JsonObject> SpeakerGroups { get; } = new();
+        public Dictionary<string, JsonObject> Scenes { get; } = new();
+        /// <summary>The scenes run on a product state (e.g. "active"), as the app's MozartSceneTriggerBaseProperties.</summary>
+        public Dictionary<string, JsonObject> StateTriggers { get; } = new();
         public string ActiveSpeakerGroupId { get; set; }
         public bool MultiroomEnabled { get; set; } = true;
         public int WiredLatency { get; set; } = 0;

@@ -129,6 +129,72 @@ namespace MozartProduct
                 return Json(Array(p.ListeningModes));
             }));
 
+            // Scenes (the app keeps listening positions as scenes tagged "listeningposition").
+            api.MapGet("all/scenes", () => Locked(p, () => Json(new JsonObject(p.Scenes.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))))));
+
+            api.MapGet("scene/{id:guid}", (Guid id) => Locked(p, () =>
+                p.Scenes.TryGetValue(id.ToString(), out var scene) ? Json(scene) : Error(StatusCodes.Status404NotFound, "unknownScene", $"No scene {id}")));
+
+            api.MapPost("add/scene", (JsonObject scene) => Locked(p, () =>
+            {
+                var id = Guid.NewGuid().ToString();
+                p.Scenes[id] = scene;
+                return Json(new JsonObject { ["id"] = id });
+            }));
+
+            api.MapPut("modify/scene/{id:guid}", (Guid id, JsonObject scene) => Locked(p, () =>
+            {
+                if (!p.Scenes.ContainsKey(id.ToString()))
+                {
+                    return Error(StatusCodes.Status404NotFound, "unknownScene", $"No scene {id}");
+                }
+                p.Scenes[id.ToString()] = scene;
+                return Ok();
+            }));
+
+            api.MapDelete("scene/{id:guid}", (Guid id) => Locked(p, () =>
+            {
+                if (!p.Scenes.Remove(id.ToString()))
+                {
+                    return Error(StatusCodes.Status404NotFound, "unknownScene", $"No scene {id}");
+                }
+                foreach (var trigger in p.StateTriggers.Values)
+                {
+                    (trigger["sceneList"] as JsonArray)?.RemoveAll(n => n?.ToString() == id.ToString());
+                }
+                return Ok();
+            }));
+
+            // Running a scene runs its actions: a speaker group becomes active, a volume is set.
+            api.MapPost("scene/trigger/{id:guid}", (Guid id) => Locked(p, () =>
+            {
+                if (!p.Scenes.TryGetValue(id.ToString(), out var scene))
+                {
+                    return Error(StatusCodes.Status404NotFound, "unknownScene", $"No scene {id}");
+                }
+                foreach (var action in (scene["actionList"] as JsonArray ?? new JsonArray()).OfType<JsonObject>())
+                {
+                    if (action["speakerGroupId"]?.ToString() is { } group && p.SpeakerGroups.Any(g => g["id"].ToString() == group))
+                    {
+                        p.ActiveSpeakerGroupId = group;
+                    }
+                    if ((int?)action["volumeLevel"] is int level)
+                    {
+                        p.Volume = Math.Min(level, p.MaximumVolume);
+                        VolumeChanged(p);
+                    }
+                }
+                return Ok();
+            }));
+
+            api.MapGet("active/state/triggers", () => Locked(p, () => Json(new JsonObject(p.StateTriggers.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))))));
+
+            api.MapPut("active/state/trigger", (string state, JsonObject trigger) => Locked(p, () =>
+            {
+                p.StateTriggers[state] = trigger;
+                return Ok();
+            }));
+
             api.MapGet("sweetspot", () => Locked(p, () => Json(p.SweetSpot)));
 
             api.MapGet("sweetspot/limits", () => Json(new JsonObject { ["distanceMin"] = 0.5, ["distanceMax"] = 8.0, ["ratio"] = 3.0 }));
