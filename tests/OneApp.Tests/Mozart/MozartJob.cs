@@ -10,13 +10,14 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on 127.0.0.9 with a serial of its own, on
+/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on a free one of 127.0.0.5-9 with a serial of its own, on
 /// the test account through the cloud stand-in's product setting; the app signed in, its products read from the
 /// cloud and the product found over mDNS, as the app's start does.
 /// </summary>
 public sealed class MozartJob : IDisposable
 {
-    public const string Address = "127.0.0.9";
+    /// <summary>The first of 127.0.0.9 down to .5 whose port 80 is free (another run may hold one).</summary>
+    public string Address { get; } = Enumerable.Range(5, 5).Reverse().Select(x => $"127.0.0.{x}").First(IsFree);
 
     private readonly Process _product;
 
@@ -98,10 +99,29 @@ public sealed class MozartJob : IDisposable
         throw new TimeoutException($"the app did not connect {Serial}; it has {string.Join(", ", products.AllProducts.Select(p => p.ProductInfo.JabberId + " " + p.IsConnected + " " + p.ConnectionManager.GetType().Name))}; found {string.Join(", ", bonjour.AllReachablsolleDexs.Select(p => p.Serial + " " + p.IpAddress))}");
     }
 
+    private static bool IsFree(string address)
+    {
+        try
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Parse(address), 80);
+            listener.Start();
+            listener.Stop();
+            return true;
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+            return false;
+        }
+    }
+
     public void Dispose()
     {
+        // The app's mDNS browsing runs until it is stopped (as when the app goes to the background); a browse left
+        // running would hold the phone's one browse at a time from the next test's app.
+        App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>().Stop();
         App.Dispose();
         _product.Kill(entireProcessTree: true);
+        _product.WaitForExit();
         _product.Dispose();
     }
 }

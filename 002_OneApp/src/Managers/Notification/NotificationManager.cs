@@ -197,8 +197,8 @@ public class NotificationManager : INotificationManager
         }
 
         // Strictly later. For example, a ShortMessage last shown at 12:00:00 shows again only
-        // after 12:00:03.
-        return timeStamp + cooldownTimeSpan < DateTime.Now;
+        // after 12:00:03; a cooldown left at MaxValue never ends.
+        return DateTime.Now - timeStamp > cooldownTimeSpan;
     }
 
     /// <summary>
