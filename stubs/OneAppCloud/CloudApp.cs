@@ -292,6 +292,7 @@ namespace OneAppCloud
 
             MapSupport(app, api, user);
             MapProducts(app, api, user);
+            MapMusic(app, user);
             MapAccount(app, api, user);
             return app;
         }
@@ -303,7 +304,7 @@ namespace OneAppCloud
             HasPassword = me.Password != null,
             IsVerified = true,
             me.UnconfirmedEmail,
-            SocialLogins = new List<string>(),
+            me.SocialLogins,
         };
 
         static object Terms(Account me) => new

@@ -197,7 +197,7 @@ public class NotificationManager : INotificationManager
         }
 
         // Strictly later. For example, a ShortMessage last shown at 12:00:00 shows again only
-        // after 12:00:03; a cooldown left at MaxValue never ends.
+        // after 12:00:03.
         return DateTime.Now - timeStamp > cooldownTimeSpan;
     }
 
