@@ -291,6 +291,7 @@ namespace OneAppCloud
                 })));
 
             MapSupport(app, api, user);
+            MapProducts(app, api, user);
             MapMusic(app, user);
             MapAccount(app, api, user);
             return app;
