@@ -1,0 +1,132 @@
+// Stand-in for a Dratedex "BNR" product: the state one product keeps (power, volume, sources,
+// playback and queue, sound and stand settings, multiroom, profiles, name, software, alarms) and the
+// notifications it raises when that state changes, handed to every open notification stream.
+using System.Text.Json.Nodes;
+using System.Threading.Channels;
+
+namespace DratedexProduct;
+
+public class Product
+{
+    public string TypeNumber { get; init; } = "2100";
+    public string ItemNumber { get; init; } = "1200000";
+    public string Serial { get; init; } = "30000001";
+    public string ProductType { get; init; } = "TelveRoA9Mk2";
+    public string Mac { get; set; } = "00:11:22:33:44:55";
+    public bool SetupMode { get; set; }
+
+    public string Jid => $"{TypeNumber}.{ItemNumber}.{Serial}@products.vendor.example";
+
+    public readonly object Gate = new();
+
+    // Device and profiles
+    public string FriendlyName { get; set; } = "Dratedex";
+    public string PowerState { get; set; } = "on";
+    public string ProximitySensor { get; set; } = "on";
+    public string SoftwareVersion { get; set; } = "2.5.0";
+    public string AvailableVersion { get; set; } = "2.6.0";
+    public string UpdateState { get; set; } = "idle";
+    public string UpdateMode { get; set; } = "automatic";
+    public string ActiveInterface { get; set; } = "wired";
+    public string WirelessStatus { get; set; } = "disconnected";
+    public string Ssid { get; set; }
+    public string WifiPassphrase { get; set; }
+    public string Region { get; set; } = "DK";
+    public bool TermsAccepted { get; set; }
+    public Dictionary<string, List<JsonObject>> Accounts { get; } = new() { ["deezer"] = [], ["tuneIn"] = [], ["ralvinexCloud"] = [] };
+    public Dictionary<string, byte[]> Sessions { get; } = new();
+    public List<(string Ssid, string Encryption, int Rssi)> Networks { get; } = [("Home", "wpa2PskCcmp", -40), ("Guest", "wpa2PskCcmp", -65)];
+
+    // Sound
+    public int Volume { get; set; } = 30;
+    public bool Muted { get; set; }
+    public int MaxVolume { get; set; } = 90;
+    public int DefaultVolume { get; set; } = 25;
+    public int Bass { get; set; }
+    public int Treble { get; set; }
+    public bool Loudness { get; set; } = true;
+    public string ActiveSoundMode { get; set; } = "1";
+    public string ActiveListeningPreset { get; set; } = "1";
+    public string ActiveDspFilter { get; set; } = "free";
+    public string ActiveSpeakerGroup { get; set; } = "1";
+    public JsonObject RoomCompensation { get; set; } = new() { ["state"] = "idle", ["enabled"] = false };
+    public JsonObject ToneTouch { get; set; } = new() { ["gainX"] = 0.0, ["gainY"] = 0.0, ["enabled"] = false };
+
+    // Sources and playback
+    public List<Source> Sources { get; } = [];
+    public string ActiveSource { get; set; }
+    public List<string> Listeners { get; } = [];
+    public string PlayState { get; set; } = "stop";
+    public List<JsonObject> Queue { get; } = [];
+    public string PlayNowId { get; set; }
+    public int Position { get; set; }
+    public int QueueRevision { get; set; } = 1;
+    public int NextQueueItem { get; set; } = 1;
+
+    // Stand (TVs)
+    public string ActiveStandPosition { get; set; } = "1";
+
+    // Alarms (home triggers)
+    public List<JsonObject> Triggers { get; } = [];
+    public int NextTrigger { get; set; } = 1;
+
+    public record Source(string Id, string Type, string Category, bool InUse = true)
+    {
+        public string FriendlyName { get; set; } = Type;
+        public bool Enabled { get; set; } = InUse;
+    }
+
+    public void AddDefaultSources()
+    {
+        foreach (var (type, category) in new[] { ("deezer", "MUSIC"), ("tuneIn", "RADIO"), ("lineIn", "MUSIC"), ("bluetooth", "MUSIC"), ("spotify", "MUSIC") })
+        {
+            var name = char.ToUpperInvariant(type[0]) + type[1..];
+            Sources.Add(new Source($"{type}:{Jid}", name, category) { FriendlyName = name });
+        }
+    }
+
+    // Notifications
+    private long _nextNotificationId = 1;
+    private readonly List<Channel<string>> _listeners = [];
+
+    public ChannelReader<string> Listen()
+    {
+        var channel = Channel.CreateUnbounded<string>();
+        lock (_listeners) _listeners.Add(channel);
+        return channel.Reader;
+    }
+
+    public void StopListening(ChannelReader<string> reader)
+    {
+        lock (_listeners) _listeners.RemoveAll(c => c.Reader == reader);
+    }
+
+    public string NotificationLine(string type, JsonNode data) =>
+        new JsonObject
+        {
+            ["notification"] = new JsonObject
+            {
+                ["Id"] = Interlocked.Increment(ref _nextNotificationId),
+                ["timestamp"] = DateTime.UtcNow.ToString("s"),
+                ["type"] = type,
+                ["kind"] = "device",
+                ["data"] = data
+            }
+        }.ToJsonString();
+
+    public void Raise(string type, JsonNode data)
+    {
+        var line = NotificationLine(type, data);
+        Console.WriteLine("notify " + line);
+        lock (_listeners)
+            foreach (var channel in _listeners)
+                channel.Writer.TryWrite(line);
+    }
+
+    public JsonObject VolumeData() => new()
+    {
+        ["speaker"] = new JsonObject { ["level"] = Volume, ["muted"] = Muted, ["range"] = new JsonObject { ["minimum"] = 0, ["maximum"] = MaxVolume } }
+    };
+
+    public void RaiseVolume() => Raise("VOLUME", VolumeData());
+}

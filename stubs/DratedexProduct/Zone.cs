@@ -1,0 +1,246 @@
+// Stand-in for a Dratedex "BNR" product: the zone service (RalvinexZone): volume, sources and the
+// active source (multiroom listeners too), the remote-control commands that drive playback, and the
+// play queue. Zone bodies are wrapped one level ({"name": {...}}) as the app unwraps them.
+using System.Text.Json.Nodes;
+
+namespace DratedexProduct;
+
+public static class Zone
+{
+    public const string Root = "/RalvinexZone/Zone/";
+
+    static JsonObject Links(params (string Rel, string Href)[] links)
+    {
+        var o = new JsonObject();
+        foreach (var (rel, href) in links) o[rel] = new JsonObject { ["href"] = href };
+        return o;
+    }
+
+    static IResult Json(JsonNode body) => DeviceRoutes.Json(body);
+    static IResult Wrapped(string key, JsonNode body) => Json(new JsonObject { [key] = body });
+    static Task<JsonNode> Body(HttpRequest r) => DeviceRoutes.Body(r);
+
+    public static void SetPower(Product p, string state)
+    {
+        lock (p.Gate)
+        {
+            p.PowerState = state == "reboot" ? "on" : state;
+            if (state is "standby" or "allStandby")
+            {
+                p.PlayState = "stop";
+                p.ActiveSource = null;
+                p.Listeners.Clear();
+            }
+        }
+        if (state is "standby" or "allStandby")
+        {
+            p.Raise("SHUTDOWN", new JsonObject { ["reason"] = state });
+            p.Raise("SOURCE", new JsonObject());
+        }
+    }
+
+    public static void Map(WebApplication app, Product p)
+    {
+        // Volume
+        app.MapGet(Root + "Sound/Volume", () => Wrapped("volume", VolumeBody(p)));
+        app.MapGet(Root + "Sound/Volume/Speaker/Level", () => Wrapped("level", p.Volume));
+        app.MapPut(Root + "Sound/Volume/Speaker/Level", async (HttpRequest r) =>
+        {
+            var level = (await Body(r))?["level"]?.GetValue<int>();
+            if (level is not int value || value < 0) return Results.BadRequest();
+            lock (p.Gate) { p.Volume = Math.Min(value, p.MaxVolume); if (p.PowerState != "on") p.PowerState = "on"; }
+            p.RaiseVolume();
+            return Results.Ok();
+        });
+        app.MapGet(Root + "Sound/Volume/Speaker/Muted", () => Json(new JsonObject { ["muted"] = p.Muted }));
+        app.MapPut(Root + "Sound/Volume/Speaker/Muted", async (HttpRequest r) =>
+        {
+            var muted = (await Body(r))?["muted"]?.GetValue<bool>();
+            if (muted == null) return Results.BadRequest();
+            p.Muted = muted.Value;
+            p.RaiseVolume();
+            return Results.Ok();
+        });
+        app.MapGet(Root + "Sound/Volume/Speaker/DefaultLevel", () => Json(new JsonObject { ["defaultLevel"] = p.DefaultVolume }));
+        app.MapPut(Root + "Sound/Volume/Speaker/DefaultLevel", async (HttpRequest r) =>
+        {
+            var level = (await Body(r))?["defaultLevel"]?.GetValue<int>();
+            if (level is not int value || value < 0 || value > p.MaxVolume) return Results.BadRequest();
+            p.DefaultVolume = value;
+            return Results.Ok();
+        });
+        app.MapPut(Root + "Sound/Volume/Speaker/Range", async (HttpRequest r) =>
+        {
+            var range = (await Body(r))?["range"];
+            if (range?["maximum"]?.GetValue<int>() is not int max || max <= 0 || max > 100) return Results.BadRequest();
+            lock (p.Gate) { p.MaxVolume = max; p.Volume = Math.Min(p.Volume, max); p.DefaultVolume = Math.Min(p.DefaultVolume, max); }
+            p.RaiseVolume();
+            return Results.Ok();
+        });
+        app.MapPost(Root + "Sound/Volume/Speaker/ContinuousLevelAction", async (HttpRequest r) =>
+        {
+            var action = (await Body(r))?["continuousLevelAction"]?.GetValue<string>();
+            var step = action switch { "continuousUp" => 5, "continuousDown" => -5, _ => 0 };
+            if (step == 0) return Results.Ok();
+            lock (p.Gate) p.Volume = Math.Clamp(p.Volume + step, 0, p.MaxVolume);
+            p.RaiseVolume();
+            return Results.Ok();
+        });
+
+        // Sources
+        app.MapGet(Root + "Sources/", () =>
+        {
+            var list = new JsonArray();
+            lock (p.Gate)
+                foreach (var s in p.Sources)
+                    list.Add(new JsonArray(s.Id, SourceBody(p, s)));
+            return Wrapped("sources", list);
+        });
+        app.MapPut(Root + "Sources/{id}", async (string id, HttpRequest r) =>
+        {
+            var body = await Body(r) as JsonObject;
+            var source = p.Sources.FirstOrDefault(s => s.Id == id);
+            if (source == null) return Results.NotFound();
+            if (body?["friendlyName"]?.GetValue<string>() is { Length: > 0 } name) source.FriendlyName = name;
+            if (body?["inUse"]?.GetValue<bool>() is bool inUse) source.Enabled = inUse;
+            p.Raise("SOURCE_LIST_CHANGED", new JsonObject());
+            return Results.Ok();
+        });
+        app.MapPost(Root + "Sources/move", (string id, int moveto) =>
+        {
+            lock (p.Gate)
+            {
+                var source = p.Sources.FirstOrDefault(s => s.Id == id);
+                if (source == null || moveto < 0 || moveto >= p.Sources.Count) return Results.NotFound();
+                p.Sources.Remove(source);
+                p.Sources.Insert(moveto, source);
+            }
+            p.Raise("SOURCE_LIST_CHANGED", new JsonObject());
+            return Results.Ok();
+        });
+
+        // Active source (primary experience) and its listeners (multiroom)
+        app.MapGet(Root + "ActiveSources/", () =>
+        {
+            var body = new JsonObject { ["_links"] = Links(("/relation/modify", Root + "ActiveSources/")) };
+            if (Experience(p) is { } experience) body["primaryExperience"] = experience;
+            return Wrapped("activeSources", body);
+        });
+        app.MapPost(Root + "ActiveSources/", async (HttpRequest r) =>
+        {
+            var body = await Body(r);
+            var id = body?["primaryExperience"]?["source"]?["id"]?.GetValue<string>() ?? body?["activeSources"]?["primary"]?.GetValue<string>();
+            if (id == null) return Results.BadRequest();
+            lock (p.Gate)
+            {
+                var source = p.Sources.FirstOrDefault(s => s.Id == id);
+                if (source == null)
+                {
+                    // Another product's source: this one joins that experience as a listener.
+                    var jid = body?["primaryExperience"]?["source"]?["product"]?["jid"]?.GetValue<string>();
+                    if (jid == null) return Results.NotFound();
+                    source = new Product.Source(id, id.Split(':')[0], "MUSIC") { FriendlyName = body?["primaryExperience"]?["source"]?["friendlyName"]?.GetValue<string>() ?? id };
+                    p.Sources.Add(source);
+                }
+                p.ActiveSource = id;
+                p.PowerState = "on";
+                p.PlayState = "play";
+            }
+            p.Raise("SOURCE", new JsonObject { ["primaryExperience"] = Experience(p) });
+            return Results.Ok();
+        });
+        app.MapDelete(Root + "ActiveSources/primaryExperience/", (string jid) =>
+        {
+            lock (p.Gate)
+            {
+                if (jid != null) { if (!p.Listeners.Remove(jid)) return Results.NotFound(); }
+                else { p.ActiveSource = null; p.PlayState = "stop"; p.Listeners.Clear(); }
+            }
+            p.Raise(jid != null ? "SOURCE_EXPERIENCE_CHANGED" : "SOURCE", new JsonObject { ["primaryExperience"] = Experience(p) });
+            return Results.Ok();
+        });
+        app.MapPost(Root + "ActiveSources/primaryExperience/", async (HttpRequest r) =>
+        {
+            var jid = (await Body(r))?["listener"]?["jid"]?.GetValue<string>();
+            if (jid == null) return Results.BadRequest();
+            lock (p.Gate)
+            {
+                if (p.ActiveSource == null) return Results.Conflict();
+                if (!p.Listeners.Contains(jid)) p.Listeners.Add(jid);
+            }
+            p.Raise("SOURCE_EXPERIENCE_CHANGED", new JsonObject { ["primaryExperience"] = Experience(p) });
+            return Results.Ok();
+        });
+
+        // Commands (remote-control keys): playback, power toggle.
+        app.MapPost(Root + "{group}/{command}", (string group, string command) => Command(p, group + "/" + command) ? Results.Ok() : Results.NotFound());
+        app.MapPost(Root + "{group}/{command}/Release", () => Results.Ok());
+
+        PlayQueue.Map(app, p);
+    }
+
+    static bool Command(Product p, string command)
+    {
+        string state;
+        lock (p.Gate)
+        {
+            switch (command)
+            {
+                case "Stream/Play": if (p.ActiveSource == null) return false; p.PlayState = "play"; break;
+                case "Stream/Pause": if (p.ActiveSource == null) return false; p.PlayState = "pause"; break;
+                case "Stream/Stop": p.PlayState = "stop"; break;
+                case "Stream/Forward": PlayQueue.Step(p, 1); break;
+                case "Stream/Backward": PlayQueue.Step(p, -1); break;
+                case "List/Shuffle" or "List/Repeat" or "List/StepUp" or "List/StepDown" or "List/PreviousElement": break;
+                case "Device/TogglePower":
+                    var on = p.PowerState != "on";
+                    Monitor.Exit(p.Gate);
+                    try { SetPower(p, on ? "on" : "standby"); } finally { Monitor.Enter(p.Gate); }
+                    return true;
+                default:
+                    return command.StartsWith("Cursor/") || command.StartsWith("Menu/") || command.StartsWith("Generic/") || command.StartsWith("Device/");
+            }
+            state = p.PlayState;
+        }
+        p.Raise("PROGRESS_INFORMATION", new JsonObject { ["playQueueItemId"] = p.PlayNowId, ["state"] = state, ["position"] = p.Position, ["seekSupported"] = true });
+        return true;
+    }
+
+    public static JsonObject VolumeBody(Product p) => new()
+    {
+        ["speaker"] = new JsonObject
+        {
+            ["range"] = new JsonObject { ["minimum"] = 0, ["maximum"] = p.MaxVolume, ["_links"] = Links(("/relation/modify", Root + "Sound/Volume/Speaker/Range")) },
+            ["level"] = p.Volume,
+            ["muted"] = p.Muted,
+            ["defaultLevel"] = p.DefaultVolume
+        }
+    };
+
+    static JsonObject SourceBody(Product p, Product.Source s) => new()
+    {
+        ["id"] = s.Id,
+        ["friendlyName"] = s.FriendlyName,
+        ["sourceType"] = new JsonObject { ["type"] = s.Type.ToUpperInvariant() },
+        ["category"] = s.Category,
+        ["inUse"] = s.Enabled,
+        ["linkable"] = true,
+        ["product"] = new JsonObject { ["jid"] = s.Id.Contains(':') ? s.Id[(s.Id.IndexOf(':') + 1)..] : p.Jid, ["friendlyName"] = p.FriendlyName }
+    };
+
+    static JsonObject Experience(Product p)
+    {
+        lock (p.Gate)
+        {
+            var source = p.Sources.FirstOrDefault(s => s.Id == p.ActiveSource);
+            if (source == null) return null;
+            return new JsonObject
+            {
+                ["source"] = SourceBody(p, source),
+                ["listener"] = new JsonArray(p.Listeners.Select(l => (JsonNode)l).ToArray()),
+                ["state"] = p.PlayState,
+                ["lastUsed"] = DateTime.UtcNow.ToString("s") + "Z"
+            };
+        }
+    }
+}
