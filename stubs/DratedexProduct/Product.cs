@@ -78,11 +78,8 @@ public class Product
 
     public void AddDefaultSources()
     {
-        foreach (var (type, category) in new[] { ("deezer", "MUSIC"), ("tuneIn", "RADIO"), ("lineIn", "MUSIC"), ("bluetooth", "MUSIC"), ("spotify", "MUSIC") })
-        {
-            var name = char.ToUpperInvariant(type[0]) + type[1..];
-            Sources.Add(new Source($"{type}:{Jid}", name, category) { FriendlyName = name });
-        }
+        foreach (var (name, type, category) in new[] { ("Deezer", "DEEZER", "MUSIC"), ("TuneIn", "TUNEIN", "RADIO"), ("Line in", "LINE IN", "MUSIC"), ("Bluetooth", "BLUETOOTH", "MUSIC"), ("Spotify", "SPOTIFY", "MUSIC") })
+            Sources.Add(new Source($"{type.Replace(" ", "").ToLowerInvariant()}:{Jid}", type, category) { FriendlyName = name });
     }
 
     // Notifications

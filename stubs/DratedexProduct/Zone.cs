@@ -221,7 +221,7 @@ public static class Zone
     {
         ["id"] = s.Id,
         ["friendlyName"] = s.FriendlyName,
-        ["sourceType"] = new JsonObject { ["type"] = s.Type.ToUpperInvariant() },
+        ["sourceType"] = new JsonObject { ["type"] = s.Type },
         ["category"] = s.Category,
         ["inUse"] = s.Enabled,
         ["linkable"] = true,

@@ -285,6 +285,7 @@ namespace OneAppCloud
                 })));
 
             MapSupport(app, api, user);
+            MapDratedex(app);
             return app;
         }
 

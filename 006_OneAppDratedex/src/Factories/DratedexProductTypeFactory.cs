@@ -707,6 +707,7 @@ namespace OneApp.Dratedex.Factories
                 cloudId: cloudId,
                 mustMatchOnProductType: mustMatchOnProductType,
                 typeNumberItemNumberMapping: typeNumberItemNumberMapping,
+                group: ProductGroup.ConnectedAudio,
                 softwareUpdateIndication: softwareUpdateIndication,
                 imageId: imageId);
         }
