@@ -92,6 +92,10 @@ public static class DeviceRoutes
                         ["wired"] = new JsonObject { ["status"] = p.ActiveInterface == "wired" ? "connected" : "inactive", ["ipv4"] = new JsonObject { ["address"] = p.ActiveInterface == "wired" ? Program.Address : "" } },
                         ["wireless"] = wifi
                     }
+                },
+                ["networkStatus"] = new JsonObject
+                {
+                    ["ralvinexPortal"] = new JsonObject { ["status"] = "ok" }, ["deezer"] = new JsonObject { ["status"] = "ok" }, ["tuneIn"] = new JsonObject { ["status"] = "ok" }
                 }
             });
         });

@@ -26,7 +26,7 @@ namespace OneApp.Dratedex.Managers
 
         private const string ServiceTypeDeezer = "deezer";
         private const string ServiceTypeTuneIn = "tunein";
-        private const string ServiceTypeRalvinexCloud = "beocloud";
+        private const string ServiceTypeRalvinexCloud = "ralvinexcloud";
         private readonly ISystemClock _systemClock;
 
         /// <summary>
