@@ -64,7 +64,7 @@ public class Product
     public int NextQueueItem { get; set; } = 1;
 
     // Stand (TVs)
-    public string ActiveStandPosition { get; set; } = "1";
+    public int ActiveStandPosition { get; set; } = 1;
 
     // Alarms (home triggers)
     public List<JsonObject> Triggers { get; } = [];

@@ -176,8 +176,28 @@ public static class Zone
         app.MapPost(Root + "{group}/{command}", (string group, string command) => Command(p, group + "/" + command) ? Results.Ok() : Results.NotFound());
         app.MapPost(Root + "{group}/{command}/Release", () => Results.Ok());
 
+        // TV stand positions
+        app.MapGet(Root + "Stand/", () =>
+        {
+            var list = new JsonArray();
+            lock (p.Gate)
+                foreach (var (id, name, type) in StandPositions)
+                    list.Add(new JsonObject { ["id"] = id, ["digit"] = id, ["friendlyName"] = name, ["type"] = type });
+            return Wrapped("stand", new JsonObject { ["list"] = list, ["active"] = p.ActiveStandPosition, ["manuallyAdjusted"] = false });
+        });
+        app.MapPut(Root + "Stand/Active/", async (HttpRequest r) =>
+        {
+            var active = (await Body(r))?["active"]?.GetValue<int>();
+            if (active is not int id || StandPositions.All(s => s.Id != id)) return Results.NotFound();
+            p.ActiveStandPosition = id;
+            p.Raise("RESOURCE_CHANGED", new JsonObject { ["resource"] = Root + "Stand/Active/" });
+            return Results.Ok();
+        });
+
         PlayQueue.Map(app, p);
     }
+
+    static readonly (int Id, string Name, string Type)[] StandPositions = [(1, "Standby", "standby"), (2, "Watching", "userDefined"), (3, "Listening", "userDefined")];
 
     static bool Command(Product p, string command)
     {
