@@ -31,8 +31,6 @@ public class Product
     public string WirelessStatus { get; set; } = "disconnected";
     public string Ssid { get; set; }
     public string WifiPassphrase { get; set; }
-    public string Region { get; set; } = "DK";
-    public bool TermsAccepted { get; set; }
     public Dictionary<string, List<JsonObject>> Accounts { get; } = new() { ["deezer"] = [], ["tuneIn"] = [], ["ralvinexCloud"] = [] };
     public Dictionary<string, byte[]> Sessions { get; } = new();
     public List<(string Ssid, string Encryption, int Rssi)> Networks { get; } = [("Home", "wpa2PskCcmp", -40), ("Guest", "wpa2PskCcmp", -65)];
@@ -45,12 +43,9 @@ public class Product
     public int Bass { get; set; }
     public int Treble { get; set; }
     public bool Loudness { get; set; } = true;
-    public string ActiveSoundMode { get; set; } = "1";
-    public string ActiveListeningPreset { get; set; } = "1";
-    public string ActiveDspFilter { get; set; } = "free";
-    public string ActiveSpeakerGroup { get; set; } = "1";
-    public JsonObject RoomCompensation { get; set; } = new() { ["state"] = "idle", ["enabled"] = false };
-    public JsonObject ToneTouch { get; set; } = new() { ["gainX"] = 0.0, ["gainY"] = 0.0, ["enabled"] = false };
+    public bool EcoMode { get; set; }
+    public Dictionary<string, string> Rooms { get; } = new() { ["1"] = "Living room" };
+    public string ActiveRoom { get; set; } = "1";
 
     // Sources and playback
     public List<Source> Sources { get; } = [];

@@ -51,6 +51,7 @@ public static class Program
         app.MapGet("/RalvinexNotify/Notifications", (HttpContext context) => Notify(context, product));
         DeviceRoutes.Map(app, product, () => advert?.Update());
         Zone.Map(app, product);
+        Sound.Map(app, product);
         Home.Map(app, product);
 
         app.Start();
