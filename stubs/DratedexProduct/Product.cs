@@ -51,6 +51,7 @@ public class Product
     public List<Source> Sources { get; } = [];
     public string ActiveSource { get; set; }
     public List<string> Listeners { get; } = [];
+    public List<string> Peers { get; } = [];
     public string PlayState { get; set; } = "stop";
     public List<JsonObject> Queue { get; } = [];
     public string PlayNowId { get; set; }

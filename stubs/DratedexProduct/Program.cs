@@ -3,7 +3,7 @@
 // mode) through Makaretu.Dns.Multicast.
 // Usage: dotnet run --project stubs/DratedexProduct -- --address 127.0.0.10 [--port 8080] [--type 2100]
 //        [--item 1200000] [--serial 30000001] [--product-type TelveRoA9Mk2] [--name Dratedex]
-//        [--version 2.5.0] [--update-to 2.6.0] [--setup]
+//        [--version 2.5.0] [--update-to 2.6.0] [--peers JID,JID] [--setup]
 using System.Net;
 using System.Text;
 using DratedexProduct;
@@ -35,6 +35,7 @@ public static class Program
         product.AvailableVersion = Arg("update-to", "2.6.0");
         product.Mac = "02:00:" + string.Join(":", Enumerable.Range(0, 4).Select(i => product.Serial.PadLeft(8, '0').Substring(i * 2, 2)));
         product.AddDefaultSources();
+        product.Peers.AddRange(Arg("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 
         var builder = WebApplication.CreateSlimBuilder();
         builder.Logging.SetMinimumLevel(LogLevel.Warning);

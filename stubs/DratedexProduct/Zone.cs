@@ -1,6 +1,7 @@
 // Stand-in for a Dratedex "BNR" product: the zone service (RalvinexZone): volume, sources and the
 // active source (multiroom listeners too), the remote-control commands that drive playback, and the
-// play queue. Zone bodies are wrapped one level ({"name": {...}}) as the app unwraps them.
+// play queue. Zone bodies are wrapped one level ({"name": {...}}) where the app unwraps them (not the
+// active sources, which it reads as they come).
 using System.Text.Json.Nodes;
 
 namespace DratedexProduct;
@@ -123,8 +124,23 @@ public static class Zone
         app.MapGet(Root + "ActiveSources/", () =>
         {
             var body = new JsonObject { ["_links"] = Links(("/relation/modify", Root + "ActiveSources/")) };
-            if (Experience(p) is { } experience) body["primaryExperience"] = experience;
-            return Wrapped("activeSources", body);
+            if (Experience(p) is { } experience)
+            {
+                // Read back: the listeners with their links, and the products it can expand to.
+                experience.Remove("listener");
+                lock (p.Gate)
+                    experience["listenerList"] = new JsonObject
+                    {
+                        ["listener"] = new JsonArray(p.Listeners.Select(l => (JsonNode)new JsonObject
+                        {
+                            ["jid"] = l, ["_links"] = Links(("/relation/delete", Root + "ActiveSources/primaryExperience/?jid=" + Uri.EscapeDataString(l)))
+                        }).ToArray()),
+                        ["_capabilities"] = new JsonObject { ["value"] = new JsonObject { ["listener.jid"] = new JsonArray(p.Peers.Select(j => (JsonNode)j).ToArray()) } },
+                        ["_links"] = Links(("/relation/create", Root + "ActiveSources/primaryExperience/"))
+                    };
+                body["primaryExperience"] = experience;
+            }
+            return Json(body);
         });
         app.MapPost(Root + "ActiveSources/", async (HttpRequest r) =>
         {
@@ -166,6 +182,7 @@ public static class Zone
             lock (p.Gate)
             {
                 if (p.ActiveSource == null) return Results.Conflict();
+                if (!p.Peers.Contains(jid)) return Results.NotFound();
                 if (!p.Listeners.Contains(jid)) p.Listeners.Add(jid);
             }
             p.Raise("SOURCE_EXPERIENCE_CHANGED", new JsonObject { ["primaryExperience"] = Experience(p) });
