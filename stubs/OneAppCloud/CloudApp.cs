@@ -286,6 +286,7 @@ namespace OneAppCloud
 
             MapSupport(app, api, user);
             MapDratedex(app);
+            MapProducts(app, api, user);
             return app;
         }
 
