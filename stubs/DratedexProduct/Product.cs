@@ -8,8 +8,8 @@ namespace DratedexProduct;
 
 public class Product
 {
-    public string TypeNumber { get; init; } = "2100";
-    public string ItemNumber { get; init; } = "1200000";
+    public string TypeNumber { get; init; } = "1810";
+    public string ItemNumber { get; init; } = "1200298";
     public string Serial { get; init; } = "30000001";
     public string ProductType { get; init; } = "TelveRoA9Mk2";
     public string Mac { get; set; } = "00:11:22:33:44:55";
@@ -23,8 +23,8 @@ public class Product
     public string FriendlyName { get; set; } = "Dratedex";
     public string PowerState { get; set; } = "on";
     public string ProximitySensor { get; set; } = "on";
-    public string SoftwareVersion { get; set; } = "2.5.0";
-    public string AvailableVersion { get; set; } = "2.6.0";
+    public string SoftwareVersion { get; set; } = "1.0.0";
+    public string AvailableVersion { get; set; } = "2.0.0";
     public string UpdateState { get; set; } = "idle";
     public string UpdateMode { get; set; } = "automatic";
     public string ActiveInterface { get; set; } = "wired";

@@ -1,9 +1,9 @@
 // Stand-in for a Dratedex "BNR" product: an HTTP server on its own loopback address, the long-poll
 // notification stream, and an mDNS advert of _belsabex._tcp. (plus _ralvinex_settings._tcp. in setup
 // mode) through Makaretu.Dns.Multicast.
-// Usage: dotnet run --project stubs/DratedexProduct -- --address 127.0.0.10 [--port 8080] [--type 2100]
-//        [--item 1200000] [--serial 30000001] [--product-type TelveRoA9Mk2] [--name Dratedex]
-//        [--version 2.5.0] [--update-to 2.6.0] [--peers JID,JID] [--setup]
+// Usage: dotnet run --project stubs/DratedexProduct -- --address 127.0.0.10 [--port 8080] [--type 1810]
+//        [--item 1200298] [--serial 30000001] [--product-type TelveRoA9Mk2] [--name Dratedex]
+//        [--version 1.0.0] [--update-to 2.0.0] [--peers JID,JID] [--setup]
 using System.Net;
 using System.Text;
 using DratedexProduct;
@@ -24,16 +24,17 @@ public static class Program
         int port = int.Parse(Arg("port", "8080"));
         var product = new Product
         {
-            TypeNumber = Arg("type", "2100"),
-            ItemNumber = Arg("item", "1200000"),
+            TypeNumber = Arg("type", "1810"),
+            ItemNumber = Arg("item", "1200298"),
             Serial = Arg("serial", "30000001"),
             ProductType = Arg("product-type", "TelveRoA9Mk2"),
             FriendlyName = Arg("name", "Dratedex"),
-            SoftwareVersion = Arg("version", "2.5.0"),
+            SoftwareVersion = Arg("version", "1.0.0"),
             SetupMode = args.Contains("--setup"),
         };
-        product.AvailableVersion = Arg("update-to", "2.6.0");
-        product.Mac = "02:00:" + string.Join(":", Enumerable.Range(0, 4).Select(i => product.Serial.PadLeft(8, '0').Substring(i * 2, 2)));
+        product.AvailableVersion = Arg("update-to", "2.0.0");
+        // The MAC address the cloud's list gives the product: the first six bytes of the MD5 of its serial.
+        product.Mac = string.Join(":", System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(product.Serial)).Take(6).Select(b => b.ToString("x2")));
         product.AddDefaultSources();
         product.Peers.AddRange(Arg("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 

@@ -32,7 +32,7 @@ public class DratedexAddProductJobTests
 
         // The product as its advert gives it (the drive shows discovery listing it): its address and port,
         // no jabber id until it answers with one.
-        var info = new ProductInfo { IpAddress = "127.0.0.16", HttpPort = 8080, Serial = "21000016", TypeNumber = "2100", ItemNumber = "1200000" };
+        var info = new ProductInfo { IpAddress = "127.0.0.16", HttpPort = 8080, Serial = "21000016", TypeNumber = "1810", ItemNumber = "1200298" };
         var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(info));
 
         var profile = (await product.BnrProtocolApi.DeviceApi.GetNetworkSettingsProfile().ExecuteAsync()).Body();
@@ -45,6 +45,6 @@ public class DratedexAddProductJobTests
         Assert.NotNull(await account.AddPairedDeviceAsync(product.ProductInfo));
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Living room"));
         Assert.Equal("Living room", (await product.DeviceInfo.GetDeviceInfoAsync()).Name);
-        Assert.Contains(await app.Get<IRepository>().GetAccountDevicesAsync(), d => d.Serial == "21000016" && d.JabberId == "2100.1200000.21000016@products.vendor.example");
+        Assert.Contains(await app.Get<IRepository>().GetAccountDevicesAsync(), d => d.Serial == "21000016" && d.JabberId == "1810.1200298.21000016@products.vendor.example");
     }
 }

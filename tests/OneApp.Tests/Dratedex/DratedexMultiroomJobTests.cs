@@ -15,7 +15,7 @@ namespace OneApp.Tests.Dratedex;
 [Collection(AppJoin.Globals)]
 public class DratedexMultiroomJobTests
 {
-    private const string Peer = "2100.1200000.21000011@products.vendor.example";
+    private const string Peer = "1810.1200298.21000011@products.vendor.example";
 
     [Fact]
     public async Task TheExperienceIsExpandedToAPeerAndTakenBack()

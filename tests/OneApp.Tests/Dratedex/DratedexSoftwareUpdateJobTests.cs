@@ -10,8 +10,8 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 26 on a Dratedex product (its stand-in on 127.0.0.15, offering 2.6.0 over its 2.5.0): the app's
-/// check finds the update, the update it starts downloads, installs and reboots the product into 2.6.0.
+/// Job 26 on a Dratedex product (its stand-in on 127.0.0.15, offering 2.0.0 over its 1.0.0): the app's
+/// check finds the update, the update it starts downloads, installs and reboots the product into 2.0.0.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexSoftwareUpdateJobTests
@@ -20,7 +20,7 @@ public class DratedexSoftwareUpdateJobTests
     public async Task TheOfferedUpdateIsFoundAndInstalled()
     {
         using var app = new AppJoin();
-        using var device = new DratedexStandIn("127.0.0.15", "21000015", "--update-to", "2.6.0");
+        using var device = new DratedexStandIn("127.0.0.15", "21000015", "--update-to", "2.0.0");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
@@ -28,14 +28,14 @@ public class DratedexSoftwareUpdateJobTests
         var update = Assert.IsAssignableFrom<IBnrSoftwareUpdateManager>(product.SoftwareUpdate);
 
         var offer = await update.CheckForUpdateAvailableAsync();
-        Assert.Equal((true, "2.6.0"), (offer.HasUpdate, offer.NewSoftwareVersion));
+        Assert.Equal((true, "2.0.0"), (offer.HasUpdate, offer.NewSoftwareVersion));
 
         Assert.True(await update.TriggerUpdateAsync());
-        for (var waited = 0; waited < 15000 && (await product.SoftwareUpdate.GetSimpleSWStatusAsync()).Item1 != "2.6.0"; waited += 500)
+        for (var waited = 0; waited < 15000 && (await product.SoftwareUpdate.GetSimpleSWStatusAsync()).Item1 != "2.0.0"; waited += 500)
         {
             await Task.Delay(500);
         }
 
-        Assert.Equal("2.6.0", (await product.SoftwareUpdate.GetSimpleSWStatusAsync()).Item1);
+        Assert.Equal("2.0.0", (await product.SoftwareUpdate.GetSimpleSWStatusAsync()).Item1);
     }
 }

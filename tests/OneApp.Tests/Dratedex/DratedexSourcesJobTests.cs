@@ -9,7 +9,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 24 on a Dratedex TV (its stand-in on 127.0.0.18, type 2101): the app lists the TV's sources, makes
+/// Job 24 on a Dratedex TV (its stand-in on 127.0.0.18, type 1813): the app lists the TV's sources, makes
 /// line in the active one, and turns the stand to another of its positions; both read back from the TV.
 /// </summary>
 [Collection(AppJoin.Globals)]
@@ -19,7 +19,7 @@ public class DratedexSourcesJobTests
     public async Task ASourceIsActivatedAndTheStandTurned()
     {
         using var app = new AppJoin();
-        using var device = new DratedexStandIn("127.0.0.18", "21000018", "--type", "2101", "--product-type", "RalvinexVision14");
+        using var device = new DratedexStandIn("127.0.0.18", "21000018", "--type", "1813", "--product-type", "RalvinexVision14");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();

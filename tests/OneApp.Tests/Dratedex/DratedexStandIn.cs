@@ -41,11 +41,11 @@ internal sealed class DratedexStandIn : IDisposable
                 lock (Log) Log.Add(next);
             }
         });
-        var type = Array.IndexOf(more, "--type") is var at and >= 0 ? more[at + 1] : "2100";
+        var type = Array.IndexOf(more, "--type") is var at and >= 0 ? more[at + 1] : "1810";
         Info = new ProductInfo
         {
-            IpAddress = address, HttpPort = 8080, Serial = serial, TypeNumber = type, ItemNumber = "1200000",
-            JabberId = $"{type}.1200000.{serial}@products.vendor.example", FriendlyName = "Dratedex", SoftwareVersion = "2.5.0"
+            IpAddress = address, HttpPort = 8080, Serial = serial, TypeNumber = type, ItemNumber = "1200298",
+            JabberId = $"{type}.1200298.{serial}@products.vendor.example", FriendlyName = "Dratedex", SoftwareVersion = "1.0.0"
         };
     }
 

@@ -891,14 +891,14 @@ namespace OneApp.SharedPortableAudio.Factories
         {
             // Built only from types registered under at least one type number, so types the cloud
             // did not map are absent. Distinct drops repeats of a type listed under several
-            // numbers. If two different types still share a non-None PlayType, ToDictionary throws
+            // numbers, and types of the other kind (PlayType or BaldwinType Unknown). If two different types still share a PlayType, ToDictionary throws
             // ArgumentException. That exception leaves AddCloudInformation after all type-number
             // registrations have already been made.
             _playProductTypeEnumToProductType = TypeNumberToProductType
                                                 .SelectMany(x => x.Value)
                                                 .Distinct()
                                                 .Select(productType => (productType, productType.Capabilities.PortableAudioCapabilities.PlayType))
-                                                .Where(playProduct => playProduct.PlayType != PlayProductTypesEnum.None)
+                                                .Where(playProduct => playProduct.PlayType is not (PlayProductTypesEnum.None or PlayProductTypesEnum.Unknown))
                                                 .ToDictionary(playProduct => playProduct.PlayType, playProduct => playProduct.productType);
             // Applied after the map is built so that this override wins over whatever the
             // cloud-driven registrations produced.
@@ -911,7 +911,7 @@ namespace OneApp.SharedPortableAudio.Factories
                                                    .SelectMany(x => x.Value)
                                                    .Distinct()
                                                    .Select(productType => (productType, productType.Capabilities.PortableAudioCapabilities.BaldwinType))
-                                                   .Where(baldwinProduct => baldwinProduct.BaldwinType != BaldwinProductTypesEnum.None)
+                                                   .Where(baldwinProduct => baldwinProduct.BaldwinType is not (BaldwinProductTypesEnum.None or BaldwinProductTypesEnum.Unknown))
                                                    .ToDictionary(baldwinProduct => baldwinProduct.BaldwinType, baldwinProduct => baldwinProduct.productType);
         }
 
