@@ -1,0 +1,42 @@
+using OneApp.Application.Interfaces;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Dratedex.Api.Content.Models;
+using OneApp.Dratedex.Api.Content.Models.Tracks;
+using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
+using OneApp.Dratedex.Models;
+using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
+using OneApp.Tests.Jobs;
+using Xunit;
+
+namespace OneApp.Tests.Dratedex;
+
+/// <summary>
+/// Job 19 on a Dratedex product (its stand-in on 127.0.0.11): a track the app plays at once goes into the
+/// product's queue and becomes what it plays (its play pointer); the track after it is then skipped to.
+/// </summary>
+[Collection(AppJoin.Globals)]
+public class DratedexNowPlayingJobTests
+{
+    [Fact]
+    public async Task APlayedTrackIsWhatTheProductPlaysAndNextSkipsOn()
+    {
+        using var app = new AppJoin();
+        using var device = new DratedexStandIn("127.0.0.11", "21000011");
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var queue = product.BnrProtocolApi.ZoneApi.PlayQueueGroup;
+
+        Assert.True((await queue.GetPlayQueueResource().BuildAddWithInstantPlayRequest(new DeezerTrack { Name = "First song" }).ExecuteAsync()).IsSuccessful);
+        Assert.True((await queue.GetPlayQueueResource().BuildAddRequest(new DeezerTrack { Name = "Second song" }).ExecuteAsync()).IsSuccessful);
+        var items = (await queue.GetPlayQueueResource().BuildGetRequest(0, 10).ExecuteAsync()).Body().PlayQueueItems;
+        Assert.Equal(["First song", "Second song"], items.Select(i => ((PlayQueueItemTrack)i).Track.Name));
+        Assert.Equal(items[0].Id, (await queue.GetPlayPointerResource().BuildGetRequest().ExecuteAsync()).Body().PlayQueueItemId);
+
+        product.Playback.PlayNext();
+        await Task.Delay(1000);
+        Assert.Equal(items[1].Id, (await queue.GetPlayPointerResource().BuildGetRequest().ExecuteAsync()).Body().PlayQueueItemId);
+    }
+}
