@@ -104,7 +104,7 @@ namespace OneApp.SettingsOnly.Models
         // this will run on a background thread
         private async Task<bool> TryPingProductAsync()
         {
-            var uri = _productInfo.GetAbsoluteHttpUri("/");
+            var uri = new Uri(string.Format(SettingsOnlyProductConstants.OriginUrlFormat, _productInfo.IpAddress) + "/");
             try
             {
                 // HEAD on the root page is used only as a reachability check; any non-success

@@ -82,8 +82,8 @@ public class ZenithProductTypeFactory
     }
 
     /// <summary>
-    /// Every Zenith type uses the embedded setup, stops on network failure, has no product group
-    /// and uses ZenithSetup; only the arguments vary.
+    /// Every Zenith type uses the embedded setup, stops on network failure, is a connected audio
+    /// product and uses ZenithSetup; only the arguments vary.
     /// </summary>
     private static ProductType CreateZenithProductType(
         ProductTypeMetaData info,
@@ -116,7 +116,7 @@ public class ZenithProductTypeFactory
             productCategory: category,
             toneTouchProductTypeName: toneTouchProductTypeName,
             cloudId: cloudId,
-            group: ProductGroup.None,
+            group: ProductGroup.ConnectedAudio,
             mustMatchOnProductType: mustMatchOnProductType,
             softwareUpdateIndication: softwareUpdateIndication);
     }
