@@ -1,0 +1,115 @@
+using OneApp.Application.Factories;
+using OneApp.Application.Networking.Bonjour;
+using OneApp.Application.Networking.Bonjour.Zeroconf;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Networking.Bonjour;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Software;
+using OneApp.Tests.Jobs;
+using OneApp.Zenith;
+using OneApp.Zenith.Factories;
+using OneApp.Zenith.Providers;
+using Xunit;
+
+namespace OneApp.Tests.Zenith;
+
+/// <summary>
+/// The Zenith product's jobs (it is never selected: its settings and setup pages call its managers),
+/// each against the stand-in stubs/ZenithProduct run as its own process on its own 127.0.0.2x.
+/// </summary>
+public class ZenithJobsTests
+{
+    [Fact]
+    public async Task Job17_AZenithAdvertisedOnTheNetworkIsFoundAsATelveRoT38AndConnects()
+    {
+        using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.21", "--serial", "32000021");
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+        var discovery = new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>());
+
+        discovery.Start();
+        IDiscoveredProduct found = null;
+        for (var i = 0; i < 60 && found == null; i++)
+        {
+            await Task.Delay(1000);
+            found = discovery.AllReachablsolleDexs.FirstOrDefault(p => p.JabberId == "1706.1200298.32000021@products.vendor.example");
+        }
+        discovery.Stop();
+
+        Assert.NotNull(found);
+        Assert.Equal(("127.0.0.21", 80), (found.IpAddress, found.HttpPort));
+        var type = ProductTypeFactory.GetProductTypeByDiscoveredProduct(found);
+        Assert.Same(ZenithProductTypeFactory.All.T38, type);
+        Assert.Equal(ProductGroup.ConnectedAudio, type.Group);
+        var info = new ProductInfo();
+        info.UpdateFromDiscoveredProduct(found, true);
+        using var product = Zenith(app, info);
+        Assert.True(await product.ConnectionManager.PingAsync(updateConnectionStatus: true));
+        Assert.True(product.IsConnected);
+        Assert.False(product.CanBeSelected);
+    }
+
+    [Fact]
+    public async Task Job25_RenamingOnItsSettingsPageRenamesTheProduct()
+    {
+        using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.22", "--serial", "32000022");
+        using var app = new AppJoin();
+        using var product = Zenith(app, "127.0.0.22", "32000022");
+
+        Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen remote"));
+
+        var info = await product.DeviceInfo.GetDeviceInfoAsync();
+        Assert.Equal(("Kitchen remote", "32000022", "1706"), (info.Name, info.SerialNumber, info.TypeNumber));
+        Assert.Equal("Kitchen remote", product.FriendlyName);
+    }
+
+    [Fact]
+    public async Task Job24_RemoteSetupPutsTheChosenProductsOnTheZenithAndAnEmptyChoiceClearsThem()
+    {
+        using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.23", "--serial", "32000023");
+        using var app = new AppJoin();
+        using var product = Zenith(app, "127.0.0.23", "32000023");
+        using var tv = Zenith(app, "127.0.0.29", "32000029");
+        tv.ProductInfo.FriendlyName = "Living room";
+        tv.ProductInfo.Hostname = "living-room.local";
+
+        Assert.True(await product.DeviceMediaManager.SetDeviceMediaItemAsync([tv]));
+        Assert.Equal(["Living room"], await product.DeviceMediaManager.GetDeviceMediaListAsync());
+        Assert.Contains("PUT /api/v1/devices/media/active", zenith.Calls);
+
+        Assert.True(await product.DeviceMediaManager.SetDeviceMediaItemAsync([]));
+        Assert.Empty(await product.DeviceMediaManager.GetDeviceMediaListAsync());
+    }
+
+    [Fact]
+    public async Task Job26_ACheckFindsTheReleasedVersionAndTheProductInstallsItByItself()
+    {
+        using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.24", "--serial", "32000024", "--version", "1.0.0", "--released", "1.1.0");
+        using var app = new AppJoin();
+        using var product = Zenith(app, "127.0.0.24", "32000024");
+        var update = product.SoftwareUpdate;
+
+        Assert.Equal(SetupUpdateCheckState.UpdateAvailable, await update.CheckForUpdateAvailableAsync());
+        Assert.Equal(new Version(1, 1, 0), (await update.GetNewFullSoftwareUpdateInfoIfAnyAsync()).NewVersion.Version);
+        Assert.Equal(SoftwareUpdateResult.OtherUpdateInProgress, await update.RunUpdateProcessAsync(_ => { }));
+
+        for (var i = 0; i < 20 && (await update.GetSimpleSWStatusAsync()).Item1 != "1.1.0"; i++)
+        {
+            await Task.Delay(500);
+        }
+        Assert.Equal(("1.1.0", null), await update.GetSimpleSWStatusAsync());
+        Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await update.CheckForUpdateAvailableAsync());
+    }
+
+    private static ZenithProduct Zenith(AppJoin app, string ip, string serial) =>
+        Zenith(app, new ProductInfo { IpAddress = ip, HttpPort = 80, Serial = serial, FriendlyName = "Zenith", TypeNumber = "1706" });
+
+    /// <summary>As the app's ProductFactory makes it (with the locator the app registers).</summary>
+    private static ZenithProduct Zenith(AppJoin app, ProductInfo info) =>
+        new(info, new ZenithProductServiceLocator(
+                new Lazy<IBonjourDiscovery>(() => new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>())),
+                new Lazy<INetworkPlatformAdapter>(app.Get<INetworkPlatformAdapter>)),
+            ZenithProductTypeFactory.All.T38);
+}
