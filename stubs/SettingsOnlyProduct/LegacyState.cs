@@ -13,10 +13,10 @@ public sealed class LegacyState
     public string Ip { get; init; } = "127.0.0.30";
     public int Port { get; init; } = 80;
     public string Serial { get; init; } = "33000001";
-    public string TypeNumber { get; init; } = "2700";
-    public string ItemNumber { get; init; } = "1200030";
+    public string TypeNumber { get; init; } = "1820";
+    public string ItemNumber { get; init; } = "1200298";
     public string ProductType { get; init; } = "TELVERO_A9";
-    public string Mac { get; init; } = "00:0c:8a:30:00:01";
+    public string Mac { get; set; }
     public string SoftwareVersion { get; init; } = "3.2.1";
     public string FriendlyName { get; set; } = "A9";
     public string JabberId => $"{TypeNumber}.{ItemNumber}.{Serial}@products.vendor.example";

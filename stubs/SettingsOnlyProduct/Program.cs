@@ -5,7 +5,7 @@
 // `<profile>{ssid}</profile>` for the kept profiles. Plus its mDNS advert (Advert.cs); state in
 // LegacyState.cs.
 // Usage: dotnet run --project stubs/SettingsOnlyProduct -- [--ip 127.0.0.30] [--serial 33000001]
-//   [--type 2700] [--item 1200030] [--name A9] [--version 3.2.1]
+//   [--type 1820] [--item 1200298] [--name A9] [--version 3.2.1]
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -22,12 +22,13 @@ var state = new LegacyState
     Ip = Option("ip", "127.0.0.30"),
     Port = int.Parse(Option("port", "80")),
     Serial = Option("serial", "33000001"),
-    TypeNumber = Option("type", "2700"),
-    ItemNumber = Option("item", "1200030"),
-    Mac = Option("mac", "00:0c:8a:30:00:01"),
+    TypeNumber = Option("type", "1820"),
+    ItemNumber = Option("item", "1200298"),
     SoftwareVersion = Option("version", "3.2.1"),
     FriendlyName = Option("name", "A9"),
 };
+// The MAC address the cloud stand-in gives a product: the first six bytes of the MD5 of its serial.
+state.Mac = Option("mac", string.Join(":", System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(state.Serial)).Take(6).Select(b => b.ToString("x2"))));
 
 var builder = WebApplication.CreateBuilder();
 builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -15,12 +15,13 @@ var state = new ZenithState
     Serial = Option("serial", "32000001"),
     TypeNumber = Option("type", "1706"),
     ItemNumber = Option("item", "1200298"),
-    Mac = Option("mac", "00:0c:8a:20:00:01"),
     DefaultName = Option("name", "Zenith"),
     SoftwareVersion = Option("version", "1.0.0"),
     ReleasedVersion = Option("released", null),
 };
 state.FriendlyName = state.DefaultName;
+// The MAC address the cloud stand-in gives a product: the first six bytes of the MD5 of its serial.
+state.Mac = Option("mac", string.Join(":", System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(state.Serial)).Take(6).Select(b => b.ToString("x2"))));
 
 var builder = WebApplication.CreateBuilder();
 builder.Logging.SetMinimumLevel(LogLevel.Warning);

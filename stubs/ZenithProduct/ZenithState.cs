@@ -15,7 +15,7 @@ public sealed class ZenithState
     public string Serial { get; init; } = "32000001";
     public string TypeNumber { get; init; } = "1706";
     public string ItemNumber { get; init; } = "1200298";
-    public string Mac { get; init; } = "00:0c:8a:20:00:01";
+    public string Mac { get; set; }
     public string DefaultName { get; init; } = "Zenith";
     public string HardwareRevision { get; init; } = "1.0";
     public string FriendlyName { get; set; }

@@ -1,0 +1,87 @@
+using OneApp.Application.Managers;
+using OneApp.Application.Networking.Bonjour;
+using OneApp.Application.Networking.Bonjour.Zeroconf;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Product;
+using OneApp.Dratedex.Managers.Connection;
+using OneApp.SettingsOnly.Models;
+using OneApp.Tests.Jobs;
+using OneApp.Tests.Zenith;
+using Xunit;
+using IHttpClientFactory = OneApp.Core.Interfaces.Http.IHttpClientFactory;
+
+namespace OneApp.Tests.SettingsOnly;
+
+/// <summary>
+/// A legacy product's jobs through its web pages, each against the stand-in stubs/SettingsOnlyProduct
+/// run as its own process on its own 127.0.0.3x.
+/// </summary>
+public class SettingsOnlyJobsTests
+{
+    [Fact]
+    public async Task Job17_SetupReadsTheProductAndGivesItTheChosenNetworkFromTheOnesItSees()
+    {
+        using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.31", "--serial", "33000031");
+        using var app = new AppJoin();
+        var info = new ProductInfo { IpAddress = "127.0.0.31", TypeNumber = "1820" };
+        var api = new SettingsOnlyProductApi(info, app.Get<IHttpClientFactory>());
+        var wifi = new WirelessNetworkSetupManager(null, app.Get<IHttpClientFactory>(), app.Get<IApplicationEvents>());
+
+        Assert.Equal("1820.1200298.33000031@products.vendor.example", (await api.GetProductInfoAsync()).GetJabberId().ToString());
+        var home = Assert.Single(await wifi.GetWirelessNetworksAsync(info), n => n.Ssid == "OneApp-Home");
+        Assert.True(await wifi.ConfigureWiFiNetworkAsync(info, home, "home & garden"));
+
+        Assert.Equal(["OneApp-Home"], await api.GetWifiProfilesListAsync());
+    }
+
+    [Fact]
+    public async Task Job25_RenamingOnItsSettingsPageRenamesTheProduct()
+    {
+        using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.32", "--serial", "33000032");
+        using var app = new AppJoin();
+        var product = Legacy(app, new ProductInfo { IpAddress = "127.0.0.32", FriendlyName = "A9" });
+
+        Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen"));
+
+        Assert.Equal("Kitchen", product.FriendlyName);
+        Assert.Contains("<title>Kitchen</title>", await new HttpClient().GetStringAsync("http://127.0.0.32/"));
+    }
+
+    [Fact]
+    public async Task Job26_ItsSoftwarePageShowsTheVersionItRunsAndNoUpdate()
+    {
+        using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.33", "--serial", "33000033", "--version", "3.4.0");
+        using var app = new AppJoin();
+        var product = Legacy(app, new ProductInfo { IpAddress = "127.0.0.33" });
+
+        var update = await product.SoftwareUpdate.GetNewFullSoftwareUpdateInfoIfAnyAsync();
+
+        Assert.Equal(new Version(3, 4, 0), update.CurrentVersion);
+        Assert.Null(update.NewVersion);
+    }
+
+    [Fact]
+    public async Task ThePingReachesTheProductOnItsPagesPortWhateverItsHttpPort()
+    {
+        using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.34", "--serial", "33000034");
+        using var app = new AppJoin();
+        var connected = new TaskCompletionSource<bool>();
+        var ping = new SettingsOnlyProductPing(new ProductInfo { IpAddress = "127.0.0.34" }, app.Get<INetworkService>(), app.Get<IHttpClientFactory>());
+        ping.ConnectivityChanged += (_, e) => connected.TrySetResult(e.IsConnected);
+
+        ping.StartListening();
+
+        Assert.True(await connected.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        ping.StopListening();
+        Assert.Contains("HEAD /", legacy.Calls);
+    }
+
+    /// <summary>As the app's ProductFactory makes it: its web-page API, the ping as its notification connection.</summary>
+    private static SettingsOnlyProduct Legacy(AppJoin app, ProductInfo info)
+    {
+        var ping = new SettingsOnlyProductPing(info, app.Get<INetworkService>(), app.Get<IHttpClientFactory>());
+        var connection = new DratedexConnectionManager(info, new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>()), ping, app.Get<INetworkPlatformAdapter>());
+        return new SettingsOnlyProduct(info, connection, new SettingsOnlyProductApi(info, app.Get<IHttpClientFactory>()));
+    }
+}
