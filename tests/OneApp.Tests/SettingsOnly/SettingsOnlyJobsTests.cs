@@ -1,10 +1,10 @@
-using OneApp.Application.Managers;
-using OneApp.Application.Networking.Bonjour;
-using OneApp.Application.Networking.Bonjour.Zeroconf;
+using OneApp.Application.Factories;
+using OneApp.Application.Interfaces;
 using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Product;
-using OneApp.Dratedex.Managers.Connection;
 using OneApp.SettingsOnly.Models;
 using OneApp.Tests.Jobs;
 using OneApp.Tests.Zenith;
@@ -17,6 +17,7 @@ namespace OneApp.Tests.SettingsOnly;
 /// A legacy product's jobs through its web pages, each against the stand-in stubs/SettingsOnlyProduct
 /// run as its own process on its own 127.0.0.3x.
 /// </summary>
+[Collection(AppJoin.Globals)]
 public class SettingsOnlyJobsTests
 {
     [Fact]
@@ -26,7 +27,7 @@ public class SettingsOnlyJobsTests
         using var app = new AppJoin();
         var info = new ProductInfo { IpAddress = "127.0.0.31", TypeNumber = "1820" };
         var api = new SettingsOnlyProductApi(info, app.Get<IHttpClientFactory>());
-        var wifi = new WirelessNetworkSetupManager(null, app.Get<IHttpClientFactory>(), app.Get<IApplicationEvents>());
+        var wifi = app.Get<IWirelessNetworkSetupManager>();
 
         Assert.Equal("1820.1200298.33000031@products.vendor.example", (await api.GetProductInfoAsync()).GetJabberId().ToString());
         var home = Assert.Single(await wifi.GetWirelessNetworksAsync(info), n => n.Ssid == "OneApp-Home");
@@ -40,7 +41,7 @@ public class SettingsOnlyJobsTests
     {
         using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.32", "--serial", "33000032");
         using var app = new AppJoin();
-        var product = Legacy(app, new ProductInfo { IpAddress = "127.0.0.32", FriendlyName = "A9" });
+        var product = await LegacyAsync(app, "127.0.0.32", "33000032");
 
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen"));
 
@@ -53,7 +54,7 @@ public class SettingsOnlyJobsTests
     {
         using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.33", "--serial", "33000033", "--version", "3.4.0");
         using var app = new AppJoin();
-        var product = Legacy(app, new ProductInfo { IpAddress = "127.0.0.33" });
+        var product = await LegacyAsync(app, "127.0.0.33", "33000033");
 
         var update = await product.SoftwareUpdate.GetNewFullSoftwareUpdateInfoIfAnyAsync();
 
@@ -77,11 +78,12 @@ public class SettingsOnlyJobsTests
         Assert.Contains("HEAD /", legacy.Calls);
     }
 
-    /// <summary>As the app's ProductFactory makes it: its web-page API, the ping as its notification connection.</summary>
-    private static SettingsOnlyProduct Legacy(AppJoin app, ProductInfo info)
+    /// <summary>The product the app's ProductFactory makes for a legacy A9 on the account (signed in, with the cloud's types).</summary>
+    private static async Task<SettingsOnlyProduct> LegacyAsync(AppJoin app, string ip, string serial)
     {
-        var ping = new SettingsOnlyProductPing(info, app.Get<INetworkService>(), app.Get<IHttpClientFactory>());
-        var connection = new DratedexConnectionManager(info, new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>()), ping, app.Get<INetworkPlatformAdapter>());
-        return new SettingsOnlyProduct(info, connection, new SettingsOnlyProductApi(info, app.Get<IHttpClientFactory>()));
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+        var info = new ProductInfo { IpAddress = ip, Serial = serial, FriendlyName = "A9", TypeNumber = "1820", ItemNumber = "1200298" };
+        return Assert.IsType<SettingsOnlyProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
     }
 }

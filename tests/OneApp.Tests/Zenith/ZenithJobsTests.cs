@@ -1,4 +1,5 @@
 using OneApp.Application.Factories;
+using OneApp.Application.Interfaces;
 using OneApp.Application.Networking.Bonjour;
 using OneApp.Application.Networking.Bonjour.Zeroconf;
 using OneApp.Core.Interfaces;
@@ -9,7 +10,6 @@ using OneApp.Core.Models.Product.Software;
 using OneApp.Tests.Jobs;
 using OneApp.Zenith;
 using OneApp.Zenith.Factories;
-using OneApp.Zenith.Providers;
 using Xunit;
 
 namespace OneApp.Tests.Zenith;
@@ -18,6 +18,7 @@ namespace OneApp.Tests.Zenith;
 /// The Zenith product's jobs (it is never selected: its settings and setup pages call its managers),
 /// each against the stand-in stubs/ZenithProduct run as its own process on its own 127.0.0.2x.
 /// </summary>
+[Collection(AppJoin.Globals)]
 public class ZenithJobsTests
 {
     [Fact]
@@ -25,8 +26,9 @@ public class ZenithJobsTests
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.21", "--serial", "32000021");
         using var app = new AppJoin();
-        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
-        ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+        await SignInAsync(app);
+        // The app's discovery with the shared lock manager: the Android one takes its lock from the running
+        // MauiApplication, which the test's join has none of.
         var discovery = new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>());
 
         discovery.Start();
@@ -45,7 +47,7 @@ public class ZenithJobsTests
         Assert.Equal(ProductGroup.ConnectedAudio, type.Group);
         var info = new ProductInfo();
         info.UpdateFromDiscoveredProduct(found, true);
-        using var product = Zenith(app, info);
+        using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
         Assert.True(await product.ConnectionManager.PingAsync(updateConnectionStatus: true));
         Assert.True(product.IsConnected);
         Assert.False(product.CanBeSelected);
@@ -56,6 +58,7 @@ public class ZenithJobsTests
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.22", "--serial", "32000022");
         using var app = new AppJoin();
+        await SignInAsync(app);
         using var product = Zenith(app, "127.0.0.22", "32000022");
 
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen remote"));
@@ -70,6 +73,7 @@ public class ZenithJobsTests
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.23", "--serial", "32000023");
         using var app = new AppJoin();
+        await SignInAsync(app);
         using var product = Zenith(app, "127.0.0.23", "32000023");
         using var tv = Zenith(app, "127.0.0.29", "32000029");
         tv.ProductInfo.FriendlyName = "Living room";
@@ -88,6 +92,7 @@ public class ZenithJobsTests
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.24", "--serial", "32000024", "--version", "1.0.0", "--released", "1.1.0");
         using var app = new AppJoin();
+        await SignInAsync(app);
         using var product = Zenith(app, "127.0.0.24", "32000024");
         var update = product.SoftwareUpdate;
 
@@ -103,13 +108,17 @@ public class ZenithJobsTests
         Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await update.CheckForUpdateAvailableAsync());
     }
 
-    private static ZenithProduct Zenith(AppJoin app, string ip, string serial) =>
-        Zenith(app, new ProductInfo { IpAddress = ip, HttpPort = 80, Serial = serial, FriendlyName = "Zenith", TypeNumber = "1706" });
+    /// <summary>Signed in, with the cloud's product types, as the app is after its start.</summary>
+    private static async Task SignInAsync(AppJoin app)
+    {
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+    }
 
-    /// <summary>As the app's ProductFactory makes it (with the locator the app registers).</summary>
-    private static ZenithProduct Zenith(AppJoin app, ProductInfo info) =>
-        new(info, new ZenithProductServiceLocator(
-                new Lazy<IBonjourDiscovery>(() => new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>())),
-                new Lazy<INetworkPlatformAdapter>(app.Get<INetworkPlatformAdapter>)),
-            ZenithProductTypeFactory.All.T38);
+    /// <summary>The product the app's ProductFactory makes for a Zenith on the account (signed in).</summary>
+    private static ZenithProduct Zenith(AppJoin app, string ip, string serial)
+    {
+        var info = new ProductInfo { IpAddress = ip, HttpPort = 80, Serial = serial, FriendlyName = "Zenith", TypeNumber = "1706", ItemNumber = "1200298" };
+        return Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
+    }
 }

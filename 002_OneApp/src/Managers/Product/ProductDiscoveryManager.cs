@@ -84,13 +84,15 @@ namespace OneApp.Managers.Product
 		{
 			CrossBluetoothLE.Current.StateChanged -= OnBluetoothStateChanged;
 
-			_bonjourDiscoveryManager.Value.ProductDiscovered -= OnBonjourProductDiscovered;
-			_bleDiscoveryManager.Value.ProductDiscovered -= OnBlsolleDexDiscovered;
+			// Only the managers a discovery reached were subscribed to; the others are not created here
+			// (the container that would create them is being disposed).
+			if (_bonjourDiscoveryManager.IsValueCreated) _bonjourDiscoveryManager.Value.ProductDiscovered -= OnBonjourProductDiscovered;
+			if (_bleDiscoveryManager.IsValueCreated) _bleDiscoveryManager.Value.ProductDiscovered -= OnBlsolleDexDiscovered;
 
-			BonjourDiscoveryManager.ProductLost -= OnBonjourProductLost;
-			BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBlsolleDexLost;
+			if (_bonjourDiscoveryManager.IsValueCreated) BonjourDiscoveryManager.ProductLost -= OnBonjourProductLost;
+			if (_bleDiscoveryManager.IsValueCreated) BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBlsolleDexLost;
 
-			PermissionManager.AndroidOnly_BluetoothPermissionsChanged -= OnAndroidPermissionChanged;
+			if (_permissionManager.IsValueCreated) PermissionManager.AndroidOnly_BluetoothPermissionsChanged -= OnAndroidPermissionChanged;
 		}
 
 		public async Task StartDiscoveryInBackgroundIfNeededAsync()
