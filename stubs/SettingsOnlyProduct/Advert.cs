@@ -1,7 +1,7 @@
 // Stand-in for a legacy "settings only" product: its mDNS advert, `_belsabex._tcp.` with an SRV
 // record for port 80 on its own host name, an A record for its own loopback address and the TXT keys
 // the app reads for that service (mac, type, item, productType, jid, name), through
-// Makaretu.Dns.Multicast. A renamed product is announced again.
+// Makaretu.Dns.Multicast. A renamed product is announced again with its new name.
 using System.Net;
 using Makaretu.Dns;
 
@@ -22,12 +22,16 @@ public sealed class Advert : IDisposable
         Publish();
     }
 
-    /// <summary>Advertises the product as it is now (after a rename, with its new name).</summary>
+    /// <summary>Advertises the product; after a rename its TXT record is changed in place and announced again
+    /// (no goodbye of the old record, which browsers would merge with the new one).</summary>
     public void Publish()
     {
         if (_profile != null)
         {
-            _discovery.Unadvertise(_profile);
+            var text = _profile.Resources.OfType<TXTRecord>().Single();
+            lock (_state.Lock) text.Strings = text.Strings.Select(s => s.StartsWith("name=") ? $"name={_state.FriendlyName}" : s).ToList();
+            _discovery.Announce(_profile);
+            return;
         }
 
         var profile = new ServiceProfile($"Legacy-{_state.Serial}", "_belsabex._tcp", (ushort)_state.Port, [IPAddress.Parse(_state.Ip)]);

@@ -147,9 +147,8 @@ public static class ZeroconfResolver
                             _services[name] = srv;
                             break;
                         case TXTRecord txt:
-                            if (!_texts.TryGetValue(name, out var texts)) _texts[name] = texts = new();
-                            var properties = ToProperties(txt.Strings);
-                            if (!texts.Any(t => t.Count == properties.Count && !t.Except(properties).Any())) texts.Add(properties);
+                            // A service instance has one TXT record (RFC 6763 6.8): the one heard last is its current one.
+                            _texts[name] = [ToProperties(txt.Strings)];
                             break;
                         case AddressRecord address:
                             if (!_addresses.TryGetValue(name, out var set)) _addresses[name] = set = new();
