@@ -72,7 +72,7 @@ public class ZenithProductTypeFactory
         software: ProductSoftware.Bach,
         supportLinks: ProductSupportLink.Oslo,
         capabilities: Capabilities.T38,
-        setupCategory: SetupCategory.Medium,
+        setupCategory: SetupCategory.RemoteSystem,
         cloudId: CloudIds.T38);
 
         return new()

@@ -1,10 +1,13 @@
 using OneApp.Application.Factories;
 using OneApp.Application.Interfaces;
+using OneApp.Application.Models.ProductSetup;
+using OneApp.Application.Models.ProductSetup.SetupCategories;
 using OneApp.Application.Networking.Bonjour;
 using OneApp.Application.Networking.Bonjour.Zeroconf;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Networking.Bonjour;
+using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Software;
 using OneApp.Tests.Jobs;
@@ -22,7 +25,7 @@ namespace OneApp.Tests.Zenith;
 public class ZenithJobsTests
 {
     [Fact]
-    public async Task Job17_AZenithAdvertisedOnTheNetworkIsFoundAsATelveRoT38AndConnects()
+    public async Task Job17_AZenithAdvertisedOnTheNetworkIsFoundAsAT38SetUpAsARemoteSystemAndConnects()
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.21", "--serial", "32000021");
         using var app = new AppJoin();
@@ -45,6 +48,9 @@ public class ZenithJobsTests
         var type = ProductTypeFactory.GetProductTypeByDiscoveredProduct(found);
         Assert.Same(ZenithProductTypeFactory.All.T38, type);
         Assert.Equal(ProductGroup.ConnectedAudio, type.Group);
+        // The setup the add page starts for it (ProductSetupInitializer's parameters for a found product).
+        var setup = new SetupParameters(SetupStartType.Selector) { ProductSetup = type.Setup, SetupCategory = type.Setup.MultipleTypesSetupCategory };
+        Assert.IsType<RemoteSystemSetupFlowDefinition>(setup.ProductSetupFlowDefinition);
         var info = new ProductInfo();
         info.UpdateFromDiscoveredProduct(found, true);
         using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));

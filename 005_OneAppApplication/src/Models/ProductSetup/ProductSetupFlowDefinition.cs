@@ -108,12 +108,11 @@ namespace OneApp.Application.Models.ProductSetup
                 }
                 else // For last phase in setup
                 {
-                    // The last phase has no successor in the list, so it must be one of the
-                    // standard ending phases already mapped above. Otherwise ChildPhases and
-                    // NextPhase would hit a missing key.
+                    // The last phase has no successor in the list: unless it is one of the
+                    // standard phases already mapped above, the flow is finished after it.
                     if (!result.ContainsKey(phase))
                     {
-                        throw new ArgumentException("Ending phase is not covered in standard relations", nameof(phase));
+                        result[phase] = ProductSetupPhaseTypes.FinishedPhase;
                     }
                 }
             }
