@@ -91,6 +91,7 @@ public class ZenithJobsTests
 
         Assert.True(await product.DeviceMediaManager.SetDeviceMediaItemAsync([]));
         Assert.Empty(await product.DeviceMediaManager.GetDeviceMediaListAsync());
+
     }
 
     [Fact]

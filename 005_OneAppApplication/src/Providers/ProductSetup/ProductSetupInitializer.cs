@@ -352,7 +352,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	public async Task InitializeSetupRemotsolleDexAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
-			product, SetupCategory.RemotsolleDexSetup, SetupStartType.OnlySoftwareUpdate);
+			product, SetupCategory.SettingsRemoteSystem, SetupStartType.OnlySoftwareUpdate);
 
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
