@@ -91,7 +91,6 @@ public class ZenithJobsTests
 
         Assert.True(await product.DeviceMediaManager.SetDeviceMediaItemAsync([]));
         Assert.Empty(await product.DeviceMediaManager.GetDeviceMediaListAsync());
-
     }
 
     [Fact]
