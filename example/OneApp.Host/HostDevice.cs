@@ -23,6 +23,7 @@ public static class HostDevice
         Call(typeof(Connectivity), "SetCurrent", new Network());
         Call(typeof(Preferences), "SetDefault", new Store(Path.Combine(dataDirectory, "preferences.json")));
         Call(typeof(SecureStorage), "SetDefault", new Store(Path.Combine(dataDirectory, "secure-storage.json")));
+        BleDevicesNearby.Register(Environment.GetEnvironmentVariable("ONEAPP_HOST_BLE_DEVICES"));
     }
 
     private static void Call(Type type, string method, params object[] arguments) =>
@@ -145,5 +146,26 @@ public static class HostDevice
         }
 
         public void RemoveAll() => Clear();
+    }
+}
+
+/// <summary>
+/// The air around the phone: ONEAPP_HOST_BLE_DEVICES names the BLE device stand-ins nearby, entries
+/// split by ';', each an assembly path and its arguments split by spaces. Each assembly's public
+/// static Register(string[]) runs before the app starts and registers its peripherals with the
+/// phone's radio (Plugin.BLE.Peripherals.PeripheralRegistry).
+/// </summary>
+public static class BleDevicesNearby
+{
+    public static void Register(string? setting)
+    {
+        foreach (var entry in (setting ?? "").Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+        {
+            var words = entry.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var register = Assembly.LoadFrom(Path.GetFullPath(words[0])).GetExportedTypes()
+                .Select(type => type.GetMethod("Register", BindingFlags.Public | BindingFlags.Static, [typeof(string[])]))
+                .FirstOrDefault(method => method != null) ?? throw new MissingMethodException(words[0], "Register(string[])");
+            register.Invoke(null, [words[1..]]);
+        }
     }
 }

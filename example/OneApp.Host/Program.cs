@@ -6,6 +6,7 @@
 //   dotnet run --project example/OneApp.Host
 // ONEAPP_CLOUD_BASE_URL points the app at its cloud (the stand-in: stubs/OneAppCloud);
 // ONEAPP_HOST_DATA is the phone's app-data folder (default: a folder under the temp folder).
+// ONEAPP_HOST_BLE_DEVICES names the BLE device stand-ins in range (HostDevice.cs, BleDevicesNearby).
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Dispatching;
 using OneApp.Droid;

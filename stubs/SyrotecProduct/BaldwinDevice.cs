@@ -1,0 +1,158 @@
+// Part of the Syrotec/Baldwin device stand-in: the device's side of the Baldwin protocol. Each request
+// (one field of the app's hostToBaldwinMsg) is answered with its response field of baldwinToHostMsg,
+// computed from the device's state: a feature's state is kept in the shape of its "…GetRsp"
+// message; "…SetReq" copies its same-named fields into that state, "…GetReq" reads it back. The
+// software update (upgrade…, dataOffset…, dataTransmissionResult…) takes the image over the data
+// characteristic and installs its version on apply-and-reboot.
+using System.Collections;
+using System.Reflection;
+using OneApp.Syrotec.Ble.Protocol;
+
+namespace SyrotecProduct;
+
+public sealed class BaldwinDevice
+{
+    private static readonly PropertyInfo[] Requests = typeof(hostToBaldwinMsg).GetProperties()
+        .Where(p => p.Name != nameof(hostToBaldwinMsg.Key) && p.PropertyType.IsClass && p.CanWrite).ToArray();
+    private static readonly Dictionary<string, PropertyInfo> Responses = typeof(baldwinToHostMsg).GetProperties().ToDictionary(p => p.Name);
+
+    private readonly Dictionary<string, object> _state = new();
+    private readonly Dictionary<string, Func<object>> _defaults = new();
+    private readonly List<byte> _image = new();
+
+    public BaldwinDevice(string model, string serial, string name, string version, string mac, SideT[] sides)
+    {
+        SoftwareVersion = version;
+        Default(() => new deviceInfoGetRspt { modelNumberString = model, serialNumberString = serial, hardwareRevisionString = "1", firmwareRevisionString = SoftwareVersion });
+        Default(() => new deviceNameGetRspt { deviceName = new deviceNamet { deviceName = name } });
+        Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
+        Default(() => new volumeGetRspt { Volume = 40 });
+        Default(() => new batteryLevelGetRspt { Percentage = 80, Charging = Chargingt.NotCharging, stateOfHealth = 95, Side = sides[0] });
+        Default(() =>
+        {
+            var multi = new batteryLevelMultiGetRspt();
+            multi.batteryInfoes.AddRange(sides.Select((side, i) => new batteryLevelGetRspt { Percentage = (uint)(80 - 5 * i), Charging = Chargingt.NotCharging, stateOfHealth = 95, Side = side }));
+            return multi;
+        });
+    }
+
+    public string SoftwareVersion { get; private set; }
+
+    /// <summary>Bytes of the software image taken so far over the data characteristic.</summary>
+    public int ImageLength
+    {
+        get { lock (_image) return _image.Count; }
+    }
+
+    /// <summary>The feature's state, in the shape of its GetRsp message (made on first use).</summary>
+    public T State<T>() where T : class, new() => (T)State(typeof(T).Name[..^"GetRspt".Length], typeof(T));
+
+    public baldwinToHostMsg Answer(hostToBaldwinMsg request)
+    {
+        var answer = new baldwinToHostMsg();
+        var asked = Requests.FirstOrDefault(p => (bool)typeof(hostToBaldwinMsg).GetMethod("ShouldSerialize" + p.Name)!.Invoke(request, null)!);
+        if (asked is null)
+        {
+            answer.commandNotRecognizedInd = new commandNotRecognizedIndt();
+            return answer;
+        }
+
+        var body = asked.GetValue(request) ?? Activator.CreateInstance(asked.PropertyType)!;
+        var name = asked.Name;
+        if (name == nameof(hostToBaldwinMsg.upgradeApplyAndRebootCmd))
+        {
+            // The image is installed; the reply the app waits for is the commit's.
+            SoftwareVersion = Upgrade.Version ?? SoftwareVersion;
+            State<deviceInfoGetRspt>().firmwareRevisionString = SoftwareVersion;
+            answer.upgradeCommitRsp = new upgradeCommitRspt();
+            return answer;
+        }
+
+        var responseName = name[..^"Req".Length] + "Rsp";
+        var response = Activator.CreateInstance(Responses[responseName].PropertyType)!;
+        var feature = name.EndsWith("GetReq") || name.EndsWith("SetReq") ? name[..^"GetReq".Length] : name[..^"Req".Length];
+        if (name.EndsWith("DefaultSetReq"))
+        {
+            _state.Remove(feature[..^"Default".Length]);
+        }
+        else if (name == nameof(hostToBaldwinMsg.deviceInfoV2GetReq))
+        {
+            var attribute = ((deviceInfoV2GetReqt)body).Attribute;
+            var info = State<deviceInfoGetRspt>();
+            var value = typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
+            response = new deviceInfoV2GetRspt { Attribute = attribute, Value = new deviceInfoAttrStringt { attrString = value ?? "" } };
+        }
+        else if (name.StartsWith("upgrade") || name.StartsWith("data"))
+        {
+            Upgrade.Handle(name, body, response, this);
+        }
+        else if (name.EndsWith("GetReq"))
+        {
+            Copy(State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType), response);
+        }
+        else
+        {
+            var state = State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType ?? body.GetType());
+            Copy(body, state);
+            Copy(state, response);
+        }
+
+        Responses[responseName].SetValue(answer, response);
+        return answer;
+    }
+
+    /// <summary>Bytes written to the data characteristic: the software image while a transfer runs.</summary>
+    public int TakeData(byte[] data)
+    {
+        lock (_image) _image.AddRange(data);
+        return 0;
+    }
+
+    internal byte[] TakeImage()
+    {
+        lock (_image)
+        {
+            var image = _image.ToArray();
+            _image.Clear();
+            return image;
+        }
+    }
+
+    internal UpgradeState Upgrade { get; } = new();
+
+    private void Default<T>(Func<T> make) where T : class => _defaults[typeof(T).Name[..^"GetRspt".Length]] = make;
+
+    private object State(string feature, Type shape)
+    {
+        lock (_state)
+        {
+            if (!_state.TryGetValue(feature, out var state))
+            {
+                state = _defaults.TryGetValue(feature, out var make) ? make() : shape is null ? null : Activator.CreateInstance(shape);
+                if (state != null) _state[feature] = state;
+            }
+            return state;
+        }
+    }
+
+    /// <summary>Copies the same-named fields (status left out): values set, lists refilled.</summary>
+    private static void Copy(object from, object to)
+    {
+        if (from is null || to is null) return;
+        foreach (var source in from.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.Name != "Status"))
+        {
+            var target = to.GetType().GetProperty(source.Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            if (target is null || target.PropertyType != source.PropertyType) continue;
+            var value = source.GetValue(from);
+            if (target.CanWrite)
+            {
+                target.SetValue(to, value);
+            }
+            else if (target.GetValue(to) is IList list && value is IList items && !ReferenceEquals(list, items))
+            {
+                list.Clear();
+                foreach (var item in items) list.Add(item);
+            }
+        }
+    }
+}
