@@ -38,6 +38,9 @@ public sealed class BaldwinDevice
 
     public string SoftwareVersion { get; private set; }
 
+    /// <summary>Raised with the new version when an update is applied.</summary>
+    public event Action<string> SoftwareInstalled;
+
     /// <summary>Bytes of the software image taken so far over the data characteristic.</summary>
     public int ImageLength
     {
@@ -46,6 +49,12 @@ public sealed class BaldwinDevice
 
     /// <summary>The feature's state, in the shape of its GetRsp message (made on first use).</summary>
     public T State<T>() where T : class, new() => (T)State(typeof(T).Name[..^"GetRspt".Length], typeof(T));
+
+    /// <summary>A feature's state as JSON ("volume", "ancMode", "deviceName", …), to look at from outside.</summary>
+    public string Describe(string feature)
+    {
+        lock (_state) return _state.TryGetValue(feature, out var state) ? System.Text.Json.JsonSerializer.Serialize(state, state.GetType()) : "(not set)";
+    }
 
     public baldwinToHostMsg Answer(hostToBaldwinMsg request)
     {
@@ -64,6 +73,7 @@ public sealed class BaldwinDevice
             // The image is installed; the reply the app waits for is the commit's.
             SoftwareVersion = Upgrade.Version ?? SoftwareVersion;
             State<deviceInfoGetRspt>().firmwareRevisionString = SoftwareVersion;
+            SoftwareInstalled?.Invoke(SoftwareVersion);
             answer.upgradeCommitRsp = new upgradeCommitRspt();
             return answer;
         }

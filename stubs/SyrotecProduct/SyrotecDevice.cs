@@ -20,8 +20,8 @@ public static class SyrotecDevice
     public static readonly Guid DataCharacteristic = Guid.Parse("B2661D0C-5C5E-4131-8ECB-075FDB21F66A");
     public static readonly Guid EncryptedCharacteristic = Guid.Parse("020012AC-4202-56BE-EE11-F23CFA5A1823");
 
-    /// <summary>The devices registered, by serial.</summary>
-    public static Dictionary<string, BaldwinPeripheral> Registered { get; } = new();
+    /// <summary>The devices registered, in order.</summary>
+    public static List<BaldwinPeripheral> Devices { get; } = new();
 
     /// <summary>The host's entry point: registers the product (and an earbuds' case) with the radio.</summary>
     public static void Register(string[] args)
@@ -53,7 +53,7 @@ public static class SyrotecDevice
 
     private static void Add(BaldwinPeripheral peripheral)
     {
-        Registered[peripheral.Serial] = peripheral;
+        Devices.Add(peripheral);
         PeripheralRegistry.Register(peripheral.Peripheral);
     }
 }
@@ -80,6 +80,13 @@ public sealed class BaldwinPeripheral
         _control.WriteHandler = OnControlWrite;
         service.AddCharacteristic(SyrotecDevice.DataCharacteristic, writeAndNotify).WriteHandler = device.TakeData;
         service.AddCharacteristic(SyrotecDevice.EncryptedCharacteristic, CharacteristicPropertyType.Read, [0]);
+        // Device Information: model, serial and software version.
+        var information = Peripheral.AddService(Short(0x180A));
+        var info = device.State<deviceInfoGetRspt>();
+        information.AddCharacteristic(Short(0x2A24), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(info.modelNumberString));
+        information.AddCharacteristic(Short(0x2A25), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(serial));
+        var firmware = information.AddCharacteristic(Short(0x2A26), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(device.SoftwareVersion));
+        device.SoftwareInstalled += version => firmware.Value = Encoding.UTF8.GetBytes(version);
         // The user accepts the pairing the phone asks for on the first connection.
         Peripheral.ConnectionChanged += (_, _) =>
         {
@@ -90,6 +97,8 @@ public sealed class BaldwinPeripheral
     public string Serial { get; }
 
     public BaldwinDevice Device { get; }
+
+    private static Guid Short(int uuid) => Guid.Parse($"0000{uuid:x4}-0000-1000-8000-00805f9b34fb");
 
     public Peripheral Peripheral { get; }
 
