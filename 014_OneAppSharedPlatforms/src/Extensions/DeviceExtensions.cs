@@ -63,12 +63,13 @@ public static class DeviceExtensions
 
     /// <summary>
     /// The type number a connected audio product advertises after its state byte, when its
-    /// manufacturer data carries the brand's AD tag.
+    /// manufacturer data is the brand's AD tag, the state byte and the type number and no more
+    /// (a portable product's carries its product id and serial after the tag).
     /// </summary>
     public static int? GetTypeNumber(this IDevice device)
     {
         byte[]? data = device?.AdvertisementRecords.GetManufacturerSpecificData();
-        if (data == null || data.Length < 5 || data[0] != 0x03 || data[1] != 0x01)
+        if (data == null || data.Length != 5 || data[0] != 0x03 || data[1] != 0x01)
         {
             return null;
         }

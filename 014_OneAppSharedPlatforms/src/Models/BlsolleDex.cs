@@ -100,7 +100,8 @@ public class BlsolleDex : IBlsolleDex
 
     /// <summary>
     /// The order is fixed: a product ID known to the portable audio enums wins, then the case
-    /// check, then an advertised type number. Only the first match fills FriendlyName and Serial.
+    /// check, then an advertised type number; a connected audio advertisement (state byte and type
+    /// number) is never read as a product ID. Only the first match fills FriendlyName and Serial.
     /// When nothing matches, the raw manufacturer data is logged.
     /// </summary>
     public virtual void ReadAdvertisementRecords()
@@ -108,7 +109,7 @@ public class BlsolleDex : IBlsolleDex
         BLEName = Device?.Name;
         // ParsePortableAudioType also overwrites BleAdvertisedTypeNumber, setting it to null when
         // no product type is known.
-        if (Device != null && ParsePortableAudioType())
+        if (Device != null && Device.GetTypeNumber() == null && ParsePortableAudioType())
         {
             ReadAdvertisementRecordsForPortableAudio();
             return;

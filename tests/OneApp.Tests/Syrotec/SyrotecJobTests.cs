@@ -12,6 +12,7 @@ using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;
 using Plugin.BLE.Peripherals;
 using SyrotecProduct;
+using OneApp.Tests.SharedPlatforms;
 using Xunit;
 
 namespace OneApp.Tests.Syrotec;
@@ -21,29 +22,16 @@ namespace OneApp.Tests.Syrotec;
 /// does (ONEAPP_HOST_BLE_DEVICES): the app's BLE product found from the advertisement, connected and
 /// initiated as its connection manager does, then asked through its own APIs.
 /// </summary>
+[Collection(PhoneRadio.Name)]
 public class SyrotecJobTests
 {
     /// <summary>The stand-in of the given serial in range, and the app's BLE product for it, initiated.</summary>
     private static async Task<(BaldwinPeripheral Device, SyrotecPortableAudioProduct Product)> ConnectAsync(string serial)
     {
-        // As after sign-in: the cloud's product types give the app's types their type numbers.
-        ProductTypeFactory.AddCloudInformation([new OneApp.Core.Models.Product.ProductTypeInfo { Id = OneApp.Core.Models.CloudIds.DE16.ToString("N"), Name = "DE16", IsPublic = true, TypeNumbers = [1650] }]);
         SyrotecDevice.Register(["type=DE16", "serial=" + serial, "name=Test_DE16", "version=1.0.0"]);
         var device = SyrotecDevice.Devices.Single(d => d.Serial == serial);
-        var adapter = CrossBluetoothLE.Current.Adapter;
-        // A scan frame sees its advertisement; the app connects to the device found.
-        IDevice seen = null;
-        EventHandler<DeviceEventArgs> discovered = (_, e) => seen = e.Device.Id == device.Peripheral.Id ? e.Device : seen;
-        adapter.DeviceDiscovered += discovered;
-        adapter.ScanTimeout = 300;
-        await adapter.StartScanningForDevicesAsync();
-        adapter.DeviceDiscovered -= discovered;
-        await adapter.ConnectToDeviceAsync(seen);
-        var found = new BlsolleDex(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
-        found.ReadAdvertisementRecords();
-        var factory = new BlePortableAudioFactory(new TinyMessengerHub(), new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false),
-            characteristic => new AndroidBleDataSender(characteristic), new RalvinexBleAdapter(new AndroidBleDisconnector()));
-        var product = (SyrotecPortableAudioProduct)factory.Create(found);
+        var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+        var product = (SyrotecPortableAudioProduct)found;
         await product.PerformInitiationAsync();
         Assert.True(await product.PerformInitialCharacteristicReadsAsync());
         return (device, product);
