@@ -27,6 +27,7 @@ public sealed class BaldwinDevice
         Default(() => new deviceNameGetRspt { deviceName = new deviceNamet { deviceName = name } });
         Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
         Default(() => new volumeGetRspt { Volume = 40 });
+        Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
         Default(() => new batteryLevelGetRspt { Percentage = 80, Charging = Chargingt.NotCharging, stateOfHealth = 95, Side = sides[0] });
         Default(() =>
         {
@@ -145,14 +146,20 @@ public sealed class BaldwinDevice
         }
     }
 
-    /// <summary>Copies the same-named fields (status left out): values set, lists refilled.</summary>
+    /// <summary>
+    /// Copies the same-named fields (status left out), else a field to the one field of its type
+    /// (a request's "NewStatus" to the state's "autoOnOffStatus"): values set, lists refilled.
+    /// </summary>
     private static void Copy(object from, object to)
     {
         if (from is null || to is null) return;
+        var targets = to.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.Name != "Status").ToList();
         foreach (var source in from.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.Name != "Status"))
         {
-            var target = to.GetType().GetProperty(source.Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            if (target is null || target.PropertyType != source.PropertyType) continue;
+            var sameType = targets.Where(p => p.PropertyType == source.PropertyType).ToList();
+            var target = sameType.FirstOrDefault(p => string.Equals(p.Name, source.Name, StringComparison.OrdinalIgnoreCase))
+                ?? (sameType.Count == 1 && from.GetType().GetProperties().Count(p => p.PropertyType == source.PropertyType) == 1 ? sameType[0] : null);
+            if (target is null) continue;
             var value = source.GetValue(from);
             if (target.CanWrite)
             {

@@ -6,6 +6,7 @@ using OneApp.Services;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Models;
 using OneApp.Syrotec;
+using OneApp.Syrotec.Api.Anc;
 using OneApp.Syrotec.Ble.Protocol;
 using Plugin.BLE;
 using Plugin.BLE.Abstractions.Contracts;
@@ -70,6 +71,42 @@ public class SyrotecJobTests
             Assert.True(await product.WriteVolumeAsync(23));
             Assert.Equal(23u, device.Device.State<volumeGetRspt>().Volume);
             Assert.Equal(23, await product.VolumeApi!.ReadVolumeFromProductAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job22_TransparencySetOnTheEarbudsIsKeptAndReadBack()
+    {
+        var (device, product) = await ConnectAsync("32200001");
+        try
+        {
+            await product.WriteAncTransparency(3, BaldwinAncTransparencyMode.Transparency, []);
+            var settings = device.Device.State<ancTransparencySettingsGetRspt>();
+            Assert.Equal((3, ancTransparencyModet.AncTransModeTransparency), (settings.ancTransparencyLevel, settings.ancTransparencyMode));
+            var (_, again) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+            await again.InitiateAsync();
+            var read = (await ((SyrotecPortableAudioProduct)again).AncTransparencyInfo.ValueTask).Value;
+            Assert.Equal((3, BaldwinAncTransparencyMode.Transparency), (read.Level, read.Mode));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job27_AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
+    {
+        var (device, product) = await ConnectAsync("32700001");
+        try
+        {
+            Assert.True(await product.GetAutoOnOffStatusAsync());
+            Assert.True(await product.SetAutoOnOffStatusAsync(false));
+            Assert.False(await product.GetAutoOnOffStatusAsync());
         }
         finally
         {
