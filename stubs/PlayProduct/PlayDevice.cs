@@ -83,7 +83,7 @@ public sealed class PlaySpeaker
         Add(audio, ProofOfOwnership, [0, 0, 0]);
         Add(audio, VoiceLanguage, [0]);
         Add(audio, BatteryExtended, [0x00, 0x00, 0x2C, 0x01]);
-        Add(audio, Ota, new byte[8]).WriteHandler = data => Update.Write(data, _characteristics[Ota]);
+        Add(audio, Ota, Update.Value).WriteHandler = data => Update.Write(data, _characteristics[Ota]);
 
         var battery = Peripheral.AddService(Short(0x180F));
         Add(battery, Short(0x2A19), [80]);

@@ -70,4 +70,47 @@ public class PlayJobTests
             PeripheralRegistry.Unregister(speaker.Peripheral);
         }
     }
+
+    [Fact]
+    public async Task Job26_TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
+    {
+        var dll = Path.Combine(AppContext.BaseDirectory, "PlayProduct.dll");
+        var url = $"http://127.0.0.1:{FreePort()}/";
+        using var storage = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", url, "--version", "2.0.0" }, RedirectStandardOutput = true })!;
+        var (speaker, product) = await ConnectAsync("42600001");
+        try
+        {
+            Assert.Contains("firmware storage", storage.StandardOutput.ReadLine());
+            Environment.SetEnvironmentVariable("ONEAPP_PLAY_FIRMWARE_BASE_URL", url);
+            var check = new OneApp.Play.Managers.DFU.FirmwareUpdateCheckManager(null, null);
+            var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(new ProductInfo { TypeNumber = "1644", ProductType = "TELVERO_A1", Serial = speaker.Serial, SoftwareVersion = "1.0.0" });
+            Assert.True(update.HasUpdate);
+            var commands = new OneApp.SharedPortableAudio.Ble.DFU.Write.DfuWriteCommandFactory(await check.DownloadUpdatePackageAsync(update, null));
+
+            // As the app's update does: start, the data at the offset the speaker reports, then kick-off.
+            await product.WriteFirmwareUpdateAsync(commands.GetStartWriteCommand());
+            OneApp.SharedPortableAudio.Ble.DFU.Read.OtaRead read;
+            while ((read = (await product.DfuProperty.Value.ValueTask).Value).Status == OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaDataOk)
+            {
+                await product.WriteFirmwareUpdateAsync(commands.GetAppendDfuDataCommand(read, 200));
+            }
+            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaImageValidated, read.Status);
+            await product.WriteFirmwareUpdateAsync(commands.GetDfuKickOffCommand());
+            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.ImageTransferCompleteReboot, (await product.DfuProperty.Value.ValueTask).Value.Status);
+            Assert.Equal("2.0.0", await product.GetCurrentSoftwareVersionAsync());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ONEAPP_PLAY_FIRMWARE_BASE_URL", null);
+            storage.Kill();
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    private static int FreePort()
+    {
+        using var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        socket.Start();
+        return ((System.Net.IPEndPoint)socket.LocalEndpoint).Port;
+    }
 }

@@ -31,7 +31,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(FirmwareUpdateCheckManager));
 
     private const int NoVersionFound = -1;
-    private readonly Uri _baseUrl = new Uri("https://s3-eu-central-1.amazonaws.com/");
+    private readonly Uri _baseUrl = new Uri(OneApp.Configuration.CloudConfigurationBase.Setting("ONEAPP_PLAY_FIRMWARE_BASE_URL", "https://s3-eu-central-1.amazonaws.com").TrimEnd('/') + "/");
     private readonly S3BucketDescriptor[] _s3BucketsDescriptor = new[] {
         new S3BucketDescriptor("example-dfu-vendor-a", "ota_production.json"),
         new S3BucketDescriptor("example-dfu-vendor-b", "ota_production.json"),
