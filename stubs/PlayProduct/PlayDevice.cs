@@ -16,6 +16,9 @@ public static class PlayDevice
     /// <summary>The devices registered, in order.</summary>
     public static List<PlaySpeaker> Devices { get; } = new();
 
+    /// <summary>The first device registered.</summary>
+    public static PlaySpeaker First => Devices.FirstOrDefault();
+
     /// <summary>The host's entry point: registers the speaker with the radio.</summary>
     public static void Register(string[] args)
     {

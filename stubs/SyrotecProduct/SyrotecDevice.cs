@@ -23,6 +23,9 @@ public static class SyrotecDevice
     /// <summary>The devices registered, in order.</summary>
     public static List<BaldwinPeripheral> Devices { get; } = new();
 
+    /// <summary>The first device registered.</summary>
+    public static BaldwinPeripheral First => Devices.FirstOrDefault();
+
     /// <summary>The host's entry point: registers the product (and an earbuds' case) with the radio.</summary>
     public static void Register(string[] args)
     {
