@@ -28,6 +28,8 @@ public sealed class BaldwinDevice
         Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
         Default(() => new volumeGetRspt { Volume = 40 });
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
+        Default(() => new audioPlaybackStatusGetRspt { audioPlaybackStatus = audioPlaybackStatust.Paused });
+        Default(() => new audioSourceGetRspt { audioSource = audioSourcet.BtClassic });
         Default(() => new batteryLevelGetRspt { Percentage = 80, Charging = Chargingt.NotCharging, stateOfHealth = 95, Side = sides[0] });
         Default(() =>
         {
@@ -92,6 +94,17 @@ public sealed class BaldwinDevice
             var info = State<deviceInfoGetRspt>();
             var value = typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
             response = new deviceInfoV2GetRspt { Attribute = attribute, Value = new deviceInfoAttrStringt { attrString = value ?? "" } };
+        }
+        else if (body is audioPlaybackControlSetReqt control)
+        {
+            // Play and pause change what the earbuds are doing; track skips leave it.
+            var playback = State<audioPlaybackStatusGetRspt>();
+            playback.audioPlaybackStatus = control.audioPlaybackControl switch
+            {
+                audioPlaybackControlt.Play => audioPlaybackStatust.Playing,
+                audioPlaybackControlt.Pause => audioPlaybackStatust.Paused,
+                _ => playback.audioPlaybackStatus,
+            };
         }
         else if (name.StartsWith("upgrade") || name.StartsWith("data"))
         {
