@@ -112,11 +112,11 @@ public sealed class BaldwinDevice
         }
         else if (name.EndsWith("GetReq"))
         {
-            Copy(State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType), response);
+            Copy(State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType, KeyOf(feature, body)), response);
         }
         else
         {
-            var state = State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType ?? body.GetType());
+            var state = State(feature, Responses.GetValueOrDefault(feature + "GetRsp")?.PropertyType ?? body.GetType(), KeyOf(feature, body));
             Copy(body, state);
             Copy(state, response);
         }
@@ -146,28 +146,40 @@ public sealed class BaldwinDevice
 
     private void Default<T>(Func<T> make) where T : class => _defaults[typeof(T).Name[..^"GetRspt".Length]] = make;
 
-    private object State(string feature, Type shape)
+    private object State(string feature, Type shape, string key = null)
     {
         lock (_state)
         {
-            if (!_state.TryGetValue(feature, out var state))
+            if (!_state.TryGetValue(key ?? feature, out var state))
             {
                 state = _defaults.TryGetValue(feature, out var make) ? make() : shape is null ? null : Activator.CreateInstance(shape);
-                if (state != null) _state[feature] = state;
+                if (state != null) _state[key ?? feature] = state;
             }
             return state;
         }
     }
 
     /// <summary>
-    /// Copies the same-named fields (status left out), else a field to the one field of its type
+    /// Where a feature's get request names what it asks about (the control of an interaction lock, …),
+    /// each of those has its own state: the key is the feature and the request's values of those fields.
+    /// </summary>
+    private static string KeyOf(string feature, object body)
+    {
+        var asked = Requests.FirstOrDefault(p => p.Name == feature + "GetReq")?.PropertyType;
+        var fields = asked?.GetProperties().Where(p => p.CanWrite && p.GetIndexParameters().Length == 0).ToList() ?? [];
+        return fields.Count == 0 ? feature : feature + "/" + string.Join("/", fields.Select(f => body.GetType().GetProperty(f.Name)?.GetValue(body)));
+    }
+
+    /// <summary>
+    /// Copies the same-named fields (the command status left out), else a field to the one field of its type
     /// (a request's "NewStatus" to the state's "autoOnOffStatus"): values set, lists refilled.
     /// </summary>
     private static void Copy(object from, object to)
     {
         if (from is null || to is null) return;
-        var targets = to.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.Name != "Status").ToList();
-        foreach (var source in from.GetType().GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.Name != "Status"))
+        static bool IsField(PropertyInfo p) => p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(cmdStatust) && p.PropertyType != typeof(upgradeStatust);
+        var targets = to.GetType().GetProperties().Where(IsField).ToList();
+        foreach (var source in from.GetType().GetProperties().Where(p => p.CanRead && IsField(p)))
         {
             var sameType = targets.Where(p => p.PropertyType == source.PropertyType).ToList();
             var target = sameType.FirstOrDefault(p => string.Equals(p.Name, source.Name, StringComparison.OrdinalIgnoreCase))

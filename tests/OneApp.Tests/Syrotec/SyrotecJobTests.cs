@@ -5,6 +5,7 @@ using OneApp.Platforms.Android.DFU;
 using OneApp.Services;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Models;
+using OneApp.Core.Models.Product.Gesture;
 using OneApp.Syrotec;
 using OneApp.Syrotec.Api.Anc;
 using OneApp.Syrotec.Ble.Protocol;
@@ -107,6 +108,24 @@ public class SyrotecJobTests
             Assert.True(await product.GetAutoOnOffStatusAsync());
             Assert.True(await product.SetAutoOnOffStatusAsync(false));
             Assert.False(await product.GetAutoOnOffStatusAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job27_CallControlsLockedOnTheEarbudsAreReadBackLockedAndMediaControlsStayUnlocked()
+    {
+        var (device, product) = await ConnectAsync("32710001");
+        try
+        {
+            var locks = product.GestureInteractionLockApi!;
+            Assert.True(await locks.SetLockStatusForControlAsync(GesturesGroupControlOption.Media, GesturesControlLockStatus.Unlocked));
+            Assert.True(await locks.SetLockStatusForControlAsync(GesturesGroupControlOption.Call, GesturesControlLockStatus.Locked));
+            Assert.Equal(GesturesControlLockStatus.Locked, await locks.GetInteractionLockAsync(GesturesGroupControlOption.Call));
+            Assert.Equal(GesturesControlLockStatus.Unlocked, await locks.GetInteractionLockAsync(GesturesGroupControlOption.Media));
         }
         finally
         {
