@@ -132,4 +132,21 @@ public class SyrotecJobTests
             Leave(device);
         }
     }
+
+    /// <summary>The pairings page's "pair a new device" starts pairing with the Pairing command.</summary>
+    [Fact]
+    public async Task Job27_PairingStartedForANewDevicePutsTheEarbudsInPairingMode()
+    {
+        var (device, product) = await ConnectAsync("32720001");
+        try
+        {
+            await product.WritePairingModeAsync(OneApp.Core.Models.Product.Pairing.AudioConnectActionCommand.Pairing);
+            // The earbuds report no pairing mode to the app (no true-wireless capability): their state shows it.
+            Assert.True(device.Device.State<pairingModeGetRspt>().inPairingMode);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
 }

@@ -127,9 +127,9 @@ internal class PairingApi : BaldwinApi
         BaldwinControlCharacteristic controlCharacteristic,
         CancellationToken token = default)
     {
-        // Only Connect enters pairing mode; every other command sends inPairingMode = false, which
-        // leaves pairing mode.
-        bool enterPairing = connectCommand == AudioConnectActionCommand.Connect;
+        // Pairing, PairingStart (the callers' start of pairing) and Connect enter pairing mode; every
+        // other command sends inPairingMode = false, which leaves pairing mode.
+        bool enterPairing = connectCommand is AudioConnectActionCommand.Pairing or AudioConnectActionCommand.PairingStart or AudioConnectActionCommand.Connect;
         return controlCharacteristic.PerformRequestResponseAsync(
             msg => msg.pairingModeSetReq = new pairingModeSetReqt { inPairingMode = enterPairing },
             msg => msg.pairingModeSetRsp,
