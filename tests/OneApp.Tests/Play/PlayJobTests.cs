@@ -1,0 +1,116 @@
+using OneApp.Application.Factories;
+using OneApp.Core.Models.Audio;
+using OneApp.Core.Models.DeviceInfo;
+using OneApp.Core.Models.Product;
+using OneApp.Platforms.Android.Ble;
+using OneApp.Platforms.Android.DFU;
+using OneApp.Play;
+using OneApp.Services;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPlatforms.Models;
+using Plugin.BLE;
+using Plugin.BLE.Abstractions.Contracts;
+using Plugin.BLE.Abstractions.EventArgs;
+using Plugin.BLE.Peripherals;
+using PlayProduct;
+using OneApp.Tests.SharedPlatforms;
+using Xunit;
+
+namespace OneApp.Tests.Play;
+
+/// <summary>
+/// Portable speaker jobs against the Play device stand-in, registered with the phone's radio as the host
+/// does (ONEAPP_HOST_BLE_DEVICES): the app's BLE product found from the advertisement, connected and
+/// initiated, then asked through its own properties.
+/// </summary>
+[Collection(PhoneRadio.Name)]
+public class PlayJobTests
+{
+    private static async Task<(PlaySpeaker Speaker, PlayPortableAudioProduct Product)> ConnectAsync(string serial)
+    {
+        PlayDevice.Register(["serial=" + serial, "name=Test_A1"]);
+        var speaker = PlayDevice.Devices.Single(d => d.Serial == serial);
+        var (_, found) = await PhoneRadio.FindAndConnectAsync(speaker.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoA1, 1644);
+        var product = (PlayPortableAudioProduct)found;
+        await product.InitiateAsync();
+        return (speaker, product);
+    }
+
+    [Fact]
+    public async Task Job17_TheSpeakerFoundOverBleIsReadAsItsTypeAndName()
+    {
+        var (speaker, product) = await ConnectAsync("41700001");
+        try
+        {
+            Assert.Equal("TELVERO_A1", product.ProductType.TypeName);
+            Assert.Equal("41700001", product.Serial);
+            Assert.Equal("Test A1", (await product.DeviceNameProperty.Value.ValueTask).Value);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    [Fact]
+    public async Task Job18_VolumeAndPlaybackSetOnTheSpeakerAreKeptAndReadBack()
+    {
+        var (speaker, product) = await ConnectAsync("41800001");
+        try
+        {
+            Assert.True(await product.WriteVolumeAsync(23));
+            await product.WriteAudioControlStatusAsync(PlaybackCommand.Play);
+            Assert.Equal("17", speaker.Describe(nameof(PlaySpeaker.Volume)));
+            Assert.Equal(23, (await product.Volume.ValueTask).Value);
+            Assert.Equal(PlaybackStatus.Playing, (await product.AudioControl.ValueTask).Value.PlaybackStatus);
+            Assert.Equal(80, (await product.BatteryProperty.Value.ValueTask).Value.DefaultRightBatteryLevel);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    [Fact]
+    public async Task Job26_TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
+    {
+        var dll = Path.Combine(AppContext.BaseDirectory, "PlayProduct.dll");
+        var url = $"http://127.0.0.1:{FreePort()}/";
+        using var storage = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", url, "--version", "2.0.0" }, RedirectStandardOutput = true })!;
+        var (speaker, product) = await ConnectAsync("42600001");
+        try
+        {
+            Assert.Contains("firmware storage", storage.StandardOutput.ReadLine());
+            Environment.SetEnvironmentVariable("ONEAPP_PLAY_FIRMWARE_BASE_URL", url);
+            var check = new OneApp.Play.Managers.DFU.FirmwareUpdateCheckManager(null, null);
+            var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(new ProductInfo { TypeNumber = "1644", ProductType = "TELVERO_A1", Serial = speaker.Serial, SoftwareVersion = "1.0.0" });
+            Assert.True(update.HasUpdate);
+            var commands = new OneApp.SharedPortableAudio.Ble.DFU.Write.DfuWriteCommandFactory(await check.DownloadUpdatePackageAsync(update, null));
+
+            // As the app's update does: start, the data at the offset the speaker reports, then kick-off.
+            await product.WriteFirmwareUpdateAsync(commands.GetStartWriteCommand());
+            OneApp.SharedPortableAudio.Ble.DFU.Read.OtaRead read;
+            while ((read = (await product.DfuProperty.Value.ValueTask).Value).Status == OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaDataOk)
+            {
+                await product.WriteFirmwareUpdateAsync(commands.GetAppendDfuDataCommand(read, 200));
+            }
+            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaImageValidated, read.Status);
+            await product.WriteFirmwareUpdateAsync(commands.GetDfuKickOffCommand());
+            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.ImageTransferCompleteReboot, (await product.DfuProperty.Value.ValueTask).Value.Status);
+            Assert.Equal("2.0.0", await product.GetCurrentSoftwareVersionAsync());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ONEAPP_PLAY_FIRMWARE_BASE_URL", null);
+            storage.Kill();
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    private static int FreePort()
+    {
+        using var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        socket.Start();
+        return ((System.Net.IPEndPoint)socket.LocalEndpoint).Port;
+    }
+}

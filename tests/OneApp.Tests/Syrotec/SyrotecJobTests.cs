@@ -1,0 +1,152 @@
+using OneApp.Application.Factories;
+using OneApp.Core.Models.DeviceInfo;
+using OneApp.Platforms.Android.Ble;
+using OneApp.Platforms.Android.DFU;
+using OneApp.Services;
+using OneApp.SharedPlatforms.Interfaces.Ble;
+using OneApp.SharedPlatforms.Models;
+using OneApp.Core.Models.Product.Gesture;
+using OneApp.Syrotec;
+using OneApp.Syrotec.Api.Anc;
+using OneApp.Syrotec.Ble.Protocol;
+using Plugin.BLE;
+using Plugin.BLE.Abstractions.Contracts;
+using Plugin.BLE.Abstractions.EventArgs;
+using Plugin.BLE.Peripherals;
+using SyrotecProduct;
+using OneApp.Tests.SharedPlatforms;
+using Xunit;
+
+namespace OneApp.Tests.Syrotec;
+
+/// <summary>
+/// Headphone jobs against the Syrotec/Baldwin device stand-in, registered with the phone's radio as the host
+/// does (ONEAPP_HOST_BLE_DEVICES): the app's BLE product found from the advertisement, connected and
+/// initiated as its connection manager does, then asked through its own APIs.
+/// </summary>
+[Collection(PhoneRadio.Name)]
+public class SyrotecJobTests
+{
+    /// <summary>The stand-in of the given serial in range, and the app's BLE product for it, initiated.</summary>
+    private static async Task<(BaldwinPeripheral Device, SyrotecPortableAudioProduct Product)> ConnectAsync(string serial)
+    {
+        SyrotecDevice.Register(["type=DE16", "serial=" + serial, "name=Test_DE16", "version=1.0.0"]);
+        var device = SyrotecDevice.Devices.Single(d => d.Serial == serial);
+        var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+        var product = (SyrotecPortableAudioProduct)found;
+        await product.PerformInitiationAsync();
+        Assert.True(await product.PerformInitialCharacteristicReadsAsync());
+        return (device, product);
+    }
+
+    private static void Leave(BaldwinPeripheral device)
+    {
+        foreach (var peripheral in SyrotecDevice.Devices.Where(d => d.Serial.StartsWith(device.Serial)).ToList())
+        {
+            PeripheralRegistry.Unregister(peripheral.Peripheral);
+        }
+    }
+
+    [Fact]
+    public async Task Job17_TheEarbudsFoundOverBleAreReadAsTheirTypeAndName()
+    {
+        var (device, product) = await ConnectAsync("31700001");
+        try
+        {
+            Assert.Equal(OneApp.Core.Models.Product.Configurations.BaldwinProductTypesEnum.DE16, product.BaldwinProductType);
+            Assert.Equal("31700001", product.Serial);
+            Assert.Equal("Test DE16", product.FriendlyName);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job18_VolumeSetOnTheEarbudsIsKeptAndReadBack()
+    {
+        var (device, product) = await ConnectAsync("31800001");
+        try
+        {
+            Assert.True(await product.WriteVolumeAsync(23));
+            Assert.Equal(23u, device.Device.State<volumeGetRspt>().Volume);
+            Assert.Equal(23, await product.VolumeApi!.ReadVolumeFromProductAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job22_TransparencySetOnTheEarbudsIsKeptAndReadBack()
+    {
+        var (device, product) = await ConnectAsync("32200001");
+        try
+        {
+            await product.WriteAncTransparency(3, BaldwinAncTransparencyMode.Transparency, []);
+            var settings = device.Device.State<ancTransparencySettingsGetRspt>();
+            Assert.Equal((3, ancTransparencyModet.AncTransModeTransparency), (settings.ancTransparencyLevel, settings.ancTransparencyMode));
+            var (_, again) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+            await again.InitiateAsync();
+            var read = (await ((SyrotecPortableAudioProduct)again).AncTransparencyInfo.ValueTask).Value;
+            Assert.Equal((3, BaldwinAncTransparencyMode.Transparency), (read.Level, read.Mode));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job27_AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
+    {
+        var (device, product) = await ConnectAsync("32700001");
+        try
+        {
+            Assert.True(await product.GetAutoOnOffStatusAsync());
+            Assert.True(await product.SetAutoOnOffStatusAsync(false));
+            Assert.False(await product.GetAutoOnOffStatusAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    [Fact]
+    public async Task Job27_CallControlsLockedOnTheEarbudsAreReadBackLockedAndMediaControlsStayUnlocked()
+    {
+        var (device, product) = await ConnectAsync("32710001");
+        try
+        {
+            var locks = product.GestureInteractionLockApi!;
+            Assert.True(await locks.SetLockStatusForControlAsync(GesturesGroupControlOption.Media, GesturesControlLockStatus.Unlocked));
+            Assert.True(await locks.SetLockStatusForControlAsync(GesturesGroupControlOption.Call, GesturesControlLockStatus.Locked));
+            Assert.Equal(GesturesControlLockStatus.Locked, await locks.GetInteractionLockAsync(GesturesGroupControlOption.Call));
+            Assert.Equal(GesturesControlLockStatus.Unlocked, await locks.GetInteractionLockAsync(GesturesGroupControlOption.Media));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The pairings page's "pair a new device" starts pairing with the Pairing command.</summary>
+    [Fact]
+    public async Task Job27_PairingStartedForANewDevicePutsTheEarbudsInPairingMode()
+    {
+        var (device, product) = await ConnectAsync("32720001");
+        try
+        {
+            await product.WritePairingModeAsync(OneApp.Core.Models.Product.Pairing.AudioConnectActionCommand.Pairing);
+            // The earbuds report no pairing mode to the app (no true-wireless capability): their state shows it.
+            Assert.True(device.Device.State<pairingModeGetRspt>().inPairingMode);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+}
