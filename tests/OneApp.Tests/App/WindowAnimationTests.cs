@@ -2,11 +2,12 @@ using Microsoft.Maui.Dispatching;
 using OneApp.Controls.ViewModels.Sheets;
 using OneApp.Controls.Views.Sheets;
 using OneApp.Host;
+using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.App;
 
-[Collection(OneApp.Tests.Jobs.AppJoin.Globals)]
+[Collection(AppJoin.Globals)]
 public class WindowAnimationTests
 {
     /// <summary>
@@ -18,13 +19,11 @@ public class WindowAnimationTests
     public void ASheetSlidesInAndOutToItsEnd()
     {
         var mainThread = new HostMainThread();
-        var context = global::Android.App.Application.Context;
-        var dispatchers = DispatcherProvider.Current;
+        var (dispatchers, context, application) = (DispatcherProvider.Current, global::Android.App.Application.Context, Microsoft.Maui.Controls.Application.Current);
         DispatcherProvider.SetCurrent(mainThread);
         try
         {
             new Phone().OnCreate();
-            global::Android.App.Application.Context = context;
             new Microsoft.Maui.MauiAppCompatActivity().PerformCreate(null);
             var page = (ContentPage)Microsoft.Maui.Controls.Application.Current!.Windows[0].Page!;
             var dismissed = false;
@@ -45,6 +44,9 @@ public class WindowAnimationTests
         finally
         {
             DispatcherProvider.SetCurrent(dispatchers);
+            global::Android.App.Application.Context = context;
+            Microsoft.Maui.Controls.Application.Current = application;
+            IPlatformApplication.Current = null;
             Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
         }
     }
