@@ -292,6 +292,7 @@ namespace OneAppCloud
 
             MapSupport(app, api, user);
             MapAccount(app, api, user);
+            MapMusic(app, user);
             return app;
         }
 
