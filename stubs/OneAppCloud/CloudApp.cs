@@ -293,6 +293,7 @@ namespace OneAppCloud
             MapSupport(app, api, user);
             MapAccount(app, api, user);
             MapMusic(app, user);
+            MapProducts(app, api, user);
             return app;
         }
 
