@@ -294,6 +294,7 @@ namespace OneAppCloud
             MapAccount(app, api, user);
             MapMusic(app, user);
             MapProducts(app, api, user);
+            MapDratedex(app);
             return app;
         }
 
