@@ -707,7 +707,6 @@ namespace OneApp.Dratedex.Factories
                 cloudId: cloudId,
                 mustMatchOnProductType: mustMatchOnProductType,
                 typeNumberItemNumberMapping: typeNumberItemNumberMapping,
-                group: ProductGroup.ConnectedAudio,
                 softwareUpdateIndication: softwareUpdateIndication,
                 imageId: imageId);
         }

@@ -10,13 +10,27 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on 127.0.0.9 with a serial of its own, on
+/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on a free address of 127.0.0.2-9 with a serial of its own, on
 /// the test account through the cloud stand-in's product setting; the app signed in, its products read from the
 /// cloud and the product found over mDNS, as the app's start does.
 /// </summary>
 public sealed class MozartJob : IDisposable
 {
-    public const string Address = "127.0.0.9";
+    /// <summary>The first of 127.0.0.9 down to .2 whose port 80 is free (other runs' stand-ins may hold one).</summary>
+    public string Address { get; } = Enumerable.Range(2, 8).Reverse().Select(i => $"127.0.0.{i}").First(address =>
+    {
+        try
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Parse(address), 80);
+            listener.Start();
+            listener.Stop();
+            return true;
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+            return false;
+        }
+    });
 
     private readonly Process _product;
 
@@ -100,8 +114,11 @@ public sealed class MozartJob : IDisposable
 
     public void Dispose()
     {
+        // The app's mDNS scan loop outlives its services; left running it holds the scans of the next test's app.
+        App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>().Stop();
         App.Dispose();
         _product.Kill(entireProcessTree: true);
+        _product.WaitForExit();
         _product.Dispose();
     }
 }
