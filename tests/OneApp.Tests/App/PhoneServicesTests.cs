@@ -24,6 +24,10 @@ public class PhoneServicesTests
 
             Assert.True(request.Wait(TimeSpan.FromSeconds(10)));
             Assert.True(request.Result.PermissionStatus.IsGranted);
+            // The main thread goes on handing the result to the other permission managers: the app stays until it is done.
+            var done = new TaskCompletionSource();
+            ((SynchronizationContext)Microsoft.Maui.Dispatching.DispatcherProvider.Current).Post(_ => done.SetResult(), null);
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(10)));
         }
         finally
         {

@@ -112,6 +112,8 @@ public sealed class AppJoin : IDisposable
 
     public void Dispose()
     {
+        // The app's mDNS scan loop outlives its services; left running it holds the scans of the next test's app.
+        Services.GetService<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>()?.Stop();
         _app.Dispose();
         _cloud.Kill(entireProcessTree: true);
         _cloud.Dispose();

@@ -114,8 +114,6 @@ public sealed class MozartJob : IDisposable
 
     public void Dispose()
     {
-        // The app's mDNS scan loop outlives its services; left running it holds the scans of the next test's app.
-        App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>().Stop();
         App.Dispose();
         _product.Kill(entireProcessTree: true);
         _product.WaitForExit();
