@@ -295,6 +295,9 @@ namespace OneAppCloud
             MapProducts(app, api, user);
             MapMusic(app, user);
             MapAccount(app, api, user);
+            MapMusic(app, user);
+            MapProducts(app, api, user);
+            MapDratedex(app);
             return app;
         }
 

@@ -124,6 +124,8 @@ public sealed class AppJoin : IDisposable
     {
         try
         {
+            // The app's mDNS scan loop outlives its services; left running it holds the scans of the next test's app.
+            Services.GetService<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>()?.Stop();
             _cloud.Kill(entireProcessTree: true);
             _cloud.Dispose();
             _app.Dispose();
