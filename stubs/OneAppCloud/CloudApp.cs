@@ -295,9 +295,6 @@ namespace OneAppCloud
             MapProducts(app, api, user);
             MapMusic(app, user);
             MapAccount(app, api, user);
-            MapMusic(app, user);
-            MapProducts(app, api, user);
-            MapDratedex(app);
             return app;
         }
 
