@@ -12,6 +12,7 @@ using OneApp.Application;
 using OneApp.Mozart.Providers.ProductControl;
 using OneApp.Play.Providers.ProductControl;
 using OneApp.Syrotec.Providers.ProductControl;
+using OneApp.ViewModels.ProductControl.Cards;
 using OneApp.ViewModels.ProductControl.Links;
 using OneApp.Zenith.Providers.ProductControl;
 using Xunit;
@@ -52,5 +53,16 @@ public class ProductControlLinkTests
         Assert.IsType<ProductControlProductSettingsLinkViewModel>(ProductControlLinkTypes.ThreeDotMenu.GetLinkViewModel(product));
         Assert.IsType<ProductControlRadioLinkViewModel>(ProductControlLinkTypes.Tunein.GetLinkViewModel(product));
         Assert.False(ProductControlLinkTypes.FindMyRalvinex.GetLinkViewModel(product).OnCheckIfShouldLoad().Result);
+    }
+
+    /// <summary>The EZ4 control page's cards (Balance, Playback, SelectInput) are its setup cards, in the order they are checked.</summary>
+    [Fact]
+    public void TheEZ4ControlPagesCardsAreItsSetupCards()
+    {
+        var product = DispatchProxy.Create<IProduct, Unreachable>();
+        var ez4 = (ProductControlConfiguration)typeof(MozartProductControlConfigurations).GetProperty("EZ4", BindingFlags.Static | BindingFlags.NonPublic)!.GetValue(null)!;
+
+        Assert.Equal([typeof(ProductControlCardConnectedSpeakersViewModel), typeof(ProductControlCardShapeSetupViewModel), typeof(ProductControlCardUSBSetupViewModel)],
+            ez4.Cards.Select(card => card.GetCardViewModel(product).GetType()));
     }
 }

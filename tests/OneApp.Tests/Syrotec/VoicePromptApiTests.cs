@@ -14,18 +14,17 @@ public class VoicePromptApiTests
     }
 
     /// <summary>
-    /// The events the voice prompt page names (BatteryLow, CallIncoming, CallEnded, CallRejected)
+    /// The events the voice prompt page lists (Battery, HeadsetOn, CallHangup, CallReject, Mute, ...)
     /// reach the headset's own events: a write is attempted (and fails, the headset being away)
     /// instead of throwing on an event the converter did not know.
     /// </summary>
     [Fact]
-    public async Task TheBatteryLowAndCallPromptsTheVoicePromptPageSetsAreWrittenToTheHeadset()
+    public async Task ThePromptsTheVoicePromptPageListsAreWrittenToTheHeadset()
     {
         var api = new VoicePromptApi(null!, DispatchProxy.Create<ITinyMessengerHub, Silent>(), () => false);
 
-        var written = await api.SetAudioIndicatorsAsync(
-            [new(AudioIndicatorEventsEnum.BatteryLow, AudioIndicatorMethodsEnum.Tone), new(AudioIndicatorEventsEnum.CallIncoming, AudioIndicatorMethodsEnum.Tone),
-             new(AudioIndicatorEventsEnum.CallEnded, AudioIndicatorMethodsEnum.Tone), new(AudioIndicatorEventsEnum.CallRejected, AudioIndicatorMethodsEnum.Tone)]);
+        var written = await api.SetAudioIndicatorsAsync(AudioIndicatorHelper.GetAudioIndicatorGroups()
+            .SelectMany(group => group).Select(x => new AudioIndicatorModel(x, AudioIndicatorMethodsEnum.Tone)).ToList());
 
         Assert.False(written);
     }

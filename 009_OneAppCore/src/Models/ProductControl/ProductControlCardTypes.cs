@@ -8,9 +8,9 @@ public enum ProductControlCardTypes
     ConnectedSpeakersSetup,
     ShapeSetup,
     ConnectedSpeakersUSBSetup,
-    Balance,
-    Playback,
-    SelectInput,
+    Balance = ConnectedSpeakersSetup,
+    Playback = ShapeSetup,
+    SelectInput = ConnectedSpeakersUSBSetup,
     ConnectedSpeakers = ConnectedSpeakersSetup,
     SHAPE = ShapeSetup,
     USB = ConnectedSpeakersUSBSetup
