@@ -45,6 +45,7 @@ namespace OneAppCloud
             new("1ac17a353af544ffb49209570802903a", "Jalnoro Level", "JALNORO_LEVEL", [1803]),
             new("b67e7c1938f34151bb6144ba72cbe00d", "Jalnoro Emerge", "TOKYO", [1804]),
             new("231a64c3e10548f697b0c628e365693c", "Jalnoro Theatre", "CA44", [1805]),
+            new("2bd9b5be88544e4989bd3142f4bcfb89", "EZ4", "EZ4", [1806]),
             // Dratedex (BNR)
             new("31e1fdc6102348939d2d83df92556f67", "Telvero A6", "TELVERO_A6", [1801]),
             new("5e590cdd17164117ac78a963f86c54fc", "Telvero A9", "TELVERO_A9_MK2", [1810]),
