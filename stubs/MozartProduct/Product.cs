@@ -29,6 +29,12 @@ namespace MozartProduct
             var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0 };
             SpeakerGroups.Add(group);
             ActiveSpeakerGroupId = group["id"].ToString();
+            // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket).
+            for (int i = 0; i < 4; i++)
+            {
+                var id = $"pl{i / 2 + 1}{(i % 2 == 0 ? "l" : "r")}";
+                Speakers.Add(new JsonObject { ["id"] = id, ["friendlyName"] = id.ToUpperInvariant(), ["outputType"] = "powerLink", ["type"] = "", ["isConfigurable"] = true, ["isDeleteable"] = true, ["speakerGroups"] = new JsonArray() });
+            }
         }
 
         public Options Options { get; }
@@ -72,6 +78,12 @@ namespace MozartProduct
         public bool UwbEnabled { get; set; }
 
         public List<JsonObject> SpeakerGroups { get; } = new();
+        /// <summary>Its speaker outputs (MozartSpeaker): a speaker is connected once its type is set.</summary>
+        public List<JsonObject> Speakers { get; } = new();
+        /// <summary>The Power Link speakers it can drive, by the names it knows them by.</summary>
+        public static readonly string[] SupportedSpeakers = { "Zaldelio 90", "Zaldelio 50", "Zaldelio 1", "Zaldelio 10" };
+        public string IdentifyingChannel { get; set; }
+        public bool OutputsForcedOn { get; set; }
         public Dictionary<string, JsonObject> Scenes { get; } = new();
         /// <summary>The scenes run on a product state (e.g. "active"), as the app's MozartSceneTriggerBaseProperties.</summary>
         public Dictionary<string, JsonObject> StateTriggers { get; } = new();
@@ -89,6 +101,10 @@ namespace MozartProduct
         public bool UsageReport { get; set; }
         public bool UserDataUpload { get; set; }
         public bool CastTosAccepted { get; set; }
+        /// <summary>The version of its built-in cast receiver, which comes with its software.</summary>
+        public string CastVersion => $"1.{SoftwareVersion}";
+        /// <summary>The log uploads asked of it (sessionKey, description), which it sends to its maker's log service.</summary>
+        public List<JsonObject> LogUploads { get; } = new();
 
         public string SoftwareVersion { get; set; }
         /// <summary>The version the product can install; empty once installed.</summary>

@@ -52,6 +52,7 @@ namespace MozartProduct
             MapSoftwareUpdate(api, p);
             MapAlarms(api, p);
             MapMultiroom(api, p);
+            MapSpeakers(api, p);
 
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>

@@ -1,5 +1,5 @@
 // Stand-in for a Mozart product: product info and friendly name, network status, environment,
-// usage report and data upload consents, cast terms, software update, alarms and timers.
+// usage report and data upload consents, cast terms and version, log uploads, software update, alarms and timers.
 using System.Text.Json.Nodes;
 
 namespace MozartProduct
@@ -70,6 +70,17 @@ namespace MozartProduct
             {
                 p.CastTosAccepted = true;
                 return Json(new JsonObject());
+            }));
+
+            api.MapGet("cast/version", () => Locked(p, () => Json(new JsonObject { ["version"] = p.CastVersion })));
+
+            // The product gathers its logs and uploads them itself, under the session key it is given.
+            api.MapPost("logupload", (JsonObject body) => Locked(p, () =>
+            {
+                body["requested"] = DateTime.UtcNow;
+                p.LogUploads.Add(body);
+                Console.WriteLine($"log upload {p.LogUploads.Count} for session {body["sessionKey"]}: {body["description"]}");
+                return Ok();
             }));
 
             api.MapGet("setup/datetime", () => Json(new JsonObject()));

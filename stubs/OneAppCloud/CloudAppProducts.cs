@@ -1,8 +1,8 @@
 // Stand-in for the OneApp cloud, continued: its product side. The product types of the device
 // stand-ins with their cloud ids and type numbers, the account's products (the setting
 // ONEAPP_CLOUD_PRODUCTS or --products names those an account starts with), pairing checks, a
-// product's cloud setup (stereo pair, speaker groups), the connected-speaker types, software
-// releases and their notes, the beta programme and tone-touch presets, as the app's Repository calls them.
+// product's cloud setup (stereo pair, speaker groups), the connected-speaker types and linked speakers, software
+// releases and their notes, the beta programme, tone-touch presets and product feedback, as the app's Repository calls them.
 //
 // ONEAPP_CLOUD_PRODUCTS = entries split by ';', each "TYPE,SERIAL,ADDRESS[,SOFTWAREVERSION[,NAME]]":
 // TYPE is a type name from ProductKinds (e.g. PARIS), its cloud name or its type number; ADDRESS is the
@@ -29,6 +29,8 @@ namespace OneAppCloud
         public Dictionary<string, JsonObject> ToneTouchPresets { get; } = new();
         /// <summary>Accessory software states registered (RegisterAccessorySoftwareDto) by accessory type id.</summary>
         public Dictionary<string, List<JsonObject>> AccessoryStates { get; } = new();
+        /// <summary>Product feedback registered (RegisterNPSFeedback), each with its serial number and software version.</summary>
+        public List<JsonObject> ProductFeedback { get; } = new();
     }
 
     public static partial class CloudApp
@@ -45,6 +47,7 @@ namespace OneAppCloud
             new("1ac17a353af544ffb49209570802903a", "Jalnoro Level", "JALNORO_LEVEL", [1803]),
             new("b67e7c1938f34151bb6144ba72cbe00d", "Jalnoro Emerge", "TOKYO", [1804]),
             new("231a64c3e10548f697b0c628e365693c", "Jalnoro Theatre", "CA44", [1805]),
+            new("232b53a1ed494223a0e4fdadbcac97c1", "Jalnoro Premiere", "CA33", [1806]),
             // Dratedex (BNR)
             new("31e1fdc6102348939d2d83df92556f67", "Telvero A6", "TELVERO_A6", [1801]),
             new("5e590cdd17164117ac78a963f86c54fc", "Telvero A9", "TELVERO_A9_MK2", [1810]),
@@ -103,7 +106,7 @@ namespace OneAppCloud
             }
 
             api.MapGet("productmetadata/producttypes/connectedSpeakers", () =>
-                Json(ConnectedSpeakerKinds.Select(k => new { Id = k.CloudId, k.Name, AssetPackageName = k.TypeName, k.TypeNumbers })));
+                Json(ConnectedSpeakerKinds.Select(k => new { Id = Guid.Parse(k.CloudId), k.Name, AssetPackageName = k.TypeName, k.TypeNumbers })));
 
             // Paired to another account than the one asking.
             user.MapGet("devices/{serial}/paired", (HttpContext http, Store db, string serial) =>
@@ -128,6 +131,40 @@ namespace OneAppCloud
                 }
                 device["deviceCloudConfiguration"] = setup;
                 device["lastUpdated"] = DateTime.UtcNow;
+                return Json(new { Result = true });
+            }));
+
+            // Products linked to an account's product (the Power Link speakers it drives), kept in its device entry.
+            user.MapPost("devices/{serial}/linkedProducts", (HttpContext http, string serial, JsonObject linked) => Locked(http, me =>
+            {
+                if (!me.Devices.TryGetValue(serial, out var device))
+                {
+                    return Error(StatusCodes.Status404NotFound, "Error_DeviceNotFound");
+                }
+                linked["id"] = Guid.NewGuid().ToString();
+                linked["created"] = DateTime.UtcNow;
+                ((device["linkedProducts"] ??= new JsonArray()) as JsonArray).Add(linked);
+                return Json(linked);
+            }));
+
+            user.MapDelete("devices/{serial}/linkedProducts/{id}", (HttpContext http, string serial, string id) => Locked(http, me =>
+                Json(new { Result = me.Devices.TryGetValue(serial, out var device) && device["linkedProducts"] is JsonArray linked
+                    && linked.Remove(linked.FirstOrDefault(l => (string)l["id"] == id)) })));
+
+            // Without connectionType every linked product goes.
+            user.MapDelete("devices/{serial}/linkedProducts", (HttpContext http, string serial, string connectionType) => Locked(http, me =>
+            {
+                if (!me.Devices.TryGetValue(serial, out var device))
+                {
+                    return Error(StatusCodes.Status404NotFound, "Error_DeviceNotFound");
+                }
+                if (device["linkedProducts"] is JsonArray linked)
+                {
+                    foreach (var gone in linked.Where(l => connectionType == null || string.Equals((string)l["connectionType"], connectionType, StringComparison.OrdinalIgnoreCase)).ToList())
+                    {
+                        linked.Remove(gone);
+                    }
+                }
                 return Json(new { Result = true });
             }));
 
@@ -189,6 +226,24 @@ namespace OneAppCloud
                 WithReleases(typeId, (kind, releases) => releases.FirstOrDefault(r => r.OfficialVersion == version) is { } release
                     ? Json(new { release.OfficialVersion, release.ReleaseNotes, Created = release.Released.ToString("O") })
                     : Error(StatusCodes.Status404NotFound, "Error_ReleaseNotFound")));
+
+            // Feedback is asked for once a software version, on a product the account has.
+            user.MapGet("feedback/h100Launch/isRequested", (HttpContext http, string serialNumber, string softwareVersion) => Locked(http, me =>
+                Json(new
+                {
+                    Result = me.Devices.ContainsKey(serialNumber)
+                        && !Products(me).ProductFeedback.Any(f => (string)f["serialNumber"] == serialNumber && (string)f["softwareVersion"] == softwareVersion),
+                })));
+
+            user.MapPost("feedback/h100Launch/register", (HttpContext http, JsonObject feedback) => Locked(http, me =>
+            {
+                if (feedback["serialNumber"] is not JsonValue serial || !me.Devices.ContainsKey(serial.ToString()))
+                {
+                    return Error(StatusCodes.Status404NotFound, "Error_DeviceNotFound");
+                }
+                Products(me).ProductFeedback.Add(feedback);
+                return Json(new { Result = true });
+            }));
 
             user.MapGet("user/account/tonetouchpresets/{typeName}/default", (string typeName) => Json(DefaultToneTouch(typeName)));
 

@@ -339,7 +339,8 @@ namespace OneApp.Managers
 
         /// <summary>
         /// Any change to the account list rebuilds the discovered list from scratch, so newly
-        /// paired products drop out and unpaired ones come back.
+        /// paired products drop out and unpaired ones come back; a newly paired product found
+        /// before it was on the account is marked reachable (discovery raises no second find).
         /// </summary>
         private void HandleAccountProductsChanged(object sender, ReadOnlyCollectionChangedEventArgs<IProduct> e)
         {
@@ -349,6 +350,7 @@ namespace OneApp.Managers
             }
 
             InitializeList();
+            Resume();
         }
 
         private bool IsProductAlreadyPairedToAccount(IDiscoveredProduct product) =>

@@ -33,8 +33,6 @@ public class AddProductTests
         Assert.False(await job.App.Get<IRepository>().ExistsOnAnotherAccountAsync(job.Serial));
         info.Relation = DeviceRelation.Owner;
         Assert.NotNull(await job.App.Get<IProductList>().AddDeviceToAccountAsync(info));
-        // As the app does when it is active again (ProductManager): products found before are marked reachable.
-        job.App.Get<IBonjourDiscoveryManager>().Resume();
 
         var product = await job.ConnectedAsync();
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Living room"));

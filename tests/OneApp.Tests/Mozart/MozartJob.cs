@@ -10,18 +10,19 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on a free one of 127.0.0.5-9 with a serial of its own, on
+/// A Mozart product from the start: its stand-in (stubs/MozartProduct) on a free one of 127.0.0.6-9 with a serial of its own, on
 /// the test account through the cloud stand-in's product setting; the app signed in, its products read from the
 /// cloud and the product found over mDNS, as the app's start does.
 /// </summary>
 public sealed class MozartJob : IDisposable
 {
-    /// <summary>The first of 127.0.0.9 down to .5 whose port 80 is free (another run may hold one).</summary>
-    public string Address { get; } = Enumerable.Range(5, 5).Reverse().Select(x => $"127.0.0.{x}").First(IsFree);
+    /// <summary>The first of 127.0.0.9 down to .6 whose port 80 is free (another run may hold one).</summary>
+    public string Address { get; } = Enumerable.Range(6, 4).Reverse().Select(x => $"127.0.0.{x}").First(IsFree);
 
     private readonly Process _product;
 
-    public MozartJob(string version = "2.0.0", bool onAccount = true)
+    /// <param name="type">The product's type number (1800 a Jalnoro Balance; the cloud stand-in's list has the others).</param>
+    public MozartJob(string version = "2.0.0", bool onAccount = true, string type = "1800")
     {
         Serial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
         // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
@@ -38,7 +39,7 @@ public sealed class MozartJob : IDisposable
         }
 
         var dll = Path.Combine(root.FullName, "stubs", "MozartProduct", "bin", bin.Parent!.Name, bin.Name, "MozartProduct.dll");
-        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", "1800", "--serial", Serial, "--address", Address, "--version", version }, RedirectStandardOutput = true })!;
+        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", Serial, "--address", Address, "--version", version }, RedirectStandardOutput = true })!;
         try
         {
             string? line;
@@ -48,7 +49,7 @@ public sealed class MozartJob : IDisposable
 
             Assert.NotNull(line);
             _ = _product.StandardOutput.ReadToEndAsync();
-            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", onAccount ? $"PARIS,{Serial},{Address},{version}" : null);
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", onAccount ? $"{type},{Serial},{Address},{version}" : null);
             App = new AppJoin();
             // The app's main-thread context, as App's constructor sets it: discovery raises its finds there.
             UiContext.Initialize((SynchronizationContext)DispatcherProvider.Current);
