@@ -32,7 +32,7 @@ namespace MozartProduct
                 return OutputsChanged(p);
             })));
 
-            api.MapDelete("multiple/speakers", (List<string> ids) => Locked(p, () =>
+            api.MapDelete("multiple/speakers", ([Microsoft.AspNetCore.Mvc.FromBody] List<string> ids) => Locked(p, () =>
             {
                 foreach (var speaker in p.Speakers.Where(s => ids.Contains((string)s["id"])))
                 {
