@@ -29,6 +29,6 @@ public class ConnectedSpeakersTests
         var connected = Assert.Single(await product.Output.GetConnectedSpeakersAsync());
         Assert.Equal((output.Id, speaker), (connected.Id, connected.Type));
         var device = (await repository.GetAccountDevicesAsync()).Single(p => p.Serial == job.Serial);
-        Assert.Equal(speaker, Assert.Single(device.LinkedProducts).TypeName);
+        Assert.Equal("Powerlink", Assert.Single(device.LinkedProducts).ConnectionType);
     }
 }
