@@ -63,7 +63,7 @@ public enum SetupCategory
 	ProductTutorial,
 	SettingsChromecast2Setup,
 	SyrotecPortableAudio,
-	MozartSimilar,
+	MozartSimilar = MozartSoundSystem,
 	Mozart = MozartSoundSystem,
 	AirStone = 57,
 	BeovisionContourFirstUnitSearch,
