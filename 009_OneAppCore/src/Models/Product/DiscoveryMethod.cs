@@ -19,11 +19,14 @@ public enum DiscoveryMethod
 	Hotspot,
 	Ap,
 	Asa,
-	Beacon,
 	CloudMqtt,
 	DiscoveredProduct,
 	WiFi,
 	BLE = Ble,
 	Wifi = WiFi,
-	Bluetooth = Ble
+	Bluetooth = Ble,
+	/// <summary>
+	/// A product that announces itself on the local network (Bonjour): it is on the network already.
+	/// </summary>
+	Beacon = Bonjour
 }
