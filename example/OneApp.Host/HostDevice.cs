@@ -39,7 +39,7 @@ public static class HostDevice
 
     /// <summary>The phone around the app. Its locale is ONEAPP_HOST_LOCALE (a culture name such as da-DK; default:
     /// the host's culture, en-US where that names no country), the device's language and country the app reads;
-    /// its position ONEAPP_HOST_LOCATION ("lat,lon"; unset: no fix).</summary>
+    /// its position ONEAPP_HOST_LOCATION ("lat,lon"; unset: no fix, and the phone's location setting is off).</summary>
     private static void InstallPhone(HostMainThread mainThread)
     {
         // As Android does once the application is created: the launcher starts the app's main activity.
@@ -64,6 +64,7 @@ public static class HostDevice
     {
         if (Microsoft.Maui.IPlatformApplication.Current != null)
         {
+            ((global::Android.Locations.LocationManager)global::Android.App.Application.Context.GetSystemService(global::Android.Content.Context.LocationService)).IsLocationEnabled = Geolocation.Default.IsEnabled;
             new OneApp.Platforms.Android.MainActivity().PerformCreate(null);
         }
     }

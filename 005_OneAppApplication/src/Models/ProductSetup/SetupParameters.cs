@@ -187,6 +187,8 @@ public class SetupParameters : ISetupParameters
                 ProductSetupFlowDefinition = ServiceHelper.GetService<MozartSoundSystemSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.DratedexSoundSystem:
+            // The Dratedex factory's Wi-Fi speaker groups (Jalnoro 1, Jalnoro 2, TelveRo A9) set up as this flow.
+            case Core.Models.Product.SetupCategory.Core:
                 ProductSetupFlowDefinition = ServiceHelper.GetService<DratedexSoundSystemFlowDefinition>();
                 break;
             // Note that Chromecast maps to the generic non-Chromecast definition.

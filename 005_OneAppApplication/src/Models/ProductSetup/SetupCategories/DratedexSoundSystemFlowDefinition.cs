@@ -11,8 +11,6 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
 {
     public DratedexSoundSystemFlowDefinition(IPhasesFacade phasesFacade) : base(phasesFacade)
     {
-        // ProvisioningAssetPhase is listed first but given no component in this constructor, so
-        // whatever handles it comes from outside this class.
         PhaseFlowMapping = CreatePhaseRelations(
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
@@ -32,6 +30,8 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
             ProductSetupPhaseTypes.ConnectedAudioSetupDonePhase
         ]);
 
+        PhaseToComponentMapping[
+            ProductSetupPhaseTypes.ProvisioningAssetPhase] = CommonPhases.AssetPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
         PhaseToComponentMapping[
