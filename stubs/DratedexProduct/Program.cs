@@ -40,7 +40,12 @@ public static class Program
 
         var builder = WebApplication.CreateSlimBuilder();
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
-        builder.WebHost.ConfigureKestrel(k => k.Listen(IPAddress.Parse(Address), port));
+        builder.WebHost.ConfigureKestrel(k =>
+        {
+            k.Listen(IPAddress.Parse(Address), port);
+            // In setup mode its settings web pages answer on port 80 too (SetupPages.cs).
+            if (product.SetupMode) k.Listen(IPAddress.Parse(Address), 80);
+        });
         var app = builder.Build();
 
         Advert advert = null;
@@ -55,6 +60,7 @@ public static class Program
         Zone.Map(app, product);
         Sound.Map(app, product);
         Home.Map(app, product);
+        SetupPages.Map(app, product);
 
         app.Start();
         advert = new Advert(product, IPAddress.Parse(Address), port);

@@ -202,9 +202,9 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
 
                 IEnumerable<Core.Interfaces.Product.Wifi.IWirelessNetwork>? wifiNetworks = null;
 
-                // With hotspot discovery there is no BLE connect step, and the list is read
-                // straight from SetupProduct.
-                if (parameters.DiscoveryMethod != DiscoveryMethod.Hotspot)
+                // With hotspot or Bonjour discovery there is no BLE connect step, and the list is
+                // read straight from SetupProduct.
+                if (parameters.DiscoveryMethod is not (DiscoveryMethod.Hotspot or DiscoveryMethod.Bonjour))
                 {
                     var bleConnectedAudioProduct = parameters.BleConnectedAudioProduct;
                     if (bleConnectedAudioProduct == null)

@@ -123,9 +123,10 @@ public class SetWifiOnProductTask : SetupTask<bool>
         try
         {
             parameters.Hotspot.WrongPassword = false;
-            // Discovery methods other than Ble or Ap, or Ap without a concrete SetupProduct, do
-            // nothing and report no error.
-            if (parameters is { DiscoveryMethod: DiscoveryMethod.Ble })
+            // A product found over Bonjour takes its credentials from its setup product as a BLE one
+            // does. Other discovery methods, or Ap without a concrete SetupProduct, do nothing and
+            // report no error.
+            if (parameters is { DiscoveryMethod: DiscoveryMethod.Ble or DiscoveryMethod.Bonjour })
             {
                 
                     await SetWifiViaBluetooth(parameters.SetupProduct, parameters.BleConnectedAudioProduct,
