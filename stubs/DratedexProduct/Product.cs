@@ -46,6 +46,8 @@ public class Product
     public bool EcoMode { get; set; }
     public Dictionary<string, string> Rooms { get; } = new() { ["1"] = "Living room" };
     public string ActiveRoom { get; set; } = "1";
+    /// <summary>A room compensation's measurement state (init, measuring, measured, complete) while it is not complete.</summary>
+    public Dictionary<string, string> RoomStates { get; } = new();
 
     // Sources and playback
     public List<Source> Sources { get; } = [];

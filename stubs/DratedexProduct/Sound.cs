@@ -1,5 +1,7 @@
 // Stand-in for a Dratedex "BNR" product: its sound settings (RalvinexZone/Zone/Sound): bass, treble,
-// loudness and eco mode with their ranges, and its room compensations (the list, the active one).
+// loudness and eco mode with their ranges, and its room compensations (the list, the active one, and a
+// new one's measurement: created in state init, set to measuring, it passes measured to complete, each
+// step raised as SOUND_ROOM_COMPENSATION_STATE).
 using System.Text.Json.Nodes;
 
 namespace DratedexProduct;
@@ -52,7 +54,7 @@ public static class Sound
                         ["active"] = p.ActiveRoom,
                         ["list"] = new JsonArray(p.Rooms.Select(kv => (JsonNode)new JsonObject
                         {
-                            ["id"] = kv.Key, ["friendlyName"] = kv.Value, ["state"] = new JsonObject { ["state"] = "complete" },
+                            ["id"] = kv.Key, ["friendlyName"] = kv.Value, ["state"] = new JsonObject { ["state"] = p.RoomStates.GetValueOrDefault(kv.Key, "complete") },
                             ["_links"] = Links(("/relation/modify", Rooms + kv.Key), ("/relation/delete", Rooms + kv.Key))
                         }).ToArray()),
                         ["_links"] = Links(("/relation/create", Rooms), ("/relation/modify", Rooms))
@@ -70,11 +72,55 @@ public static class Sound
             p.Raise("RESOURCE_CHANGED", new JsonObject { ["resource"] = Rooms });
             return Results.Ok();
         });
+        app.MapPost(Rooms, async (HttpRequest r) =>
+        {
+            var name = (await DeviceRoutes.Body(r))?["roomCompensation"]?["friendlyName"]?.GetValue<string>() ?? "Room";
+            string id;
+            lock (p.Gate)
+            {
+                id = (p.Rooms.Keys.Select(int.Parse).DefaultIfEmpty(0).Max() + 1).ToString();
+                p.Rooms[id] = name;
+                p.RoomStates[id] = "init";
+            }
+            return DeviceRoutes.Json(new JsonObject
+            {
+                ["roomCompensation"] = new JsonObject
+                {
+                    ["id"] = id, ["friendlyName"] = name, ["state"] = new JsonObject { ["state"] = "init" },
+                    ["_links"] = Links(("/relation/modify", Rooms + id), ("/relation/delete", Rooms + id))
+                }
+            });
+        });
+        app.MapPut(Rooms + "{id}", async (string id, HttpRequest r) =>
+        {
+            var state = (await DeviceRoutes.Body(r))?["roomCompensation"]?["state"]?["state"]?.GetValue<string>();
+            lock (p.Gate)
+            {
+                if (!p.Rooms.ContainsKey(id)) return Results.NotFound();
+                if (state != "measuring" || p.RoomStates.GetValueOrDefault(id) != "init") return DeviceRoutes.Error(409, "conflict", "only a new room compensation can start measuring");
+                p.RoomStates[id] = state;
+            }
+            _ = Task.Run(async () =>
+            {
+                foreach (var next in new[] { "measuring", "measured", "complete" })
+                {
+                    lock (p.Gate)
+                    {
+                        if (next == "complete") p.RoomStates.Remove(id);
+                        else p.RoomStates[id] = next;
+                    }
+                    p.Raise("SOUND_ROOM_COMPENSATION_STATE", new JsonObject { ["id"] = id, ["stateInfo"] = new JsonObject { ["state"] = next } });
+                    await Task.Delay(700);
+                }
+            });
+            return Results.Ok();
+        });
         app.MapDelete(Rooms + "{id}", (string id) =>
         {
             lock (p.Gate)
             {
                 if (!p.Rooms.Remove(id)) return Results.NotFound();
+                p.RoomStates.Remove(id);
                 if (p.ActiveRoom == id) p.ActiveRoom = null;
             }
             return Results.Ok();

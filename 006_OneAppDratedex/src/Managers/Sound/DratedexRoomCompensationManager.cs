@@ -71,7 +71,7 @@ public class DratedexRoomCompensationManager : RoomCompensationManagerBase, IPro
         {
             // StateChanged fires only on a real change, so repeated identical notifications raise
             // no event.
-            if (!_currentState.Equals(value))
+            if (!Equals(_currentState, value))
             {
                 _currentState = value;
                 StateChanged?.Invoke(this, CurrentState);
