@@ -2,7 +2,7 @@
 // the health path /api/v1/state, on port 80 of its own loopback address, JSON as the app reads it
 // (camelCase, enums as their strings), plus its mDNS advert (Advert.cs). State in ZenithState.cs.
 // Usage: dotnet run --project stubs/ZenithProduct -- [--ip 127.0.0.20] [--serial 32000001]
-//   [--type 1706] [--item 1200298] [--name "Zenith"] [--version 1.0.0] [--released 1.1.0]
+//   [--type 1706] [--item 1200298] [--name "Zenith"] [--version 1.0.0] [--released 1.1.0] [--media "TV,Kitchen"]
 using System.Text.Json.Nodes;
 using ZenithProduct;
 
@@ -20,6 +20,9 @@ var state = new ZenithState
     ReleasedVersion = Option("released", null),
 };
 state.FriendlyName = state.DefaultName;
+// The products it already drives (--media "Living room,Kitchen"), as an earlier remote setup left them.
+state.MediaDevices.AddRange(Option("media", "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(n => new MediaDevice("zenithAPI", n, n.Replace(' ', '-').ToLowerInvariant() + ".local")));
+state.ActiveMediaDevice = state.MediaDevices.FirstOrDefault();
 // The MAC address the cloud stand-in gives a product: the first six bytes of the MD5 of its serial.
 state.Mac = Option("mac", string.Join(":", System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(state.Serial)).Take(6).Select(b => b.ToString("x2"))));
 
