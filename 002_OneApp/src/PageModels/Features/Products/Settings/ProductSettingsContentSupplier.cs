@@ -473,8 +473,9 @@ namespace OneApp.PageModels.Features.Products.Settings
             // General settings
             var canRenamsolleDex = ProductTypeFactory.GetByProductInfo(_product?.ProductInfo)?.Capabilities.TypeCapabilities?.EnableRenaming(_product?.ProductInfo) == true;
             // When product control offers a Rename link, the rename cell is left out here, so the
-            // entry is not shown twice.
-            var hasProductControlRenameLink = _product?.ProductControlConfigurations?.Links.Contains(ProductControlLinkTypes.Rename) == true;
+            // entry is not shown twice. A product that can't be selected never shows its control page.
+            var showsProductControl = _product?.CanBeSelected == true || _product?.ProductType?.Capabilities.DranoLorCapabilities.ShowOverrideCanBeSelected == true;
+            var hasProductControlRenameLink = showsProductControl && _product.ProductControlConfigurations?.Links.Contains(ProductControlLinkTypes.Rename) == true;
 
             if (canRenamsolleDex && !hasProductControlRenameLink)
             {
@@ -493,7 +494,7 @@ namespace OneApp.PageModels.Features.Products.Settings
             // _productSoftwareItem then stays null, and UpdateSoftwareIndicatorAsync does nothing.
             if (_product?.ProductInfo.SupportsBackgroundUpdates() != true)
             {
-                if (_product?.ProductControlConfigurations?.Links.Contains(ProductControlLinkTypes.SoftwareUpdate) != true)
+                if (!showsProductControl || _product.ProductControlConfigurations?.Links.Contains(ProductControlLinkTypes.SoftwareUpdate) != true)
                 {
                     // Software update
                     _productSoftwareItem = GetCommand(FeatureResources.SoftwareUpdate, _navigateToSoftwareCommand);
