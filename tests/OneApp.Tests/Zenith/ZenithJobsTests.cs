@@ -13,6 +13,15 @@ using OneApp.Core.Models.Product.Software;
 using OneApp.Tests.Jobs;
 using OneApp.Zenith;
 using OneApp.Zenith.Factories;
+using OneApp.Application.Interfaces.Services;
+using OneApp.Application.Providers.ProductSetup;
+using OneApp.Core.Interfaces.Loading;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.ProductControl;
+using OneApp.Interfaces;
+using OneApp.PageModels.Features.Products.Settings;
+using OneApp.Strings;
 using Xunit;
 
 namespace OneApp.Tests.Zenith;
@@ -112,6 +121,22 @@ public class ZenithJobsTests
         }
         Assert.Equal(("1.1.0", null), await update.GetSimpleSWStatusAsync());
         Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await update.CheckForUpdateAvailableAsync());
+    }
+
+    [Fact]
+    public async Task ItsSettingsPageOffersRenameAndSoftwareUpdateThoughItsControlPageLinksDoToo()
+    {
+        using var app = new AppJoin();
+        await SignInAsync(app);
+        using var product = Zenith(app, "127.0.0.28", "32000028");
+        Lazy<T> Lazy<T>() => new(app.Get<T>);
+        var settings = new ProductSettingsContentSupplier(product, app.Get<IAppLoader>(), app.Get<IAppServices>(), app.Get<IAppManagers>(), Lazy<IProductSetupInitializer>(),
+            Lazy<IRegionalCapabilityService>(), Lazy<IFeatureFlagManager>(), Lazy<ILanguageProvider>(), Lazy<IProductGestureManager>(), Lazy<IApplicationEvents>(), app.Get<ISheetManager>());
+
+        var rows = (await settings.GetStandardCategoryAsync(false, false)).Select(row => row.Title).ToList();
+
+        Assert.Contains(ProductControlLinkTypes.Rename, product.ProductControlConfigurations.Links);
+        Assert.Equal([FeatureResources.ProductInfoNameLabel, FeatureResources.SoftwareUpdate], rows.Take(2));
     }
 
     /// <summary>Signed in, with the cloud's product types, as the app is after its start.</summary>
