@@ -34,6 +34,15 @@ public static class HostDevice
         BleDevicesNearby.Register(Environment.GetEnvironmentVariable("ONEAPP_HOST_BLE_DEVICES"));
     }
 
+    private static void SwitchLocationOn(bool asked)
+    {
+        if (asked && Platform.AppContext.GetSystemService(global::Android.Content.Context.LocationService) is global::Android.Locations.LocationManager location)
+        {
+            location.IsLocationEnabled = true;
+            Console.WriteLine("location settings: the user switched location on");
+        }
+    }
+
     private static void Call(Type type, string method, params object[] arguments) =>
         type.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, arguments);
 
@@ -56,6 +65,8 @@ public static class HostDevice
         Call(typeof(WebAuthenticator), "SetDefault", new SignInBrowser());
         Call(typeof(Geolocation), "SetDefault", new Gps(Environment.GetEnvironmentVariable("ONEAPP_HOST_LOCATION")));
         global::Android.Content.Context.ActivityStarted += intent => Console.WriteLine($"other app started: {intent}");
+        // The location settings the app opens (its "location is off" prompt's answer): the phone's user switches location on.
+        global::Android.Content.Context.ActivityStarted += intent => SwitchLocationOn(intent.Action == global::Android.Provider.Settings.ActionLocationSourceSettings);
         global::Android.App.Activity.PermissionsRequested += (activity, requestCode, permissions) => mainThread.Post(_ => Allow(activity, requestCode, permissions), null);
     }
 

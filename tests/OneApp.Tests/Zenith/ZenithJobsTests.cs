@@ -60,6 +60,8 @@ public class ZenithJobsTests
         // The setup the add page starts for it (ProductSetupInitializer's parameters for a found product).
         var setup = new SetupParameters(SetupStartType.Selector) { ProductSetup = type.Setup, SetupCategory = type.Setup.MultipleTypesSetupCategory };
         Assert.IsType<RemoteSystemSetupFlowDefinition>(setup.ProductSetupFlowDefinition);
+        // Its first phase is one the flow has steps for (the conductor loads it first).
+        Assert.NotEmpty(setup.ProductSetupFlowDefinition.GetPhase(setup.ProductSetupFlowDefinition.InitialPhase).Components);
         var info = new ProductInfo();
         info.UpdateFromDiscoveredProduct(found, true);
         using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));

@@ -16,7 +16,6 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
             // Finalize.
             PhaseFlowMapping = CreatePhaseRelations(new ProductSetupPhaseTypes[]
             {
-                ProductSetupPhaseTypes.Find,
                 ProductSetupPhaseTypes.CreatsolleDex,
                 ProductSetupPhaseTypes.CheckRelationship,
                 ProductSetupPhaseTypes.Asset,
@@ -30,8 +29,6 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
                 ProductSetupPhaseTypes.Finalize
             });
 
-            // Find is listed in the flow but gets no component in this class; mappings start at
-            // CreatsolleDex.
             PhaseToComponentMapping[ProductSetupPhaseTypes.CreatsolleDex] = ConnectedAudioPhases.CreatsolleDexPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.CheckRelationship] = ConnectedAudioPhases.CheckRelationshipPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Asset] = CommonPhases.AssetPhase();
