@@ -12,7 +12,7 @@ using OneApp.Application.Utilities.Extensions;
 namespace OneApp.Application.Services;
 
 /// <summary>
-/// Requests start-up notification permissions once per instance, without blocking the caller.
+/// Requests start-up Bluetooth and notification permissions once per instance, without blocking the caller.
 /// </summary>
 public class InitialPermissionRequester
 {
@@ -51,10 +51,11 @@ public class InitialPermissionRequester
 
     private async Task RequestAppPermissionsIfNeededAsync()
     {
-        // The notification permission request is Android-only; the push notification check then
-        // runs on every platform.
+        // The Bluetooth (scanning for products) and notification permission requests are Android-only; the push
+        // notification check then runs on every platform.
         if (_appServices.DeviceInformation.PlatformType == PlatformType.Android)
         {
+            await _permissionManager.TryRequestPermissionIfNeededAsync(PermissionTypesEnum.Bluetooth);
             await _permissionManager.TryRequestPermissionIfNeededAsync(PermissionTypesEnum.Notification);
         }
         await GoToPushNotificationPermissionViewIfNeededAsync();
