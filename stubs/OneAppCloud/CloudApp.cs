@@ -295,6 +295,7 @@ namespace OneAppCloud
             MapProducts(app, api, user);
             MapMusic(app, user);
             MapAccount(app, api, user);
+            MapSoftware(app);
             return app;
         }
 

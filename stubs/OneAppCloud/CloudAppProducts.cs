@@ -62,6 +62,7 @@ namespace OneAppCloud
             new("8e7c553e66a04e418950fa876d12d265", "Telvero E8", "TELVERO_E8", [1662]),
             // Baldwin/Syrotec (BLE)
             new("40e24b8c0b6d4742a13d2cf95671a60c", "DE16", "TELVERO_DE16", [1650, 1651]),
+            new("e0829a570ab04600b0515692815ce29b", "DE16 case", "TELVERO_DE16_CASE", [1652]),
             new("efb3600462a64ec79108c91629395845", "Telvero H100", "TELVERO_DH14", [1670]),
             new("f7d0a838a6094156ad6b93d8cf6ab464", "Telvero HX", "TELVERO_HX", [1671]),
             new("4dae556241444156b0731250cb6a1164", "Telvero DP3", "TELVERO_DP3", [1672]),
@@ -148,7 +149,7 @@ namespace OneAppCloud
             }));
 
             // The newest release after version (or the one named by specificVersion); null when the product has it already.
-            user.MapGet("softwareupdate/{typeId}/software/latest", (string typeId, string serialNumber, string version, string specificVersion) =>
+            user.MapGet("softwareupdate/{typeId}/software/latest", (HttpContext http, string typeId, string serialNumber, string version, string specificVersion) =>
                 WithReleases(typeId, (kind, releases) =>
                 {
                     var release = specificVersion != null
@@ -166,9 +167,9 @@ namespace OneAppCloud
                         Version = release.OfficialVersion,
                         Description = release.ReleaseNotes,
                         TypeNumber = kind.TypeNumbers[0].ToString(),
-                        Md5Hash = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(release.Id.ToByteArray())).ToLowerInvariant(),
+                        Md5Hash = SoftwarePackageMd5(kind, release.OfficialVersion),
                         Type = "Software",
-                        Uri = $"/software/{kind.CloudId}/{release.OfficialVersion}.bin",
+                        Uri = $"{http.Request.Scheme}://{http.Request.Host}/software/{kind.CloudId}/{release.OfficialVersion}.bin",
                         Date = release.Released,
                         Expire = (DateTime?)null,
                         FactoryReset = false,

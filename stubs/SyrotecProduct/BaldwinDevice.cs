@@ -30,6 +30,8 @@ public sealed class BaldwinDevice
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
         Default(() => new audioPlaybackStatusGetRspt { audioPlaybackStatus = audioPlaybackStatust.Paused });
         Default(() => new audioSourceGetRspt { audioSource = audioSourcet.BtClassic });
+        // No analytics kept: the number of chunks the app asks for first is 0.
+        Default(() => new analyticsDataGetRspt { GetIbmData = new ibmDataGetRspt { GetNumberOfChunks = new analyticsDataNumChunksGetRspt() } });
         Default(() => new batteryLevelGetRspt { Percentage = 80, Charging = Chargingt.NotCharging, stateOfHealth = 95, Side = sides[0] });
         Default(() =>
         {

@@ -1,6 +1,6 @@
 // Device stand-in for Syrotec/Baldwin headphones (DH14) or earbuds (DE16) with their charging case:
 // BLE peripherals in the phone radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES =
-// "path/SyrotecProduct.dll type=DE16 serial=… name=… version=… id=… case=…"; a name's '_' reads as a
+// "path/SyrotecProduct.dll type=DE16 serial=… name=… version=… id=… case=… placed=ear|case|outside"; a name's '_' reads as a
 // space). Each advertises the brand tag 03 01, its product id and serial, and offers the Baldwin
 // service: the control characteristic (framed protobuf requests in, answers and indications out),
 // the data characteristic (software image) and the encrypted one read to bond.
@@ -40,11 +40,20 @@ public static class SyrotecDevice
         };
         var name = options.GetValueOrDefault("name", model);
         var id = options.TryGetValue("id", out var given) ? Guid.Parse(given) : IdOf(serial);
-        Add(new BaldwinPeripheral(id, name, productId, serial, new BaldwinDevice(model, serial, name, version, MacOf(serial), sides)));
+        var device = new BaldwinDevice(model, serial, name, version, MacOf(serial), sides);
+        Add(new BaldwinPeripheral(id, name, productId, serial, device));
         if (productId == 0x7002)
         {
-            var caseSerial = options.GetValueOrDefault("case", serial + "C");
-            Add(new BaldwinPeripheral(IdOf(caseSerial), name + " case", 0x7003, caseSerial,
+            // Where the earbuds are (ear, case or outside), and their case: it advertises the earbuds' serial.
+            var placed = options.GetValueOrDefault("placed") switch
+            {
+                "case" => EarbudLocationt.EarbudLocationInCase,
+                "outside" => EarbudLocationt.EarbudLocationOutside,
+                _ => EarbudLocationt.EarbudLocationInEar,
+            };
+            device.State<earbudLocationGetRspt>().Local = device.State<earbudLocationGetRspt>().Remote = placed;
+            var caseSerial = options.GetValueOrDefault("case", serial);
+            Add(new BaldwinPeripheral(IdOf("case:" + caseSerial), name + " case", 0x7003, caseSerial,
                 new BaldwinDevice("DE16 case", caseSerial, name + " case", version, MacOf(caseSerial), [SideT.SideSingle])));
         }
     }

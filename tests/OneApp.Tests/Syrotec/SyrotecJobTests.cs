@@ -36,7 +36,7 @@ public class SyrotecJobTests
     private static async Task<(BaldwinPeripheral Device, SyrotecPortableAudioProduct Product)> ConnectAsync(string serial)
     {
         SyrotecDevice.Register(["type=DE16", "serial=" + serial, "name=Test_DE16", "version=1.0.0"]);
-        var device = SyrotecDevice.Devices.Single(d => d.Serial == serial);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == serial);
         var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
         var product = (SyrotecPortableAudioProduct)found;
         await product.PerformInitiationAsync();
@@ -75,7 +75,7 @@ public class SyrotecJobTests
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = new OneApp.Platforms.Android.MainActivity();
         SyrotecDevice.Register(["type=DE16", "serial=31710001", "name=Fresh_DE16"]);
-        var device = SyrotecDevice.Devices.Single(d => d.Serial == "31710001");
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "31710001");
         var discovery = app.Get<IProductDiscoveryManager>();
         try
         {

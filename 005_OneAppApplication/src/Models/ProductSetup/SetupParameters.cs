@@ -226,6 +226,7 @@ public class SetupParameters : ISetupParameters
                 // Diagnostics, rename and V22 streaming all start by determining the product type.
                 ProductSetupFlowDefinition = ServiceHelper.GetService<DeterminsolleDexTypeSetupFlowDefinition>();
                 break;
+            case Core.Models.Product.SetupCategory.PortableAudioUpdateSoftware:
             case Core.Models.Product.SetupCategory.SettingsBluetoothUpdate:
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsBluetoothUpdateSetupFlowDefinition>();
                 break;

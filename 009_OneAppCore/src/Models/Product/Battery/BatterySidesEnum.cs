@@ -9,7 +9,7 @@ public enum BatterySidesEnum
 	/// </summary>
 	Right,
 	Left,
-	both,
+	both = Single,
 	left = Left,
 	right = Right,
 	Undefined = Unknown
