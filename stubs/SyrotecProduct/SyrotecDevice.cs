@@ -52,6 +52,8 @@ public static class SyrotecDevice
                 _ => EarbudLocationt.EarbudLocationInEar,
             };
             device.State<earbudLocationGetRspt>().Local = device.State<earbudLocationGetRspt>().Remote = placed;
+            // Earbuds in their case charge.
+            device.State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.Charging = placed == EarbudLocationt.EarbudLocationInCase ? Chargingt.Charging : b.Charging);
             var caseSerial = options.GetValueOrDefault("case", serial);
             Add(new BaldwinPeripheral(IdOf("case:" + caseSerial), name + " case", 0x7003, caseSerial,
                 new BaldwinDevice("DE16 case", caseSerial, name + " case", version, MacOf(caseSerial), [SideT.SideSingle])));
@@ -76,6 +78,7 @@ public sealed class BaldwinPeripheral
     private readonly PeripheralCharacteristic _control;
     private readonly BaldwinFraming _framing = new();
     private Task _answering = Task.CompletedTask;
+    private bool _rebooting;
 
     public BaldwinPeripheral(Guid id, string name, int productId, string serial, BaldwinDevice device)
     {
@@ -98,7 +101,11 @@ public sealed class BaldwinPeripheral
         information.AddCharacteristic(Short(0x2A24), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(info.modelNumberString));
         information.AddCharacteristic(Short(0x2A25), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(serial));
         var firmware = information.AddCharacteristic(Short(0x2A26), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(device.SoftwareVersion));
-        device.SoftwareInstalled += version => firmware.Value = Encoding.UTF8.GetBytes(version);
+        device.SoftwareInstalled += version =>
+        {
+            firmware.Value = Encoding.UTF8.GetBytes(version);
+            _rebooting = true;
+        };
         // The user accepts the pairing the phone asks for on the first connection.
         Peripheral.ConnectionChanged += (_, _) =>
         {
@@ -138,6 +145,12 @@ public sealed class BaldwinPeripheral
                     try
                     {
                         Send(Device.Answer(Serializer.Deserialize<hostToBaldwinMsg>(new MemoryStream(message))));
+                        if (_rebooting)
+                        {
+                            // It restarts on its new software: the connection drops and it advertises again.
+                            _rebooting = false;
+                            Peripheral.DropConnection("rebooting");
+                        }
                     }
                     catch (Exception e)
                     {

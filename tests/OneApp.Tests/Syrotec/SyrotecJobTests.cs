@@ -134,6 +134,23 @@ public class SyrotecJobTests
         }
     }
 
+    /// <summary>The update check asks the cloud for the earbuds' type, downloads the release's package and checks it as the update does.</summary>
+    [Fact]
+    public async Task Job26_TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
+        var check = new OneApp.Syrotec.Managers.DFU.SyrotecFirmwareUpdateCheckManager(app.Get<OneApp.Core.Interfaces.ICloudFirmwareChecker>(),
+            app.Get<OneApp.Core.Interfaces.Http.IHttpClientFactory>(), app.Get<OneApp.Core.Interfaces.Services.ITinyMessengerHub>());
+
+        var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1650", ProductType = "TELVERO_DE16", Serial = "32600001", SoftwareVersion = "1.0.0" });
+        using var firmware = (OneApp.Syrotec.DFU.SyrotecFirmwareMetadata)OneApp.Syrotec.DFU.SyrotecFirmwareMetadata.ReadFirmwareFile((await check.DownloadUpdatePackageAsync(update, null)).Data)!;
+
+        firmware.Validate();
+        Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
+        Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
+    }
+
     [Fact]
     public async Task Job27_AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
     {
