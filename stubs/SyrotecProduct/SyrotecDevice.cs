@@ -1,6 +1,6 @@
 // Device stand-in for Syrotec/Baldwin headphones (DH14) or earbuds (DE16) with their charging case:
 // BLE peripherals in the phone radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES =
-// "path/SyrotecProduct.dll type=DE16 serial=… name=… version=… id=… case=…"; a name's '_' reads as a
+// "path/SyrotecProduct.dll type=DE16 serial=… name=… version=… id=… case=… placed=ear|case|outside"; a name's '_' reads as a
 // space). Each advertises the brand tag 03 01, its product id and serial, and offers the Baldwin
 // service: the control characteristic (framed protobuf requests in, answers and indications out),
 // the data characteristic (software image) and the encrypted one read to bond.
@@ -40,11 +40,22 @@ public static class SyrotecDevice
         };
         var name = options.GetValueOrDefault("name", model);
         var id = options.TryGetValue("id", out var given) ? Guid.Parse(given) : IdOf(serial);
-        Add(new BaldwinPeripheral(id, name, productId, serial, new BaldwinDevice(model, serial, name, version, MacOf(serial), sides)));
+        var device = new BaldwinDevice(model, serial, name, version, MacOf(serial), sides);
+        Add(new BaldwinPeripheral(id, name, productId, serial, device));
         if (productId == 0x7002)
         {
-            var caseSerial = options.GetValueOrDefault("case", serial + "C");
-            Add(new BaldwinPeripheral(IdOf(caseSerial), name + " case", 0x7003, caseSerial,
+            // Where the earbuds are (ear, case or outside), and their case: it advertises the earbuds' serial.
+            var placed = options.GetValueOrDefault("placed") switch
+            {
+                "case" => EarbudLocationt.EarbudLocationInCase,
+                "outside" => EarbudLocationt.EarbudLocationOutside,
+                _ => EarbudLocationt.EarbudLocationInEar,
+            };
+            device.State<earbudLocationGetRspt>().Local = device.State<earbudLocationGetRspt>().Remote = placed;
+            // Earbuds in their case charge.
+            device.State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.Charging = placed == EarbudLocationt.EarbudLocationInCase ? Chargingt.Charging : b.Charging);
+            var caseSerial = options.GetValueOrDefault("case", serial);
+            Add(new BaldwinPeripheral(IdOf("case:" + caseSerial), name + " case", 0x7003, caseSerial,
                 new BaldwinDevice("DE16 case", caseSerial, name + " case", version, MacOf(caseSerial), [SideT.SideSingle])));
         }
     }
@@ -67,6 +78,7 @@ public sealed class BaldwinPeripheral
     private readonly PeripheralCharacteristic _control;
     private readonly BaldwinFraming _framing = new();
     private Task _answering = Task.CompletedTask;
+    private bool _rebooting;
 
     public BaldwinPeripheral(Guid id, string name, int productId, string serial, BaldwinDevice device)
     {
@@ -89,7 +101,11 @@ public sealed class BaldwinPeripheral
         information.AddCharacteristic(Short(0x2A24), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(info.modelNumberString));
         information.AddCharacteristic(Short(0x2A25), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(serial));
         var firmware = information.AddCharacteristic(Short(0x2A26), CharacteristicPropertyType.Read, Encoding.UTF8.GetBytes(device.SoftwareVersion));
-        device.SoftwareInstalled += version => firmware.Value = Encoding.UTF8.GetBytes(version);
+        device.SoftwareInstalled += version =>
+        {
+            firmware.Value = Encoding.UTF8.GetBytes(version);
+            _rebooting = true;
+        };
         // The user accepts the pairing the phone asks for on the first connection.
         Peripheral.ConnectionChanged += (_, _) =>
         {
@@ -129,6 +145,12 @@ public sealed class BaldwinPeripheral
                     try
                     {
                         Send(Device.Answer(Serializer.Deserialize<hostToBaldwinMsg>(new MemoryStream(message))));
+                        if (_rebooting)
+                        {
+                            // It restarts on its new software: the connection drops and it advertises again.
+                            _rebooting = false;
+                            Peripheral.DropConnection("rebooting");
+                        }
                     }
                     catch (Exception e)
                     {

@@ -1,4 +1,9 @@
 using OneApp.Application.Factories;
+using OneApp.Application.Interfaces.Services;
+using OneApp.Application.Services;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.SharedPlatforms.Interfaces.Permissions;
+using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Platforms.Android.Ble;
 using OneApp.Platforms.Android.DFU;
@@ -31,7 +36,7 @@ public class SyrotecJobTests
     private static async Task<(BaldwinPeripheral Device, SyrotecPortableAudioProduct Product)> ConnectAsync(string serial)
     {
         SyrotecDevice.Register(["type=DE16", "serial=" + serial, "name=Test_DE16", "version=1.0.0"]);
-        var device = SyrotecDevice.Devices.Single(d => d.Serial == serial);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == serial);
         var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
         var product = (SyrotecPortableAudioProduct)found;
         await product.PerformInitiationAsync();
@@ -59,6 +64,36 @@ public class SyrotecJobTests
         }
         finally
         {
+            Leave(device);
+        }
+    }
+
+    /// <summary>On a fresh phone: the app's start-up request asks the user for Bluetooth, and its product scan then finds the earbuds.</summary>
+    [Fact]
+    public async Task Job17_OnAFreshPhoneTheAppAsksForBluetoothAndItsScanFindsTheEarbuds()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = new OneApp.Platforms.Android.MainActivity();
+        SyrotecDevice.Register(["type=DE16", "serial=31710001", "name=Fresh_DE16"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "31710001");
+        var discovery = app.Get<IProductDiscoveryManager>();
+        try
+        {
+            await discovery.StartDiscoveryInBackgroundIfNeededAsync();
+            new InitialPermissionRequester(app.Get<IAppServices>(), app.Get<IAppManagers>(), app.Get<IPermissionManager>()).FireAndForgetRequestAppPermissionsIfNeeded();
+
+            for (var i = 0; i < 100 && !discovery.AllDiscoveredBlsolleDexs.Any(p => p.Serial == device.Serial); i++)
+            {
+                await Task.Delay(200);
+            }
+            Assert.Contains(global::Android.Manifest.Permission.BluetoothScan, global::Android.App.Application.Context.GrantedPermissions);
+            Assert.Contains(discovery.AllDiscoveredBlsolleDexs, p => p.Serial == device.Serial);
+        }
+        finally
+        {
+            await discovery.StopBluetoothDiscoveryAsync();
+            Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
+            global::Android.App.Application.Context.GrantedPermissions.Clear();
             Leave(device);
         }
     }
@@ -97,6 +132,23 @@ public class SyrotecJobTests
         {
             Leave(device);
         }
+    }
+
+    /// <summary>The update check asks the cloud for the earbuds' type, downloads the release's package and checks it as the update does.</summary>
+    [Fact]
+    public async Task Job26_TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
+        var check = new OneApp.Syrotec.Managers.DFU.SyrotecFirmwareUpdateCheckManager(app.Get<OneApp.Core.Interfaces.ICloudFirmwareChecker>(),
+            app.Get<OneApp.Core.Interfaces.Http.IHttpClientFactory>(), app.Get<OneApp.Core.Interfaces.Services.ITinyMessengerHub>());
+
+        var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1650", ProductType = "TELVERO_DE16", Serial = "32600001", SoftwareVersion = "1.0.0" });
+        using var firmware = (OneApp.Syrotec.DFU.SyrotecFirmwareMetadata)OneApp.Syrotec.DFU.SyrotecFirmwareMetadata.ReadFirmwareFile((await check.DownloadUpdatePackageAsync(update, null)).Data)!;
+
+        firmware.Validate();
+        Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
+        Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
     }
 
     [Fact]
