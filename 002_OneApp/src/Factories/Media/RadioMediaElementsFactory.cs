@@ -49,7 +49,7 @@ public class RadioMediaElementsFactory : MediaCategoryFactoryBase
     {
         var product = _appManagers.ProductManager.SelectedProduct;
         if (product != null)
-            AppServices.Navigation.NavigateToRadioBrowseSubview(product.ProductInfo.JabberId, BrowseType.Categories, model.Name, model.Id);
+            AppServices.Navigation.NavigateToRadioBrowseSubview(product.ProductInfo.JabberId, BrowseType.Genre, model.Name, model.Id);
     }
 
 }
