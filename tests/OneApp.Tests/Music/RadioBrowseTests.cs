@@ -1,6 +1,12 @@
+using System.Reflection;
+using OneApp.Application.Interfaces.Services;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.NetRadio;
+using OneApp.Core.Models.Playback.NetRadio;
+using OneApp.Core.Models.Product;
+using OneApp.Factories.Media;
+using OneApp.ViewModels.Media;
 using OneApp.Sources.Radio.Clients;
 using OneApp.Tests.Jobs;
 using Xunit;
@@ -25,5 +31,39 @@ public class RadioBrowseTests
 
         var stations = await radio.SearchAsync(BrowseType.Genre, jazz.Id);
         Assert.Equal(["Jazz Radio", "Smooth Jazz Denmark"], stations.Results.Select(s => s.Title));
+    }
+
+    /// <summary>The app's services and managers with a selected product; navigation records the radio subviews opened.</summary>
+    public class Recording : DispatchProxy
+    {
+        public static List<(BrowseType Type, string Id)> SubviewsOpened { get; } = [];
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => targetMethod!.Name switch
+        {
+            "get_Navigation" => DispatchProxy.Create<INavigationService, Recording>(),
+            "get_ProductManager" => DispatchProxy.Create<IProductManager, Recording>(),
+            "get_SelectedProduct" => DispatchProxy.Create<IProduct, Recording>(),
+            "get_ProductInfo" => new ProductInfo { JabberId = "1800.1200298.1@products.vendor.example" },
+            nameof(INavigationService.NavigateToRadioBrowseSubview) => Record((BrowseType)args![1]!, (string)args[3]!),
+            _ => null,
+        };
+
+        private static object? Record(BrowseType type, string id)
+        {
+            SubviewsOpened.Add((type, id));
+            return null;
+        }
+    }
+
+    [Fact]
+    public void AGenreOfTheExploreGenreSectionOpensTheSubviewOfThatGenre()
+    {
+        var factory = new RadioMediaElementsFactory(DispatchProxy.Create<IAppServices, Recording>(), DispatchProxy.Create<IAppManagers, Recording>());
+        var section = (MediaCategoryFlexListCellViewModel)factory.CreateFlexCategory("Genres", [new NetRadioBrowseResult { Id = "g-jazz", Name = "Jazz" }]);
+
+        var jazz = section.FlexLayoutVM.Items[0];
+        jazz.Command.Execute(jazz.CommandParameter);
+
+        Assert.Equal([(BrowseType.Genre, "g-jazz")], Recording.SubviewsOpened);
     }
 }
