@@ -117,7 +117,7 @@ namespace MozartProduct
         /// <summary>The playing queue item's metadata; empty when nothing is queued.</summary>
         public JsonObject Metadata()
         {
-            var metadata = new JsonObject { ["source"] = ActiveSourceId };
+            var metadata = new JsonObject { ["source"] = ActiveSourceId, ["id"] = "" };
             if (QueuePosition >= 0 && QueuePosition < Queue.Count)
             {
                 var item = Queue[QueuePosition];
@@ -126,6 +126,7 @@ namespace MozartProduct
                 metadata["albumName"] = item["metadata"]?["albumName"]?.DeepClone();
                 metadata["art"] = item["art"]?.DeepClone() ?? new JsonArray();
                 metadata["uri"] = item["uri"]?.DeepClone();
+                metadata["id"] = item["uri"]?.DeepClone();
                 metadata["queueId"] = item["id"]?.DeepClone();
                 metadata["track"] = QueuePosition + 1;
                 metadata["trackCount"] = Queue.Count;

@@ -447,7 +447,7 @@ internal class MozartNewProductPlaybackManager : INewProductPlaybackManager
         if (contentMetadata == null) return false;
         // A null previous value or a different Id always counts as a change. For the other fields,
         // a change is detected only when the previous value is non-null and differs.
-        return _lastContentMetadata?.Id?.Equals(contentMetadata.Id) != true ||
+        return _lastContentMetadata?.Id.Equals(contentMetadata.Id) != true ||
                _lastContentMetadata?.Title?.Equals(contentMetadata.Title) == false ||
                _lastContentMetadata?.Art?.Equals(contentMetadata.Art) == false ||
                _lastContentMetadata?.Uri?.Equals(contentMetadata?.Uri) == false ||

@@ -22,7 +22,6 @@ public class PlayOnProductTests
         // What the mini player shows, as it subscribes once a product is selected.
         var nowPlaying = product.NewPlayback.PlaybackMetadataBehavior;
 
-        // The second station's metadata follows one that names no content id.
         foreach (var station in stations)
         {
             await executor.PlayRadioNowAsync(new AppRadio(station));
