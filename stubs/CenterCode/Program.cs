@@ -32,7 +32,7 @@ app.MapPost("/api", (JsonObject ticket, string apiKey) =>
     }
 });
 
-app.MapPost("/attachments/{ticketId}/fileElements/{feedbackKey}", async (HttpRequest request, string ticketId) =>
+app.MapPost("/attachments/{ticketId}/fileElements/{feedbackKey?}", async (HttpRequest request, string ticketId) =>
 {
     var files = request.HasFormContentType ? (await request.ReadFormAsync()).Files : null;
     lock (tickets)
