@@ -150,11 +150,12 @@ public enum SetupCategory
 	UpdateSoftware,
 	V22Streaming,
 	WisaPowerLinkSearch,
-	WisaPowerLinkSpeakerIdentification,
 	WisaSpeakers,
 	XboxPairing,
 	XlinkSearch,
 	Zaldelio50,
 	influence,
-	PowerlinkSpeakers = PowerLinkSpeakers
+	PowerlinkSpeakers = PowerLinkSpeakers,
+	// The connected speakers a product drives, from its settings (ProductSetupInitializer).
+	WisaPowerLinkSpeakerIdentification = SettingsConnectedSpeakers
 }
