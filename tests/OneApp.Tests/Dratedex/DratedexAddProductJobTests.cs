@@ -1,21 +1,29 @@
+using OneApp.Application.Factories;
 using OneApp.Application.Interfaces;
+using OneApp.Application.Interfaces.Managers;
+using OneApp.Application.Models.ProductSetup;
+using OneApp.Application.Models.ProductSetup.SetupCategories;
+using OneApp.Application.Networking.Bonjour;
+using OneApp.Application.Networking.Bonjour.Zeroconf;
 using OneApp.Cloud;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Networking.Bonjour;
+using OneApp.Core.Interfaces.Product;
+using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
-using OneApp.Dratedex.Helpers.Security;
-using OneApp.Dratedex.Interfaces.Managers;
 using OneApp.Dratedex.Models;
-using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
+using OneApp.SettingsOnly.Models;
 using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 17 on a Dratedex product in setup mode (its stand-in on 127.0.0.16, on the wire, not on the account):
-/// the product learns its jabber id from its first answer, joins the phone's Wi-Fi with the password sealed
-/// in a security session, is added to the account as owned and gets its name.
+/// Job 17 on a Dratedex product in setup mode (its stand-in on 127.0.0.16, not on the account): the app's
+/// discovery finds it, the add page's setup takes the Dratedex sound-system flow, the
+/// product joins the phone's Wi-Fi through its setup product (the network list and credentials the Wi-Fi page
+/// shows and sends), is added to the account as owned and gets its name.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexAddProductJobTests
@@ -28,17 +36,31 @@ public class DratedexAddProductJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         var account = app.Get<IAccountManager>();
         await account.PrepareInitialDataAsync();
-        await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
+        // The app's discovery with the shared multicast lock manager: the Android one takes its lock from the
+        // running MauiApplication, which the test's join has none of (the host has; there the add page lists it).
+        var discovery = new ZeroconfDiscovery(new MulticastLockManager(), app.Get<IApplicationEvents>());
+        discovery.Start();
+        IDiscoveredProduct? found = null;
+        for (var waited = 0; found == null && waited < 45000; waited += 1000)
+        {
+            await Task.Delay(1000);
+            found = discovery.AllReachablsolleDexs.FirstOrDefault(p => p.Serial == "21000016");
+        }
 
-        // The product as its advert gives it (the drive shows discovery listing it): its address and port,
-        // no jabber id until it answers with one.
-        var info = new ProductInfo { IpAddress = "127.0.0.16", HttpPort = 8080, Serial = "21000016", TypeNumber = "1810", ItemNumber = "1200298" };
+        discovery.Stop();
+        Assert.NotNull(found);
+        var type = ProductTypeFactory.GetProductTypeByDiscoveredProduct(found);
+        var setup = new SetupParameters(SetupStartType.Selector) { ProductSetup = type.Setup, SetupCategory = type.Setup.MultipleTypesSetupCategory };
+        Assert.IsType<DratedexSoundSystemFlowDefinition>(setup.ProductSetupFlowDefinition);
+        Assert.NotNull(setup.ProductSetupFlowDefinition.GetPhase(setup.ProductSetupFlowDefinition.InitialPhase));
+
+        var setupProduct = new SettingsOnlySetupProduct(found, app.Get<IConnectedAudioInfoManager>(), app.Get<IWirelessNetworkSetupManager>(), app.Get<INetworkPlatformAdapter>());
+        var home = (await setupProduct.Wifi.GetWifiListAsync()).Single(n => n.Ssid == "Home");
+        Assert.True((await setupProduct.Wifi.TryConnnectProductAsync(home, "home password", _ => { })).IsSuccess);
+
+        var info = new ProductInfo { Serial = found.Serial };
+        info.UpdateFromDiscoveredProduct(found, true);
         var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(info));
-
-        var profile = (await product.BnrProtocolApi.DeviceApi.GetNetworkSettingsProfile().ExecuteAsync()).Body();
-        var networks = (await profile.NetworkSettings.Interfaces.Wireless.BuildGetNetworksRequest().ExecuteAsync()).Body();
-        var home = networks.NetworkList.Single(n => n.Ssid == "Home");
-        Assert.Equal(ProductCredentialsAssignmentResult.Assigned, await app.Get<IProductSecurity>().SetWifiCredentialsAsync(product.BnrProtocolApi, home, "home password"));
         var wireless = (await product.BnrProtocolApi.DeviceApi.GetNetworkSettingsProfile().ExecuteAsync()).Body().NetworkSettings.Interfaces.Wireless;
         Assert.Equal("Home", wireless.ActiveNetWork!.Ssid);
 

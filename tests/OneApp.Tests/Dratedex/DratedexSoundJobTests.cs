@@ -1,7 +1,9 @@
 using OneApp.Application.Interfaces;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Product.RoomCompensation;
 using OneApp.Dratedex.Models;
+using System.Reactive.Linq;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Tests.Jobs;
 using Xunit;
@@ -10,7 +12,8 @@ namespace OneApp.Tests.Dratedex;
 
 /// <summary>
 /// Job 22 on a Dratedex product (its stand-in on 127.0.0.19): bass, treble and loudness set by the app are
-/// kept and read back within the product's ranges; the product's room compensation is turned off.
+/// kept and read back within the product's ranges; the product's room compensation is turned off; a new one
+/// is measured (the product raises its states on the notification stream) and made the active one.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexSoundJobTests
@@ -35,5 +38,20 @@ public class DratedexSoundJobTests
         Assert.True(await product.RoomCompensation.IsRoomCompensationEnabledAsync());
         Assert.True(await product.RoomCompensation.SetRoomCompensationEnabledAsync(false));
         Assert.False(await product.RoomCompensation.IsRoomCompensationEnabledAsync());
+    }
+
+    [Fact]
+    public async Task ARoomCompensationIsMeasuredAndMadeActive()
+    {
+        using var app = new AppJoin();
+        using var device = new DratedexStandIn("127.0.0.18", "21000018");
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info, dontCache: true));
+        Assert.True(await product.ConnectionManager.Connect(default, true));
+
+        Assert.Equal(RoomCompensationProcessState.VisualizeEndResult, await product.RoomCompensation.RunRoomCompensationAsync(CancellationToken.None));
+        Assert.True(device.Printed("\"stateInfo\":{\"state\":\"complete\"}"));
+        Assert.True(await product.RoomCompensation.IsRoomCompensationEnabledAsync());
     }
 }

@@ -50,7 +50,8 @@ public enum RoomCompensationProcessState
 	Sweeped,
 	Sweeping,
 	TooMuchNoise,
-	VisualizeEndResult,
 	VisualizeWithoutCorrection,
-	WrongPlacement
+	WrongPlacement,
+	// The room compensation page's name for a finished measurement.
+	VisualizeEndResult = Complete
 }

@@ -11,17 +11,18 @@ public enum RoomCompensationState
 	Measured,
 	Failed,
 	Complete,
-	Analyzing,
-	ApplicationFailed,
-	Available,
 	Calculation,
 	Finished,
 	Initialized,
 	MeasurementRunning,
-	OutputSuccessfullyUpdated,
 	Ready,
 	Running,
-	Start,
 	Success,
-	Validating
+	// The names the Dratedex room compensation manager gives the product's states.
+	Analyzing = Measuring,
+	ApplicationFailed = Failed,
+	Available = Init,
+	OutputSuccessfullyUpdated = Complete,
+	Start = Preparing,
+	Validating = Measured
 }
