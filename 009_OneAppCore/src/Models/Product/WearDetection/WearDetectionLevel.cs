@@ -14,6 +14,6 @@ public enum WearDetectionLevel
     High,
     AlwaysOn,
     DEFAULT,
-    Sensitive,
+    Sensitive = High,
     OFF = Off
 }
