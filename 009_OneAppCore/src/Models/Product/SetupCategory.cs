@@ -70,7 +70,6 @@ public enum SetupCategory
 	BleConnectedAudioSetup,
 	BleConnectedAudioUpdate,
 	BlePortableAudioSetup,
-	BusSpeakerIdentification,
 	CalibrateStand,
 	CalibrateStandFromModular,
 	CalibrateStandRotation,
@@ -157,5 +156,7 @@ public enum SetupCategory
 	influence,
 	PowerlinkSpeakers = PowerLinkSpeakers,
 	// The connected speakers a product drives, from its settings (ProductSetupInitializer).
-	WisaPowerLinkSpeakerIdentification = SettingsConnectedSpeakers
+	WisaPowerLinkSpeakerIdentification = SettingsConnectedSpeakers,
+	// Identifying the Power Link speakers on a product's outputs, from its connected speakers.
+	BusSpeakerIdentification = PowerLinkSpeakers
 }
