@@ -151,6 +151,29 @@ public class SyrotecJobTests
         Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
     }
 
+    /// <summary>The wear detection sheet's Sensitive reaches the headphones as their high level and reads back Sensitive.</summary>
+    [Fact]
+    public async Task Job27_WearDetectionSetSensitiveIsKeptAsTheHighLevelAndReadBackSensitive()
+    {
+        SyrotecDevice.Register(["type=DH14", "serial=32730001", "name=Test_H100"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32730001");
+        var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DH14, 1670);
+        try
+        {
+            await found.InitiateAsync();
+            var wear = new OneApp.Syrotec.Managers.Proximity.SyrotecWearDetectionManager();
+            await wear.LegacyLoadWithProductAsync(found);
+
+            Assert.True(await wear.SetWearDetectionLevelAsync(OneApp.Core.Models.Product.WearDetection.WearDetectionLevel.Sensitive));
+            Assert.Equal(proximityDetectLevelt.ProximityDetectHigh, device.Device.State<proximityDetectLevelGetRspt>().Level);
+            Assert.Equal(OneApp.Core.Models.Product.WearDetection.WearDetectionLevel.Sensitive, await wear.GetWearDetectionLevelAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
     [Fact]
     public async Task Job27_AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
     {
