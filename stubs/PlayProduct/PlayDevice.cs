@@ -85,7 +85,8 @@ public sealed class PlaySpeaker
         Add(audio, PeerPairing, [0, 0]).WriteHandler = data => Set(PeerPairing, data is [0] ? [1, 1] : [0, 0]);
         Add(audio, ProofOfOwnership, [0, 0, 0]);
         Add(audio, VoiceLanguage, [0]);
-        Add(audio, BatteryExtended, [0x00, 0x00, 0x2C, 0x01]);
+        // Battery life and time to full in minutes (big-endian), charging state, battery health in percent.
+        Add(audio, BatteryExtended, [0x01, 0x2C, 0x00, 0x00, 0x00, 95]);
         Add(audio, Ota, Update.Value).WriteHandler = data => Update.Write(data, _characteristics[Ota]);
 
         var battery = Peripheral.AddService(Short(0x180F));
