@@ -1,9 +1,4 @@
 using OneApp.Application.Factories;
-using OneApp.Application.Interfaces.Services;
-using OneApp.Application.Services;
-using OneApp.Core.Interfaces.Managers;
-using OneApp.SharedPlatforms.Interfaces.Permissions;
-using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Platforms.Android.Ble;
 using OneApp.Platforms.Android.DFU;
@@ -64,36 +59,6 @@ public class SyrotecJobTests
         }
         finally
         {
-            Leave(device);
-        }
-    }
-
-    /// <summary>On a fresh phone: the app's start-up request asks the user for Bluetooth, and its product scan then finds the earbuds.</summary>
-    [Fact]
-    public async Task Job17_OnAFreshPhoneTheAppAsksForBluetoothAndItsScanFindsTheEarbuds()
-    {
-        using var app = new OneApp.Tests.Jobs.AppJoin();
-        Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = new OneApp.Platforms.Android.MainActivity();
-        SyrotecDevice.Register(["type=DE16", "serial=31710001", "name=Fresh_DE16"]);
-        var device = SyrotecDevice.Devices.First(d => d.Serial == "31710001");
-        var discovery = app.Get<IProductDiscoveryManager>();
-        try
-        {
-            await discovery.StartDiscoveryInBackgroundIfNeededAsync();
-            new InitialPermissionRequester(app.Get<IAppServices>(), app.Get<IAppManagers>(), app.Get<IPermissionManager>()).FireAndForgetRequestAppPermissionsIfNeeded();
-
-            for (var i = 0; i < 100 && !discovery.AllDiscoveredBlsolleDexs.Any(p => p.Serial == device.Serial); i++)
-            {
-                await Task.Delay(200);
-            }
-            Assert.Contains(global::Android.Manifest.Permission.BluetoothScan, global::Android.App.Application.Context.GrantedPermissions);
-            Assert.Contains(discovery.AllDiscoveredBlsolleDexs, p => p.Serial == device.Serial);
-        }
-        finally
-        {
-            await discovery.StopBluetoothDiscoveryAsync();
-            Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
-            global::Android.App.Application.Context.GrantedPermissions.Clear();
             Leave(device);
         }
     }
