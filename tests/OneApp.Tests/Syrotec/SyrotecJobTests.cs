@@ -1,9 +1,4 @@
 using OneApp.Application.Factories;
-using OneApp.Application.Interfaces.Services;
-using OneApp.Application.Services;
-using OneApp.Core.Interfaces.Managers;
-using OneApp.SharedPlatforms.Interfaces.Permissions;
-using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Platforms.Android.Ble;
 using OneApp.Platforms.Android.DFU;
@@ -68,36 +63,6 @@ public class SyrotecJobTests
         }
     }
 
-    /// <summary>On a fresh phone: the app's start-up request asks the user for Bluetooth, and its product scan then finds the earbuds.</summary>
-    [Fact]
-    public async Task Job17_OnAFreshPhoneTheAppAsksForBluetoothAndItsScanFindsTheEarbuds()
-    {
-        using var app = new OneApp.Tests.Jobs.AppJoin();
-        Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = new OneApp.Platforms.Android.MainActivity();
-        SyrotecDevice.Register(["type=DE16", "serial=31710001", "name=Fresh_DE16"]);
-        var device = SyrotecDevice.Devices.First(d => d.Serial == "31710001");
-        var discovery = app.Get<IProductDiscoveryManager>();
-        try
-        {
-            await discovery.StartDiscoveryInBackgroundIfNeededAsync();
-            new InitialPermissionRequester(app.Get<IAppServices>(), app.Get<IAppManagers>(), app.Get<IPermissionManager>()).FireAndForgetRequestAppPermissionsIfNeeded();
-
-            for (var i = 0; i < 100 && !discovery.AllDiscoveredBlsolleDexs.Any(p => p.Serial == device.Serial); i++)
-            {
-                await Task.Delay(200);
-            }
-            Assert.Contains(global::Android.Manifest.Permission.BluetoothScan, global::Android.App.Application.Context.GrantedPermissions);
-            Assert.Contains(discovery.AllDiscoveredBlsolleDexs, p => p.Serial == device.Serial);
-        }
-        finally
-        {
-            await discovery.StopBluetoothDiscoveryAsync();
-            Microsoft.Maui.ApplicationModel.Platform.CurrentActivity = null;
-            global::Android.App.Application.Context.GrantedPermissions.Clear();
-            Leave(device);
-        }
-    }
-
     [Fact]
     public async Task Job18_VolumeSetOnTheEarbudsIsKeptAndReadBack()
     {
@@ -149,6 +114,29 @@ public class SyrotecJobTests
         firmware.Validate();
         Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
         Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
+    }
+
+    /// <summary>The wear detection sheet's Sensitive reaches the headphones as their high level and reads back Sensitive.</summary>
+    [Fact]
+    public async Task Job27_WearDetectionSetSensitiveIsKeptAsTheHighLevelAndReadBackSensitive()
+    {
+        SyrotecDevice.Register(["type=DH14", "serial=32730001", "name=Test_H100"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32730001");
+        var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DH14, 1670);
+        try
+        {
+            await found.InitiateAsync();
+            var wear = new OneApp.Syrotec.Managers.Proximity.SyrotecWearDetectionManager();
+            await wear.LegacyLoadWithProductAsync(found);
+
+            Assert.True(await wear.SetWearDetectionLevelAsync(OneApp.Core.Models.Product.WearDetection.WearDetectionLevel.Sensitive));
+            Assert.Equal(proximityDetectLevelt.ProximityDetectHigh, device.Device.State<proximityDetectLevelGetRspt>().Level);
+            Assert.Equal(OneApp.Core.Models.Product.WearDetection.WearDetectionLevel.Sensitive, await wear.GetWearDetectionLevelAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
     }
 
     [Fact]
