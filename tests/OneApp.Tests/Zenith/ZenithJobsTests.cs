@@ -9,6 +9,7 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Networking.Bonjour;
 using OneApp.Core.Models.Enums;
 using OneApp.Core.Models.Product;
+using OneApp.Core.Models.ProductSetup;
 using OneApp.Core.Models.Product.Software;
 using OneApp.Tests.Jobs;
 using OneApp.Zenith;
@@ -60,8 +61,10 @@ public class ZenithJobsTests
         // The setup the add page starts for it (ProductSetupInitializer's parameters for a found product).
         var setup = new SetupParameters(SetupStartType.Selector) { ProductSetup = type.Setup, SetupCategory = type.Setup.MultipleTypesSetupCategory };
         Assert.IsType<RemoteSystemSetupFlowDefinition>(setup.ProductSetupFlowDefinition);
-        // Its first phase is one the flow has steps for (the conductor loads it first).
-        Assert.NotEmpty(setup.ProductSetupFlowDefinition.GetPhase(setup.ProductSetupFlowDefinition.InitialPhase).Components);
+        // Its first phase is one the flow has steps for (the conductor loads it first), and so are the
+        // phases the conductor moves to when a step fails (SetupError, Retry) or the user exits (ExitSetup).
+        Assert.All(new[] { setup.ProductSetupFlowDefinition.InitialPhase, ProductSetupPhaseTypes.SetupError, ProductSetupPhaseTypes.Retry, ProductSetupPhaseTypes.ExitSetup },
+            phase => Assert.NotEmpty(setup.ProductSetupFlowDefinition.GetPhase(phase).Components));
         var info = new ProductInfo();
         info.UpdateFromDiscoveredProduct(found, true);
         using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));

@@ -32,7 +32,7 @@ public enum ProductSetupPhaseTypes
     Finalize,
     FinalizeShape,
     /// <summary>
-    /// Error, Abort and Retry are phases of their own, not flags on another phase.
+    /// Error and Abort are phases of their own, not flags on another phase (Retry: at the end).
     /// </summary>
     Error,
     Abort,
@@ -44,7 +44,6 @@ public enum ProductSetupPhaseTypes
     FinalizeBluetooth,
     ShapeDiagnostics,
     ShapeConfigurationCompleted,
-    Retry,
     CheckAudioBluetoothPairing,
     DiscoverType,
     GoogleHomeSetupCompleted,
@@ -140,7 +139,6 @@ public enum ProductSetupPhaseTypes
     ErrorNotPairingPhase,
     ErrorPhase,
     ErrorRingMoveAndConnectPhase,
-    ExitSetup,
     Final,
     FinalizeFromSettings,
     FinalizeShapeSetupPhase,
@@ -179,7 +177,6 @@ public enum ProductSetupPhaseTypes
     ProvisioningStandCalibrationSetupPhase,
     RegisterOwnership,
     RemoteControlFromSettings,
-    SetupError,
     SetupFailed,
     SetupRemotsolleDex,
     ShapeAskSkipShapeDesignPhase,
@@ -194,5 +191,12 @@ public enum ProductSetupPhaseTypes
     WisaSpeakers,
     XboxPairingFromSettings,
     ZaldelioConnectToHotspotPhase,
-    ZaldelioReadyForSetupPhase
+    ZaldelioReadyForSetupPhase,
+    /// <summary>
+    /// The names the setup conductor uses for the phases every flow maps: a failed step goes to the
+    /// error phase (Retry too, whose error page offers to run the step again), exiting to the abort phase.
+    /// </summary>
+    SetupError = ErrorPhase,
+    Retry = ErrorPhase,
+    ExitSetup = AbortPhase
 }
