@@ -212,6 +212,7 @@ public class SetupParameters : ISetupParameters
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsShapeDiagnosticsSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.SettingsSoftwareUpdate:
+            case Core.Models.Product.SetupCategory.UpdateSoftware:
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsSoftwareUpdateSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.SettingsColorPicker:
@@ -311,6 +312,7 @@ public class SetupParameters : ISetupParameters
                 ProductSetupFlowDefinition = ServiceHelper.GetService<ModularStandCalibrationSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.SettingsCaseAppFirmware:
+            case Core.Models.Product.SetupCategory.UpdateCase:
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsCaseAppFirmwareSetupDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.ModularRemoteControlSetup:
