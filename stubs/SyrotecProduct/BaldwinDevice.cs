@@ -80,6 +80,8 @@ public sealed class BaldwinDevice
             State<deviceInfoGetRspt>().firmwareRevisionString = SoftwareVersion;
             SoftwareInstalled?.Invoke(SoftwareVersion);
             answer.upgradeCommitRsp = new upgradeCommitRspt();
+            // It comes back on the new bank: asked where to resume, it answers after the reboot.
+            Upgrade.Handle(name, body, answer.upgradeCommitRsp, this);
             return answer;
         }
 

@@ -1,3 +1,7 @@
+using OneApp.Application.Models.ProductSetup;
+using OneApp.Application.Models.ProductSetup.SetupCategories;
+using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Software;
 using Xunit;
 
@@ -12,6 +16,8 @@ public class SoftwareUpdateTests
     {
         using var job = new MozartJob(version: "2.0.0");
         var product = await job.ConnectAsync();
+        // The software page's update of a Wi-Fi product (ProductSetupInitializer's UpdateSoftware) runs the settings software update flow.
+        Assert.IsType<SettingsSoftwareUpdateSetupFlowDefinition>(new SetupParameters(SetupStartType.OnlySoftwareUpdate) { SetupCategory = SetupCategory.UpdateSoftware }.ProductSetupFlowDefinition);
 
         Assert.Equal(SetupUpdateCheckState.UpdateAvailable, await product.SoftwareUpdate.CheckForUpdateAvailableAsync());
 

@@ -114,6 +114,8 @@ public class SyrotecJobTests
         firmware.Validate();
         Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
         Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
+        // A case's update from its case software page (ProductSetupInitializer's UpdateCase) runs the case firmware flow.
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsCaseAppFirmwareSetupDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.OnlySoftwareUpdate) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.UpdateCase }.ProductSetupFlowDefinition);
     }
 
     /// <summary>The wear detection sheet's Sensitive reaches the headphones as their high level and reads back Sensitive.</summary>

@@ -36,6 +36,8 @@ namespace OneApp.Core.Models.Product.Software
                 switch (CurrentSoftwareUpdateState)
                 {
                     case CommonSoftwareUpdateStatesEnum.DownloadFinished:
+                    // The package is on the device, which reboots to install it and is found again by scanning.
+                    case CommonSoftwareUpdateStatesEnum.InstallingDfu:
                     case CommonSoftwareUpdateStatesEnum.UpdateSuccess:
                     case CommonSoftwareUpdateStatesEnum.UpdateFailed:
                     case CommonSoftwareUpdateStatesEnum.Error:

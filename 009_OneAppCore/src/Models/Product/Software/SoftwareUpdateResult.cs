@@ -29,9 +29,10 @@ public enum SoftwareUpdateResult
 	OtherUpdateInProgress,
 	Success,
 	SuccessOnSecondaryFail,
-	SuccessfullyUpdated,
 	TooMuchStrainFailed,
 	UnknownError,
-	UpdateSuccessful,
-	UpdateTargetingAnotherProduct
+	UpdateTargetingAnotherProduct,
+	// Spellings of Success: the portable update manager returns UpdateSuccessful, the update tasks read SuccessfullyUpdated.
+	SuccessfullyUpdated = Success,
+	UpdateSuccessful = Success
 }

@@ -320,6 +320,8 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
                         manager.EstimatedRemainingTimeInSec, 
                         manager.DeveloperSoftwareProgressInfo));
                     break;
+                // The Syrotec coordinator's apply-and-reboot step: the device installs its new bank.
+                case PortableSoftwareUpdateStatesEnum.Rebooting:
                 case PortableSoftwareUpdateStatesEnum.UploadingToFlash:
                     progressCallback?.Invoke(new SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum.InstallingDfu, -1,-1));
                     break;
