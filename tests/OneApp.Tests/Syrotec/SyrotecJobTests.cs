@@ -114,6 +114,8 @@ public class SyrotecJobTests
         firmware.Validate();
         Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
         Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
+        // The update stops the BLE scan; the earbuds' reboot, reported as installing, starts it again to find them after it.
+        Assert.True(new OneApp.Core.Models.Product.Software.SoftwareUpdateProgress(OneApp.Core.Models.Product.Software.CommonSoftwareUpdateStatesEnum.InstallingDfu).ShouldEnableBLEScanIfDisabled);
         // A case's update from its case software page (ProductSetupInitializer's UpdateCase) runs the case firmware flow.
         Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsCaseAppFirmwareSetupDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.OnlySoftwareUpdate) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.UpdateCase }.ProductSetupFlowDefinition);
     }
