@@ -104,6 +104,10 @@ public class SyrotecJobTests
     public async Task Job26_TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
+        // The update stops the BLE scan; the earbuds' reboot, reported as installing, starts it again to find them after it.
+        Assert.True(new OneApp.Core.Models.Product.Software.SoftwareUpdateProgress(OneApp.Core.Models.Product.Software.CommonSoftwareUpdateStatesEnum.InstallingDfu).ShouldEnableBLEScanIfDisabled);
+        // A case's update from its case software page (ProductSetupInitializer's UpdateCase) runs the case firmware flow.
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsCaseAppFirmwareSetupDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.OnlySoftwareUpdate) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.UpdateCase }.ProductSetupFlowDefinition);
         Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
         var check = new OneApp.Syrotec.Managers.DFU.SyrotecFirmwareUpdateCheckManager(app.Get<OneApp.Core.Interfaces.ICloudFirmwareChecker>(),
             app.Get<OneApp.Core.Interfaces.Http.IHttpClientFactory>(), app.Get<OneApp.Core.Interfaces.Services.ITinyMessengerHub>());
@@ -114,10 +118,6 @@ public class SyrotecJobTests
         firmware.Validate();
         Assert.Equal(("2.0.0", "2.0.0"), (update.Version.ToString(3), firmware.Version));
         Assert.NotEmpty(firmware.GetPartitionBytes(Assert.Single(firmware.GetAllPartitions()))!);
-        // The update stops the BLE scan; the earbuds' reboot, reported as installing, starts it again to find them after it.
-        Assert.True(new OneApp.Core.Models.Product.Software.SoftwareUpdateProgress(OneApp.Core.Models.Product.Software.CommonSoftwareUpdateStatesEnum.InstallingDfu).ShouldEnableBLEScanIfDisabled);
-        // A case's update from its case software page (ProductSetupInitializer's UpdateCase) runs the case firmware flow.
-        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsCaseAppFirmwareSetupDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.OnlySoftwareUpdate) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.UpdateCase }.ProductSetupFlowDefinition);
     }
 
     /// <summary>The wear detection sheet's Sensitive reaches the headphones as their high level and reads back Sensitive.</summary>
