@@ -110,7 +110,7 @@ namespace MozartProduct
             }));
 
             // download: with no update known the product checks for one; with one available it
-            // downloads it. install: installs a downloaded update, which ends pending a reboot.
+            // downloads it (one already downloaded is told again). install: installs a downloaded update, which ends pending a reboot.
             api.MapPost("softwareupdate/command", (string command) =>
             {
                 lock (p)
@@ -124,6 +124,9 @@ namespace MozartProduct
                         case ("download", "updateAvailable" or "downloadFailed"):
                             UpdateStep(p, "downloadingUpdate", 3);
                             Later(p, 1500, "downloadingUpdate", () => UpdateStep(p, "updateDownloaded", 0));
+                            return Ok();
+                        case ("download", "updateDownloaded"):
+                            UpdateStep(p, "updateDownloaded", 0);
                             return Ok();
                         case ("install", "updateDownloaded"):
                             UpdateStep(p, "installingUpdate", 2);
