@@ -2809,6 +2809,12 @@ namespace OneApp.Mozart
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]
     internal enum MozartSpeakerStatus
     {
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("unavailable")]
+        Unavailable = 0,
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("offline")]
+        Offline = 1,
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("online")]
+        Online = 2,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]

@@ -29,11 +29,11 @@ namespace MozartProduct
             var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0 };
             SpeakerGroups.Add(group);
             ActiveSpeakerGroupId = group["id"].ToString();
-            // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket).
+            // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket); online where a speaker is plugged in (--powerlink).
             for (int i = 0; i < 4; i++)
             {
                 var id = $"pl{i / 2 + 1}{(i % 2 == 0 ? "l" : "r")}";
-                Speakers.Add(new JsonObject { ["id"] = id, ["friendlyName"] = id.ToUpperInvariant(), ["outputType"] = "powerLink", ["type"] = "", ["isConfigurable"] = true, ["isDeleteable"] = true, ["speakerGroups"] = new JsonArray() });
+                Speakers.Add(new JsonObject { ["id"] = id, ["friendlyName"] = id.ToUpperInvariant(), ["outputType"] = "powerLink", ["type"] = null, ["status"] = options.PowerLink.Contains(id) ? "online" : "offline", ["isConfigurable"] = true, ["isDeleteable"] = true, ["speakerGroups"] = new JsonArray() });
             }
         }
 
@@ -78,7 +78,7 @@ namespace MozartProduct
         public bool UwbEnabled { get; set; }
 
         public List<JsonObject> SpeakerGroups { get; } = new();
-        /// <summary>Its speaker outputs (MozartSpeaker): a speaker is connected once its type is set.</summary>
+        /// <summary>Its speaker outputs (MozartSpeaker): online where a speaker is plugged in; the user names its type.</summary>
         public List<JsonObject> Speakers { get; } = new();
         /// <summary>The Power Link speakers it can drive, by the names it knows them by.</summary>
         public static readonly string[] SupportedSpeakers = { "Zaldelio 90", "Zaldelio 50", "Zaldelio 1", "Zaldelio 10" };

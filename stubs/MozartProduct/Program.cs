@@ -27,7 +27,7 @@ discovery.Unadvertise(profile);
 
 namespace MozartProduct
 {
-    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port)
+    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port, string[] PowerLink)
     {
         public static Options Parse(string[] args)
         {
@@ -41,7 +41,8 @@ namespace MozartProduct
             string version = Get("version", "2.0.0");
             var v = System.Version.Parse(version);
             return new Options(Get("type"), Get("serial"), Get("address"), Get("item", "1200298"), version,
-                Get("update", $"{v.Major}.{v.Minor + 1}.0"), Get("name", ""), int.Parse(Get("port", "80")));
+                Get("update", $"{v.Major}.{v.Minor + 1}.0"), Get("name", ""), int.Parse(Get("port", "80")),
+                Get("powerlink", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
         }
     }
 }

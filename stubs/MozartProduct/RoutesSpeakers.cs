@@ -1,5 +1,5 @@
-// Stand-in for a Mozart product: the speakers it drives (connected speakers): its Power Link outputs, each
-// with the type of speaker the user named for it (none until then), the speaker types it supports, the
+// Stand-in for a Mozart product: the speakers it drives (connected speakers): its Power Link outputs, online
+// where a speaker is plugged in (--powerlink), each with the type of speaker the user named for it (none until then), the speaker types it supports, the
 // identification sound and forced-on outputs. A change is told as the "outputsChanged" notification.
 using System.Text.Json.Nodes;
 
@@ -10,7 +10,7 @@ namespace MozartProduct
         static void MapSpeakers(RouteGroupBuilder api, Product p)
         {
             api.MapGet("speakers", (bool? showAll) => Locked(p, () =>
-                Json(new JsonObject { ["items"] = Array(p.Speakers.Where(s => showAll == true || !string.IsNullOrEmpty((string)s["type"]))) })));
+                Json(new JsonObject { ["items"] = Array(p.Speakers.Where(s => showAll == true || (string)s["status"] == "online" || !string.IsNullOrEmpty((string)s["type"]))) })));
 
             api.MapGet("supported/speakers", () => Json(new JsonObject { ["items"] = new JsonArray(Product.SupportedSpeakers.Select(s => (JsonNode)s).ToArray()) }));
 
@@ -21,14 +21,14 @@ namespace MozartProduct
                 {
                     return Error(StatusCodes.Status400BadRequest, "unsupportedSpeaker", $"{type} is not a speaker this product drives");
                 }
-                speaker["type"] = type;
+                speaker["type"] = type.Length > 0 ? type : null;
                 return OutputsChanged(p);
             })));
 
             // A removed speaker is forgotten: its output is free again.
             api.MapDelete("speaker/{channelId}", (string channelId) => Locked(p, () => WithSpeaker(p, channelId, speaker =>
             {
-                speaker["type"] = "";
+                speaker["type"] = null;
                 return OutputsChanged(p);
             })));
 
@@ -36,7 +36,7 @@ namespace MozartProduct
             {
                 foreach (var speaker in p.Speakers.Where(s => ids.Contains((string)s["id"])))
                 {
-                    speaker["type"] = "";
+                    speaker["type"] = null;
                 }
                 return OutputsChanged(p);
             }));
