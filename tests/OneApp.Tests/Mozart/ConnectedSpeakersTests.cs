@@ -6,8 +6,8 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 21: on a Mozart product that drives Power Link speakers (a Jalnoro Theatre, CA44), the user names the speaker on
-/// one of its outputs, as the identification page saves it (PowerLinkIdentifierController.SaveSpeakerAsync): on the
+/// Job 21: on a Mozart product that drives Power Link speakers (a Jalnoro Theatre, CA44), the user names the speaker plugged
+/// into one of its outputs, as the identification page saves it (PowerLinkIdentifierController.SaveSpeakerAsync): on the
 /// product and as a product linked to it in the cloud.
 /// </summary>
 [Collection(Jobs.AppJoin.Globals)]
@@ -16,12 +16,14 @@ public class ConnectedSpeakersTests
     [Fact]
     public async Task ASpeakerNamedForAnOutputIsConnectedOnTheProductAndLinkedInTheCloud()
     {
-        using var job = new MozartJob(type: "1805");
+        using var job = new MozartJob(type: "1805", powerLink: "pl1l");
         var product = await job.ConnectAsync();
         Assert.False(await product.Output.AreSpeakersConnectedAsync());
 
         var speaker = (await product.Output.GetSupportedSpeakersAsync()).First();
-        var output = (await product.Output.GetConnectedSpeakersAsync(showAll: true)).First(s => s.OutputType == OutputType.PowerLink);
+        // The output with a speaker plugged in is online (what the overview counts as a connection), its speaker not yet named.
+        var output = Assert.Single(await product.Output.GetConnectedSpeakersAsync());
+        Assert.Equal((OutputType.PowerLink, OutputStatus.Online, (string?)null), (output.OutputType, output.Status, output.Type));
         Assert.True(await product.Output.ModifySpeakerTypeAsync(output.Id, speaker));
         var repository = job.App.Get<IRepository>();
         await repository.AddLinkedProductAsync(job.Serial, new LinkedProductInfo { TypeName = speaker, ConnectionType = "Powerlink" });

@@ -22,7 +22,8 @@ public sealed class MozartJob : IDisposable
     private readonly Process _product;
 
     /// <param name="type">The product's type number (1800 a Jalnoro Balance; the cloud stand-in's list has the others).</param>
-    public MozartJob(string version = "2.0.0", bool onAccount = true, string type = "1800")
+    /// <param name="powerLink">Its Power Link outputs with a speaker plugged in, e.g. "pl1l,pl1r".</param>
+    public MozartJob(string version = "2.0.0", bool onAccount = true, string type = "1800", string powerLink = "")
     {
         Serial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
         // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
@@ -39,7 +40,7 @@ public sealed class MozartJob : IDisposable
         }
 
         var dll = Path.Combine(root.FullName, "stubs", "MozartProduct", "bin", bin.Parent!.Name, bin.Name, "MozartProduct.dll");
-        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", Serial, "--address", Address, "--version", version }, RedirectStandardOutput = true })!;
+        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", Serial, "--address", Address, "--version", version, "--powerlink", powerLink }, RedirectStandardOutput = true })!;
         try
         {
             string? line;
