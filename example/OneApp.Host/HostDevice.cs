@@ -34,11 +34,15 @@ public static class HostDevice
         BleDevicesNearby.Register(Environment.GetEnvironmentVariable("ONEAPP_HOST_BLE_DEVICES"));
     }
 
+    /// <summary>The phone's location setting (its location service).</summary>
+    private static global::Android.Locations.LocationManager PhoneLocation =>
+        (global::Android.Locations.LocationManager)global::Android.App.Application.Context.GetSystemService(global::Android.Content.Context.LocationService);
+
     private static void SwitchLocationOn(bool asked)
     {
-        if (asked && Platform.AppContext.GetSystemService(global::Android.Content.Context.LocationService) is global::Android.Locations.LocationManager location)
+        if (asked)
         {
-            location.IsLocationEnabled = true;
+            PhoneLocation.IsLocationEnabled = true;
             Console.WriteLine("location settings: the user switched location on");
         }
     }
@@ -75,7 +79,7 @@ public static class HostDevice
     {
         if (Microsoft.Maui.IPlatformApplication.Current != null)
         {
-            ((global::Android.Locations.LocationManager)global::Android.App.Application.Context.GetSystemService(global::Android.Content.Context.LocationService)).IsLocationEnabled = Geolocation.Default.IsEnabled;
+            PhoneLocation.IsLocationEnabled = Geolocation.Default.IsEnabled;
             new OneApp.Platforms.Android.MainActivity().PerformCreate(null);
         }
     }
