@@ -96,7 +96,7 @@ public sealed class PlaySpeaker
         Add(information, Short(0x2A24), Encoding.UTF8.GetBytes("A1"));
         Add(information, Short(0x2A25), Encoding.UTF8.GetBytes(serial));
         var firmware = Add(information, Short(0x2A26), Encoding.UTF8.GetBytes(version));
-        Update.Installed += installed => firmware.Value = Encoding.UTF8.GetBytes(installed);
+        Update.Installed += installed => _ = RebootAsync(firmware, installed);
     }
 
     public string Serial { get; }
@@ -127,6 +127,15 @@ public sealed class PlaySpeaker
     {
         _characteristics[id].Notify(value);
         return 0;
+    }
+
+    /// <summary>The image flashed, the speaker restarts: the link drops and it comes up on the new version, no update under way.</summary>
+    private async Task RebootAsync(PeripheralCharacteristic firmware, string version)
+    {
+        await Task.Delay(1000);
+        firmware.Value = Encoding.UTF8.GetBytes(version);
+        _characteristics[Ota].Value = Update.Reboot();
+        Peripheral.DropConnection("rebooting");
     }
 
     /// <summary>A token byte picks what a read returns (0 the MAC address, 1 the name); token 1 with a length and name renames.</summary>

@@ -17,6 +17,8 @@ public class FirmwareUpdateTriggerTests
         // The machine permits TransferTimeout; the status maps to it under its other name.
         Assert.Equal(SoftwareUpdateTrigger.TransferTimeout, OtaStatus.TransferTimeout.ToFirmwareUpdateTrigger());
         Assert.Equal(SoftwareUpdateTrigger.HasFailed, OtaStatus.Unknown.ToFirmwareUpdateTrigger());
-        Assert.Equal(SoftwareUpdateTrigger.None, OtaStatus.OtaDataOk.ToFirmwareUpdateTrigger());
+        // The device's error fires the trigger that takes the machine to Fail, where the manager starts over.
+        Assert.Equal(SoftwareUpdateTrigger.HasFailed, OtaStatus.Error.ToFirmwareUpdateTrigger());
+        Assert.Equal(SoftwareUpdateTrigger.None, OtaStatus.Paused.ToFirmwareUpdateTrigger());
     }
 }

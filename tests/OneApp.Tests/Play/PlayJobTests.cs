@@ -82,22 +82,32 @@ public class PlayJobTests
         {
             Assert.Contains("firmware storage", storage.StandardOutput.ReadLine());
             Environment.SetEnvironmentVariable("ONEAPP_PLAY_FIRMWARE_BASE_URL", url);
+            var info = new ProductInfo { TypeNumber = "1644", ProductType = "TELVERO_A1", Serial = speaker.Serial, SoftwareVersion = "1.0.0" };
             var check = new OneApp.Play.Managers.DFU.FirmwareUpdateCheckManager(null, null);
-            var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(new ProductInfo { TypeNumber = "1644", ProductType = "TELVERO_A1", Serial = speaker.Serial, SoftwareVersion = "1.0.0" });
+            var update = await check.GetNewProductFirmwareUpdateInfoIfAnyAsync(info);
             Assert.True(update.HasUpdate);
-            var commands = new OneApp.SharedPortableAudio.Ble.DFU.Write.DfuWriteCommandFactory(await check.DownloadUpdatePackageAsync(update, null));
+            var package = await check.DownloadUpdatePackageAsync(update, null);
 
-            // As the app's update does: start, the data at the offset the speaker reports, then kick-off.
-            await product.WriteFirmwareUpdateAsync(commands.GetStartWriteCommand());
-            OneApp.SharedPortableAudio.Ble.DFU.Read.OtaRead read;
-            while ((read = (await product.DfuProperty.Value.ValueTask).Value).Status == OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaDataOk)
+            // As PortableAudioSoftwareUpdateManager does with the manager FirmwareUpdateFactory gives a Play product.
+            await product.FirmwareUpdateInfo.ValueTask;
+            using var manager = new OneApp.Play.Managers.DFU.FirmwareUpdateManager(product, info);
+            var shown = new List<OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum>();
+            manager.UpdateProgress += (_, _) => shown.Add(manager.CurrentUpdateState);
+            Assert.True(await manager.TriggerUpdateAsync(package));
+            await manager.UpdateTask.WaitAsync(TimeSpan.FromSeconds(20));
+            Assert.Contains(OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum.Downloading, shown);
+            Assert.Contains(OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum.UploadingToFlash, shown);
+
+            // The speaker reboots into the image; found and connected again, it reads the new version.
+            for (var waited = 0; product.IsBleConnected && waited < 5000; waited += 100)
             {
-                await product.WriteFirmwareUpdateAsync(commands.GetAppendDfuDataCommand(read, 200));
+                await Task.Delay(100);
             }
-            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.OtaImageValidated, read.Status);
-            await product.WriteFirmwareUpdateAsync(commands.GetDfuKickOffCommand());
-            Assert.Equal(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.ImageTransferCompleteReboot, (await product.DfuProperty.Value.ValueTask).Value.Status);
-            Assert.Equal("2.0.0", await product.GetCurrentSoftwareVersionAsync());
+            Assert.False(product.IsBleConnected);
+            var (_, found) = await PhoneRadio.FindAndConnectAsync(speaker.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoA1, 1644);
+            var rebooted = (PlayPortableAudioProduct)found;
+            await rebooted.InitiateAsync();
+            Assert.Equal("2.0.0", await rebooted.GetCurrentSoftwareVersionAsync());
         }
         finally
         {

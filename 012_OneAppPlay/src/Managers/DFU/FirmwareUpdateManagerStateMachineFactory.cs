@@ -37,7 +37,7 @@ public class FirmwareUpdateManagerStateMachineFactory
             .PermitDynamic(SoftwareUpdateTrigger.Idle, GetDestinationState)
             .Permit(SoftwareUpdateTrigger.Preparing, PortableSoftwareUpdateStatesEnum.UpdatingInProgress)
             .Permit(SoftwareUpdateTrigger.Downloading, PortableSoftwareUpdateStatesEnum.Timeout)
-            .Permit(SoftwareUpdateTrigger.TransferTimeout, PortableSoftwareUpdateStatesEnum.Error)
+            .Permit(SoftwareUpdateTrigger.TransferTimeout, PortableSoftwareUpdateStatesEnum.Completed)
             .Permit(SoftwareUpdateTrigger.HasCompletedSuccessfully, PortableSoftwareUpdateStatesEnum.GetReady)
             .Permit(SoftwareUpdateTrigger.HasFailed, PortableSoftwareUpdateStatesEnum.Failed);
 
@@ -59,18 +59,18 @@ public class FirmwareUpdateManagerStateMachineFactory
         otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.TransferComplete).Permit(SoftwareUpdateTrigger.Preparing, PortableSoftwareUpdateStatesEnum.UpdatingInProgress)
             .Permit(SoftwareUpdateTrigger.HasFailed, PortableSoftwareUpdateStatesEnum.Failed);
 
-        // In Timeout, a completed-successfully trigger still ends in Error, not GetReady.
+        // In Timeout (the install kicked off), a completed-successfully trigger ends the update.
         otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.Timeout)
-            .Permit(SoftwareUpdateTrigger.TransferTimeout, PortableSoftwareUpdateStatesEnum.Error).Permit(SoftwareUpdateTrigger.HasFailed, PortableSoftwareUpdateStatesEnum.Failed)
-            .Permit(SoftwareUpdateTrigger.HasCompletedSuccessfully, PortableSoftwareUpdateStatesEnum.Error);
+            .Permit(SoftwareUpdateTrigger.TransferTimeout, PortableSoftwareUpdateStatesEnum.Completed).Permit(SoftwareUpdateTrigger.HasFailed, PortableSoftwareUpdateStatesEnum.Failed)
+            .Permit(SoftwareUpdateTrigger.HasCompletedSuccessfully, PortableSoftwareUpdateStatesEnum.Completed);
         // Failed is the only state shown that can start over, either through PrepareForUpdate or
         // through Idle back to GetReady.
         otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.Failed)
             .Permit(SoftwareUpdateTrigger.Idle, PortableSoftwareUpdateStatesEnum.GetReady)
             .Permit(SoftwareUpdateTrigger.PrepareForUpdate, PortableSoftwareUpdateStatesEnum.Initialize);
-        // Error allows only reentry on HasCompletedSuccessfully, so no configured trigger leads
+        // Completed allows only reentry on HasCompletedSuccessfully, so no configured trigger leads
         // out of it.
-        otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.Error).PermitReentry(SoftwareUpdateTrigger.HasCompletedSuccessfully);
+        otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.Completed).PermitReentry(SoftwareUpdateTrigger.HasCompletedSuccessfully);
 
         return otastateMachine;
     }

@@ -66,16 +66,9 @@ public enum PortableSoftwareUpdateStatesEnum
     // States of the Play firmware update state machine.
     Initialize,
     GetReady,
-    Ready,
-    Requesting,
-    Processing,
     ReadyToSendPackets,
-    Transferring,
-    UpdatingInProgress,
     TransferComplete,
-    Timeout,
     Error,
-    Fail = Failed,
 
     // States the Syrotec and Baldwin update managers report.
     Idle,
@@ -96,5 +89,16 @@ public enum PortableSoftwareUpdateStatesEnum
     Rebooting,
     Reconnecting,
     UpdateFinishedSuccessfully,
-    Aborting
+    Aborting,
+
+    // The Play update manager's names for the machine's states: a start is written from Ready, data
+    // appended from Requesting and Processing (the transfer the update page shows as Downloading), the
+    // install kicked off from Transferring (shown as UploadingToFlash).
+    Ready = Initialize,
+    Requesting = GetReady,
+    Processing = Downloading,
+    UpdatingInProgress = Processing,
+    Transferring = UploadingToFlash,
+    Timeout = Transferring,
+    Fail = Failed
 }

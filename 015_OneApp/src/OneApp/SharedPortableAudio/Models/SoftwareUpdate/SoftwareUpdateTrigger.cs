@@ -88,5 +88,6 @@ public enum SoftwareUpdateTrigger
     TransferTimedOut = TransferTimeout,
     HasCompletedSuccessfully,
     HasFailed = Failed,
-    StartOver = Retry,
+    // The update manager starts over from Failed with the trigger the machine permits there.
+    StartOver = PrepareForUpdate,
 }

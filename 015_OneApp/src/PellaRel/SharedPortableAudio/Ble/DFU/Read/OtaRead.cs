@@ -67,20 +67,22 @@ public enum OtaStatus
     Paused = 0x05,
     Error = 0xFF,
 
-    // The names the Play firmware update reads. The code gives no numbers for the Play-only
-    // states: they take the free codes after the shared ones.
+    // The names the Play firmware update reads, for the codes above in the order its manager meets
+    // them: nothing started (a start is written), the image's identifier read, data taken, all taken
+    // (the install is kicked off), flashing (the device reboots), error. The code gives no number for
+    // TransferTimeout: a free one.
     NotInitialized = NotStarted,
-    Ready = OtaReady,
-    ReadyForDownload = 0x06,
-    OtaDataOk = 0x07,
-    OtaImageValidated = 0x08,
-    ImageTransferCompleteReboot = 0x09,
-    ReceivePackage = 0x0A,
-    ReceiveImage = 0x0B,
-    Hanging = 0x0C,
-    TransferCompleteAndValidated = 0x0D,
+    Ready = NotStarted,
+    ReadyForDownload = OtaReady,
+    OtaDataOk = Downloading,
+    OtaImageValidated = DownloadFinished,
+    ImageTransferCompleteReboot = UploadingToFlash,
+    ReceivePackage = ReadyForDownload,
+    ReceiveImage = OtaDataOk,
+    Hanging = OtaImageValidated,
+    TransferCompleteAndValidated = ImageTransferCompleteReboot,
     TransferTimeout = 0x0E,
-    Unknown = 0xFE
+    Unknown = Error
 }
 
 public enum OtaErrorCode
