@@ -15,9 +15,10 @@ public enum TWSStatus
     Master_MAC_Adress_Pairing = 6,
     Connected,
     Pairing,
-    PrimaryWithNoCompanion,
     Reconnecting,
     STEREO_INIT,
     TWS_PAIRED,
-    Unknown22
+    Unknown22,
+    // A speaker with no true-wireless link: on its own, no companion (the software update's requirement).
+    PrimaryWithNoCompanion = Disconnected
 }

@@ -11,7 +11,8 @@ public class ProductBatteryInfo
     public ProductBatteryInfo(BatteryInfo? singleOrRightBatteryInfo, BatteryInfo? leftBatteryInfo = null)
     {
         SingleOrRightBatteryInfo = singleOrRightBatteryInfo;
-        LeftBatteryInfo = leftBatteryInfo;
+        // A side given with no data (a negative level, as a single Play speaker's left) is no battery.
+        LeftBatteryInfo = leftBatteryInfo?.BatteryLevel < 0 ? null : leftBatteryInfo;
     }
 
     public BatteryInfo? SingleOrRightBatteryInfo { get; }
