@@ -117,6 +117,25 @@ public class PlayJobTests
         }
     }
 
+    [Fact]
+    public async Task Job26_TheSpeakersOneBatteryIsTheOnlyOneTheUpdatesBatteryRequirementReads()
+    {
+        var (speaker, product) = await ConnectAsync("42600002");
+        try
+        {
+            // The update's requirement checks a left battery only where one is reported; a single speaker reports none.
+            var battery = new OneApp.Play.Managers.Battery.PlayBatteryManager();
+            await battery.LegacyLoadWithProductAsync(product);
+            var info = await battery.GetBatteryInfoAsync();
+            Assert.Equal(80, info.SingleOrRightBatteryInfo.BatteryLevel);
+            Assert.Null(info.LeftBatteryInfo);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
     private static int FreePort()
     {
         using var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
