@@ -42,6 +42,8 @@ public enum CommonSoftwareUpdateStatesEnum
 	RepickingUpdateSite,
 	DownloadFinished,
 	OtaReady,
+	// The state FinishSoftwareUpdateTask ends every update flow with: the update is over (not in progress, the scan on again).
+	DoneFlowCompleted = OtaReady,
 	UpdateSuccess,
 	UpdateFailed,
 	Error,
@@ -60,7 +62,6 @@ public enum CommonSoftwareUpdateStatesEnum
 	CompletingSoftwareUpdateWhenProductCheckSucceeds,
 	CompletionSuccesful,
 	DeferringSoftwareUpdate,
-	DoneFlowCompleted,
 	DownloadApprovalOnHeadphones,
 	DownloadAvailable,
 	Downloaded,

@@ -13,6 +13,7 @@ using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product;
 using OneApp.Logging;
 using OneApp.SharedPortableAudio;
+using OneApp.SharedPortableAudio.Interfaces;
 using OneApp.Strings;
 using OneApp.Utilities.Extensions;
 
@@ -48,7 +49,7 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
         Logger.Info($"Product version before reconnected: {blePortablsolleDex.SoftwareVersion}");
         if (parameters.Product.ConnectionManager.IsConnected)
         {
-            Logger.Info($"Is already connected, current version: {blePortablsolleDex.SoftwareVersion}");
+            Logger.Info($"Is already connected, current version: {((parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex).SoftwareVersion}");
             return;
         }
         var productName = string.IsNullOrEmpty(parameters.ProductInfo.ServiceName) ? FeatureResources.ProductDefaultName : parameters.ProductInfo.ServiceName;
@@ -62,6 +63,8 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
         await Task.Delay(2000);
 
         await TryToConnectAsync(parameters.Product);
+        // The reconnected product's BLE product: a product may build a new one for each connection.
+        blePortablsolleDex = (parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex;
 
         if (!parameters.Product.ConnectionManager.IsConnected)
         {
