@@ -296,6 +296,7 @@ namespace OneAppCloud
             MapMusic(app, user);
             MapAccount(app, api, user);
             MapSoftware(app);
+            MapMaterials(app, api);
             return app;
         }
 
