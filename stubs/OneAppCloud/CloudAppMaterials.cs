@@ -27,6 +27,12 @@ namespace OneAppCloud
                 new("1200299", 1, "Aluminium", 2, "Black anthracite", "black", "2B2B2B"),
                 new("1200300", 2, "Brass", 3, "Gold tone", "gold", "B8995A"),
             },
+            [1810] = new()
+            {
+                new(CloudApp.DefaultItemNumber, 3, "Fabric", 4, "White", "white", "E8E6E1"),
+                new("1200310", 3, "Fabric", 5, "Dark grey", "darkgrey", "4A4A4A"),
+                new("1200311", 3, "Fabric", 6, "Moss green", "mossgreen", "5B6B4A"),
+            },
         };
     }
 
