@@ -181,60 +181,69 @@ public sealed class AppJoin : IDisposable
         public bool DisconnectCurrentWifi() => false;
     }
 
-    /// <summary>The phone's file system, in a folder of its own.</summary>
+    /// <summary>The phone's file system, in a folder of its own: as the app's AppFileSystem, a relative path is in the app's folder
+    /// (Path.Combine keeps an absolute one), a saved stream's folder is made and a missing folder lists nothing.</summary>
     private class Files(string root) : OneApp.Utilities.IO.IFileSystem
     {
         public string AppFolderPath => root;
 
         public string BinaryCacheFolderPath => Directory.CreateDirectory(Path.Combine(root, "binary-cache")).FullName;
 
-        public List<string> GetAllFilesInDirectory(string directory, bool includeSubDirs = true) =>
-            Directory.GetFiles(directory, "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
+        public List<string> GetAllFilesInDirectory(string directory, bool includeSubDirs = true) => !FolderExists(directory) ? [] :
+            Directory.GetFiles(In(directory), "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
 
-        public List<string> GetAllDirectoriesInDirectory(string directory, bool includeSubDirs = true) =>
-            Directory.GetDirectories(directory, "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
+        public List<string> GetAllDirectoriesInDirectory(string directory, bool includeSubDirs = true) => !FolderExists(directory) ? [] :
+            Directory.GetDirectories(In(directory), "*", includeSubDirs ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
 
         public void SaveStream(string fileName, Stream stream)
         {
-            using var file = File.Create(fileName);
+            using var file = Create(fileName);
             stream.CopyTo(file);
         }
 
         public async Task SaveStreamAsync(string fileName, Stream stream)
         {
-            await using var file = File.Create(fileName);
+            await using var file = Create(fileName);
             await stream.CopyToAsync(file);
         }
 
-        public Stream ReadStream(string filePath) => File.OpenRead(filePath);
+        public Stream ReadStream(string filePath) => File.OpenRead(In(filePath));
 
-        public byte[] ReadFileBytes(string filePath) => File.ReadAllBytes(filePath);
+        public byte[] ReadFileBytes(string filePath) => File.ReadAllBytes(In(filePath));
 
-        public Task<string> ReadTextFromFileAsync(string filePath) => File.ReadAllTextAsync(filePath);
+        public Task<string> ReadTextFromFileAsync(string filePath) => File.ReadAllTextAsync(In(filePath));
 
-        public string ReadTextFromFile(string filePath) => File.ReadAllText(filePath);
+        public string ReadTextFromFile(string filePath) => File.ReadAllText(In(filePath));
 
         public bool SaveTextToFile(string filePath, string text)
         {
-            File.WriteAllText(filePath, text);
+            File.WriteAllText(In(filePath), text);
             return true;
         }
 
-        public void DeleteFileIfExists(string filePath) => File.Delete(filePath);
+        public void DeleteFileIfExists(string filePath) => File.Delete(In(filePath));
 
         public void DeleteFolderIfExists(string folderPath)
         {
-            if (Directory.Exists(folderPath))
+            if (Directory.Exists(In(folderPath)))
             {
-                Directory.Delete(folderPath, true);
+                Directory.Delete(In(folderPath), true);
             }
         }
 
-        public bool FileExists(string filePath) => File.Exists(filePath);
+        public bool FileExists(string filePath) => File.Exists(In(filePath));
 
-        public bool FolderExists(string folderPath) => Directory.Exists(folderPath);
+        public bool FolderExists(string folderPath) => Directory.Exists(In(folderPath));
 
-        public void MoveFolder(string sourceFolderName, string destinationFolderName) => Directory.Move(sourceFolderName, destinationFolderName);
+        public void MoveFolder(string sourceFolderName, string destinationFolderName) => Directory.Move(In(sourceFolderName), In(destinationFolderName));
+
+        private string In(string path) => Path.Combine(root, path);
+
+        private FileStream Create(string fileName)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(In(fileName))!);
+            return File.Create(In(fileName));
+        }
     }
 
     private class SecureStorage : ISecuredDataProvider
