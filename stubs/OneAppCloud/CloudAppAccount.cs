@@ -72,7 +72,7 @@ namespace OneAppCloud
             }
         }
 
-        /// <summary>Image packages by name; the stand-in holds no images.</summary>
+        /// <summary>Image packages by name; the app's own holds no images (the coloured types' ones: CloudAppMaterials.cs).</summary>
         public Dictionary<string, List<JsonObject>> ImagePackages { get; } = new() { ["oneapp"] = new() };
 
         public List<ReleaseNotes> ReleaseNotes { get; } = new() { new(LatestAppVersion, LatestAppVersionReleaseDate.ToString("yyyy-MM-dd"), "- First release.") };
