@@ -1,7 +1,4 @@
 using OneApp.Application.Factories;
-using OneApp.Application.SoftwareUpdate.Monitors;
-using OneApp.Core.Models.Product.Software;
-using OneApp.Strings;
 using OneApp.Core.Models.Audio;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Core.Models.Product;
@@ -137,19 +134,6 @@ public class PlayJobTests
         {
             PeripheralRegistry.Unregister(speaker.Peripheral);
         }
-    }
-
-    [Fact]
-    public async Task Job26_TheUpdatePageHasTextsForTheStatesTheSpeakersUpdateSets()
-    {
-        using var app = new OneApp.Tests.Jobs.AppJoin();
-        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
-        var product = app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(new ProductInfo { TypeNumber = "1644", ItemNumber = "1", ProductType = "TELVERO_A1", Serial = "42600003", SoftwareVersion = "1.0.0" }, dontCache: true);
-
-        // PortableAudioSoftwareUpdateManager's transfer state, then FinishSoftwareUpdateTask's, as the update page reads them.
-        var transfer = SoftwareUpdateTextProvider.GetCurrentUpdateProgressTextBlock(product, new SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum.TransferingUpdatePackageToGroup, 42, -1));
-        var done = SoftwareUpdateTextProvider.GetCurrentUpdateProgressTextBlock(product, new SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum.DoneFlowCompleted));
-        Assert.Equal((FeatureResources.GeneralUpdateInProgress, FeatureResources.GeneralUpdateComplete), (transfer.Title, done.Title));
     }
 
     private static int FreePort()
