@@ -13,7 +13,8 @@ namespace OneApp.Tests.Dratedex;
 /// <summary>
 /// Job 22 on a Dratedex product (its stand-in on 127.0.0.19): bass, treble and loudness set by the app are
 /// kept and read back within the product's ranges; the product's room compensation is turned off; a new one
-/// is measured (the product raises its states on the notification stream) and made the active one.
+/// is measured (the product raises its states on the notification stream) and made the active one, also for a
+/// product in setup, which no connection in use has opened the stream for.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexSoundJobTests
@@ -47,8 +48,8 @@ public class DratedexSoundJobTests
         using var device = new DratedexStandIn("127.0.0.18", "21000018");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        // As the setup flow holds it: created, with no connection in use (so no notification stream yet).
         using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info, dontCache: true));
-        Assert.True(await product.ConnectionManager.Connect(default, true));
 
         Assert.Equal(RoomCompensationProcessState.VisualizeEndResult, await product.RoomCompensation.RunRoomCompensationAsync(CancellationToken.None));
         Assert.True(device.Printed("\"stateInfo\":{\"state\":\"complete\"}"));

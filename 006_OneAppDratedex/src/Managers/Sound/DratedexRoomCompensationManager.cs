@@ -238,6 +238,9 @@ public class DratedexRoomCompensationManager : RoomCompensationManagerBase, IPro
         try
         {
             StartListeningForStateChanges();
+            // The states come only on the notification stream; a product in setup has no connection in
+            // use that opened it (an open stream is kept as it is).
+            _notificationClient.StartListening();
             var didPerform = await PerformRoomCompensationAsync(cancellationtoken);
             if (didPerform.IsSuccess)
             {
