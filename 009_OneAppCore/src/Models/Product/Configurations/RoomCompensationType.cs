@@ -12,8 +12,10 @@ public enum RoomCompensationType
 	/// Only possible if we know the product support and the state can be retrieved
 	/// </summary>
 	NotInSetup,
-	FullSetup,
-	IndividualSpeaker,
 	None,
-	Once
+	Once,
+
+	// The names the sound settings page offers the room compensation row by: the two kinds of support.
+	FullSetup = Supported,
+	IndividualSpeaker = NotInSetup
 }
