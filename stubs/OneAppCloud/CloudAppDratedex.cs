@@ -1,6 +1,5 @@
 // Stand-in for the OneApp cloud: what the Dratedex product jobs need of it beyond the product side
-// (CloudAppProducts.cs): the product types of the Dratedex stand-in's TV (stubs/DratedexProduct --type 1813) and of
-// a speaker whose sound settings offer room compensation (--type 1812).
+// (CloudAppProducts.cs): the product type of the Dratedex stand-in's TV (stubs/DratedexProduct --type 1813).
 namespace OneAppCloud
 {
     public static partial class CloudApp
@@ -8,7 +7,6 @@ namespace OneAppCloud
         static void MapDratedex(WebApplication app)
         {
             app.Services.GetRequiredService<Store>().ProductTypes.Add(new("d2b816e07e99499daeba09c26495ee26", "RalvinexVision 14", null, true, new() { 1813 }));
-            app.Services.GetRequiredService<Store>().ProductTypes.Add(new("08ea9e57ea354a948a1f05ec74f332f1", "Telvero A9", null, true, new() { 1812 }));
         }
     }
 }

@@ -52,6 +52,7 @@ namespace OneAppCloud
             // Dratedex (BNR)
             new("31e1fdc6102348939d2d83df92556f67", "Telvero A6", "TELVERO_A6", [1801]),
             new("5e590cdd17164117ac78a963f86c54fc", "Telvero A9", "TELVERO_A9_MK2", [1810]),
+            new("08ea9e57ea354a948a1f05ec74f332f1", "Telvero A9 MK3", "TELVERO_A9_MK3", [1812]),
             new("f6fa518b1ac14ca2aa1b39eef77baaaa", "Jalnoro 2", "JALNORO_2_MK2", [1811]),
             // Connected products with neither BNR, Mozart nor Zenith: the SettingsOnly web pages
             new("a871d596eb8c482fa802ab3ad33f5cae", "Telvero A9 MKI", "TELVERO_A9", [1820]),
