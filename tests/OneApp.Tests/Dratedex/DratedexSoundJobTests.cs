@@ -1,4 +1,11 @@
 using OneApp.Application.Interfaces;
+using OneApp.Application.Models.ProductSetup;
+using OneApp.Application.Models.ProductSetup.SetupCategories;
+using OneApp.Application.Providers.ProductSetup.Tasks.Sound;
+using OneApp.Core.Models.Enums;
+using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Configurations;
+using OneApp.Core.Models.ProductSetup;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Product.RoomCompensation;
@@ -14,7 +21,8 @@ namespace OneApp.Tests.Dratedex;
 /// Job 22 on a Dratedex product (its stand-in on 127.0.0.19): bass, treble and loudness set by the app are
 /// kept and read back within the product's ranges; the product's room compensation is turned off; a new one
 /// is measured (the product raises its states on the notification stream) and made the active one, also for a
-/// product in setup, which no connection in use has opened the stream for.
+/// product in setup, which no connection in use has opened the stream for; a speaker whose type supports it is
+/// offered room compensation in its sound settings, whose row starts the settings' room compensation flow.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexSoundJobTests
@@ -54,5 +62,27 @@ public class DratedexSoundJobTests
         Assert.Equal(RoomCompensationProcessState.VisualizeEndResult, await product.RoomCompensation.RunRoomCompensationAsync(CancellationToken.None));
         Assert.True(device.Printed("\"stateInfo\":{\"state\":\"complete\"}"));
         Assert.True(await product.RoomCompensation.IsRoomCompensationEnabledAsync());
+    }
+
+    [Fact]
+    public async Task ASpeakerWhoseTypeSupportsItIsOfferedRoomCompensationFromItsSettings()
+    {
+        using var app = new AppJoin();
+        using var device = new DratedexStandIn("127.0.0.12", "21000012", "--type", "1812", "--product-type", "TelveRoA9Mk3");
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info, dontCache: true));
+
+        // The sound settings page's condition for its room compensation row, and what the row starts.
+        Assert.True(product.ProductType.Capabilities.SetupCapabilities.SupportsRoomCompensation is RoomCompensationType.FullSetup or RoomCompensationType.IndividualSpeaker);
+        var setup = new SetupParameters(SetupStartType.OnlySoftwareUpdate)
+        {
+            ProductSetup = new ProductSetup(product.ProductType.DisplayName, SetupCategory.DynamicEq, null, product.ProductType),
+            SetupCategory = SetupCategory.DynamicEq, ProductInfo = product.ProductInfo, Product = product
+        };
+        Assert.IsType<SettingsRoomCompensationSetupFlowDefinition>(setup.ProductSetupFlowDefinition);
+        var context = new SetupExecutionContext(ProductSetupPhaseTypes.RoomCompensation);
+        await app.Get<DetermineRoomCompensationTask>().ExecuteAsync(setup, context);
+        Assert.False(context.SkipCurrentPhase);
     }
 }
