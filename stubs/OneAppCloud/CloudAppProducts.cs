@@ -70,6 +70,7 @@ namespace OneAppCloud
             new("efb3600462a64ec79108c91629395845", "Telvero H100", "TELVERO_DH14", [1670]),
             new("f7d0a838a6094156ad6b93d8cf6ab464", "Telvero HX", "TELVERO_HX", [1671]),
             new("4dae556241444156b0731250cb6a1164", "Telvero DP3", "TELVERO_DP3", [1672]),
+            new("9135b76d26b146a082454708179f08ed", "Calranex 980", "BANGALLAVEL_CALRANEX", [1673]),
         };
 
         /// <summary>Passive speakers a product drives over Power Link (the app's PowerLinkSpeakerTypeDto); TypeName is the asset package name.</summary>

@@ -43,6 +43,9 @@ public sealed class BaldwinDevice
 
     public string SoftwareVersion { get; private set; }
 
+    /// <summary>The ownership key its owner's app set (0: none).</summary>
+    public uint Key { get; private set; }
+
     /// <summary>Raised with the new version when an update is applied.</summary>
     public event Action<string> SoftwareInstalled;
 
@@ -98,6 +101,10 @@ public sealed class BaldwinDevice
             var info = State<deviceInfoGetRspt>();
             var value = typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
             response = new deviceInfoV2GetRspt { Attribute = attribute, Value = new deviceInfoAttrStringt { attrString = value ?? "" } };
+        }
+        else if (body is keySetReqt key)
+        {
+            Key = key.Key;
         }
         else if (body is audioPlaybackControlSetReqt control)
         {

@@ -36,6 +36,7 @@ public static class SyrotecDevice
         var (productId, model, sides) = type switch
         {
             "DH14" => (0x7000, "DH14", new[] { SideT.SideSingle }),
+            "Calranex980" => (0x6016, "Calranex980", new[] { SideT.SideSingle }),
             _ => (0x7002, "DE16", new[] { SideT.SideLeft, SideT.SideRight }),
         };
         var name = options.GetValueOrDefault("name", model);
@@ -144,7 +145,10 @@ public sealed class BaldwinPeripheral
                 {
                     try
                     {
-                        Send(Device.Answer(Serializer.Deserialize<hostToBaldwinMsg>(new MemoryStream(message))));
+                        var request = Serializer.Deserialize<hostToBaldwinMsg>(new MemoryStream(message));
+                        Send(Device.Answer(request));
+                        // Asked for its key, it waits for its button: the user presses it, and it tells its key (0: no owner yet).
+                        if (request.keyGetReq != null) Send(new baldwinToHostMsg { keyInd = new keyIndt { Key = Device.Key } });
                         if (_rebooting)
                         {
                             // It restarts on its new software: the connection drops and it advertises again.

@@ -656,6 +656,8 @@ public class ProductControlPageModel : PageViewModelBase
         var reachabilityDeterminedFrom = Product?.ConnectionManager?.IsConnected == true;
 
         IsProductReachable = reachabilityDeterminedFrom;
+        // A reachable product that asks for proof of ownership gets the ownership flow (the handler loaded with the page).
+        if (reachabilityDeterminedFrom) BackgroundTask.RunNonBlocking(_pooHandler.RunOwnershipFlowIfNeededAsync(Product), true);
 
         _logger.Info($"Determine product connectivity; name=[{(Product is { } product ? DeveloperProductHelper.GetDebuggingOwnerName(product, defaultValue: "unknown") : null)}]: isConnected={reachabilityDeterminedFrom}");
     }

@@ -90,7 +90,6 @@ public enum SetupCategory
 	GoogleVoiceAssistantUpdateAndSetup,
 	GroupedSpeakers,
 	HeroPortable,
-	IndividualOwnership,
 	JalnoRoMoment,
 	JalnoRoShape,
 	LisPos,
@@ -158,5 +157,7 @@ public enum SetupCategory
 	// The connected speakers a product drives, from its settings (ProductSetupInitializer).
 	WisaPowerLinkSpeakerIdentification = SettingsConnectedSpeakers,
 	// Identifying the Power Link speakers on a product's outputs, from its connected speakers.
-	BusSpeakerIdentification = PowerLinkSpeakers
+	BusSpeakerIdentification = PowerLinkSpeakers,
+	// A product's proof of ownership, asked from its control page (ProductSetupInitializer.InitializeOwnershipAsync).
+	IndividualOwnership = SettingsOwnership
 }
