@@ -28,6 +28,8 @@ public sealed class BaldwinDevice
         Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
         Default(() => new volumeGetRspt { Volume = 40 });
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
+        // Each control (media, call, assistant, slider) starts unlocked.
+        Default(() => new interactionLockGetRspt { lockStatus = uiLockStatust.uiUnlocked });
         Default(() => new audioPlaybackStatusGetRspt { audioPlaybackStatus = audioPlaybackStatust.Paused });
         Default(() => new audioSourceGetRspt { audioSource = audioSourcet.BtClassic });
         // No analytics kept: the number of chunks the app asks for first is 0.

@@ -98,14 +98,13 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             if (sender is not GestureSwitchActionViewModel actionViewModel)
                 return;
 
-            // The switch value is passed as the lock status, and the log below names true as
-            // unlocking.
+            // The switch is on when the group is locked, so an off switch unlocks it.
             bool result = await _portablsolleDex.GesturesLock.SetLockStatusForControlAsync(
-                actionViewModel.ControlOption, actionViewModel.Value);
+                actionViewModel.ControlOption, !actionViewModel.Value);
 
             if (!result)
             {
-                _logger.Warn($"Failed setting lock, control={actionViewModel.ControlOption}, isUnlocking={actionViewModel.Value}");
+                _logger.Warn($"Failed setting lock, control={actionViewModel.ControlOption}, isUnlocking={!actionViewModel.Value}");
                 var msg =
                     new NotificationMessage(
                         Strings.FeatureResources
