@@ -108,6 +108,12 @@ public sealed class BaldwinDevice
         {
             Key = key.Key;
         }
+        else if (body is batteryChargeLimitSetReqt limit)
+        {
+            // Its batteries report the charge limit set.
+            State<batteryLevelGetRspt>().chargeLimit = limit.Limit;
+            State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.chargeLimit = limit.Limit);
+        }
         else if (body is audioPlaybackControlSetReqt control)
         {
             // Play and pause change what the earbuds are doing; track skips leave it.
