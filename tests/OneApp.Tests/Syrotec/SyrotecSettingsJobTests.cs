@@ -1,0 +1,153 @@
+using OneApp.Controls.ViewModels.Actions;
+using OneApp.Core.Models.Product.Gesture;
+using OneApp.Syrotec;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Managers.Gestures;
+using OneApp.Syrotec.Managers.Power;
+using OneApp.SharedPortableAudio.Interfaces;
+using OneApp.Tests.SharedPlatforms;
+using Plugin.BLE.Peripherals;
+using SyrotecProduct;
+using Xunit;
+
+namespace OneApp.Tests.Syrotec;
+
+/// <summary>
+/// The headphones' settings pages (job 27) against the Syrotec/Baldwin device stand-in: the product found
+/// over BLE and connected as the app does, its managers loaded with it as the product's own, then set and
+/// read back as the pages do.
+/// </summary>
+[Collection(PhoneRadio.Name)]
+public class SyrotecSettingsJobTests
+{
+    private static async Task<(BaldwinPeripheral Device, IBlePortableAudioProduct Product)> ConnectAsync(string type, string serial)
+    {
+        SyrotecDevice.Register(["type=" + type, "serial=" + serial, "version=3.4.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == serial);
+        var (_, found) = type == "Calranex980"
+            ? await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673)
+            : await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+        await found.InitiateAsync();
+        return (device, found);
+    }
+
+    private static readonly OneApp.Core.Models.Product.ProductInfo Info = new() { SoftwareVersion = "3.4.0" };
+
+    private static void Leave(BaldwinPeripheral device)
+    {
+        foreach (var peripheral in SyrotecDevice.Devices.Where(d => d.Serial == device.Serial).ToList())
+        {
+            PeripheralRegistry.Unregister(peripheral.Peripheral);
+        }
+    }
+
+    /// <summary>The ownership flow (the control page's check): the button pressed tells no key, the app's new key is kept and told next time.</summary>
+    [Fact]
+    public async Task Job27_OwnershipConfirmedWithTheProductsButtonKeepsTheKeyTheAppGaveIt()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsOwnershipSetupFlowDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.TransferOwnership) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.IndividualOwnership }.ProductSetupFlowDefinition);
+        var (device, product) = await ConnectAsync("Calranex980", "32740001");
+        try
+        {
+            var ownership = new OneApp.Syrotec.Managers.Ownership.BaldwinOwnershipManager(Info, new Lazy<OneApp.Cloud.IRepository>(() => null!));
+            await ownership.LegacyLoadWithProductAsync(product);
+            Assert.Equal(0u, await ownership.GetAuthKeyAsync());
+            Assert.True(await ownership.SetAuthKeyAsync(482913));
+            Assert.Equal(482913u, await ownership.GetAuthKeyAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The gesture locking page: each group starts unlocked (switch off); the call group's switch turned on locks it.</summary>
+    [Fact]
+    public async Task Job27_CallGroupSwitchedOnOnTheGestureLockingPageIsLockedOnTheHeadphones()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32750001");
+        try
+        {
+            var gestures = new SyrotecGestureCustomisationManager(Info);
+            await gestures.LegacyLoadWithProductAsync(product);
+            Assert.All((await gestures.CreateListOfGesturesAsync())!, g => Assert.False(new GestureSwitchActionViewModel(g).Value));
+
+            var call = new GestureSwitchActionViewModel(new GestureModel(GesturesGroupControlOption.GesturesCallControl, GesturesControlLockStatus.Unlocked)) { Value = true };
+            Assert.True(await gestures.SetLockStatusForControlAsync(call.ControlOption, !call.Value));
+
+            Assert.Contains($"\"lockStatus\":{(int)uiLockStatust.uiLocked}", device.Device.Describe("interactionLock/uiCallControls"));
+            Assert.True(new GestureSwitchActionViewModel((await gestures.CreateListOfGesturesAsync())![1]).Value);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The settings' automatic standby switch turned on is kept by the headphones and read back on.</summary>
+    [Fact]
+    public async Task Job27_AutomaticStandbyTurnedOnIsReadBackOn()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32760001");
+        try
+        {
+            var power = new SyrotecAudioPowerManager();
+            await power.LegacyLoadWithProductAsync(product);
+            Assert.False((await power.AutomaticStandbyEnabled.ValueTask).Value);
+
+            await power.SetAutomaticStandbyEnabledAsync(true);
+
+            // The write is sent without waiting for its answer; the headphones keep it, and the app connected again reads it.
+            for (var i = 0; i < 50 && !device.Device.Describe("powerMode").Contains($"\"powerMode\":{(int)powerModet.autoStandby}"); i++) await Task.Delay(50);
+            var (_, again) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673);
+            await again.InitiateAsync();
+            var read = new SyrotecAudioPowerManager();
+            await read.LegacyLoadWithProductAsync(again);
+            Assert.True((await read.AutomaticStandbyEnabled.ValueTask).Value);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The battery page's charge limit: the earbuds report the limit set.</summary>
+    [Fact]
+    public async Task Job27_ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
+    {
+        var (device, product) = await ConnectAsync("DE16", "32770001");
+        try
+        {
+            var battery = new SyrotecBatteryManager();
+            await battery.LegacyLoadWithProductAsync(product);
+
+            Assert.True(await battery.SetChargeLimitAsync(85));
+
+            Assert.Equal(85, (await battery.GetBatteryInfoAsync())!.ChargeLimit);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The call settings page's custom noise control for calls turned off is read back off.</summary>
+    [Fact]
+    public async Task Job27_NoiseControlForCallsTurnedOffIsReadBackOff()
+    {
+        var (device, product) = await ConnectAsync("DE16", "32780001");
+        try
+        {
+            var calls = new OneApp.Syrotec.Managers.SyrotecSpatialAudioManager();
+            await calls.LegacyLoadWithProductAsync(product);
+            Assert.True(await calls.IsANCForCallsEnabledAsync());
+            Assert.True(await calls.ToggleANCForCallsAsync(false));
+            Assert.False(await calls.IsANCForCallsEnabledAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+}
