@@ -48,6 +48,11 @@ public sealed class BaldwinDevice
     /// <summary>The ownership key its owner's app set (0: none).</summary>
     public uint Key { get; private set; }
 
+    /// <summary>Its device history: the Bluetooth devices it has paired with, by index, each connected or not.</summary>
+    public List<deviceHistoryGetRspt> History { get; } = new();
+
+    private int _historyAt;
+
     /// <summary>Raised with the new version when an update is applied.</summary>
     public event Action<string> SoftwareInstalled;
 
@@ -113,6 +118,18 @@ public sealed class BaldwinDevice
             // Its batteries report the charge limit set.
             State<batteryLevelGetRspt>().chargeLimit = limit.Limit;
             State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.chargeLimit = limit.Limit);
+        }
+        else if (body is deviceHistoryGetReqt search)
+        {
+            // Read as a cursor: First starts at the oldest, Next moves on; past the last the index is -1.
+            _historyAt = search.Search == deviceHistorySearcht.DeviceHistorySearchFirst ? 0 : _historyAt + 1;
+            response = History.ElementAtOrDefault(_historyAt) ?? new deviceHistoryGetRspt { Index = -1 };
+        }
+        else if (body is deviceHistorySetReqt change && History.FirstOrDefault(h => h.Index == change.Index) is { } paired)
+        {
+            // Connects, disconnects or forgets that device.
+            if (change.deviceAction == deviceHistoryActiont.DeviceHistoryActionRemove) History.Remove(paired);
+            else paired.deviceStatus = change.deviceAction == deviceHistoryActiont.DeviceHistoryActionConnect ? deviceHistoryStatust.DeviceHistoryStatusConnected : deviceHistoryStatust.DeviceHistoryStatusDisconnected;
         }
         else if (body is audioPlaybackControlSetReqt control)
         {

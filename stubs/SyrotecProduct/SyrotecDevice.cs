@@ -1,6 +1,7 @@
-// Device stand-in for Syrotec/Baldwin headphones (DH14) or earbuds (DE16) with their charging case:
+// Device stand-in for Syrotec/Baldwin headphones (DH14, Calranex980) or earbuds (DE16) with their charging case:
 // BLE peripherals in the phone radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES =
-// "path/SyrotecProduct.dll type=DE16 serial=… name=… version=… id=… case=… placed=ear|case|outside"; a name's '_' reads as a
+// "path/SyrotecProduct.dll type=DE16|DH14|Calranex980 serial=… name=… version=… id=… case=… placed=ear|case|outside
+// history=NAME[:connected],…"; a name's '_' reads as a
 // space). Each advertises the brand tag 03 01, its product id and serial, and offers the Baldwin
 // service: the control characteristic (framed protobuf requests in, answers and indications out),
 // the data characteristic (software image) and the encrypted one read to bond.
@@ -42,6 +43,11 @@ public static class SyrotecDevice
         var name = options.GetValueOrDefault("name", model);
         var id = options.TryGetValue("id", out var given) ? Guid.Parse(given) : IdOf(serial);
         var device = new BaldwinDevice(model, serial, name, version, MacOf(serial), sides);
+        // The devices it has paired with (history=NAME[:connected],...): by default this phone, connected.
+        foreach (var (paired, index) in options.GetValueOrDefault("history", "Phone:connected").Split(',', StringSplitOptions.RemoveEmptyEntries).Select((h, i) => (h.Split(':'), i)))
+        {
+            device.History.Add(new deviceHistoryGetRspt { Index = index, friendlyName = paired[0], deviceStatus = paired.Length > 1 && paired[1] == "connected" ? deviceHistoryStatust.DeviceHistoryStatusConnected : deviceHistoryStatust.DeviceHistoryStatusDisconnected });
+        }
         Add(new BaldwinPeripheral(id, name, productId, serial, device));
         if (productId == 0x7002)
         {

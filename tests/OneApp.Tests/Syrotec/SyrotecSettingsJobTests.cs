@@ -20,9 +20,9 @@ namespace OneApp.Tests.Syrotec;
 [Collection(PhoneRadio.Name)]
 public class SyrotecSettingsJobTests
 {
-    private static async Task<(BaldwinPeripheral Device, IBlePortableAudioProduct Product)> ConnectAsync(string type, string serial)
+    private static async Task<(BaldwinPeripheral Device, IBlePortableAudioProduct Product)> ConnectAsync(string type, string serial, string history = "Phone:connected")
     {
-        SyrotecDevice.Register(["type=" + type, "serial=" + serial, "version=3.4.0"]);
+        SyrotecDevice.Register(["type=" + type, "serial=" + serial, "version=3.4.0", "history=" + history]);
         var device = SyrotecDevice.Devices.First(d => d.Serial == serial);
         var (_, found) = type == "Calranex980"
             ? await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673)
@@ -105,6 +105,27 @@ public class SyrotecSettingsJobTests
             var read = new SyrotecAudioPowerManager();
             await read.LegacyLoadWithProductAsync(again);
             Assert.True((await read.AutomaticStandbyEnabled.ValueTask).Value);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The Bluetooth management page: a laptop the headphones know, connected from its sheet, is listed connected when read again.</summary>
+    [Fact]
+    public async Task Job27_ALaptopConnectedFromTheBluetoothPageIsReadBackConnected()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32790001", "Phone:connected,Laptop");
+        try
+        {
+            var peripherals = new OneApp.Syrotec.Managers.DeviceHistory.BaldwinDeviceHistoryManager(Info);
+            await peripherals.LegacyLoadWithProductAsync(product);
+            Assert.Equal([("Phone", true), ("Laptop", false)], (await peripherals.GetListOfPeriphalsAsync()).Select(p => (p.FriendlyName, p.IsConnected)));
+
+            Assert.True(await peripherals.UpdatePeripheralAsync(1, OneApp.Core.Models.Product.DeviceHistory.DeviceHistoryActionsEnum.Connect));
+
+            Assert.True((await peripherals.GetListOfPeriphalsAsync()).Single(p => p.FriendlyName == "Laptop").IsConnected);
         }
         finally
         {
