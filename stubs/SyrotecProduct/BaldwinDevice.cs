@@ -53,6 +53,9 @@ public sealed class BaldwinDevice
 
     private int _historyAt;
 
+    /// <summary>How it tells each event (voice, tone or nothing); unset: a tone.</summary>
+    public Dictionary<audioIndicatorEventt, audioIndicatorMethodt> Indicators { get; } = new();
+
     /// <summary>Raised with the new version when an update is applied.</summary>
     public event Action<string> SoftwareInstalled;
 
@@ -130,6 +133,16 @@ public sealed class BaldwinDevice
             // Connects, disconnects or forgets that device.
             if (change.deviceAction == deviceHistoryActiont.DeviceHistoryActionRemove) History.Remove(paired);
             else paired.deviceStatus = change.deviceAction == deviceHistoryActiont.DeviceHistoryActionConnect ? deviceHistoryStatust.DeviceHistoryStatusConnected : deviceHistoryStatust.DeviceHistoryStatusDisconnected;
+        }
+        else if (body is audioIndicatorGetReqt events)
+        {
+            var indicators = new audioIndicatorGetRspt();
+            indicators.audioIndicators.AddRange(events.audioIndicatorEvents.Select(e => new audioIndicatort { audioIndicatorEvent = e, audioIndicatorMethod = Indicators.GetValueOrDefault(e, audioIndicatorMethodt.AudioIndicatorMethodTone) }));
+            response = indicators;
+        }
+        else if (body is audioIndicatorSetReqt told)
+        {
+            told.audioIndicators.ForEach(i => Indicators[i.audioIndicatorEvent] = i.audioIndicatorMethod);
         }
         else if (body is audioPlaybackControlSetReqt control)
         {

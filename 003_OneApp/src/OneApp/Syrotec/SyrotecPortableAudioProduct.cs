@@ -124,6 +124,8 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
         _logger = CreateLogger(device?.Name, device?.GetSerial());
 
         ProductType = _productType = productType;
+        // Made for a product of a known type (not from its advertisement): it answers with that type's number.
+        BleAdvertisedTypeNumber = productType?.FirstTypeNumber;
         _productConfiguration = _productType.Capabilities.PortableAudioCapabilities;
         _tinyMessengerHub = tinyMessengerHub;
         _dataSenderFactory = dataSenderFactory;

@@ -15,9 +15,9 @@ namespace OneApp.Syrotec.Api.VoicePrompt
     {
         public static List<AudioIndicatorEventsEnum> GetValidEvents()
         {
-            // Sorted by enum member name rather than numeric value, so the order stays
-            // alphabetical when members are added or renumbered.
-            var eventValues = Enum.GetValues(typeof(AudioIndicatorEventsEnum)).Cast<AudioIndicatorEventsEnum>().OrderBy(x => x.ToString()).ToList();
+            // The headset's events: those its settings list (the enum also holds other products'
+            // events, which the headset does not know). Sorted by name rather than numeric value.
+            var eventValues = GetAudioIndicatorGroups().SelectMany(group => group).Distinct().OrderBy(x => x.ToString()).ToList();
 
             // None is not a real event and must not appear in the list. Remove drops only its
             // first occurrence, which is enough because GetValues yields each defined value once
