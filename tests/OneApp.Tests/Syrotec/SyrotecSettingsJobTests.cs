@@ -1,5 +1,6 @@
 using OneApp.Controls.ViewModels.Actions;
 using OneApp.Core.Models.Product.Gesture;
+using OneApp.Core.Models.Product.VoicePrompt;
 using OneApp.Syrotec;
 using OneApp.Syrotec.Ble.Protocol;
 using OneApp.Syrotec.Managers.Gestures;
@@ -126,6 +127,37 @@ public class SyrotecSettingsJobTests
             Assert.True(await peripherals.UpdatePeripheralAsync(1, OneApp.Core.Models.Product.DeviceHistory.DeviceHistoryActionsEnum.Connect));
 
             Assert.True((await peripherals.GetListOfPeriphalsAsync()).Single(p => p.FriendlyName == "Laptop").IsConnected);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>
+    /// The voice prompts page (through the voice language page's link) for headphones the account has, whose BLE side
+    /// the app makes for their known type: the link shows, the headset's events read as tones, one set to voice is read back voice.
+    /// </summary>
+    [Fact]
+    public async Task Job27_BatteryLowToldByVoiceOnTheVoicePromptsPageIsReadBackVoice()
+    {
+        SyrotecDevice.Register(["type=Calranex980", "serial=32800001", "version=3.4.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32800001");
+        try
+        {
+            var (found, _) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673);
+            var product = new SyrotecPortableAudioProduct(found.Device, Plugin.BLE.CrossBluetoothLE.Current.Adapter, new OneApp.SharedPlatforms.Interfaces.Ble.RalvinexBleAdapter(new OneApp.Platforms.Android.Ble.AndroidBleDisconnector()),
+                found.ProductType, new OneApp.Services.TinyMessengerHub(), new OneApp.Core.Models.DeviceInfo.CoreDeviceInformation(OneApp.Core.Models.DeviceInfo.PlatformType.Android, OneApp.Core.Models.DeviceInfo.AppDeviceType.Phone, new Version(14, 0), false),
+                characteristic => new OneApp.Platforms.Android.DFU.AndroidBleDataSender(characteristic));
+            await product.InitiateAsync();
+            var prompts = new OneApp.Syrotec.Managers.BaldwinVoicePromptManager(Info);
+            await prompts.LegacyLoadWithProductAsync(product);
+            Assert.True(prompts.IsSupported);
+            Assert.All(await prompts.GetAudioIndicatorsAsync(), i => Assert.Equal(AudioIndicatorMethodsEnum.Tone, i.Method));
+
+            Assert.True(await prompts.SetAudioIndicatorsAsync([new AudioIndicatorModel(AudioIndicatorEventsEnum.Battery, AudioIndicatorMethodsEnum.Voice)]));
+
+            Assert.Equal(AudioIndicatorMethodsEnum.Voice, (await prompts.GetAudioIndicatorsAsync()).Single(i => i.IndicatorEvent == AudioIndicatorEventsEnum.BatteryLow).Method);
         }
         finally
         {
