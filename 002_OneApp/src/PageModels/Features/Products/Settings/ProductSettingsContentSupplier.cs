@@ -467,7 +467,8 @@ namespace OneApp.PageModels.Features.Products.Settings
         {
             var category = new GroupObservableCollection<ActionCellBaseViewModel>(string.Empty, new List<ActionCellBaseViewModel>())
             {
-                TypeName = SupportCategory.Connection.ToString()
+                // The page enables its General and Support groups' cells when the product is reachable.
+                TypeName = SupportCategory.General.ToString()
             };
 
             // General settings
@@ -636,7 +637,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             var category = new GroupObservableCollection<ActionCellBaseViewModel>(string.Empty, new List<ActionCellBaseViewModel>())
             {
-                TypeName = SupportCategory.Supports.ToString()
+                TypeName = SupportCategory.Support.ToString()
             };
 
             // Shape
