@@ -28,6 +28,8 @@ public sealed class BaldwinDevice
         Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
         Default(() => new volumeGetRspt { Volume = 40 });
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
+        // Each control (media, call, assistant, slider) starts unlocked.
+        Default(() => new interactionLockGetRspt { lockStatus = uiLockStatust.uiUnlocked });
         Default(() => new audioPlaybackStatusGetRspt { audioPlaybackStatus = audioPlaybackStatust.Paused });
         Default(() => new audioSourceGetRspt { audioSource = audioSourcet.BtClassic });
         // No analytics kept: the number of chunks the app asks for first is 0.
@@ -42,6 +44,17 @@ public sealed class BaldwinDevice
     }
 
     public string SoftwareVersion { get; private set; }
+
+    /// <summary>The ownership key its owner's app set (0: none).</summary>
+    public uint Key { get; private set; }
+
+    /// <summary>Its device history: the Bluetooth devices it has paired with, by index, each connected or not.</summary>
+    public List<deviceHistoryGetRspt> History { get; } = new();
+
+    private int _historyAt;
+
+    /// <summary>How it tells each event (voice, tone or nothing); unset: a tone.</summary>
+    public Dictionary<audioIndicatorEventt, audioIndicatorMethodt> Indicators { get; } = new();
 
     /// <summary>Raised with the new version when an update is applied.</summary>
     public event Action<string> SoftwareInstalled;
@@ -98,6 +111,38 @@ public sealed class BaldwinDevice
             var info = State<deviceInfoGetRspt>();
             var value = typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
             response = new deviceInfoV2GetRspt { Attribute = attribute, Value = new deviceInfoAttrStringt { attrString = value ?? "" } };
+        }
+        else if (body is keySetReqt key)
+        {
+            Key = key.Key;
+        }
+        else if (body is batteryChargeLimitSetReqt limit)
+        {
+            // Its batteries report the charge limit set.
+            State<batteryLevelGetRspt>().chargeLimit = limit.Limit;
+            State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.chargeLimit = limit.Limit);
+        }
+        else if (body is deviceHistoryGetReqt search)
+        {
+            // Read as a cursor: First starts at the oldest, Next moves on; past the last the index is -1.
+            _historyAt = search.Search == deviceHistorySearcht.DeviceHistorySearchFirst ? 0 : _historyAt + 1;
+            response = History.ElementAtOrDefault(_historyAt) ?? new deviceHistoryGetRspt { Index = -1 };
+        }
+        else if (body is deviceHistorySetReqt change && History.FirstOrDefault(h => h.Index == change.Index) is { } paired)
+        {
+            // Connects, disconnects or forgets that device.
+            if (change.deviceAction == deviceHistoryActiont.DeviceHistoryActionRemove) History.Remove(paired);
+            else paired.deviceStatus = change.deviceAction == deviceHistoryActiont.DeviceHistoryActionConnect ? deviceHistoryStatust.DeviceHistoryStatusConnected : deviceHistoryStatust.DeviceHistoryStatusDisconnected;
+        }
+        else if (body is audioIndicatorGetReqt events)
+        {
+            var indicators = new audioIndicatorGetRspt();
+            indicators.audioIndicators.AddRange(events.audioIndicatorEvents.Select(e => new audioIndicatort { audioIndicatorEvent = e, audioIndicatorMethod = Indicators.GetValueOrDefault(e, audioIndicatorMethodt.AudioIndicatorMethodTone) }));
+            response = indicators;
+        }
+        else if (body is audioIndicatorSetReqt told)
+        {
+            told.audioIndicators.ForEach(i => Indicators[i.audioIndicatorEvent] = i.audioIndicatorMethod);
         }
         else if (body is audioPlaybackControlSetReqt control)
         {

@@ -1,0 +1,206 @@
+using OneApp.Controls.ViewModels.Actions;
+using OneApp.Core.Models.Product.Gesture;
+using OneApp.Core.Models.Product.VoicePrompt;
+using OneApp.Syrotec;
+using OneApp.Syrotec.Ble.Protocol;
+using OneApp.Syrotec.Managers.Gestures;
+using OneApp.Syrotec.Managers.Power;
+using OneApp.SharedPortableAudio.Interfaces;
+using OneApp.Tests.SharedPlatforms;
+using Plugin.BLE.Peripherals;
+using SyrotecProduct;
+using Xunit;
+
+namespace OneApp.Tests.Syrotec;
+
+/// <summary>
+/// The headphones' settings pages (job 27) against the Syrotec/Baldwin device stand-in: the product found
+/// over BLE and connected as the app does, its managers loaded with it as the product's own, then set and
+/// read back as the pages do.
+/// </summary>
+[Collection(PhoneRadio.Name)]
+public class SyrotecSettingsJobTests
+{
+    private static async Task<(BaldwinPeripheral Device, IBlePortableAudioProduct Product)> ConnectAsync(string type, string serial, string history = "Phone:connected")
+    {
+        SyrotecDevice.Register(["type=" + type, "serial=" + serial, "version=3.4.0", "history=" + history]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == serial);
+        var (_, found) = type == "Calranex980"
+            ? await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673)
+            : await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+        await found.InitiateAsync();
+        return (device, found);
+    }
+
+    private static readonly OneApp.Core.Models.Product.ProductInfo Info = new() { SoftwareVersion = "3.4.0" };
+
+    private static void Leave(BaldwinPeripheral device)
+    {
+        foreach (var peripheral in SyrotecDevice.Devices.Where(d => d.Serial == device.Serial).ToList())
+        {
+            PeripheralRegistry.Unregister(peripheral.Peripheral);
+        }
+    }
+
+    /// <summary>The ownership flow (the control page's check): the button pressed tells no key, the app's new key is kept and told next time.</summary>
+    [Fact]
+    public async Task Job27_OwnershipConfirmedWithTheProductsButtonKeepsTheKeyTheAppGaveIt()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsOwnershipSetupFlowDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.TransferOwnership) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.IndividualOwnership }.ProductSetupFlowDefinition);
+        var (device, product) = await ConnectAsync("Calranex980", "32740001");
+        try
+        {
+            var ownership = new OneApp.Syrotec.Managers.Ownership.BaldwinOwnershipManager(Info, new Lazy<OneApp.Cloud.IRepository>(() => null!));
+            await ownership.LegacyLoadWithProductAsync(product);
+            Assert.Equal(0u, await ownership.GetAuthKeyAsync());
+            Assert.True(await ownership.SetAuthKeyAsync(482913));
+            Assert.Equal(482913u, await ownership.GetAuthKeyAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The gesture locking page: each group starts unlocked (switch off); the call group's switch turned on locks it.</summary>
+    [Fact]
+    public async Task Job27_CallGroupSwitchedOnOnTheGestureLockingPageIsLockedOnTheHeadphones()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32750001");
+        try
+        {
+            var gestures = new SyrotecGestureCustomisationManager(Info);
+            await gestures.LegacyLoadWithProductAsync(product);
+            Assert.All((await gestures.CreateListOfGesturesAsync())!, g => Assert.False(new GestureSwitchActionViewModel(g).Value));
+
+            var call = new GestureSwitchActionViewModel(new GestureModel(GesturesGroupControlOption.GesturesCallControl, GesturesControlLockStatus.Unlocked)) { Value = true };
+            Assert.True(await gestures.SetLockStatusForControlAsync(call.ControlOption, !call.Value));
+
+            Assert.Contains($"\"lockStatus\":{(int)uiLockStatust.uiLocked}", device.Device.Describe("interactionLock/uiCallControls"));
+            Assert.True(new GestureSwitchActionViewModel((await gestures.CreateListOfGesturesAsync())![1]).Value);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The settings' automatic standby switch turned on is kept by the headphones and read back on.</summary>
+    [Fact]
+    public async Task Job27_AutomaticStandbyTurnedOnIsReadBackOn()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32760001");
+        try
+        {
+            var power = new SyrotecAudioPowerManager();
+            await power.LegacyLoadWithProductAsync(product);
+            Assert.False((await power.AutomaticStandbyEnabled.ValueTask).Value);
+
+            await power.SetAutomaticStandbyEnabledAsync(true);
+
+            // The write is sent without waiting for its answer; the headphones keep it, and the app connected again reads it.
+            for (var i = 0; i < 50 && !device.Device.Describe("powerMode").Contains($"\"powerMode\":{(int)powerModet.autoStandby}"); i++) await Task.Delay(50);
+            var (_, again) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673);
+            await again.InitiateAsync();
+            var read = new SyrotecAudioPowerManager();
+            await read.LegacyLoadWithProductAsync(again);
+            Assert.True((await read.AutomaticStandbyEnabled.ValueTask).Value);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The Bluetooth management page: a laptop the headphones know, connected from its sheet, is listed connected when read again.</summary>
+    [Fact]
+    public async Task Job27_ALaptopConnectedFromTheBluetoothPageIsReadBackConnected()
+    {
+        var (device, product) = await ConnectAsync("Calranex980", "32790001", "Phone:connected,Laptop");
+        try
+        {
+            var peripherals = new OneApp.Syrotec.Managers.DeviceHistory.BaldwinDeviceHistoryManager(Info);
+            await peripherals.LegacyLoadWithProductAsync(product);
+            Assert.Equal([("Phone", true), ("Laptop", false)], (await peripherals.GetListOfPeriphalsAsync()).Select(p => (p.FriendlyName, p.IsConnected)));
+
+            Assert.True(await peripherals.UpdatePeripheralAsync(1, OneApp.Core.Models.Product.DeviceHistory.DeviceHistoryActionsEnum.Connect));
+
+            Assert.True((await peripherals.GetListOfPeriphalsAsync()).Single(p => p.FriendlyName == "Laptop").IsConnected);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>
+    /// The voice prompts page (through the voice language page's link) for headphones the account has, whose BLE side
+    /// the app makes for their known type: the link shows, the headset's events read as tones, one set to voice is read back voice.
+    /// </summary>
+    [Fact]
+    public async Task Job27_BatteryLowToldByVoiceOnTheVoicePromptsPageIsReadBackVoice()
+    {
+        SyrotecDevice.Register(["type=Calranex980", "serial=32800001", "version=3.4.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32800001");
+        try
+        {
+            var (found, _) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoCalranex980, 1673);
+            var product = new SyrotecPortableAudioProduct(found.Device, Plugin.BLE.CrossBluetoothLE.Current.Adapter, new OneApp.SharedPlatforms.Interfaces.Ble.RalvinexBleAdapter(new OneApp.Platforms.Android.Ble.AndroidBleDisconnector()),
+                found.ProductType, new OneApp.Services.TinyMessengerHub(), new OneApp.Core.Models.DeviceInfo.CoreDeviceInformation(OneApp.Core.Models.DeviceInfo.PlatformType.Android, OneApp.Core.Models.DeviceInfo.AppDeviceType.Phone, new Version(14, 0), false),
+                characteristic => new OneApp.Platforms.Android.DFU.AndroidBleDataSender(characteristic));
+            await product.InitiateAsync();
+            var prompts = new OneApp.Syrotec.Managers.BaldwinVoicePromptManager(Info);
+            await prompts.LegacyLoadWithProductAsync(product);
+            Assert.True(prompts.IsSupported);
+            Assert.All(await prompts.GetAudioIndicatorsAsync(), i => Assert.Equal(AudioIndicatorMethodsEnum.Tone, i.Method));
+
+            Assert.True(await prompts.SetAudioIndicatorsAsync([new AudioIndicatorModel(AudioIndicatorEventsEnum.Battery, AudioIndicatorMethodsEnum.Voice)]));
+
+            Assert.Equal(AudioIndicatorMethodsEnum.Voice, (await prompts.GetAudioIndicatorsAsync()).Single(i => i.IndicatorEvent == AudioIndicatorEventsEnum.BatteryLow).Method);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The battery page's charge limit: the earbuds report the limit set.</summary>
+    [Fact]
+    public async Task Job27_ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
+    {
+        var (device, product) = await ConnectAsync("DE16", "32770001");
+        try
+        {
+            var battery = new SyrotecBatteryManager();
+            await battery.LegacyLoadWithProductAsync(product);
+
+            Assert.True(await battery.SetChargeLimitAsync(85));
+
+            Assert.Equal(85, (await battery.GetBatteryInfoAsync())!.ChargeLimit);
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
+    /// <summary>The call settings page's custom noise control for calls turned off is read back off.</summary>
+    [Fact]
+    public async Task Job27_NoiseControlForCallsTurnedOffIsReadBackOff()
+    {
+        var (device, product) = await ConnectAsync("DE16", "32780001");
+        try
+        {
+            var calls = new OneApp.Syrotec.Managers.SyrotecSpatialAudioManager();
+            await calls.LegacyLoadWithProductAsync(product);
+            Assert.True(await calls.IsANCForCallsEnabledAsync());
+            Assert.True(await calls.ToggleANCForCallsAsync(false));
+            Assert.False(await calls.IsANCForCallsEnabledAsync());
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+}
