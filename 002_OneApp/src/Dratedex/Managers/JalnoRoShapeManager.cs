@@ -71,7 +71,7 @@ namespace OneApp.Dratedex.Managers
         /// <inheritdoc />
         public async Task<SoundWallInformation> ObtainSoundWallStatusAsync(IProduct product)
         {
-            var soundwallInterface = await this.GetSoundwallInterfaceAsync(product);
+            var soundwallInterface = product is Api.IBnrCapablsolleDex ? await this.GetSoundwallInterfaceAsync(product) : null;
             return soundwallInterface is null ? null : await soundwallInterface.GetInfoFromProductAsync();
         }
 
