@@ -78,6 +78,7 @@ namespace MozartProduct
         public bool UwbEnabled { get; set; }
 
         public List<JsonObject> SpeakerGroups { get; } = new();
+        public SpeakerLink Link { get; } = new();
         /// <summary>Its speaker outputs (MozartSpeaker): online where a speaker is plugged in; the user names its type.</summary>
         public List<JsonObject> Speakers { get; } = new();
         /// <summary>The Power Link speakers it can drive, by the names it knows them by.</summary>
@@ -198,6 +199,11 @@ namespace MozartProduct
             }
             ActiveListeningModeId = (int)ListeningModes[0]["id"];
         }
+
+        /// <summary>Raised when the product reboots: it is off the network until it is back, on the version it runs then.</summary>
+        public event Action Rebooting;
+
+        public void Reboot() => Rebooting?.Invoke();
 
         public void Listen(WebSocket socket)
         {

@@ -3,7 +3,8 @@
 // with the TXT keys the app reads (wa MAC, tn type number, in item number, sn serial, fv software
 // version, fn friendly name).
 // Usage: dotnet run --project stubs/MozartProduct -- --type 1800 --serial MZ0001 --address 127.0.0.2
-//   [--item 1200298] [--version 2.0.0] [--update 2.1.0] [--name "Living room"] [--port 80]
+//   [--item 1200298] [--version 2.0.0] [--update 2.1.0] [--name "Living room"] [--port 80] [--reboot 90]
+//   [--peers 127.0.0.8,...] (the products it sees for a speaker link)
 using System.Net;
 using Makaretu.Dns;
 using MozartProduct;
@@ -13,21 +14,39 @@ var product = new Product(options);
 var app = Routes.Build(product, $"http://{options.Address}:{options.Port}");
 app.Start();
 
-using var discovery = new ServiceDiscovery();
-var profile = new ServiceProfile($"mozart-{options.Serial}", "_belrera._tcp", (ushort)options.Port, new[] { IPAddress.Parse(options.Address) });
-foreach (var (key, value) in product.TxtRecords())
+var discovery = new ServiceDiscovery();
+ServiceProfile Profile()
 {
-    profile.AddProperty(key, value);
+    var profile = new ServiceProfile($"mozart-{options.Serial}", "_belrera._tcp", (ushort)options.Port, new[] { IPAddress.Parse(options.Address) });
+    foreach (var (key, value) in product.TxtRecords())
+    {
+        profile.AddProperty(key, value);
+    }
+    return profile;
 }
+var profile = Profile();
 discovery.Advertise(profile);
 discovery.Announce(profile);
+// A reboot takes the product off the network (its mDNS answers no one) for --reboot seconds; it comes
+// back announcing the software version it runs then.
+product.Rebooting += () => _ = Task.Run(async () =>
+{
+    discovery.Unadvertise(profile);
+    discovery.Dispose();
+    await Task.Delay(TimeSpan.FromSeconds(options.RebootSeconds));
+    discovery = new ServiceDiscovery();
+    profile = Profile();
+    discovery.Advertise(profile);
+    discovery.Announce(profile);
+});
 Console.WriteLine($"Mozart product stand-in {options.Serial} (type {options.TypeNumber}, JabberId {product.JabberId}) on {string.Join(", ", app.Urls)}, advertised as {profile.FullyQualifiedName}");
 app.WaitForShutdown();
 discovery.Unadvertise(profile);
+discovery.Dispose();
 
 namespace MozartProduct
 {
-    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port, string[] PowerLink)
+    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port, string[] PowerLink, int RebootSeconds, string[] Peers)
     {
         public static Options Parse(string[] args)
         {
@@ -42,7 +61,8 @@ namespace MozartProduct
             var v = System.Version.Parse(version);
             return new Options(Get("type"), Get("serial"), Get("address"), Get("item", "1200298"), version,
                 Get("update", $"{v.Major}.{v.Minor + 1}.0"), Get("name", ""), int.Parse(Get("port", "80")),
-                Get("powerlink", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
+                Get("powerlink", "").Split(',', StringSplitOptions.RemoveEmptyEntries), int.Parse(Get("reboot", "90")),
+                Get("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
         }
     }
 }

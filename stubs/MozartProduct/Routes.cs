@@ -53,6 +53,7 @@ namespace MozartProduct
             MapAlarms(api, p);
             MapMultiroom(api, p);
             MapSpeakers(api, p);
+            MapSpeakerLink(api, p);
 
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>
@@ -93,6 +94,7 @@ namespace MozartProduct
                     p.SecondsRemaining = 2;
                     p.Notify("WebSocketEventSoftwareUpdateState", p.UpdateStatus()["state"]);
                 }
+                p.Reboot();
                 _ = Task.Run(async () =>
                 {
                     await Task.Delay(2000);
