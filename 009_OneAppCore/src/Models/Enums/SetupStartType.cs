@@ -24,8 +24,6 @@ public enum SetupStartType
   ConnectedSpeaker,
   Dashboard,
   Demo,
-  FactorySetup,
-  First,
   FirstTime,
   FirstTimeStartUpFlow,
   FromConnectActivation,
@@ -57,5 +55,8 @@ public enum SetupStartType
   Troubleshooting,
   V2Migration,
   Selector = FromProductSetupSelector,
-  ProductAddition = FromProductSetupSelector
+  ProductAddition = FromProductSetupSelector,
+  // The stereo pair's tasks run only when started from the product's settings (else first-time setup is in progress).
+  First = OnlySoftwareUpdate,
+  FactorySetup = OnlySoftwareUpdate
 }

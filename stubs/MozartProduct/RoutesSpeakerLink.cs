@@ -1,0 +1,140 @@
+// Stand-in for a Mozart product: speaker link (a stereo pair). Its peers are the products it sees on the
+// network (--peers, their addresses; each one's serial is what its own product info says). A product told it
+// is primary lists as its secondaries the peers whose role says they are secondary to it, watches them while
+// it is primary and tells a change as the "secondariesList" notification; its association reads stereo
+// once it has a secondary. The test sounds and the demo music a pair plays are kept as played (uri source,
+// overlay).
+using System.Text.Json.Nodes;
+
+namespace MozartProduct
+{
+    /// <summary>The product's speaker-link role, channel and the primary it is secondary to.</summary>
+    public class SpeakerLink
+    {
+        public string Role { get; set; } = "none";
+        public string Channel { get; set; } = "all";
+        public string Primary { get; set; }
+        /// <summary>The secondaries last seen while primary: serial and address.</summary>
+        public List<(string Serial, string Address)> Secondaries { get; set; } = new();
+        public string UriSource { get; set; }
+        public bool UriRepeat { get; set; }
+        public string OverlayUri { get; set; }
+    }
+
+    public static partial class Routes
+    {
+        static readonly HttpClient PeerClient = new() { Timeout = TimeSpan.FromSeconds(2) };
+
+        static void MapSpeakerLink(RouteGroupBuilder api, Product p)
+        {
+            var link = p.Link;
+            api.MapGet("speakerlink/peers", async () =>
+            {
+                var peers = await Task.WhenAll(p.Options.Peers.Select(async address => (address, info: await PeerGet(address, "product/info"))));
+                return Json(new JsonArray(peers.Where(x => x.info != null)
+                    .Select(x => (JsonNode)new JsonObject { ["serialNumber"] = x.info["production"]?["serialNumber"]?.DeepClone(), ["ipAddress"] = x.address }).ToArray()));
+            });
+
+            api.MapGet("speakerlink/role", () => Locked(p, () => Json(new JsonObject { ["role"] = link.Role, ["channel"] = link.Channel, ["primary"] = link.Primary })));
+
+            api.MapPut("speakerlink/role", (JsonObject body) => Locked(p, () =>
+            {
+                var role = (string)body["role"] ?? "none";
+                if (role is not ("none" or "primary" or "secondary") || (role == "secondary" && string.IsNullOrEmpty((string)body["primary"])))
+                {
+                    return Error(StatusCodes.Status400BadRequest, "invalidRole", "A role is none, primary or secondary (with the primary's serial)");
+                }
+                var wasPrimary = link.Role == "primary";
+                (link.Role, link.Channel, link.Primary) = (role, role == "none" ? "all" : (string)body["channel"] ?? "all", role == "secondary" ? (string)body["primary"] : null);
+                if (role != "primary")
+                {
+                    link.Secondaries = new();
+                }
+                else if (!wasPrimary)
+                {
+                    _ = WatchSecondariesAsync(p);
+                }
+                return Json(new JsonObject());
+            }));
+
+            api.MapGet("speakerlink/channel", () => Locked(p, () => Json(new JsonObject { ["channel"] = link.Channel })));
+
+            api.MapPut("speakerlink/channel", (JsonObject body) => Locked(p, () =>
+            {
+                link.Channel = (string)body["channel"] ?? link.Channel;
+                return Ok();
+            }));
+
+            api.MapGet("speakerlink/secondaries", () => Locked(p, () =>
+                Json(new JsonArray(link.Secondaries.Select(s => (JsonNode)new JsonObject { ["serialNumber"] = s.Serial, ["baseUrl"] = s.Address }).ToArray()))));
+
+            api.MapGet("speakerlink/association", () => Locked(p, () => Json(link switch
+            {
+                { Role: "primary", Secondaries.Count: > 0 } => new JsonObject
+                {
+                    ["type"] = "stereo", ["name"] = p.FriendlyName, ["primary"] = new JsonObject { ["channel"] = link.Channel },
+                    ["secondary"] = new JsonObject { ["serialNumber"] = link.Secondaries[0].Serial, ["ipAddress"] = link.Secondaries[0].Address },
+                },
+                { Role: "secondary" } => new JsonObject { ["type"] = "secondary" },
+                _ => new JsonObject { ["type"] = "standalone" },
+            })));
+
+            api.MapGet("speakerlink/protocol/version", () => Json(new JsonObject { ["protocolVersion"] = 1, ["minimumProtocolVersion"] = 1 }));
+
+            api.MapPost("uri/source", (JsonObject body) => Locked(p, () =>
+            {
+                link.UriSource = (string)body["location"];
+                p.PlaybackState = "play";
+                return Ok();
+            }));
+
+            api.MapPost("uri/repeat", (JsonObject body) => Locked(p, () =>
+            {
+                link.UriRepeat = (bool?)body["repeat"] ?? false;
+                return Ok();
+            }));
+
+            api.MapPost("overlay/play", (JsonObject body) => Locked(p, () =>
+            {
+                link.OverlayUri = (string)body["uri"];
+                return Ok();
+            }));
+        }
+
+        /// <summary>While primary, reads its peers' roles once a second; the peers secondary to it are its secondaries.</summary>
+        static async Task WatchSecondariesAsync(Product p)
+        {
+            while (true)
+            {
+                var roles = await Task.WhenAll(p.Options.Peers.Select(async address => (address, role: await PeerGet(address, "speakerlink/role"), info: await PeerGet(address, "product/info"))));
+                lock (p)
+                {
+                    if (p.Link.Role != "primary")
+                    {
+                        return;
+                    }
+                    var secondaries = roles.Where(r => (string)r.role?["role"] == "secondary" && (string)r.role["primary"] == p.Options.Serial && r.info != null)
+                        .Select(r => ((string)r.info["production"]?["serialNumber"], r.address)).ToList();
+                    if (!secondaries.SequenceEqual(p.Link.Secondaries))
+                    {
+                        p.Link.Secondaries = secondaries;
+                        p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "secondariesList" });
+                    }
+                }
+                await Task.Delay(1000);
+            }
+        }
+
+        static async Task<JsonNode> PeerGet(string address, string path)
+        {
+            try
+            {
+                return JsonNode.Parse(await PeerClient.GetStringAsync($"http://{address}/api/v1/{path}"));
+            }
+            catch (Exception e) when (e is HttpRequestException or TaskCanceledException)
+            {
+                return null;
+            }
+        }
+    }
+}
