@@ -96,7 +96,7 @@ namespace MozartProduct
 
             api.MapPost("overlay/play", (JsonObject body) => Locked(p, () =>
             {
-                link.OverlayUri = (string)body["uri"];
+                link.OverlayUri = (string)body["uri"]?["location"];
                 return Ok();
             }));
         }

@@ -26,10 +26,11 @@ public enum SpeakerLinkChannel
     Center,
     Both,
     Mono,
-    RightRear,
-    Stereo,
     Unknown,
-    NONE = None
+    NONE = None,
+    // The stereo pair's channel page: the speaker on the left plays the left channel, the one on the right the right.
+    Stereo = Left,
+    RightRear = Right
 }
 
 public enum SpeakerLinkHealth
