@@ -20,12 +20,16 @@ public sealed class MozartJob : IDisposable
     public string Address { get; } = Enumerable.Range(6, 4).Reverse().Select(x => $"127.0.0.{x}").First(IsFree);
 
     private readonly Process _product;
+    private readonly Process? _partner;
 
     /// <param name="type">The product's type number (1800 a Jalnoro Balance; the cloud stand-in's list has the others).</param>
     /// <param name="powerLink">Its Power Link outputs with a speaker plugged in, e.g. "pl1l,pl1r".</param>
-    public MozartJob(string version = "2.0.0", bool onAccount = true, string type = "1800", string powerLink = "")
+    /// <param name="partner">A second product of its type on the account (on the next free address): the two see each other as speaker-link peers.</param>
+    public MozartJob(string version = "2.0.0", bool onAccount = true, string type = "1800", string powerLink = "", bool partner = false)
     {
         Serial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
+        PartnerSerial = "T" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
+        var partnerAddress = partner ? Enumerable.Range(6, 4).Reverse().Select(x => $"127.0.0.{x}").First(a => a != Address && IsFree(a)) : null;
         // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
         if (Microsoft.Maui.MauiApplication.Current is null)
         {
@@ -40,17 +44,24 @@ public sealed class MozartJob : IDisposable
         }
 
         var dll = Path.Combine(root.FullName, "stubs", "MozartProduct", "bin", bin.Parent!.Name, bin.Name, "MozartProduct.dll");
-        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", Serial, "--address", Address, "--version", version, "--powerlink", powerLink }, RedirectStandardOutput = true })!;
+        _product = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", Serial, "--address", Address, "--version", version, "--powerlink", powerLink, "--peers", partnerAddress ?? "" }, RedirectStandardOutput = true })!;
+        if (partnerAddress != null)
+        {
+            _partner = Process.Start(new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--type", type, "--serial", PartnerSerial, "--address", partnerAddress, "--version", version, "--peers", Address }, RedirectStandardOutput = true })!;
+        }
         try
         {
-            string? line;
-            while ((line = _product.StandardOutput.ReadLine()) != null && !line.Contains("advertised"))
+            foreach (var started in new[] { _product, _partner }.OfType<Process>())
             {
-            }
+                string? line;
+                while ((line = started.StandardOutput.ReadLine()) != null && !line.Contains("advertised"))
+                {
+                }
 
-            Assert.NotNull(line);
-            _ = _product.StandardOutput.ReadToEndAsync();
-            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", onAccount ? $"{type},{Serial},{Address},{version}" : null);
+                Assert.NotNull(line);
+                _ = started.StandardOutput.ReadToEndAsync();
+            }
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", onAccount ? $"{type},{Serial},{Address},{version}" + (partnerAddress != null ? $";{type},{PartnerSerial},{partnerAddress},{version}" : "") : null);
             App = new AppJoin();
             // The app's main-thread context, as App's constructor sets it: discovery raises its finds there.
             UiContext.Initialize((SynchronizationContext)DispatcherProvider.Current);
@@ -58,6 +69,7 @@ public sealed class MozartJob : IDisposable
         catch
         {
             _product.Kill(entireProcessTree: true);
+            _partner?.Kill(entireProcessTree: true);
             throw;
         }
         finally
@@ -69,6 +81,9 @@ public sealed class MozartJob : IDisposable
     public AppJoin App { get; }
 
     public string Serial { get; }
+
+    /// <summary>The partner product's serial (with partner: true).</summary>
+    public string PartnerSerial { get; }
 
     /// <summary>Signs in, reads the account's products and waits until the app has found this one and connected it.</summary>
     public async Task<IProduct> ConnectAsync()
@@ -85,13 +100,13 @@ public sealed class MozartJob : IDisposable
         await App.Get<IProductDiscoveryManager>().StartDiscoveryInBackgroundIfNeededAsync();
     }
 
-    /// <summary>This product once it is on the account and the app has connected it.</summary>
-    public async Task<IProduct> ConnectedAsync()
+    /// <summary>This product (or the one with the serial given) once it is on the account and the app has connected it.</summary>
+    public async Task<IProduct> ConnectedAsync(string? serial = null)
     {
         var products = App.Get<IProductManager>();
         for (var waited = Stopwatch.StartNew(); waited.Elapsed < TimeSpan.FromSeconds(45); await Task.Delay(250))
         {
-            if (products.AllProducts.FirstOrDefault(p => p.ProductInfo.Serial == Serial) is { IsConnected: true } product)
+            if (products.AllProducts.FirstOrDefault(p => p.ProductInfo.Serial == (serial ?? Serial)) is { IsConnected: true } product)
             {
                 return product;
             }
@@ -122,8 +137,11 @@ public sealed class MozartJob : IDisposable
         // running would hold the phone's one browse at a time from the next test's app.
         App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>().Stop();
         App.Dispose();
-        _product.Kill(entireProcessTree: true);
-        _product.WaitForExit();
-        _product.Dispose();
+        foreach (var started in new[] { _product, _partner }.OfType<Process>())
+        {
+            started.Kill(entireProcessTree: true);
+            started.WaitForExit();
+            started.Dispose();
+        }
     }
 }

@@ -26,6 +26,8 @@ public class SoftwareUpdateTests
         Assert.Contains(CommonSoftwareUpdateStatesEnum.Installing, states);
 
         Assert.Equal(("2.1.0", ""), await product.SoftwareUpdate.GetSimpleSWStatusAsync());
+        // The update task's check after a successful update: a Mozart product has no sound wall to read.
+        Assert.Null(await job.App.Get<OneApp.Dratedex.Interfaces.IJalnoRoShapeManager>().ObtainSoundWallStatusAsync(product));
         Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await product.SoftwareUpdate.CheckForUpdateAvailableAsync());
     }
 }
