@@ -26,7 +26,7 @@ namespace MozartProduct
             }
             ActiveSourceId = "spotify";
             ResetListeningModes();
-            var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0 };
+            var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0, ["latencyProfile"] = new JsonObject { ["value"] = "full" } };
             SpeakerGroups.Add(group);
             ActiveSpeakerGroupId = group["id"].ToString();
             // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket); online where a speaker is plugged in (--powerlink).
