@@ -4,8 +4,10 @@ using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Product.Power;
 using OneApp.Core.Models.Product.Sound;
 using OneApp.Dratedex.Models;
+using OneApp.Helpers;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Tests.Jobs;
+using OneApp.ViewModels.ProductControl.Links;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -13,6 +15,7 @@ namespace OneApp.Tests.Dratedex;
 /// <summary>
 /// Job 18 on a Dratedex product (its stand-in on 127.0.0.13): the product as the app builds it from the
 /// account's list sets the volume, mutes and goes to standby; the product keeps each and the app reads it back.
+/// Its control page links to its sound settings.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexControlJobTests
@@ -36,5 +39,19 @@ public class DratedexControlJobTests
 
         Assert.True(await product.Power.EnterStandbyAsync());
         Assert.Equal(ProductPowerState.Standby, await product.Power.GetPowerStateAsync());
+    }
+
+    [Fact]
+    public async Task TheSpeakersControlPageLinksToItsSoundSettings()
+    {
+        using var app = new AppJoin();
+        using var device = new DratedexStandIn("127.0.0.13", "21000013");
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+
+        var links = product.ProductControlConfigurations.Links.Select(link => link.GetLinkViewModel(product));
+
+        Assert.Single(links.OfType<ProductControlSoundSettingsLinkViewModel>());
     }
 }

@@ -40,7 +40,8 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Spotify,
       ProductControlLinkTypes.Netradio,
       ProductControlLinkTypes.Tunein,
-      ProductControlLinkTypes.Radio
+      ProductControlLinkTypes.Radio,
+      ProductControlLinkTypes.Sound
     ],
     cards: []
   );
@@ -66,7 +67,8 @@ public static class DratedexProductControlConfigurations
       ProductControlLinkTypes.Spotify,
       ProductControlLinkTypes.Netradio,
       ProductControlLinkTypes.Tunein,
-      ProductControlLinkTypes.Radio
+      ProductControlLinkTypes.Radio,
+      ProductControlLinkTypes.Sound
     ],
     cards: [],
     sets:
@@ -172,7 +174,8 @@ public static class DratedexProductControlConfigurations
     links:
     [
       ProductControlLinkTypes.Spotify,
-      ProductControlLinkTypes.Radio
+      ProductControlLinkTypes.Radio,
+      ProductControlLinkTypes.Sound
     ],
     cards: Default.Cards
   );
@@ -191,7 +194,8 @@ public static class DratedexProductControlConfigurations
     links:
     [
       ProductControlLinkTypes.Spotify,
-      ProductControlLinkTypes.Radio
+      ProductControlLinkTypes.Radio,
+      ProductControlLinkTypes.Sound
     ],
     cards: Default.Cards
   );
@@ -238,7 +242,8 @@ public static class DratedexProductControlConfigurations
     [
       ProductControlLinkTypes.Spotify,
       ProductControlLinkTypes.Tunein,
-      ProductControlLinkTypes.Radio
+      ProductControlLinkTypes.Radio,
+      ProductControlLinkTypes.Sound
     ],
     cards: [],
     sets: null,
