@@ -88,6 +88,8 @@ namespace MozartProduct
         public Dictionary<string, JsonObject> Scenes { get; } = new();
         /// <summary>The scenes run on a product state (e.g. "active"), as the app's MozartSceneTriggerBaseProperties.</summary>
         public Dictionary<string, JsonObject> StateTriggers { get; } = new();
+        /// <summary>The remote's menu items by id (RoutesRemote.cs).</summary>
+        public Dictionary<string, JsonObject> RemoteMenu { get; } = new();
         public string ActiveSpeakerGroupId { get; set; }
         public bool MultiroomEnabled { get; set; } = true;
         public int WiredLatency { get; set; } = 0;

@@ -54,6 +54,7 @@ namespace MozartProduct
             MapMultiroom(api, p);
             MapSpeakers(api, p);
             MapSpeakerLink(api, p);
+            MapRemote(api, p);
 
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>

@@ -25,4 +25,16 @@ public class ListeningPositionTests
         Assert.True(await positions.DeleteListeningPositionAsync(id));
         Assert.Empty(await positions.GetAllListeningPositionsAsync());
     }
+
+    [Fact]
+    public async Task RenamingAListeningPositionRenamesItsRemoteItem()
+    {
+        using var job = new MozartJob();
+        var product = await job.ConnectAsync();
+        var id = await product.ListeningPosition.CreateListeningPositionWithSpeakerGroupAsync("Sofa", (await product.SpeakerGroup.GetActiveSpeakerGroupAsync()).Id);
+
+        Assert.True(await product.RemoteSetup.UpdateRemoteItemNameAsync(id, "Armchair"));
+        var item = Assert.Single(await product.RemoteSetup.GetConfigureRemoteItemsAsync());
+        Assert.Equal((id, "Armchair"), (item.Id, item.Title));
+    }
 }
