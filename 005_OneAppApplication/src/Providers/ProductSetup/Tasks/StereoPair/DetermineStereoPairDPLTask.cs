@@ -43,7 +43,7 @@ public class DetermineStereoPairDPLTask : SetupTask<bool>
             return;
         }
 
-        // Only factory setup starts allow this; every other start type skips the phase.
+        // Only starts from the settings allow this; a first-time setup skips the phase.
         if (parameters.StartType != SetupStartType.FactorySetup)
         {
             _logger.Info("Stereo pair is skipped as FTS is in progress");
