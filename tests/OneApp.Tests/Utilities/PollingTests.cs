@@ -40,7 +40,7 @@ public class PollingTests
     {
         var finishedSeen = new List<bool>();
         var done = new TaskCompletionSource();
-        var timer = new CountDownTimer(10, 3);
+        var timer = new CountDownTimer(200, 3);
         timer.IntervalElapsedCallback = () =>
         {
             finishedSeen.Add(timer.HasFinished);
