@@ -58,9 +58,9 @@ namespace OneAppCloud
             app.Lifetime.ApplicationStarted.Register(() =>
             {
                 string cdn = app.Urls.First().TrimEnd('/') + "/cdn/assetpackages";
-                foreach (var type in db.ProductTypes.Where(t => t.AssetPackageName != null && t.TypeNumbers.Any(db.Materials.ContainsKey)))
+                foreach (var type in db.ProductTypes.Where(t => t.AssetPackageName != null && MaterialsOf(db, t) != null))
                 {
-                    var colors = db.Materials[type.TypeNumbers.First(db.Materials.ContainsKey)].Select(m => m.ColorLabel).Distinct();
+                    var colors = MaterialsOf(db, type).Select(m => m.ColorLabel).Distinct();
                     db.ImagePackages[type.AssetPackageName] = Densities.Keys.SelectMany(size => colors.Prepend(null).Select(color => new JsonObject
                     {
                         ["assetPackageName"] = type.AssetPackageName,
@@ -101,7 +101,7 @@ namespace OneAppCloud
             app.MapGet("/cdn/assetpackages/{name}/{package}/{size}.zip", (Store db, string name, string package, string size) =>
             {
                 var type = db.ProductTypes.FirstOrDefault(t => string.Equals(t.AssetPackageName, name, StringComparison.OrdinalIgnoreCase));
-                var materials = type?.TypeNumbers.Where(db.Materials.ContainsKey).Select(n => db.Materials[n]).FirstOrDefault();
+                var materials = type == null ? null : MaterialsOf(db, type);
                 var color = materials?.FirstOrDefault(m => package == GenericPackage || m.ColorLabel == package);
                 if (color == null || !Densities.TryGetValue(size, out var scale))
                 {
@@ -129,6 +129,9 @@ namespace OneAppCloud
                 return Results.File(zip.ToArray(), "application/zip");
             });
         }
+
+        /// <summary>A product type's materials (of its first type number that has any), or null.</summary>
+        static List<Material> MaterialsOf(Store db, ProductType type) => type.TypeNumbers.Where(db.Materials.ContainsKey).Select(n => db.Materials[n]).FirstOrDefault();
 
         static object MaterialDto(Material m) => new
         {

@@ -46,10 +46,12 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
     {
         var blePortablsolleDex = parameters.BlePortableAudioProduct;
+        // The product's BLE product of the present connection: a product may build a new one for each connection.
+        IBlePortableAudioProduct Connected() => (parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex;
         Logger.Info($"Product version before reconnected: {blePortablsolleDex.SoftwareVersion}");
         if (parameters.Product.ConnectionManager.IsConnected)
         {
-            Logger.Info($"Is already connected, current version: {((parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex).SoftwareVersion}");
+            Logger.Info($"Is already connected, current version: {Connected().SoftwareVersion}");
             return;
         }
         var productName = string.IsNullOrEmpty(parameters.ProductInfo.ServiceName) ? FeatureResources.ProductDefaultName : parameters.ProductInfo.ServiceName;
@@ -63,8 +65,7 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
         await Task.Delay(2000);
 
         await TryToConnectAsync(parameters.Product);
-        // The reconnected product's BLE product: a product may build a new one for each connection.
-        blePortablsolleDex = (parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex;
+        blePortablsolleDex = Connected();
 
         if (!parameters.Product.ConnectionManager.IsConnected)
         {
