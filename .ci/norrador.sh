@@ -22,8 +22,12 @@ dotnet build tests/Norrador.Tests/Norrador.Tests.csproj -nologo -v q
 runner="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # The tool keeps its files under the user's documents folder ($HOME under Mono): use a fresh one.
 test_home="$(mktemp -d)"
-trap 'rm -rf "$test_home"' EXIT
-HOME="$test_home" xvfb-run -a mono "$runner" tests/Norrador.Tests/bin/Debug/net48/Norrador.Tests.dll -xml "$test_home/results.xml"
+# Xvfb picks a free display itself (-displayfd): a guessed number can be another machine's on a shared network.
+Xvfb -displayfd 3 -nolisten tcp 3>"$test_home/display" 2>"$test_home/xvfb.log" &
+xvfb=$!
+trap 'kill "$xvfb" 2>/dev/null; rm -rf "$test_home"' EXIT
+for _ in $(seq 1 100); do grep -q . "$test_home/display" && break; sleep 0.1; done
+HOME="$test_home" DISPLAY=":$(cat "$test_home/display")" mono "$runner" tests/Norrador.Tests/bin/Debug/net48/Norrador.Tests.dll -xml "$test_home/results.xml"
 passed=$(grep -o '<assembly [^>]*' "$test_home/results.xml" | sed -n 's/.* passed="\([0-9]*\)".*/\1/p')
 failed=$(grep -o '<assembly [^>]*' "$test_home/results.xml" | sed -n 's/.* failed="\([0-9]*\)".*/\1/p')
 echo "Norrador: ${passed} passed, ${failed} failed"
