@@ -29,6 +29,9 @@ namespace MozartProduct
             var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0, ["latencyProfile"] = new JsonObject { ["value"] = "full" } };
             SpeakerGroups.Add(group);
             ActiveSpeakerGroupId = group["id"].ToString();
+            // The remote's menu holds the listening positions' buttons under its "ListeningPosition" item.
+            var positions = Guid.NewGuid().ToString();
+            RemoteMenu[positions] = new JsonObject { ["id"] = positions, ["label"] = "ListeningPosition", ["disabled"] = false, ["available"] = true };
             // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket); online where a speaker is plugged in (--powerlink).
             for (int i = 0; i < 4; i++)
             {

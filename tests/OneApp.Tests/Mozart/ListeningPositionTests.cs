@@ -2,12 +2,12 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 23: the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it.</summary>
+/// <summary>Job 23: the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it; its remote button comes and goes with it.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class ListeningPositionTests
 {
     [Fact]
-    public async Task AListeningPositionIsKeptByTheProductAndBecomesActive()
+    public async Task AListeningPositionIsKeptByTheProductWithItsRemoteButton()
     {
         using var job = new MozartJob();
         var product = await job.ConnectAsync();
@@ -18,23 +18,16 @@ public class ListeningPositionTests
         Assert.NotEmpty(id);
         Assert.True(await positions.ActivateListeningPositionAsync(id));
         Assert.Equal(Guid.Parse(id), await positions.GetActiveListeningPositionId());
+        // Renamed as the name task does: the position and its remote button (added under the "ListeningPosition" menu).
         Assert.True(await positions.UpdateListeningPositionNameAsync(id, "Armchair"));
+        Assert.True(await product.RemoteSetup.UpdateRemoteItemNameAsync(id, "Armchair"));
         var position = Assert.Single(await positions.GetAllListeningPositionsAsync());
         Assert.Equal(("Armchair", group), (position.Name, position.SpeakerGroupId));
+        var button = Assert.Single(await product.RemoteSetup.GetConfigureRemoteItemsAsync(), i => i.Subtitle == "ListeningPosition");
+        Assert.Equal((id, "Armchair"), (button.Id, button.Title));
 
         Assert.True(await positions.DeleteListeningPositionAsync(id));
         Assert.Empty(await positions.GetAllListeningPositionsAsync());
-    }
-
-    [Fact]
-    public async Task RenamingAListeningPositionRenamesItsRemoteItem()
-    {
-        using var job = new MozartJob();
-        var product = await job.ConnectAsync();
-        var id = await product.ListeningPosition.CreateListeningPositionWithSpeakerGroupAsync("Sofa", (await product.SpeakerGroup.GetActiveSpeakerGroupAsync()).Id);
-
-        Assert.True(await product.RemoteSetup.UpdateRemoteItemNameAsync(id, "Armchair"));
-        var item = Assert.Single(await product.RemoteSetup.GetConfigureRemoteItemsAsync());
-        Assert.Equal((id, "Armchair"), (item.Id, item.Title));
+        Assert.DoesNotContain(await product.RemoteSetup.GetConfigureRemoteItemsAsync(), i => i.Subtitle == "ListeningPosition");
     }
 }
