@@ -3,7 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 22: the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one.</summary>
+/// <summary>Job 22: from the control page's Sound link the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SoundTests
 {
@@ -12,6 +12,7 @@ public class SoundTests
     {
         using var job = new MozartJob();
         var product = await job.ConnectAsync();
+        Assert.Contains(OneApp.Core.Models.ProductControl.ProductControlLinkTypes.Sound, product.ProductControlConfigurations.Links);
 
         await product.Sound.SetBassAsync(3);
         await product.Sound.SetTrebleAsync(-2);

@@ -27,6 +27,7 @@ public static class MozartProductControlConfigurations
 			ProductControlLinkTypes.Users,
 			ProductControlLinkTypes.Support,
 			ProductControlLinkTypes.Info,
+			ProductControlLinkTypes.Sound,
 		]
 	);
 
@@ -61,6 +62,7 @@ public static class MozartProductControlConfigurations
 				ProductControlLinkTypes.Users,
 				ProductControlLinkTypes.Support,
 				ProductControlLinkTypes.Info,
+				ProductControlLinkTypes.Sound,
 			],
 			conditionalProductTiles: GetCA44ConditionalSet
 		)
@@ -76,6 +78,7 @@ public static class MozartProductControlConfigurations
 			ProductControlLinkTypes.Users,
 			ProductControlLinkTypes.Support,
 			ProductControlLinkTypes.Info,
+			ProductControlLinkTypes.Sound,
 		],
 		conditionalProductTiles: GetCA33ConditionalSet
 	)
