@@ -3,7 +3,8 @@
 // computed from the device's state: a feature's state is kept in the shape of its "…GetRsp"
 // message; "…SetReq" copies its same-named fields into that state, "…GetReq" reads it back. The
 // software update (upgrade…, dataOffset…, dataTransmissionResult…) takes the image over the data
-// characteristic and installs its version on apply-and-reboot.
+// characteristic and installs its version on apply-and-reboot; its locale (device info) is the language
+// of the voice prompts installed last.
 using System.Collections;
 using System.Reflection;
 using OneApp.Syrotec.Ble.Protocol;
@@ -44,6 +45,9 @@ public sealed class BaldwinDevice
     }
 
     public string SoftwareVersion { get; private set; }
+
+    /// <summary>The language its voice prompts speak (its locale), as the last voice-prompt image installed set it.</summary>
+    public string Locale { get; set; } = "en-US";
 
     /// <summary>The ownership key its owner's app set (0: none).</summary>
     public uint Key { get; private set; }
@@ -90,6 +94,7 @@ public sealed class BaldwinDevice
         {
             // The image is installed; the reply the app waits for is the commit's.
             SoftwareVersion = Upgrade.Version ?? SoftwareVersion;
+            Upgrade.Install(this);
             State<deviceInfoGetRspt>().firmwareRevisionString = SoftwareVersion;
             SoftwareInstalled?.Invoke(SoftwareVersion);
             answer.upgradeCommitRsp = new upgradeCommitRspt();
@@ -109,7 +114,8 @@ public sealed class BaldwinDevice
         {
             var attribute = ((deviceInfoV2GetReqt)body).Attribute;
             var info = State<deviceInfoGetRspt>();
-            var value = typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
+            var value = attribute == deviceInfoAttributet.deviceInfoAttributelocaleString ? Locale
+                : typeof(deviceInfoGetRspt).GetProperty(attribute.ToString()["deviceInfoAttribute".Length..])?.GetValue(info) as string;
             response = new deviceInfoV2GetRspt { Attribute = attribute, Value = new deviceInfoAttrStringt { attrString = value ?? "" } };
         }
         else if (body is keySetReqt key)
@@ -174,10 +180,13 @@ public sealed class BaldwinDevice
         return answer;
     }
 
-    /// <summary>Bytes written to the data characteristic: the software image while a transfer runs.</summary>
+    /// <summary>
+    /// A packet written to the data characteristic: its header byte (sequence number, end-of-data bit),
+    /// then the next bytes of the software image while a transfer runs.
+    /// </summary>
     public int TakeData(byte[] data)
     {
-        lock (_image) _image.AddRange(data);
+        lock (_image) _image.AddRange(data.Skip(1));
         return 0;
     }
 

@@ -14,6 +14,7 @@ using OneApp.SharedPlatforms.Helpers.Connection;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Interfaces.Discovery;
 using OneApp.SharedPortableAudio.Interfaces;
+using OneApp.SharedPortableAudio.Interfaces.Connection;
 using OneApp.Utilities.Threading;
 using Plugin.BLE;
 using Plugin.BLE.Abstractions.EventArgs;
@@ -25,8 +26,9 @@ namespace OneApp.SharedPortableAudio.Managers;
 /// the BLE-discovered ones by its serial, connects its device, keeps the link in the app's
 /// connection pool and hands the connected device to the product, which then builds its BLE
 /// product. A product that is not the selected one is only connected while the pool has room.
+/// As a portable connector (a software update's) its connected BLE product is the product's own.
 /// </summary>
-public class PortableAudioConnectionManager : IProductConnectionManager
+public class PortableAudioConnectionManager : IProductConnectionManager, IPortablsolleDexConnector
 {
     private readonly ILogger _logger;
     private readonly IProduct _product;
@@ -64,6 +66,11 @@ public class PortableAudioConnectionManager : IProductConnectionManager
     public bool IsConnected => _isConnectedSubject.Value;
 
     private string? Serial => _product.ProductInfo?.Serial;
+
+    public IBlsolleDex? ConnectedBlsolleDex => (_product as IPortablsolleDex)?.GetPortablsolleDex();
+
+    /// <summary>Connects the product (the one being worked on, so as the selected one) whose BLE product that is.</summary>
+    public IObservable<bool> ConnectToBlsolleDex(IBlsolleDex blsolleDex, in CancellationToken token = default) => Connect(token, true);
 
     public Task<bool> PingAsync(bool updateConnectionStatus = false)
     {
