@@ -165,6 +165,51 @@ public class SyrotecSettingsJobTests
         }
     }
 
+    /// <summary>
+    /// The voice language page for headphones the account has, as the app makes them: the languages of the cloud's
+    /// language pack for their version are offered, Danish chosen is installed from the pack over BLE (the update's
+    /// reconnect after the reboot through the product's own connection) and read back from the headphones.
+    /// </summary>
+    [Fact]
+    public async Task Job27_DanishChosenOnTheVoiceLanguagePageIsInstalledFromTheLanguagePackAndReadBack()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        // The app's main-thread context, as App's constructor sets it: the update writes the image from there.
+        OneApp.Utilities.Threading.UiContext.Initialize((SynchronizationContext)Microsoft.Maui.Dispatching.DispatcherProvider.Current);
+        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
+        SyrotecDevice.Register(["type=Calranex980", "serial=32810001", "version=3.4.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32810001");
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            // The cloud's product types, as the account's cache gives them; found by the app's discovery and connected
+            // through the product's own connection, as its control page does.
+            OneApp.Application.Factories.ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+            discovery.StartInBackground();
+            var info = new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1673", ProductType = "BANGALLAVEL_CALRANEX", ItemNumber = "1200298", Serial = device.Serial, SoftwareVersion = "3.4.0" };
+            var product = (IPortablsolleDex)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(info, null, true);
+            for (var tried = 0; !product.ConnectionManager.IsConnected && tried < 40; tried++)
+            {
+                product.ConnectionManager.Connect(default, true);
+                await Task.Delay(500);
+            }
+            // Its owner proved ownership (the ownership flow's end; that job has its own test).
+            ((OneApp.Syrotec.BaldwinProduct)product).ContinueAfterOwnership();
+            Assert.Equal("en-US", OneApp.Application.Providers.ProductDataRetriever.GetVoicePromptLanguageCodeIfAny(product));
+            Assert.Contains("da-DK", (await product.SoftwareUpdate.GetSpecificFullSoftwareUpdateInfoAsync()).LanguageCodes);
+
+            var result = await product.SoftwareUpdate.RunLanguageUpdateProcessAsync(null, "3.4.0", "da-dk");
+
+            Assert.Equal(OneApp.Core.Models.Product.Software.SoftwareUpdateResult.Success, result);
+            Assert.Equal("da-DK", OneApp.Application.Providers.ProductDataRetriever.GetVoicePromptLanguageCodeIfAny(product));
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            Leave(device);
+        }
+    }
+
     /// <summary>The battery page's charge limit: the earbuds report the limit set.</summary>
     [Fact]
     public async Task Job27_ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
