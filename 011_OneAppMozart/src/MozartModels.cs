@@ -2017,6 +2017,9 @@ namespace OneApp.Mozart
         [System.Text.Json.Serialization.JsonStringEnumMemberName("running")]
         Running = 1,
 
+        [System.Text.Json.Serialization.JsonStringEnumMemberName("done")]
+        Done = 2,
+
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.1.0 (NJsonSchema v11.5.1.0 (Newtonsoft.Json v13.0.0.0))")]

@@ -76,6 +76,12 @@ namespace MozartProduct
         public string Placement { get; set; } = "standing";
         public bool ProximityDisabled { get; set; }
         public bool UwbEnabled { get; set; }
+        /// <summary>Room compensation (RoutesRoomSense.cs): on or off, its microphone and the switch that cuts it, the last run and its result.</summary>
+        public bool RoomCompensationEnabled { get; set; }
+        public bool MicrophoneOn { get; set; } = true;
+        public bool MicrophoneSwitchOn { get; set; } = true;
+        public JsonObject RoomCompensationRun { get; set; } = new() { ["state"] = "done", ["error"] = "noError", ["timeStamp"] = DateTimeOffset.UtcNow.ToString("o") };
+        public JsonObject RoomCompensationResult { get; set; }
 
         public List<JsonObject> SpeakerGroups { get; } = new();
         public SpeakerLink Link { get; } = new();

@@ -5,6 +5,7 @@
 // Usage: dotnet run --project stubs/MozartProduct -- --type 1800 --serial MZ0001 --address 127.0.0.2
 //   [--item 1200298] [--version 2.0.0] [--update 2.1.0] [--name "Living room"] [--port 80] [--reboot 90]
 //   [--peers 127.0.0.8,...] (the products it sees for a speaker link)
+//   [--microphone 0,3] (where its calibration microphone stands, x,y metres from the product, which faces +y)
 using System.Net;
 using Makaretu.Dns;
 using MozartProduct;
@@ -46,7 +47,7 @@ discovery.Dispose();
 
 namespace MozartProduct
 {
-    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port, string[] PowerLink, int RebootSeconds, string[] Peers)
+    public record Options(string TypeNumber, string Serial, string Address, string ItemNumber, string Version, string Update, string Name, int Port, string[] PowerLink, int RebootSeconds, string[] Peers, double[] Microphone)
     {
         public static Options Parse(string[] args)
         {
@@ -62,7 +63,8 @@ namespace MozartProduct
             return new Options(Get("type"), Get("serial"), Get("address"), Get("item", "1200298"), version,
                 Get("update", $"{v.Major}.{v.Minor + 1}.0"), Get("name", ""), int.Parse(Get("port", "80")),
                 Get("powerlink", "").Split(',', StringSplitOptions.RemoveEmptyEntries), int.Parse(Get("reboot", "90")),
-                Get("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
+                Get("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries),
+                Get("microphone", "0,3").Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray());
         }
     }
 }

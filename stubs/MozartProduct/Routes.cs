@@ -55,6 +55,7 @@ namespace MozartProduct
             MapSpeakers(api, p);
             MapSpeakerLink(api, p);
             MapRemote(api, p);
+            MapRoomSense(api, p);
 
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>
