@@ -1,9 +1,10 @@
 // Stand-in for a Mozart product: room compensation (room sense), measured with its calibration
 // microphone. A run measures each speaker asked for (none named: its own drivers and the Power Link
 // speakers plugged in and named), telling each measurement as it goes, and yields a speaker group
-// suggestion: each speaker's role from where it stands seen from the microphone, its distance (cm)
-// and a gain (dB) that levels it with the farthest. Positions are metres from the product, x to the
-// listener's right, y towards the listener; the microphone stands where --microphone says.
+// suggestion: each speaker's role (its own drivers' are theirs; a Power Link speaker's from where it
+// stands seen from the microphone), its distance (cm) and a gain (dB) that levels it with the
+// farthest. Positions are metres from the product, x to the listener's right, y towards the
+// listener; the microphone stands where --microphone says.
 using System.Text.Json.Nodes;
 
 namespace MozartProduct
@@ -14,6 +15,7 @@ namespace MozartProduct
         static readonly Dictionary<string, (double X, double Y)> SpeakerPositions = new()
         {
             ["LeftFront"] = (-0.4, 0), ["CentreFront"] = (0, 0), ["RightFront"] = (0.4, 0),
+            ["LeftSideFiring"] = (-0.6, 0), ["RightSideFiring"] = (0.6, 0), ["LeftUpFiring"] = (-0.3, 0), ["RightUpFiring"] = (0.3, 0),
             ["pl1l"] = (-2, 3), ["pl1r"] = (2, 3), ["pl2l"] = (-1.5, 5), ["pl2r"] = (1.5, 5),
         };
 
@@ -78,7 +80,7 @@ namespace MozartProduct
                 var items = speakers.Select(id => (JsonNode)new JsonObject
                 {
                     ["id"] = id,
-                    ["role"] = Role(SpeakerPositions[id], mx, my),
+                    ["role"] = id.StartsWith("pl") ? Role(SpeakerPositions[id], mx, my) : id,
                     ["distance"] = (int)distances[id],
                     ["gain"] = Math.Round(20 * Math.Log10(distances[id] / farthest) * 2) / 2,
                     ["type"] = online.TryGetValue(id, out var output) ? output["type"]?.DeepClone() : null,
@@ -102,7 +104,7 @@ namespace MozartProduct
             p.Notify("WebSocketEventRoomCompensationState", new JsonObject { ["state"] = "done" });
         }
 
-        /// <summary>Front, surround (beside the microphone, within a metre) or back; left or right of it; centre in front of it.</summary>
+        /// <summary>A Power Link speaker's role: front, surround (beside the microphone, within a metre) or back; left or right of it; centre in front of it.</summary>
         static string Role((double X, double Y) at, double mx, double my)
         {
             var row = at.Y < my - 1 ? "Front" : at.Y <= my + 1 ? "Surround" : "Back";

@@ -30,7 +30,8 @@ public enum AdvancedRoomCompensationState
 	NoSoundFailure,
 	NoisyEnvironment,
 	NotStarted,
-	RoomCompensationOk,
 	SpeakerMeasurementFailed,
-	Unavailable
+	Unavailable,
+	// The product's word for a run that went well (MozartRoomCompensationManager), which the pages compare with Success.
+	RoomCompensationOk = Success
 }
