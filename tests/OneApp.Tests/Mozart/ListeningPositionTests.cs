@@ -1,3 +1,5 @@
+using OneApp.Core.Models.Product.ListeningPosition;
+using OneApp.Core.Models.Product.RoomCompensation;
 using Xunit;
 
 namespace OneApp.Tests.Mozart;
@@ -24,6 +26,29 @@ public class ListeningPositionTests
 
         Assert.True(await positions.DeleteListeningPositionAsync(id));
         Assert.Empty(await positions.GetAllListeningPositionsAsync());
+    }
+
+    /// <summary>With the microphone (a Jalnoro Theatre, CA44): the room-sense page starts the measurement with the product's own row ticked
+    /// (no speakers named), waits for the product's "done", and the save task keeps the suggested group as a listening position.</summary>
+    [Fact]
+    public async Task RoomSenseMeasuresTheSpeakersAndThePositionKeepsTheirRolesDistancesAndLevels()
+    {
+        using var job = new MozartJob(type: "1805", powerLink: "pl1l");
+        var product = await job.ConnectAsync();
+        Assert.True(await product.Output.ModifySpeakerTypeAsync("pl1l", (await product.Output.GetSupportedSpeakersAsync()).First()));
+        var done = new TaskCompletionSource();
+        product.RoomCompensation.OnAdvancedRoomCompensationStateChanged += (_, state) => { if (state == RoomCompensationStateValueState.Completed) done.TrySetResult(); };
+
+        Assert.Equal(AdvancedRoomCompensationState.Success, await product.RoomCompensation.RunAdvancedRoomCompensationAsync([], false, null, false));
+        await done.Task.WaitAsync(TimeSpan.FromSeconds(15));
+        var group = await product.SpeakerGroup.CreateSpeakerGroupItemAsync(new SpeakerGroup { FriendlyName = "Sofa", Items = await product.RoomCompensation.GetSuggestedRoleAssignmentAsync(), RoomCompensationId = await product.RoomCompensation.GetSuggestedRoomCompIdAsync() });
+        await product.ListeningPosition.CreateListeningPositionWithSpeakerGroupAsync(group.FriendlyName, group.Id);
+
+        var position = Assert.Single(await product.ListeningPosition.GetAllListeningPositionsAsync());
+        var speakers = (await product.SpeakerGroup.GetRawSpeakerGroupAsync(position.SpeakerGroupId)).Items;
+        // The microphone 3 m in front of the product: the Power Link speaker 2 m to its left is its left surround, turned down to the farthest driver's level.
+        Assert.Equal((SpeakerGroupMemberRole.SurroundLeft, 200, -3.5f), speakers.Where(s => s.Id == "pl1l").Select(s => (s.Role, s.Distance, s.Gain)).Single());
+        Assert.Equal(300, speakers.Single(s => s.Role == SpeakerGroupMemberRole.FrontCenter).Distance);
     }
 
     [Fact]
