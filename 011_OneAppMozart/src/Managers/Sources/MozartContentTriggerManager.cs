@@ -188,8 +188,8 @@ namespace OneApp.Mozart.Managers.Sources
             MozartResponse<MozartProductState> response = await _infoApi.GetProductStateAsync();
             if (response?.IsSuccessful == true)
             {
-                _isLgIntegrated = response.Result.Tv.Integration.Value == MozartTvIntegrationTypesValue.Lge;
-                Logger.Info($"TV integration Value {response.Result.Tv.Integration.Value}");
+                _isLgIntegrated = response.Result.Tv?.Integration?.Value == MozartTvIntegrationTypesValue.Lge;
+                Logger.Info($"TV integration Value {response.Result.Tv?.Integration?.Value}");
             }
             // If the query fails, the last cached value is returned, or false when none exists.
             return _isLgIntegrated.GetValueOrDefault();
