@@ -30,6 +30,18 @@ public sealed class BaldwinDevice
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
         // Each control (media, call, assistant, slider) starts unlocked.
         Default(() => new interactionLockGetRspt { lockStatus = uiLockStatust.uiUnlocked });
+        // Its touch panels' factory mappings: tap plays or pauses the music, swipes skip tracks.
+        Default(() =>
+        {
+            var mappings = new interactionSelectionMappingsGetRspt();
+            foreach (var panel in new[] { uiComponentt.TouchPanelLeft, uiComponentt.TouchPanelRight })
+            {
+                mappings.Mappings.Add(new interactionMappingt { Component = panel, Gesture = uiGesturet.Tap, Context = uiContextt.ContextMusic, Action = uiActiont.ActionPlayPause });
+                mappings.Mappings.Add(new interactionMappingt { Component = panel, Gesture = uiGesturet.SwipeForward, Context = uiContextt.ContextMusic, Action = uiActiont.ActionNextTrack });
+                mappings.Mappings.Add(new interactionMappingt { Component = panel, Gesture = uiGesturet.SwipeBackward, Context = uiContextt.ContextMusic, Action = uiActiont.ActionPrevTrack });
+            }
+            return mappings;
+        });
         Default(() => new audioPlaybackStatusGetRspt { audioPlaybackStatus = audioPlaybackStatust.Paused });
         Default(() => new audioSourceGetRspt { audioSource = audioSourcet.BtClassic });
         // No analytics kept: the number of chunks the app asks for first is 0.
@@ -121,6 +133,13 @@ public sealed class BaldwinDevice
             // Its batteries report the charge limit set.
             State<batteryLevelGetRspt>().chargeLimit = limit.Limit;
             State<batteryLevelMultiGetRspt>().batteryInfoes.ForEach(b => b.chargeLimit = limit.Limit);
+        }
+        else if (body is interactionSelectionMappingsSetReqt mapped)
+        {
+            // Each mapping set replaces the one of its component, gesture and context.
+            var mappings = State<interactionSelectionMappingsGetRspt>().Mappings;
+            mappings.RemoveAll(m => mapped.Mappings.Any(n => (n.Component, n.Gesture, n.Context) == (m.Component, m.Gesture, m.Context)));
+            mappings.AddRange(mapped.Mappings);
         }
         else if (body is deviceHistoryGetReqt search)
         {

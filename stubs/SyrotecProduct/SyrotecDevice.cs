@@ -1,6 +1,6 @@
-// Device stand-in for Syrotec/Baldwin headphones (DH14, Calranex980) or earbuds (DE16) with their charging case:
+// Device stand-in for Syrotec/Baldwin headphones (DH14, Calranex980, DH5) or earbuds (DE16) with their charging case:
 // BLE peripherals in the phone radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES =
-// "path/SyrotecProduct.dll type=DE16|DH14|Calranex980 serial=… name=… version=… id=… case=… placed=ear|case|outside
+// "path/SyrotecProduct.dll type=DE16|DH14|Calranex980|DH5 serial=… name=… version=… id=… case=… placed=ear|case|outside
 // history=NAME[:connected],…"; a name's '_' reads as a
 // space). Each advertises the brand tag 03 01, its product id and serial, and offers the Baldwin
 // service: the control characteristic (framed protobuf requests in, answers and indications out),
@@ -38,6 +38,7 @@ public static class SyrotecDevice
         {
             "DH14" => (0x7000, "DH14", new[] { SideT.SideSingle }),
             "Calranex980" => (0x6016, "Calranex980", new[] { SideT.SideSingle }),
+            "DH5" => (0x6005, "DH5", new[] { SideT.SideSingle }),
             _ => (0x7002, "DE16", new[] { SideT.SideLeft, SideT.SideRight }),
         };
         var name = options.GetValueOrDefault("name", model);

@@ -165,6 +165,35 @@ public class SyrotecSettingsJobTests
         }
     }
 
+    /// <summary>
+    /// The custom gestures page (the control page's Custom link of a DH5): its touch disc rows read the
+    /// headphones' touch panel mappings; the left disc's touch turned off is read back off.
+    /// </summary>
+    [Fact]
+    public async Task Job27_LeftTouchDiscTurnedOffOnTheCustomGesturesPageIsReadBackOff()
+    {
+        SyrotecDevice.Register(["type=DH5", "serial=32810001", "version=2.1.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32810001");
+        try
+        {
+            var (found, product) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.TelveRoDH5, 1671);
+            Assert.Contains(OneApp.Core.Models.ProductControl.ProductControlLinkTypes.Custom, OneApp.Syrotec.Providers.ProductControl.SyrotecProductControlConfigurations.GetFromProductType(found.ProductType).Links);
+            await product.InitiateAsync();
+            var gestures = new OneApp.Syrotec.Managers.ButtonConfig.SyrotecButtonConfigManager();
+            await gestures.LegacyLoadWithProductAsync(product);
+            Assert.Contains(await gestures.GetButtonMappingsAsync(), m => m.Component == GestureComponent.LeftTouchdisk && m.Gesture == GestureType.SwipeBackwards && m.Context == GestureContext.Music);
+
+            Assert.True(await gestures.SetTouchDiskStateAsync(SideEnum.Left, false));
+
+            Assert.True(await gestures.IsTouchDiskGestureDisabledAsync(SideEnum.Left));
+            Assert.False(await gestures.IsTouchDiskGestureDisabledAsync(SideEnum.Right));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
+
     /// <summary>The battery page's charge limit: the earbuds report the limit set.</summary>
     [Fact]
     public async Task Job27_ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
