@@ -51,6 +51,8 @@ public sealed class PlaySpeaker
     public static readonly Guid ProofOfOwnership = Guid.Parse("58CBDDA0-EF99-4FFC-BA01-3DE7C4865B2E");
     public static readonly Guid VoiceLanguage = Guid.Parse("351802C2-C37D-459F-815E-4118BC071533");
     public static readonly Guid BatteryExtended = Guid.Parse("49F11702-7DAA-44A0-9561-E20004715368");
+    public static readonly Guid LeftRightBatteryConfiguration = Guid.Parse("2B6DBFDC-E5CD-4E52-868D-6ED971D771EC");
+    public static readonly Guid HardwareUI = Guid.Parse("C8E17800-97BF-4C80-99EB-003C4F77574C");
 
     // AudioControlAndStatus bytes: source, playback status (0 playing, 1 paused, 2 stopped), ANC/transparency, proximity.
     private const int PlaybackByte = 1;
@@ -83,10 +85,19 @@ public sealed class PlaySpeaker
         Add(audio, CurrentTime, []);
         // Peer pairing: a write of 0 starts pairing; the peer answers at once (peer found, paired).
         Add(audio, PeerPairing, [0, 0]).WriteHandler = data => Set(PeerPairing, data is [0] ? [1, 1] : [0, 0]);
-        Add(audio, ProofOfOwnership, [0, 0, 0]);
+        // Proof of ownership (configured, code): a phone asking to own it with a code, its user presses the
+        // button a second later and it keeps that code, configured; a configured code is kept only by its owner's.
+        Add(audio, ProofOfOwnership, [0, 0, 0]).WriteHandler = data =>
+        {
+            if (data is [0, var low, var high]) _ = Task.Delay(1000).ContinueWith(_ => Set(ProofOfOwnership, [1, low, high]));
+            return 0;
+        };
         Add(audio, VoiceLanguage, [0]);
         // Battery life and time to full in minutes (big-endian), charging state, battery health in percent.
         Add(audio, BatteryExtended, [0x01, 0x2C, 0x00, 0x00, 0x00, 95]);
+        // Earbuds: right and left battery in percent; what both taps do in the music state (state, function, gesture: battery status).
+        Add(audio, LeftRightBatteryConfiguration, [80, 75]);
+        Add(audio, HardwareUI, [1, 7, 11]);
         Add(audio, Ota, Update.Value).WriteHandler = data => Update.Write(data, _characteristics[Ota]);
 
         var battery = Peripheral.AddService(Short(0x180F));

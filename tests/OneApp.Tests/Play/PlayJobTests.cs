@@ -5,6 +5,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Platforms.Android.Ble;
 using OneApp.Platforms.Android.DFU;
 using OneApp.Play;
+using OneApp.Play.Api.Gestures;
 using OneApp.Services;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Models;
@@ -64,6 +65,30 @@ public class PlayJobTests
             Assert.Equal(23, (await product.Volume.ValueTask).Value);
             Assert.Equal(PlaybackStatus.Playing, (await product.AudioControl.ValueTask).Value.PlaybackStatus);
             Assert.Equal(80, (await product.BatteryProperty.Value.ValueTask).Value.DefaultRightBatteryLevel);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    /// <summary>The earbud gestures page of a Calranex 950 (its settings' gestures row): both taps set to the next track are read back so.</summary>
+    [Fact]
+    public async Task Job27_BothTapsSetToTheNextTrackOnTheEarbudGesturesPageAreReadBack()
+    {
+        PlayDevice.Register(["serial=42700001", "name=Test_950", "product=0x601B"]);
+        var speaker = PlayDevice.Devices.Single(d => d.Serial == "42700001");
+        try
+        {
+            var (_, product) = await PhoneRadio.FindAndConnectAsync(speaker.Peripheral.Id, OneApp.Core.Models.CloudIds.DE10_Calranex_950, 1663);
+            await product.InitiateAsync();
+            var gestures = new OneApp.Play.Managers.HardwareUI.PlayHardwareUIManager(new ProductInfo(), product.ProductType);
+            await gestures.LegacyLoadWithProductAsync(product);
+            Assert.Equal(HardwareUIPlayFunctionsEnum.Maestro_QueryDeviceStatus, (await gestures.GetCurrentGestureAsync()).Function);
+
+            Assert.True(await gestures.SetGestureAsync(new HardwareUIData(HardwareUIPlayStatesEnum.Maestro_Ready, HardwareUIPlayFunctionsEnum.Maestro_PlayNextTrack, HardwareUIPlayGesturesEnum.Maestro_BothGestures)));
+
+            Assert.Equal(HardwareUIPlayFunctionsEnum.Maestro_PlayNextTrack, (await gestures.GetCurrentGestureAsync()).Function);
         }
         finally
         {
