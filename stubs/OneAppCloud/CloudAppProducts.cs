@@ -66,6 +66,7 @@ namespace OneAppCloud
             new("18283335fd64489b956ee3659f8bc039", "Telvero H4", "DH4", [1661]),
             new("8e7c553e66a04e418950fa876d12d265", "Telvero E8", "TELVERO_E8", [1662]),
             new("8d0e91786662468dba728be62f3fdb0a", "Calranex 950", "CALRANEX_950", [1663]),
+            new("69c761b2dd5f4f0d8ce5c3b67606b286", "DE10", "TELVERO_DE10", [1664]),
             // Baldwin/Syrotec (BLE)
             new("40e24b8c0b6d4742a13d2cf95671a60c", "DE16", "TELVERO_DE16", [1650, 1651]),
             new("e0829a570ab04600b0515692815ce29b", "DE16 case", "TELVERO_DE16_CASE", [1652]),

@@ -1,6 +1,6 @@
 // Device stand-in for a Play portable speaker (shared portable audio): a BLE peripheral in the phone
 // radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES = "path/PlayProduct.dll id=… serial=…
-// name=… version=… product=0x1004"; a name's '_' reads as a space). It advertises the brand tag 03 01, its
+// name=… version=… product=0x1004 [case=SERIAL case-product=0x6012]"; a name's '_' reads as a space). It advertises the brand tag 03 01, its
 // product id and serial, and offers service 0xFE89 with one characteristic per feature, whose bytes are
 // the device's state: a write sets them (and notifies), a read returns them; the battery service 0x180F
 // and Device Information 0x180A.
@@ -19,6 +19,9 @@ public static class PlayDevice
     /// <summary>The first device registered.</summary>
     public static PlaySpeaker First => Devices.FirstOrDefault();
 
+    /// <summary>The charging case last registered with earbuds.</summary>
+    public static PlayCase Case { get; private set; }
+
     /// <summary>The host's entry point: registers the speaker with the radio.</summary>
     public static void Register(string[] args)
     {
@@ -29,6 +32,12 @@ public static class PlayDevice
         var speaker = new PlaySpeaker(id, options.GetValueOrDefault("name", "Telvero A1"), productId, serial, options.GetValueOrDefault("version", "1.0.0"));
         Devices.Add(speaker);
         PeripheralRegistry.Register(speaker.Peripheral);
+        // Earbuds' charging case (case=SERIAL, its product id case-product=0x6012, a DE10's).
+        if (options.TryGetValue("case", out var caseSerial))
+        {
+            Case = new PlayCase(Convert.ToInt32(options.GetValueOrDefault("case-product", "0x6012"), 16), caseSerial);
+            PeripheralRegistry.Register(Case.Peripheral);
+        }
     }
 }
 

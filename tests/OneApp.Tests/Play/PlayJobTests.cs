@@ -96,6 +96,32 @@ public class PlayJobTests
         }
     }
 
+    /// <summary>The case swap page's pairing (a DE10's settings, Replace case): the new case found takes the earbuds' serial, restarts and is found again under it.</summary>
+    [Fact]
+    public async Task Job27_TheNewCaseTakesTheEarbudsSerialOnTheCaseSwapPage()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        PlayDevice.Register(["serial=42700002", "name=Test_DE10", "product=0x6011", "case=35006104"]);
+        var (earbuds, newCase) = (PlayDevice.Devices.Single(d => d.Serial == "42700002"), PlayDevice.Case);
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            discovery.StartInBackground();
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var found = await discovery.FindCaseAsync(c => c.Serial == "35006104", timeout.Token);
+
+            Assert.True(await new OneApp.Play.Managers.CaseSwapManager(new Lazy<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>(discovery)).StartSwappingCaseAsync((PlayCaseBlsolleDex)found, "42700002", timeout.Token));
+
+            Assert.Contains(discovery.DiscoveredCassolleDexs, c => c.Serial == "42700002");
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            PeripheralRegistry.Unregister(earbuds.Peripheral);
+            PeripheralRegistry.Unregister(newCase.Peripheral);
+        }
+    }
+
     [Fact]
     public async Task Job26_TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
     {
