@@ -122,6 +122,32 @@ public class PlayJobTests
         }
     }
 
+    /// <summary>The earbud swap page's checks: the earbuds' own case is found, connected and its software read (the page's Continue needs it).</summary>
+    [Fact]
+    public async Task Job27_TheEarbudsOwnCaseIsFoundConnectedAndItsSoftwareReadOnTheEarbudSwapPage()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        PlayDevice.Register(["serial=42700003", "name=Test_DE10", "product=0x6011", "case=42700003"]);
+        var (earbuds, theCase) = (PlayDevice.Devices.Single(d => d.Serial == "42700003"), PlayDevice.Case);
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            discovery.StartInBackground();
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var found = (PlayCaseBlsolleDex)await discovery.FindCaseAsync(c => c.Serial == "42700003", timeout.Token);
+            await found.ConnectAsync(_ => true, timeout.Token);
+
+            Assert.True(found.IsBleConnected);
+            Assert.Equal(new Version(1, 0, 0), await found.GetVersionAsync());
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            PeripheralRegistry.Unregister(earbuds.Peripheral);
+            PeripheralRegistry.Unregister(theCase.Peripheral);
+        }
+    }
+
     [Fact]
     public async Task Job26_TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
     {
