@@ -1,6 +1,6 @@
 // Device stand-in for a Play portable speaker (shared portable audio): a BLE peripheral in the phone
 // radio's range, registered by the host (ONEAPP_HOST_BLE_DEVICES = "path/PlayProduct.dll id=… serial=…
-// name=… version=… product=0x1004"; a name's '_' reads as a space). It advertises the brand tag 03 01, its
+// name=… version=… product=0x1004 [case=SERIAL case-product=0x6012]"; a name's '_' reads as a space). It advertises the brand tag 03 01, its
 // product id and serial, and offers service 0xFE89 with one characteristic per feature, whose bytes are
 // the device's state: a write sets them (and notifies), a read returns them; the battery service 0x180F
 // and Device Information 0x180A.
@@ -19,6 +19,9 @@ public static class PlayDevice
     /// <summary>The first device registered.</summary>
     public static PlaySpeaker First => Devices.FirstOrDefault();
 
+    /// <summary>The charging case last registered with earbuds.</summary>
+    public static PlayCase Case { get; private set; }
+
     /// <summary>The host's entry point: registers the speaker with the radio.</summary>
     public static void Register(string[] args)
     {
@@ -29,6 +32,12 @@ public static class PlayDevice
         var speaker = new PlaySpeaker(id, options.GetValueOrDefault("name", "Telvero A1"), productId, serial, options.GetValueOrDefault("version", "1.0.0"));
         Devices.Add(speaker);
         PeripheralRegistry.Register(speaker.Peripheral);
+        // Earbuds' charging case (case=SERIAL, its product id case-product=0x6012, a DE10's).
+        if (options.TryGetValue("case", out var caseSerial))
+        {
+            Case = new PlayCase(Convert.ToInt32(options.GetValueOrDefault("case-product", "0x6012"), 16), caseSerial);
+            PeripheralRegistry.Register(Case.Peripheral);
+        }
     }
 }
 
@@ -51,6 +60,8 @@ public sealed class PlaySpeaker
     public static readonly Guid ProofOfOwnership = Guid.Parse("58CBDDA0-EF99-4FFC-BA01-3DE7C4865B2E");
     public static readonly Guid VoiceLanguage = Guid.Parse("351802C2-C37D-459F-815E-4118BC071533");
     public static readonly Guid BatteryExtended = Guid.Parse("49F11702-7DAA-44A0-9561-E20004715368");
+    public static readonly Guid LeftRightBatteryConfiguration = Guid.Parse("2B6DBFDC-E5CD-4E52-868D-6ED971D771EC");
+    public static readonly Guid HardwareUI = Guid.Parse("C8E17800-97BF-4C80-99EB-003C4F77574C");
 
     // AudioControlAndStatus bytes: source, playback status (0 playing, 1 paused, 2 stopped), ANC/transparency, proximity.
     private const int PlaybackByte = 1;
@@ -83,10 +94,19 @@ public sealed class PlaySpeaker
         Add(audio, CurrentTime, []);
         // Peer pairing: a write of 0 starts pairing; the peer answers at once (peer found, paired).
         Add(audio, PeerPairing, [0, 0]).WriteHandler = data => Set(PeerPairing, data is [0] ? [1, 1] : [0, 0]);
-        Add(audio, ProofOfOwnership, [0, 0, 0]);
+        // Proof of ownership (configured, code): a phone asking to own it with a code, its user presses the
+        // button a second later and it keeps that code, configured; a configured code is kept only by its owner's.
+        Add(audio, ProofOfOwnership, [0, 0, 0]).WriteHandler = data =>
+        {
+            if (data is [0, var low, var high]) _ = Task.Delay(1000).ContinueWith(_ => Set(ProofOfOwnership, [1, low, high]));
+            return 0;
+        };
         Add(audio, VoiceLanguage, [0]);
         // Battery life and time to full in minutes (big-endian), charging state, battery health in percent.
         Add(audio, BatteryExtended, [0x01, 0x2C, 0x00, 0x00, 0x00, 95]);
+        // Earbuds: right and left battery in percent; what both taps do in the music state (state, function, gesture: battery status).
+        Add(audio, LeftRightBatteryConfiguration, [80, 75]);
+        Add(audio, HardwareUI, [1, 7, 11]);
         Add(audio, Ota, Update.Value).WriteHandler = data => Update.Write(data, _characteristics[Ota]);
 
         var battery = Peripheral.AddService(Short(0x180F));

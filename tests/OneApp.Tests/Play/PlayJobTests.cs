@@ -5,6 +5,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Platforms.Android.Ble;
 using OneApp.Platforms.Android.DFU;
 using OneApp.Play;
+using OneApp.Play.Api.Gestures;
 using OneApp.Services;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Models;
@@ -68,6 +69,82 @@ public class PlayJobTests
         finally
         {
             PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    /// <summary>The earbud gestures page of a Calranex 950 (its settings' gestures row): both taps set to the next track are read back so.</summary>
+    [Fact]
+    public async Task Job27_BothTapsSetToTheNextTrackOnTheEarbudGesturesPageAreReadBack()
+    {
+        PlayDevice.Register(["serial=42700001", "name=Test_950", "product=0x601B"]);
+        var speaker = PlayDevice.Devices.Single(d => d.Serial == "42700001");
+        try
+        {
+            var (_, product) = await PhoneRadio.FindAndConnectAsync(speaker.Peripheral.Id, OneApp.Core.Models.CloudIds.DE10_Calranex_950, 1663);
+            await product.InitiateAsync();
+            var gestures = new OneApp.Play.Managers.HardwareUI.PlayHardwareUIManager(new ProductInfo(), product.ProductType);
+            await gestures.LegacyLoadWithProductAsync(product);
+            Assert.Equal(HardwareUIPlayFunctionsEnum.Maestro_QueryDeviceStatus, (await gestures.GetCurrentGestureAsync()).Function);
+
+            Assert.True(await gestures.SetGestureAsync(new HardwareUIData(HardwareUIPlayStatesEnum.Maestro_Ready, HardwareUIPlayFunctionsEnum.Maestro_PlayNextTrack, HardwareUIPlayGesturesEnum.Maestro_BothGestures)));
+
+            Assert.Equal(HardwareUIPlayFunctionsEnum.Maestro_PlayNextTrack, (await gestures.GetCurrentGestureAsync()).Function);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    /// <summary>The case swap page's pairing (a DE10's settings, Replace case): the new case found takes the earbuds' serial, restarts and is found again under it.</summary>
+    [Fact]
+    public async Task Job27_TheNewCaseTakesTheEarbudsSerialOnTheCaseSwapPage()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        PlayDevice.Register(["serial=42700002", "name=Test_DE10", "product=0x6011", "case=35006104"]);
+        var (earbuds, newCase) = (PlayDevice.Devices.Single(d => d.Serial == "42700002"), PlayDevice.Case);
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            discovery.StartInBackground();
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var found = await discovery.FindCaseAsync(c => c.Serial == "35006104", timeout.Token);
+
+            Assert.True(await new OneApp.Play.Managers.CaseSwapManager(new Lazy<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>(discovery)).StartSwappingCaseAsync((PlayCaseBlsolleDex)found, "42700002", timeout.Token));
+
+            Assert.Contains(discovery.DiscoveredCassolleDexs, c => c.Serial == "42700002");
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            PeripheralRegistry.Unregister(earbuds.Peripheral);
+            PeripheralRegistry.Unregister(newCase.Peripheral);
+        }
+    }
+
+    /// <summary>The earbud swap page's checks: the earbuds' own case is found, connected and its software read (the page's Continue needs it).</summary>
+    [Fact]
+    public async Task Job27_TheEarbudsOwnCaseIsFoundConnectedAndItsSoftwareReadOnTheEarbudSwapPage()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        PlayDevice.Register(["serial=42700003", "name=Test_DE10", "product=0x6011", "case=42700003"]);
+        var (earbuds, theCase) = (PlayDevice.Devices.Single(d => d.Serial == "42700003"), PlayDevice.Case);
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            discovery.StartInBackground();
+            using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var found = (PlayCaseBlsolleDex)await discovery.FindCaseAsync(c => c.Serial == "42700003", timeout.Token);
+            await found.ConnectAsync(_ => true, timeout.Token);
+
+            Assert.True(found.IsBleConnected);
+            Assert.Equal(new Version(1, 0, 0), await found.GetVersionAsync());
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            PeripheralRegistry.Unregister(earbuds.Peripheral);
+            PeripheralRegistry.Unregister(theCase.Peripheral);
         }
     }
 
