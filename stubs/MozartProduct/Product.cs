@@ -1,5 +1,5 @@
 // Stand-in for a Mozart product: what the product keeps (power, volume and mute, sources and the
-// active one, playback state and play queue, sound settings and listening modes, speaker groups and
+// active one, the remote's menu and paired remotes, playback state and play queue, sound settings and listening modes, speaker groups and
 // multiroom, product info and friendly name, software version and the update it can install,
 // alarms and timers) and the WebSocket notifications it raises when these change.
 using System.Net.WebSockets;
@@ -29,9 +29,22 @@ namespace MozartProduct
             var group = new JsonObject { ["id"] = Guid.NewGuid().ToString(), ["friendlyName"] = "Default", ["isDeleteable"] = false, ["items"] = new JsonArray(), ["speakerPreset"] = 0, ["latencyProfile"] = new JsonObject { ["value"] = "full" } };
             SpeakerGroups.Add(group);
             ActiveSpeakerGroupId = group["id"].ToString();
-            // The remote's menu holds the listening positions' buttons under its "ListeningPosition" item.
+            // The remote's menu: its "TV" and "MUSIC" menus (the buttons of the remote's TV and MUSIC lists; each source a button
+            // under "MUSIC", a speaker has no TV inputs) and the "ListeningPosition" menu, which holds the listening positions' buttons.
+            var tv = Guid.NewGuid().ToString();
+            var music = Guid.NewGuid().ToString();
             var positions = Guid.NewGuid().ToString();
+            RemoteMenu[tv] = new JsonObject { ["id"] = tv, ["label"] = "TV", ["disabled"] = false, ["available"] = true, ["actionList"] = new JsonArray(), ["nextSiblingMenuItemId"] = music };
+            RemoteMenu[music] = new JsonObject { ["id"] = music, ["label"] = "MUSIC", ["disabled"] = false, ["available"] = true, ["actionList"] = new JsonArray(), ["nextSiblingMenuItemId"] = positions };
             RemoteMenu[positions] = new JsonObject { ["id"] = positions, ["label"] = "ListeningPosition", ["disabled"] = false, ["available"] = true };
+            string previous = null;
+            foreach (var source in Sources)
+            {
+                var id = Guid.NewGuid().ToString();
+                RemoteMenu[id] = new JsonObject { ["id"] = id, ["label"] = source["name"].DeepClone(), ["disabled"] = false, ["available"] = true, ["parentMenuItemId"] = music, ["content"] = new JsonObject { ["contentUri"] = source["id"].DeepClone() }, ["actionList"] = new JsonArray(new JsonObject { ["type"] = "activateSource", ["source"] = source["type"].DeepClone() }) };
+                RemoteMenu[previous ?? music][previous == null ? "firstChildMenuItemId" : "nextSiblingMenuItemId"] = id;
+                previous = id;
+            }
             // Power Link outputs "pl{n}l"/"pl{n}r" (left and right of each socket); online where a speaker is plugged in (--powerlink).
             for (int i = 0; i < 4; i++)
             {
@@ -56,6 +69,8 @@ namespace MozartProduct
         /// <summary>Bluetooth devices paired with the product.</summary>
         public List<JsonObject> BluetoothDevices { get; } = new() { new JsonObject { ["address"] = "5c:f3:70:12:34:56", ["name"] = "Phone" } };
         public bool BluetoothVisible { get; set; }
+        /// <summary>The Bluetooth remotes paired with the product: the one it comes with.</summary>
+        public List<JsonObject> Remotes { get; } = new() { new JsonObject { ["address"] = "00:1b:dc:0a:11:22", ["name"] = "Remote", ["serialNumber"] = "R0000001" } };
         public string ActiveSourceId { get; set; }
 
         public string PlaybackState { get; set; } = "idle";

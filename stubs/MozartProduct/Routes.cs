@@ -171,21 +171,23 @@ namespace MozartProduct
             api.MapDelete("unpair/device/{address}", (string address) => Locked(p, () =>
                 p.BluetoothDevices.RemoveAll(d => d["address"].ToString() == address) > 0 ? Ok() : Error(StatusCodes.Status404NotFound, "unknownDevice", $"No device {address}")));
 
-            // Choosing a source wakes the product.
-            api.MapPut("active/source/{sourceId}", (string sourceId) => Locked(p, () =>
+            api.MapPut("active/source/{sourceId}", (string sourceId) => Locked(p, () => SetSource(p, sourceId)));
+        }
+
+        /// <summary>Choosing a source wakes the product.</summary>
+        static IResult SetSource(Product p, string sourceId)
+        {
+            if (p.Sources.All(s => s["id"].ToString() != sourceId))
             {
-                if (p.Sources.All(s => s["id"].ToString() != sourceId))
-                {
-                    return Error(StatusCodes.Status404NotFound, "unknownSource", $"No source {sourceId}");
-                }
-                if (p.Power != "on")
-                {
-                    SetPower(p, "on");
-                }
-                p.ActiveSourceId = sourceId;
-                p.Notify("WebSocketEventSourceChange", p.ActiveSource());
-                return Ok();
-            }));
+                return Error(StatusCodes.Status404NotFound, "unknownSource", $"No source {sourceId}");
+            }
+            if (p.Power != "on")
+            {
+                SetPower(p, "on");
+            }
+            p.ActiveSourceId = sourceId;
+            p.Notify("WebSocketEventSourceChange", p.ActiveSource());
+            return Ok();
         }
 
         /// <summary>Standby stops playback; any other state wakes the product.</summary>

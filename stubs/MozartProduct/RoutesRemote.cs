@@ -1,7 +1,9 @@
 // Stand-in for a Mozart product: the remote's menu (MozartRemoteMenuItem by id), a tree of items linked by
-// parentMenuItemId, firstChildMenuItemId and nextSiblingMenuItemId. It starts with the "ListeningPosition" menu
-// (Product.cs); an added item goes last under its parent (a button for one scene takes that scene's id), a deleted
-// one leaves its siblings linked, a modify replaces the item's content in place. A change is told as "remoteMenuChanged".
+// parentMenuItemId, firstChildMenuItemId and nextSiblingMenuItemId. It starts with the "TV", "MUSIC" (a button a source)
+// and "ListeningPosition" menus (Product.cs); an added item goes last under its parent (a button for one scene takes that
+// scene's id), a deleted one leaves its siblings linked, a moved one goes under its new parent before the item named, a
+// modify replaces the item's content in place, a triggered one starts its source. A change is told as "remoteMenuChanged".
+// Also the Bluetooth remotes paired with the product.
 using System.Text.Json.Nodes;
 
 namespace MozartProduct
@@ -52,14 +54,8 @@ namespace MozartProduct
                 {
                     return Error(StatusCodes.Status404NotFound, "unknownRemoteItem", $"No remote item {id}");
                 }
-                // Whatever pointed at it points at the item after it; its children go with it.
-                foreach (var other in p.RemoteMenu.Values)
-                {
-                    foreach (var link in new[] { "nextSiblingMenuItemId", "firstChildMenuItemId" }.Where(l => Link(other[l]) == id.ToString()))
-                    {
-                        other[link] = item["nextSiblingMenuItemId"]?.DeepClone();
-                    }
-                }
+                // Its children go with it.
+                Unlink(p, item);
                 foreach (var child in p.RemoteMenu.Where(kv => Link(kv.Value["parentMenuItemId"]) == id.ToString()).Select(kv => kv.Key).ToList())
                 {
                     p.RemoteMenu.Remove(child);
@@ -67,6 +63,46 @@ namespace MozartProduct
                 p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
                 return Ok();
             }));
+
+            // A move puts the item under parentGuid (the top level without one) before nextGuid (last without one).
+            api.MapPost("remote/move/{id:guid}", (Guid id, Guid? parentGuid, Guid? nextGuid) => Locked(p, () =>
+            {
+                var (parent, next) = (parentGuid?.ToString(), nextGuid?.ToString());
+                if (!p.RemoteMenu.TryGetValue(id.ToString(), out var item) || parent != null && !p.RemoteMenu.ContainsKey(parent))
+                {
+                    return Error(StatusCodes.Status404NotFound, "unknownRemoteItem", $"No remote item {id} or {parent}");
+                }
+                if (next != null && (next == id.ToString() || !p.RemoteMenu.TryGetValue(next, out var after) || Link(after["parentMenuItemId"]) != parent))
+                {
+                    return Error(StatusCodes.Status400BadRequest, "invalidMove", $"{next} is not another item under {parent}");
+                }
+                Unlink(p, item);
+                (item["parentMenuItemId"], item["nextSiblingMenuItemId"]) = (parent, next);
+                var before = p.RemoteMenu.Values.FirstOrDefault(i => i != item && Link(i["parentMenuItemId"]) == parent && Link(i["nextSiblingMenuItemId"]) == next);
+                if (before != null)
+                {
+                    before["nextSiblingMenuItemId"] = id.ToString();
+                }
+                else if (parent != null)
+                {
+                    p.RemoteMenu[parent]["firstChildMenuItemId"] = id.ToString();
+                }
+                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
+                return Ok();
+            }));
+
+            // Running a button runs its first action that names a source: activateSource's source, triggerContent's content.
+            api.MapPost("remote/trigger/{id:guid}", (Guid id) => Locked(p, () =>
+            {
+                var actions = p.RemoteMenu.GetValueOrDefault(id.ToString())?["actionList"] as JsonArray ?? new JsonArray();
+                var source = actions.Select(a => (string)a["source"]?["value"] ?? (string)a["contentId"]).FirstOrDefault(s => !string.IsNullOrEmpty(s));
+                return source is null ? Error(StatusCodes.Status400BadRequest, "noSource", $"Remote item {id} starts no source") : SetSource(p, source);
+            }));
+
+            api.MapGet("bluetooth/remotes", () => Locked(p, () => Json(new JsonObject { ["items"] = Array(p.Remotes) })));
+
+            api.MapDelete("bluetooth/remote/{address}", (string address) => Locked(p, () =>
+                p.Remotes.RemoveAll(r => r["address"].ToString() == address) > 0 ? Ok() : Error(StatusCodes.Status404NotFound, "unknownRemote", $"No remote {address}")));
 
             api.MapPut("remote/modify/{id:guid}", (Guid id, JsonObject item) => Locked(p, () =>
             {
@@ -84,6 +120,18 @@ namespace MozartProduct
                 p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
                 return Json(item);
             }));
+        }
+
+        /// <summary>Takes an item out of its place: whatever pointed at it points at the item after it.</summary>
+        static void Unlink(Product p, JsonObject item)
+        {
+            foreach (var other in p.RemoteMenu.Values.Where(i => i != item))
+            {
+                foreach (var link in new[] { "nextSiblingMenuItemId", "firstChildMenuItemId" }.Where(l => Link(other[l]) == Link(item["id"])))
+                {
+                    other[link] = item["nextSiblingMenuItemId"]?.DeepClone();
+                }
+            }
         }
 
         /// <summary>An item's link (a Guid in any spelling) as the menu's key, null for none.</summary>

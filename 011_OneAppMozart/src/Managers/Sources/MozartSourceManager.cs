@@ -155,7 +155,7 @@ internal class MozartSourceManager : IProductSourceManager, IChromeCastManager
         var (_, item) = await GetConfiguredRemoteItemByIdAsync(id);
         if (item != null)
         {
-            // Choosing the first option disables the menu item; any other choice enables it.
+            // Taking it off the lists (first, the Empty choice) disables the menu item; any other choice enables it.
             item.Disabled = selectedItem == RemoteListSelection.first;
             await _mozartApi.RemoteControlApi.UpdateRemoteMenuItemAsync(id, item);
         }

@@ -26,5 +26,8 @@ public enum RemoteListSelection
     SetAsBothRemotes,
     SetAsRemoteOne,
     SetAsRemoteTwo,
-    first
+    /// <summary>
+    /// Taken off the remote's lists (the Mozart source manager disables the item for it).
+    /// </summary>
+    first = Empty
 }
