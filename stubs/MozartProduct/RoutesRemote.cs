@@ -34,7 +34,7 @@ namespace MozartProduct
                 var id = scenes.Count == 1 && !p.RemoteMenu.ContainsKey(scenes[0]) ? scenes[0] : Guid.NewGuid().ToString();
                 var label = (string)body["label"] ?? (scenes.Count == 1 && p.Scenes.TryGetValue(scenes[0], out var scene) ? (string)scene["label"] : "");
                 var last = p.RemoteMenu.Values.FirstOrDefault(i => Link(i["parentMenuItemId"]) == parent && i["nextSiblingMenuItemId"] is null);
-                var item = new JsonObject { ["id"] = id, ["label"] = label, ["disabled"] = false, ["available"] = true, ["parentMenuItemId"] = parent, ["sceneList"] = new JsonArray(scenes.Select(s => (JsonNode)s).ToArray()) };
+                var item = new JsonObject { ["id"] = id, ["label"] = label, ["disabled"] = false, ["available"] = true, ["parentMenuItemId"] = parent, ["actionList"] = new JsonArray(), ["sceneList"] = new JsonArray(scenes.Select(s => (JsonNode)s).ToArray()) };
                 if (last != null)
                 {
                     last["nextSiblingMenuItemId"] = id;

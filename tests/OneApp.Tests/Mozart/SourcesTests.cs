@@ -1,9 +1,11 @@
+using OneApp.Core.Models.Product.Source;
 using OneApp.Core.Models.Product.Sound;
 using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 24: the user looks at the Mozart product's sources, picks line-in and sets its sensitivity, and forgets a paired Bluetooth device.</summary>
+/// <summary>Job 24: the user looks at the Mozart product's sources, picks line-in and sets its sensitivity, and forgets a paired Bluetooth
+/// device; on the sources pages (the Sound link's Sources) the remote's MUSIC list is reordered, a source hidden and one started at start-up.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SourcesTests
 {
@@ -24,5 +26,17 @@ public class SourcesTests
         Assert.True(await product.BluetoothPairing.DeleteBluetoothPairingAsync(paired.Address));
         Assert.Empty(await product.BluetoothPairing.GetBluetoothPairingsAsync());
         Assert.True(await product.BluetoothPairing.StartPairingAsync());
+
+        // As the reorder page (a move before the next item, hiding with Empty) and the start-up source page save them.
+        var items = await product.RemoteSetup.GetConfigureRemoteItemsAsync();
+        var music = Assert.Single(items, i => i.Title == "MUSIC");
+        string Id(string title) => items.Single(i => i.Title == title && i.ParentId == music.Id).Id;
+        Assert.True(await product.RemoteSetup.MoveRemoteItemAsync(Id("Radio"), music.Id, Id("Spotify Connect")));
+        await product.Sources.SetRemoteListAsync(Id("Bluetooth"), RemoteListSelection.Empty);
+        Assert.True(await product.RemoteSetup.UpdateRemoteItemActionAsync(music.Id, "netRadio"));
+        items = await product.RemoteSetup.GetConfigureRemoteItemsAsync();
+        Assert.Equal(["Radio", "Spotify Connect"], items.Where(i => i.Subtitle == "MUSIC").Take(2).Select(i => i.Title));
+        Assert.False(items.Single(i => i.Title == "Bluetooth").Enabled);
+        Assert.Equal("netRadio", items.Single(i => i.Title == "MUSIC").ActionList.Single().ContentId);
     }
 }
