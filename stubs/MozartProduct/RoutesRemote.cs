@@ -72,9 +72,9 @@ namespace MozartProduct
                 {
                     return Error(StatusCodes.Status404NotFound, "unknownRemoteItem", $"No remote item {id} or {parent}");
                 }
-                if (next != null && (next == id.ToString() || !p.RemoteMenu.TryGetValue(next, out var after) || Link(after["parentMenuItemId"]) != parent))
+                if (parent == id.ToString() || next != null && (next == id.ToString() || !p.RemoteMenu.TryGetValue(next, out var after) || Link(after["parentMenuItemId"]) != parent))
                 {
-                    return Error(StatusCodes.Status400BadRequest, "invalidMove", $"{next} is not another item under {parent}");
+                    return Error(StatusCodes.Status400BadRequest, "invalidMove", $"Cannot put {id} under {parent} before {next}");
                 }
                 Unlink(p, item);
                 (item["parentMenuItemId"], item["nextSiblingMenuItemId"]) = (parent, next);
