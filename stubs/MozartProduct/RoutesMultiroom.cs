@@ -111,11 +111,17 @@ namespace MozartProduct
 
             api.MapDelete("speakergroup/{id:guid}", (Guid id) => Locked(p, () => WithGroup(p, id, group =>
             {
-                if (group["isDeleteable"]?.GetValue<bool>() != true || id.ToString() == p.ActiveSpeakerGroupId)
+                if (group["isDeleteable"]?.GetValue<bool>() != true)
                 {
-                    return Error(StatusCodes.Status409Conflict, "cannotDelete", "The group is built in or active");
+                    return Error(StatusCodes.Status409Conflict, "cannotDelete", "The group is built in");
                 }
                 p.SpeakerGroups.Remove(group);
+                // The active group deleted (as a listening position's delete does), the built-in "Default" group becomes active.
+                if (id.ToString() == p.ActiveSpeakerGroupId)
+                {
+                    p.ActiveSpeakerGroupId = p.SpeakerGroups[0]["id"].ToString();
+                    p.Notify("WebSocketEventActiveSpeakerGroup", Overview(p.SpeakerGroups[0]));
+                }
                 return Ok();
             })));
 

@@ -70,7 +70,7 @@ namespace OneApp.Helpers
 
                 ProductControlTileTypes.DRATEDEXUnitGroup => new ProductControlDRATEDEXSpeakerGroupTileViewModel(product, setting.Columns),
 
-                ProductControlTileTypes.TVListeningPosition => new ProductControlListeningPositionTileViewModel(product, setting.Columns),
+                ProductControlTileTypes.TVListeningPosition or ProductControlTileTypes.PLAY_AND_WALL => new ProductControlListeningPositionTileViewModel(product, setting.Columns),
 
                 ProductControlTileTypes.TVListeningPositionTVStand => new ProductControlTVStandPositionTileViewModel(product, setting.Columns),
 
