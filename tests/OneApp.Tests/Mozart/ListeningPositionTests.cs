@@ -1,16 +1,20 @@
+using OneApp.Core.Models.ProductControl;
+using OneApp.Helpers;
 using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 23: the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it; its remote button comes and goes with it.</summary>
+/// <summary>Job 23, on a soundbar (CA44): its control page's PLAY_AND_WALL tile is the listening-position tile; the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it; its remote button comes and goes with it.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class ListeningPositionTests
 {
     [Fact]
     public async Task AListeningPositionIsKeptByTheProductWithItsRemoteButton()
     {
-        using var job = new MozartJob();
+        using var job = new MozartJob(type: "1805");
         var product = await job.ConnectAsync();
+        var tile = product.ProductControlConfigurations.Tiles.Single(t => t.TileType == ProductControlTileTypes.PLAY_AND_WALL);
+        Assert.Equal("ProductControlListeningPositionTileViewModel", tile.GetTileViewModel(product).GetType().Name);
         var group = (await product.SpeakerGroup.GetActiveSpeakerGroupAsync()).Id;
         var positions = product.ListeningPosition;
 
