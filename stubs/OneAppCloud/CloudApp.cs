@@ -297,7 +297,7 @@ namespace OneAppCloud
             MapAccount(app, api, user);
             MapSoftware(app);
             MapMaterials(app, api);
-            MapLanguagePacks(app, user);
+            MapLanguagePacks(app);
             return app;
         }
 

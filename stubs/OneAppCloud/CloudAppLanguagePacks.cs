@@ -1,6 +1,6 @@
 // Stand-in for the OneApp cloud, continued: the voice-prompt language packs. A product type whose voice
 // prompts come in several languages gets its software as a language pack: the release the app asks for
-// (softwareupdate/{type}/software/latest, the newest or specificVersion) names the languages it holds
+// (softwareupdate/{type}/software/latest in CloudAppProducts.cs, the newest or specificVersion) names the languages it holds
 // (CustomParameters.SupportedLanguages) and its package, /software/{typeId}/{version}.langpack: a zip of
 // one package per language, "prompts_{code}.zip", each the release's package (manifest.json and the app
 // image) with the language's voice prompts added as the read-only file system's partition, whose image
@@ -26,7 +26,7 @@ namespace OneAppCloud
 
         static readonly ConcurrentDictionary<(string, string), byte[]> LanguagePacks = new();
 
-        static void MapLanguagePacks(WebApplication app, RouteGroupBuilder user)
+        static void MapLanguagePacks(WebApplication app)
         {
             var kinds = ProductKinds.Where(k => LanguagePackTypes.Contains(k.TypeName)).ToList();
             foreach (var kind in kinds)
@@ -41,38 +41,13 @@ namespace OneAppCloud
                 }
             }
 
-            // Only these types' ids (with or without dashes) match, ahead of the releases of every type.
-            var ids = string.Join("|", kinds.Select(k => string.Join("-?", k.CloudId[..8], k.CloudId[8..12], k.CloudId[12..16], k.CloudId[16..20], k.CloudId[20..])));
-            user.MapGet($"softwareupdate/{{typeId:regex(^({ids})$)}}/software/latest", (HttpContext http, string typeId, string version, string specificVersion) =>
-                WithReleases(typeId, (kind, releases) =>
-                {
-                    var release = specificVersion != null ? releases.FirstOrDefault(r => r.OfficialVersion == specificVersion) : releases.Last();
-                    if (release == null)
-                    {
-                        return Error(StatusCodes.Status404NotFound, "Error_SoftwareNotFound");
-                    }
-                    bool newer = specificVersion != null || !Version.TryParse(version, out var current) || Version.Parse(release.OfficialVersion) > current;
-                    return Json(newer ? new
-                    {
-                        Id = release.Id.ToString(),
-                        release.Name,
-                        Version = release.OfficialVersion,
-                        Description = release.ReleaseNotes,
-                        TypeNumber = kind.TypeNumbers[0].ToString(),
-                        Md5Hash = Convert.ToBase64String(MD5.HashData(LanguagePack(kind, release.OfficialVersion))),
-                        Type = "Software",
-                        Uri = $"{http.Request.Scheme}://{http.Request.Host}/software/{kind.CloudId}/{release.OfficialVersion}.langpack",
-                        Date = release.Released,
-                        Expire = (DateTime?)null,
-                        CustomParameters = new { SupportedLanguages = VoicePromptLanguages },
-                    } : null);
-                }));
-
             app.MapGet("/software/{typeId}/{version}.langpack", (string typeId, string version) =>
                 WithReleases(typeId, (kind, releases) => releases.Any(r => r.OfficialVersion == version) && LanguagePackTypes.Contains(kind.TypeName)
                     ? Results.File(LanguagePack(kind, version), "application/octet-stream")
                     : Error(StatusCodes.Status404NotFound, "Error_SoftwareNotFound")));
         }
+
+        static string LanguagePackMd5(ProductKind kind, string version) => Convert.ToBase64String(MD5.HashData(LanguagePack(kind, version)));
 
         static byte[] LanguagePack(ProductKind kind, string version) => LanguagePacks.GetOrAdd((kind.CloudId, version), _ =>
         {

@@ -202,6 +202,8 @@ namespace OneAppCloud
                         return Error(StatusCodes.Status404NotFound, "Error_SoftwareNotFound");
                     }
                     bool newer = specificVersion != null || !Version.TryParse(version, out var current) || Version.Parse(release.OfficialVersion) > current;
+                    // A language-pack type's release is its language pack (CloudAppLanguagePacks.cs), naming its languages.
+                    bool pack = LanguagePackTypes.Contains(kind.TypeName);
                     return Json(newer ? new
                     {
                         Id = release.Id.ToString(),
@@ -209,12 +211,13 @@ namespace OneAppCloud
                         Version = release.OfficialVersion,
                         Description = release.ReleaseNotes,
                         TypeNumber = kind.TypeNumbers[0].ToString(),
-                        Md5Hash = SoftwarePackageMd5(kind, release.OfficialVersion),
+                        Md5Hash = pack ? LanguagePackMd5(kind, release.OfficialVersion) : SoftwarePackageMd5(kind, release.OfficialVersion),
                         Type = "Software",
-                        Uri = $"{http.Request.Scheme}://{http.Request.Host}/software/{kind.CloudId}/{release.OfficialVersion}.bin",
+                        Uri = $"{http.Request.Scheme}://{http.Request.Host}/software/{kind.CloudId}/{release.OfficialVersion}" + (pack ? ".langpack" : ".bin"),
                         Date = release.Released,
                         Expire = (DateTime?)null,
                         FactoryReset = false,
+                        CustomParameters = pack ? new { SupportedLanguages = VoicePromptLanguages } : null,
                     } : null);
                 }));
 
