@@ -23,6 +23,7 @@ namespace MozartProduct
             foreach (var (type, name) in new[] { ("spotify", "Spotify Connect"), ("netRadio", "Radio"), ("bluetooth", "Bluetooth"), ("lineIn", "Line-In"), ("airPlay", "AirPlay"), ("chromeCast", "Chromecast built-in"), ("deezer", "Deezer"), ("tidalConnect", "TIDAL Connect") })
             {
                 Sources.Add(new JsonObject { ["id"] = type, ["name"] = name, ["type"] = new JsonObject { ["value"] = type }, ["isEnabled"] = true });
+                ContentTriggers[type] = ContentTrigger(Sources[^1]);
             }
             ActiveSourceId = "spotify";
             ResetListeningModes();
@@ -65,6 +66,8 @@ namespace MozartProduct
         public bool Muted { get; set; }
 
         public List<JsonObject> Sources { get; } = new();
+        /// <summary>Its content triggers (RoutesContent.cs) by content id: one a source, named as the source until the user changes it.</summary>
+        public Dictionary<string, JsonObject> ContentTriggers { get; } = new();
         public JsonObject LineIn { get; set; } = new() { ["delayBypass"] = false, ["delayMs"] = 0, ["lineinSensitivity"] = "medium" };
         /// <summary>Bluetooth devices paired with the product.</summary>
         public List<JsonObject> BluetoothDevices { get; } = new() { new JsonObject { ["address"] = "5c:f3:70:12:34:56", ["name"] = "Phone" } };
@@ -206,6 +209,13 @@ namespace MozartProduct
             ["softwareVersion"] = SoftwareVersion,
             ["availableUpdate"] = AvailableUpdate,
             ["state"] = new JsonObject { ["value"] = UpdateState, ["secondsRemaining"] = SecondsRemaining },
+        };
+
+        /// <summary>A source's content trigger as it left the factory: its name, a music source, no actions or scenes.</summary>
+        public static JsonObject ContentTrigger(JsonObject source) => new()
+        {
+            ["label"] = source["name"].DeepClone(), ["originalLabel"] = source["name"].DeepClone(), ["available"] = true,
+            ["categories"] = new JsonArray("music"), ["actionList"] = new JsonArray(), ["sceneList"] = new JsonArray(),
         };
 
         public JsonObject ListeningMode(int id) => ListeningModes.FirstOrDefault(m => (int)m["id"] == id);

@@ -56,6 +56,7 @@ namespace MozartProduct
             MapSpeakerLink(api, p);
             MapRemote(api, p);
             MapRoomSense(api, p);
+            MapContent(api, p);
 
             // What the product does not serve.
             app.MapFallback((HttpContext http) =>

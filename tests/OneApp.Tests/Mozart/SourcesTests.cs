@@ -5,7 +5,8 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>Job 24: the user looks at the Mozart product's sources, picks line-in and sets its sensitivity, and forgets a paired Bluetooth
-/// device; on the sources pages (the Sound link's Sources) the remote's MUSIC list is reordered, a source hidden and one started at start-up.</summary>
+/// device; on the sources pages (the Sound link's Sources) the remote's MUSIC list is reordered, a source hidden and one started at start-up,
+/// and a source's behaviour (its content trigger) changed and reset.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SourcesTests
 {
@@ -38,5 +39,14 @@ public class SourcesTests
         Assert.Equal(["Radio", "Spotify Connect"], items.Where(i => i.Subtitle == "MUSIC").Take(2).Select(i => i.Title));
         Assert.False(items.Single(i => i.Title == "Bluetooth").Enabled);
         Assert.Equal("netRadio", items.Single(i => i.Title == "MUSIC").ActionList.Single().ContentId);
+
+        // Source behaviour: line-in renamed with a gain and no sound mode (as the source edit page sends it), then reset.
+        Assert.True(await product.ContentTrigger.ModifyContentTriggerAsync("lineIn", "Turntable", null, null, null, 6, null));
+        var trigger = (await product.ContentTrigger.GetContentTriggersAsync()).Single(t => t.Id == "lineIn");
+        Assert.Equal(("Turntable", (double?)6), (trigger.Title, trigger.SourceGain));
+        Assert.Null(trigger.ListeningMode);
+        Assert.True(await product.ContentTrigger.ResetContentTriggerAsync("lineIn"));
+        trigger = (await product.ContentTrigger.GetContentTriggersAsync()).Single(t => t.Id == "lineIn");
+        Assert.Equal(("Line-In", (double?)null), (trigger.Title, trigger.SourceGain));
     }
 }
