@@ -24,7 +24,7 @@ namespace OneApp.Mozart
         public double GainDb { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("listeningModeId")]
-        public int ListeningModeId { get; set; }
+        public int? ListeningModeId { get; set; }
 
         [System.Text.Json.Serialization.JsonPropertyName("queueItem")]
         public MozartPlayQueueItem QueueItem { get; set; }

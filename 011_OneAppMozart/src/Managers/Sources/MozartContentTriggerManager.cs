@@ -283,7 +283,7 @@ namespace OneApp.Mozart.Managers.Sources
                     };
                     contentTriggerItem.SpeakerGroup = speakerGroupItem;
                 }
-                var listeningMode = mso.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.ListeningMode);
+                var listeningMode = mso.Value.ActionList.FirstOrDefault(x => x.ListeningModeId != null);
                 if (listeningMode != null)
                 {
                     ContentTriggerListningModeItem contentTriggerListningModeItem = new ContentTriggerListningModeItem()

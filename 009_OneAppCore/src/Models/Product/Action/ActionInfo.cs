@@ -21,7 +21,7 @@ public class ActionInfo
 
     public int StopDuration { get; set; }
 
-    public int ListeningModeId { get; set; }
+    public int? ListeningModeId { get; set; }
 
     public string? PresetKey { get; set; }
 
