@@ -269,7 +269,6 @@ namespace OneApp.Application.Factories
                     return CreateConnectedAudioProduct(productInfo, productType, creatsolleDexContext);
 
                 case ProductGroup.PortableAudio:
-                case ProductGroup.Headphone:
                     return CreatePortableAudioProduct(productInfo, productType, creatsolleDexContext);
 
                 case null:

@@ -10,8 +10,8 @@ public enum ProductGroup
 	A,
 	Any,
 	Bluetooth,
-	Headphone,
-	King,
 	None,
-	Queen
+	Headphone = PortableAudio,
+	King = ConnectedAudio,
+	Queen = PortableAudio
 }

@@ -88,9 +88,6 @@ public enum SetupCategory
 	ModularExternalSpeaker,
 	ModularStandCalibration,
 	NotSet,
-	PS_Headphones_WIFI_OTA_SETUP,
-	PS_OTA_Update,
-	PS_Speakers_WIFI_SETUP,
 	PUCSetup,
 	PortableAudioUpdateSoftware,
 	PortableSyrotec,
@@ -168,5 +165,9 @@ public enum SetupCategory
 	JalnoRoShape = JalnoroShapeSoundSystem,
 	Stage = StageSoundBar,
 	// The Zaldelio 50, 90 and Essence types: the Zaldelio speaker flow with the Essence colour picker.
-	Zaldelio50 = ZaldelioSpeaker
+	Zaldelio50 = ZaldelioSpeaker,
+	// The portable types' setups: Play speakers and headphones (single and grouped) the Hero portable flow, Baldwin ones (its background update) the Syrotec flow.
+	PS_Headphones_WIFI_OTA_SETUP = HeroPortable,
+	PS_Speakers_WIFI_SETUP = HeroPortable,
+	PS_OTA_Update = PortableSyrotec
 }
