@@ -117,8 +117,8 @@ public class ProductCache : ICollectionCache<ProductInfo>
 
         RegisteredDeviceInfo registeredDeviceInfo;
 
-        // These products skip cloud registration, so registeredDeviceInfo stays null.
-        if (ProductTypeFactory.GetByProductInfo(item).Capabilities.TypeCapabilities.SupportsSyrotec)
+        // These products, once on the account, skip cloud registration, so registeredDeviceInfo stays null.
+        if (ProductTypeFactory.GetByProductInfo(item).Capabilities.TypeCapabilities.SupportsSyrotec && _cache.Get()?.Contains(item) == true)
         {
             _logger.Info("we are adding a de16 so no need to call cloud to add it again");
             registeredDeviceInfo = null;
