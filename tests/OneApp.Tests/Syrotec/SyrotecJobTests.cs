@@ -63,6 +63,24 @@ public class SyrotecJobTests
         }
     }
 
+    /// <summary>A headphone or Play portable tapped on the add page starts its portable setup flow, and a new headphone goes on the account through the cloud.</summary>
+    [Fact]
+    public async Task Job17_AFoundHeadphoneOrPlayPortableStartsItsPortableSetupAndANewHeadphoneGoesOnTheAccount()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        var all = ProductTypeFactory.AllProducts;
+        // The setup initializer's portable branch, and the flow of each type's setup category.
+        Assert.All(new[] { all.DH14, all.TelveRoA1 }, type => Assert.Equal(OneApp.Core.Models.Product.ProductGroup.Queen, type.Group));
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SyrotecPortableAudioSetupFlowDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.Selector) { SetupCategory = all.DH14.Setup.SingleTypeSetupCategory }.ProductSetupFlowDefinition);
+        Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.HeroPortableSetupFlowDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.Selector) { SetupCategory = all.TelveRoA1.Setup.SingleTypeSetupCategory }.ProductSetupFlowDefinition);
+        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
+        ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+
+        await app.Get<OneApp.Core.Interfaces.Managers.IAccountManager>().AddPairedDeviceAsync(new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1670", ProductType = "TELVERO_DH14", ItemNumber = "1200298", Serial = "31700017", SoftwareVersion = "1.0.0" });
+
+        Assert.Contains(await app.Get<OneApp.Cloud.IRepository>().GetAccountDevicesAsync(), p => p.Serial == "31700017");
+    }
+
     [Fact]
     public async Task Job18_VolumeSetOnTheEarbudsIsKeptAndReadBack()
     {
