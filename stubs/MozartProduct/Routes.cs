@@ -236,5 +236,8 @@ namespace MozartProduct
             Results.Content(new JsonObject { ["errorMessage"] = message, ["errorCode"] = code, ["errorId"] = Guid.NewGuid().ToString() }.ToJsonString(), "application/json", statusCode: status);
 
         static JsonArray Array(IEnumerable<JsonObject> items) => new(items.Select(i => (JsonNode)i.DeepClone()).ToArray());
+
+        /// <summary>A copy of items kept by id, as one object keyed by id.</summary>
+        static JsonObject Map(IDictionary<string, JsonObject> items) => new(items.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone())));
     }
 }

@@ -10,7 +10,7 @@ namespace MozartProduct
         static void MapContent(RouteGroupBuilder api, Product p)
         {
             api.MapGet("content/triggers", () => Locked(p, () =>
-                Json(new JsonObject(p.ContentTriggers.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))))));
+                Json(Map(p.ContentTriggers))));
 
             api.MapPut("modify/content/trigger/{uri}", (string uri, JsonObject body) => Locked(p, () =>
             {

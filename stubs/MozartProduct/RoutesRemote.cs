@@ -16,7 +16,7 @@ namespace MozartProduct
             {
                 if (id is null)
                 {
-                    return Json(new JsonObject(p.RemoteMenu.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))));
+                    return Json(Map(p.RemoteMenu));
                 }
                 return p.RemoteMenu.TryGetValue(id.ToString(), out var item)
                     ? Json(new JsonObject { [id.ToString()] = item.DeepClone() })
@@ -44,7 +44,7 @@ namespace MozartProduct
                     p.RemoteMenu[parent]["firstChildMenuItemId"] = id;
                 }
                 p.RemoteMenu[id] = item;
-                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
+                MenuChanged(p);
                 return Json(item);
             }));
 
@@ -60,7 +60,7 @@ namespace MozartProduct
                 {
                     p.RemoteMenu.Remove(child);
                 }
-                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
+                MenuChanged(p);
                 return Ok();
             }));
 
@@ -87,7 +87,7 @@ namespace MozartProduct
                 {
                     p.RemoteMenu[parent]["firstChildMenuItemId"] = id.ToString();
                 }
-                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
+                MenuChanged(p);
                 return Ok();
             }));
 
@@ -117,10 +117,12 @@ namespace MozartProduct
                     item[link] = old[link]?.DeepClone();
                 }
                 p.RemoteMenu[id.ToString()] = item;
-                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
+                MenuChanged(p);
                 return Json(item);
             }));
         }
+
+        static void MenuChanged(Product p) => p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "remoteMenuChanged" });
 
         /// <summary>Takes an item out of its place: whatever pointed at it points at the item after it.</summary>
         static void Unlink(Product p, JsonObject item)

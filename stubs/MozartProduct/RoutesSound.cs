@@ -130,7 +130,7 @@ namespace MozartProduct
             }));
 
             // Scenes (the app keeps listening positions as scenes tagged "listeningposition").
-            api.MapGet("all/scenes", () => Locked(p, () => Json(new JsonObject(p.Scenes.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))))));
+            api.MapGet("all/scenes", () => Locked(p, () => Json(Map(p.Scenes))));
 
             api.MapGet("scene/{id:guid}", (Guid id) => Locked(p, () =>
                 p.Scenes.TryGetValue(id.ToString(), out var scene) ? Json(scene) : Error(StatusCodes.Status404NotFound, "unknownScene", $"No scene {id}")));
@@ -187,7 +187,7 @@ namespace MozartProduct
                 return Ok();
             }));
 
-            api.MapGet("active/state/triggers", () => Locked(p, () => Json(new JsonObject(p.StateTriggers.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone()))))));
+            api.MapGet("active/state/triggers", () => Locked(p, () => Json(Map(p.StateTriggers))));
 
             api.MapPut("active/state/trigger", (string state, JsonObject trigger) => Locked(p, () =>
             {
