@@ -54,9 +54,14 @@ internal sealed class DratedexStandIn : IDisposable
     /// <summary>What the stand-in printed: the requests it took and the notifications it raised.</summary>
     private List<string> Log { get; }
 
+    /// <summary>Its output is read as it comes: a line printed just before may take a moment to be in.</summary>
     public bool Printed(string text)
     {
-        lock (Log) return Log.Any(l => l.Contains(text));
+        for (var tried = 0; tried < 50; tried++, Thread.Sleep(100))
+        {
+            lock (Log) if (Log.Any(l => l.Contains(text))) return true;
+        }
+        return false;
     }
 
     public void Dispose()
