@@ -3,7 +3,8 @@
 // MAUI's own SetCurrent/SetDefault points of each service. Preferences and secure storage are kept
 // in JSON files under the host's app-data folder; nothing is encrypted. Around the app, the phone's
 // launcher starts its main activity, its user allows what it asks, and its other apps (browser, mail,
-// dialer, share sheet, sign-in browser) take what the app hands them and print it on the host's output.
+// dialer, share sheet, sign-in browser) take what the app hands them and print it on the host's output; it plays
+// Firebase's part too: the push messages ONEAPP_HOST_PUSH names reach the app, and its user taps what it shows.
 using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
@@ -32,6 +33,7 @@ public static class HostDevice
         Call(typeof(Preferences), "SetDefault", new Store(Path.Combine(dataDirectory, "preferences.json")));
         Call(typeof(SecureStorage), "SetDefault", new Store(Path.Combine(dataDirectory, "secure-storage.json")));
         BleDevicesNearby.Register(Environment.GetEnvironmentVariable("ONEAPP_HOST_BLE_DEVICES"));
+        PushMessages.Install(mainThread, dataDirectory);
     }
 
     /// <summary>The phone's location setting (its location service).</summary>
@@ -321,6 +323,53 @@ public static class BleDevicesNearby
                 .Select(type => type.GetMethod("Register", BindingFlags.Public | BindingFlags.Static, [typeof(string[])]))
                 .FirstOrDefault(method => method != null) ?? throw new MissingMethodException(words[0], "Register(string[])");
             register.Invoke(null, [words[1..]]);
+        }
+    }
+}
+
+/// <summary>
+/// Firebase's servers, played by the phone: the install's push token (made once, kept in the app-data folder)
+/// and the messages ONEAPP_HOST_PUSH names (a JSON array of the messages' data: title, body, action and
+/// parameters, a JSON array of strings), handed to the app one every ten seconds once it has registered. The
+/// notification the app shows for a message is printed, and the phone's user taps it: its pending intent goes
+/// to the running main activity as its new intent.
+/// </summary>
+public static class PushMessages
+{
+    public static void Install(HostMainThread mainThread, string dataDirectory)
+    {
+        var token = Path.Combine(dataDirectory, "push-token");
+        if (!File.Exists(token))
+        {
+            File.WriteAllText(token, Guid.NewGuid().ToString("N"));
+        }
+        Plugin.FirebasePushNotifications.FirebasePushNotificationManager.DeviceToken = File.ReadAllText(token);
+        var messages = JsonSerializer.Deserialize<List<Dictionary<string, JsonElement>>>(Environment.GetEnvironmentVariable("ONEAPP_HOST_PUSH") ?? "[]")!;
+        Plugin.FirebasePushNotifications.FirebasePushNotificationManager.Registered += () => Task.Run(async () =>
+        {
+            foreach (var message in messages)
+            {
+                await Task.Delay(10_000);
+                Deliver(mainThread, message.ToDictionary(m => m.Key, m => (object)(m.Value.ValueKind == JsonValueKind.String ? m.Value.GetString()! : m.Value.GetRawText())));
+            }
+        });
+    }
+
+    private static void Deliver(HostMainThread mainThread, Dictionary<string, object> data)
+    {
+        global::Android.App.Notification? shown = null;
+        void Show(int id, global::Android.App.Notification notification) => shown = notification;
+        global::Android.App.NotificationManager.Notified += Show;
+        Plugin.FirebasePushNotifications.FirebasePushNotificationManager.Deliver(data);
+        global::Android.App.NotificationManager.Notified -= Show;
+        Console.WriteLine($"push: {JsonSerializer.Serialize(data)} -> {(shown == null ? "no notification" : $"notification: \"{shown.Title}\" {shown.Text}")}");
+        if (shown?.ContentIntent is { } tap)
+        {
+            mainThread.Post(_ =>
+            {
+                Console.WriteLine($"notification tapped: {tap.Intent}");
+                Microsoft.Maui.ApplicationModel.Platform.CurrentActivity.PerformNewIntent(tap.Intent);
+            }, null);
         }
     }
 }

@@ -8,6 +8,7 @@
 // ONEAPP_CLOUD_BASE_URL points the app at its cloud (the stand-in: stubs/OneAppCloud);
 // ONEAPP_HOST_DATA is the phone's app-data folder (default: a folder under the temp folder).
 // ONEAPP_HOST_BLE_DEVICES names the BLE device stand-ins in range (HostDevice.cs, BleDevicesNearby).
+// ONEAPP_HOST_PUSH names the push messages the phone receives (HostDevice.cs, PushMessages).
 using Microsoft.Maui.Dispatching;
 using OneApp.Droid;
 

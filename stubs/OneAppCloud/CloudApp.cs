@@ -298,6 +298,7 @@ namespace OneAppCloud
             MapSoftware(app);
             MapMaterials(app, api);
             MapLanguagePacks(app);
+            MapPush(app, user);
             return app;
         }
 

@@ -178,8 +178,7 @@ public class AndroidPushNotificationService : IAndroidPushNotificationService
             }
         }
 
-        // Never returns null: a bad or incomplete payload gives an action with empty title and
-        // body, so the null checks in callers always pass.
-        return new PushNotificationAction(string.Empty, string.Empty, string.Empty, []);
+        // A bad or incomplete payload gives no action, so callers show no notification.
+        return null;
     }
 }

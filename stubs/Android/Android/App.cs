@@ -309,7 +309,7 @@ namespace Android.App
         }
     }
 
-    /// <summary>Keeps the posted notifications by id; nothing is shown.</summary>
+    /// <summary>Keeps the posted notifications by id and tells the host of each (Notified).</summary>
     public class NotificationManager : Java.Lang.Object
     {
         public Dictionary<string, NotificationChannel> Channels { get; } = new();
@@ -327,7 +327,14 @@ namespace Android.App
             }
         }
 
-        public void Notify(int id, Notification notification) => Posted[id] = notification;
+        /// <summary>Raised for each notification posted, so that the host (the phone) can show it and its user tap it.</summary>
+        public static event Action<int, Notification> Notified;
+
+        public void Notify(int id, Notification notification)
+        {
+            Posted[id] = notification;
+            Notified?.Invoke(id, notification);
+        }
 
         public void Cancel(int id) => Posted.Remove(id);
 
