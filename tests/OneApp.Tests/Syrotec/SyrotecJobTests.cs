@@ -117,6 +117,41 @@ public class SyrotecJobTests
         }
     }
 
+    /// <summary>A DH14's control page, as the app makes the headphones: its first tile is the ANC slider of its 17 steps; dragged to the third step it sets their ANC at 75.</summary>
+    [Fact]
+    public async Task Job18_TheHeadphonesAncSliderTileDraggedSetsTheirAncLevel()
+    {
+        using var app = new OneApp.Tests.Jobs.AppJoin();
+        Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
+        SyrotecDevice.Register(["type=DH14", "serial=31810001"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "31810001");
+        var discovery = app.Get<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>();
+        try
+        {
+            ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
+            discovery.StartInBackground();
+            var info = new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1670", ProductType = "TELVERO_DH14", ItemNumber = "1200298", Serial = device.Serial, SoftwareVersion = "1.0.0" };
+            var product = (OneApp.SharedPortableAudio.Interfaces.IPortablsolleDex)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(info, null, true);
+            product.ConnectionManager.Connect(default, true);
+            for (var tried = 0; !product.ConnectionManager.IsConnected && tried < 40; tried++) await Task.Delay(500);
+            var tile = Assert.IsType<OneApp.ViewModels.ProductControl.Tiles.ProductControlANCSliderTileViewModel>(OneApp.Helpers.ProductControlTileHelper.GetTileViewModel(product.ProductControlConfigurations.Tiles.First(), product));
+            Assert.Equal(17, tile.NumberOfSteps);
+
+            tile.IsSliding = true;
+            tile.SliderValue = 2;
+            tile.IsSliding = false;
+
+            var settings = device.Device.State<ancTransparencySettingsGetRspt>();
+            for (var tried = 0; settings.ancTransparencyLevel != 75 && tried < 50; tried++) await Task.Delay(100);
+            Assert.Equal((75, ancTransparencyModet.AncTransModeAncAdaptive), (settings.ancTransparencyLevel, settings.ancTransparencyMode));
+        }
+        finally
+        {
+            await discovery.StopScanningInBackgroundAsync();
+            Leave(device);
+        }
+    }
+
     /// <summary>The update check asks the cloud for the earbuds' type, downloads the release's package and checks it as the update does.</summary>
     [Fact]
     public async Task Job26_TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()

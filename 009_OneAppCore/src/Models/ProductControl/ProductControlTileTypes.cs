@@ -48,7 +48,6 @@ public enum ProductControlTileTypes
     Boost,
     DRATEDEXUnitGroup,
     EZ4_RIGHT_LEFT,
-    FutureHook,
     GENERIC_HOME_1,
     GENERIC_HOME_2,
     GamingSoundModes,
@@ -91,5 +90,6 @@ public enum ProductControlTileTypes
     Previous,
     Play = PLAY,
     AmbientMode = Transparency,
-    SoftwareUpdate = Software
+    SoftwareUpdate = Software,
+    FutureHook = ActiveNoiseCancellationSlider
 }
