@@ -1,16 +1,19 @@
 using OneApp.Application.Interfaces;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.Multiroom;
 using OneApp.Dratedex.Models;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Tests.Jobs;
+using OneApp.ViewModels.Multiroom;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
 /// Job 20 on a Dratedex product (its stand-in on 127.0.0.10, one peer product in the room next door): the
-/// music playing is expanded to the peer, which then listens to it, and taken back again.
+/// music playing is expanded to the peer, which then listens to it, and taken back again; from the player's multiroom
+/// list too (the peer's stand-in on 127.0.0.11, both on the account).
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexMultiroomJobTests
@@ -34,6 +37,32 @@ public class DratedexMultiroomJobTests
         Assert.Equal([Peer], await Listeners(product));
 
         Assert.True(await product.Multiroom.UnexpandMultiroomAsync(Peer));
+        Assert.Empty(await Listeners(product));
+    }
+
+    [Fact]
+    public async Task ATapOnThePeerInThePlayersMultiroomListExpandsToItAndASecondTapTakesItBack()
+    {
+        using var device = new DratedexStandIn("127.0.0.10", "21000010", "--peers", Peer);
+        using var peer = new DratedexStandIn("127.0.0.11", "21000011", "--peers", device.Info.JabberId);
+        using var app = await DratedexStandIn.SignedInAsync(device, peer);
+        var product = (DratedexProduct)app.Get<IProductManager>().SelectedProduct;
+        Assert.True(await product.Sources.SetSourceAsync((await product.Sources.GetAllRemoteSourcesAsync(false, false)).Single(s => s.SourceName == "Deezer")));
+
+        var player = new PlayerMultiroomViewModel();
+        await player.InitMultiroomAsync();
+        PlayerMultiroomActionCellViewModel Peers() => player.MultiroomProductGroups.SelectMany(g => g).OfType<PlayerMultiroomActionCellViewModel>().Single(c => c.Product.ProductInfo.JabberId == Peer);
+        Peers().TapCommand.Execute(null);
+        for (var i = 0; i < 40 && Peers().State != MultiroomState.Connected; i++) await Task.Delay(250);
+        Assert.Equal([Peer], await Listeners(product));
+        // The player's list as it reads it again (its count is taken when the leader's followers change, which can
+        // come before the row has settled).
+        await player.SetPossibleFollowersAsync();
+        Assert.Equal(1, player.FollowerCount);
+
+        Peers().TapCommand.Execute(null);
+        for (var i = 0; i < 40 && player.FollowerCount != 0; i++) await Task.Delay(250);
+        Assert.Equal(0, player.FollowerCount);
         Assert.Empty(await Listeners(product));
     }
 

@@ -1,5 +1,13 @@
 using System.Diagnostics;
+using Microsoft.Maui.Dispatching;
+using OneApp.Application.Interfaces;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Product;
+using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
+using OneApp.Tests.Jobs;
+using OneApp.Utilities.Threading;
+using Xunit;
 
 namespace OneApp.Tests.Dratedex;
 
@@ -62,6 +70,27 @@ internal sealed class DratedexStandIn : IDisposable
             lock (Log) if (Log.Any(l => l.Contains(text))) return true;
         }
         return false;
+    }
+
+    /// <summary>
+    /// The app from the start with these products on the account: signed in, its products read from the cloud and
+    /// each found over mDNS; the first is the selected product.
+    /// </summary>
+    public static async Task<AppJoin> SignedInAsync(params DratedexStandIn[] devices)
+    {
+        // The phone's application, as the host creates it first: the app's mDNS browsing asks it for the Wi-Fi service.
+        if (Microsoft.Maui.MauiApplication.Current is null) _ = new OneApp.Droid.MainApplication(IntPtr.Zero, global::Android.Runtime.JniHandleOwnership.DoNotTransfer);
+        Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", string.Join(";", devices.Select(d => $"{d.Info.TypeNumber},{d.Info.Serial},{d.Info.IpAddress}:8080")));
+        var app = new AppJoin();
+        Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
+        UiContext.Initialize((SynchronizationContext)DispatcherProvider.Current);
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().InitializeCachesFromCloud();
+        await app.Get<IProductDiscoveryManager>().StartDiscoveryInBackgroundIfNeededAsync();
+        var products = app.Get<IProductManager>();
+        for (var i = 0; i < 360 && products.AllProducts.Count(p => p.IsReachable) < devices.Length; i++) await Task.Delay(250);
+        products.SetSelectedProduct(products.AllProducts.Single(p => p.ProductInfo.Serial == devices[0].Info.Serial));
+        return app;
     }
 
     public void Dispose()

@@ -14,17 +14,20 @@ namespace OneApp.Core.Models.Multiroom
 		Disabled,
 		Leader,
 		Ungrouped,
-		AddProductsToExtendMultiroom,
 		Blocked,
 		Blocking,
 		Connecting,
-		ExpandCandidate,
-		Follower,
 		Handling,
 		Hidden,
-		IsFollower,
 		Joining,
 		Unavailable,
-		Unreachable
+		// The player's multiroom list names a row's state by what the product is (GetState); its
+		// cell and the player read the states it moves through.
+		ExpandCandidate = Disconnected,
+		Follower = Connected,
+		IsFollower = Connected,
+		Unreachable = Unavailable,
+		// The design system's page shows it as its disabled multiroom cell.
+		AddProductsToExtendMultiroom = Disabled
 	}
 }
