@@ -1,6 +1,6 @@
 // Stand-in for a Dratedex "BNR" product: its play queue (RalvinexZone/Zone/PlayQueue). Items are kept
 // as the app sends them, each given an id and its links; the play pointer picks the item playing and
-// raises the now-playing notifications.
+// raises the now-playing notifications (a track's as stored music, a station's as net radio).
 using System.Text.Json.Nodes;
 
 namespace DratedexProduct;
@@ -135,7 +135,16 @@ public static class PlayQueue
             p.ActiveSource ??= music?.Id;
         }
         var track = item["track"];
-        var data = new JsonObject
+        // A station is told as net radio: its id, name and what it plays now.
+        if (item["station"] is JsonObject station)
+            p.Raise("NOW_PLAYING_NET_RADIO", new JsonObject
+            {
+                ["playQueueItemId"] = id,
+                ["stationId"] = station["id"]?.DeepClone(),
+                ["name"] = station["name"]?.DeepClone(),
+                ["liveDescription"] = station["liveDescription"]?.DeepClone(),
+            });
+        else p.Raise("NOW_PLAYING_STORED_MUSIC", new JsonObject
         {
             ["playQueueItemId"] = id,
             ["trackId"] = track?["id"]?.DeepClone(),
@@ -143,8 +152,7 @@ public static class PlayQueue
             ["duration"] = track?["duration"]?.DeepClone(),
             ["artist"] = ((track?["artist"] as JsonArray)?.FirstOrDefault()?["name"] ?? (track?["artist"] as JsonObject)?["name"])?.DeepClone(),
             ["album"] = track?["album"]?["name"]?.DeepClone(),
-        };
-        p.Raise("NOW_PLAYING_STORED_MUSIC", data);
+        });
         p.Raise("PROGRESS_INFORMATION", new JsonObject { ["playQueueItemId"] = id, ["state"] = "play", ["position"] = 0, ["seekSupported"] = true });
     }
 }

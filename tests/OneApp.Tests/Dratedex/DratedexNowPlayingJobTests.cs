@@ -1,11 +1,16 @@
 using OneApp.Application.Interfaces;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Models.NetRadio;
+using OneApp.Core.Models.Playback;
 using OneApp.Dratedex.Api.Content.Models;
 using OneApp.Dratedex.Api.Content.Models.Tracks;
 using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
 using OneApp.Dratedex.Models;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
+using OneApp.Sources.Radio.Clients;
+using OneApp.Sources.Radio.Models;
+using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Tests.Jobs;
 using Xunit;
 
@@ -13,7 +18,8 @@ namespace OneApp.Tests.Dratedex;
 
 /// <summary>
 /// Job 19 on a Dratedex product (its stand-in on 127.0.0.11): a track the app plays at once goes into the
-/// product's queue and becomes what it plays (its play pointer); the track after it is then skipped to.
+/// product's queue and becomes what it plays (its play pointer); the track after it is then skipped to. A radio
+/// station picked in the app plays on the selected product: its name and the product's playing are what the player shows.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexNowPlayingJobTests
@@ -38,5 +44,20 @@ public class DratedexNowPlayingJobTests
         product.Playback.PlayNext();
         await Task.Delay(1000);
         Assert.Equal(items[1].Id, (await queue.GetPlayPointerResource().BuildGetRequest().ExecuteAsync()).Body().PlayQueueItemId);
+    }
+
+    [Fact]
+    public async Task APickedStationsNameAndPlayingShowInThePlayer()
+    {
+        using var device = new DratedexStandIn("127.0.0.11", "21000011");
+        using var app = await DratedexStandIn.SignedInAsync(device);
+        var station = (await app.Get<INetRadioClient>().SearchAsync(BrowseType.Genre, "g-jazz")).Results[0];
+        var playback = app.Get<IProductManager>().SelectedProduct.NewPlayback;
+
+        await app.Get<INewMusicManager>().ContentExecutor.PlayRadioNowAsync(new AppRadio(station));
+        for (var i = 0; i < 40 && playback.PlaybackStateBehavior.Value != PlaybackState.Playing; i++) await Task.Delay(250);
+
+        Assert.Equal(station.Title, playback.PlaybackMetadataBehavior.Value?.TrackName);
+        Assert.Equal(PlaybackState.Playing, playback.PlaybackStateBehavior.Value);
     }
 }

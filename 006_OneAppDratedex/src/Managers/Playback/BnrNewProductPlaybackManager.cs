@@ -48,7 +48,7 @@ public class BnrNewProductPlaybackManager : INewProductPlaybackManager
             .Where(o => o.IsSuccessful && o.Result != null)
             .Subscribe(o => SourceBehavior.OnNext(o.Result)));
         _subscriptions.Add(NowPlayingInfoHandler.PlaybackNowPlayingObservable.Subscribe(OnNowPlaying));
-        _subscriptions.Add(ProgressInfoHandler.PlaybackProgressObservable.Subscribe(e => PlaybackProgressBehavior.OnNext(e?.PlaybackProgress?.Position ?? 0)));
+        _subscriptions.Add(ProgressInfoHandler.PlaybackProgressObservable.Subscribe(OnProgress));
         _subscriptions.Add(PlayQueueInfoHandler.PlaybackQueueObservable.Subscribe(e => QueueBehavior.OnNext(ToQueue(e?.PlaybackQueue))));
         _subscriptions.Add(PlayQueueInfoHandler.PlaybackQueueStateObservable.Subscribe(s => QueueStateBehavior.OnNext((s?.IsRepeatAll ?? false, s?.IsShuffle ?? false))));
     }
@@ -201,6 +201,16 @@ public class BnrNewProductPlaybackManager : INewProductPlaybackManager
         var nowPlaying = changedEvent?.PlaybackNowPlaying;
         PlaybackStateBehavior.OnNext(nowPlaying?.State ?? PlaybackState.Unknown);
         PlaybackMetadataBehavior.OnNext(nowPlaying?.Metadata is { } metadata ? ToPlayerTrackMetadata(metadata, nowPlaying.NowPlayingId) : null!);
+    }
+
+    /// <summary>
+    /// The product tells whether it plays, pauses or stops with its progress.
+    /// </summary>
+    private void OnProgress(PlaybackProgessChangedEvent changedEvent)
+    {
+        PlaybackProgressBehavior.OnNext(changedEvent?.PlaybackProgress?.Position ?? 0);
+        if (changedEvent?.PlaybackProgress?.State is { } state and not PlaybackState.Unknown)
+            PlaybackStateBehavior.OnNext(state);
     }
 
     private static List<PlayerTrackMetadata> ToQueue(PlaybackQueue? queue)
