@@ -123,6 +123,8 @@ namespace OneAppCloud
 
             user.MapGet("user", (HttpContext http) => Locked(http, me => Json(User(me))));
 
+            user.MapDelete("user", (HttpContext http, Store db) => Locked(http, me => Json(new { Result = db.DeleteAccount(me) })));
+
             user.MapGet("user/account/oneapp", (HttpContext http, Store db) => Locked(http, me => Json(new
             {
                 Account = new { me.Created, me.Email, me.Id },

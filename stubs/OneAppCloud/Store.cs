@@ -1,5 +1,5 @@
 // Stand-in for the OneApp cloud's data, kept in memory: one fixed test account and those created
-// (a plain sign-in stand-in) with their tokens, products, locations, contact, options, accepted
+// (a plain sign-in stand-in; a deleted one goes with its tokens) with their tokens, products, locations, contact, options, accepted
 // terms, personal feed, preferred dealer, remote-support consent and access codes, feedback,
 // extended warranties and radio favourites; password resets asked for; uploaded log files; and
 // what the cloud serves every app (product types, feature flags, the app's versions, dealers,
@@ -190,6 +190,19 @@ namespace OneAppCloud
                 var account = new Account { Id = Guid.NewGuid().ToString(), Email = email, Password = password, Created = DateTime.UtcNow, Contact = contact };
                 Accounts.Add(account);
                 return account;
+            }
+        }
+
+        /// <summary>Ends an account: its tokens are refused and its e-mail address can make an account again.</summary>
+        public bool DeleteAccount(Account account)
+        {
+            lock (sessions)
+            {
+                sessions.RemoveAll(s => s.Account == account);
+            }
+            lock (Accounts)
+            {
+                return Accounts.Remove(account);
             }
         }
 

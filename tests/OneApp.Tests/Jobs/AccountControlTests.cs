@@ -11,8 +11,8 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Jobs 4, 7, 14 and 35 as their pages call the cloud: changing the password and e-mail, giving and
-/// taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
+/// Jobs 4, 7, 14 and 35 as their pages call the cloud: changing the password and e-mail, deleting the account,
+/// giving and taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class AccountControlTests
@@ -37,6 +37,21 @@ public class AccountControlTests
         Assert.Equal((true, true), await repository.ChangeAccountEmailAsync("new.address@oneapp.test"));
         var user = await repository.GetUserAsync();
         Assert.Equal((AppJoin.TestEmail, "new.address@oneapp.test"), (user.Email, user.UnconfirmedEmail));
+    }
+
+    [Fact]
+    public async Task ADeletedAccountsTokenIsRefusedAndItsAddressMakesANewAccount()
+    {
+        using var app = await SignedInAsync();
+        var repository = app.Get<IRepository>();
+        var token = app.Get<IAccessTokenStorage>().AccessToken;
+
+        Assert.True(await repository.DeleteAccountAsync());
+        using var client = new HttpClient();
+        client.DefaultRequestHeaders.Authorization = new("Bearer", token);
+        Assert.Equal(System.Net.HttpStatusCode.Unauthorized, (await client.GetAsync(app.BaseUrl + "/api/v1/user")).StatusCode);
+        var again = new Registration { Email = AppJoin.TestEmail, FirstName = "T", LastName = "U", Password = "Secret123", PasswordRepeated = "Secret123", Language = "en", CountryCode = "US" };
+        Assert.True((await repository.RegisterAsync(again, false)).IsSuccess);
     }
 
     [Fact]
