@@ -93,14 +93,18 @@ namespace OneAppCloud
                 return Json(me.AccessCodes);
             }));
 
-            // The account gives an installer access (Purpose 2, GiveAccess): the pin is good for a day, the access it gives for a week.
-            user.MapPost("user/account/access/installation", (HttpContext http, JsonObject body) => Locked(http, me =>
+            // The account gives an installer access (Purpose 2, GiveAccess) or a third-party integration one (Purpose 1,
+            // ThirdPartyIntegration): the pin is good for a day, the access it gives for a week.
+            foreach (var (path, purpose) in new[] { ("installation", 2), ("third-party-integration", 1) })
             {
-                var access = new AccessCode(body["label"]?.ToString(), NewPinCode(),
-                    DateTime.UtcNow.AddDays(1), DateTime.UtcNow.AddDays(7), 2);
-                me.AccessCodes.Add(access);
-                return Json(access);
-            }));
+                user.MapPost("user/account/access/" + path, (HttpContext http, JsonObject body) => Locked(http, me =>
+                {
+                    var access = new AccessCode(body["label"]?.ToString(), NewPinCode(),
+                        DateTime.UtcNow.AddDays(1), DateTime.UtcNow.AddDays(7), purpose);
+                    me.AccessCodes.Add(access);
+                    return Json(access);
+                }));
+            }
 
             // Ending a code ends the control taken with it.
             user.MapDelete("user/account/access/{pinCode}", (HttpContext http, Store db, string pinCode) => Locked(http, me =>

@@ -11,8 +11,8 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Jobs 4, 7, 14 and 35 as their pages call the cloud: changing the password and e-mail, deleting the account,
-/// giving and taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
+/// Jobs 4, 7, 8, 14 and 35 as their pages call the cloud: changing the password and e-mail, deleting the account,
+/// integration codes, giving and taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class AccountControlTests
@@ -69,6 +69,19 @@ public class AccountControlTests
         var control = await repository.LoginAsImpersonatorAsync(code.PinCode);
         Assert.False(string.IsNullOrEmpty(control.AccessToken));
         Assert.True(DateTime.Parse(control.ExpiresTime) > DateTime.Now.AddDays(6));
+    }
+
+    [Fact]
+    public async Task AnIntegrationCodeIsListedAsOneAndGoesWhenDeleted()
+    {
+        using var app = await SignedInAsync();
+        var repository = app.Get<IRepository>();
+
+        var code = await repository.GenerateThirdPartyIntegrationAccessCodeAsync("Home Assistant");
+        // What the integrations page lists.
+        Assert.Equal(code.PinCode, Assert.Single(await repository.GetAccountControlAccessCodesAsync(), a => a.Purpose == AccountAccessPurpose.ThirdPartyIntegration).PinCode);
+        Assert.True(await repository.RevokeAccountControlAccessCodesAsync(code.PinCode));
+        Assert.Empty(await repository.GetAccountControlAccessCodesAsync());
     }
 
     [Fact]
