@@ -174,7 +174,7 @@ namespace OneAppCloud
             user.MapGet("netradio/browse/language", (Store db) => Json(db.RadioStations.Select(s => s.Language).Distinct().Order()
                 .Select(l => new { Id = l, Name = CultureInfo.GetCultureInfo(l).EnglishName })));
             user.MapGet("netradio/country", (HttpContext http, Store db) => Locked(http, me =>
-                Json(db.RadioStations.Where(s => s.Country == me.Contact["countryCode"]?.ToString()).OrderByDescending(s => s.Popularity).Select(s => Radio(me, s)))));
+                Json(db.RadioStations.Where(s => string.Equals(s.Country, me.Contact["countryCode"]?.ToString(), StringComparison.OrdinalIgnoreCase)).OrderByDescending(s => s.Popularity).Select(s => Radio(me, s)))));
             user.MapPost("netradio/activate", (HttpContext http) => Locked(http, me =>
             {
                 Music(me).NetRadioActivated = true;

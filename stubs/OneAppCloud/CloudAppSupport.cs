@@ -206,7 +206,7 @@ namespace OneAppCloud
                 var found = db.RadioStations
                     .Where(s => (s.Title + " " + s.Description).Contains(term ?? "", StringComparison.OrdinalIgnoreCase))
                     .Where(s => RadioMatches(s, genreId, locationId, languageIso))
-                    .Where(s => filterByCurrentCountry != true || s.Country == me.Contact["countryCode"]?.ToString())
+                    .Where(s => filterByCurrentCountry != true || string.Equals(s.Country, me.Contact["countryCode"]?.ToString(), StringComparison.OrdinalIgnoreCase))
                     .OrderByDescending(s => s.Popularity)
                     .ToList();
                 int skip = skipCount ?? 0;
@@ -214,7 +214,7 @@ namespace OneAppCloud
             }));
 
             user.MapGet("netradio/near-me", (HttpContext http, Store db) => Locked(http, me =>
-                Json(db.RadioStations.Where(s => s.Country == me.Contact["countryCode"]?.ToString()).OrderByDescending(s => s.Popularity).Select(s => Radio(me, s)))));
+                Json(db.RadioStations.Where(s => string.Equals(s.Country, me.Contact["countryCode"]?.ToString(), StringComparison.OrdinalIgnoreCase)).OrderByDescending(s => s.Popularity).Select(s => Radio(me, s)))));
 
             user.MapGet("netradio/{id}/streams", (Store db, string id) =>
                 db.RadioStations.FirstOrDefault(s => s.Id == id) is { } station

@@ -156,7 +156,7 @@ namespace OneAppCloud
                 Created = new DateTime(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc),
                 AcceptedTermsRevision = CurrentTermsRevision,
                 AcceptedPrivacyPolicyRevision = CurrentPrivacyPolicyRevision,
-                Contact = new JsonObject { ["email"] = TestEmail, ["firstName"] = "Test", ["lastName"] = "User", ["countryCode"] = "us", ["language"] = "en" },
+                Contact = new JsonObject { ["email"] = TestEmail, ["firstName"] = "Test", ["lastName"] = "User", ["countryCode"] = "US", ["language"] = "en" },
                 Options = new JsonObject { ["analyticsEnabled"] = false, ["dranoLorEnabled"] = true, ["proactiveSupport"] = null },
             };
             account.Feed.Add(new FeedItem
