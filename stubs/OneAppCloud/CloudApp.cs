@@ -293,7 +293,6 @@ namespace OneAppCloud
                 })));
 
             MapSupport(app, api, user);
-            MapDratedex(app);
             MapProducts(app, api, user);
             MapMusic(app, user);
             MapAccount(app, api, user);

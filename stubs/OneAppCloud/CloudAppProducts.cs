@@ -54,6 +54,7 @@ namespace OneAppCloud
             new("5e590cdd17164117ac78a963f86c54fc", "Telvero A9", "TELVERO_A9_MK2", [1810]),
             new("08ea9e57ea354a948a1f05ec74f332f1", "Telvero A9 MK3", "TELVERO_A9_MK3", [1812]),
             new("f6fa518b1ac14ca2aa1b39eef77baaaa", "Jalnoro 2", "JALNORO_2_MK2", [1811]),
+            new("d2b816e07e99499daeba09c26495ee26", "RalvinexVision 14", "BEOVISION_14", [1813]),
             // Connected products with neither BNR, Mozart nor Zenith: the SettingsOnly web pages
             new("a871d596eb8c482fa802ab3ad33f5cae", "Telvero A9 MKI", "TELVERO_A9", [1820]),
             new("824927cbd9534dd1a19a063d3462a951", "Telvero A8", "TELVERO_A8", [1821]),
