@@ -1,7 +1,7 @@
 // Stand-in for the OneApp cloud, continued: its product side. The product types of the device
 // stand-ins with their cloud ids and type numbers, the account's products (the setting
 // ONEAPP_CLOUD_PRODUCTS or --products names those an account starts with), pairing checks, a
-// product's cloud setup (stereo pair, speaker groups), the connected-speaker types and linked speakers, software
+// product's cloud setup (stereo pair, speaker groups) and cloud token, the connected-speaker types and linked speakers, software
 // releases and their notes, the beta programme, tone-touch presets and product feedback, as the app's Repository calls them.
 //
 // ONEAPP_CLOUD_PRODUCTS = entries split by ';', each "TYPE,SERIAL,ADDRESS[,SOFTWAREVERSION[,NAME]]":
@@ -31,6 +31,8 @@ namespace OneAppCloud
         public Dictionary<string, List<JsonObject>> AccessoryStates { get; } = new();
         /// <summary>Product feedback registered (RegisterNPSFeedback), each with its serial number and software version.</summary>
         public List<JsonObject> ProductFeedback { get; } = new();
+        /// <summary>The token each product connects to the cloud with (the app hands it to the product), by serial number.</summary>
+        public Dictionary<string, string> DeviceTokens { get; } = new();
     }
 
     public static partial class CloudApp
@@ -140,6 +142,12 @@ namespace OneAppCloud
                 device["lastUpdated"] = DateTime.UtcNow;
                 return Json(new { Result = true });
             }));
+
+            // A product of the account gets its cloud token, one per product, kept.
+            user.MapGet("devices/{serial}/gettoken", (HttpContext http, string serial, string itemType) => Locked(http, me =>
+                me.Devices.ContainsKey(serial)
+                    ? Json(new { DeviceToken = Products(me).DeviceTokens.TryGetValue(serial, out var token) ? token : Products(me).DeviceTokens[serial] = Guid.NewGuid().ToString("N"), ErrorModel = "" })
+                    : Error(StatusCodes.Status404NotFound, "Error_DeviceNotFound")));
 
             // Products linked to an account's product (the Power Link speakers it drives), kept in its device entry.
             user.MapPost("devices/{serial}/linkedProducts", (HttpContext http, string serial, JsonObject linked) => Locked(http, me =>
