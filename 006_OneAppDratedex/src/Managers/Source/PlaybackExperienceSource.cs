@@ -10,13 +10,13 @@ public class PlaybackExperienceSource : OneApp.Core.Models.Product.Source.Source
     }
 
     /// <summary>
-    /// A source of the product's source list, played by the named product; inUse marks the one
-    /// active now, and the lipsync flag whether its sound delay can be changed.
+    /// A source of the product's source list, played by the named product; inUse marks it enabled
+    /// (as EnableSourceAsync/DisableSourceAsync set it), and the lipsync flag whether its sound delay can be changed.
     /// </summary>
     public PlaybackExperienceSource(OneApp.Core.Models.Product.ProductInfo productInfo, BnrSource source, bool? inUse, string productName,
         bool supportsSoundDelayChange, int originalIndex = 0)
         : base(productInfo, source?.Id, source?.FriendlyName, productName, source?.Product?.JId,
-            source?.SourceType?.Type.ToSourceType() ?? default, category: source?.Category?.ToString(), isActive: inUse,
+            source?.SourceType?.Type.ToSourceType() ?? default, category: source?.Category?.ToString(), isEnabled: inUse,
             soundMode: source?.SoundMode, soundDelay: source?.SoundDelay, remoteList: source?.RemoteList,
             supportsSoundDelayChange: supportsSoundDelayChange, originalIndex: originalIndex)
     {

@@ -1,0 +1,47 @@
+using OneApp.Application.Interfaces;
+using OneApp.Application.Interfaces.Managers;
+using OneApp.Controls.ViewModels.SelectableCells;
+using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Tests.Dratedex;
+using OneApp.ViewModels.Player.Controller;
+using Xunit;
+
+namespace OneApp.Tests.Jobs;
+
+/// <summary>
+/// A Dratedex TV on the account (its stand-in on 127.0.0.17, type 1813): the player's source sheet offers its enabled
+/// line in (job 24), and the app hands the TV the cloud token it gets for it (the product monitor's cloud connection).
+/// </summary>
+[Collection(AppJoin.Globals)]
+public class DratedexTvTests
+{
+    [Fact]
+    public async Task ThePlayerOffersTheTvsLineInAndTheTvGetsItsCloudToken()
+    {
+        Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", "1813,21000017,127.0.0.17:8080");
+        AppJoin app;
+        try
+        {
+            app = new AppJoin();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
+        }
+        using (app)
+        using (var device = new DratedexStandIn("127.0.0.17", "21000017", "--type", "1813", "--product-type", "RalvinexVision14"))
+        {
+            Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+            await app.Get<IAccountManager>().PrepareInitialDataAsync();
+            var product = app.Get<IProductFactory>().CreatsolleDex(device.Info);
+
+            var sources = new PlayerSourcesController(product, app.Get<IFeatureFlagManager>());
+            await sources.SetSourcesAsync();
+            Assert.Equal("Line in", Assert.IsType<SelectableCellViewModel>(Assert.Single(sources.MusicSources)).CellText);
+
+            // The token is assigned on the TV as its ralvinexCloud credential.
+            Assert.True(await app.Get<IProductCloudConnector>().ConnectToCloudAsync(product));
+        }
+    }
+}
