@@ -1,7 +1,7 @@
 // Stand-in for the OneApp cloud, continued: its product side. The product types of the device
 // stand-ins with their cloud ids and type numbers, the account's products (the setting
 // ONEAPP_CLOUD_PRODUCTS or --products names those an account starts with), pairing checks, a
-// product's cloud setup (stereo pair, speaker groups), the connected-speaker types and linked speakers, software
+// product's cloud setup (stereo pair, speaker groups) and cloud token, the connected-speaker types and linked speakers, software
 // releases and their notes, the beta programme, tone-touch presets and product feedback, as the app's Repository calls them.
 //
 // ONEAPP_CLOUD_PRODUCTS = entries split by ';', each "TYPE,SERIAL,ADDRESS[,SOFTWAREVERSION[,NAME]]":
@@ -31,6 +31,8 @@ namespace OneAppCloud
         public Dictionary<string, List<JsonObject>> AccessoryStates { get; } = new();
         /// <summary>Product feedback registered (RegisterNPSFeedback), each with its serial number and software version.</summary>
         public List<JsonObject> ProductFeedback { get; } = new();
+        /// <summary>The token each product connects to the cloud with (the app hands it to the product), by serial number.</summary>
+        public Dictionary<string, string> DeviceTokens { get; } = new();
     }
 
     public static partial class CloudApp
@@ -54,6 +56,7 @@ namespace OneAppCloud
             new("5e590cdd17164117ac78a963f86c54fc", "Telvero A9", "TELVERO_A9_MK2", [1810]),
             new("08ea9e57ea354a948a1f05ec74f332f1", "Telvero A9 MK3", "TELVERO_A9_MK3", [1812]),
             new("f6fa518b1ac14ca2aa1b39eef77baaaa", "Jalnoro 2", "JALNORO_2_MK2", [1811]),
+            new("d2b816e07e99499daeba09c26495ee26", "RalvinexVision 14", "BEOVISION_14", [1813]),
             // Connected products with neither BNR, Mozart nor Zenith: the SettingsOnly web pages
             new("a871d596eb8c482fa802ab3ad33f5cae", "Telvero A9 MKI", "TELVERO_A9", [1820]),
             new("824927cbd9534dd1a19a063d3462a951", "Telvero A8", "TELVERO_A8", [1821]),
@@ -139,6 +142,12 @@ namespace OneAppCloud
                 device["lastUpdated"] = DateTime.UtcNow;
                 return Json(new { Result = true });
             }));
+
+            // A product of the account gets its cloud token, one per product, kept.
+            user.MapGet("devices/{serial}/gettoken", (HttpContext http, string serial, string itemType) => Locked(http, me =>
+                me.Devices.ContainsKey(serial)
+                    ? Json(new { DeviceToken = Products(me).DeviceTokens.TryGetValue(serial, out var token) ? token : Products(me).DeviceTokens[serial] = Guid.NewGuid().ToString("N"), ErrorModel = "" })
+                    : Error(StatusCodes.Status404NotFound, "Error_DeviceNotFound")));
 
             // Products linked to an account's product (the Power Link speakers it drives), kept in its device entry.
             user.MapPost("devices/{serial}/linkedProducts", (HttpContext http, string serial, JsonObject linked) => Locked(http, me =>
