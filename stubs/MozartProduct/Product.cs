@@ -55,7 +55,9 @@ namespace MozartProduct
         }
 
         public Options Options { get; }
-        public string JabberId => $"{Options.TypeNumber}.{Options.ItemNumber}.{Options.Serial}@products.vendor.example";
+        public string JabberId => Jid(Options.TypeNumber, Options.ItemNumber, Options.Serial);
+
+        public static string Jid(string type, string item, string serial) => $"{type}.{item}.{serial}@products.vendor.example";
         public string Mac { get; }
 
         public string Power { get; set; } = "on";

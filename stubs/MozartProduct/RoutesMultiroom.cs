@@ -1,5 +1,5 @@
 // Stand-in for a Mozart product: multiroom (the product leads others that listen to it, or joins
-// another's experience) and its speaker groups.
+// another's experience; its peers are the products it sees, --peers, as for a speaker link) and its speaker groups.
 using System.Text.Json.Nodes;
 
 namespace MozartProduct
@@ -38,29 +38,50 @@ namespace MozartProduct
 
             api.MapGet("dranolor/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
 
-            api.MapGet("dranolor/available/listeners", () => Locked(p, () => Json(new JsonArray(p.Listeners.Select(j => (JsonNode)new JsonObject { ["jid"] = j }).ToArray()))));
+            // The products it sees (--peers) that are up, by the JabberId each one's product info gives.
+            foreach (var peers in new[] { "dranolor/peers", "dranolor/available/listeners" })
+            {
+                api.MapGet(peers, async () => Json(new JsonArray((await SeenPeers(p)).Select(x => (JsonNode)new JsonObject { ["jid"] = Jid(x.Info) }).ToArray())));
+            }
 
             api.MapGet("dranolor/audio/leader", () => Locked(p, () => p.Leader == null
                 ? Error(StatusCodes.Status404NotFound, "noLeader", "Not listening to another product")
                 : Json(new JsonObject { ["jid"] = p.Leader })));
 
-            api.MapGet("dranolor/peers", () => Json(new JsonArray()));
-
-            api.MapPost("dranolor/expand/{jabberId}", (string jabberId) => Locked(p, () =>
+            // Expanding to a product: it listens to this one; the one among the peers it sees is told to join.
+            api.MapPost("dranolor/expand/{jabberId}", async (string jabberId) =>
             {
-                if (!p.MultiroomEnabled || jabberId == p.JabberId)
+                lock (p)
                 {
-                    return Error(StatusCodes.Status409Conflict, "cannotExpand", "Multiroom is off, or that is this product");
+                    if (!p.MultiroomEnabled || jabberId == p.JabberId)
+                    {
+                        return Error(StatusCodes.Status409Conflict, "cannotExpand", "Multiroom is off, or that is this product");
+                    }
+                    if (!p.Listeners.Contains(jabberId))
+                    {
+                        p.Listeners.Add(jabberId);
+                    }
                 }
-                if (!p.Listeners.Contains(jabberId))
-                {
-                    p.Listeners.Add(jabberId);
-                }
+                await TellPeer(p, jabberId, HttpMethod.Post, $"join/dranolor/peer/{p.JabberId}");
+                p.Notify("WebSocketEventDranolorJoinResult", new JsonObject { ["jid"] = jabberId, ["requestID"] = Guid.NewGuid().ToString(), ["status"] = "joined", ["type"] = "expand", ["error"] = "ok" });
+                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "dranolorListeners" });
                 return Ok();
-            }));
+            });
 
-            api.MapPost("dranolor/unexpand/{jabberId}", (string jabberId) => Locked(p, () =>
-                p.Listeners.Remove(jabberId) ? Ok() : Error(StatusCodes.Status404NotFound, "notListening", $"{jabberId} does not listen")));
+            // Taking a listener back: it is told to leave.
+            api.MapPost("dranolor/unexpand/{jabberId}", async (string jabberId) =>
+            {
+                lock (p)
+                {
+                    if (!p.Listeners.Remove(jabberId))
+                    {
+                        return Error(StatusCodes.Status404NotFound, "notListening", $"{jabberId} does not listen");
+                    }
+                }
+                await TellPeer(p, jabberId, HttpMethod.Post, "dranolor/leave");
+                p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "dranolorListeners" });
+                return Ok();
+            });
 
             // Joining another product's experience: this one plays what the leader plays.
             api.MapPost("join/dranolor/peer/{jabberId}", (string jabberId) => Locked(p, () =>
@@ -76,14 +97,23 @@ namespace MozartProduct
                 ? Error(StatusCodes.Status404NotFound, "noExperience", "No experience to join")
                 : Join(p, p.Leader)));
 
-            api.MapPost("dranolor/leave", () => Locked(p, () =>
+            // Leaving: the leader it listened to lets it go.
+            api.MapPost("dranolor/leave", async () =>
             {
-                p.Leader = null;
-                p.ActiveSourceId = p.Sources[0]["id"].ToString();
-                p.Notify("WebSocketEventSourceChange", p.ActiveSource());
-                SetPlayback(p, "stopped");
+                string leader;
+                lock (p)
+                {
+                    (leader, p.Leader) = (p.Leader, null);
+                    p.ActiveSourceId = p.Sources[0]["id"].ToString();
+                    p.Notify("WebSocketEventSourceChange", p.ActiveSource());
+                    SetPlayback(p, "stopped");
+                }
+                if (leader != null)
+                {
+                    await TellPeer(p, leader, HttpMethod.Post, $"dranolor/unexpand/{p.JabberId}");
+                }
                 return Ok();
-            }));
+            });
 
             api.MapGet("speakergroups", () => Locked(p, () => Json(new JsonObject { ["items"] = new JsonArray(p.SpeakerGroups.Select(g => (JsonNode)Overview(g)).ToArray()) })));
 
@@ -143,6 +173,17 @@ namespace MozartProduct
             var request = Guid.NewGuid().ToString();
             p.Notify("WebSocketEventDranolorJoinResult", new JsonObject { ["jid"] = leader, ["requestID"] = request, ["status"] = "joined", ["type"] = "join", ["error"] = "ok" });
             return Json(new JsonObject { ["requestID"] = request });
+        }
+
+        static string Jid(JsonNode info) => Product.Jid(info["production"]["typeNumber"].ToString(), info["production"]["itemNumber"].ToString(), info["production"]["serialNumber"].ToString());
+
+        /// <summary>Tells the peer it sees with this JabberId; one it does not see is let be.</summary>
+        static async Task TellPeer(Product p, string jabberId, HttpMethod method, string path)
+        {
+            if ((await SeenPeers(p)).FirstOrDefault(x => Jid(x.Info) == jabberId).Address is { } address)
+            {
+                await PeerSend(method, address, path);
+            }
         }
 
         static JsonObject Overview(JsonObject group) => new()

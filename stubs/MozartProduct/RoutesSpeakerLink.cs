@@ -28,12 +28,8 @@ namespace MozartProduct
         static void MapSpeakerLink(RouteGroupBuilder api, Product p)
         {
             var link = p.Link;
-            api.MapGet("speakerlink/peers", async () =>
-            {
-                var peers = await Task.WhenAll(p.Options.Peers.Select(async address => (address, info: await PeerGet(address, "product/info"))));
-                return Json(new JsonArray(peers.Where(x => x.info != null)
-                    .Select(x => (JsonNode)new JsonObject { ["serialNumber"] = x.info["production"]?["serialNumber"]?.DeepClone(), ["ipAddress"] = x.address }).ToArray()));
-            });
+            api.MapGet("speakerlink/peers", async () => Json(new JsonArray((await SeenPeers(p))
+                .Select(x => (JsonNode)new JsonObject { ["serialNumber"] = x.Info["production"]?["serialNumber"]?.DeepClone(), ["ipAddress"] = x.Address }).ToArray())));
 
             api.MapGet("speakerlink/role", () => Locked(p, () => Json(new JsonObject { ["role"] = link.Role, ["channel"] = link.Channel, ["primary"] = link.Primary })));
 
@@ -122,6 +118,22 @@ namespace MozartProduct
                     }
                 }
                 await Task.Delay(1000);
+            }
+        }
+
+        /// <summary>The products it sees (--peers) that answer, each with its product info.</summary>
+        static async Task<(string Address, JsonNode Info)[]> SeenPeers(Product p) =>
+            (await Task.WhenAll(p.Options.Peers.Select(async address => (address, info: await PeerGet(address, "product/info"))))).Where(x => x.info != null).ToArray();
+
+        /// <summary>Tells a peer something; one that does not answer is let be.</summary>
+        static async Task PeerSend(HttpMethod method, string address, string path, JsonObject body = null)
+        {
+            try
+            {
+                await PeerClient.SendAsync(new HttpRequestMessage(method, $"http://{address}/api/v1/{path}") { Content = body == null ? null : new StringContent(body.ToJsonString(), System.Text.Encoding.UTF8, "application/json") });
+            }
+            catch (Exception e) when (e is HttpRequestException or TaskCanceledException)
+            {
             }
         }
 
