@@ -2,7 +2,9 @@
 // network (--peers, their addresses; each one's serial is what its own product info says). A product told it
 // is primary lists as its secondaries the peers whose role says they are secondary to it, watches them while
 // it is primary and tells a change as the "secondariesList" notification; its association reads stereo
-// once it has a secondary. The test sounds and the demo music a pair plays are kept as played (uri source,
+// once it has a secondary. From software 3.4 the app pairs through the primary's association: told stereo, it
+// tells the secondary its role (as the app tells each one before); told standalone, its secondaries stand alone again.
+// The test sounds and the demo music a pair plays are kept as played (uri source,
 // overlay).
 using System.Text.Json.Nodes;
 
@@ -40,18 +42,37 @@ namespace MozartProduct
                 {
                     return Error(StatusCodes.Status400BadRequest, "invalidRole", "A role is none, primary or secondary (with the primary's serial)");
                 }
-                var wasPrimary = link.Role == "primary";
-                (link.Role, link.Channel, link.Primary) = (role, role == "none" ? "all" : (string)body["channel"] ?? "all", role == "secondary" ? (string)body["primary"] : null);
-                if (role != "primary")
-                {
-                    link.Secondaries = new();
-                }
-                else if (!wasPrimary)
-                {
-                    _ = WatchSecondariesAsync(p);
-                }
+                SetRole(p, role, (string)body["channel"], (string)body["primary"]);
                 return Json(new JsonObject());
             }));
+
+            // The pairing from software 3.4 on: the primary is told the association and tells its secondary (stereo) its role,
+            // or its secondaries that they stand alone again (standalone).
+            api.MapPut("change/speakerlink/association", async (JsonObject body) =>
+            {
+                var stereo = (string)body["type"] == "stereo";
+                List<string> others;
+                lock (p)
+                {
+                    others = stereo ? new() { (string)body["secondary"]?["ipAddress"] } : link.Secondaries.Select(s => s.Address).ToList();
+                }
+                foreach (var address in others)
+                {
+                    await PeerSend(HttpMethod.Put, address, "speakerlink/role", stereo
+                        ? new JsonObject { ["role"] = "secondary", ["channel"] = body["secondary"]["channel"]?.DeepClone(), ["primary"] = p.Options.Serial }
+                        : new JsonObject { ["role"] = "none" });
+                }
+                lock (p)
+                {
+                    SetRole(p, stereo ? "primary" : "none", (string)body["primary"]?["channel"], null);
+                    if (stereo)
+                    {
+                        link.Secondaries = new() { ((string)body["secondary"]["serialNumber"], others[0]) };
+                        p.Notify("WebSocketEventNotification", new JsonObject { ["value"] = "secondariesList" });
+                    }
+                }
+                return Json(new JsonObject());
+            });
 
             api.MapGet("speakerlink/channel", () => Locked(p, () => Json(new JsonObject { ["channel"] = link.Channel })));
 
@@ -95,6 +116,21 @@ namespace MozartProduct
                 link.OverlayUri = (string)body["uri"]?["location"];
                 return Ok();
             }));
+        }
+
+        static void SetRole(Product p, string role, string channel, string primary)
+        {
+            var link = p.Link;
+            var wasPrimary = link.Role == "primary";
+            (link.Role, link.Channel, link.Primary) = (role, role == "none" ? "all" : channel ?? "all", role == "secondary" ? primary : null);
+            if (role != "primary")
+            {
+                link.Secondaries = new();
+            }
+            else if (!wasPrimary)
+            {
+                _ = WatchSecondariesAsync(p);
+            }
         }
 
         /// <summary>While primary, reads its peers' roles once a second; the peers secondary to it are its secondaries.</summary>
