@@ -241,7 +241,33 @@ namespace MozartProduct
         /// <summary>Raised when the product reboots: it is off the network until it is back, on the version it runs then.</summary>
         public event Action Rebooting;
 
-        public void Reboot() => Rebooting?.Invoke();
+        /// <summary>Until then it is rebooting: off the network, it answers no one.</summary>
+        public DateTime OfflineUntil { get; private set; }
+
+        /// <summary>Goes off the network for --reboot seconds: its notifications' connections closed.</summary>
+        public void Reboot()
+        {
+            OfflineUntil = DateTime.UtcNow.AddSeconds(Options.RebootSeconds);
+            List<WebSocket> open;
+            lock (listeners)
+            {
+                open = listeners.ToList();
+            }
+            foreach (var socket in open)
+            {
+                lock (socket)
+                {
+                    try
+                    {
+                        socket.CloseOutputAsync(WebSocketCloseStatus.EndpointUnavailable, "rebooting", CancellationToken.None).GetAwaiter().GetResult();
+                    }
+                    catch (Exception e) when (e is WebSocketException or ObjectDisposedException or InvalidOperationException)
+                    {
+                    }
+                }
+            }
+            Rebooting?.Invoke();
+        }
 
         public void Listen(WebSocket socket)
         {

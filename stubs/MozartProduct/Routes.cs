@@ -18,6 +18,12 @@ namespace MozartProduct
             // One line a request, as the product's log.
             app.Use(async (http, next) =>
             {
+                // Rebooting, it answers no one.
+                if (DateTime.UtcNow < p.OfflineUntil)
+                {
+                    http.Abort();
+                    return;
+                }
                 await next(http);
                 Console.WriteLine($"{DateTime.Now:HH:mm:ss.fff} {http.Request.Method} {http.Request.Path}{http.Request.QueryString} {http.Response.StatusCode}");
             });
@@ -84,34 +90,19 @@ namespace MozartProduct
                 return Ok();
             }));
 
-            // A reboot ends a pending installation: the product comes back on the new version.
-            api.MapPost("reboot", () =>
+            // A reboot ends a pending installation: the product tells it is rebooting, is off the network for the
+            // reboot's length (--reboot) and comes back on the new version, its update done.
+            api.MapPost("reboot", () => Locked(p, () =>
             {
-                lock (p)
+                if (p.UpdateState != "installationDonePendingReboot")
                 {
-                    if (p.UpdateState != "installationDonePendingReboot")
-                    {
-                        return Ok();
-                    }
-                    p.UpdateState = "rebooting";
-                    p.SecondsRemaining = 2;
-                    p.Notify("WebSocketEventSoftwareUpdateState", p.UpdateStatus()["state"]);
+                    return Ok();
                 }
+                UpdateStep(p, "rebooting", p.Options.RebootSeconds);
                 p.Reboot();
-                _ = Task.Run(async () =>
-                {
-                    await Task.Delay(2000);
-                    lock (p)
-                    {
-                        p.SoftwareVersion = p.AvailableUpdate;
-                        p.AvailableUpdate = "";
-                        p.UpdateState = "idle";
-                        p.SecondsRemaining = 0;
-                        p.Notify("WebSocketEventSoftwareUpdateState", p.UpdateStatus()["state"]);
-                    }
-                });
+                (p.SoftwareVersion, p.AvailableUpdate, p.UpdateState, p.SecondsRemaining) = (p.AvailableUpdate, "", "idle", 0);
                 return Ok();
-            });
+            }));
 
             api.MapGet("current/volume", () => Locked(p, () => Json(p.VolumeState())));
 

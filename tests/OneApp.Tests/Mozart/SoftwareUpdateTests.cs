@@ -7,7 +7,8 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 26: the user checks the Mozart product for software and installs the update it finds; the product comes back on the new version.</summary>
+/// <summary>Job 26: the user checks the Mozart product for software and installs the update it finds; the update ends once the product,
+/// off the network while it reboots, is found back on the new version.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SoftwareUpdateTests
 {
@@ -24,7 +25,9 @@ public class SoftwareUpdateTests
         var states = new List<CommonSoftwareUpdateStatesEnum>();
         Assert.Equal(SoftwareUpdateResult.Success, await product.SoftwareUpdate.RunUpdateProcessAsync(p => states.Add(p.CurrentSoftwareUpdateState)));
         Assert.Contains(CommonSoftwareUpdateStatesEnum.Installing, states);
+        Assert.Contains(CommonSoftwareUpdateStatesEnum.Restarting, states);
 
+        Assert.Equal("2.1.0", product.ProductInfo.SoftwareVersion);
         Assert.Equal(("2.1.0", ""), await product.SoftwareUpdate.GetSimpleSWStatusAsync());
         // The update task's check after a successful update: a Mozart product has no sound wall to read.
         Assert.Null(await job.App.Get<OneApp.Dratedex.Interfaces.IJalnoRoShapeManager>().ObtainSoundWallStatusAsync(product));
