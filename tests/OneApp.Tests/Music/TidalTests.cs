@@ -1,25 +1,30 @@
 using System.Diagnostics;
 using System.Text.RegularExpressions;
+using Microsoft.Extensions.DependencyInjection;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Authentication;
 using OneApp.Helpers;
 using OneApp.Services;
+using OneApp.Sources.Shared.Interfaces.Managers;
+using OneApp.Sources.Shared.Models;
+using OneApp.Sources.Shared.Retrievers;
 using OneApp.Sources.Tidal;
 using OneApp.Sources.Tidal.Api;
 using OneApp.Sources.Tidal.Constants;
+using OneApp.Sources.Tidal.Models;
 using OneApp.Tests.Jobs;
 using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 31: TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription and search, with the TIDAL stand-in.</summary>
+/// <summary>Job 31: TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription, search and My collection, with the TIDAL stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class TidalTests
 {
     [Fact]
-    public async Task SigningInOnTheLoginPageGivesTheAppATokenThatSearchesTheCatalogueWithoutASubscription()
+    public async Task SigningInOnTheLoginPageGivesTheAppATokenThatSearchesTheCatalogueWithoutASubscriptionAndFillsMyCollection()
     {
         using var service = Stub.Start("TidalApi", "TIDAL stand-in on");
         Environment.SetEnvironmentVariable("ONEAPP_TIDAL_AUTH_URL", service.Url + "/v1");
@@ -45,6 +50,18 @@ public class TidalTests
         Assert.Equal(TidalSubscriptionTypesEnum.NoActiveSubscription, (await tidal.Authentication.GetSubscriptionInfoAsync()).Type);
         var found = await tidal.Search.SearchContentAsync("night train");
         Assert.Equal("Night Train", Assert.Single(found!.Tracks.Items).Title);
+
+        // My collection: the Tracks and Albums entries open their lists with FavouriteTracks and FavouriteAlbums.
+        var favourites = app.Get<INewMusicManager>().TidalMusicManager.FavouriteManager;
+        var retriever = ActivatorUtilities.CreateInstance<MediaContentRetriever>(app.Services);
+        found = await tidal.Search.SearchContentAsync("harbour");
+        var track = new AppTidalTrack(found!.Tracks.Items[0]);
+        Assert.True(await favourites.SetItemAsFavouriteAsync(track));
+        Assert.True(await favourites.SetItemAsFavouriteAsync(new AppTidalAlbum(found.Albums.Items[0])));
+        Assert.Equal("5001", Assert.Single(await retriever.GetItemsFromApiAsync(MediaDataTypesEnum.FavouriteTracks, null, true)).Id);
+        Assert.Equal("4001", Assert.Single(await retriever.GetItemsFromApiAsync(MediaDataTypesEnum.FavouriteAlbums, null, true)).Id);
+        Assert.True(await favourites.RemoveItemFromFavouritesAsync(track));
+        Assert.Empty(await retriever.GetItemsFromApiAsync(MediaDataTypesEnum.FavouriteTracks, null, true));
     }
 
     [Fact]

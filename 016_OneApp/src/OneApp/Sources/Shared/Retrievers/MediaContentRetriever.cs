@@ -119,27 +119,21 @@ public class MediaContentRetriever
 
             // The TIDAL user's own collection.
             case MediaDataTypesEnum.TidalMyCollectionTracks:
-            case MediaDataTypesEnum.TidalPageTracks:
                 return await Tidal.MyCollection.GetTidalMyCollectionTracksAsync(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMyCollectionArtists:
-            case MediaDataTypesEnum.TidalPageArtists:
                 return await Tidal.MyCollection.GetTidalMyCollectionArtistsAsync(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMyCollectionAlbums:
-            case MediaDataTypesEnum.TidalPageAlbums:
                 return await Tidal.MyCollection.GetTidalMyCollectionAlbumsAsync(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMyCollectionPlaylists:
-            case MediaDataTypesEnum.TidalPagePlaylists:
                 return await Tidal.MyCollection.GetAllPlaylistsForUser(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalUserPlaylists:
             case MediaDataTypesEnum.TidalPageSelectPlaylist:
                 return await Tidal.MyCollection.GetTidalUserPlaylistsAsync(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMyCollectionMixes:
-            case MediaDataTypesEnum.TidalPageMyMix:
             case MediaDataTypesEnum.TidalEditorialMixes:
             case MediaDataTypesEnum.TidalRoomEditorialMixes:
                 return await Tidal.Mixes.GetTidalMyMixesAsync();
             case MediaDataTypesEnum.TidalMyCollectionPRILATORPlaylists:
-            case MediaDataTypesEnum.TidalPagePrilaTorCuratedPlaylists:
                 return _tidalMusicManager.Value.BrandPlaylist.ToList();
 
             // Deezer contents: artists by id, track lists by their tracks URL.
