@@ -56,31 +56,22 @@ public class MediaContentRetriever
         {
             // TIDAL artist, album, playlist, mix and radio contents, by id.
             case MediaDataTypesEnum.TidalArtistTopTracks:
-            case MediaDataTypesEnum.ArtistTracks:
                 return await Tidal.Details.GetTidalArtistTopTracksAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalArtistAlbums:
-            case MediaDataTypesEnum.ArtistAlbums:
                 return await Tidal.Details.GetTidalArtistAlbumsAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalArtistSinglesTracks:
-            case MediaDataTypesEnum.ArtistSingles:
                 return await Tidal.Details.GetTidalArtistSinglesAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalArtistCompilations:
-            case MediaDataTypesEnum.ArtistCompilations:
                 return await Tidal.Details.GetTidalArtistCompilationsAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalAlbumTracks:
-            case MediaDataTypesEnum.Albums:
                 return await Tidal.Details.GetTidalAlbumTracksAsync(contentIdOrPath);
             case MediaDataTypesEnum.TidalPlaylistTracks:
-            case MediaDataTypesEnum.AppPlaylist:
                 return await Tidal.Details.GetTidalPlaylistTracksAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMixTracks:
-            case MediaDataTypesEnum.Mix:
                 return await Tidal.Mixes.GetTidalMixTracksAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalTrackRadioTracks:
-            case MediaDataTypesEnum.TidalTrackRadio:
                 return await Tidal.Details.GetTidalTrackRadioAsync(contentIdOrPath, shouldGetAllTracks);
             case MediaDataTypesEnum.TidalArtistRadioTracks:
-            case MediaDataTypesEnum.TidalArtist:
                 return await Tidal.Details.GetTidalArtistRadioAsync(contentIdOrPath, shouldGetAllTracks);
 
             // TIDAL editorial collections, by path.
@@ -131,25 +122,19 @@ public class MediaContentRetriever
                 return await Tidal.MyCollection.GetTidalUserPlaylistsAsync(shouldGetAllTracks);
             case MediaDataTypesEnum.TidalMyCollectionMixes:
             case MediaDataTypesEnum.TidalEditorialMixes:
-            case MediaDataTypesEnum.TidalRoomEditorialMixes:
                 return await Tidal.Mixes.GetTidalMyMixesAsync();
             case MediaDataTypesEnum.TidalMyCollectionPRILATORPlaylists:
                 return _tidalMusicManager.Value.BrandPlaylist.ToList();
 
             // Deezer contents: artists by id, track lists by their tracks URL.
             case MediaDataTypesEnum.DeezerArtistTopTracks:
-            case MediaDataTypesEnum.Deezer_ArtistTopTracks:
                 return await Deezer.Artists.GetDeezerArtistTopTracksAsync(contentIdOrPath);
             case MediaDataTypesEnum.DeezerArtistAlbums:
-            case MediaDataTypesEnum.Deezer_ArtistAlbums:
                 return await Deezer.Artists.GetDeezerArtistAlbumsAsync(contentIdOrPath);
             case MediaDataTypesEnum.DeezerArtistRelatedArtists:
-            case MediaDataTypesEnum.Deezer_ArtistRelated:
                 return await Deezer.Artists.GetDeezerRelatedArtistsAsync(contentIdOrPath);
             case MediaDataTypesEnum.DeezerPlaylistTracks:
             case MediaDataTypesEnum.DeezerAlbumTracks:
-            case MediaDataTypesEnum.DeezerPlaylists:
-            case MediaDataTypesEnum.Deezer_Tracks:
                 return await Deezer.GetDeezerTracksAsync(contentIdOrPath);
 
             // Deezer lists the manager keeps.
@@ -165,16 +150,12 @@ public class MediaContentRetriever
             case MediaDataTypesEnum.DeezerPageRecommendedArtists:
             case MediaDataTypesEnum.DeezerRecommendedArtist:
                 return _deezerMusicManager.Value.RecommendedArtists.Items.ToList();
-            case MediaDataTypesEnum.DeezerRecentlyPlayedFavoritesTracks:
             case MediaDataTypesEnum.DeezerFavoriteTrack:
                 return _deezerMusicManager.Value.FavoriteTracks.Items.ToList();
-            case MediaDataTypesEnum.DeezerRecentlyPlayedFavoritesArtists:
             case MediaDataTypesEnum.DeezerFavoriteArtist:
                 return _deezerMusicManager.Value.FavoriteArtists.Items.ToList();
-            case MediaDataTypesEnum.DeezerRecentlyPlayedFavoritesAlbums:
             case MediaDataTypesEnum.DeezerFavoriteAlbum:
                 return _deezerMusicManager.Value.FavoriteAlbums.Items.ToList();
-            case MediaDataTypesEnum.DeezerRecentlyPlayedPlaylists:
             case MediaDataTypesEnum.DeezerFavoritePlaylist:
                 return _deezerMusicManager.Value.FavoritePlaylists.Items.ToList();
             case MediaDataTypesEnum.DeezerEditorial:
