@@ -7,7 +7,7 @@ public enum TimerStateEnum
 	/// </summary>
 	Started,
 	Paused,
-	Running,
 	Active,
-	Inactive
+	Inactive,
+	Running = Started
 }

@@ -10,5 +10,5 @@ public enum NetworkInterfaceStatus
 	Connected,
 	Disconnected,
 	Absent,
-	Available
+	Available = Inactive
 }
