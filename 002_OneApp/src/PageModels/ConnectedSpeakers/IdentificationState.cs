@@ -10,11 +10,11 @@ public enum IdentificationState
     ReadyForSoundTest,
     SoundPlayingNoneSelected,
     SoundPlayingSelected,
-    SoundPlayingPrimarySelected,
     SoundPlayingTwoSelected,
     SelectPrimary,
     SelectDaisyChain,
     Loading,
     PartiallyDone,
-    Done
+    Done,
+    SoundPlayingPrimarySelected = SoundPlayingTwoSelected
 }
