@@ -17,18 +17,18 @@ public enum AlarmTypeEnum
 	Flow,
 	Alarm,
 	AlarmList,
-	AlarmPreset,
 	AlarmVolume,
 	Buzzer,
 	Clock,
 	CustomContainer,
 	MusicProvider,
 	NetRadio,
-	PlaylistAndFavorite,
 	Product,
 	Source,
 	Spotify,
-	StandBy,
 	WakeUp,
-	ZoneStandby
+	ZoneStandby,
+	StandBy = Standby,
+	AlarmPreset = Preset,
+	PlaylistAndFavorite = Playlist
 }
