@@ -22,13 +22,13 @@ public enum AlarmTypeEnum
 	Clock,
 	CustomContainer,
 	MusicProvider,
-	NetRadio,
 	Product,
 	Source,
 	Spotify,
 	WakeUp,
-	ZoneStandby,
 	StandBy = Standby,
 	AlarmPreset = Preset,
-	PlaylistAndFavorite = Playlist
+	PlaylistAndFavorite = Playlist,
+	ZoneStandby = Standby,
+	NetRadio = Radio
 }
