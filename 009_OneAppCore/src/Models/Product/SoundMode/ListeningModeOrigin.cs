@@ -12,5 +12,5 @@ public enum ListeningModeOrigin
     Factory,
     IxsavexPosition,
     Modified,
-    System
+    System = Default
 }

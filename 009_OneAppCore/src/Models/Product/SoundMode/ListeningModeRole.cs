@@ -8,8 +8,8 @@ public enum ListeningModeRole
     Standalone,
     Multichannel,
     All,
-    Mono,
-    Multi,
     None,
-    Rear
+    Mono = Standalone,
+    Multi = Multichannel,
+    Rear = Multichannel
 }
