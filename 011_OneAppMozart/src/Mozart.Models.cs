@@ -86,7 +86,7 @@ namespace OneApp.Mozart {
         ExpandRequested = 3,
     
         [System.Text.Json.Serialization.JsonStringEnumMemberName("standard")]
-        Standard = 4,
+        Standard = Join,
     }
 
     /// <Summary>
