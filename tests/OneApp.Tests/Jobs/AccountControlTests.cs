@@ -89,6 +89,8 @@ public class AccountControlTests
             var flags = app.Get<IFeatureFlagManager>();
             Assert.True(await flags.LoadFeatureFlagsAsync());
             Assert.True(flags.IAmDeveloperEnabled(EvaluationContext.WithoutProductContext));
+            // Its menu's forms list page opens on an account without products.
+            Assert.NotNull(app.Get<OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms.FormsListItemsViewModel>());
 
             var other = new Registration { Email = "other@oneapp.test", FirstName = "O", LastName = "U", Password = "Secret123", PasswordRepeated = "Secret123", Language = "en", CountryCode = "dk" };
             Assert.True((await app.Get<IRepository>().RegisterAsync(other, false)).IsSuccess);

@@ -20,8 +20,8 @@ using OneApp.Controls.ViewModels.Common;
 namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
 {
     /// <summary>
-    /// Showcase page for list cells. It needs at least one product in productList: the multiroom
-    /// cells below read the first product without a null check.
+    /// Showcase page for list cells. With no product in productList the product cells show none
+    /// and the multiroom cells an empty one.
     /// </summary>
     public class FormsListItemsViewModel : ContentArchetypeViewModel
     {
@@ -72,13 +72,13 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
             // Without this handler ChoosenRadio would stay "Test 2" whatever the user picks.
             RadioGroup.RadioSelectionHasChanged += RadioGroup_ValueChanged;
 
-            // Unlike the cells above, these use FirstOrDefault() with no ?., so an empty product
-            // list throws a NullReferenceException here, and the constructor fails. The four cells
-            // share one product and differ only in state.
-            MultiroomCellDisconnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault().ProductInfo, MultiroomState.Disconnected);
-            MultiroomCellConnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault().ProductInfo, MultiroomState.Connected);
-            MultiroomCellConnecting = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault().ProductInfo, MultiroomState.Connecting);
-            MultiroomCellDisabled = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault().ProductInfo, MultiroomState.AddProductsToExtendMultiroom);
+            // Like the cells above, these read the first product through ?.; an empty product list
+            // gives them an empty product, as the cell reads its name. The four cells share one
+            // product and differ only in state.
+            MultiroomCellDisconnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Disconnected);
+            MultiroomCellConnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Connected);
+            MultiroomCellConnecting = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Connecting);
+            MultiroomCellDisabled = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.AddProductsToExtendMultiroom);
 
             MusicListCellVM = MakeMusicItem();
         }
