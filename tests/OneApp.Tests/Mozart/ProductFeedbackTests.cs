@@ -48,4 +48,15 @@ public class ProductFeedbackTests
             Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
         }
     }
+
+    [Fact]
+    public async Task ABetaReportsProductChoiceShowsItsNameAndKeepsItsId()
+    {
+        using var app = new AppJoin();
+        var page = app.Get<OneApp.PageModels.Products.Settings.MozartBetaFeedbackPageModel>();
+        await page.SetParametersAsync(new Dictionary<string, string> { ["JabberIdKey"] = "1800.1200298.FB000013@products.vendor.example" });
+        var products = (OneApp.Controls.ViewModels.ListItems.ActionCell.RadioGroupViewModel)page.GetType().GetProperty("ProductOptions", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(page)!;
+        products.Single(p => p.Title == "Jalnoro Balance").Command.Execute(null);
+        Assert.Equal(("Jalnoro Balance", "21004"), (page.ProductActionCellViewModel.Title, page.ProductActionCellViewModel.Id));
+    }
 }

@@ -238,7 +238,7 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
     }
 
     /// <summary>
-    /// The dictionary key becomes the visible title and the value becomes the radio id.
+    /// The dictionary value becomes the visible title and the key becomes the radio id.
     /// </summary>
     private void CreateRadioGroupModel(MozartBetaFeedbackDictionaryEnum type, RadioGroupViewModel radioGroup)
     {
@@ -246,8 +246,8 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
         foreach (var item in dictionaryValues)
         {
             var radioAction = new RadioActionCellViewModel(
-                title: item.Key,
-                id: item.Value,
+                title: item.Value,
+                id: item.Key,
                 selected: false);
             radioGroup.Add(radioAction);
         }
