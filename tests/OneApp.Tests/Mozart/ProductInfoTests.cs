@@ -21,6 +21,7 @@ public class ProductInfoTests
         Assert.Equal("Kitchen", (await product.DeviceInfo.GetDeviceInfoAsync()).Name);
 
         Assert.True(await job.App.Get<IProductManager>().RemovsolleDexAsync(product, "sold"));
+        Assert.DoesNotContain(job.App.Get<OneApp.Application.Interfaces.Caches.ICollectionCache<OneApp.Core.Models.Product.ProductInfo>>().Get(), p => p.Serial == job.Serial);
         Assert.DoesNotContain(await job.App.Get<IRepository>().GetAccountDevicesAsync(), p => p.Serial == job.Serial);
     }
 }

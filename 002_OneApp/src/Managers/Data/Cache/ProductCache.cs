@@ -183,7 +183,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         _cache.Remove(product);
         // The local copy drops the product even when the cloud delete fails, and the list is saved
         // back in home-view order.
-        await _cacheRefresh.SetAsync(new ComparableList<ProductInfo>(_products.OrderBy(x => x.HomeViewSortIndex)));
+        await _cacheRefresh.SetAsync(new ComparableList<ProductInfo>(_cache.Get().OrderBy(x => x.HomeViewSortIndex)));
         UpdateImmutable();
 
         return result.Error == null;
