@@ -78,8 +78,8 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
 
     protected override Task OnDerivedUnloadAsync()
     {
-        // The action list is cleared before the base unload runs.
-        ActionList.Clear();
+        // The grouped list is cleared before the base unload runs.
+        GroupedList.Clear();
         return base.OnDerivedUnloadAsync();
     }
 
