@@ -3,7 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 22: from the control page's Sound link the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one.</summary>
+/// <summary>Job 22: from the control page's Sound link the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one, and runs its room compensation.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SoundTests
 {
@@ -26,5 +26,7 @@ public class SoundTests
         var party = Assert.Single(await modes.GetAvailableListeningModesAsync(), m => m.Name == "Party");
         await modes.SetActiveListeningModeAsync(party.Id);
         Assert.Equal(party.Id, await modes.GetActiveListeningModeIdAsync());
+        // Its room compensation is measured by the product to its end.
+        Assert.Equal(OneApp.Core.Models.Product.RoomCompensation.RoomCompensationProcessState.VisualizeEndResult, await product.RoomCompensation.RunRoomCompensationAsync(CancellationToken.None));
     }
 }

@@ -3,7 +3,7 @@ namespace OneApp.Core.Models.Product.RoomCompensation;
 /// <summary>
 /// Where a room compensation run stands and, when it failed, why.
 /// </summary>
-public class RoomCompensationInfo
+public struct RoomCompensationInfo
 {
     public RoomCompensationState State { get; set; }
 

@@ -17,7 +17,7 @@ public enum RoomCompensationState
 	MeasurementRunning,
 	Ready,
 	Running,
-	Success,
+	Success = Complete,
 	// The names the Dratedex room compensation manager gives the product's states.
 	Analyzing = Measuring,
 	ApplicationFailed = Failed,
