@@ -8,7 +8,7 @@ using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 32: Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, with the Deezer stand-in.</summary>
+/// <summary>Job 32: Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, the search page's searches, with the Deezer stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class DeezerTests
 {
@@ -31,5 +31,16 @@ public class DeezerTests
         var playlist = Assert.Single(found.Playlists.Data!);
         var tracks = await api.Media.GetPagedListOfTracksAsync(playlist.Tracklist);
         Assert.Equal(["Neon Rain", "Paper Boats", "Golden Hour"], tracks!.Select(t => t.Title));
+
+        // The search page's searches, one after another: the top hits are the last search's own.
+        var search = new OneApp.Managers.Social.DeezerSearchManager(api, app.Get<OneApp.Core.Interfaces.Storage.IStorageService>());
+        foreach (var query in new[] { "mira", "golden hour" })
+        {
+            var done = new TaskCompletionSource();
+            search.SearchCompleted += (_, q) => { if (q == query) done.TrySetResult(); };
+            search.SearchQuery = query;
+            await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        }
+        Assert.Equal(["9002"], search.TopHits.Select(h => h.Id));
     }
 }

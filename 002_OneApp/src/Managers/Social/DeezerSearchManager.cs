@@ -131,9 +131,9 @@ public class DeezerSearchManager
             ? [.. result.Artists.Data.Select(a => new AppDeezerArtist(a))]
             : [];
         Artists = appDeezerArtists;
-        // TopHits is not cleared before a non-blank search, so these entries are added to whatever
-        // an earlier search left. Each category adds at most 3 items, in the order artists,
-        // albums, tracks, playlists, for up to 12 per search.
+        // TopHits is cleared first, so it holds this search's entries only. Each category adds at
+        // most 3 items, in the order artists, albums, tracks, playlists, for up to 12 per search.
+        TopHits.Clear();
         TopHits.AddRange(Artists.Take(3));
 
         List<AppDeezerAlbum> appDeezerAlbums = result.Albums is not null
