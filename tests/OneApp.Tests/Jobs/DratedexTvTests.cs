@@ -19,29 +19,15 @@ public class DratedexTvTests
     [Fact]
     public async Task ThePlayerOffersTheTvsLineInAndTheTvGetsItsCloudToken()
     {
-        Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", "1813,21000017,127.0.0.17:8080");
-        AppJoin app;
-        try
-        {
-            app = new AppJoin();
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
-        }
-        using (app)
-        using (var device = new DratedexStandIn("127.0.0.17", "21000017", "--type", "1813", "--product-type", "RalvinexVision14"))
-        {
-            Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
-            await app.Get<IAccountManager>().PrepareInitialDataAsync();
-            var product = app.Get<IProductFactory>().CreatsolleDex(device.Info);
+        using var device = new DratedexStandIn("127.0.0.17", "21000017", "--type", "1813", "--product-type", "RalvinexVision14");
+        using var app = await DratedexStandIn.SignedInAsync(device);
+        var product = app.Get<IProductManager>().SelectedProduct;
 
-            var sources = new PlayerSourcesController(product, app.Get<IFeatureFlagManager>());
-            await sources.SetSourcesAsync();
-            Assert.Equal("Line in", Assert.IsType<SelectableCellViewModel>(Assert.Single(sources.MusicSources)).CellText);
+        var sources = new PlayerSourcesController(product, app.Get<IFeatureFlagManager>());
+        await sources.SetSourcesAsync();
+        Assert.Equal("Line in", Assert.IsType<SelectableCellViewModel>(Assert.Single(sources.MusicSources)).CellText);
 
-            // The token is assigned on the TV as its ralvinexCloud credential.
-            Assert.True(await app.Get<IProductCloudConnector>().ConnectToCloudAsync(product));
-        }
+        // The token is assigned on the TV as its ralvinexCloud credential.
+        Assert.True(await app.Get<IProductCloudConnector>().ConnectToCloudAsync(product));
     }
 }

@@ -8,8 +8,8 @@ public enum MultiroomExpandAction
 	None,
 	ExpandToProduct,
 	RemoveExpandToProduct,
-	Add,
-	Pair,
-	Remove,
-	Unpair
+	Add = ExpandToProduct,
+	Pair = ExpandToProduct,
+	Remove = RemoveExpandToProduct,
+	Unpair = RemoveExpandToProduct
 }
