@@ -345,14 +345,21 @@ public static class PushMessages
         }
         Plugin.FirebasePushNotifications.FirebasePushNotificationManager.DeviceToken = File.ReadAllText(token);
         var messages = JsonSerializer.Deserialize<List<Dictionary<string, JsonElement>>>(Environment.GetEnvironmentVariable("ONEAPP_HOST_PUSH") ?? "[]")!;
-        Plugin.FirebasePushNotifications.FirebasePushNotificationManager.Registered += () => Task.Run(async () =>
+        // Each message arrives once: on the app's first registration, not again when it registers anew (a new sign-in).
+        Action? first = null;
+        first = () =>
         {
-            foreach (var message in messages)
+            Plugin.FirebasePushNotifications.FirebasePushNotificationManager.Registered -= first;
+            Task.Run(async () =>
             {
-                await Task.Delay(10_000);
-                Deliver(mainThread, message.ToDictionary(m => m.Key, m => (object)(m.Value.ValueKind == JsonValueKind.String ? m.Value.GetString()! : m.Value.GetRawText())));
-            }
-        });
+                foreach (var message in messages)
+                {
+                    await Task.Delay(10_000);
+                    Deliver(mainThread, message.ToDictionary(m => m.Key, m => (object)(m.Value.ValueKind == JsonValueKind.String ? m.Value.GetString()! : m.Value.GetRawText())));
+                }
+            });
+        };
+        Plugin.FirebasePushNotifications.FirebasePushNotificationManager.Registered += first;
     }
 
     private static void Deliver(HostMainThread mainThread, Dictionary<string, object> data)
