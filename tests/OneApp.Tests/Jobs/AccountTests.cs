@@ -1,6 +1,7 @@
 using OneApp.Cloud;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Models.Accounts;
+using OneApp.Managers.Data.Cache;
 using Xunit;
 
 namespace OneApp.Tests.Jobs;
@@ -38,5 +39,22 @@ public class AccountTests
         var sent = await repository.ResetPasswordAsync(new ForgotEmail { Email = AppJoin.TestEmail });
         Assert.Equal((AppJoin.TestEmail, true), (sent.Email, sent.EmailSent));
         Assert.False((await repository.ResetPasswordAsync(new ForgotEmail { Email = "nobody@oneapp.test" })).EmailSent);
+    }
+
+    [Fact]
+    public async Task AnAccountKeptByTheCacheHasItsCountryCodeInUpperCaseAndItsLanguageInLowerCase()
+    {
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        var cache = app.Get<ICache<Account>>();
+        await cache.InitializeAsync();
+        var account = cache.Get();
+        account.ContactInfo.CountryCode = "us";
+        account.ContactInfo.Language = "EN";
+
+        await cache.SetAsync(account);
+
+        Assert.Equal(("US", "en"), (cache.Get().ContactInfo.CountryCode, cache.Get().ContactInfo.Language));
+        Assert.Equal("US", (await app.Get<IRepository>().GetAccountAppInfoAsync()).Contact.CountryCode);
     }
 }

@@ -68,7 +68,8 @@ public class Account : Updatable<Account>
     /// <summary>
     /// Fills in the contact info's codes the cloud needs: a missing country code becomes the
     /// device's country, else the default; a missing or unsupported language becomes the device's
-    /// language when supported, else the default. Codes are kept in lower case.
+    /// language when supported, else the default. The country code is kept in upper case (the ISO
+    /// region code its readers take), the language code in lower case.
     /// </summary>
     public void AdjustCountryAndLanguageCodes(OneApp.Core.Interfaces.ILanguageProvider languageProvider, string defaultCountryCode, string defaultLanguageCode)
     {
@@ -91,7 +92,7 @@ public class Account : Updatable<Account>
                 : defaultLanguageCode;
         }
 
-        ContactInfo.CountryCode = ContactInfo.CountryCode.ToLowerInvariant();
+        ContactInfo.CountryCode = ContactInfo.CountryCode.ToUpperInvariant();
         ContactInfo.Language = ContactInfo.Language.ToLowerInvariant();
     }
 
