@@ -29,6 +29,8 @@ public sealed class BaldwinDevice
         Default(() => new bdAddrGetRspt { bdAddr = new macAddrt { macAddr = mac } });
         Default(() => new volumeGetRspt { Volume = 40 });
         Default(() => new autoOnOffGetRspt { autoOnOffStatus = onOffStatust.StatusOn });
+        // Models with noise cancellation (DH14, DE16, Calranex 980) start with it off; the others have none (na).
+        if (model is "DH14" or "DE16" or "Calranex980") Default(() => new ancTransparencySettingsGetRspt { ancTransparencyMode = ancTransparencyModet.AncTransModeOff });
         // Each control (media, call, assistant, slider) starts unlocked.
         Default(() => new interactionLockGetRspt { lockStatus = uiLockStatust.uiUnlocked });
         // Its touch panels' factory mappings: tap plays or pauses the music, swipes skip tracks.

@@ -117,9 +117,10 @@ public class SyrotecJobTests
         }
     }
 
-    /// <summary>A DH14's control page, as the app makes the headphones: its first tile is the ANC slider of its 17 steps; dragged to the third step it sets their ANC at 75.</summary>
+    /// <summary>A DH14's control page, as the app makes the headphones: its first tile is the ANC slider of its 17 steps, loaded at off (the middle);
+    /// dragged to the third step it sets their noise cancelling at 75, to the thirteenth their transparency at 50; the page's tile made again stands at that step.</summary>
     [Fact]
-    public async Task Job18_TheHeadphonesAncSliderTileDraggedSetsTheirAncLevel()
+    public async Task Job18_TheHeadphonesAncSliderTileDraggedSetsTheirAncModeAndLevel()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
@@ -134,16 +135,29 @@ public class SyrotecJobTests
             var product = (OneApp.SharedPortableAudio.Interfaces.IPortablsolleDex)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(info, null, true);
             product.ConnectionManager.Connect(default, true);
             for (var tried = 0; !product.ConnectionManager.IsConnected && tried < 40; tried++) await Task.Delay(500);
-            var tile = Assert.IsType<OneApp.ViewModels.ProductControl.Tiles.ProductControlANCSliderTileViewModel>(OneApp.Helpers.ProductControlTileHelper.GetTileViewModel(product.ProductControlConfigurations.Tiles.First(), product));
+            async Task<OneApp.ViewModels.ProductControl.Tiles.ProductControlANCSliderTileViewModel> LoadTileAtAsync(int step)
+            {
+                var loaded = Assert.IsType<OneApp.ViewModels.ProductControl.Tiles.ProductControlANCSliderTileViewModel>(OneApp.Helpers.ProductControlTileHelper.GetTileViewModel(product.ProductControlConfigurations.Tiles.First(), product));
+                loaded.OnLoad();
+                for (var tried = 0; loaded.SliderValue != step && tried < 50; tried++) await Task.Delay(100);
+                Assert.Equal(step, loaded.SliderValue);
+                return loaded;
+            }
+            var tile = await LoadTileAtAsync(8);
             Assert.Equal(17, tile.NumberOfSteps);
-
-            tile.IsSliding = true;
-            tile.SliderValue = 2;
-            tile.IsSliding = false;
-
             var settings = device.Device.State<ancTransparencySettingsGetRspt>();
-            for (var tried = 0; settings.ancTransparencyLevel != 75 && tried < 50; tried++) await Task.Delay(100);
-            Assert.Equal((75, ancTransparencyModet.AncTransModeAncAdaptive), (settings.ancTransparencyLevel, settings.ancTransparencyMode));
+
+            foreach (var (step, level, mode) in new[] { (2, 75, ancTransparencyModet.AncTransModeAncAdaptive), (12, 50, ancTransparencyModet.AncTransModeTransparency) })
+            {
+                tile.IsSliding = true;
+                tile.SliderValue = step;
+                tile.IsSliding = false;
+                for (var tried = 0; settings.ancTransparencyLevel != level && tried < 50; tried++) await Task.Delay(100);
+                Assert.Equal((level, mode), (settings.ancTransparencyLevel, settings.ancTransparencyMode));
+            }
+
+            tile.OnUnload();
+            await LoadTileAtAsync(12);
         }
         finally
         {
