@@ -54,6 +54,8 @@ public class Product
     public string ActiveSource { get; set; }
     public List<string> Listeners { get; } = [];
     public List<string> Peers { get; } = [];
+    /// <summary>The address (ADDRESS:PORT) of each peer given one, which it tells when it follows and leaves.</summary>
+    public Dictionary<string, string> PeerAddresses { get; } = new();
     public string PlayState { get; set; } = "stop";
     public List<JsonObject> Queue { get; } = [];
     public string PlayNowId { get; set; }

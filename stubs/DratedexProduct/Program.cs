@@ -3,7 +3,7 @@
 // mode) through Makaretu.Dns.Multicast.
 // Usage: dotnet run --project stubs/DratedexProduct -- --address 127.0.0.10 [--port 8080] [--type 1810]
 //        [--item 1200298] [--serial 30000001] [--product-type TelveRoA9Mk2] [--name Dratedex]
-//        [--version 1.0.0] [--update-to 2.0.0] [--peers JID,JID] [--setup]
+//        [--version 1.0.0] [--update-to 2.0.0] [--peers JID[=ADDRESS:PORT],...] [--setup]
 using System.Net;
 using System.Text;
 using DratedexProduct;
@@ -36,7 +36,12 @@ public static class Program
         // The MAC address the cloud's list gives the product: the first six bytes of the MD5 of its serial.
         product.Mac = string.Join(":", System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(product.Serial)).Take(6).Select(b => b.ToString("x2")));
         product.AddDefaultSources();
-        product.Peers.AddRange(Arg("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries));
+        // Each peer JID[=ADDRESS:PORT]: a peer with its address is told when it joins or leaves this one's experience.
+        foreach (var peer in Arg("peers", "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split('=', 2)))
+        {
+            product.Peers.Add(peer[0]);
+            if (peer.Length == 2) product.PeerAddresses[peer[0]] = peer[1];
+        }
 
         var builder = WebApplication.CreateSlimBuilder();
         builder.Logging.SetMinimumLevel(LogLevel.Warning);

@@ -155,7 +155,8 @@ public static class Zone
                     // Another product's source: this one joins that experience as a listener.
                     var jid = body?["primaryExperience"]?["source"]?["product"]?["jid"]?.GetValue<string>();
                     if (jid == null) return Results.NotFound();
-                    source = new Product.Source(id, id.Split(':')[0], "MUSIC") { FriendlyName = body?["primaryExperience"]?["source"]?["friendlyName"]?.GetValue<string>() ?? id };
+                    var type = body?["primaryExperience"]?["source"]?["sourceType"]?["type"]?.GetValue<string>() ?? id.Split(':')[0];
+                    source = new Product.Source(id, type, "MUSIC") { FriendlyName = body?["primaryExperience"]?["source"]?["friendlyName"]?.GetValue<string>() ?? id };
                     p.Sources.Add(source);
                 }
                 p.ActiveSource = id;
@@ -165,7 +166,7 @@ public static class Zone
             p.Raise("SOURCE", new JsonObject { ["primaryExperience"] = Experience(p) });
             return Results.Ok();
         });
-        app.MapDelete(Root + "ActiveSources/primaryExperience/", (string jid) =>
+        app.MapDelete(Root + "ActiveSources/primaryExperience/", (string jid, HttpResponse r) =>
         {
             lock (p.Gate)
             {
@@ -173,6 +174,8 @@ public static class Zone
                 else { p.ActiveSource = null; p.PlayState = "stop"; p.Listeners.Clear(); }
             }
             p.Raise(jid != null ? "SOURCE_EXPERIENCE_CHANGED" : "SOURCE", new JsonObject { ["primaryExperience"] = Experience(p) });
+            // The listener taken back leaves the experience.
+            if (jid != null) Tell(p, r, jid, HttpMethod.Delete, null, null);
             return Results.Ok();
         });
         app.MapPost(Root + "ActiveSources/primaryExperience/", async (HttpRequest r) =>
@@ -185,7 +188,9 @@ public static class Zone
                 if (!p.Peers.Contains(jid)) return Results.NotFound();
                 if (!p.Listeners.Contains(jid)) p.Listeners.Add(jid);
             }
-            p.Raise("SOURCE_EXPERIENCE_CHANGED", new JsonObject { ["primaryExperience"] = Experience(p) });
+            // The listener joins it (its active source is then this product's source); once it plays it, this product tells it.
+            void Joined() => p.Raise("SOURCE_EXPERIENCE_CHANGED", new JsonObject { ["primaryExperience"] = Experience(p) });
+            if (!Tell(p, r.HttpContext.Response, jid, HttpMethod.Post, new JsonObject { ["primaryExperience"] = new JsonObject { ["source"] = Experience(p)?["source"]?.DeepClone() } }, Joined)) Joined();
             return Results.Ok();
         });
 
@@ -212,6 +217,36 @@ public static class Zone
         });
 
         PlayQueue.Map(app, p);
+    }
+
+    static readonly HttpClient PeerClient = new() { Timeout = TimeSpan.FromSeconds(10) };
+    static readonly TimeSpan HandOver = TimeSpan.FromMilliseconds(500);
+
+    // A leader tells a listener given with its address (--peers JID=ADDRESS:PORT) that it joins its experience
+    // (POST ActiveSources/ with the leader's source) or leaves it (DELETE ActiveSources/primaryExperience/), as a
+    // product does over its own network: a moment after it has answered the app. Once a joining listener has answered
+    // (it plays the experience), a moment later, `joined` runs. False where the listener is not told (no address).
+    static bool Tell(Product p, HttpResponse answer, string jid, HttpMethod method, JsonNode body, Action joined)
+    {
+        if (!p.PeerAddresses.TryGetValue(jid, out var address)) return false;
+        var request = new HttpRequestMessage(method, $"http://{address}{Root}ActiveSources/{(body == null ? "primaryExperience/" : "")}");
+        if (body != null) request.Content = new StringContent(body.ToJsonString(), System.Text.Encoding.UTF8, "application/json");
+        answer.OnCompleted(() =>
+        {
+            _ = Task.Run(async () =>
+            {
+                try
+                {
+                    await Task.Delay(HandOver);
+                    using var response = await PeerClient.SendAsync(request);
+                    Console.WriteLine($"told {jid}: {method} {(int)response.StatusCode}");
+                    if (joined != null && response.IsSuccessStatusCode) { await Task.Delay(HandOver); joined(); }
+                }
+                catch (Exception e) { Console.WriteLine($"told {jid}: {method} failed: {e.Message}"); }
+            });
+            return Task.CompletedTask;
+        });
+        return true;
     }
 
     static readonly (int Id, string Name, string Type)[] StandPositions = [(1, "Standby", "standby"), (2, "Watching", "userDefined"), (3, "Listening", "userDefined")];

@@ -13,7 +13,7 @@ namespace OneApp.Tests.Dratedex;
 /// <summary>
 /// Job 20 on a Dratedex product (its stand-in on 127.0.0.10, one peer product in the room next door): the
 /// music playing is expanded to the peer, which then listens to it, and taken back again; from the player's multiroom
-/// list too (the peer's stand-in on 127.0.0.11, both on the account).
+/// list too (the peer's stand-in on 127.0.0.11, both on the account, each given the other's address), twice.
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexMultiroomJobTests
@@ -41,29 +41,36 @@ public class DratedexMultiroomJobTests
     }
 
     [Fact]
-    public async Task ATapOnThePeerInThePlayersMultiroomListExpandsToItAndASecondTapTakesItBack()
+    public async Task ATapOnThePeerInThePlayersMultiroomListExpandsToItAndASecondTapTakesItBackEachTime()
     {
-        using var device = new DratedexStandIn("127.0.0.10", "21000010", "--peers", Peer);
-        using var peer = new DratedexStandIn("127.0.0.11", "21000011", "--peers", device.Info.JabberId);
+        using var device = new DratedexStandIn("127.0.0.10", "21000010", "--peers", Peer + "=127.0.0.11:8080");
+        using var peer = new DratedexStandIn("127.0.0.11", "21000011", "--peers", device.Info.JabberId + "=127.0.0.10:8080");
         using var app = await DratedexStandIn.SignedInAsync(device, peer);
         var product = (DratedexProduct)app.Get<IProductManager>().SelectedProduct;
+        var follower = app.Get<IProductManager>().AllProducts.Single(p => p.ProductInfo.JabberId == Peer);
         Assert.True(await product.Sources.SetSourceAsync((await product.Sources.GetAllRemoteSourcesAsync(false, false)).Single(s => s.SourceName == "Deezer")));
 
         var player = new PlayerMultiroomViewModel();
         await player.InitMultiroomAsync();
         PlayerMultiroomActionCellViewModel Peers() => player.MultiroomProductGroups.SelectMany(g => g).OfType<PlayerMultiroomActionCellViewModel>().Single(c => c.Product.ProductInfo.JabberId == Peer);
-        Peers().TapCommand.Execute(null);
-        for (var i = 0; i < 40 && Peers().State != MultiroomState.Connected; i++) await Task.Delay(250);
-        Assert.Equal([Peer], await Listeners(product));
-        // The player's list as it reads it again (its count is taken when the leader's followers change, which can
-        // come before the row has settled).
-        await player.SetPossibleFollowersAsync();
-        Assert.Equal(1, player.FollowerCount);
+        for (var round = 0; round < 2; round++)
+        {
+            // The peer, told by its leader, plays the leader's experience: it reads itself as the leader's follower.
+            Peers().TapCommand.Execute(null);
+            for (var i = 0; i < 40 && !(Peers().State == MultiroomState.Connected && player.FollowerCount == 1 && follower.Multiroom.IsFollower); i++) await Task.Delay(250);
+            Assert.Equal(MultiroomState.Connected, Peers().State);
+            Assert.Equal(1, player.FollowerCount);
+            Assert.Equal([Peer], await Listeners(product));
+            Assert.True(follower.Multiroom.IsFollower);
+            Assert.Same(product, follower.Multiroom.Leader);
 
-        Peers().TapCommand.Execute(null);
-        for (var i = 0; i < 40 && player.FollowerCount != 0; i++) await Task.Delay(250);
-        Assert.Equal(0, player.FollowerCount);
-        Assert.Empty(await Listeners(product));
+            Peers().TapCommand.Execute(null);
+            for (var i = 0; i < 40 && !(Peers().State == MultiroomState.Disconnected && player.FollowerCount == 0 && !follower.Multiroom.IsFollower); i++) await Task.Delay(250);
+            Assert.Equal(MultiroomState.Disconnected, Peers().State);
+            Assert.Equal(0, player.FollowerCount);
+            Assert.Empty(await Listeners(product));
+            Assert.False(follower.Multiroom.IsFollower);
+        }
     }
 
     private static async Task<List<string>> Listeners(DratedexProduct product) =>
