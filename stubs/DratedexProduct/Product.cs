@@ -51,6 +51,8 @@ public class Product
 
     // Sources and playback
     public List<Source> Sources { get; } = [];
+    /// <summary>Another product's source this one plays as its listener (not one of its own sources).</summary>
+    public Source JoinedSource { get; set; }
     public string ActiveSource { get; set; }
     public List<string> Listeners { get; } = [];
     public List<string> Peers { get; } = [];
@@ -74,6 +76,8 @@ public class Product
     {
         public string FriendlyName { get; set; } = Type;
         public bool Enabled { get; set; } = InUse;
+        /// <summary>The name of the product a joined source comes from.</summary>
+        public string ProductName { get; set; }
     }
 
     public void AddDefaultSources()

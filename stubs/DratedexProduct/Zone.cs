@@ -156,8 +156,8 @@ public static class Zone
                     var jid = body?["primaryExperience"]?["source"]?["product"]?["jid"]?.GetValue<string>();
                     if (jid == null) return Results.NotFound();
                     var type = body?["primaryExperience"]?["source"]?["sourceType"]?["type"]?.GetValue<string>() ?? id.Split(':')[0];
-                    source = new Product.Source(id, type, "MUSIC") { FriendlyName = body?["primaryExperience"]?["source"]?["friendlyName"]?.GetValue<string>() ?? id };
-                    p.Sources.Add(source);
+                    source = new Product.Source(id, type, "MUSIC") { FriendlyName = body?["primaryExperience"]?["source"]?["friendlyName"]?.GetValue<string>() ?? id, ProductName = body?["primaryExperience"]?["source"]?["product"]?["friendlyName"]?.GetValue<string>() };
+                    p.JoinedSource = source;
                 }
                 p.ActiveSource = id;
                 p.PowerState = "on";
@@ -297,14 +297,14 @@ public static class Zone
         ["category"] = s.Category,
         ["inUse"] = s.Enabled,
         ["linkable"] = true,
-        ["product"] = new JsonObject { ["jid"] = s.Id.Contains(':') ? s.Id[(s.Id.IndexOf(':') + 1)..] : p.Jid, ["friendlyName"] = p.FriendlyName }
+        ["product"] = new JsonObject { ["jid"] = s.Id.Contains(':') ? s.Id[(s.Id.IndexOf(':') + 1)..] : p.Jid, ["friendlyName"] = s.ProductName ?? p.FriendlyName }
     };
 
     static JsonObject Experience(Product p)
     {
         lock (p.Gate)
         {
-            var source = p.Sources.FirstOrDefault(s => s.Id == p.ActiveSource);
+            var source = p.Sources.FirstOrDefault(s => s.Id == p.ActiveSource) ?? (p.ActiveSource != null && p.JoinedSource?.Id == p.ActiveSource ? p.JoinedSource : null);
             if (source == null) return null;
             return new JsonObject
             {
