@@ -51,9 +51,13 @@ public class Product
 
     // Sources and playback
     public List<Source> Sources { get; } = [];
+    /// <summary>Another product's source this one plays as its listener (not one of its own sources).</summary>
+    public Source JoinedSource { get; set; }
     public string ActiveSource { get; set; }
     public List<string> Listeners { get; } = [];
     public List<string> Peers { get; } = [];
+    /// <summary>The address (ADDRESS:PORT) of each peer given one, which it tells when it follows and leaves.</summary>
+    public Dictionary<string, string> PeerAddresses { get; } = new();
     public string PlayState { get; set; } = "stop";
     public List<JsonObject> Queue { get; } = [];
     public string PlayNowId { get; set; }
@@ -72,6 +76,8 @@ public class Product
     {
         public string FriendlyName { get; set; } = Type;
         public bool Enabled { get; set; } = InUse;
+        /// <summary>The name of the product a joined source comes from.</summary>
+        public string ProductName { get; set; }
     }
 
     public void AddDefaultSources()
