@@ -110,7 +110,7 @@ public class BnrActiveSourceHandler : IDratedexActiveSourceHandler
                                               activeSources.PrimaryExperience.Source,
                                               activeSources.PrimaryExperience.Listeners,
                                               false,
-                                              activeSources.PrimaryExperience.Source.Category?.ToString()).ModifySourceTypeBasedOnProduct(_productType);
+                                              category: activeSources.PrimaryExperience.Source.Category?.ToString()).ModifySourceTypeBasedOnProduct(_productType);
                     SetActiveSource(source, EmissionOrigin.PollingEvent);
                 }
 
@@ -122,7 +122,7 @@ public class BnrActiveSourceHandler : IDratedexActiveSourceHandler
                                               activeSources.SecondaryExperience.Source,
                                               activeSources.SecondaryExperience.Listeners,
                                               false,
-                                              activeSources.PrimaryExperience?.Source.Category?.ToString()).ModifySourceTypeBasedOnProduct(_productType);
+                                              category: activeSources.PrimaryExperience?.Source.Category?.ToString()).ModifySourceTypeBasedOnProduct(_productType);
 
                     SetSecondaryPlaybackExperience(source, EmissionOrigin.PollingEvent);
                 }
