@@ -75,10 +75,11 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
             // Like the cells above, these read the first product through ?.; an empty product list
             // gives them an empty product, as the cell reads its name. The four cells share one
             // product and differ only in state.
-            MultiroomCellDisconnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Disconnected);
-            MultiroomCellConnected = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Connected);
-            MultiroomCellConnecting = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.Connecting);
-            MultiroomCellDisabled = new MultiroomActionCellViewModel(productList.Products.FirstOrDefault()?.ProductInfo ?? new(), MultiroomState.AddProductsToExtendMultiroom);
+            var multiroomProduct = productList.Products.FirstOrDefault()?.ProductInfo ?? new();
+            MultiroomCellDisconnected = new MultiroomActionCellViewModel(multiroomProduct, MultiroomState.Disconnected);
+            MultiroomCellConnected = new MultiroomActionCellViewModel(multiroomProduct, MultiroomState.Connected);
+            MultiroomCellConnecting = new MultiroomActionCellViewModel(multiroomProduct, MultiroomState.Connecting);
+            MultiroomCellDisabled = new MultiroomActionCellViewModel(multiroomProduct, MultiroomState.AddProductsToExtendMultiroom);
 
             MusicListCellVM = MakeMusicItem();
         }
