@@ -304,7 +304,7 @@ public static class Zone
     {
         lock (p.Gate)
         {
-            var source = p.Sources.FirstOrDefault(s => s.Id == p.ActiveSource) ?? (p.ActiveSource != null && p.JoinedSource?.Id == p.ActiveSource ? p.JoinedSource : null);
+            var source = p.Sources.FirstOrDefault(s => s.Id == p.ActiveSource) ?? (p.JoinedSource?.Id == p.ActiveSource ? p.JoinedSource : null);
             if (source == null) return null;
             return new JsonObject
             {
