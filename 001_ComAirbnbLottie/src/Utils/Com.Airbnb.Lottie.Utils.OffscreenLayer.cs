@@ -485,7 +485,7 @@ namespace Com.Airbnb.Lottie.Utils {
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.airbnb.lottie.utils']/class[@name='OffscreenLayer.RenderStrategy']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Ljava/lang/Enum;", "")]
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/airbnb/lottie/utils/OffscreenLayer$RenderStrategy;", "")]
 			public static unsafe global::Java.Lang.Enum? ValueOf (string? name)
 			{
 				// A null name gives IntPtr.Zero. The Java valueOf then throws for null or unknown
@@ -494,7 +494,7 @@ namespace Com.Airbnb.Lottie.Utils {
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_name);
-					JniObjectReference __result = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Ljava/lang/Enum;", __args);
+					JniObjectReference __result = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/airbnb/lottie/utils/OffscreenLayer$RenderStrategy;", __args);
 					return global::Java.Lang.Object.GetObject<global::Java.Lang.Enum> (__result.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 					// The Java string is a local reference created only for this call, so it is
