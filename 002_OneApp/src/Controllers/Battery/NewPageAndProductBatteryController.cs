@@ -332,14 +332,21 @@ namespace OneApp.Controllers.Battery
         }
 
         /// <summary>
-        /// async void timer handler; an exception from GetBatteryInfoAsync is not caught here.
+        /// async void timer handler; an exception from GetBatteryInfoAsync is caught and logged here.
         /// </summary>
         private async void OnTimeIntervalPassed(object sender, ElapsedEventArgs e)
         {
-            var batteryManager = CurrentProduct?.BatteryManager;
-            if (batteryManager != null)
+            try
             {
-                await batteryManager.GetBatteryInfoAsync();
+                var batteryManager = CurrentProduct?.BatteryManager;
+                if (batteryManager != null)
+                {
+                    await batteryManager.GetBatteryInfoAsync();
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Error(ex, "Failed polling battery information");
             }
         }
         
