@@ -163,9 +163,9 @@ namespace OneApp.Controllers.ConnectedSpeakers
       // Channel Ids already in the list; WiSA outputs with these Ids are skipped below, so calling
       // this after GetInitialWisaList adds no duplicates.
       List<string> enabledChannelIds = this._wisaSpeakers.Select<ConnectedSpeakerViewModel, string>((Func<ConnectedSpeakerViewModel, string>) (x => x.ConnectedSpeaker?.Id)).ToList<string>();
-      // Unlike GetInitialWisaList, this dereferences ProductType without a null check, so an
-      // account product with no ProductType throws here.
-      List<IProduct> source = this._appManagers.ProductList.Products.Where<IProduct>((Func<IProduct, bool>) (x => x.ProductType.Capabilities.SetupCapabilities.DiscoverableOnWisa)).ToList<IProduct>();
+      // As in GetInitialWisaList, an account product with no ProductType counts as not
+      // discoverable on WiSA.
+      List<IProduct> source = this._appManagers.ProductList.Products.Where<IProduct>((Func<IProduct, bool>) (x => x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa == true)).ToList<IProduct>();
       // Where/ToList never returns null, so this list is always built.
       List<string> wisaOnAccountSerials = source != null ? source.Select<IProduct, string>((Func<IProduct, string>) (x => x.ProductInfo.Serial)).ToList<string>() : null;
       foreach (OutputSpeaker connectedSpeaker in connectedSpeakers.Where<OutputSpeaker>((Func<OutputSpeaker, bool>) (x => x.OutputType == OutputType.Wisa)).ToList<OutputSpeaker>())
