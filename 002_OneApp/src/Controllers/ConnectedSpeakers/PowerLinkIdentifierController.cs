@@ -124,7 +124,7 @@ public class PowerLinkIdentifierController
                     }
 
                     return new ConnectionStepResult(
-                        vm.DaisyChainedSpeaker == null ? IdentificationState.SelectDaisyChain : IdentificationState.SelectPrimary,
+                        vm.DaisyChainedSpeaker != null && vm.IsPrimarySelected ? IdentificationState.SelectDaisyChain : IdentificationState.SelectPrimary,
                         vm.SpeakersInSetup);
                 }
             }
@@ -233,6 +233,8 @@ public class PowerLinkIdentifierController
 
     private async void OnChannelSelected()
     {
+        try
+        {
         if (_flipRLChannelSheet != null && _flipRLChannelSheet.RadioGroup?.GetSelected()?.ItemData
                  is IProduct product)
         {
@@ -250,6 +252,11 @@ public class PowerLinkIdentifierController
                 // The sheet closes only after settings were read. If they are null, it stays open.
                 _flipRLChannelSheet.CloseSheet();
             }
+        }
+        }
+        catch (Exception ex)
+        {
+            _logger.Debug(() => $"Flipping the Powerlink channel failed: {ex}");
         }
     }
 
@@ -381,7 +388,7 @@ public class PowerLinkIdentifierController
                 vm.DaisyChainedSpeakerState = SpeakerState.Done;
             }
 
-            // The other speaker on the same port is put on the right channel, the one not just
+            // The other speaker on the same port is put on the channel not just
             // assigned. When there is none, the port is finished at once.
             var otherSpeaker = speaker == vm.PrimarySpeaker ? vm.DaisyChainedSpeaker : vm.PrimarySpeaker;
 
@@ -402,7 +409,7 @@ public class PowerLinkIdentifierController
 
     private async Task PlaySoundOnOtherSpeakerAsync(PowerLinkConnectionControlViewModel vm, string channelToPlay, ConnectedSpeaker? otherSpeaker)
     {
-        var switchedChannel = GetRightChannel();
+        var switchedChannel = channelToPlay == GetRightChannel() ? GetLeftChannel() : GetRightChannel();
         if (otherSpeaker != null && switchedChannel != null)
         {
             await StopPlayingSoundAsync(_product, channelToPlay);
