@@ -166,6 +166,11 @@ internal class ProductLocationGroup : DispatchedObservableCollection<MyProductCe
             }
             else
             {
+                if (!IsGroupVisible)
+                {
+                    return;
+                }
+
                 // The current items are remembered before clearing, so a later show puts back
                 // exactly what was last displayed.
                 _products = Items.ToList();

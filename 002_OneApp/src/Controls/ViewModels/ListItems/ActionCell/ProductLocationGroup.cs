@@ -43,6 +43,11 @@ namespace OneApp.Controls.ViewModels.ListItems.ActionCell
                 }
                 else
                 {
+                    if (!IsGroupVisible)
+                    {
+                        return;
+                    }
+
                     // Takes a copy before clearing, so the current items come back when the group
                     // is shown again.
                     _products = Items.ToList();
