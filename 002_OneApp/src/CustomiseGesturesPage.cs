@@ -44,6 +44,7 @@ public class CustomiseGesturesPage : ContentArchetype
         {
             if (args.PropertyName == nameof(_viewModel.CurrentLeftControls))
             {
+                _leftControls.Unload();
                 _contentStack.Children.Remove(_leftControls);
                 _leftControls = new(_viewModel.CurrentLeftControls);
                 _leftControls.OnLoad();
@@ -53,6 +54,7 @@ public class CustomiseGesturesPage : ContentArchetype
             }
             else if (args.PropertyName == nameof(_viewModel.CurrentRightControls))
             {
+                _rightControls.Unload();
                 _contentStack.Children.Remove(_rightControls);
                 _rightControls = new(_viewModel.CurrentRightControls);
                 _rightControls.OnLoad();
