@@ -5,6 +5,6 @@ namespace OneApp.Globals
         /// <summary>
         /// Error code the server returns when the password has expired.
         /// </summary>
-        public const string MobileApp_Session_PasswordExpired = "MobileApp_Session_PasswordExpiredMobileApp";
+        public const string MobileApp_Session_PasswordExpired = "MobileApp_Session_PasswordExpired";
     }
 }

@@ -37,7 +37,7 @@ namespace OneApp.RestService
                 // popup gets an empty message.
                 foreach(var message in errorMessages)
                 {
-                    if(message.Code == "MobileApp_Session_PasswordExpiredMobileApp")
+                    if(message.Code == "MobileApp_Session_PasswordExpired")
                     {
                         errorMessage = message.Message;
                         break;
