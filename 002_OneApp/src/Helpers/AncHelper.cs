@@ -122,9 +122,9 @@ public static class AncHelper
             case AncOrTransparencyLevels.TransparencyHigh:
                 return BaldwinAncTransparencyMode.Transparency;
             case AncOrTransparencyLevels.AncLow:
-                return BaldwinAncTransparencyMode.Transparency;
+                return BaldwinAncTransparencyMode.AncOnly;
             case AncOrTransparencyLevels.AncMedium:
-                return BaldwinAncTransparencyMode.Transparency;
+                return BaldwinAncTransparencyMode.AncOnly;
         }
         return BaldwinAncTransparencyMode.AncNA;
     }
