@@ -72,12 +72,12 @@ public class ButtonHeadsetCustomiserHelper : GestureCustomiserHelperBase
         if (_gestureManager == null)
             return;
 
-        // Because Init already changed these actions to Assistant, this check only matches items
-        // Init did not rewrite.
+        // Init may already have changed these actions to Assistant locally, so Assistant items
+        // are written to the device as well.
         var singleTapMapping = Mappings.Where(x => (x.Context == GestureContext.Music || x.Context == GestureContext.Idle) && x.Gesture == GestureType.SingleTap);
         foreach (var item in singleTapMapping)
         {
-            if (item?.Action != null && item.Action == GestureAction.PlayPauseMusic)
+            if (item?.Action != null && item.Action is GestureAction.PlayPauseMusic or GestureAction.Assistant)
             {
                 item.WithAction(GestureAction.Assistant);
                 await _gestureManager.SetButtonMappingAsync(item);
