@@ -22,7 +22,7 @@ public class WheelGestureCustomiserHelper : GestureCustomiserHelperBase
     {
         _gestureManager = manager;
         // If either wheel's mapping is missing, Mappings ends up empty and later media-volume
-        // updates throw in First.
+        // updates to it are skipped.
         Mappings = CombineWheelMappings(mappings.Where(x => x.Component is GestureComponent.WheelLeft or GestureComponent.WheelRight));
     }
 
@@ -125,11 +125,11 @@ public class WheelGestureCustomiserHelper : GestureCustomiserHelperBase
             return false;
         }
 
-        // First throws if the list has no entry for this component and context, unlike the
-        // world-volume path, which skips the update.
+        // If the list has no entry for this component and context the update is skipped, as in
+        // the world-volume path.
         Mappings
-        .First(x => x.Component == turnUpGestureMapping.Component && x.Context == turnUpGestureMapping.Context)
-        .WithAction(GestureAction.MediaVolumeWheelDirMode);
+        .FirstOrDefault(x => x.Component == turnUpGestureMapping.Component && x.Context == turnUpGestureMapping.Context)
+        ?.WithAction(GestureAction.MediaVolumeWheelDirMode);
         return true;
     }
 
