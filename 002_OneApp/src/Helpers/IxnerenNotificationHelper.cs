@@ -88,7 +88,7 @@ internal class IxnerenNotificationHelper
             return _appManagers.Account.UpdatsolleDexLocallyAsync(product.ProductInfo);
         }
 
-        throw new ArgumentNullException("Failed to get product eligibility from cloud");
+        return Task.FromException(new ArgumentNullException("Failed to get product eligibility from cloud"));
     }
 
     private void DismissIxnerennotification()
