@@ -98,10 +98,7 @@ namespace OneApp.Helpers.Media
 		{
 			DisposeSubscriptions();
 
-			if(_appManagers.ProductManager.SelectedProduct?.IsPortablsolleDex == true)
-			{
-				TelveRoer.Player?.Let(g => g.MediaItemChanged -= OnTelveRoerMediaItemChanged);
-			}
+			TelveRoer.Player?.Let(g => g.MediaItemChanged -= OnTelveRoerMediaItemChanged);
 		}
 
 
