@@ -22,7 +22,7 @@ public static class IxsaVexMath
         var deNormalized = minValue + value * (maxValue - minValue);
 
         //In case normalized value should be kept within bounds between min and max value
-        return keepWithinBounds == false ? deNormalized : Math.Max(Math.Abs(minValue), Math.Min(deNormalized, Math.Abs(maxValue)));
+        return keepWithinBounds == false ? deNormalized : Math.Max(minValue, Math.Min(deNormalized, maxValue));
     }
 
     /// <summary>
