@@ -49,15 +49,8 @@ public class PUCRecordInstaller
     private void OnInstallRecordIdStateChanged(object sender, PUCInstallRecordIdState installState)
     {
         _logger.Debug(() => $"InstallRecordId State changed; state={installState}");
-        // Failed, Cancelled and Success return early and keep waiting, so only other states
-        // complete the task and detach the handler.
-        if (installState == PUCInstallRecordIdState.Failed ||
-            installState == PUCInstallRecordIdState.Cancelled ||
-            installState == PUCInstallRecordIdState.Success)
-        {
-            return;
-        }
-
+        // Every state completes the task and detaches the handler; the waiter counts only
+        // Success and Ongoing as installed.
         _product.PUC.PUCInstallRecordIdStateChanged -= OnInstallRecordIdStateChanged;
         _installStateTaskCompletionSource?.SetResult(installState);
     }
