@@ -91,14 +91,16 @@ public class ProductsState : IProductsState
     }
 
     /// <summary>
-    /// Only the stable-state handler is detached and reattached, so the stability handler
-    /// subscribed in the constructor stays on the old machine.
+    /// Both the stable-state and stability handlers are detached from the old machine and
+    /// reattached to the new one.
     /// </summary>
     private void SignOut()
     {
         _productManagerStateMachine.OnStateStable -= OnStateStableChanged;
+        _productManagerStateMachine.StateStabilityChanged -= OnStateStabilityChanged;
         _productManagerStateMachine = CreateStateMachine();
         _productManagerStateMachine.OnStateStable += OnStateStableChanged;
+        _productManagerStateMachine.StateStabilityChanged += OnStateStabilityChanged;
     }
 
     /// <summary>
