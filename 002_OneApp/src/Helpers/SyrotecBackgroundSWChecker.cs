@@ -79,11 +79,18 @@ public class SyrotecBackgroundSWChecker
             return false;
         }
 
-        // Shows the global loading overlay while waiting. If the executor throws, IsLoading stays
-        // true.
+        // Shows the global loading overlay while waiting. IsLoading is cleared even if the
+        // executor throws.
         OverlayView.Instance.OverlayViewModel.IsLoading = true;
-        var result = await _backgroundSoftwareUpdateExecutor.StartUpdateIfNeededAsync(syrotecProduct);
-        OverlayView.Instance.OverlayViewModel.IsLoading = false;
+        bool result;
+        try
+        {
+            result = await _backgroundSoftwareUpdateExecutor.StartUpdateIfNeededAsync(syrotecProduct);
+        }
+        finally
+        {
+            OverlayView.Instance.OverlayViewModel.IsLoading = false;
+        }
 
         return result;
     }
