@@ -235,12 +235,15 @@ public class ContentArchetype : BasePage
 
     private void SetBottomContent(View content)
     {
-        // Sticky content is added to the grid again on each call, along with a new shadow view.
+        // Sticky content and its shadow view are added to the grid only once.
         if (_pageModel.FooterViewModel.IsStatic)
         {
             // bottom content should replace container
 
-            SetupStickyContent();
+            if (_bottomShadowView is null)
+            {
+                SetupStickyContent();
+            }
             _bottomContent.Content = content;
             return;
         }
