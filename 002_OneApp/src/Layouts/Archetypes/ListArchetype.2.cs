@@ -52,6 +52,8 @@ public abstract class ListArchetype<TActionCell> : BasePage where TActionCell : 
 
     private Thickness _safeArea = new(0);
 
+    private double? _navigationBarHeight;
+
     protected Grid PageContainerGrid { get; } = new();
 
     public ListArchetype(ListArchetypeViewModel<TActionCell> pageModel) : base(pageModel)
@@ -90,7 +92,9 @@ public abstract class ListArchetype<TActionCell> : BasePage where TActionCell : 
     {
         // Insets within 0.3 of the last applied ones count as unchanged, so repeated layout passes
         // with tiny float differences do not rebuild padding and rows.
-        if (Math.Abs(_safeArea.Top - safeAreaInsets.Top) < 0.3 &&
+        if (_navigationBarHeight.HasValue &&
+            Math.Abs(_navigationBarHeight.Value - navigationBarHeight) < 0.3 &&
+            Math.Abs(_safeArea.Top - safeAreaInsets.Top) < 0.3 &&
             Math.Abs(_safeArea.Bottom - safeAreaInsets.Bottom) < 0.3 &&
             Math.Abs(_safeArea.Left - safeAreaInsets.Left) < 0.3 &&
             Math.Abs(_safeArea.Right - safeAreaInsets.Right) < 0.3)
@@ -99,6 +103,7 @@ public abstract class ListArchetype<TActionCell> : BasePage where TActionCell : 
         }
 
         _safeArea = safeAreaInsets;
+        _navigationBarHeight = navigationBarHeight;
         _topContainer.Padding = new Thickness(0, _safeArea.Top + navigationBarHeight, 0, 0);
 
         // When no footer exists yet, an empty view of bottom-inset height keeps the last item
