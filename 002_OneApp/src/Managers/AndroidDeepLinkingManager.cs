@@ -56,25 +56,26 @@ public class AndroidDeepLinkingManager : SharedDeepLinkingManagerBase, IDeepLink
     private IStartFlowManager StartFlowManager => _startFlowManager.Value;
 
     /// <summary>
-    /// Returns true only when a URL redirect or the Google Home setup flow took the intent.
+    /// Returns true only when a re-launch, a URL redirect or the Google Home setup flow took the intent.
     /// </summary>
     public async Task<bool> RedirectIfRequestedAsync(Context context, Intent intent, bool isRedirectingActivityTaskRoot)
     {
         if (IsSupportedAppLink(intent))
         {
             // When this activity is the task root, the app starts up and the intent is
-            // re-launched, then waits one second before going on.
+            // re-launched, then waits one second and hands the intent over.
             if (isRedirectingActivityTaskRoot)
             {
                 await StartFlowManager.StartUpInControlPageAsync();
                 context.StartActivity(intent);
                 await Task.Delay(1000);
+                return true;
             }
         }
 
         Unfinished.Tidal.FUTURE("Clean up when and reuse Handler logic when 5.9 is merged to release");
-        // Every data URL is checked here, not only the chooser link, so a chooser link can pass
-        // both checks and run start-up twice.
+        // Every data URL is checked here, not only the chooser link, so a chooser link that was
+        // not re-launched is redirected here.
         if (IsSupportedAppLink(intent.DataString))
         {
             await StartFlowManager.StartUpInControlPageAsync();
