@@ -127,7 +127,7 @@ public class AndroidPushNotificationService : IAndroidPushNotificationService
     {
         try
         {
-            // A tapped notification is shown again as a new local notification built from the same
+            // A tapped notification performs its action by sending the intent built from the same
             // payload.
             var context = Platform.CurrentActivity ?? Android.App.Application.Context;
             var pushNotificationAction = ParseActionPayload(e.Data);
@@ -135,7 +135,7 @@ public class AndroidPushNotificationService : IAndroidPushNotificationService
             {
                 var isUserSignedIn = _authenticationManager.IsSignedIn();
                 var pendingIntent = PushNotificationFactory.CreatePushNotificationIntent(context, pushNotificationAction, isUserSignedIn);
-                _pushNotificationBuilder.ShowNotification(context, pushNotificationAction.Title, pushNotificationAction.Body, pendingIntent);
+                pendingIntent.Send();
             }
         }
         catch (Exception ex)

@@ -372,5 +372,8 @@ namespace Android.App
 
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) =>
             new PendingIntent(context, requestCode, intent, flags);
+
+        /// <summary>Performs the intent: an activity's is handed to StartActivity.</summary>
+        public void Send() => Context.StartActivity(Intent);
     }
 }
