@@ -721,13 +721,14 @@ namespace OneApp.Managers
 
         /// <summary>
         /// Recursion stops after three levels, and each level maps its index to a material (0
-        /// cloth, 1 metal, 2 wood). Every package id in a group must have at least groupIndex + 2
-        /// segments, or the Split index below throws.
+        /// cloth, 1 metal, 2 wood). Package ids with fewer than groupIndex + 2 segments are left
+        /// out of the next level.
         /// </summary>
         private List<MultipartColorPickerData>? RecursivelyGetMultipartColorPickerData(ProductType productType, AssetMetadata metadata, IEnumerable<IGrouping<string, string>> groupList, int groupIndex = 0)
         {
-            // Returning null here leaves SubColorPickerData null on the deepest level.
-            if (groupIndex >= 3)
+            // Returning null here leaves SubColorPickerData null on the deepest level, and where
+            // no package id has a next segment.
+            if (groupIndex >= 3 || !groupList.Any())
             {
                 return null;
             }
@@ -747,7 +748,7 @@ namespace OneApp.Managers
                     var nextGroupIndex = groupIndex + 1;
                     // Groups the same ids again by the next segment; for example, at index 1
                     // "black-oak-steel" goes under "oak".
-                    var currentSubGroup = grouping.GroupBy(x => x.Split('-')[nextGroupIndex]);
+                    var currentSubGroup = grouping.Where(x => x.Split('-').Length > nextGroupIndex).GroupBy(x => x.Split('-')[nextGroupIndex]);
                     mpcpd.SubColorPickerData = RecursivelyGetMultipartColorPickerData(productType, metadata, currentSubGroup, nextGroupIndex);
 
                     retval.Add(mpcpd);
