@@ -136,9 +136,9 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
             // are connected only when they are the selected product or the pool has free space.
             if (matchingPortablsolleDex.ConnectionManager is not PortableAudioProductConnectionManager)
             {
-                // Throws if there is no selected control product, unlike the null-tolerant check
-                // below.
-                var isSelectedProduct = ProductManager.SelectedControlProduct.Equals(matchingPortablsolleDex);
+                // With no selected control product, the product counts as selected, like the
+                // check below.
+                var isSelectedProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortablsolleDex) ?? true;
                 var hasSpaceInPool = ConnectionPool.FreeSpaces > 0;
 
                 if (!isSelectedProduct && !hasSpaceInPool)
