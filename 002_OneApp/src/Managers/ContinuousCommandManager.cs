@@ -52,16 +52,17 @@ public class ContinuousCommandManager : IContinuousCommandManager
         StopCurrentOperation();
 
         // The source cancels itself after 60 seconds even without a stop call.
-        _cancellationSource = new CancellationTokenSource(MaximumContinuousCommandRunningTimeMilliseconds);
+        var cancellationSource = new CancellationTokenSource(MaximumContinuousCommandRunningTimeMilliseconds);
+        _cancellationSource = cancellationSource;
 
         using (await _lock.LockAsync())
         {
             try
             {
-                while (!_cancellationSource.IsCancellationRequested)
+                while (!cancellationSource.IsCancellationRequested)
                 {
                     await _product.Volume.StartContinuousVolumeUpAsync(ContinuousCommandTimeoutMilliseconds);
-                    await Task.Delay(ContinuousCommandRepetitionIntervalMilliseconds, _cancellationSource.Token);
+                    await Task.Delay(ContinuousCommandRepetitionIntervalMilliseconds, cancellationSource.Token);
                 }
             }
             catch (OperationCanceledException)
@@ -79,16 +80,17 @@ public class ContinuousCommandManager : IContinuousCommandManager
     {
         StopCurrentOperation();
 
-        _cancellationSource = new CancellationTokenSource(MaximumContinuousCommandRunningTimeMilliseconds);
+        var cancellationSource = new CancellationTokenSource(MaximumContinuousCommandRunningTimeMilliseconds);
+        _cancellationSource = cancellationSource;
 
         using (await _lock.LockAsync())
         {
             try
             {
-                while (!_cancellationSource.IsCancellationRequested)
+                while (!cancellationSource.IsCancellationRequested)
                 {
                     await _product.Volume.StartContinuousVolumeDownAsync(ContinuousCommandTimeoutMilliseconds);
-                    await Task.Delay(ContinuousCommandRepetitionIntervalMilliseconds, _cancellationSource.Token);
+                    await Task.Delay(ContinuousCommandRepetitionIntervalMilliseconds, cancellationSource.Token);
                 }
             }
             catch (OperationCanceledException)
