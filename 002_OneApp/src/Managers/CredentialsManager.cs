@@ -39,8 +39,8 @@ namespace OneApp.Managers
         private IRepository Repository => _repository.Value;
 
         /// <summary>
-        /// The try only catches an InvalidOperationException thrown before GetCredentialsAsync
-        /// first awaits; one raised later faults the returned task and reaches the caller.
+        /// An InvalidOperationException raised by GetCredentialsAsync, before or after it awaits,
+        /// yields null.
         /// </summary>
         public Task<Credential> TryGetCredentialsAsync(string service)
         {
@@ -48,13 +48,18 @@ namespace OneApp.Managers
             {
                 throw new ArgumentException("The service name must be given", nameof(service));
             }
-            try
+            return TryGetAsync();
+
+            async Task<Credential> TryGetAsync()
             {
-                return GetCredentialsAsync(service);
-            }
-            catch (InvalidOperationException)
-            {
-                return Task.FromResult<Credential>(null);
+                try
+                {
+                    return await GetCredentialsAsync(service);
+                }
+                catch (InvalidOperationException)
+                {
+                    return null;
+                }
             }
         }
 
