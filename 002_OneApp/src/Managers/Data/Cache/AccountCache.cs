@@ -121,7 +121,7 @@ public class AccountCache : ICache<Account>
 
     private async Task SaveAccountAsync(Account account)
     {
-        if (!NetworkService.IsCloudAvailable)
+        if (account is null || !NetworkService.IsCloudAvailable)
             return;
 
         var contact = await Repository.SaveContactInfoAsync(account.ContactInfo);
