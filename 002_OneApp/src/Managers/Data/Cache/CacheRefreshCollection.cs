@@ -33,6 +33,7 @@ public class CacheRefreshCollection<TCol, TItem> : CacheRefresh<TCol>
         // Get current cached items
         TCol? oldItems;
         TCol updatedItems;
+        bool changed;
         using (await Lock.LockAsync())
         {
             oldItems = Cache.Get();
@@ -71,12 +72,17 @@ public class CacheRefreshCollection<TCol, TItem> : CacheRefresh<TCol>
                 // normally finds nothing changed.
                 updatedItems = oldItems ?? new TCol();
             }
+
+            changed = !updatedItems.Equals(oldItems);
+            if (changed)
+            {
+                Cache.Set(updatedItems);
+            }
         }
 
         // Saves and raises the event only when the merge produced a different collection.
-        if (!updatedItems.Equals(oldItems))
+        if (changed)
         {
-            Cache.Set(updatedItems);
             OnCacheUpdated?.Invoke(this, new CacheUpdateEventArgs<TCol>
             {
                 UpdatedItem = updatedItems
@@ -88,6 +94,7 @@ public class CacheRefreshCollection<TCol, TItem> : CacheRefresh<TCol>
 
     public override async Task CheckForDirtyAsync()
     {
+        using var releaser = await Lock.LockAsync();
         var items = Cache.Get();
         var doUpdate = false;
 
