@@ -55,8 +55,12 @@ public class CacheRefreshCollection<TCol, TItem> : CacheRefresh<TCol>
                     var item = oldItems.FirstOrDefault(i => i?.Equals(newItem) ?? false);
                     if (item != null)
                     {
+                        var hadPendingEdits = item.ServerSynchronizationPending;
                         item.MergeFromServer(newItem);
-                        item.SynchronizedToServer();
+                        if (!hadPendingEdits)
+                        {
+                            item.SynchronizedToServer();
+                        }
 
                         updatedItems.Add(item);
                     }

@@ -39,8 +39,12 @@ public class CacheRefreshItem<TItem> : CacheRefresh<TItem>
                 // Compared before the merge; afterwards the two would look the same.
                 hasNewValues = !oldItem.Equals(newItem);
 
+                var hadPendingEdits = oldItem.ServerSynchronizationPending;
                 oldItem.MergeFromServer(newItem);
-                oldItem.SynchronizedToServer();
+                if (!hadPendingEdits)
+                {
+                    oldItem.SynchronizedToServer();
+                }
             }
             else
             {
