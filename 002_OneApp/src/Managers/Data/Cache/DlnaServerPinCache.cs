@@ -203,14 +203,15 @@ public class DlnaServerPinCache : ICollectionCache<DlnaServerPin>
             var list = _cache.Get();
             if (list is not null)
             {
-                foreach (var item in list)
+                foreach (var item in list.Where(x => x.ServerId == e.Data.Id).ToList())
                 {
                     _cache.Remove(item);
                 }
             }
 
             // Listeners are told of the change even when the cache was empty. The snapshot in
-            // _dlnaServerPins is not rebuilt here.
+            // _dlnaServerPins is reset so that Get rebuilds it.
+            _dlnaServerPins = null;
             OnCollectionUpdated?.Invoke(this, EventArgs.Empty);
         }), exc => _logger.Warn($"unable to remove items from pin cache for locally removed server {e.Data}"));
     }
@@ -252,9 +253,15 @@ public class DlnaServerPinCache : ICollectionCache<DlnaServerPin>
             taskMap.Add(server.Id, Repository.GetDlnaServerPinsAsync(server.Id!));
         }
 
-        // WhenAll throws if any fetch faults or is cancelled. The per-task checks below only run
-        // if none did.
-        await Task.WhenAll(taskMap.Values.ToArray());
+        // WhenAll throws if any fetch faults or is cancelled. The per-task checks below handle
+        // each task's outcome.
+        try
+        {
+            await Task.WhenAll(taskMap.Values.ToArray());
+        }
+        catch (Exception)
+        {
+        }
 
         var ret = new ComparableList<DlnaServerPin>();
         foreach (var v in taskMap)
