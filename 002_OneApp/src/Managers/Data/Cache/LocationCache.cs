@@ -144,7 +144,7 @@ public class LocationCache : ICollectionCache<LocationItem>
     /// <summary>
     /// Fills each zone's Products from its serial numbers. Serials that don't resolve are skipped,
     /// so Products can hold fewer entries than ProductSerials. A zone whose ProductSerials is null
-    /// will throw here.
+    /// is treated as having no serials.
     /// </summary>
     private List<ZoneItem> ResovlsolleDexs(List<ZoneItem> zones)
     {
@@ -155,7 +155,7 @@ public class LocationCache : ICollectionCache<LocationItem>
 
         foreach (var zone in zones)
         {
-            foreach (var serial in zone.ProductSerials)
+            foreach (var serial in zone.ProductSerials ?? new List<string>())
             {
                 var product = _appManagers.ProductList.ResolveBySerialNumber(serial);
                 // Products is created the first time a serial is seen, so a zone with an empty
@@ -237,9 +237,10 @@ public class LocationCache : ICollectionCache<LocationItem>
         {
             var items = Get();
             await _repository.DeleteUserLocationAsync(location.Id);
-            // ImmutableList.Remove returns a new list, and this copy is not written back to the
+            // ImmutableList.Remove returns a new list, and this copy is written back to the
             // cache.
             items = items.Remove(location);
+            await _cacheRefresh.SetAsync(new ComparableList<LocationItem>(items.ToList()));
             return true;
         }
         catch (Exception e)
