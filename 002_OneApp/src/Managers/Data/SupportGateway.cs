@@ -106,11 +106,11 @@ namespace OneApp.Managers.Data
 
             if (logFilePaths is not null)
             {
-                // Sorted ascending by LastModified, and the loop breaks after the first file, so
-                // the oldest previous log is the one attached.
+                // Sorted descending by LastModified, and the loop breaks after the first file, so
+                // the most recent previous log is the one attached.
                 foreach (var previousLogInformation in logFilePaths
                     .Where(p => Path.GetFileName(p.Path) != "OneApp.log")
-                    .OrderBy(x => x.LastModified))
+                    .OrderByDescending(x => x.LastModified))
                 {
                     string previousLogFileName = Path.GetFileName(previousLogInformation.Path);
 
