@@ -55,7 +55,7 @@ public class DealerManager : IDealerManager
             // is used.
             if (_deviceService.IsRealDevice)
             {
-                _location = await GetCurrentLocationAsync();
+                _location = await GetCurrentLocationAsync() ?? _location;
             }
         }
         catch (Exception ex)
