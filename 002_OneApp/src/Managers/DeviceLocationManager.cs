@@ -354,8 +354,15 @@ namespace OneApp.Managers
         /// </summary>
         public async void DeleteAllLocations()
         {
-            await _repository.DeleteAllUserLocationsAsync();
-            _locationCache.Clear();
+            try
+            {
+                await _repository.DeleteAllUserLocationsAsync();
+                _locationCache.Clear();
+            }
+            catch (Exception e)
+            {
+                _logger.Error(e, "Failed to delete all locations");
+            }
         }
 
 		public async Task<bool> DeleteLocationAsync(string locationId)
@@ -396,11 +403,12 @@ namespace OneApp.Managers
         {
             try
             {
-                // Remove returns a new immutable list without this home, so the cache is then
-                // written without the home that held the deleted zone.
-                var allLocations = _locationCache.Get().Remove(location);
+                // The zone is dropped from its home, and the cache is then written with that home
+                // and its remaining zones kept.
+                var allLocations = _locationCache.Get();
 
                 await _repository.DeleteZoneInUserLocationAsync(location.Id, zone.Id);
+                location.Zones?.Remove(zone);
                 await _locationCache.UpdateLocallyAndMakeRequestToCloudAsync(allLocations.ToList());
 
                 return true;
