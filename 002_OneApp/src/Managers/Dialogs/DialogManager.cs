@@ -55,26 +55,30 @@ public class DialogManager : IDialogManager
     }
 
     /// <summary>
-    /// Not queued: the error view is shown at once, even over a queued dialog. Dismissing it clears
-    /// the showing flag and lets the queue run on.
+    /// Not queued: the error view is shown at once, even over a queued dialog. Dismissing it hands
+    /// the showing slot back to a dialog still beneath it and lets the queue run on.
     /// </summary>
     public void DisplayErrorView(ErrorMessageModel model)
     {
         var dialog = new ErrorDialogOverlay();
         var view = new ErrorMessageView(model);
+        var previousDialog = _currentShowingDialog;
 
         model.DismissAction = new Action(() =>
         {
             // The IsDismiseed flag makes repeated dismiss calls a no-op after the first.
             if (dialog?.IsDismiseed == false)
             {
+                dialog.IsDismiseed = true;
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
                     dialog.IsDismiseed = true;
                     await dialog.DismissContentAsync(false);
                     OverlayView.DialogContainer.Remove(dialog);
-                    _currentShowingDialog = null;
-                    _isDialogShowing = false;
+                    if (_currentShowingDialog == dialog)
+                    {
+                        _currentShowingDialog = previousDialog is DialogOverlay { IsDismiseed: false } or ErrorDialogOverlay { IsDismiseed: false } ? previousDialog : null;
+                    }
                     await ProcessSnackbarQueueAsync();
                 });
             }
@@ -86,6 +90,7 @@ public class DialogManager : IDialogManager
         });
 
         // Set before the main-thread add runs, so DismissAsync can reach this dialog at once.
+        dialog.DismissAction = model.DismissAction;
         _currentShowingDialog = dialog;
     }
 
@@ -134,6 +139,7 @@ public class DialogManager : IDialogManager
         {
             if (dialog?.IsDismiseed == false)
             {
+                dialog.IsDismiseed = true;
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
                     // The model is notified before any dismiss animation runs.
