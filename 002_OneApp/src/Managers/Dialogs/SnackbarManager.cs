@@ -38,6 +38,10 @@ public class SnackbarManager : ISnackbarManager
             return;
         }
 
+        if (_currentShowingSnackbar?.SnackbarDismissAction != null)
+        {
+            _isDismissing = true;
+        }
         _currentShowingSnackbar?.SnackbarDismissAction?.Invoke();
     }
 
