@@ -46,6 +46,7 @@ public class DlnaServerManager : IDlnaServerManager
     private List<IDlnaServer> _knownDlnaServers;
     private ConcurrentDictionary<string, MediaListData<DlnaViewModel>> _dlnaServerMediaListDictionary = new(StringComparer.OrdinalIgnoreCase);
     private List<DlnaServerPin> _pinnedFolders = [];
+    private readonly Dictionary<string, ModelList> _activeModelLists = new(StringComparer.OrdinalIgnoreCase);
 
     public DlnaServerManager(
         Lazy<IStorageService> storageService,
@@ -216,7 +217,10 @@ public class DlnaServerManager : IDlnaServerManager
 
             // Removed from the known list before the merge, so the merge does not dispose it a
             // second time through the weave's removal callback.
-            KnownDlnaServers.Remove(server);
+            using (_lockList.EnterScope())
+            {
+                KnownDlnaServers.Remove(server);
+            }
             DlnaServerFactory.RemoveAndDispose(server);
 
             MergeKnownAndCachedServers();
@@ -296,11 +300,16 @@ public class DlnaServerManager : IDlnaServerManager
     }
 
     /// <summary>
-    /// Takes the known list without copying it, so it is enumerated while other threads may change
-    /// it.
+    /// Copies the known list under the lock, so other threads cannot change it while it is
+    /// enumerated.
     /// </summary>
     private async Task LoadDlnaMediaContentFromDlnaServersAsync(List<IDlnaServer> dlnaServers, bool skipCache)
     {
+        using (_lockList.EnterScope())
+        {
+            dlnaServers = dlnaServers.ToList();
+        }
+
         var modelLists = dlnaServers
             .Select(server => new { Udn = server.Udn, List = CreateModelList(server) })
             .ToList();
@@ -402,32 +411,46 @@ public class DlnaServerManager : IDlnaServerManager
         var cachedServers = _serverCache?.Get();
         if (cachedServers != null)
         {
-            // Weave reconciles by Udn: known servers missing from the cache are disposed, and
-            // cached servers not yet known are created through the factory.
-            KnownDlnaServers.Weave(cachedServers,
-                (known, dlnaServer) =>
-                        known?.Udn == dlnaServer?.Udn,
-                (knownServerToBeRemoved) =>
-                {
-                    DlnaServerFactory.RemoveAndDispose(knownServerToBeRemoved);
-                },
-                (dlnaServer) =>
-                {
-                    _logger.Info($"Adding known dlna server {dlnaServer.FriendlyName}");
-                    return DlnaServerFactory.Create(dlnaServer);
-                });
+            using (_lockList.EnterScope())
+            {
+                // Weave reconciles by Udn: known servers missing from the cache are disposed, and
+                // cached servers not yet known are created through the factory.
+                KnownDlnaServers.Weave(cachedServers,
+                    (known, dlnaServer) =>
+                            known?.Udn == dlnaServer?.Udn,
+                    (knownServerToBeRemoved) =>
+                    {
+                        DlnaServerFactory.RemoveAndDispose(knownServerToBeRemoved);
+                    },
+                    (dlnaServer) =>
+                    {
+                        _logger.Info($"Adding known dlna server {dlnaServer.FriendlyName}");
+                        return DlnaServerFactory.Create(dlnaServer);
+                    });
+            }
         }
     }
 
     private ModelList CreateModelList(IDlnaServer server)
     {
-        return new ModelList(
+        var modelList = new ModelList(
                 server.FriendlyName,
                 this,
                 server,
                 HomeContentCategory.DlnaFolder,
                 (mediaObject) => ConvertToViewModel(mediaObject, server.ContentUri),
                 server.FriendlyName);
+
+        using (_lockList.EnterScope())
+        {
+            if (_activeModelLists.TryGetValue(server.Udn, out var previous))
+            {
+                previous.DetachFromServer();
+            }
+            _activeModelLists[server.Udn] = modelList;
+        }
+
+        return modelList;
     }
 
     private class ModelList : CachedContentList<DlnaViewModel, MediaObject>
@@ -456,9 +479,13 @@ public class DlnaServerManager : IDlnaServerManager
             _dlnaServer = dlnaServer;
             _parent = parent;
             _itemToViewModelConverter = itemToViewModelConverter;
-            // Subscribed for the list's lifetime with no unsubscribe, so the server keeps this
-            // list alive.
+            // Subscribed until a newer list for the same server replaces this one.
             _dlnaServer.ReachabilityChanged += OnReachabilityChanged;
+        }
+
+        public void DetachFromServer()
+        {
+            _dlnaServer.ReachabilityChanged -= OnReachabilityChanged;
         }
 
         protected override string GetId(DlnaViewModel model)
