@@ -252,6 +252,11 @@ namespace OneApp.Managers
             }
 
             tracks = CheckTracksLimit(tracks);
+            if (!tracks.Any())
+            {
+                return Task.FromResult(false);
+            }
+
             return Task.Run(() =>
             {
                 if (!string.IsNullOrEmpty(id) && IsMozartProduct())
@@ -281,6 +286,11 @@ namespace OneApp.Managers
             }
 
             tracks = CheckTracksLimit(tracks);
+            if (!tracks.Any())
+            {
+                return Task.FromResult(false);
+            }
+
             return Task.Run(() =>
             {
                 PrepareForLocalTracks(tracks);
@@ -543,6 +553,8 @@ namespace OneApp.Managers
                 return Task.FromResult(false);
 
             PlaybackNode movedTrack = playbackNodes.FirstOrDefault(x => x.PlayQueueItemId == playQueueItemId);
+            if (movedTrack == null)
+                return Task.FromResult(false);
             // If the node already sits at the target index, no move is sent and the call reports
             // success.
             if (toPosition == playbackNodes.IndexOf(movedTrack))
