@@ -63,10 +63,13 @@ namespace OneApp.Managers.Social
 
         public async Task<ExternalProviderSignInResult> GetAccessTokenAsync()
         {
-            // The associate callback finishes through CustomCommand rather than through
-            // _associateTaskCompletionSource, so the awaited task below completes only if
-            // something else sets that source.
-            _messenger.Subscribe<WeChatAssociateMessage>(WeChatAssociateAsync);
+            // The associate callback hands success to CustomCommand and also completes
+            // _associateTaskCompletionSource, which the awaited task below waits on.
+            if (_associateSubcriptionToken is not null)
+            {
+                _messenger.Unsubscribe(_associateSubcriptionToken);
+            }
+            _associateSubcriptionToken = _messenger.Subscribe<WeChatAssociateMessage>(WeChatAssociateAsync);
 
             // A fresh source on every call replaces the previous one, so an earlier awaiting
             // caller is never completed by later responses.
@@ -107,7 +110,11 @@ namespace OneApp.Managers.Social
             try
             {
                 // Subscribes the application to the WeChatSignedInMessage so that it knows when the login was successful or not
-                _messenger.Subscribe<WeChatSignedInMessage>(WeChatSignedIn);
+                if (_signInSubcriptionToken is not null)
+                {
+                    _messenger.Unsubscribe(_signInSubcriptionToken);
+                }
+                _signInSubcriptionToken = _messenger.Subscribe<WeChatSignedInMessage>(WeChatSignedIn);
 
                 // The source is created before SendReq so the callback always finds the current
                 // one to complete.
@@ -264,6 +271,7 @@ namespace OneApp.Managers.Social
         {
             if (associateMessage.WeChatResponse is null)
             {
+                _associateTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
                 return;
             }
 
@@ -278,6 +286,7 @@ namespace OneApp.Managers.Social
                 // Checks if the authentication response object from the AuthenticationWithWeChatAsync method is null
                 if (response is null)
                 {
+                    _associateTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
                     return;
                 }
                 // Checks to see if the WeChat authentication failed
@@ -285,15 +294,17 @@ namespace OneApp.Managers.Social
                 {
                     _logger.Error("WeChat associate in failed. " + response.ErrorMessage);
 
-                    // Completes the login source, not the associate source, so a pending
-                    // LogInAsync is the only awaiter this can affect.
+                    // Completes both the login source and the associate source with the error.
                     _loginTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
+                    _associateTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
                 }
                 else
                 {
                     // Success is handed on through CustomCommand, which the campaign manager uses
                     // to save the link.
-                    CustomCommand?.TryExecute(new ExternalProviderSignInResult(response.AccessToken, String.Empty, JsonSerializer.Serialize(new { OpenID = response.OpenId, UnionID = response.UnionId })));
+                    var associateResult = new ExternalProviderSignInResult(response.AccessToken, String.Empty, JsonSerializer.Serialize(new { OpenID = response.OpenId, UnionID = response.UnionId }));
+                    CustomCommand?.TryExecute(associateResult);
+                    _associateTaskCompletionSource?.TrySetResult(associateResult);
                 }
             }
             else
@@ -303,6 +314,7 @@ namespace OneApp.Managers.Social
                 _notificationManager.ShowNotification(new NotificationMessage(FeatureResources.WeChatAssociateDefaultErrorNotification, NotificationType.Error));
 
                 _loginTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
+                _associateTaskCompletionSource?.TrySetResult(new ExternalProviderSignInResult(SignInResultError.CreateError(FeatureResources.WelcomeViewSignInProviderErrorMessage)));
 
             }
 
