@@ -107,7 +107,7 @@ namespace OneApp.Managers.Social
                         _weChatFeatureFlag.Metadata.TryGetValue("campaignDescription", out campaignDesc);
                     }
                     
-                    ShowSheetForWeChat(true, url, campaignDesc);
+                    ShowSheetForWeChat(true, url, campaignDescription: campaignDesc);
                 }
                 else if (response.ErrorCode == "Error_AssociateLoginFailed")
                 {
@@ -152,7 +152,7 @@ namespace OneApp.Managers.Social
 
                 // Shown once only, and it has priority over the campaign, which waits for a later
                 // check.
-                var shouldShowMigration = (!isUserMigrated || !hasUserAssociatedWeChat) && !hasUserSeenWeChatMigration;
+                var shouldShowMigration = (!isUserMigrated && !hasUserAssociatedWeChat) && !hasUserSeenWeChatMigration;
                 var shouldShowCampaign = (hasUserAssociatedWeChat | isUserMigrated) && !hasUserSeenCampaign;
 
                 if (shouldShowMigration)
