@@ -187,7 +187,7 @@ namespace OneApp.Managers
 
                         // Only the values stored in ProductInfo are compared, after the refresh
                         // above.
-                        if (productSecondary.ProductInfo.SoftwareVersion?.Equals(product.ProductInfo.SoftwareVersion) == false)
+                        if (product.ProductInfo.SoftwareVersion != null && productSecondary.ProductInfo.SoftwareVersion?.Equals(product.ProductInfo.SoftwareVersion) == false)
                         {
                             _logger.Info($"Product have mismatch" +
                                          $"\nPrimary product {product.ProductInfo.Serial} has sw {product.ProductInfo.SoftwareVersion}, old: {productOldSoftwareVersion}" +
