@@ -35,9 +35,9 @@ public class WakeOnLanManager : IWakeOnLanManager
     public async Task WakeUpProductAsync(IProduct product)
     {
         var capabilities = product.ProductType?.Capabilities;
-        // Returns only when both the product info is missing and the capability is not confirmed,
-        // so a product with info but no capability still continues.
-        if (product.ProductInfo is null && capabilities?.BnrCapabilities.SupportsWakeOnLan != true)
+        // Returns when either the product info is missing or the capability is not confirmed,
+        // so only a product with info and the capability continues.
+        if (product.ProductInfo is null || capabilities?.BnrCapabilities.SupportsWakeOnLan != true)
         {
             return;
         }
