@@ -349,7 +349,7 @@ namespace OneApp
 
         public string setsampletimetemp(int sampletime_ms)
         {
-            return send_generic_rtgom_command("setsampletimetemp " + String.Format("{0:N0}", sampletime_ms));
+            return send_generic_rtgom_command("setsampletimetemp " + String.Format("{0}", sampletime_ms));
         }
 
         public string setfriendlyname(string friendly_name)

@@ -449,9 +449,7 @@ namespace OneApp
             List<double> vals = new List<double>();
             string cmd;
 
-            // "{0:N0}" uses the current culture's group separator, so 1000 ms is sent as "1,000"
-            // in cultures such as en-US.
-            cmd = "setsampletimetemp " + string.Format("{0:N0}", glb.get_sample_time_ms());
+            cmd = "setsampletimetemp " + string.Format("{0}", glb.get_sample_time_ms());
 
             int status_err = md.get_all_vals(cmd, ref vals);
 
