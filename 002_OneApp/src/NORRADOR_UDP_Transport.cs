@@ -14,6 +14,7 @@ namespace OneApp
         private string meter_ip;
         private int meter_udp_port;
         private int between_packet_delay;
+        private UdpClient pending_receiver;
 
         /// <summary>
         /// ping_pass reports whether one ICMP echo succeeded. A ping that fails does not stop the
@@ -82,6 +83,12 @@ namespace OneApp
         {
             int retVal = 0;
 
+            // Binds the reply listener before sending so a quick reply is not lost.
+            if (pending_receiver != null)
+            {
+                pending_receiver.Close();
+            }
+            pending_receiver = new UdpClient(meter_udp_port);
             // Opens a new socket for each command and closes it after.
             UdpClient udp_sender = new UdpClient(meter_ip, 2000);
             udp_sender.Client.SendTimeout = 500;
@@ -105,6 +112,9 @@ namespace OneApp
             catch
             {
                 retVal = 1;
+                // No receive follows a failed send, so the listener is released here.
+                pending_receiver.Close();
+                pending_receiver = null;
             }
 
             udp_sender.Close();
@@ -114,7 +124,7 @@ namespace OneApp
         }
 
         /// <summary>
-        /// Binds a fresh listener each call, so packets that arrive before the call are not seen.
+        /// Uses the listener bound by send_text, or binds a fresh one, so packets that arrive before either is bound are not seen.
         /// Keeps reading while more data is queued after the delay. Any failure, including a
         /// timeout on the first packet, gives "Error" in place of the partial text.
         /// </summary>
@@ -123,7 +133,8 @@ namespace OneApp
             string rcv = null;
             int num_pkt_available = 1;
             Byte[] rcv_buffer;
-            UdpClient udp_receiver = new UdpClient(meter_udp_port);
+            UdpClient udp_receiver = pending_receiver ?? new UdpClient(meter_udp_port);
+            pending_receiver = null;
             udp_receiver.Client.ReceiveTimeout = rcv_to_msecs;
             try
             {
@@ -150,7 +161,8 @@ namespace OneApp
             string rcv = null;
             int num_pkt_available = 1;
             Byte[] rcv_buffer;
-            UdpClient udp_receiver = new UdpClient(meter_udp_port);
+            UdpClient udp_receiver = pending_receiver ?? new UdpClient(meter_udp_port);
+            pending_receiver = null;
             udp_receiver.Client.ReceiveTimeout = rcv_to_msecs;
             try
             {
