@@ -35,9 +35,9 @@ public class SeeMoreExtendedSupportPageModel : ContentArchetypeViewModel
     }
 
     public string MainText => Strings.FeatureResources.SeeMoreExtendedSupportText.ReplaceBreakKeywordsWithNewLines();
-    public string UncheckBoxExplanationText => Strings.FeatureResources.SeeMoreExtendedSupportUncheckBox;
+    public string UncheckBoxExplanationText => Strings.FeatureResources.SeeMoreExtendedSupportUncheckBoxExplanationText;
     public string UncheckBoxLaterText => Strings.FeatureResources.SeeMoreExtendedSupportUncheckBoxLater;
-    public string UncheckBoxText => Strings.FeatureResources.SeeMoreExtendedSupportUncheckBoxExplanationText;
+    public string UncheckBoxText => Strings.FeatureResources.SeeMoreExtendedSupportUncheckBox;
 
     public bool IsComingFromSignUp
     {
