@@ -51,9 +51,9 @@ public class AcceptTermsAndConditionsForChinaPageModel : ContentArchetypeViewMod
         GeneralTermsText.SetLink(StringExtensions.PrivacyLinkTag, OpenPrivacyPolicyUrlCommand);
 
         OverseasTermsText = new FormattedText(FeatureResources.TermsTextForChina2);
-        // The overseas text links its privacy tag to the terms command, not the privacy command,
-        // so tapping it opens the terms page.
-        OverseasTermsText.SetLink(StringExtensions.PrivacyLinkTag, OpenTermsUrlCommand);
+        // The overseas text links its privacy tag to the privacy command, so tapping it opens the
+        // privacy policy page.
+        OverseasTermsText.SetLink(StringExtensions.PrivacyLinkTag, OpenPrivacyPolicyUrlCommand);
         ShareTermsText = new FormattedText(FeatureResources.TermsTextForChina3);
         MarketingText = new FormattedText(FeatureResources.RegisterLabelMarketing);
 
