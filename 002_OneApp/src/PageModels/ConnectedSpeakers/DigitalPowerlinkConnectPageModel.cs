@@ -1,4 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
+using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using OneApp.Application.Factories;
@@ -192,35 +193,45 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
 
         var secondaries = selectedItems.Select(x => new SpeakerLinkProduct(x.IdentificationObject as IProduct, new SpeakerLinkPairRole(SpeakerLinkRole.Secondary, SpeakerLinkChannel.Right))).ToList();
 
-        // Will enable wisa on dpl stata if applicable
-        foreach (var item in secondaries)
+        var associated = false;
+        try
         {
-            // Only these two product types get WiSA switched on, one after another before the link
-            // is set; a throw here ends Save with every button left disabled.
-            if (item.Product.ProductType.Equals(ProductTypeFactory.AllProducts.Seoul) || item.Product.ProductType.Equals(ProductTypeFactory.AllProducts.S58))
+            // Will enable wisa on dpl stata if applicable
+            foreach (var item in secondaries)
             {
-                await item.Product.Wisa.SetWisaSettingAsync(new WisaSettings(true, true));
+                // Only these two product types get WiSA switched on, one after another before the link
+                // is set; a throw here ends the save as failed.
+                if (item.Product.ProductType.Equals(ProductTypeFactory.AllProducts.Seoul) || item.Product.ProductType.Equals(ProductTypeFactory.AllProducts.S58))
+                {
+                    await item.Product.Wisa.SetWisaSettingAsync(new WisaSettings(true, true));
+                }
             }
+
+            _inProgressCells = new();
+            foreach (var item in selectedItems)
+            {
+                var itemProduct = item?.IdentificationObject as IProduct;
+                if (itemProduct != null)
+                {
+                    // ProductInfo is only passed on iOS, matching the other cells; elsewhere it stays
+                    // null, and the timeout reads it from the cell's product instead.
+                    var inProgress = new StatusActionCellViewModel<ProductInfo>(itemProduct, DeviceInfo.Platform == DevicePlatform.iOS ? itemProduct?.ProductInfo : null, LottieAnimationTypes.ZenithCellSync);
+                    _inProgressCells.Add(inProgress);
+                }
+            }
+
+            // Set before the association call so events raised while it is running are already tracked
+            // against the in-progress cells.
+            _tryingToSaveAndMoveOn = true;
+
+            associated = await _product.SpeakerLink.SetSpeakerLinkAssociationSurroundAsync(primarySpeakerLink, secondaries);
+        }
+        catch (Exception exc)
+        {
+            _logger.Error(exc, "Set speaker link association");
         }
 
-        _inProgressCells = new();
-        foreach (var item in selectedItems)
-        {
-            var itemProduct = item?.IdentificationObject as IProduct;
-            if (itemProduct != null)
-            {
-                // ProductInfo is only passed on iOS, matching the other cells; elsewhere it stays
-                // null, which matters to the timeout, where cells without it are skipped.
-                var inProgress = new StatusActionCellViewModel<ProductInfo>(itemProduct, DeviceInfo.Platform == DevicePlatform.iOS ? itemProduct?.ProductInfo : null, LottieAnimationTypes.ZenithCellSync);
-                _inProgressCells.Add(inProgress);
-            }
-        }
-
-        // Set before the association call so events raised while it is running are already tracked
-        // against the in-progress cells.
-        _tryingToSaveAndMoveOn = true;
-
-        if (await _product.SpeakerLink.SetSpeakerLinkAssociationSurroundAsync(primarySpeakerLink, secondaries))
+        if (associated)
         {
             // The checkbox list is replaced by status cells, one for each selected speaker,
             // showing sync progress.
@@ -474,50 +485,60 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
     private async void OnTimeoutElapsed(object? sender, ElapsedEventArgs e)
     {
         var hasError = false;
-        var products = (await _product.SpeakerLink.GetSpeakerLinkAssociationStatusAsync())?.Products;
-        if (products is not null && _inProgressCells is not null)
+        try
         {
-            _logger.Info("Association setup when into timeout");
-
-            foreach (var item in _inProgressCells)
+            var products = (await _product.SpeakerLink.GetSpeakerLinkAssociationStatusAsync())?.Products;
+            if (products is not null && _inProgressCells is not null)
             {
-                var productInfo = item?.ProductInfo;
+                _logger.Info("Association setup when into timeout");
 
-                if (productInfo is not null)
+                foreach (var item in _inProgressCells)
                 {
-                    var product = products.FirstOrDefault(x => x.Serial == productInfo.Serial);
+                    var productInfo = item?.Product?.ProductInfo;
 
-                    _logger.Info($"Speaker {product?.Serial} with final state {product?.State}");
-                    item.Animation = null;
-
-                    // A speaker missing from the status list is neither marked done nor flagged as
-                    // an error; it is left with no icon and does not set hasError.
-                    if (product?.State == SpeakerLinkHealth.Good)
+                    if (productInfo is not null)
                     {
-                        item.RightImage = ImageType.Done;
-                    }
-                    else if (product != null)
-                    {
-                        hasError = true;
-                        item.RightImage = ImageType.ErrorDelete;
-                        item.Command = new RelayCommand<ProductInfo>(OpenWarningSheet);
-                        item.CommandParameter = productInfo;
-                    }
+                        var product = products.FirstOrDefault(x => x.Serial == productInfo.Serial);
 
-                    UpdateDeviceConfig(productInfo.Serial);
+                        _logger.Info($"Speaker {product?.Serial} with final state {product?.State}");
+                        item.Animation = null;
+
+                        // A speaker missing from the status list is neither marked done nor flagged as
+                        // an error; it is left with no icon and does not set hasError.
+                        if (product?.State == SpeakerLinkHealth.Good)
+                        {
+                            item.RightImage = ImageType.Done;
+                        }
+                        else if (product != null)
+                        {
+                            hasError = true;
+                            item.RightImage = ImageType.ErrorDelete;
+                            item.Command = new RelayCommand<ProductInfo>(OpenWarningSheet);
+                            item.CommandParameter = productInfo;
+                        }
+
+                        UpdateDeviceConfig(productInfo.Serial);
+                    }
                 }
             }
         }
-
-        // With a failure the save flag is dropped so late association events no longer change the
-        // cells, and Cancel is re-enabled so the user can skip instead of continuing.
-        if (hasError)
+        catch (Exception exc)
         {
-            _tryingToSaveAndMoveOn = false;
-            FooterViewModel.Secondary.IsEnabled = true;
+            _logger.Error(exc, "Get speaker link association status");
         }
 
-        SetStatusDone();
+        MainThread.BeginInvokeOnMainThread(() =>
+        {
+            // With a failure the save flag is dropped so late association events no longer change the
+            // cells, and Cancel is re-enabled so the user can skip instead of continuing.
+            if (hasError)
+            {
+                _tryingToSaveAndMoveOn = false;
+                FooterViewModel.Secondary.IsEnabled = true;
+            }
+
+            SetStatusDone();
+        });
     }
 
     private async void Done()
