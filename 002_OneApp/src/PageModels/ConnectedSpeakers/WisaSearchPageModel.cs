@@ -124,7 +124,7 @@ internal class WisaSearchPageModel : ListArchetypeViewModel
 
         var speakers = await _searchController.GetUpdatedWisaListAsync();
 
-        _logger.Info($"List of speakers found {string.Join(", ", speakers?.Select(s => s.Product?.ProductInfo.FriendlyName).ToList()!)}");
+        _logger.Info($"List of speakers found {string.Join(", ", speakers?.Select(s => s.Product?.ProductInfo?.FriendlyName).ToList()!)}");
 
         InsertIfNotThere(speakers);
     }
