@@ -281,7 +281,8 @@ public class HomesEditPageModel : ContentArchetypeViewModel
             // the listed ones. OrderBy keeps equal keys in their original order. Example: ordering
             // [B, A] with products [A, B, C] gives [C, B, A].
             zone.Products = zone.Products?.OrderBy(x => newProductOrdering.FindIndex(y => y == x?.ProductInfo?.Serial)).ToList();
-            zone.ProductSerials = newProductOrdering;
+            var otherZoneSerials = _currentLocation.Zones!.Where(z => z != zone && z?.ProductSerials != null).SelectMany(z => z.ProductSerials).ToList();
+            zone.ProductSerials = newProductOrdering.Where(s => (zone.ProductSerials?.Contains(s) ?? false) || !otherZoneSerials.Contains(s)).ToList();
         }
 
         _currentLocation.Name = NameEditVM.Value;
