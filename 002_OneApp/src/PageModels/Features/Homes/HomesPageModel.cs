@@ -175,11 +175,18 @@ public class HomesPageModel : ContentArchetypeViewModel
         FooterViewModel.Hero.IsEnabled = _appServices.Network.IsNetworkAvailable;
         FooterViewModel.Secondary.IsEnabled = _appServices.Network.IsNetworkAvailable;
 
-        // Updating the locations from the backend
-        await _appManagers.DeviceLocationManager.RefreshDeviceLocationsAsync();
+        try
+        {
+            // Updating the locations from the backend
+            await _appManagers.DeviceLocationManager.RefreshDeviceLocationsAsync();
 
-        // Calling method to set Homes to populated or empty state.
-        CheckIfHomesEnabled();
+            // Calling method to set Homes to populated or empty state.
+            CheckIfHomesEnabled();
+        }
+        catch (Exception ex)
+        {
+            _logger.Error($"[Homes] Refreshing locations after reconnect failed: {ex}");
+        }
     }
 
     private void CheckIfHomesEnabled()
