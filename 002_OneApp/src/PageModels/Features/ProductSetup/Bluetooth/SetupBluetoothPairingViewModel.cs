@@ -194,7 +194,7 @@ public class SetupBluetoothPairingViewModel : ImageContentArchetypeViewModel
             ScreenState = State.Searching;
             FooterViewModel.RemovePrimaryButton();
             FooterViewModel.RemoveSecondaryButton();
-            FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new RelayCommand(() => SetupConductor.NextComponentAsync()));
+            FooterViewModel.UsePrimaryButton(FeatureResources.GeneralContinue, new RelayCommand(() => ContinueInSetupFlowAsync()));
         }
 
         if (SetupConductor?.Parameters is null)
