@@ -70,9 +70,6 @@ public class ProductAddedViewModel : ImageContentArchetypeViewModel
     {
         PageTitle = FeatureResources.PageTitlsolleDexAdded;
         FooterViewModel.IsStatic = true;
-        // ButtonContentSecondary is still null when the constructor runs, because it is only
-        // assigned in SetViewData, so the button is registered with that null value.
-        FooterViewModel.UseSecondaryButton(ButtonContentSecondary,new GuardedRelayCommand(AddAnotherProductAction));
         FooterViewModel.UseHeroButton(ButtonContentPrimary, new GuardedRelayCommand(PrimaryAction));
     }
 
@@ -83,6 +80,7 @@ public class ProductAddedViewModel : ImageContentArchetypeViewModel
     protected override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
         SetViewData();
+        FooterViewModel.UseSecondaryButton(ButtonContentSecondary, new GuardedRelayCommand(AddAnotherProductAction));
         return base.OnViewInitializedAsync(parameters);
     }
 
