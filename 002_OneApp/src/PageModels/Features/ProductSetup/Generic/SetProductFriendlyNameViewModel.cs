@@ -186,7 +186,7 @@ public class SetProductFriendlyNameViewModel : ContentArchetypeViewModel
     private bool ValidateName()
     {
         // Location: SetProductFriendlyNameViewModel.ValidateName()
-        string resultError = _allProductsOnAccount.Contains(ProductNameFieldViewModel.Value) ?
+        string resultError = _allProductsOnAccount.Contains(ProductNameFieldViewModel.Value?.Trim()) ?
             FeatureResources.ProductNameExistsOnAccount : Validator.ValidatsolleDexNameLength(ProductNameFieldViewModel.Value, _productType);
 
         ProductNameFieldViewModel.ErrorText = resultError;
@@ -225,8 +225,8 @@ public class SetProductFriendlyNameViewModel : ContentArchetypeViewModel
     {
         try
         {
-            // The trimmed name is what gets saved. Validation ran on the untrimmed value, so for
-            // example "Den " passes even when "Den" already exists.
+            // The trimmed name is what gets saved. The duplicate check also ran on the trimmed
+            // value.
             string name = ProductNameFieldViewModel.Value?.Trim();
             SetupConductor.Parameters.ProductInfo.FriendlyName = name;
             
