@@ -128,7 +128,7 @@ namespace OneApp.PageModels.Features.ProductSetup.GoogleCast
 
                     // A product without a ChromeCast source yields null here, which ends loading
                     // below with the activate cell still hidden.
-                    _chromecastSetupInfo = await _product?.Sources.ChromeCast?.GetChromeCastSetupInfoAsync() ?? null;
+                    _chromecastSetupInfo = await (_product?.Sources.ChromeCast?.GetChromeCastSetupInfoAsync() ?? Task.FromResult<ChromeCastSetupInfo?>(null));
 
                     if (_chromecastSetupInfo == null)
                     {
