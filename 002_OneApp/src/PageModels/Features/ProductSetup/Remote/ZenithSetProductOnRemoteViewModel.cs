@@ -93,8 +93,7 @@ public class ZenithSetProductOnRemoteViewModel : FixedArchetypeModel
 			// order. For attached [B, A], the online list C, A, B becomes C, B, A.
 			listOnline = listOnline.OrderBy(actionCell => alreadyAttachedProducts?.IndexOf(actionCell.ProductInfo?.FriendlyName)).ToList();
             
-			// The Available group must be added first, because Next reads only the first group
-			// when collecting the selection.
+			// The Available group is added first, so connected products are listed above offline ones.
 			ItemsGroups.Add(new(FeatureResources.GeneralAvailable, listOnline));
 			ItemsGroups.Add(new(FeatureResources.GeneralOffline, listOffline));
 		}
@@ -108,8 +107,8 @@ public class ZenithSetProductOnRemoteViewModel : FixedArchetypeModel
 		
 	private async void Next()
 	{
-		// Offline cells are disabled, so only the first (Available) group can hold checked items.
-		IEnumerable<ActionCellBaseViewModel> selected  = ItemsGroups.FirstOrDefault().Where(x => x is CheckboxActionCellViewModel { Value: true } );
+		// Offline cells are disabled but may be pre-checked, so checked items are read from every group.
+		IEnumerable<ActionCellBaseViewModel> selected  = ItemsGroups.SelectMany(g => g).Where(x => x is CheckboxActionCellViewModel { Value: true } );
 		
 		// The cap is 9: selecting ten or more shows a notice and stays on the page.
 		if (selected.Count() > 9)
