@@ -69,7 +69,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
             // null-conditional chain give null; DE16 then falls back to false through the
             // null-coalescing default.
             bool isEXType = (SetupConductor?.Parameters?.Product).CheckIfProductIsEXType();
-            bool isReadyToUseDE16SW = SetupConductor?.Parameters?.Product.ProductType
+            bool isReadyToUseDE16SW = SetupConductor?.Parameters?.Product?.ProductType
                 .Equals(ProductTypeFactory.AllProducts.DE16) ?? false;
 
             if (isEXType || isReadyToUseDE16SW)
