@@ -172,6 +172,8 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                 await FindCaseAsync();
             }
 
+            var checkCompleted = false;
+
             if (_product is not null)
             {
                 // Only a PlayCaseBlsolleDex is queried. Any other case type skips straight to
@@ -242,6 +244,8 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                                         : VersionHelper.ConvertVersionToString(_caseVersion, 3));
                             }
                         }
+
+                        checkCompleted = true;
                     }
                     catch (Exception exception)
                     {
@@ -258,7 +262,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
 
             // "Up to date" is shown only when both the case and the product are known. A failed
             // search therefore shows neither the button nor this label.
-            UpToDateVM.IsVisible = !SoftwareUpdateAvailable && _cassolleDex is not null && _product is not null;
+            UpToDateVM.IsVisible = checkCompleted && !SoftwareUpdateAvailable && _cassolleDex is not null && _product is not null;
 
             // This runs on every exit path, including when _product is null.
             await SessionManager.UpdateSession.DoesThisProductHaveAnUpdateAsync(_product, true);
@@ -366,7 +370,14 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                     _cassolleDex?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true 
                     || _cassolleDex?.BLEName?.Contains(BleCommonConstants.FotaMode) == true)
                 {
-                    await _setupInitializer.InitializeCaseFirmwareUpdateAsync(_product, _newVersion, _cassolleDex, _allowsCaseUpdateWithSingleEarbud);
+                    try
+                    {
+                        await _setupInitializer.InitializeCaseFirmwareUpdateAsync(_product, _newVersion, _cassolleDex, _allowsCaseUpdateWithSingleEarbud);
+                    }
+                    catch (Exception exception)
+                    {
+                        _logger.Error("case firmware update could not start " + exception.Message);
+                    }
                 }
                 else
                 {
