@@ -59,7 +59,10 @@ public abstract class SetupSoftwareUpdatePageViewModelBase
     {
         SetupProductSpecificFeatures();
         ProductInfo = SetupConductor.Parameters.ProductInfo;
-        ProductImageType = HasSecondaryProduct ? ProductImageType.SetupProgressAnimation : ProductImageType.Unknown;
+        if (HasSecondaryProduct)
+        {
+            ProductImageType = ProductImageType.SetupProgressAnimation;
+        }
         OnProductInfoSet();
 
         await base.OnViewInitializedAsync(parameters);
