@@ -121,6 +121,7 @@ namespace OneApp.PageModels.Features.ProductSetup.Sound
             {
                 selected.IsSelected = true;
             }
+            FooterViewModel.Primary.IsEnabled = selected != null;
         }
 
         private async void Next()
