@@ -116,7 +116,7 @@ namespace OneApp.PageModels.Features.ProductSetup.Sound
 
             // These two products replace the info text with the variant mentioning distance, after
             // the general choice above; Equals here needs a non-null product type.
-            if (_productType.Equals(ProductTypeFactory.AllProducts.Paris) || _productType.Equals(ProductTypeFactory.AllProducts.ParisGVA))
+            if (_productType != null && (_productType.Equals(ProductTypeFactory.AllProducts.Paris) || _productType.Equals(ProductTypeFactory.AllProducts.ParisGVA)))
             {
                 texts.Info = FeatureResources.RoomCompensationNewStartingInfoWithDistance;
             }
