@@ -222,7 +222,7 @@ public class RoomCompensationViewModel : ContentArchetypeBaseModel
                 {
                     _secondarySpeakers.Add(secondProduct);
                 }
-                else
+                else if (!_secondarySpeakers.Contains(_product))
                 {
                     _secondarySpeakers.Add(_product);
                 }
