@@ -80,8 +80,8 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 		};
 
 		FooterViewModel.IsStatic = true;
-		// Save only publishes analytics and applies a choice if the selection changed event has
-		// set _selectedItem since the page loaded.
+		// Save applies the cell chosen through the selection changed event, or else the cell that
+		// is currently selected.
 		FooterViewModel.UsePrimaryButton(FeatureResources.GeneralSave, new RelayCommand(SaveOption));
 	}
 
@@ -235,7 +235,7 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 
 		// A cell with no TVSettings data, or one holding None, results in analytics only and no
 		// navigation.
-		if (_selectedItem?.ItemData is TVSettings option && option != TVSettings.None)
+		if ((_selectedItem ?? RadioGroupViewModel?.FirstOrDefault(x => x.Value))?.ItemData is TVSettings option && option != TVSettings.None)
 		{
 			SetConnectionOption(option);
 		}
