@@ -25,12 +25,12 @@ public class StereoPairMozartWelcomeViewModel : ImageTextArchetypeViewModel
     }
 
     /// <summary>
-    /// Reads Parameters without a null check, unlike OnViewInitializedAsync; it is only evaluated
-    /// after the image is set there.
+    /// Reads Parameters with a null check, like OnViewInitializedAsync, which evaluates it
+    /// whether or not the image is set there.
     /// </summary>
     private string StereoPairDescriptionText => FeatureResources.StereoPairMozartDescriptionText.SafeFormat(new object[]
     {
-        SetupConductor.Parameters.Product.ProductType.DisplayName
+        SetupConductor?.Parameters?.Product.ProductType.DisplayName
     });
 
     private string StereoPairDescriptionWarningText => FeatureResources.StereoPairMozartDescriptionWarningText;
