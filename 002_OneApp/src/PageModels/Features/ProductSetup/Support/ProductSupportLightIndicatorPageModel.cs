@@ -47,6 +47,7 @@ public class ProductSupportLightIndicatorPageModel : ProductSupportTablePageMode
         RedCommand = new(Red);
         AmberCommand = new(Amber);
         GreenCommand = new(Green);
+        SelectFilterCommand = new(SelectFilter);
 
         _filters =
         [
@@ -166,6 +167,18 @@ public class ProductSupportLightIndicatorPageModel : ProductSupportTablePageMode
     {
         UpdateSelectedFilter(FeatureResources.ProductSupportLightIndicatorGreen);
         InformationList = _greenLightInformation;
+    }
+
+    private void SelectFilter(TableFilterButtonCellViewModel filter)
+    {
+        var index = Filters.IndexOf(filter);
+        if (index < 0 || _lightInfo == null || index >= _lightInfo.Count)
+        {
+            return;
+        }
+
+        UpdateSelectedFilter(filter.Text);
+        InformationList = _lightInfo[index].lightInformation;
     }
 
     /// <summary>
