@@ -105,9 +105,9 @@ public class WifiCredentialsViewModel : ContentArchetypeViewModel
     {
         var wifiParam = SetupConductor!.GetParameter<WifiParameter>();
 
-        // A stored choice that equals the phone's own network is treated like no choice, so a
-        // remembered last-used network can take priority over it.
-        if (wifiParam == null || wifiParam.WirelessNetwork?.Ssid == _softApConnector.PhoneWifiSsid)
+        // Only when no network is stored yet can a remembered last-used network or the phone's
+        // own network be offered as the default.
+        if (wifiParam?.WirelessNetwork == null)
         {
             // The last used SSID wins over the phone's current network. Either one is used only if
             // it appears in the scanned list; otherwise null is returned and Next stays disabled.
