@@ -229,7 +229,14 @@ internal class MozartProductAboutViewModel : ProductAboutViewModel
         Task<StandInfo> standInfoTask = selectedProduct.TvStand.GetStandInfoAsync();
         // All five requests run concurrently. If any of them faults, the await rethrows and none
         // of the fields below are assigned, so the cells fall back to empty values.
-        await Task.WhenAll(infoTask, networkInfoTask, micStateTask, softwareVersionTask, standInfoTask);
+        try
+        {
+            await Task.WhenAll(infoTask, networkInfoTask, micStateTask, softwareVersionTask, standInfoTask);
+        }
+        catch (Exception)
+        {
+            return;
+        }
 
         _deviceInfo = infoTask.Result;
         _networkInfo = networkInfoTask.Result;
