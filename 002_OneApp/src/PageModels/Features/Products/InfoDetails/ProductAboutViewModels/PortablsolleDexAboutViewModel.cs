@@ -55,10 +55,9 @@ namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
             // Cells appear in call order: name, serial and software first, then case software,
             // registration and authenticity, extended warranty, and care-plan status last.
             AddProductInfoCells(selectedProduct);
-            // This method is async void and is not awaited, so for products that search for a
-            // case, the case-software cell can be added after later cells or after the group is
-            // shown.
-            AddCaseSoftwareCells(selectedProduct);
+            // This method is awaited, so for products that search for a case, the case-software
+            // cell is added before later cells and before the group is shown.
+            await AddCaseSoftwareCells(selectedProduct);
             AddSyrotecSpecificCells(selectedProduct);
             AddOwnershipCells(selectedProduct);
 
@@ -126,7 +125,7 @@ namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
         /// Reads the case software version, reports it to the cloud when it changed, stores it on
         /// the product and adds a cell for it.
         /// </summary>
-        private async void AddCaseSoftwareCells(IProduct selectedProduct)
+        private async Task AddCaseSoftwareCells(IProduct selectedProduct)
         {
             // A null ProductType makes this comparison null rather than false, so execution
             // continues.
@@ -137,7 +136,7 @@ namespace OneApp.PageModels.Features.Products.InfoDetails.ProductAboutViewModels
 
             // The cached version is used as a fallback when no live case version is found below.
             var caseSoftwareVersion = VersionHelper.ProductSoftwareVersion(selectedProduct.ProductInfo.CaseSoftwareVersion);
-            var caseSoftwareCommercialVersion = string.Empty;
+            var caseSoftwareCommercialVersion = selectedProduct.ProductInfo.CaseSoftwareVersion;
 
             if (selectedProduct.ProductType.Capabilities.PortableAudioCapabilities.CanUpdateCase)
             {
