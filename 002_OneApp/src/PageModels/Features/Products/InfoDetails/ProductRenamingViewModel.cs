@@ -122,8 +122,9 @@ public class ProductRenamingViewModel : ContentArchetypeViewModel
                 if (_product is null)
                 {
                     _logger.Warn($"Product {_productInfo} not found");
-                    // Returning here skips the base initialisation, and _product stays null, which
-                    // OnDerivedLoadAsync then dereferences.
+                    // _product stays null here; the base initialisation still runs before
+                    // returning, and OnDerivedLoadAsync checks for the missing product.
+                    await base.OnViewInitializedAsync(parameters);
                     return;
                 }
 
@@ -157,7 +158,7 @@ public class ProductRenamingViewModel : ContentArchetypeViewModel
     {
         // Runs on every load, so repeated loads append the Mozart suggestions again without
         // clearing earlier ones.
-        if (_product!.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
+        if (_product is not null && _product.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
         {
             var isClassicsDisabled = await _product.Sources.IsClassicsAdapterConnectedAsync();
 
