@@ -55,6 +55,7 @@ public class ProductSupportedSpeakersViewModel : ListArchetypeViewModel
         if (supportedSpeakers is null)
             return;
 
+        ActionList.Clear();
         supportedSpeakers.ForEach(x =>
         {
             ActionList.Add(new InfoActionCellViewModel(x));
