@@ -686,6 +686,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 				}
 			}
 
+			RaisePropertyChanged(nameof(NeedPrimaryButton));
+			RaisePropertyChanged(nameof(PrimaryButtonContent));
+
 			if (GroupedList != null)
 			{
 				// General cells are also disabled on a secondary stereo-pair speaker, while
