@@ -35,6 +35,7 @@ internal class ProductTroubleshootPageModel : ContentArchetypeViewModel
     private CommandActionCellViewModel _sendLogsCellVM;
     private bool _supportsSendLogs;
     private string _bodyText;
+    private string _resetHeader;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="ProductTroubleshootPageModel"/> class.
@@ -70,8 +71,8 @@ internal class ProductTroubleshootPageModel : ContentArchetypeViewModel
 
     public string ResetHeader
     {
-        get;
-        set;
+        get => _resetHeader;
+        set => Set(ref _resetHeader, value);
     }
 
     public string SupportHeader => FeatureResources.GeneralSupport;
