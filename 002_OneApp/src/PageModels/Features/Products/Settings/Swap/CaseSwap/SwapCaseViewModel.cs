@@ -47,7 +47,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
 
     /// <summary>
     /// Set to 1 once a found case has been handed out; a second search completing afterwards gets
-    /// null instead. Reset to 0 only after a successful swap.
+    /// null instead. Reset to 0 when the attempt ends.
     /// </summary>
     private int _lock;
     private IProduct _product;
@@ -199,15 +199,23 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
 
         var foundCase = await StartFindCaseAsync(token) as PlayCaseBlsolleDex;
         if (foundCase == null)
+        {
+            _lock = 0;
+            UpdatePairingState(PairingStateType.Ready);
             return;
+        }
 
         var result = await _caseSwapManager.StartSwappingCaseAsync(foundCase, newSerial, token);
         if (!result)
+        {
+            _lock = 0;
+            UpdatePairingState(PairingStateType.Ready);
             return;
+        }
 
         UpdatePairingState(PairingStateType.Success);
         // Cleared on success so a later page finalize does not cancel a finished swap. On failure
-        // the source and _lock are left as they are.
+        // the source is left as it is.
         _cancellationTokenSource = null;
         _lock = 0;
 
