@@ -245,10 +245,10 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         // shows stale data while the new lookup runs.
         RestartCheckingForUpdates();
 
-        await TryRetrievsolleDexSoftwareUpdateInfoAsync();
+        var hasRetrievedUpdateInfo = await TryRetrievsolleDexSoftwareUpdateInfoAsync();
         // HasNewSoftwareUpdateAvailable was reset to false by RestartCheckingForUpdates, so this
         // is true only if the retrieval just set it.
-        if (HasNewSoftwareUpdateAvailable)
+        if (hasRetrievedUpdateInfo && HasNewSoftwareUpdateAvailable)
         {
             var canProductPerformAnyUpdate = await CanProductPerformAnyUpdateAsync();
 
