@@ -337,14 +337,15 @@ public abstract class MediaSeeMorePageModelBase : PageViewModelBase
     }
 
     /// <summary>
-    /// The saved preference is read for every sortable type, not only favorite tracks. Since it is
-    /// only written for favorite tracks, other types sort by DateAdded unless they share that
-    /// stored value.
+    /// The saved preference is read only for favorite tracks, where it is written. Other types
+    /// sort by DateAdded.
     /// </summary>
     private List<MediaItemViewModelBase> PerformInitialSorting(List<MediaItemViewModelBase> items)
     {
-        var lastUserPickSortingVM = AppServices.Storage.LoadAndDeserializePreference("MediaSeeMoreFavoriteTracksFilter",
-            MediaSortingOptionsEnum.DateAdded);
+        var lastUserPickSortingVM = DataType.IsTidalOrDeezerFavoriteTracks()
+            ? AppServices.Storage.LoadAndDeserializePreference("MediaSeeMoreFavoriteTracksFilter",
+                MediaSortingOptionsEnum.DateAdded)
+            : MediaSortingOptionsEnum.DateAdded;
 
         var sortedItems = MediaSeeMoreSorter.SortItems(items, lastUserPickSortingVM);
 
