@@ -158,8 +158,8 @@ internal class MenuAccountAddressViewModel : ContentArchetypeViewModel
     private void OnValueChanged(object? sender, InputEventArgs e) => SaveCommand.RaiseCanExecuteChanged();
 
     /// <summary>
-    /// async void because the command takes a plain action; an exception from the update is not
-    /// observed by the caller.
+    /// async void because the command takes a plain action; an exception from the update is
+    /// caught here, and the edited values are taken back off the account's contact info.
     /// </summary>
     private async void SaveChangesAsync()
     {
@@ -170,6 +170,13 @@ internal class MenuAccountAddressViewModel : ContentArchetypeViewModel
             // the page goes back.
             using (PageLoader.CreateLoadingScope())
             {
+                var oldAddress1 = _accountAddress.Address1;
+                var oldAddress2 = _accountAddress.Address2;
+                var oldCity = _accountAddress.City;
+                var oldZipCode = _accountAddress.ZipCode;
+                var oldState = _accountAddress.State;
+                var oldCountryCode = _accountAddress.CountryCode;
+
                 _accountAddress.Address1 = AddressLine1.Value;
                 _accountAddress.Address2 = AddressLine2.Value;
                 _accountAddress.City = City.Value;
@@ -181,7 +188,21 @@ internal class MenuAccountAddressViewModel : ContentArchetypeViewModel
 
                 // Navigates back only after the update finishes; if it throws, the page stays
                 // open.
-                await _accountManager.UpdateContactInfoAsync(_accountAddress);
+                try
+                {
+                    await _accountManager.UpdateContactInfoAsync(_accountAddress);
+                }
+                catch (Exception)
+                {
+                    _accountAddress.Address1 = oldAddress1;
+                    _accountAddress.Address2 = oldAddress2;
+                    _accountAddress.City = oldCity;
+                    _accountAddress.ZipCode = oldZipCode;
+                    _accountAddress.State = oldState;
+                    _accountAddress.CountryCode = oldCountryCode;
+                    return;
+                }
+
                 NavigationService.GoBack();
             }
         }
