@@ -188,7 +188,7 @@ namespace OneApp.PageModels.Menu.Account
 			// field error.
 			var goodPasswordConstraint = currentPassword && newPassword && newPasswordConfirm && Validator.ValidatePasswordLength(NewPassword.Value) == null;
 
-			return currentPassword && newPassword && newPasswordConfirm && goodPasswordConstraint;
+			return currentPassword && newPassword && newPasswordConfirm && goodPasswordConstraint && string.Equals(NewPassword.Value, NewPasswordConfirm.Value);
 		}
 	}
 }
