@@ -109,8 +109,8 @@ namespace OneApp.PageModels.Menu.Account
             FooterViewModel.UseHeroButton(ButtonText, SaveCommand, true);
 
             // If loading fails, the page stays usable with empty or default fields. Select view
-            // models that were not yet created remain null, and OnDerivedLoadAsync would then
-            // throw when subscribing.
+            // models that were not yet created remain null, and OnDerivedLoadAsync skips them
+            // when subscribing.
             try
             {
                 _account = _accountManager.GetAccount();
@@ -227,13 +227,13 @@ namespace OneApp.PageModels.Menu.Account
         /// </summary>
         protected override Task OnDerivedLoadAsync()
         {
-            _salutationSelect.ActionViewModel.ValueChanged += OnChanged;
+            if (_salutationSelect != null) _salutationSelect.ActionViewModel.ValueChanged += OnChanged;
             _firstName.ActionViewModel.ValueChanged += OnChanged;
             _lastName.ActionViewModel.ValueChanged += OnChanged;
-            _areaCodeSelect.ValueChanged += OnAreaCodeChanged;
+            if (_areaCodeSelect != null) _areaCodeSelect.ValueChanged += OnAreaCodeChanged;
             _phoneNumber.ActionViewModel.ValueChanged += OnChanged;
-            _birthdayInput.ActionViewModel.ValueChanged += OnChanged;
-            _genderSelect.ActionViewModel.ValueChanged += OnChanged;
+            if (_birthdayInput != null) _birthdayInput.ActionViewModel.ValueChanged += OnChanged;
+            if (_genderSelect != null) _genderSelect.ActionViewModel.ValueChanged += OnChanged;
 
             // This runs again on every load so the address summary reflects edits made on the
             // address page after navigating back.
@@ -244,13 +244,13 @@ namespace OneApp.PageModels.Menu.Account
 
         protected override Task OnDerivedUnloadAsync()
         {
-            _salutationSelect.ActionViewModel.ValueChanged -= OnChanged;
+            if (_salutationSelect != null) _salutationSelect.ActionViewModel.ValueChanged -= OnChanged;
             _firstName.ActionViewModel.ValueChanged -= OnChanged;
             _lastName.ActionViewModel.ValueChanged -= OnChanged;
-            _areaCodeSelect.ValueChanged -= OnAreaCodeChanged;
+            if (_areaCodeSelect != null) _areaCodeSelect.ValueChanged -= OnAreaCodeChanged;
             _phoneNumber.ActionViewModel.ValueChanged -= OnChanged;
-            _birthdayInput.ActionViewModel.ValueChanged -= OnChanged;
-            _genderSelect.ActionViewModel.ValueChanged -= OnChanged;
+            if (_birthdayInput != null) _birthdayInput.ActionViewModel.ValueChanged -= OnChanged;
+            if (_genderSelect != null) _genderSelect.ActionViewModel.ValueChanged -= OnChanged;
 
             return base.OnDerivedUnloadAsync();
         }
