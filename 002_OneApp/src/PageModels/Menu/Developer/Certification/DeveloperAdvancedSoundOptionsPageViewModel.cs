@@ -107,8 +107,16 @@ public class DeveloperAdvancedSoundOptionsPageViewModel : ListArchetypeViewModel
                 {
                     var rateValue = await syrotecProduct.SyrotecSpatialAudio.GetSampleRateAsync();
 
-                    // Convert throws for a null or unknown sample rate, which escapes this load.
-                    _hiResAudioStatus = Convert(rateValue);
+                    // Convert throws for a null or unknown sample rate, which is shown as an error.
+                    try
+                    {
+                        _hiResAudioStatus = Convert(rateValue);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        ExitOnSomeError();
+                        return;
+                    }
 
                     _hiResAudioCommand = new CommandActionCellViewModel(FeatureResources.GeneralHiResAudio, _navigateToHiResAudioCommand, ImageType.TileFolderSpeaker)
                     {
