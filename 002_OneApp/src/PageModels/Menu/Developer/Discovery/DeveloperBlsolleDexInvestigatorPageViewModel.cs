@@ -269,7 +269,7 @@ public class DeveloperBlsolleDexInvestigatorPageViewModel : PageViewModelBase
     /// </summary>
     private async Task<string> PerformPlaygroundActionAsync()
     {
-        if ((_portablsolleDex.ConnectionManager is INewPortablsolleDexConnector connectionManager) && connectionManager.ConnectedBlsolleDex is not null)
+        if ((_portablsolleDex?.ConnectionManager is INewPortablsolleDexConnector connectionManager) && connectionManager.ConnectedBlsolleDex is not null)
         {
             var sb = new StringBuilder();
 
