@@ -89,7 +89,17 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
         LookForTargetVersionButton = new ButtonViewModel
         {
             Text = DebugStrings.NoNeedForTranslation("Look for target version"),
-            Command = new RelayCommand(async () => await GetAmadusCaseSoftwareUpdateAsync())
+            Command = new RelayCommand(async () =>
+            {
+                try
+                {
+                    await GetAmadusCaseSoftwareUpdateAsync();
+                }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex, "Failed looking up case software update");
+                }
+            })
         };
 
         AvailableVersionToUpdateToLabelViewModel = new LabelViewModel
