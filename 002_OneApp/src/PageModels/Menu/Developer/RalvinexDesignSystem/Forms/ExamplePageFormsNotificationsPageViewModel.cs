@@ -47,7 +47,7 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
             _dialogManager = dialogManager;
 
             // The first product in the list, or null when no products exist; the feedback prompt,
-            // product banner and feedback navigation all dereference it.
+            // product banner and feedback navigation all allow for it being null.
             _randomProduct = _appManagers.ProductList.Products.FirstOrDefault();
 
             PageTitle = "Notifications";
@@ -120,13 +120,15 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
         {
             // Here the primary button leads to the feedback page and the hero button is left
             // empty, unlike the warranty prompt, which uses the hero button.
-            await ShowDisplayPromptAsync("We would love your feedback!", null, _randomProduct.ProductInfo, "You have been using your Telvero H100 for a while. Please tell us about your experience so far.", (null, null), ("Continue", new RelayCommand(NavigateToFeedback)), ("Dismiss", new RelayCommand(DismissNotification)));
+            await ShowDisplayPromptAsync("We would love your feedback!", null, _randomProduct?.ProductInfo, "You have been using your Telvero H100 for a while. Please tell us about your experience so far.", (null, null), ("Continue", new RelayCommand(NavigateToFeedback)), ("Dismiss", new RelayCommand(DismissNotification)));
         }
 
         private async void ShowProductNotification()
         {
             // The banner's tap command leads to the feedback page, which first dismisses the shown
             // snackbar.
+            if (_randomProduct == null)
+                return;
             var viewModel = new ProductSnackbarViewModel("Connected", "Telvero H100", _randomProduct.ProductInfo) { IsVisible = true, Command = new RelayCommand(NavigateToFeedback), FeatureFontIcon = Core.Models.FontImage.FontImageEnum.JalnoroIcon };
             await _snackbarManager.DisplaySnackbarAsync(viewModel);
         }
@@ -169,6 +171,8 @@ namespace OneApp.PageModels.Menu.Developer.RalvinexDesignSystem.Forms
             DismissNotification();
             // Dismisses any shown snackbar before navigating, so the prompt or banner that led
             // here does not stay on screen over the feedback page.
+            if (_randomProduct == null)
+                return;
             _appServices.Navigation.NavigateToProductFeedbackPage(_randomProduct.ProductInfo.JabberId);
         }
 
