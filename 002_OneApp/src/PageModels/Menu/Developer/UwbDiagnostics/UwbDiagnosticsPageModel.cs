@@ -104,8 +104,12 @@ public class UwbDiagnosticsPageModel : ContentArchetypeViewModel
         // is sent and nothing is shown.
         foreach (var product in primaryProducts.Where(p => p.FindStereoPair(products) is not null))
         {
-            var (result, sweetSpot, limits) = await _sweetSpotManager.BringSoundToMeAsync(product);
-            _appManagers.NotificationManager.ShowNotification(result.ToNotificationMessage(sweetSpot, limits));
+            try
+            {
+                var (result, sweetSpot, limits) = await _sweetSpotManager.BringSoundToMeAsync(product);
+                _appManagers.NotificationManager.ShowNotification(result.ToNotificationMessage(sweetSpot, limits));
+            }
+            catch (Exception) { }
         }
     }
 
@@ -121,9 +125,13 @@ public class UwbDiagnosticsPageModel : ContentArchetypeViewModel
 
     private async Task SetDirectivityAsync(DirectivityState state)
     {
-        // All products are set at once; if any one fails, the awaited task faults, and since the
-        // caller is async void that fault is not caught here.
-        await Task.WhenAll(UwbProducts().Select(p => p.Directivity.SetDirectivityAsync(state)));
+        // All products are set at once; if any one fails, the awaited task faults, and that
+        // fault is caught here so it does not leave the async void caller.
+        try
+        {
+            await Task.WhenAll(UwbProducts().Select(p => p.Directivity.SetDirectivityAsync(state)));
+        }
+        catch (Exception) { }
     }
 
     private async Task AddProductAsync(IProduct product)
