@@ -94,7 +94,7 @@ public class MenuDranoLorViewModel : ContentArchetypeViewModel
         {
             _classicInterfaceSwitch.Value = await _dratedexSettingsManager.GetClassicInterfaceStatusFromProduct(
                 _productList.Products.First(x =>
-                    ProductFeatures.UiChange.IsEnabled(x.ProductInfo, x.ProductType)));
+                    ProductFeatures.UiChange.IsEnabled(x.ProductInfo, x.ProductType) && x.IsConnected));
             // First throws rather than returning null when nothing matches; it is reached only
             // after Any found a match, so this always sets true here.
             ShouldShowToggleAndButton = _productList.Products.First(x =>
