@@ -93,11 +93,12 @@ namespace OneApp.PageModels.Menu.Settings
         protected override Task OnDerivedLoadAsync()
         {
             HasProductUpdatesAvailable = SessionManager.UpdateSession.HasProductsWithUpdates();
+            CreateMenuItems();
             return base.OnDerivedLoadAsync();
         }
 
         /// <summary>
-        /// Builds the list once, when the view model is constructed. The attention flag on the
+        /// Builds the list when the view model is constructed and again on each load. The attention flag on the
         /// products entry takes the value HasProductUpdatesAvailable holds at that moment.
         /// </summary>
         private void CreateMenuItems()
