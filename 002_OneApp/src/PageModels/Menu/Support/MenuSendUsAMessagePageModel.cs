@@ -119,7 +119,7 @@ public class MenuSendUsAMessagePageModel : ContentArchetypeViewModel
         {
             // Prefilling does not set FormIsValid itself; the button turns on only if a
             // ValueChanged event later runs OnChanged.
-            _productSelect.Value = _userFeedback.SelectedProduct.FriendlyName;
+            _productSelect.Value = _userFeedback.SelectedProduct?.FriendlyName ?? FeatureResources.SupportProductApp;
             _categorySelect.Value = _userFeedback.Category;
             _questionEditor.Value = _userFeedback.Question;
         }
