@@ -87,6 +87,8 @@ namespace OneApp.PageModels.Menu.Support
 
         private async void OnTakeControl()
         {
+            try
+            {
             using (PageLoader.CreateLoadingScope())
             {
                 var pinCode = _accessCodeInput.Value;
@@ -122,6 +124,11 @@ namespace OneApp.PageModels.Menu.Support
                 {
                     NavigationService.NavigateBackToProductSetupSelector();
                 }
+            }
+            }
+            catch (Exception)
+            {
+                // Sign-in did not complete; stay on this page so the code can be entered again.
             }
         }
 
