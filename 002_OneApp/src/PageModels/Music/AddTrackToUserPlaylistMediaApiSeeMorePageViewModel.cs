@@ -120,8 +120,19 @@ namespace OneApp.PageModels.Music
                 // The flag is cleared right after the call, so another tap can retry after a
                 // failure.
                 _isAdding = true;
-                var result = await TidalApi.UserPlaylists.AddTrackToUserPlaylistAsync(ContentId, playlist.Id);
-                _isAdding = false;
+                bool result;
+                try
+                {
+                    result = await TidalApi.UserPlaylists.AddTrackToUserPlaylistAsync(ContentId, playlist.Id);
+                }
+                catch (Exception)
+                {
+                    result = false;
+                }
+                finally
+                {
+                    _isAdding = false;
+                }
 
                 // On success the page closes first, then a static notification offers undo.
                 if (result) // perform undo
