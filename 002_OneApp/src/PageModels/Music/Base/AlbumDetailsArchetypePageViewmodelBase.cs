@@ -104,7 +104,7 @@ public abstract class AlbumDetailsArchetypePageViewmodelBase<TAlbum> : MediaDeta
         return albumAsMusicTrackModel;
     }
 
-    protected sealed override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
+    protected sealed override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
         // Throws if the key is missing or cannot be parsed, so everything below can assume Album
         // is set.
@@ -117,11 +117,11 @@ public abstract class AlbumDetailsArchetypePageViewmodelBase<TAlbum> : MediaDeta
                       FeatureResources.AlbumDetailsPageAlbumByArtist.SafeFormat(Album.ArtistNameOrNames()),
                       "");
 
-        OnDerivedViewInitializedAsync(Album);
+        await OnDerivedViewInitializedAsync(Album);
 
         // The base initialization runs after Album is set, so base logic that reads
         // PageContentItemId sees the real id.
-        return base.OnViewInitializedAsync(parameters);
+        await base.OnViewInitializedAsync(parameters);
     }
 
     protected override Task OnDerivedLoadAsync()

@@ -82,17 +82,15 @@ public abstract class MixDetailsArchetypePageViewModelBase<TMix> : MediaDetailsA
     /// Parsing throws when the parameter is missing or invalid, so the code after it can use Mix
     /// without null checks.
     /// </summary>
-    protected sealed override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
+    protected sealed override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
         Mix = this.ParseNavigationParameterOrThrow<TMix>(parameters, MixParameterKey);
 
         SetHeaderInfo(Mix.Image?.LargeImageUrl, Mix.Title, Mix.SubTitle);
         
-        // Not awaited: derived initialization may still be running after this method returns, and
-        // its exceptions are not observed here.
-        OnDerivedViewInitializedAsync(Mix);
+        await OnDerivedViewInitializedAsync(Mix);
         
-        return base.OnViewInitializedAsync(parameters);
+        await base.OnViewInitializedAsync(parameters);
     }
 
     /// <summary>

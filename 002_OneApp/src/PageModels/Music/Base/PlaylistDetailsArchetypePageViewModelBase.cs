@@ -107,17 +107,15 @@ public abstract class PlaylistDetailsArchetypePageViewModelBase<TPlaylist> : Med
     /// Sealed so derived pages hook in through OnDerivedViewInitializedAsync and Playlist is always
     /// set before any of their code runs.
     /// </summary>
-    protected sealed override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
+    protected sealed override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
         // Throws when the parameter is missing, so every later member may dereference Playlist
         // without a null check.
         Playlist = ParseNavigationParameterOrThrow<TPlaylist>(parameters, PlaylistParameterKey);
         SetHeaderInfo(Playlist.Image?.LargeImageUrl, Playlist.Title, Playlist.Subtitle);
-        // The returned task is not awaited, so derived initialization can still be running when
-        // base initialization starts.
-        OnDerivedViewInitializedAsync(Playlist);
+        await OnDerivedViewInitializedAsync(Playlist);
 
-        return base.OnViewInitializedAsync(parameters);
+        await base.OnViewInitializedAsync(parameters);
     }
 
     protected override async Task OnDerivedLoadAsync()
