@@ -72,15 +72,15 @@ public abstract class ArtistDetailsArchetypePageViewModelBase<TArtist> : MediaDe
     #endregion
     #region Overrides of MediaDetailsArchetypePageViewModelBase
 
-    protected sealed override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
+    protected sealed override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
         // Throws if the parameter is missing or invalid, so Artist is set before the derived hook
         // and base initialization run.
         Artist = ParseNavigationParameterOrThrow<TArtist>(parameters, ArtistParameterKey);
 
-        OnDerivedViewInitializedAsync(Artist);
+        await OnDerivedViewInitializedAsync(Artist);
 
-        return base.OnViewInitializedAsync(parameters);
+        await base.OnViewInitializedAsync(parameters);
     }
 
     protected override Task OnDerivedLoadAsync()
