@@ -163,19 +163,27 @@ public class DeezerSignInViewModel : FixedArchetypeModel
     }
 
     /// <summary>
-    /// async void because Command takes an Action; exceptions thrown here are not observed by the
-    /// caller.
+    /// async void because Command takes an Action; exceptions are caught here, as the caller does
+    /// not observe them.
     /// </summary>
     private async void SignInAsync()
     {
-        using (PageLoader.CreateLoadingScope())
+        try
         {
-            if (await PerformSignInAsync())
+            using (PageLoader.CreateLoadingScope())
             {
-                // On success the loading indicator is kept past the scope's end, since the page is
-                // navigating back; on failure it is dismissed normally.
-                await PageLoader.PostponeLoadingScopeAsync();
+                if (await PerformSignInAsync())
+                {
+                    // On success the loading indicator is kept past the scope's end, since the page is
+                    // navigating back; on failure it is dismissed normally.
+                    await PageLoader.PostponeLoadingScopeAsync();
+                }
             }
+        }
+        catch (Exception ex)
+        {
+            _logger.Error(ex, "Could not sign in to Deezer");
+            await DialogService.ShowMessageAsync(FeatureResources.GeneralSomethingWentWrong);
         }
     }
 
