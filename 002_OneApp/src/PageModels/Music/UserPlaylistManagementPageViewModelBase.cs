@@ -52,7 +52,7 @@ namespace OneApp.PageModels.Music
             // button in step with the name field.
             PlaylistNameFormFieldVM.ActionViewModel.Validator = ValidateTitle;
 
-            PlaylistDescriptionFormFieldVM = new FormPasswordViewModel(new EntryInputViewModel())
+            PlaylistDescriptionFormFieldVM = new FormFieldViewModel(new EntryInputViewModel())
             {
                 Title = FeatureResources.UserPlaylistsManagementPageDescription,
             };
