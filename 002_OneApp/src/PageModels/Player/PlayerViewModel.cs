@@ -670,15 +670,15 @@ internal class PlayerViewModel : ViewModelBase
 
                 metadata.ArtistName = $"{FeatureResources.GeneralTrack} {metadata?.TrackNumber ?? 1}";
                 // The disc is matched by the digits in the track name against the cell names. For
-                // example "CD 3" gives "3". First throws when no cell name contains those digits.
-                // Names like "10" also contain "1", so the first match in name order wins.
-                string cdNumber = new (metadata.TrackName.Where(char.IsDigit).ToArray());
-                CDItemCellViewModel cdItem = _cdItems.First(cd => cd.Name.Contains(cdNumber));
-                cdItem.TrackId = metadata.ArtistName;
+                // example "CD 3" gives "3". When no cell name contains those digits, no cell is
+                // updated. Names like "10" also contain "1", so the first match in name order wins.
+                string cdNumber = new ((metadata.TrackName ?? string.Empty).Where(char.IsDigit).ToArray());
+                CDItemCellViewModel cdItem = _cdItems.FirstOrDefault(cd => cd.Name.Contains(cdNumber));
+                if (cdItem != null) cdItem.TrackId = metadata.ArtistName;
 
                 // Only a change of disc re-marks the active cell and runs its parent command.
                 // Repeated metadata for the same disc updates just the track label.
-                if (cdItem.DiscId != _currentCd?.DiscId)
+                if (cdItem != null && cdItem.DiscId != _currentCd?.DiscId)
                 {
                     _cdItems.ForEach(cd =>
                     {
