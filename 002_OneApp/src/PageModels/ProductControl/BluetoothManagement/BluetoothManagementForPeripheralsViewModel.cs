@@ -198,15 +198,18 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
             var oldList = GetListMatchingPeripheralConnectionState(device);
             var cellViewModelForDevice = GetCurrentSelectedCellViewModel(device, oldList);
 
-            // The cell is found in the opposite list and moved across. A device without any cell
-            // is not added, so new devices appear only on the next page load.
+            // The cell is found in the opposite list and removed; a new cell built for the reported
+            // state is added to the matching list. A device without any cell is not added, so new
+            // devices appear only on the next page load.
             if (device.IsConnected && cellViewModelForDevice == null)
             {
                 cellViewModelForDevice = GetCurrentSelectedCellViewModel(device, ListOfDisconnectedDevices);
                 if (cellViewModelForDevice != null)
                 {
                     ListOfDisconnectedDevices.RemoveOnUI(cellViewModelForDevice);
-                    ListOfConnectedDevices.AddOnUI(cellViewModelForDevice);
+                    var connectedCell = CreateCell(device);
+                    connectedCell.IsEnabled = cellViewModelForDevice.IsEnabled;
+                    ListOfConnectedDevices.AddOnUI(connectedCell);
                 }
             }
             else if (!device.IsConnected && cellViewModelForDevice == null)
@@ -215,7 +218,9 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
                 if (cellViewModelForDevice != null)
                 {
                     ListOfConnectedDevices.RemoveOnUI(cellViewModelForDevice);
-                    ListOfDisconnectedDevices.AddOnUI(cellViewModelForDevice);
+                    var disconnectedCell = CreateCell(device);
+                    disconnectedCell.IsEnabled = cellViewModelForDevice.IsEnabled;
+                    ListOfDisconnectedDevices.AddOnUI(disconnectedCell);
                 }
             }
         }
