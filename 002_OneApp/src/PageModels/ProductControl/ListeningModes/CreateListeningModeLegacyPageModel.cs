@@ -113,11 +113,11 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
                 success = await Product.ListeningMode.CreateNewListeningModeAsync(listeningMode);
 
                 var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(Product);
-                // success is overwritten on each secondary, so after the loop it reflects only the
-                // last speaker that was written.
+                // success is combined with each secondary's result, so after the loop it is true
+                // only when every speaker was written.
                 foreach (var secondary in secondaries)
                 {
-                    success = await secondary.ListeningMode.CreateNewListeningModeAsync(listeningMode);
+                    success &= await secondary.ListeningMode.CreateNewListeningModeAsync(listeningMode);
                 }
 
                 // The new mode is made active on the primary and on each secondary only when
