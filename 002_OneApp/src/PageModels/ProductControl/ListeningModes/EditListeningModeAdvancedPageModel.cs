@@ -96,8 +96,8 @@ public class EditListeningModeAdvancedPageModel : EditListeningModeLegacyPageMod
         LfeTunningSwitchVM.ToggledCommand = new RelayCommand<SwitchActionCellViewModel>(newValue => LfeTuningEnabled = newValue?.Value == true);
 
         // The radio options are built from the enum member names, while GetContentProcessing
-        // compares against the localized High, Low and Off strings. Where the two differ, a picked
-        // option falls through to the current value.
+        // compares against the localized High, Low and Off strings. A picked title is therefore
+        // matched against the member names first.
         var contentProcessingOptions = Enum.GetNames(typeof(ContentProcessing))
             .Select(option => new RadioActionCellViewModel(option, option, option == SelectedContentProcessingName))
             .ToList();
@@ -109,8 +109,8 @@ public class EditListeningModeAdvancedPageModel : EditListeningModeLegacyPageMod
 
             // Assigning the property, not the field, sends the new level to the device and
             // recomputes the save state, but only if the level actually differs.
-            ContentProcessing = GetContentProcessing(result.Title);
-            ContentProcessingVM.InfoValue = result.Title;
+            ContentProcessing = Enum.TryParse<ContentProcessing>(result.Title, out var picked) ? picked : GetContentProcessing(result.Title);
+            ContentProcessingVM.InfoValue = GetStringFor(_contentProcessing);
         });
 
         ContentProcessingVM = new CommandActionCellViewModel(ContentProcessingTitle, contentProcessingTapCommand, ImageType.ArrowRight, value: SelectedContentProcessingName);
@@ -352,35 +352,46 @@ public class EditListeningModeAdvancedPageModel : EditListeningModeLegacyPageMod
         if (!parameters.ContainsKey(PresetParameterKey) && HasDspControls)
         {
             // Without an explicit preset parameter, the active sound mode is edited. A null active
-            // sound mode throws here.
-            return (await SoundManager.GetSoundModeSetup(Product).GetActiveSoundModeAsync()).Id.ToString();
+            // sound mode falls back to the base lookup.
+            var activeSoundMode = await SoundManager.GetSoundModeSetup(Product).GetActiveSoundModeAsync();
+            if (activeSoundMode is not null)
+            {
+                return activeSoundMode.Id.ToString();
+            }
         }
 
         return await base.GetPresetIdAsync(parameters);
     }
 
     /// <summary>
-    /// async void runs fire-and-forget from DerivedUpdateControls. Exceptions are not observed by
-    /// the caller, and the page may render before the values arrive.
+    /// async void runs fire-and-forget from DerivedUpdateControls. Exceptions are handled here,
+    /// and the page may render before the values arrive.
     /// </summary>
     private async void LoadSoundFiltersAsync()
     {
-        // The initial values must be loaded before the current ones, otherwise
-        // AdvancedSettingsChanged would compare against stale or default baselines and could
-        // enable Save wrongly.
-        await UpdateInitialDspValuesAsync();
+        try
+        {
+            // The initial values must be loaded before the current ones, otherwise
+            // AdvancedSettingsChanged would compare against stale or default baselines and could
+            // enable Save wrongly.
+            await UpdateInitialDspValuesAsync();
 
-        FilterValues filters = await Product.SoundFilter.GetFilterValuesAsync();
-        // The field is written directly so the setter does not push the value just read from the
-        // device back to it. The name and change notification are then raised by hand instead.
-        _contentProcessing = filters.ContentProcessing;
-        SelectedContentProcessingName = GetStringFor(_contentProcessing);
-        RaisePropertyChanged(nameof(ContentProcessing));
-        // These go through the setters, so each value that differs from the current one is passed
-        // to its throttling executor and written back to the device once more.
-        UpmixEnabled = filters.Upmix;
-        VirtualizeEnabled = filters.Virtualize;
-        LfeTuningEnabled = filters.LfeTuning;
+            FilterValues filters = await Product.SoundFilter.GetFilterValuesAsync();
+            // The field is written directly so the setter does not push the value just read from the
+            // device back to it. The name and change notification are then raised by hand instead.
+            _contentProcessing = filters.ContentProcessing;
+            SelectedContentProcessingName = GetStringFor(_contentProcessing);
+            RaisePropertyChanged(nameof(ContentProcessing));
+            // These go through the setters, so each value that differs from the current one is passed
+            // to its throttling executor and written back to the device once more.
+            UpmixEnabled = filters.Upmix;
+            VirtualizeEnabled = filters.Virtualize;
+            LfeTuningEnabled = filters.LfeTuning;
+        }
+        catch (Exception)
+        {
+            // Values that could not be read keep their current state.
+        }
     }
 
     private async Task UpdateInitialDspValuesAsync()
