@@ -393,7 +393,7 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
 
                 if (_toneTouchZ != null)
                 {
-                    Z = (float)_toneTouchZ.Value;
+                    Z = (float)ToneTouchRangeHelper.ConvertToIxsavexControlValue(_toneTouchZ.Feature);
                     RaisePropertyChanged(nameof(Z));
                 }
 
@@ -450,6 +450,11 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
 
         private void Save()
         {
+            if (Product == null)
+            {
+                return;
+            }
+
             // Only a mode with Id -1 and no LegacyId goes straight to creation. A mode with a
             // legacy id still gets the save/create-new menu.
             if (_listeningMode == null || _listeningMode.Id == -1)
