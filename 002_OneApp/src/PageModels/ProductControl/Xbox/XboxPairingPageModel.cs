@@ -203,8 +203,10 @@ namespace OneApp.PageModels.ProductControl.Xbox
             else
             {
                 BodyText = FeatureResources.XboxPairNormal.SafeFormat(speakerName);
+                FooterViewModel.Primary.Text = FeatureResources.XboxPairButtonStart;
+                FooterViewModel.Secondary.Text = FeatureResources.GeneralLater;
                 _alreadyPaired = false;
-                FooterViewModel.Primary.IsEnabled = true;
+                FooterViewModel.Primary.IsEnabled = _isEnabled;
                 FooterViewModel.Secondary.IsEnabled = true;
                 RaisePropertyChanged(nameof(IsEnabled));
             }
