@@ -423,12 +423,12 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		{
 			Validator = ValidateSalutationAsync
 		};
-		// The salutation stored on the account is used as the initial value even if it is not
-		// among the offered option texts; otherwise the first option is used.
+		// The option text for the salutation stored on the account is used as the initial value;
+		// if no option matches it, the first option is used.
 		return new FormFieldViewModel(selectInputViewModel)
 		{
 			Title = FeatureResources.GeneralTitle,
-			Value = (_userAccount?.ContactInfo?.Salutation ?? selectInputViewModel.Options.FirstOrDefault() ?? string.Empty)
+			Value = (salutations.FirstOrDefault((KeyValuePair<SalutationEnum, string> x) => x.Key.ToString() == _userAccount?.ContactInfo?.Salutation).Value ?? selectInputViewModel.Options.FirstOrDefault() ?? string.Empty)
 		};
 	}
 
