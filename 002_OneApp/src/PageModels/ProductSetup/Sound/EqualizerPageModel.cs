@@ -201,6 +201,8 @@ internal class EqualizerPageModel : FixedArchetypeModel
         if (CurrentPreset is null)
             return;
 
+        try
+        {
         using (PageLoader.CreateLoadingScope())
         {
             ToneTouchPresets updatedPreset = new()
@@ -227,6 +229,11 @@ internal class EqualizerPageModel : FixedArchetypeModel
             }
 
             NavigationService.GoBack(1);
+        }
+        }
+        catch (Exception ex)
+        {
+            _logger.Error(ex, ex.Message);
         }
     }
 
