@@ -61,7 +61,7 @@ namespace OneApp.PageModels.Products.Settings
             // Standard setup saves the colour in place, while other start types go on to a further
             // step, hence the different labels.
             FooterViewModel.UsePrimaryButton(
-                SetupConductor.Parameters.StartType == SetupStartType.StandardSetup
+                SetupConductor.Parameters?.StartType == SetupStartType.StandardSetup
                     ? FeatureResources.GeneralSave
                     : FeatureResources.GeneralNext, NextCommand);
         }
