@@ -336,7 +336,7 @@ namespace OneApp.PageModels.Products.Settings.CustomiseGestures
                 {
                     if (Product is not null)
                     {
-                        BackgroundTask.RunNonBlocking(Product.GestureConfig.SetSliderActionAsync(GetSelectedGestureAction()));
+                        await Product.GestureConfig.SetSliderActionAsync(GetSelectedGestureAction());
                     }
                 }
                 else
@@ -345,7 +345,7 @@ namespace OneApp.PageModels.Products.Settings.CustomiseGestures
                     {
                         // Buttons are written as the whole mapping: component, gesture, context
                         // and the new action.
-                        BackgroundTask.RunNonBlocking(Product.GestureConfig.SetButtonMappingAsync(_currentGesture!));
+                        await Product.GestureConfig.SetButtonMappingAsync(_currentGesture!);
                     }
                 }
             }
@@ -353,6 +353,7 @@ namespace OneApp.PageModels.Products.Settings.CustomiseGestures
             {
                 Console.WriteLine(e);
                 HandleResult(false);
+                return;
             }
 
             HandleResult(true);
