@@ -247,11 +247,18 @@ namespace OneApp.PageModels.Products.Settings.Developer
             if (_currentProduct is IBaldwinProduct baldwinProduct
                 && baldwinProduct.Ownership is Syrotec.Managers.Ownership.BaldwinOwnershipManager ownership)
             {
-                var key = await ownership.SetKeyToZeroInCharasticAsync();
-                await ownership.UpdateOwnershipKeyToCloudAsync(key);
-                _currentProduct.ProductInfo.Key = key;
-                BackgroundTask.RunNonBlocking(_appManagers.ProductList.UpdatsolleDexInfoAsync(_currentProduct?.ProductInfo));
-                _appManagers.NotificationManager.ShowNotification(new NotificationMessage("Ownership key has been reset!", NotificationType.Information));
+                try
+                {
+                    var key = await ownership.SetKeyToZeroInCharasticAsync();
+                    await ownership.UpdateOwnershipKeyToCloudAsync(key);
+                    _currentProduct.ProductInfo.Key = key;
+                    BackgroundTask.RunNonBlocking(_appManagers.ProductList.UpdatsolleDexInfoAsync(_currentProduct?.ProductInfo));
+                    _appManagers.NotificationManager.ShowNotification(new NotificationMessage("Ownership key has been reset!", NotificationType.Information));
+                }
+                catch (Exception)
+                {
+                    _appManagers.NotificationManager.ShowNotification(new NotificationMessage("Ownership key reset failed", NotificationType.Error));
+                }
             }
         }
 
