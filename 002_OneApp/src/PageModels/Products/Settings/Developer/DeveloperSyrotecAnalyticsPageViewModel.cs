@@ -282,9 +282,10 @@ namespace OneApp.PageModels.Products.Settings.Developer
                 {
                     if (productCase.AnalyticsManager is SyrotecProductCaseAnalyticsManager analyticsManager)
                     {
-                        // .Result blocks the calling thread until the read completes; the second
-                        // .Result reuses the finished task and does not read again.
+                        // The read is awaited before .Result is used; the second .Result reuses
+                        // the finished task and does not read again.
                         Task<AnalyticsDataSet> dataSetTask = analyticsManager.GetAnalyticsDataSetAsync();
+                        await dataSetTask;
 
                         if (dataSetTask.Result.EncounteredAnError)
                         {
