@@ -188,7 +188,7 @@ public class EditListeningModeZaldeLioPageModel : ListArchetypeViewModel
             
         // Expects the master speaker to have been found during loading; the request is only sent
         // when one is built.
-        var request = _speaker.BuildModifyLatencyModeRequest(latencyMode);
+        var request = _speaker?.BuildModifyLatencyModeRequest(latencyMode);
         
         if (request is not null)
         {
