@@ -124,6 +124,10 @@ public class EditProjectorModePageModel : ContentArchetypeViewModel
       Value = string.Empty
     };
     // Connection choices come from the product itself, while models come from the repository.
+    if (_product == null)
+    {
+      _logger.Warn("Product is null"); return;
+    }
     var types = _product.Projector.GetProjectorConnectionTypes();
     _connectionTypesVm = new SelectInputViewModel(FeatureResources.GeneralSelectConnection, types, _sheetManager);
     TypeSelect = new FormFieldViewModel(_connectionTypesVm)
@@ -147,6 +151,11 @@ public class EditProjectorModePageModel : ContentArchetypeViewModel
       // A model matches only when both its vendor and its model appear among the split parts, e.g.
       // "V - M" gives ["V", "M"].
       var projectormode = _projectors.FirstOrDefault(x => vendormodel?.Contains(x.Vendor) == true && vendormodel?.Contains(x.Model) == true);
+      if (projectormode == null)
+      {
+        _appManagers.NotificationManager.ShowNotification(new NotificationMessage("Something went wrong updating projector settings"));
+        return;
+      }
       var updated = await _product.Projector.UpdateProjectorSettingsAsync(TypeSelect.Value, projectormode.Id, IpAddressEntry.Value, PortEntry.Value);
       if(!updated)
       {
@@ -161,7 +170,7 @@ public class EditProjectorModePageModel : ContentArchetypeViewModel
   {
     if (_product == null) return;
 
-    var enabled = await _product.Projector.SetProjectorModeEnabledAsync(!e);
+    var enabled = await _product.Projector.SetProjectorModeEnabledAsync(e);
     if (!enabled)
     {
       _appManagers.NotificationManager.ShowNotification(new NotificationMessage($"Something went wrong enabling {(e ? "enabling" : "disabling")}"));
