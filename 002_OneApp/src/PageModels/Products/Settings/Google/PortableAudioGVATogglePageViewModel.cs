@@ -67,9 +67,23 @@ public class PortableAudioGVATogglePageViewModel : FixedArchetypeModel
             return;
         }
 
+        if (_product.VoiceAssistant == null)
+        {
+            ToggleViewModel.SetValueWithoutInvokingChanges(!switchAction.Value);
+            return;
+        }
+
         // Turning off writes SelectedNoAssistant, so any other prior status is replaced, not
-        // restored. The description is updated only after the device call returns.
-        await _product.VoiceAssistant.SetVoiceAssistantStateAsync(switchAction.Value ? VoiceAssistantStatusEnum.AssistantSelectedSoftOnWiFiSetupComplete : VoiceAssistantStatusEnum.SelectedNoAssistant);
+        // restored. The description is updated only after the device call succeeds.
+        try
+        {
+            await _product.VoiceAssistant.SetVoiceAssistantStateAsync(switchAction.Value ? VoiceAssistantStatusEnum.AssistantSelectedSoftOnWiFiSetupComplete : VoiceAssistantStatusEnum.SelectedNoAssistant);
+        }
+        catch (Exception)
+        {
+            ToggleViewModel.SetValueWithoutInvokingChanges(!switchAction.Value);
+            return;
+        }
         ToggleViewModel.Description = !switchAction.Value ? FeatureResources.ProductControlGvaH9BodyDisabled : FeatureResources.ProductControlGvaH9BodyEnabled.SafeFormat(_product.ProductInfo.FriendlyName);
     }
 }
