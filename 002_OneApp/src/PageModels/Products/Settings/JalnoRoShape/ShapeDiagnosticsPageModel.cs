@@ -79,6 +79,9 @@ public class ShapeDiagnosticsPageModel : FixedArchetypeModel
 
     public Helpers.JalnoRoShapeMath.Coordinate MaxTiles { get; private set; }
 
+    /// <summary>The smallest tile coordinates; the page shifts every tile by them onto the canvas.</summary>
+    public Helpers.JalnoRoShapeMath.Coordinate MinTiles { get; private set; }
+
     public LinkedListNode<ShapeTile>? ActiveTile
     {
         get => _activeTile;
@@ -137,9 +140,10 @@ public class ShapeDiagnosticsPageModel : FixedArchetypeModel
         /// Some configurations might have tiles that have a negative x or y coordinate,
         /// which means that we need to shift all tiles in order to fit them on the canvas.
         var minCoordinate = new Helpers.JalnoRoShapeMath.Coordinate(_loadedConfiguration.Tiles.Min(t => t.CoordinateX), _loadedConfiguration.Tiles.Min(t => t.CoordinateY));
-        // Maximum plus the minimum offset. For example, X values from -2 to 3 give 3 + (-2) = 1.
+        MinTiles = minCoordinate;
+        // Maximum minus the minimum offset. For example, X values from -2 to 3 give 3 - (-2) = 5.
         // Min and Max throw if the configuration has no tiles.
-        MaxTiles = new Helpers.JalnoRoShapeMath.Coordinate(_loadedConfiguration.Tiles.Max(t => t.CoordinateX) + minCoordinate.X, _loadedConfiguration.Tiles.Max(t => t.CoordinateY) + minCoordinate.Y);
+        MaxTiles = new Helpers.JalnoRoShapeMath.Coordinate(_loadedConfiguration.Tiles.Max(t => t.CoordinateX) - minCoordinate.X, _loadedConfiguration.Tiles.Max(t => t.CoordinateY) - minCoordinate.Y);
         // LoadImage is async void. It returns at its first await, so the image may arrive after
         // the tile list has been built.
         LoadImage();
@@ -160,9 +164,9 @@ public class ShapeDiagnosticsPageModel : FixedArchetypeModel
 
     protected override async Task OnDerivedUnloadAsync()
     {
-        // Stops the tone on the tile that is current when the page unloads, so a speaker is not
-        // left sounding.
-        await SetToneOnTileAsync(_activeTile?.Value, false);
+        // Stops the tone on the tile that is current when the page unloads, or on the last tile
+        // once every tile has been played, so a speaker is not left sounding.
+        await SetToneOnTileAsync(_activeTile?.Value ?? _pages.Last?.Value, false);
         await base.OnDerivedUnloadAsync();
     }
 
@@ -226,6 +230,7 @@ public class ShapeDiagnosticsPageModel : FixedArchetypeModel
                 // ForEach with an async lambda starts every stop without waiting for it, so the
                 // summary text shows before the speakers go quiet.
                 _highlightedTiles.ForEach(async x => await SetToneOnTileAsync(x.Tile, false));
+                await SetToneOnTileAsync(_pages.Last?.Value, false);
                 BodyText = FeatureResources.ShapeConfigurationDiagnosticsNotAllSpeakersConfirmed;
                 FooterViewModel.Primary.Text = FeatureResources.GeneralYes;
                 // Yes on the failure summary skips ahead, and No restarts the whole test.

@@ -148,7 +148,7 @@ public class ShapeDiagnosticsPage : FixedArchetype
 
             var (translation, scale) = _imageHelper.GetPanAndZoom
             (
-                new Coordinate(tile.CoordinateX, tile.CoordinateY),
+                new Coordinate(tile.CoordinateX - _pageModel.MinTiles.X, tile.CoordinateY - _pageModel.MinTiles.Y),
                 new Microsoft.Maui.Graphics.Size((float)_shapeImage.Width, (float)_shapeImage.Height),
                 new Microsoft.Maui.Graphics.Size((float)_shapeGrid.Width, (float)_shapeGrid.Height)
             );
@@ -182,7 +182,7 @@ public class ShapeDiagnosticsPage : FixedArchetype
 
             foreach (var highlightedTile in _pageModel.HighlightedTiles)
             {
-                var point = _imageHelper.GetPoint(new Coordinate(highlightedTile.Tile.CoordinateX, highlightedTile.Tile.CoordinateY));
+                var point = _imageHelper.GetPoint(new Coordinate(highlightedTile.Tile.CoordinateX - _pageModel.MinTiles.X, highlightedTile.Tile.CoordinateY - _pageModel.MinTiles.Y));
                 var markerSize = _imageHelper.GetMarkerSize();
 
                 // Each marker box is 100 by 100 and anchored bottom-left through Start and End, so
