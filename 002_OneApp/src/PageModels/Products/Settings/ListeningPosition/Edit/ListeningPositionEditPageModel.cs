@@ -245,6 +245,11 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition.Edit
 
         private async void Duplicate()
         {
+            if (_product == null || _listeningPosition == null)
+            {
+                return;
+            }
+
             // An empty or null id means the duplicate failed. That leads to the dialog below.
             var id = await _product.ListeningPosition.DuplicateListeningPositionAsync(_listeningPosition.Id);
 
