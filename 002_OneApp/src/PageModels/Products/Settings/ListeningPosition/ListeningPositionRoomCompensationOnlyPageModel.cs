@@ -34,6 +34,7 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
         private bool                                        _sensingViewVisible;
         private string                                      _allSpeakers    = string.Empty;
         private string                                      _sensingSpeakerId = string.Empty;
+        private string                                      _lastMeasuredSpeakerId = string.Empty;
         private string                                      _descriptionText = string.Empty;
         /// <summary>
         /// Maps a connected speaker id to its type, used as the display name for speakers that have
@@ -231,8 +232,9 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
         /// </summary>
         private void OnCurrentAdvancedRoomCompensationMeasurementChanged(object? sender, RoomCompensationCurrentMeasurement e)
         {
-            if (!SensingSpeakerId.Equals(e.SpeakerId))
+            if (!_lastMeasuredSpeakerId.Equals(e.SpeakerId))
             {
+                _lastMeasuredSpeakerId = e.SpeakerId;
                 _speakerRole = e.SpeakerId.Convert();
                 // Speakers with a known role show the role string; others show their type from the
                 // map, or the raw id when the map has no entry.
