@@ -81,12 +81,22 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
 
         private async void OnRoomCompensationTemporaryEnableChanged(object? sender, bool e)
         {
+            if (_product is null)
+            {
+                return;
+            }
+
             // Temporary enable room compensation
             await _product.RoomCompensation.SetRoomCompensationEnabledAsync(!RoomCompensationSwitch.Value);
         }
 
         private async void DeleteRoomCompensationFilters()
         {
+            if (_product is null)
+            {
+                return;
+            }
+
             // Requires the speaker group id parameter to be a valid Guid string.
             await _product.ListeningPosition.DeleteRoomCompensationFiltersAsync(new Guid(_speakerGroupId!));
             _services.Navigation.GoBack(1);
@@ -131,7 +141,10 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition
             RoomCompensationSwitch.ValueChanged -= OnRoomCompensationTemporaryEnableChanged;
 
             // Resume room compensation when leaving the page
-            await _product.RoomCompensation.SetRoomCompensationEnabledAsync(true);
+            if (_product is not null)
+            {
+                await _product.RoomCompensation.SetRoomCompensationEnabledAsync(true);
+            }
             await base.OnDerivedUnloadAsync();
         }
         #endregion
