@@ -110,7 +110,7 @@ public class ProductAudioQualityPageModel : FixedArchetypeModel
 
     private async void PcmRadioSelectionChanged(object sender, bool value)
     {
-        if (_product is not null && !value)
+        if (_product is not null && value)
         {
             // The other radio cell is cleared first so the two options stay mutually exclusive in
             // the UI before the format is written.
@@ -122,7 +122,7 @@ public class ProductAudioQualityPageModel : FixedArchetypeModel
 
     private async void Lc3RadioSelectionChanged(object sender, bool value)
     {
-        if (_product is not null && !value)
+        if (_product is not null && value)
         {
             PcmQualityAudioCellVM.Value = false;
             
