@@ -199,11 +199,22 @@ namespace OneApp.PageModels.Products.Settings
                 if (_product is not null)
                 {
                     // The primary product is written first, then every linked secondary with the
-                    // same value, so the whole speaker link group ends in one state. Each result
-                    // is only logged, so a failed write neither stops the loop nor changes the
-                    // notification.
+                    // same value, so the whole speaker link group ends in one state. A failed write
+                    // for the primary restores the previous state and shows an error. Each secondary
+                    // result is only logged, so a failed secondary write neither stops the loop nor
+                    // changes the notification.
                     var result = await Repository.SetMozartSoftwareBetaStatusAsync(_product.ProductInfo.Serial, betaSoftwareOptedIn);
                     _logger.Info($"Product {_product.FriendlyName} is enrolled in Mozart Beta Software {result}");
+
+                    if (!result)
+                    {
+                        _mozartProductBetaSoftwareOptedIn = !betaSoftwareOptedIn;
+                        NotificationManager.ShowNotification(new NotificationMessage(
+                                FeatureResources.GeneralSomethingWentWrongCommunicatingWithThsolleDex,
+                                NotificationType.Error
+                            ));
+                        return;
+                    }
 
                     var slavsolleDexs = await SpeakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
 
