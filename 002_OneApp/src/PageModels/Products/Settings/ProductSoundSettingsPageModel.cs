@@ -727,15 +727,22 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product != null)
         {
-            await _product.Sound.SetLoudnessAsync(loudness);
-
-            // The setting is copied to the stereo-pair secondaries only after the primary write
-            // completes. A failed secondary write is unhandled in this async void method.
-            if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+            try
             {
-                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Sound.SetLoudnessAsync(loudness));
-                await Task.WhenAll(tasks);
+                await _product.Sound.SetLoudnessAsync(loudness);
+
+                // The setting is copied to the stereo-pair secondaries only after the primary write
+                // completes. A failed write is logged.
+                if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+                {
+                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var tasks = secondaries.Select(p => p.Sound.SetLoudnessAsync(loudness));
+                    await Task.WhenAll(tasks);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Warn($"Not able to set loudness {ex}");
             }
         }
     }
@@ -744,13 +751,20 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product != null)
         {
-            await _product.Sound.SetFadeInAsync(obj);
-
-            if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+            try
             {
-                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(obj));
-                await Task.WhenAll(tasks);
+                await _product.Sound.SetFadeInAsync(obj);
+
+                if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+                {
+                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(obj));
+                    await Task.WhenAll(tasks);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Warn($"Not able to set fade in {ex}");
             }
         }
     }
@@ -759,27 +773,34 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product?.Volume != null)
         {
-            // The current sensitivity is sent together with the flag, so the speaker's line-in
-            // settings are replaced as a whole rather than only DelayBypass.
-            var setup = new LineInSettings()
+            try
             {
-                DelayBypass = lowLatencyActive,
-                LineinSensitivity = Sensitivity
-            };
+                // The current sensitivity is sent together with the flag, so the speaker's line-in
+                // settings are replaced as a whole rather than only DelayBypass.
+                var setup = new LineInSettings()
+                {
+                    DelayBypass = lowLatencyActive,
+                    LineinSensitivity = Sensitivity
+                };
 
-            await _product.Volume.SetLineInSettingsAsync(setup);
-            // Writing the switch value here may raise ValueChanged again; the throttler receives
-            // the same value it just saved.
-            LowLatencyLineInSwitchCell.Value = lowLatencyActive;
+                await _product.Volume.SetLineInSettingsAsync(setup);
+                // Writing the switch value here may raise ValueChanged again; the throttler receives
+                // the same value it just saved.
+                LowLatencyLineInSwitchCell.Value = lowLatencyActive;
 
-            // Line-in settings are copied to the secondaries on products that support line-in
-            // sensitivity, not only on stereo-pair products.
-            if (_product?.ProductType?.Capabilities.SoundCapabilities.SupportsLineInSensitivity == true)
+                // Line-in settings are copied to the secondaries on products that support line-in
+                // sensitivity, not only on stereo-pair products.
+                if (_product?.ProductType?.Capabilities.SoundCapabilities.SupportsLineInSensitivity == true)
+                {
+                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var tasks = secondaries.Select(p => p.Volume.SetLineInSettingsAsync(setup));
+                    await Task.WhenAll(tasks);
+                    LineInSensitivityCell.InfoValue = Convert(_sensitivity);
+                }
+            }
+            catch (Exception ex)
             {
-                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Volume.SetLineInSettingsAsync(setup));
-                await Task.WhenAll(tasks);
-                LineInSensitivityCell.InfoValue = Convert(_sensitivity);
+                _logger.Warn($"Not able to set low latency line in {ex}");
             }
         }
     }
@@ -788,7 +809,14 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product != null)
         {
-            await _product.Sound.SetBalanceAsync(balance);
+            try
+            {
+                await _product.Sound.SetBalanceAsync(balance);
+            }
+            catch (Exception ex)
+            {
+                _logger.Warn($"Not able to set balance {ex}");
+            }
         }
     }
 
@@ -845,10 +873,10 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         try
         {
-            // Only sensitivity is set here, so the low-latency flag (DelayBypass) goes out at its
-            // default value in this request.
+            // The low-latency flag (DelayBypass) is sent with the switch's current value.
             LineInSettings setup = new LineInSettings()
             {
+                DelayBypass = LowLatencyLineInSwitchCell.Value,
                 LineinSensitivity = sensitivity
             };
 
@@ -948,13 +976,20 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product != null)
         {
-            await _product.Sound.SetBassAsync(bass);
-
-            if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+            try
             {
-                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Sound.SetBassAsync(bass));
-                await Task.WhenAll(tasks);
+                await _product.Sound.SetBassAsync(bass);
+
+                if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+                {
+                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var tasks = secondaries.Select(p => p.Sound.SetBassAsync(bass));
+                    await Task.WhenAll(tasks);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Warn($"Not able to set bass {ex}");
             }
         }
     }
@@ -963,13 +998,20 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     {
         if (_product != null)
         {
-            await _product.Sound.SetTrebleAsync(treble);
-
-            if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+            try
             {
-                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Sound.SetTrebleAsync(treble));
-                await Task.WhenAll(tasks);
+                await _product.Sound.SetTrebleAsync(treble);
+
+                if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
+                {
+                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var tasks = secondaries.Select(p => p.Sound.SetTrebleAsync(treble));
+                    await Task.WhenAll(tasks);
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Warn($"Not able to set treble {ex}");
             }
         }
     }
