@@ -63,7 +63,7 @@ namespace OneApp.PageModels.Products.Settings
             editorInput.Validator = ValidateInput;
 
             // _product is still null here because it is only resolved in OnViewInitializedAsync,
-            // so the body text is formatted with a null display name.
+            // so the body text is formatted with a null display name until it is refreshed there.
             BodyTextVM.Text = FeatureResources.RemovsolleDexOtherReasonExplanationBody.SafeFormat(_product?.ProductType.DisplayName);
 
             FooterViewModel.UseContainer = true;
@@ -90,6 +90,8 @@ namespace OneApp.PageModels.Products.Settings
             {
                 _logger.Error(e, "An error occurred while retrieving the product information");
             }
+
+            BodyTextVM.Text = FeatureResources.RemovsolleDexOtherReasonExplanationBody.SafeFormat(_product?.ProductType.DisplayName);
 
             await base.OnViewInitializedAsync(parameters);
         }
