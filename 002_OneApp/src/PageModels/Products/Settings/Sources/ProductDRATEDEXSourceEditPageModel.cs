@@ -239,7 +239,9 @@ public class ProductDRATEDEXSourceEditPageModel : ContentArchetypeViewModel
         {
             if (_product is not null)
             {
-                await _product.Sources!.SetFriendlyNameAsync(_selectedSourceId!, _sourceCellVM.ActionViewModel.Value);
+                var newName = _sourceCellVM.ActionViewModel.Value;
+                await _product.Sources!.SetFriendlyNameAsync(_selectedSourceId!, newName);
+                _selectedSourceName = newName;
             }
         }
         catch (Exception ex)
