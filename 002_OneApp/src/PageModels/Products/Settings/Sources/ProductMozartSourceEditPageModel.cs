@@ -356,7 +356,7 @@ namespace OneApp.PageModels.Products.Settings.Sources {
                 var deviceCurrentSource = uri?.Split("://")?.FirstOrDefault();
                 var currentSource = await _product.Playback.GetSourceAsStringAsync();
                 if (deviceCurrentSource == currentSource) {
-                    await _product.SceneManager.SetDirectivityAsync("shape", DirectivityVM.Value);
+                    await _product.SceneManager.SetDirectivityAsync("shape", ConvertDirectivityTextToValue(DirectivityVM.Value));
                 }
             }
         }
