@@ -141,9 +141,9 @@ namespace OneApp.PageModels.Products.Settings.Sources
                 if (_isMozartProduct)
                 {
                     var result = await _product.MozartGetAllRemoteSourcesAsync();
-                    // Only reorderable Mozart sources are kept for title lookups. The unfiltered
-                    // result is still used to build the lists.
-                    _allRemoteItems = result.Where(x => x.CanBeReordered);
+                    // All Mozart sources are kept for title lookups. The same result is also
+                    // used to build the lists.
+                    _allRemoteItems = result;
                     AssignMozartSourcesToRemoteLists(result.OfType<MozartRemoteSourceViewModel>().ToList());
                     return;
                 }
