@@ -156,26 +156,25 @@ namespace OneApp.PageModels.Products.Settings.Sources
 
         /// <summary>
         /// Mozart returns one tree, and the "TV" and "MUSIC" entries act as parents. Only available
-        /// children of the selected parent are listed. Both entries must be present, or
-        /// dereferencing their Id throws.
+        /// children of the selected parent are listed. A missing entry leaves its list empty.
         /// </summary>
         private async void AssignMozartSourcesToRemoteLists(List<MozartRemoteSourceViewModel> sources)
         {
             _tvAction = sources.FirstOrDefault(x => x.Title == "TV");
             _musicAction = sources.FirstOrDefault(x => x.Title == "MUSIC");
 
-            _tvId = _tvAction!.Id;
-            _musicId = _musicAction!.Id;
+            _tvId = _tvAction?.Id;
+            _musicId = _musicAction?.Id;
 
             if (_isTvList)
             {
-                _allTvItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => x.ParentId == _tvId && x.Available).ToList());
+                _allTvItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => _tvId != null && x.ParentId == _tvId && x.Available).ToList());
                 var tvSources = SeparateRemoteSources(_allTvItems, true);
                 Sources = tvSources;
             }
             else
             {
-                _allMusicItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => x.ParentId == _musicId && x.Available).ToList());
+                _allMusicItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => _musicId != null && x.ParentId == _musicId && x.Available).ToList());
                 var musicSources = SeparateRemoteSources(_allMusicItems, false);
                 Sources = musicSources;
             }

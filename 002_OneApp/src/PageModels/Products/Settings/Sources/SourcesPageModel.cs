@@ -170,16 +170,16 @@ public class SourcesPageModel : ListArchetypeViewModel
 
                 // Only the first action of the button counts as its startup choice; a button with
                 // no actions leaves the selection empty, so the cell shows "None".
-                _selectedTvSource = _tvAction.ActionList?.FirstOrDefault()?.ContentId ?? string.Empty;
-                _selectedMusicSource = _musicAction.ActionList?.FirstOrDefault()?.ContentId ?? string.Empty;
+                _selectedTvSource = _tvAction?.ActionList?.FirstOrDefault()?.ContentId ?? string.Empty;
+                _selectedMusicSource = _musicAction?.ActionList?.FirstOrDefault()?.ContentId ?? string.Empty;
 
                 // Only reorderable sources are offered; they are then split by the TV or MUSIC
                 // parent, and unavailable ones are left out.
                 var allItems = new LinkedList<MozartRemoteSourceViewModel>(mozartSources.Where(x => x.CanBeReordered).ToList());
 
-                _allMusicItems = new LinkedList<RemoteSourceViewModel>(allItems.Where(x => x.ParentId == _musicAction.Id && x.Available).ToList());
+                _allMusicItems = new LinkedList<RemoteSourceViewModel>(allItems.Where(x => _musicAction != null && x.ParentId == _musicAction.Id && x.Available).ToList());
 
-                _allTvItems = new LinkedList<RemoteSourceViewModel>(allItems.Where(x => x.ParentId == _tvAction.Id && x.Available));
+                _allTvItems = new LinkedList<RemoteSourceViewModel>(allItems.Where(x => _tvAction != null && x.ParentId == _tvAction.Id && x.Available));
             }
             else
             {
