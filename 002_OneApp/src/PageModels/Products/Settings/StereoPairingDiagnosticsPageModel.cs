@@ -255,36 +255,44 @@ internal class StereoPairingDiagnosticsPageModel : ContentArchetypeViewModel
     }
 
     /// <summary>
-    /// async void, so exceptions thrown here are not caught by any caller. A disconnected product
-    /// is only logged, and the reset is still attempted.
+    /// async void, so exceptions are caught and logged here because no caller would catch them. A
+    /// disconnected product is logged and the reset is skipped.
     /// </summary>
     private async void ResetCounters()
     {
-        if (_product != null)
+        try
         {
-            if (_product.IsConnected == false)
+            if (_product != null)
             {
-                _logger.Debug(() => { return $"product not connected"; });
-            }
-            await _product.SpeakerLink.ResetCountersAsync();
-            // Waits a second before re-reading so the speaker can apply the reset first. Reading
-            // right away could return the old values.
-            await Task.Delay(1000);
-            _primaryData = await _product.SpeakerLink.GetSpeakerLinkDiagnosticsAsync();
-
-            if (_primaryData != null)
-            {
-                if (_primaryData.SpeakerLinkDiagnosticsData is null)
+                if (_product.IsConnected == false)
                 {
-                    _logger.Debug(() => { return $"SpeakerLinkDiagnosticsData ís null"; });
+                    _logger.Debug(() => { return $"product not connected"; });
                     return;
                 }
+                await _product.SpeakerLink.ResetCountersAsync();
+                // Waits a second before re-reading so the speaker can apply the reset first. Reading
+                // right away could return the old values.
+                await Task.Delay(1000);
+                _primaryData = await _product.SpeakerLink.GetSpeakerLinkDiagnosticsAsync();
 
-                // Cleared only once new data exists, so a failed refresh keeps the old rows.
-                PrimaryCounters.Clear();
-                LinkRssiViewModel.InfoValue = _primaryData.SpeakerLinkDiagnosticsData?.SpeakerLinkWirelessstatus?.NetworkInfo?.Rssi;
-                SetCounters(_primaryData?.SpeakerLinkDiagnosticsData?.Counters);
+                if (_primaryData != null)
+                {
+                    if (_primaryData.SpeakerLinkDiagnosticsData is null)
+                    {
+                        _logger.Debug(() => { return $"SpeakerLinkDiagnosticsData ís null"; });
+                        return;
+                    }
+
+                    // Cleared only once new data exists, so a failed refresh keeps the old rows.
+                    PrimaryCounters.Clear();
+                    LinkRssiViewModel.InfoValue = _primaryData.SpeakerLinkDiagnosticsData?.SpeakerLinkWirelessstatus?.NetworkInfo?.Rssi;
+                    SetCounters(_primaryData?.SpeakerLinkDiagnosticsData?.Counters);
+                }
             }
+        }
+        catch (Exception e)
+        {
+            _logger.Warn($"Unable to reset speakerlink counters {e}");
         }
     }
 
