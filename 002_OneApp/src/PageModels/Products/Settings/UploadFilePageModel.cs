@@ -91,15 +91,12 @@ public class UploadFilePageModel : ContentArchetypeViewModel
 	private async void UploadImagesAsync()
 	{
 		OverlayView.Instance.OverlayViewModel.IsLoading = true;
+		List<Stream> streams = new List<Stream>();
 		try
 		{
-			List<Stream> streams = new List<Stream>();
 			foreach (FileResult item in _fileCollection)
 			{
-				using (Stream stream = await item.OpenReadAsync())
-				{
-					streams.Add(stream);
-				}
+				streams.Add(await item.OpenReadAsync());
 			}
 			await _streamUploader.UploadStreamsAsync(streams);
 			_notificationManager.ShowNotification(new NotificationMessage(FeatureResources.UploadImage, NotificationType.Success));
@@ -110,6 +107,14 @@ public class UploadFilePageModel : ContentArchetypeViewModel
 			// notification instead of the success one.
 			_logger.Warn(ex, $"Caught exception while attempting to upload images. Message: {ex.Message}");
 			_notificationManager.ShowNotification(new NotificationMessage(FeatureResources.UploadImageFailed, NotificationType.Error));
+		}
+		finally
+		{
+			foreach (Stream stream in streams)
+			{
+				stream.Dispose();
+			}
+			OverlayView.Instance.OverlayViewModel.IsLoading = false;
 		}
 	}
 }
