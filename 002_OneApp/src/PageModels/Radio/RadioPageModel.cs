@@ -98,7 +98,18 @@ public class RadioPageModel : PageViewModelBase
         {
             // Stations are cached here and again at the start of the build, so one refresh loads
             // them twice.
-            await NetRadioClient.LoadAndCacheStationsAsync();
+            try
+            {
+                await NetRadioClient.LoadAndCacheStationsAsync();
+            }
+            catch (Exception e)
+            {
+                _logger.Error(e, "Failed to load radio views");
+                _notificationManager.ShowNotification(new NotificationMessage(FeatureResources.RadioFailedToLoadRadioCategories,
+                                                                              NotificationType.Error,
+                                                                              CooldownDuration.Default));
+                return;
+            }
             await BuildRadioViewsAsync();
         }
     }
