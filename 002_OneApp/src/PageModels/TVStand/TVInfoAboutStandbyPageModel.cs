@@ -30,8 +30,8 @@ internal class TVInfoAboutStandbyPageModel : ImageTextArchetypeViewModel
     private string _measureButtonText = FeatureResources.WallMountMoveToWall;
     private bool _isSetupFlow = true;
     /// <summary>
-    /// Stays -1 until the first AngleChanged event arrives. Confirming before any event uses -1 and
-    /// then subtracts 0.2, giving -1.2.
+    /// Stays -1 until the angle is read on init or an AngleChanged event arrives. Confirming before
+    /// either uses -1 and then subtracts 0.2, giving -1.2.
     /// </summary>
     private float _currentAngle = -1;
     private bool _moveOutButton = true;
@@ -75,6 +75,7 @@ internal class TVInfoAboutStandbyPageModel : ImageTextArchetypeViewModel
         ProductInfo = _product.ProductInfo;
         ProductImageType = Core.Models.Images.ProductImageType.TVStandbyTest;
         StandAngles currentAngle = await _product.TvStand.GetAngleAsync();
+        _currentAngle = currentAngle.CurrentAngle;
         // If the mount already stands more than 3 degrees out, the button starts in its move-back
         // state so that its label matches the mount's position.
         if (currentAngle.CurrentAngle > 3)
