@@ -226,7 +226,7 @@ public class LanguageUpdateSoftwarePageViewModel : UpdatingImageContentArchetype
             attempt++;
             await Task.Delay(1000);
         }
-        while (attempt < 20 && portableDevice is null);
+        while (attempt < 20);
     }
 
     /// <summary>
