@@ -223,11 +223,21 @@ public class BeamControlViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// async void is required for the command; a failure in ChangeBeamAsync is not caught here.
+    /// async void is required for the command; a failure in ChangeBeamAsync is caught here.
     /// </summary>
     private async void UserSelectedBeam(ZaldeLioDirection zaldeLioDirection)
     {
-        await ChangeBeamAsync(zaldeLioDirection);
+        try
+        {
+            await ChangeBeamAsync(zaldeLioDirection);
+        }
+        catch (Exception e)
+        {
+            _logger.Warn($"Failed setting direction with {e}");
+            var notification = new NotificationMessage(FeatureResources.ZaldeLioFailedToEditConfigurations,
+                NotificationType.InAppMessage, CooldownDuration.Short);
+            _notificationManager.ShowNotification(notification);
+        }
     }
 
     private async Task ChangeBeamAsync(ZaldeLioDirection direction)
