@@ -71,6 +71,7 @@ public class WelcomePage : ContentArchetype
                 _videoPlayer.Handler.DisconnectHandler();
             }
 
+            _gridContainer.Remove(_videoPlayer);
             _videoPlayer = null;
         }
     }
