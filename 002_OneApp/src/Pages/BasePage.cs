@@ -155,17 +155,11 @@ namespace OneApp.Pages
                 _pageModel.RightNavigationItemsChanged += PageModel_RightNavigationItemsChanged;
 
             }
-            // These lambdas are added on every appearing and never removed, so handlers pile up on
-            // the shared overlay instance.
-            OverlayView.Instance.PlayerVisibilityChanged += (object sender, bool isPlayerOpen) =>
-            {
-                AccessibilityHelper.DisableBackgroundContent(Content, isPlayerOpen, true);
-            };
+            // These handlers are added on every appearing and removed on disappearing, on the
+            // shared overlay instance.
+            OverlayView.Instance.PlayerVisibilityChanged += OverlayOnPlayerVisibilityChanged;
 
-            OverlayView.Instance.SheetVisibilityChanged += (object sender, bool isSheetVisible) =>
-            {
-                AccessibilityHelper.DisableBackgroundContent(Content, isSheetVisible, true);
-            };
+            OverlayView.Instance.SheetVisibilityChanged += OverlayOnSheetVisibilityChanged;
 
             // Both hooks run back to back, before loading starts.
             OnViewLoading();
@@ -185,6 +179,9 @@ namespace OneApp.Pages
             // unknown handler is a no-op.
             _pageModel.BackButtonTypeChanged -= PageModelOnBackButtonTypeChanged;
             _pageModel.RightNavigationItemsChanged -= PageModel_RightNavigationItemsChanged;
+
+            OverlayView.Instance.PlayerVisibilityChanged -= OverlayOnPlayerVisibilityChanged;
+            OverlayView.Instance.SheetVisibilityChanged -= OverlayOnSheetVisibilityChanged;
 
             BackgroundTask.RunNonBlocking(_pageModel?.UnloadAsync());
 
@@ -233,6 +230,16 @@ namespace OneApp.Pages
         private void PageModel_RightNavigationItemsChanged(object sender, EventArgs e)
         {
             SetMenuActions();
+        }
+
+        private void OverlayOnPlayerVisibilityChanged(object sender, bool isPlayerOpen)
+        {
+            AccessibilityHelper.DisableBackgroundContent(Content, isPlayerOpen, true);
+        }
+
+        private void OverlayOnSheetVisibilityChanged(object sender, bool isSheetVisible)
+        {
+            AccessibilityHelper.DisableBackgroundContent(Content, isSheetVisible, true);
         }
 
         private void PageModelOnBackButtonTypeChanged(object sender, EventArgs e)
