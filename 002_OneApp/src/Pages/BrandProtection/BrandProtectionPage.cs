@@ -42,7 +42,6 @@ public class BrandProtectionPage : BasePage
             {
                 productImage,
                 errorLayout,
-                buttonsLayout,
                 buttonsLayout
             }
         };
