@@ -56,7 +56,7 @@ namespace OneApp.Pages
 
             _logEntriesList = new CollectionView
             {
-                ItemSizingStrategy = ItemSizingStrategy.MeasureFirstItem,
+                ItemSizingStrategy = ItemSizingStrategy.MeasureAllItems,
                 HorizontalScrollBarVisibility = Microsoft.Maui.ScrollBarVisibility.Never,
                 ItemTemplate = new DataTemplate(() =>
                 {
