@@ -24,6 +24,8 @@ public class MenuAccountControlFinalizationPage : ContentArchetype
             RowSpacing = SharedDimens.Spacing16
         };
         siteGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+        for (var i = 0; i < 7; i++)
+            siteGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
         // Sections fill one row each, top to bottom; the last add uses rowIndex without
         // incrementing because nothing follows.
         var rowIndex = 0;
