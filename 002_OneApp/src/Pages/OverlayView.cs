@@ -150,11 +150,11 @@ internal class OverlayView : ContentView
     {
         // Collapses the row to 0 when the mini player is hidden, otherwise 64.
         _playerRow.SetBinding(
-            HeightProperty,
+            RowDefinition.HeightProperty,
             new Binding(
                 path: nameof(OverlayViewModel.IsMiniPlayerVisible),
                 mode: BindingMode.OneWay,
-                converter: new ObjectToObjectConverter(true) { FalseObject = 0, TrueObject = MiniplayerHeight }));
+                converter: new ObjectToObjectConverter(true) { FalseObject = new GridLength(0), TrueObject = new GridLength(MiniplayerHeight) }));
         _miniPlayer!.BindingContext = _overlayViewModel;
         _container.Add(_miniPlayer, column: 0, row: 1);
     }
@@ -232,11 +232,11 @@ internal class OverlayView : ContentView
         _tabbar.SetBinding(IsVisibleProperty, new Binding(nameof(OverlayViewModel.IsTabbarVisible), mode: BindingMode.OneWay, source: _overlayViewModel));
         // Same pattern as the mini player row: 0 when hidden, 56 when shown.
         _tabbarRow.SetBinding(
-            HeightProperty,
+            RowDefinition.HeightProperty,
             new Binding(
                 path: nameof(OverlayViewModel.IsTabbarVisible),
                 mode: BindingMode.OneWay,
-                converter: new ObjectToObjectConverter(true) { FalseObject = 0, TrueObject = TabbarHeight }));
+                converter: new ObjectToObjectConverter(true) { FalseObject = new GridLength(0), TrueObject = new GridLength(TabbarHeight) }));
         _container.Add(_tabbar, column: 0, row: 2);
     }
 
