@@ -179,10 +179,10 @@ internal class PlayerTabletView : ContentView, IPlayerView
                 // = 41, the volume column is 512 - 100 - 41 = 371 and the multiroom column is 100
                 // - 41 = 59. The four middle columns then still add up to 512, so the controls
                 // stay as wide as the default cover.
-                double artCoverHeight = height - 370;
+                double artCoverHeight = Math.Min(height - 370, DefaultCoverArtWidth);
                 _artCoverRow.Height = artCoverHeight;
-                // If the height exceeds 882 this spacing would turn negative, but the small-screen
-                // branch only runs below 902, which keeps artCoverHeight under 532.
+                // The cover row is capped at the default cover width, so this spacing never turns
+                // negative.
                 double spacing = (DefaultCoverArtWidth - artCoverHeight) / 2;
                 _volumeCol.Width = DefaultCoverArtWidth - DefaultMultiroomWidth - spacing;
                 _multiroomCol.Width = DefaultMultiroomWidth - spacing;
