@@ -224,14 +224,16 @@ namespace OneApp.Pages.Player
                         var tasks = new List<Task>();
 
                         // Only the control that matches the volume mode is faded in; the other
-                        // stays hidden through its IsVisible binding.
+                        // is made opaque at once and stays hidden through its IsVisible binding.
                         if (!playerView._viewModel.IsLegacyVolume)
                         {
                             tasks.Add(playerView._playerVolumeSliderContainer.FadeTo(1));
+                            playerView._legacyVolumeView.Opacity = 1;
                         }
                         else
                         {
                             tasks.Add(playerView._legacyVolumeView.FadeTo(1));
+                            playerView._playerVolumeSliderContainer.Opacity = 1;
                         }
 
                         tasks.Add(playerView._multiroomButton.FadeTo(1));
@@ -244,10 +246,12 @@ namespace OneApp.Pages.Player
 
                         if (!playerView._viewModel.IsLegacyVolume)
                         {
+                            playerView._legacyVolumeView.Opacity = 1;
                             await playerView._playerVolumeSliderContainer.FadeTo(1);
                         }
                         else
                         {
+                            playerView._playerVolumeSliderContainer.Opacity = 1;
                             await playerView._legacyVolumeView.FadeTo(1);
                         }
                     }
