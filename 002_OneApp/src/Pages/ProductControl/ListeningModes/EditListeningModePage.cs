@@ -80,7 +80,7 @@ public class EditListeningModePage : FixedArchetype
         var tabBar = new RowDefinition(48); 
         // The tab row collapses to zero height when there is no advanced page, so the pad fills
         // the whole grid; 48 must match the fixed height given to the row above.
-        tabBar.SetBinding(HeightProperty, nameof(_viewModel.HasAdvancedPage), BindingMode.Default, new ObjectToObjectConverter {TrueObject = 48, FalseObject = 0});
+        tabBar.SetBinding(RowDefinition.HeightProperty, nameof(_viewModel.HasAdvancedPage), BindingMode.Default, new ObjectToObjectConverter {TrueObject = new GridLength(48), FalseObject = new GridLength(0)});
         var grid = new Grid { 
             RowDefinitions = new RowDefinitionCollection
             {
