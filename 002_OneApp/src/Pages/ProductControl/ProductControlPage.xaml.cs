@@ -350,10 +350,11 @@ public class ProductControlPage : ProductControlScrollPage
             if (tile == null)
             {
                 _logger.Warn("Couldn't find a tile view matching tile viewmodel");
+                return;
             }
 
-            // A view model with no matching view is still recorded, so the unload loops also reach
-            // its view model.
+            // Only a view model with a matching view is recorded, so the unload loops reach both
+            // its view and its view model.
             _tiles.Add((tile!, tileViewModel));
 
             // The first tile always opens a row (row -1 means none yet); after that a tile whose
