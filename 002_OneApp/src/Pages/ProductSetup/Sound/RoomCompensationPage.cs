@@ -64,6 +64,7 @@ public class RoomCompensationPage : ContentArchetypeBase
 
         // Replaced on every SetupViews run. ShowStereo picks the stand image instead of the
         // standard one.
+        RemoveIfHasParent(_productImage);
         _productImage = new CustomImage
         {
             ProductInfo = _pageModel.ProductInfo,
@@ -135,6 +136,7 @@ public class RoomCompensationPage : ContentArchetypeBase
         // Label text is taken from ListeningText once, when the overlay is built.
         _labelAnimator = new LabelDotLoadingAnimation(measuringAnimationLabel, _pageModel.ListeningText);
 
+        _overlay.Children.Clear();
         RemoveIfHasParent(_measuringAnimation);
         _overlay.Children.Add(_measuringAnimation);
         RemoveIfHasParent(measuringAnimationLabel);
