@@ -30,10 +30,12 @@ public class ProductSupportBluetoothPairingImageContentPage : ImageContentArchet
     protected override void OnViewLoadedAndVisible()
     {
         Title = _pageModel.PageTitle;
-        // Labels are created on each visible event, and every call adds new children to the grid,
-        // so they are built after the view is shown.
-        InitializeBodyLabel();
-        InitializeNoteLabel();
+        // Labels are created on the first visible event only, so the grid holds one of each,
+        // and they are built after the view is shown.
+        if (BodyLabel == null)
+            InitializeBodyLabel();
+        if (NoteLabel == null)
+            InitializeNoteLabel();
         SetupLayoutConstraints();
         base.OnViewLoadedAndVisible();
     }
