@@ -28,7 +28,7 @@ public class ProductSupportVideoPage : VideoContentArchetype
     protected override void OnViewLoadedAndVisible()
     {
         Title = _pageModel.PageTitle;
-        // Labels are created on each visible event, and each call adds new children to the grid.
+        // Labels are created on each visible event, replacing any earlier ones in the grid.
         InitializeBodyLabel();
         InitializeNoteLabel();
         SetupLayoutConstraints();
@@ -37,6 +37,8 @@ public class ProductSupportVideoPage : VideoContentArchetype
     
     private void InitializeBodyLabel()
     {
+        if (BodyLabel != null)
+            _rootStack.Remove(BodyLabel);
         BodyLabel = new BodyTextView();
         BodyLabel.SetBinding(BodyTextView.SpanTextProperty, nameof(_pageModel.BodyText));
         _rootStack.Add(BodyLabel);
@@ -44,6 +46,8 @@ public class ProductSupportVideoPage : VideoContentArchetype
     
     private void InitializeNoteLabel()
     {
+        if (NoteLabel != null)
+            _rootStack.Remove(NoteLabel);
         // The note is limited to five word-wrapped lines.
         NoteLabel = new B21Label
         {
