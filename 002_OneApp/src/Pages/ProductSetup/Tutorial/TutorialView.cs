@@ -37,16 +37,16 @@ public class TutorialView : Grid
             {
                 _image.ProductImage = newImage;
                 _image.ProductInfo = productInfo;
+                _oldImageType = newImage;
             }
             else
             {
+                // Recorded before the fade starts, so a step change during the fade compares
+                // against the type now being shown.
+                _oldImageType = newImage;
                 // Apply the fade animation
                 await FadeNewImageInAsync(productInfo, newImage);
             }
-
-            // Recorded after the fade completes, so a step change during the fade still compares
-            // against the previous type.
-            _oldImageType = newImage;
         }
     }
 
