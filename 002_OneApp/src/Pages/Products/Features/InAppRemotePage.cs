@@ -55,8 +55,10 @@ public class InAppRemotePage : BasePage
 
     protected override void OnViewLoadedAndVisible()
     {
-        // Each load creates new header and arrow views and adds them to the same cells, so earlier
-        // instances stay in the grid beneath them.
+        // Each load removes earlier header and arrow views, then creates new ones and adds them to
+        // the same cells.
+        if (_remoteHeaderControl != null) _grid.Remove(_remoteHeaderControl);
+        if (_remoteArrowControlView != null) _grid.Remove(_remoteArrowControlView);
         _remoteHeaderControl = new RemoteHeaderControlsView(_viewModel.RemoteHeaderControlViewModel);
         _remoteArrowControlView = new RemoteArrowControlView(_viewModel.RemoteArrowNavigationViewModel);
 
