@@ -54,12 +54,14 @@ namespace OneApp.Pages.Products
 
             if (width > 0)
             {
+                var firstLayout = !_initedColors;
                 SetupColors();
                 _imageSize = new Size(ImageView.Width, ImageView.Height);
                 AnimatePanAndZoom(_viewModel.PanAndZoom);
-                // Selects the first swatch. With no colours, Key is null and the null model goes
-                // to TryExecute.
-                OnColorTapped(_colors.FirstOrDefault().Key);
+                // Selects the first swatch on the first layout only. With no colours, Key is null
+                // and the null model goes to TryExecute.
+                if (firstLayout)
+                    OnColorTapped(_colors.FirstOrDefault().Key);
             }
         }
 
