@@ -138,13 +138,13 @@ public class ShapeDiagnosticsPage : FixedArchetype
         var tile = _pageModel.ActiveTile?.Value;
         if (tile != null)
         {
-            // Old highlight markers are removed before zooming. The list itself is not cleared
-            // here, so removed grids stay in it.
+            // Old highlight markers are removed before zooming and the list is cleared.
             foreach (var item in _highlightedCircles)
             {
                 _shapeGrid.Children.Remove(item);
                 item.Children.Clear();
             }
+            _highlightedCircles.Clear();
 
             var (translation, scale) = _imageHelper.GetPanAndZoom
             (
@@ -166,7 +166,10 @@ public class ShapeDiagnosticsPage : FixedArchetype
             _speakerLabel.Text = tile.FriendlyName;
             
             _speakerCircle.Margin = new Thickness(0);
-            _shapeGrid.Children.Add(_circleGrid);
+            if (!_shapeGrid.Children.Contains(_circleGrid))
+            {
+                _shapeGrid.Children.Add(_circleGrid);
+            }
             
             _circleGrid.FadeTo(1);
         }
@@ -179,6 +182,12 @@ public class ShapeDiagnosticsPage : FixedArchetype
             
             _shapeImage.TranslateTo(0, 0);
             _shapeImage.ScaleTo(1);
+
+            foreach (var item in _highlightedCircles)
+            {
+                _shapeGrid.Children.Remove(item);
+            }
+            _highlightedCircles.Clear();
 
             foreach (var highlightedTile in _pageModel.HighlightedTiles)
             {
