@@ -37,13 +37,13 @@ namespace OneApp.Pages.Products.Settings {
             };
             stackLayout.Add(_descriptionView);
 
-            // The disclaimer is created and bound but never added to the stack, so it does not
-            // appear on screen.
+            // The disclaimer is created, bound and added to the stack below the description.
             _disclaimerView = new B12Label {
                 MaxLines = 0,
                 Margin = new Thickness(16, 8),
                 VerticalOptions = LayoutOptions.End
             };
+            stackLayout.Add(_disclaimerView);
 
             // Bindings use property names from the view model, so renaming those properties
             // silently breaks the text.
