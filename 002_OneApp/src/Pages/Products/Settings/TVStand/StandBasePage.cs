@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Maui.Controls;
@@ -90,9 +91,9 @@ public class StandBasePage : FixedArchetype
             if (width > height)
             {
                 // In landscape the middle column is held at 500 wide by splitting the rest evenly;
-                // e.g. width 900 gives side columns of 200. Widths under 500 give a negative
-                // spacing.
-                double spacing = (width - 500) / 2;
+                // e.g. width 900 gives side columns of 200. Widths under 500 give a spacing of
+                // zero.
+                double spacing = Math.Max(0, (width - 500) / 2);
                 _leftCol.Width = new GridLength(spacing);
                 _rightCol.Width = new GridLength(spacing);
             }
