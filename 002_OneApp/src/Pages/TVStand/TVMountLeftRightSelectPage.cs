@@ -65,7 +65,8 @@ internal class TVMountLeftRightSelectPage : FixedArchetype
 	{
 		base.OnSizeAllocated(width, height);
 
-		// Skips the work when the width equals the last width that took the landscape branch.
+		// Skips the work when the width equals the last width that took the landscape branch; a
+		// collapsed layout resets it, so the next landscape width is laid out again.
 		if (Math.Abs(width - _width) <= 0) return;
 	
 		// In portrait or at 500 wide or less, both side columns collapse and the centre column
@@ -74,6 +75,7 @@ internal class TVMountLeftRightSelectPage : FixedArchetype
 		{
 			_leftCol.Width = 0;
 			_rightCol.Width = 0;
+			_width = 0;
 				
 			return;
 		}
