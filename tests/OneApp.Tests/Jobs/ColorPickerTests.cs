@@ -50,4 +50,30 @@ public class ColorPickerTests
             Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
         }
     }
+
+    /// <summary>The multipart list (GetMultipartColorListTask) of a package whose colour ids have one part: each colour
+    /// ends there, with no sub-colours to pick next.</summary>
+    [Fact]
+    public async Task AMultipartListOfOnePartColourIdsEndsAtEachColour()
+    {
+        Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", "PARIS,CL000025,127.0.0.7");
+        try
+        {
+            using var app = new AppJoin();
+            Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+            await app.Get<IAccountManager>().InitializeCachesFromCloud();
+            var product = app.Get<IProductManager>().AllProducts.Single(p => p.ProductInfo.Serial == "CL000025");
+            await app.Get<IAssetManager>().InitializeAsync();
+            await app.Get<IAssetManager>().FetchGenericAssetPackageAsync(product.ProductType);
+            await app.Get<IAssetManager>().FetchColorAssetPackagesAsync(product.ProductType);
+
+            var colors = app.Get<IAssetManager>().GetMultipartColorPickerData(product.ProductType);
+            Assert.Equal(["natural", "black", "gold"], colors.Select(c => c.ColorId));
+            Assert.All(colors, c => Assert.Null(c.SubColorPickerData));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ONEAPP_CLOUD_PRODUCTS", null);
+        }
+    }
 }
