@@ -30,4 +30,18 @@ public class HomesTests
         await homes.RefreshDeviceLocationsAsync();
         Assert.Null(homes.GetDeviceLocation(home.Id));
     }
+
+    [Fact]
+    public async Task ADeletedHomeLeavesTheListBeforeTheNextRefresh()
+    {
+        using var app = new AppJoin();
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        var homes = app.Get<IDeviceLocationManager>();
+        var created = await homes.CreateLocationWithProductsAsync("Cabin", "Kitchen", new List<IProduct>(), "DK", storeWifiSsid: false);
+        await homes.InitializeAsync();
+
+        Assert.True(await homes.DeleteLocationAsync(created.Id));
+
+        Assert.Null(homes.GetDeviceLocation(created.Id));
+    }
 }
