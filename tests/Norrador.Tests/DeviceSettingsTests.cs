@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using OneApp;
 using Resco.UIElements;
@@ -102,6 +104,25 @@ namespace Norrador.Tests
             Assert.Equal(0, new core_class().read_network_address_file(g, ref ips, ref ports));
             Assert.Equal(new[] { "127.0.0.1" }, ips);
             Assert.Equal(new[] { "2001" }, ports);
+        }
+
+        [Fact]
+        public void Sample_time_of_a_second_or_more_is_set_in_a_german_culture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("0\r", rtgom.setsampletimetemp(1500));
+                Assert.Equal("1500", rtgom.getsampletime().Trim());
+                g.set_sample_time_ms(2000);
+                new core_class().setsampletimetemp(md, g);
+                Assert.Equal("2000", rtgom.getsampletime().Trim());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
