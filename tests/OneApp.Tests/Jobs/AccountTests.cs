@@ -57,4 +57,14 @@ public class AccountTests
         Assert.Equal(("US", "en"), (cache.Get().ContactInfo.CountryCode, cache.Get().ContactInfo.Language));
         Assert.Equal("US", (await app.Get<IRepository>().GetAccountAppInfoAsync()).Contact.CountryCode);
     }
+
+    [Fact]
+    public void ANewPasswordItsConfirmationDoesNotMatchCannotBeSaved()
+    {
+        using var app = new AppJoin();
+        var page = app.Get<OneApp.PageModels.Menu.Account.MenuAccountPasswordViewModel>();
+        (page.CurrentPassword.Value, page.NewPassword.Value, page.NewPasswordConfirm.Value) = (AppJoin.TestPassword, "Secret123", "Secret124");
+
+        Assert.False(page.SaveCommand.CanExecute(null));
+    }
 }
