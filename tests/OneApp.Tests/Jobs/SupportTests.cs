@@ -3,10 +3,14 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
 using OneApp.Core.Models.Mail;
+using OneApp.Core.Models.Support;
 using OneApp.Interfaces;
 using OneApp.Managers;
+using OneApp.PageModels.Menu.Support;
 using OneApp.Sources.Radio.Clients;
 using OneApp.Sources.Radio.Models;
+using OneApp.Strings;
+using System.Text.Json;
 using Xunit;
 
 namespace OneApp.Tests.Jobs;
@@ -42,6 +46,17 @@ public class SupportTests
         using var app = await SignedInAsync();
 
         Assert.True(await app.Get<ISupportGateway>().SubmitFeedbackAsync(new CloudApiRegisterFeedbackModel { UserTitle = "Sound", UserMessage = "No sound", FeedbackType = "Issue", IsAppFeedback = true }));
+    }
+
+    [Fact]
+    public async Task AMessageAboutTheAppItselfOpensWithTheAppChosen()
+    {
+        using var app = await SignedInAsync();
+        var page = app.Get<MenuSendUsAMessagePageModel>();
+
+        // What OnSend keeps for the app entry: no product.
+        await page.SetParametersAsync(new Dictionary<string, string> { [MenuSendUsAMessagePageModel.UserFeedbackKey] = JsonSerializer.Serialize(new UserFeedback { Category = "Sound" }) });
+        Assert.Equal(FeatureResources.SupportProductApp, page.ProductSelect.Value);
     }
 
     [Fact]
