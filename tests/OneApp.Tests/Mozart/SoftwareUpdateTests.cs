@@ -33,4 +33,16 @@ public class SoftwareUpdateTests
         Assert.Null(await job.App.Get<OneApp.Dratedex.Interfaces.IJalnoRoShapeManager>().ObtainSoundWallStatusAsync(product));
         Assert.Equal(SetupUpdateCheckState.NoUpdateAvailable, await product.SoftwareUpdate.CheckForUpdateAvailableAsync());
     }
+
+    [Fact]
+    public async Task AFoundUpdateMarksMyProductsInTheSettingsMenu()
+    {
+        using var job = new MozartJob(version: "2.0.0");
+        var product = await job.ConnectAsync();
+        Assert.True((await job.App.Get<OneApp.Syrotec.Managers.Session.ISessionManager>().UpdateSession.DoesThisProductHaveAnUpdateAsync(product)).ProductHasUpdate);
+
+        var menu = job.App.Get<OneApp.PageModels.Menu.Settings.MenuSettingsViewModel>();
+        await menu.LoadAsync();
+        Assert.True(((OneApp.Controls.ViewModels.ListItems.ActionCell.CommandActionCellViewModel)menu.ActionList[1]).IsNotificationDotVisible);
+    }
 }
