@@ -49,4 +49,23 @@ public class SourcesTests
         trigger = (await product.ContentTrigger.GetContentTriggersAsync()).Single(t => t.Id == "lineIn");
         Assert.Equal(("Line-In", (double?)null), (trigger.Title, trigger.SourceGain));
     }
+
+    [Fact]
+    public async Task ANewLineInSensitivityKeepsLowLatencyOn()
+    {
+        using var job = new MozartJob(version: "3.4.0");
+        var product = await job.ConnectAsync();
+        await product.Volume.SetLineInSettingsAsync(new LineInSettings { DelayBypass = true, LineinSensitivity = LineInSensitivity.Medium });
+
+        // The Sound page for the product with its low-latency switch loaded on (its own load shows the loading overlay,
+        // whose fade the host does not run), and the sensitivity picked from its list.
+        var page = job.App.Get<OneApp.PageModels.Products.Settings.ProductSoundSettingsPageModel>();
+        const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        page.GetType().GetField("_product", Private)!.SetValue(page, product);
+        page.LowLatencyLineInSwitchCell.SetValueWithoutInvokingChanges(true);
+        await (Task)page.GetType().GetMethod("SetLineInSensitivity", Private)!.Invoke(page, [LineInSensitivity.High])!;
+
+        var lineIn = await product.Volume.GetLineInSettingsAsync();
+        Assert.Equal((LineInSensitivity.High, true), (lineIn.LineinSensitivity, lineIn.DelayBypass));
+    }
 }
