@@ -28,9 +28,10 @@ public class UploadFilePageModel : ContentArchetypeViewModel
 	private static readonly new ILogger _logger = LoggerFactory.CreateLogger("UploadFilePageModel");
 	private List<FileResult> _fileCollection = new List<FileResult>();
 
-	public UploadFilePageModel(INotificationManager notificationManager)
+	public UploadFilePageModel(INotificationManager notificationManager, IStreamUploader streamUploader)
 	{
 		_notificationManager = notificationManager;
+		_streamUploader = streamUploader;
 		FooterViewModel.IsStatic = true;
 		// The trailing false starts the upload button disabled; PickImagesAsync turns it on.
 		FooterViewModel.UsePrimaryButton(FeatureResources.ProductHealthCenterUploadFilesUploadButton, new RelayCommand(UploadImagesAsync), false);
