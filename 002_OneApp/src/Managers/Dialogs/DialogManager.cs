@@ -72,7 +72,6 @@ public class DialogManager : IDialogManager
                 dialog.IsDismiseed = true;
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
-                    dialog.IsDismiseed = true;
                     await dialog.DismissContentAsync(false);
                     OverlayView.DialogContainer.Remove(dialog);
                     if (_currentShowingDialog == dialog)
@@ -144,7 +143,6 @@ public class DialogManager : IDialogManager
                 {
                     // The model is notified before any dismiss animation runs.
                     model.NotifyDialogHasBeenDismissed();
-                    dialog.IsDismiseed = true;
                     await view.OnDismissedAsync();
                     await dialog.DismissContentAsync(false);
                     OverlayView.DialogContainer.Remove(dialog);
