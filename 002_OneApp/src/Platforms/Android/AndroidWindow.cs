@@ -103,9 +103,11 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
     var toolbar = this.FindView<Google.Android.Material.AppBar.MaterialToolbar>(root);
     // The toolbar must leave the app bar before it can be added to the coordinator, because
     // Android rejects adding a view that still has a parent.
-    _navigationBar.RemoveView(toolbar);
-    _coordinatorView.RemoveView(_navigationBar);
-    _coordinatorView.AddView(toolbar);
+    if (toolbar != null && _navigationBar != null) {
+      _navigationBar.RemoveView(toolbar);
+      _coordinatorView.RemoveView(_navigationBar);
+      _coordinatorView.AddView(toolbar);
+    }
 
     // remove the background on the toolbar to avoid overlapping the with custom view
     if (toolbar != null) {
@@ -182,7 +184,7 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
       // 3. If tabbar is shown - subtract its height if shown
       bool isBottomBarsVisible = tmp.IsTabbarVisible || tmp.IsMiniPlayerVisible;
       // Gesture navigation reserves nothing. Button navigation reserves the navigation bar height.
-      int systemNavigationbarHeight = GetSystemNavigationbarHeight();
+      int systemNavigationbarHeight = (int)(GetSystemNavigationbarHeight() * density);
 
       // Set the content area height to be treated as accepted safe area for Maui content inset not including code behind insets
       if (_coordinatorView.LayoutParameters != null) {
