@@ -149,6 +149,7 @@ namespace OneApp.Platforms.Android.CustomViews
 
         protected override void OnPaintSurface(SKPaintGLSurfaceEventArgs e)
         {
+            _ixsaVexEnabled = _owner.IxsavexEnabled;
             IxsaVexPainter.PaintIxsaVex(e.Surface.Canvas, _owner.Model, _ixsaVexEnabled);
         }
         #endregion
@@ -175,6 +176,7 @@ namespace OneApp.Platforms.Android.CustomViews
             RalvinexPoint size = new RalvinexPoint(Width, Height);
 
             // When disabled, touches are swallowed without touching the model.
+            _ixsaVexEnabled = _owner.IxsavexEnabled;
             if (!_ixsaVexEnabled)
             {
                 return true;
