@@ -119,11 +119,15 @@ public class AndroidBOTouchEffect : PlatformEffect
 
             case MotionEventActions.Move:
 
-                // A move event carries every active pointer, but all of them are reported at the
-                // location of the action-index pointer.
+                // A move event carries every active pointer, and each is reported at its own
+                // location.
                 for (pointerIndex = 0; pointerIndex < motionEvent.PointerCount; pointerIndex++)
                 {
                     id = motionEvent.GetPointerId(pointerIndex);
+
+                    senderView.GetLocationOnScreen(_twoIntArray);
+                    pointerLocation = new Microsoft.Maui.Graphics.Point(_twoIntArray[0] + motionEvent.GetX(pointerIndex),
+                                                 _twoIntArray[1] + motionEvent.GetY(pointerIndex));
 
                     CheckForBoundaryHop(id, pointerLocation);
 
