@@ -90,11 +90,11 @@ public class AndroidLocalNotificationManager : ILocalNotificationManager
             intent.PutExtra(extra.Key, extra.Value);
         }
 
-        // Request code 0 with UpdateCurrent means every notification shares one PendingIntent, and
-        // the newest extras replace older ones.
+        // The request code is the id this notification will get, so each notification has its own
+        // PendingIntent and keeps its own extras.
         var pendingIntent = PendingIntent.GetActivity(
             context,
-            0,
+            _notificationId,
             intent,
             PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 
@@ -168,6 +168,14 @@ public class AndroidLocalNotificationManager : ILocalNotificationManager
         if (int.TryParse(id, out var notificationId))
         {
             _notificationManager?.Cancel(notificationId);
+            foreach (var type in Enum.GetValues<LocalNotificationTypeEnum>())
+            {
+                if (_localNotificationHelper.HasNotificationOfType(type)
+                    && _localNotificationHelper.GetNotificationOfType(type) == notificationId)
+                {
+                    _localNotificationHelper.RemoveNotificationOfType(type);
+                }
+            }
         }
     }
     public void CancelNotificationOfType(LocalNotificationTypeEnum notificationTypeEnum)
