@@ -59,7 +59,15 @@ public class AppPermissionRequester
 		// The source is stored before the dialog is requested, so a result arriving early still
 		// finds it.
 		_requestLocationPermissionsCompletionSource = new TaskCompletionSource<bool>();
-		RequestLocationPermission(activity);
+		try
+		{
+			RequestLocationPermission(activity);
+		}
+		catch
+		{
+			_requestLocationPermissionsCompletionSource = null;
+			throw;
+		}
 
 		return await _requestLocationPermissionsCompletionSource.Task;
 	}
@@ -70,7 +78,15 @@ public class AppPermissionRequester
 			return await _requestBluetoothPermissionsCompletionSource.Task;
 
 		_requestBluetoothPermissionsCompletionSource = new TaskCompletionSource<bool>();
-		RequestBluetoothPermission(activity);
+		try
+		{
+			RequestBluetoothPermission(activity);
+		}
+		catch
+		{
+			_requestBluetoothPermissionsCompletionSource = null;
+			throw;
+		}
 
 		return await _requestBluetoothPermissionsCompletionSource.Task;
 	}
@@ -81,7 +97,15 @@ public class AppPermissionRequester
 			return await _requestPushNotificationPermissionCompletionSource.Task;
 
 		_requestPushNotificationPermissionCompletionSource = new TaskCompletionSource<bool>();
-		RequestPushNotificationPermission(activity);
+		try
+		{
+			RequestPushNotificationPermission(activity);
+		}
+		catch
+		{
+			_requestPushNotificationPermissionCompletionSource = null;
+			throw;
+		}
 
 		return await _requestPushNotificationPermissionCompletionSource.Task;
 	}
@@ -128,8 +152,7 @@ public class AppPermissionRequester
 
 	private void RequestBluetoothPermission_v31(Activity activity)
 	{
-		// A null activity throws before any source is completed, so the stored source stays set
-		// and later callers join a task that never finishes.
+		// A null activity throws; the caller clears the stored source, so later callers start afresh.
 		if (activity != null)
 		{
 			ActivityCompat.RequestPermissions(activity, new[] { Manifest.Permission.BluetoothScan,
