@@ -89,11 +89,13 @@ namespace Android.Net
     public class LinkAddress : Java.Lang.Object
     {
         public Java.Net.InetAddress Address { get; set; }
+        public int PrefixLength { get; set; }
     }
 
     public class LinkProperties : Java.Lang.Object
     {
         public Java.Net.Inet4Address DhcpServerAddress { get; set; }
+        public string InterfaceName { get; set; }
         public IList<RouteInfo> Routes { get; } = new List<RouteInfo>();
         public IList<LinkAddress> LinkAddresses { get; } = new List<LinkAddress>();
     }

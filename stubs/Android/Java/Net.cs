@@ -62,6 +62,13 @@ namespace Java.Net
             return null;
         }
 
+        public static NetworkInterface GetByName(string name)
+        {
+            var netInterface = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => n.Name == name);
+            return netInterface == null ? null : new NetworkInterface(netInterface.GetIPProperties().UnicastAddresses
+                .Select(u => new InterfaceAddress(new InetAddress(u.Address), Broadcast(u))).ToList());
+        }
+
         private static InetAddress Broadcast(System.Net.NetworkInformation.UnicastIPAddressInformation unicast)
         {
             if (unicast.Address.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork || unicast.IPv4Mask == null)

@@ -100,7 +100,9 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
     public bool IsOnWifi => GetConnectionProfiles().Any(c => c == ConnectionProfile.WiFi || c == ConnectionProfile.Ethernet);
     public bool IsOnCelluar => GetConnectionProfiles().Any(c => c == ConnectionProfile.Cellular);
 
-    public string WifiNetmask => LinkProperties?.DhcpServerAddress?.ToString() ?? string.Empty;
+    public string WifiNetmask => LinkProperties?.LinkAddresses.FirstOrDefault(a => a.Address is Inet4Address) is { } ipv4LinkAddress
+        ? PrefixLengthToNetmask(ipv4LinkAddress.PrefixLength)
+        : string.Empty;
     public string WifiDhcpServerIp => DhcpAddress?.ToString() ?? string.Empty;
 
     public string WifiGateway => LinkProperties?.Routes.FirstOrDefault()?.Gateway?.ToString() ?? string.Empty;
@@ -122,10 +124,10 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
                     return string.Empty;
                 }
 
-                // The interface is looked up by the DHCP server address, and the first interface
+                // The interface is looked up by the active link's interface name, and the first interface
                 // address that has a broadcast address wins; IPv6 addresses have none and are
                 // skipped.
-                var netInterface = NetworkInterface.GetByInetAddress(DhcpAddress);
+                var netInterface = NetworkInterface.GetByName(LinkProperties?.InterfaceName ?? string.Empty);
                 if (netInterface?.InterfaceAddresses is null)
                 {
                     return string.Empty;
@@ -155,11 +157,17 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
 
     private LinkProperties? LinkProperties => _connectivityManager
         ?.GetLinkProperties(_connectivityManager?.ActiveNetwork);
+
+    private static string PrefixLengthToNetmask(int prefixLength)
+    {
+        var mask = prefixLength <= 0 ? 0u : uint.MaxValue << (32 - Math.Min(prefixLength, 32));
+        return $"{mask >> 24}.{(mask >> 16) & 0xFF}.{(mask >> 8) & 0xFF}.{mask & 0xFF}";
+    }
     public async Task<bool> FindAndConnectToWifiAsync(string ssid, string password, int maxRetries = 3)
     {
         var result = await FindAndConnectToWifiAsync(
             wifis => wifis?
-                .Where(wifi => wifi.WifiSsid?.ToString() == ssid),
+                .Where(wifi => WifiHelper.SanitizeSsid(wifi.WifiSsid?.ToString()) == ssid),
             "Didn't find wifi",
             password,
             maxRetries);
@@ -178,7 +186,7 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
             wifis => wifis.Where(wifi => wifi.Bssid?.StartsWith(BelreRaBssid,
                         StringComparison.InvariantCultureIgnoreCase) ?? false)
                 .Where(wifi => hotspotNames.Any(name =>
-                    wifi?.WifiSsid?.ToString().EndsWith(name, StringComparison.InvariantCultureIgnoreCase) ?? false)),
+                    WifiHelper.SanitizeSsid(wifi?.WifiSsid?.ToString())?.EndsWith(name, StringComparison.InvariantCultureIgnoreCase) ?? false)),
             "Didn't find hotspot",
             string.Empty,
             maxRetries);
@@ -293,7 +301,7 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
 
         while (numberOfRetries > 0)
         {
-            if (NetworkInfo?.Ssid == wifi.WifiSsid?.ToString())
+            if (NetworkInfo?.Ssid == WifiHelper.SanitizeSsid(wifi.WifiSsid?.ToString()))
             {
                 return true;
             }
@@ -303,7 +311,7 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
         }
 
         // One final check after the last wait, so the total window is maxRetries plus one checks.
-        return NetworkInfo?.Ssid == wifi.WifiSsid?.ToString();
+        return NetworkInfo?.Ssid == WifiHelper.SanitizeSsid(wifi.WifiSsid?.ToString());
     }
 
     private async Task<ScanResult?> FindWifiAsync(
