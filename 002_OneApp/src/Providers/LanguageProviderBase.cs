@@ -116,6 +116,12 @@ public abstract class LanguageProviderBase : ILanguageProvider
             return cultureInfo.TwoLetterISOLanguageName;
         }
 
+        // Czech is kept under the stored key "cz", while its ISO language code is "cs".
+        if (cultureInfo.TwoLetterISOLanguageName == "cs")
+        {
+            return "cz";
+        }
+
         return DefaultSupportedLanguage;
     }
 
