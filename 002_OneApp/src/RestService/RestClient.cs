@@ -159,7 +159,7 @@ namespace OneApp.RestService
     }
 
     /// <summary>
-    /// Makes up to MAXRETRYCOUNT (3) attempts. A 401 does not use up an attempt. A 503 waits
+    /// Makes up to MAXRETRYCOUNT (3) attempts. The first 401 does not use up an attempt. A 503 waits
     /// (attempt number × 10 s), i.e. 10 s then 20 s, before retrying; on the third attempt it falls
     /// through to EnsureSuccessStatusCode and throws.
     /// </summary>
@@ -169,6 +169,7 @@ namespace OneApp.RestService
       HttpStatusCode statusCode = HttpStatusCode.OK;
       try
       {
+        bool unauthorizedRetried = false;
         for (int i = 0; i < MAXRETRYCOUNT; i++)
         {
           try
@@ -182,7 +183,7 @@ namespace OneApp.RestService
             var exit = (i + 1) == MAXRETRYCOUNT ? true : false;
             // Auth requests skip the wait for authorization, since they are the calls that restore
             // it.
-            if (isAuthRequest || CanContinue())
+            if (isAuthRequest || await CanContinueAsync())
             {
               var timer = new System.Diagnostics.Stopwatch();
               timer.Start();
@@ -235,7 +236,7 @@ namespace OneApp.RestService
               }
 
               // Check, then recheck under the lock, so only one request performs the renewal; the
-              // others wait in CanContinue.
+              // others wait in CanContinueAsync.
               bool preProcessToken = false;
               if (!isRenewTokenInProgress)
               {
@@ -253,8 +254,8 @@ namespace OneApp.RestService
               {
                 try
                 {
-                  // Marks the client unauthorized first, so concurrent requests block in
-                  // CanContinue until the new header is set.
+                  // Marks the client unauthorized first, so concurrent requests wait in
+                  // CanContinueAsync until the new header is set.
                   ClientNotAuthorized();
                   await userRepository.RenewSession(await platformServices.GetDeviceID());
                   ResetAuthorizationHeader();
@@ -267,10 +268,15 @@ namespace OneApp.RestService
               }
               else
               {
-                CanContinue(); //hold the request till Authentication complete
+                await CanContinueAsync(); //hold the request till Authentication complete
               }
-              // Offsets the loop increment, so a 401 retry does not count toward MAXRETRYCOUNT.
-              i--;
+              // Offsets the loop increment once, so the first 401 retry does not count toward
+              // MAXRETRYCOUNT.
+              if (!unauthorizedRetried)
+              {
+                unauthorizedRetried = true;
+                i--;
+              }
               continue;
             }
 
@@ -388,16 +394,16 @@ namespace OneApp.RestService
     }
 
     /// <summary>
-    /// Waits 10 s, 20 s, then 30 s for authorization, blocking the thread; if the client is still
-    /// unauthorized after the third wait (60 s in all), it throws.
+    /// Waits 10 s, 20 s, then 30 s for authorization without blocking the thread; if the client is
+    /// still unauthorized after the third wait (60 s in all), it throws.
     /// </summary>
-    bool CanContinue()
+    private async Task<bool> CanContinueAsync()
     {
       int waitCount = 0;
       while (!isAuthorized)
       {
         waitCount++;
-        Thread.Sleep(LOCKED_DELAY_MILLISECONDS * waitCount);
+        await Task.Delay(LOCKED_DELAY_MILLISECONDS * waitCount);
         if (waitCount >= MAXRETRYCOUNT)
         {
           throw new APIException(GlobalResource.WaitForAuthentication);
