@@ -132,8 +132,8 @@ namespace OneApp
             // single-service resolve returns the last registration, while IEnumerable<T> returns
             // all of them. For example, the two transient ISoundWallAdapter entries resolve singly
             // to DratedexDigitalSpeaker and together to both. ProductList is registered both as itself
-            // and as IProductList. Each registration owns its own singleton, so the two resolves
-            // yield different objects. The transient Lazy<IProductSnapshotManager> is built fresh
+            // and as IProductList. The interface forwards to the concrete singleton, so the two resolves
+            // yield the same object. The transient Lazy<IProductSnapshotManager> is built fresh
             // per resolve, and its Value is null if no IProductSnapshotManager is registered.
             services.AddSingletonTogetherWithLazy<Cloud.IAppContentClient, Cloud.AppContentClient>()
                     .AddSingletonTogetherWithLazy<IAppConfiguration>(OneApp.Configuration.AppConfigurations.GetConfiguration())
@@ -160,7 +160,9 @@ namespace OneApp
                     .AddSingletonTogetherWithLazy<Managers.Data.Cache.ICache<Core.Models.Accounts.AccountOptions>, Managers.Data.Cache.AccountOptionsCache>()
                     .AddSingletonTogetherWithLazy<Managers.Data.Cache.ICache<ReleaseInformation>, OneApp.Managers.Data.Cache.ReleaseInformationCache>()
                     .AddSingletonTogetherWithLazy<IReleaseInformationListCache, OneApp.Managers.Data.Cache.ReleaseInformationListCache>()
-                    .AddSingletonTogetherWithLazy<IDialogService, OneApp.Managers.SheetManager>()
+                    .AddSingleton<OneApp.Managers.SheetManager>()
+                    .AddSingleton<IDialogService>(p => p.GetRequiredService<OneApp.Managers.SheetManager>())
+                    .AddSingleton(p => new Lazy<IDialogService>(() => p.GetService<IDialogService>()))
                     .AddSingletonTogetherWithLazy<ISnackbarManager, OneApp.Managers.Dialogs.SnackbarManager>()
                     .AddSingletonTogetherWithLazy<INavigationService, OneApp.Services.NavigationService>()
                     .AddSingletonTogetherWithLazy<Cloud.IAccessTokenStorage, OneApp.Managers.AccessTokenStorage>()
@@ -195,7 +197,8 @@ namespace OneApp
                     .AddSingletonTogetherWithLazy<ICollectionCache<DlnaServerPin>, OneApp.Managers.Data.Cache.DlnaServerPinCache>()
                     .AddSingletonTogetherWithLazy<IRegionalCapabilityService, OneApp.Services.RegionalCapabilityService>()
                     .AddSingletonTogetherWithLazy<ProductList>()
-                    .AddSingletonTogetherWithLazy<IProductList, ProductList>()
+                    .AddSingleton<IProductList>(p => p.GetRequiredService<ProductList>())
+                    .AddSingleton(p => new Lazy<IProductList>(() => p.GetService<IProductList>()))
                     .AddSingletonTogetherWithLazy<IAppEssentialsService, OneApp.Services.AppEssentialsService>()
                     .AddSingletonTogetherWithLazy<OneApp.Managers.ApplicationVersionChecker>()
                     .AddSingletonTogetherWithLazy<IDeviceLocationManager, DeviceLocationManager>()
@@ -213,7 +216,8 @@ namespace OneApp
                     .AddSingletonTogetherWithLazy<IPlayerHelperService, OneApp.Services.PlayerHelperService>()
                     .AddSingletonTogetherWithLazy<Core.Interfaces.Http.IHttpClientFactory, OneApp.Application.Factories.HttpClientFactory>()
                     .AddSingletonTogetherWithLazy<IConnectionScheduler, OneApp.Managers.ConnectionScheduler>()
-                    .AddSingletonTogetherWithLazy<ISheetManager, OneApp.Managers.SheetManager>()
+                    .AddSingleton<ISheetManager>(p => p.GetRequiredService<OneApp.Managers.SheetManager>())
+                    .AddSingleton(p => new Lazy<ISheetManager>(() => p.GetService<ISheetManager>()))
                     .AddSingletonTogetherWithLazy<IDialogManager, OneApp.Managers.Dialogs.DialogManager>()
                     .AddSingletonTogetherWithLazy<IContextMenuManager, OneApp.Managers.Dialogs.ContextMenuManager>()
                     .AddTransient<OneApp.Mozart.Providers.IMozartProductServiceLocator, OneApp.Mozart.Providers.MozartProductServiceLocator>()
