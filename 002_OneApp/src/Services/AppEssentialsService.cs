@@ -60,16 +60,22 @@ public class AppEssentialsService : IAppEssentialsService
 
     public IDisposable MonitorAccelerometer(AccelerometerCallback callback)
     {
-        if (!_accelerometerCallbacks.Contains(callback))
+        lock (_accelerometerCallbacks)
         {
-            _accelerometerCallbacks.Add(callback);
+            if (!_accelerometerCallbacks.Contains(callback))
+            {
+                _accelerometerCallbacks.Add(callback);
+            }
         }
 
         return Disposable.Create(_accelerometer.IncreaseCounter, dispose =>
         {
             using (dispose)
             {
-                _accelerometerCallbacks.Remove(callback);
+                lock (_accelerometerCallbacks)
+                {
+                    _accelerometerCallbacks.Remove(callback);
+                }
             }
         });
     }
@@ -152,6 +158,11 @@ public class AppEssentialsService : IAppEssentialsService
     private void AccelerometerReadingChanged(object? sender, AccelerometerChangedEventArgs e)
     {
         var data = e.Reading.Acceleration;
-        _accelerometerCallbacks.ForEach(cb => cb(data));
+        List<AccelerometerCallback> callbacks;
+        lock (_accelerometerCallbacks)
+        {
+            callbacks = new List<AccelerometerCallback>(_accelerometerCallbacks);
+        }
+        callbacks.ForEach(cb => cb(data));
     }
 }
