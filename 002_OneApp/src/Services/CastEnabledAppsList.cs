@@ -9,18 +9,17 @@ namespace OneApp.Services;
 public class CastEnabledAppsList : ICastEnabledAppsList
 {
     /// <summary>
-    /// The setter inserts rather than replaces, so assigning an index moves later entries up and
-    /// grows the shared static list.
+    /// The setter replaces the entry at the given index in the shared static list.
     /// </summary>
     public ExternalApp this[int index]
     {
         get => CastEnabledAppsIds[index];
-        set => CastEnabledAppsIds.Insert(index, value);
+        set => CastEnabledAppsIds[index] = value;
     }
 
     public static ExternalApp GoogleHome { get; } = new("Google Home", new KeyValuePair<string, string>("com.google.android.apps.chromecast.app", "com.google.android.apps.chromecast.app"));
     /// <summary>
-    /// Static, so every instance shares this list and any insert through the indexer.
+    /// Static, so every instance shares this list and any assignment through the indexer.
     /// </summary>
     private static List<ExternalApp> CastEnabledAppsIds { get; } = [
         new ExternalApp("Deezer", new KeyValuePair<string, string>("deezer.android.app", "deezer.android.app")),
