@@ -279,8 +279,8 @@ public class MediaNavigationService : NavigationServiceBase, IMediaNavigationSer
 
     public async void NavigateToDeezerArtistDetails(AppArtist artist)
     {
-        // Unlike the Tidal artist path, Image is not null-checked here.
-        await PreloadImageUrlAsync(artist.Image.LargeImageUrl);
+        // Like the Tidal artist path, an artist without an image skips the preload.
+        await PreloadImageUrlAsync(artist.Image?.LargeImageUrl);
         var parameters = CreateNavigationParameters("ArtistParameterKey",
             JsonSerializer.Serialize(artist));
         Push<DeezerArtistDetailsPage>(parameters);
