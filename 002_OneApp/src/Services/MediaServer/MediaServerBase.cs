@@ -90,9 +90,13 @@ public abstract class MediaServerBase : IMediaServer {
         response.Headers["Accept-Ranges"] = "bytes";
 
         if (request.Headers.TryGetValue("Range", out var rangeHeader)) {
-            // This runs outside the try above, so a Range value that does not match the pattern
-            // throws to the caller instead of becoming a 400 response.
-            SeekAccordingToRangeHeader(rangeHeader, response);
+            // A Range value that does not match the pattern becomes a 400 response.
+            try {
+                SeekAccordingToRangeHeader(rangeHeader, response);
+            } catch (InvalidOperationException e) {
+                _logger.Info($"Bad request received: {request}, error encountered: {e.Message}");
+                return new MediaServerResponse(HttpStatusCode.BadRequest, "text/plain", e.Message);
+            }
         }
 
         _logger.Debug(() => $"Returning response: {response.StatusCode}");
