@@ -196,9 +196,10 @@ namespace OneApp.Services.MediaServer
                 return null;
             }
 
-            // Same split as GetAction; index 1 is the escaped id and is returned still escaped, or
+            // Same split as GetAction; index 1 is the escaped id and is returned unescaped, or
             // null if absent.
-            return url.PathAndQuery.Replace(UrlPrefix, string.Empty).Split('/').IndexOrDefault(1);
+            string escapedId = url.PathAndQuery.Replace(UrlPrefix, string.Empty).Split('/').IndexOrDefault(1);
+            return escapedId == null ? null : Uri.UnescapeDataString(escapedId);
         }
     }
 }
