@@ -119,9 +119,9 @@ public abstract class NavigationServiceBase
         try
         {
             _logger.Debug(() => $"Removing the last {numberOfPagesToRemove} pages from stack");
-            // Skips the first numberOfPagesToRemove + 1 pages, so this counts from the bottom of
-            // the stack, not from the top.
-            var pagesToRemove = App.NavigationPage.Navigation.NavigationStack.Skip(numberOfPagesToRemove + 1).ToList();
+            // Collects the current page and the numberOfPagesToRemove pages below it, counting from
+            // the top of the stack; the current page itself is kept.
+            var pagesToRemove = App.NavigationPage.Navigation.NavigationStack.Skip(App.NavigationPage.Navigation.NavigationStack.Count - numberOfPagesToRemove - 1).ToList();
             await RemovePagesAndPopAsync(pagesToRemove, false);
             _logger.Debug(() => $"Removed the last {numberOfPagesToRemove} pages from stack");
         }
