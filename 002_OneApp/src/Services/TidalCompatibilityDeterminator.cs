@@ -15,7 +15,7 @@ public static class TidalCompatibilityDeterminator {
             return product.ProductType.Capabilities.DranoLorCapabilities.SupportsTidal(product.ProductInfo);
         }
 
-        if (product.ProductType.Capabilities.TypeCapabilities.SupportsMozart) {
+        if (product.ProductType?.Capabilities.TypeCapabilities.SupportsMozart == true) {
             return MozartProductFeatures.ProductHasTidalSupport.IsEnabled(product.ProductInfo, product.ProductType);
         } 
 
