@@ -143,10 +143,10 @@ public class AppFileSystem : IFileSystem
     public void MoveFolder(string sourceFolderName, string destinationFolderName)
     {
         sourceFolderName = EnsurePathIsRooted(sourceFolderName);
+        destinationFolderName = EnsurePathIsRooted(destinationFolderName);
         if (Directory.Exists(sourceFolderName))
         {
-            // Only the source is rooted. A relative destination resolves against the process
-            // working directory, not the app folder.
+            // Both source and destination are rooted against the app folder when relative.
             Directory.Move(sourceFolderName, destinationFolderName);
         }
     }
