@@ -46,10 +46,11 @@ public static class BitmapHelper
                 case ScaleDirection.Width:
                     GetScaleWidth(newBitmap, bitmap, width, height);
                     break;
-                // Square sources take this branch and come back at their own size, not the canvas
-                // size.
+                // Square sources take this branch and are fitted to the canvas width, like landscape
+                // sources.
                 default:
-                    return bitmap;
+                    GetScaleHeight(newBitmap, bitmap, width, height);
+                    break;
             }
         }     
 
