@@ -297,8 +297,13 @@ namespace OneApp.Utilities
                 }));
 
                 _ = BackgroundTask.RunNonBlocking(
-                    Task.Delay(DelayedAssetInitializationTimeInMs, _delayedAssetInitializationCancellationTokenSource.Token).ContinueWith(_ =>
+                    Task.Delay(DelayedAssetInitializationTimeInMs, _delayedAssetInitializationCancellationTokenSource.Token).ContinueWith(t =>
                     {
+                        if (t.IsCanceled)
+                        {
+                            return;
+                        }
+
                         // The returned task is discarded, so errors from this fetch do not reach
                         // the error callback below.
                         _ = AssetManager.FetchAllAssetPackagesForProductsOnAccountAsync();
@@ -389,17 +394,17 @@ namespace OneApp.Utilities
 
         private async Task CheckContourForCorrectProductImage()
         {
-            // ForEach with an async lambda does not await the per-product checks. This method
-            // returns before they finish, and their exceptions are not observed here.
-            _appManagers.ProductList.Products.Where(x => x.ProductType.Equals(ProductTypeFactory.AllProducts.BeovisionContour))
-                .ForEach(async x =>
+            // The per-product checks run concurrently and this method awaits them all, so their
+            // exceptions surface on the returned task.
+            await Task.WhenAll(_appManagers.ProductList.Products.Where(x => x.ProductType.Equals(ProductTypeFactory.AllProducts.BeovisionContour))
+                .Select(async x =>
                 {
                     if (await ProductTransformationHelper.CheckContourForCorrectProductImage(x, _assetManager.Value) == false)
                     {
                         await _appManagers.Account.PushProductCacheAsync();
                         _appManagers.AssetManager.SetImageUpdated();
                     }
-                });
+                }));
         }
 
         private async Task CheckBesoundToBeovisionAsync()
@@ -499,18 +504,25 @@ namespace OneApp.Utilities
         }
 
         /// <summary>
-        /// async void because it is an event handler. An exception after the first await is
-        /// rethrown on the synchronization context instead of being returned to the caller.
+        /// async void because it is an event handler. Exceptions are caught and logged here
+        /// instead of being rethrown on the synchronization context.
         /// </summary>
         private async void AccountManager_OnProductListUpdated(object sender, EventArgs e)
         {
-            await AssetManager.InitializeAsync();
-            if (!AssetManager.HasImagesReadyForAllProducts)
+            try
             {
-                // Cancels the pending 10 s and 60 s jobs started by BootstrapRest before doing the
-                // full fetch now. The ?. covers updates that arrive before BootstrapRest has run.
-                _ = _delayedAssetInitializationCancellationTokenSource?.CancelAsync();
-                await AssetManager.FetchAllAssetPackagesForProductsOnAccountAsync();
+                await AssetManager.InitializeAsync();
+                if (!AssetManager.HasImagesReadyForAllProducts)
+                {
+                    // Cancels the pending 10 s and 60 s jobs started by BootstrapRest before doing the
+                    // full fetch now. The ?. covers updates that arrive before BootstrapRest has run.
+                    _ = _delayedAssetInitializationCancellationTokenSource?.CancelAsync();
+                    await AssetManager.FetchAllAssetPackagesForProductsOnAccountAsync();
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex, $"Error when fetching assets after product list update: {ex.Message}");
             }
         }
 
