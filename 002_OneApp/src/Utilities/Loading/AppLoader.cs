@@ -59,6 +59,7 @@ public class AppLoader : IAppLoader {
   }
 
   public void SetLoadingState(PageLoadingState pageLoadingState, string callerIdentifier = "") {
+    pageLoadingState ??= PageLoadingState.Stop();
     // Only start requests are dropped on intercepting pages. Stop requests still hide the overlay,
     // so it cannot stay shown.
     if (pageLoadingState.IsLoading && DoesCurrentPageInterceptLoading) {
