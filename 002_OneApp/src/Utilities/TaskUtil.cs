@@ -71,6 +71,7 @@ namespace OneApp.Utilities {
     /// running regardless of their batch.
     /// </summary>
     public static async Task ExecuteInParallelAsync(this IEnumerable<Task> collection, int degreeOfParallelism = 4) {
+      collection = collection.ToList();
       for (int i = 0; i < collection.Count(); i += degreeOfParallelism) {
         await Task.WhenAll(collection.Skip(i).Take(degreeOfParallelism));
       }
