@@ -102,9 +102,10 @@ internal class OverlayViewModel : BindableViewModelBase
         _isTabbarVisible = useTabbar;
         _fullScreen = fullScreen;
 
-        // Fields were written directly, and only these two notifications are raised, so bindings
-        // to UseBottomSafeArea and FullScreen do not refresh here.
+        // Fields were written directly, so a notification is raised for each flag.
         RaisePropertyChanged(nameof(IsMiniPlayerVisible));
         RaisePropertyChanged(nameof(IsTabbarVisible));
+        RaisePropertyChanged(nameof(UseBottomSafeArea));
+        RaisePropertyChanged(nameof(FullScreen));
     }
 }
