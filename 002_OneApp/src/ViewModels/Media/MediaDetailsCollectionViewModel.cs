@@ -66,13 +66,15 @@ public class MediaDetailsCollectionViewModel : ControlViewModelBase
 								return Groups
 										.Where(x => x.GroupType is MediaDetailsGroupType.Tracks)
 										.SelectMany(x => x.Select(a => a.DataSource))
-										.Cast<ITrack>();
+										.Cast<ITrack>()
+										.ToList();
 						}
 
 						return Items
 								.Cast<MediaListItemCellViewModelBase>()
 								.Select(x => x.DataSource)
-								.Cast<ITrack>();
+								.Cast<ITrack>()
+								.ToList();
 				}
 				catch (InvalidCastException e)
 				{
