@@ -50,6 +50,7 @@ namespace OneApp.ViewModels.Multiroom
         private int _followersBeforeStartExpand = -1;
         private int _followersBeforeRemove = -1;
         private System.Timers.Timer _timeoutTimer = new System.Timers.Timer(ExpandTimeout);
+        private IDisposable _volumeSubscription;
 
         public PlayerMultiroomActionCellViewModel(IProduct product, IProduct masterProduct, MultiroomState intialState)
             : base(product.ProductInfo, intialState)
@@ -90,7 +91,7 @@ namespace OneApp.ViewModels.Multiroom
 
             _timeoutTimer.Elapsed += OnConnectTimeoutElapsed;
 
-            _product.Volume.VolumeObservable.Subscribe(volumeEventArgs =>
+            _volumeSubscription = _product.Volume.VolumeObservable.Subscribe(volumeEventArgs =>
             {
                 // Skips changes this row made itself (see UpdateVolumeOnProduct), so only external
                 // volume changes update the slider.
@@ -146,6 +147,8 @@ namespace OneApp.ViewModels.Multiroom
             }
 
             _timeoutTimer.Elapsed -= OnConnectTimeoutElapsed;
+            _volumeSubscription?.Dispose();
+            _volumeSubscription = null;
         }
 
         private void OnReachableChanged(object sender, ProductEventArgs e)
