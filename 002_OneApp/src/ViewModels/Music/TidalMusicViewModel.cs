@@ -92,8 +92,8 @@ public class TidalMusicViewModel : MusicViewModelBase
             TidalWelcomeVM.IsVisible = false;
             if (!HasLoadedContent)
             {
-                await SetupTidalMusicPage();
                 HasLoadedContent = true;
+                await SetupTidalMusicPage();
             }
             else
             {
@@ -125,9 +125,9 @@ public class TidalMusicViewModel : MusicViewModelBase
     {
         try
         {
-            // ContinueWith runs the continuation even if the initial stage faulted, so the
-            // secondary stage starts either way. The catch only sees errors from starting the
-            // continuation.
+            // The continuation runs only if the initial stage completed, so the secondary stage
+            // starts only then. Otherwise the await throws and the catch marks content as not
+            // loaded.
             await LoadInitialContentAsync().ContinueWith(_ =>
             {
 #pragma warning disable VSTHRD110 // Observe result of async calls
@@ -137,12 +137,13 @@ public class TidalMusicViewModel : MusicViewModelBase
                 BackgroundTask.RunNonBlocking(WaitAndDisplayRestOfContentAsync(),
                             _ => _logger.Error("Failed to load rest of tidal content"));
             #pragma warning restore CS4014 // Because this call is not awaited, execution of the current method continues before the call is completed
-            });
+            }, TaskContinuationOptions.OnlyOnRanToCompletion);
 #pragma warning restore VSTHRD110 // Observe result of async calls
         }
         catch (Exception ex)
         {
             _logger.Error(ex, "Failed to setup Tidal Music Page");
+            HasLoadedContent = false;
         }
     }
 
