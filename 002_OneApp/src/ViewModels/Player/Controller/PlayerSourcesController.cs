@@ -18,8 +18,8 @@ namespace OneApp.ViewModels.Player.Controller
         private List<SelectableCellViewModelBase> _tvSources;
         private List<SelectableCellViewModelBase> _musicSources;
         /// <summary>
-        /// Instance list, so the additions and removals in SetSourcesAsync stay with this
-        /// controller.
+        /// Base names; SetSourcesAsync makes its additions and removals on a copy of this
+        /// list.
         /// </summary>
         private readonly List<string> _sourceWhiteList = new List<string>
             { "lineIn", "usbIn", "spdif", "toslink", "cd", "ph", "tp", "aux" };
@@ -55,26 +55,26 @@ namespace OneApp.ViewModels.Player.Controller
                 return;
             }
 
-            // The whitelist is changed in place, so on repeated calls the added names are added
-            // again.
+            // A copy of the whitelist is changed, so repeated calls start from the base names.
+            var sourceWhiteList = new List<string>(_sourceWhiteList);
             if (await _product.Sources.IsClassicsAdapterConnectedAsync())
             {
-                _sourceWhiteList.Add("classicsAdapter");
-                _sourceWhiteList.Remove("usbIn");
+                sourceWhiteList.Add("classicsAdapter");
+                sourceWhiteList.Remove("usbIn");
             }
 
             if (_product is IMozartProduct)
             {
-                _sourceWhiteList.Add("netRadio");
+                sourceWhiteList.Add("netRadio");
                 // The extra source is added only when the queue has entries and the combined music
                 // source flag is on.
                 if (_product.NewPlayback?.QueueBehavior.Value?.Any() == true && _featureFlagManager.CombinedMusicSourceEnabled(EvaluationContext.WithoutProductContext))
                 {
-                    _sourceWhiteList.Add("deezer");
+                    sourceWhiteList.Add("deezer");
                 }
             }
 
-            var remoteSources = await _product.GetRemoteSourcesAsync(_sourceWhiteList);
+            var remoteSources = await _product.GetRemoteSourcesAsync(sourceWhiteList);
             // The three tuple items fill the TV, music and remote music lists in that order.
             _tvSources.AddRange(remoteSources.Item1);
             _musicSources.AddRange(remoteSources.Item2);
