@@ -65,6 +65,7 @@ public class ProductControlCardUSBSetupViewModel : ProductControlCardBaseViewMod
     /// </summary>
     private bool HasUnconfiguredSpeaker(IEnumerable<OutputSpeaker>? speakers, SpeakerGroup? speakerGroup)
     {
+        _speakerIds.Clear();
         if (speakers == null || speakerGroup == null)
         {
             return false;
@@ -76,7 +77,7 @@ public class ProductControlCardUSBSetupViewModel : ProductControlCardBaseViewMod
         {
             if (speaker.Role == SpeakerGroupMemberRole.NoOperation && speakerIds.Contains(speaker.Id))
             {
-                // The list is never cleared, so repeated calls can add the same id more than once.
+                // The list is cleared at the start of each call, so it only holds ids from this call.
                 _speakerIds.Add(speaker.Id);
                 speakerNotConfigured = true;
                 _logger.Info($"Found usb speaker with id {speaker.Id} that is not set up");
