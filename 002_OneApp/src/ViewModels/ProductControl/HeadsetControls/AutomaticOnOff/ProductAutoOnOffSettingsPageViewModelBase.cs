@@ -27,6 +27,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
 
     private readonly Lazy<ITinyMessengerHub> _messengerHub;
     private readonly IAppServices _appServices;
+    private bool _hasLeftPage;
 
     protected ProductAutoOnOffSettingsPageViewModelBase(
         Lazy<ITinyMessengerHub> messengerHub,
@@ -56,6 +57,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
     {
         // Subscribed before the derived load runs so a disconnect during that load still triggers
         // leaving the page.
+        _hasLeftPage = false;
         Product.IsReachableChanged += OnIsReachableChanged;
 
         await OnOnOffPageLoadAsync();
@@ -96,6 +98,13 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
 
     private void HandlsolleDexIsDisconnected()
     {
+        if (_hasLeftPage)
+        {
+            return;
+        }
+
+        _hasLeftPage = true;
+
         // Logs page type names joined by " > ", for example "HomePage > ProductPage >
         // SettingsPage", to show where the user was when the connection dropped.
         List<string> navigationStackNames = Microsoft.Maui.Controls.Application.Current!.MainPage!.Navigation.NavigationStack.Select(page => page.GetType().Name).ToList();
