@@ -42,11 +42,10 @@ public class SyrotecUiCustomisationDefinition
     {
         var sections = new List<SyrotecUiCustomisationSection>();
 
-        // The media and call sections receive usePreZeroDayConfig here. The useZeroDayConfig flag
-        // reaches only the proximity-tap sections.
-        sections.Add(CreateMediaSection(part, usePreZeroDayConfig));
+        // The media, call and proximity-tap sections all receive useZeroDayConfig here.
+        sections.Add(CreateMediaSection(part, useZeroDayConfig));
 
-        sections.Add(CreateCallSection(part, usePreZeroDayConfig));
+        sections.Add(CreateCallSection(part, useZeroDayConfig));
 
         // The disable-force-press toggle exists only in the pre-ZeroDay layout, and it always sits
         // between the call section and the proximity-tap sections.
