@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using OneApp.Core.Models.Product.ANC;
 using OneApp.Logging;
@@ -18,6 +19,11 @@ namespace OneApp.ViewModels.ProductControl.Links
         /// </summary>
         private bool _isLinkInitialised;
 
+        /// <summary>
+        /// Set while a value read from the product is applied, so the handler does not write it back.
+        /// </summary>
+        private bool _isApplyingReadValue;
+
         public ProductControlAdaptiveANCLinkViewModel(Core.Interfaces.IProduct product) : base(FeatureResources.ProductControlAdvancedAncAdaptiveToggle, product)
         {
 
@@ -33,7 +39,7 @@ namespace OneApp.ViewModels.ProductControl.Links
                 _isLinkInitialised = true;
             }
 
-            // Subscribed after starting the read, so a value set by that read can also reach the
+            // Subscribed after starting the read; a value set by that read is ignored by the
             // handler.
             ValueChanged += AdaptiveANCValueChanged;
 
@@ -68,14 +74,34 @@ namespace OneApp.ViewModels.ProductControl.Links
         {
             // Switching off sets the mode to Off rather than restoring any earlier non-adaptive
             // mode.
-            await Product.AncTransparency.SetAncModeAsync(Value ? AncMode.Auto : AncMode.Off);
+            if (_isApplyingReadValue)
+            {
+                return;
+            }
+
+            try
+            {
+                await Product.AncTransparency.SetAncModeAsync(Value ? AncMode.Auto : AncMode.Off);
+            }
+            catch (Exception exception)
+            {
+                _logger.Error(exception, "Failed to set adaptive anc mode");
+            }
         }
         private async Task GetAdaptiveANCValueAsync()
         {
             if (Product.IsConnected)
             {
                 AncMode ancMode = await Product.AncTransparency.AncMode;
-                Value = ancMode == AncMode.Auto;
+                _isApplyingReadValue = true;
+                try
+                {
+                    Value = ancMode == AncMode.Auto;
+                }
+                finally
+                {
+                    _isApplyingReadValue = false;
+                }
             }
         }
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(ProductControlAdaptiveANCLinkViewModel));

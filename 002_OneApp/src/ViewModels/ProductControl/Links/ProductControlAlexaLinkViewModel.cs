@@ -60,7 +60,14 @@ namespace OneApp.ViewModels.ProductControl.Links
             if (Product is IPortablsolleDex portablsolleDex)
             {
                 // Switching off sends Enabled rather than a disabled status.
-                await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(Value ? VoiceAssistantStatusEnum.Accepted : VoiceAssistantStatusEnum.Enabled);
+                try
+                {
+                    await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(Value ? VoiceAssistantStatusEnum.Accepted : VoiceAssistantStatusEnum.Enabled);
+                }
+                catch (System.Exception)
+                {
+                    // The product may have gone away; the status is read again on the next load.
+                }
             }
         }
     }

@@ -35,7 +35,14 @@ internal class ProductControlWearDetectionLinkViewModel : ProductControlSwitchLi
 
     private async void WearDetectionValueChanged(object sender, bool e)
     {
-        await Product.WearDetection.SetWearDetectionLevelAsync(Value ? WearDetectionLevel.Normal : WearDetectionLevel.AlwaysOn);
+        try
+        {
+            await Product.WearDetection.SetWearDetectionLevelAsync(Value ? WearDetectionLevel.Normal : WearDetectionLevel.AlwaysOn);
+        }
+        catch (System.Exception)
+        {
+            // The product may have gone away; the level is read again on the next load.
+        }
     }
 
     private async Task GetWearDetectionValueAsync()
