@@ -37,6 +37,7 @@ internal class ProductControlSoftwareLinkViewModel : ProductControlCommandLinkBa
     public ProductControlSoftwareLinkViewModel(IProduct product) : base(FeatureResources.PageTitleSoftwareUpdate, product)
     {
         Command = new GuardedRelayCommand(Navigate);
+        _backgroundSoftwareUpdateProgressHandler = new BackgroundSoftwareUpdateProgressHandler();
         // A single space rather than an empty string is used as the blank value, matching the
         // default branch of the state text below.
         InfoValue = " ";
