@@ -123,9 +123,9 @@ public class HiResAudioViewModel : ContentArchetypeViewModel
                 _appServices.Notification.ShowNotification(new NotificationMessage(
                     FeatureResources.GeneralSomethingWentWrongEnablingPlacehodler.SafeFormat(FeatureResources.GeneralHiResAudio),
                     NotificationType.Error));
-                // Sets the switch back from the event's value after a failed write; the cached
+                // Sets the switch back to the last confirmed state after a failed write; the cached
                 // state keeps its last confirmed value.
-                HiResAudioSwitchViewModel.Value = e;
+                HiResAudioSwitchViewModel.Value = _isHiResAudioEnabled;
             }
             else
             {
