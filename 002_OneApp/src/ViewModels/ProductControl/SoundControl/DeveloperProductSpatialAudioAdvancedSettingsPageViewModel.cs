@@ -362,10 +362,10 @@ namespace OneApp.ViewModels.ProductControl.SoundControl
                     if (!result)
                     {
                         _appServices.Notification.ShowNotification(new NotificationMessage(DoNotTranslate("Something went wrong changing Dolby Audio for Wearables"), NotificationType.Error));
-                        // The event argument is written back to the switch on failure, and the
-                        // cached status is left unchanged, so the switch and the device agree
+                        // The cached status is written back to the switch on failure, and it is
+                        // left unchanged, so the switch and the device agree
                         // again.
-                        _spatialEqualiserSwitchViewModel.Value = e;
+                        _spatialEqualiserSwitchViewModel.Value = _spatialEqualiserStatus;
                         return;
                     }
 
@@ -386,7 +386,7 @@ namespace OneApp.ViewModels.ProductControl.SoundControl
                     if (!result)
                     {
                         _appServices.Notification.ShowNotification(new NotificationMessage(DoNotTranslate("Something went wrong changing Dolby Audio for Wearables"), NotificationType.Error));
-                        _roomSimulationSwitchViewModel.Value = e;
+                        _roomSimulationSwitchViewModel.Value = _roomSimulationStatus;
                         return;
                     }
 
@@ -413,9 +413,9 @@ namespace OneApp.ViewModels.ProductControl.SoundControl
                 if (!result)
                 {
                     _appServices.Notification.ShowNotification(new NotificationMessage(DoNotTranslate("Something went wrong changing HOP status"), NotificationType.Error));
-                    // Writing the event argument back re-raises ValueChanged, and the early return
-                    // above stops it once it equals the cached status.
-                    _enableHOPViewModel.Value = e;
+                    // Writing the cached status back re-raises ValueChanged, and the early return
+                    // above stops it, as it now equals the cached status.
+                    _enableHOPViewModel.Value = _enableHOPStatus;
                     return;
                 }
 
@@ -441,7 +441,7 @@ namespace OneApp.ViewModels.ProductControl.SoundControl
                 if (!result)
                 {
                     _appServices.Notification.ShowNotification(new NotificationMessage(DoNotTranslate("Something went wrong changing Stereo Virtualizer status"), NotificationType.Error));
-                    _forceStereoVirtualizerViewModel.Value = e;
+                    _forceStereoVirtualizerViewModel.Value = Convert(_stereoVirtualizerStatus);
                     return;
                 }
 
@@ -470,7 +470,7 @@ namespace OneApp.ViewModels.ProductControl.SoundControl
                 if (!result)
                 {
                     _appServices.Notification.ShowNotification(new NotificationMessage(DoNotTranslate("Something went wrong changing Sample Rate"), NotificationType.Error));
-                    _sampleRate96SwitchViewModel.Value = e;
+                    _sampleRate96SwitchViewModel.Value = _sampleRateIs96Status;
                     return;
                 }
 

@@ -260,9 +260,9 @@ public class DeveloperSpatialAudioSettingsViewModel : ContentArchetypeViewModel
                 if (!result)
                 {
                     _appServices.Notification.ShowNotification(new NotificationMessage("Something went wrong changing Dolby Audio for Wearables".DoNotTranslate(), NotificationType.Error));
-                    // Reverts the switch to e, the value carried by the event, after the product
+                    // Reverts the switch to the last known product state after the product
                     // rejects the change.
-                    _dolbyAudioForWearablesSwitchViewModel.Value = e;
+                    _dolbyAudioForWearablesSwitchViewModel.Value = _dolbyAudioForWearablesStatus;
                 }
                 else
                 {
@@ -290,7 +290,7 @@ public class DeveloperSpatialAudioSettingsViewModel : ContentArchetypeViewModel
                 if (!result)
                 {
                     _appServices.Notification.ShowNotification(new NotificationMessage("Something went wrong changing Head Tracking".DoNotTranslate(), NotificationType.Error));
-                    _headTrackingSwitchViewModel.Value = e;
+                    _headTrackingSwitchViewModel.Value = _headTrackingStatus;
                 }
                 else
                 {
