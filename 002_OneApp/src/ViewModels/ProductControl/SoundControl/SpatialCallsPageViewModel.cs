@@ -143,7 +143,7 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
         if (_product is ISyrotecProduct syrotecProduct)
         {
             // The policy is only assigned for ISyrotecProduct; for any other product it stays
-            // unset and the slider construction below depends on it.
+            // unset and no slider is built below.
             _spatialAudioPolicy = SpatialAudioPolicyFactory.GetPolicy(syrotecProduct, _appManagers.ABToggleManager);
 
             SpatialAudioEnabled =
@@ -154,7 +154,10 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
 
         // The number of slider steps comes from the spatial audio policy rather than from the
         // product.
-        SliderViewModel = new(_product, _spatialAudioPolicy.GetNumberOfANCSteps());
+        if (_spatialAudioPolicy is not null)
+        {
+            SliderViewModel = new(_product, _spatialAudioPolicy.GetNumberOfANCSteps());
+        }
 
         // Background updates only count for ISyrotecProduct devices; anything else goes to the
         // plain update check.
@@ -216,7 +219,10 @@ public class SpatialCallsPageViewModel : ContentArchetypeViewModel
 
         // The final slider position is reported once when the page unloads, not on every slider
         // move.
-        _messengerHub.Publish(SpatialCallsAnalyticsMessage.ANCForCallsValueChanged(_product.ProductInfo, _sliderViewModel.SliderValue));
+        if (_sliderViewModel is not null)
+        {
+            _messengerHub.Publish(SpatialCallsAnalyticsMessage.ANCForCallsValueChanged(_product.ProductInfo, _sliderViewModel.SliderValue));
+        }
 
         return base.OnDerivedUnloadAsync();
     }
