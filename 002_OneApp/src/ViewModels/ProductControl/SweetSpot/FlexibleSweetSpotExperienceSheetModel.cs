@@ -253,26 +253,31 @@ public class FlexibleSweetSpotExperienceSheetModel : ViewModelBase
     {
         HapticFeedback.Perform(HapticFeedbackType.Click);
 
-        // This blocks both buttons during the reset. There is no try/finally here, so an exception
-        // from the manager would leave IsCalibrating true.
+        // This blocks both buttons during the reset. The finally block clears IsCalibrating even
+        // if the manager throws.
         IsCalibrating = true;
 
-        var result = await _sweetSpotManager.ResetBringSoundToMeAsync(Product);
-        if (result == SweetSpotResult.Successful)
+        try
         {
-            await ResetStatusAsync();
-            // A successful reset is reported with the default sweet spot and isReset true.
-            SendAnalyticsForTriggerCalibration(SweetSpot.Default, isSuccessful: true, isReset: true);
+            var result = await _sweetSpotManager.ResetBringSoundToMeAsync(Product);
+            if (result == SweetSpotResult.Successful)
+            {
+                await ResetStatusAsync();
+                // A successful reset is reported with the default sweet spot and isReset true.
+                SendAnalyticsForTriggerCalibration(SweetSpot.Default, isSuccessful: true, isReset: true);
+            }
+            else
+            {
+                // Whatever the manager returned, the result is mapped to SweetSpotDisableError for the
+                // text. The analytics mark it as a reset, because isFailureFromDisableCalibration is
+                // passed as isReset.
+                await SetFailureStatusAsync(SweetSpotResult.SweetSpotDisableError, isFailureFromDisableCalibration: true);
+            }
         }
-        else
+        finally
         {
-            // Whatever the manager returned, the result is mapped to SweetSpotDisableError for the
-            // text. The analytics mark it as a reset, because isFailureFromDisableCalibration is
-            // passed as isReset.
-            await SetFailureStatusAsync(SweetSpotResult.SweetSpotDisableError, isFailureFromDisableCalibration: true);
+            IsCalibrating = false;
         }
-
-        IsCalibrating = false;
     }
 
     private async Task SetSuccessStatusAsync(SweetSpot sweetSpot)
