@@ -309,16 +309,16 @@ public class ProductControlSoundModesTileViewModel : ProductControlTileViewModel
         // This is the fallback when neither listening-mode path returned early. That covers a
         // missing active mode on the advanced path, or a negative or unresolved id on the Mozart
         // path with no configuration.
-        await LoadSoundModesAsync();
+        var soundModesLoaded = await LoadSoundModesAsync();
 
         toneTouchConfiguration ??= await GetCurrentConfiguration();
 
         if (toneTouchConfiguration != null)
         {
-            // A preset already flagged active wins. Otherwise the first preset whose coordinates
-            // equal the current configuration is used, so two presets at the same point resolve to
-            // the earlier one in the list.
-            var selectedPreset = _soundModes.FirstOrDefault(p => p.IsActive) ?? _soundModes.FirstOrDefault(p => toneTouchConfiguration.AreEqual(p, onlyCoordinates: true));
+            // On a fresh load, a preset the product flagged active wins. Otherwise the first preset
+            // whose coordinates equal the current configuration is used, so two presets at the same
+            // point resolve to the earlier one in the list.
+            var selectedPreset = (soundModesLoaded ? _soundModes.FirstOrDefault(p => p.IsActive) : null) ?? _soundModes.FirstOrDefault(p => toneTouchConfiguration.AreEqual(p, onlyCoordinates: true));
 
             if (selectedPreset != null)
             {
