@@ -53,8 +53,8 @@ public class ProductControlANCHeroTileViewModel : ProductControlTileBaseViewMode
     public BaldwinAncTransparencyMode ANCMode
     {
         get => _ancMode;
-        // Every assignment, including ones from SetInitialAncLevelAsync, writes the mode back to
-        // the product in the background, so loading the tile resends the current level.
+        // Every assignment writes the mode back to the product in the background; the initial
+        // load updates the field directly so the current level is not resent.
         set
         {
             Set(ref _ancMode, value);
@@ -115,7 +115,7 @@ public class ProductControlANCHeroTileViewModel : ProductControlTileBaseViewMode
     {
         var anc = await Product.AncTransparency.AncTransparency;
         ANCValue = anc.Value;
-        ANCMode = AncHelper.GetBaldwinAncState(ANCValue);
+        Set(nameof(ANCMode), ref _ancMode, AncHelper.GetBaldwinAncState(ANCValue), true);
     }
 
     /// <summary>

@@ -21,6 +21,7 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
 {
     private BaldwinAncTransparencyMode? _ancMode;
     private int _ancValue;
+    private bool _isReadingAncLevel;
 
     public ProductControlSingleANCHeroTileViewModel(IProduct product) : base(product, 1)
     {
@@ -38,8 +39,9 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
     public BaldwinAncTransparencyMode? ANCMode
     {
         get => _ancMode;
-        // Setting this property through its setter also writes the mode to the device; the Set
-        // overload with false used by the handlers updates the field without that write.
+        // Setting this property through its setter also writes the mode to the device, except
+        // while the initial level is read; the Set overload with false used by the handlers
+        // updates the field without that write.
         set => Set(ref _ancMode, value, () =>
         {
             if (value != null)
@@ -53,7 +55,10 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
 
                 Animation = newAnimationValue;
                 // Runs in the background so the UI setter does not wait for the device.
-                _ = BackgroundTask.RunNonBlocking(UpdateANCModeAsync(value.Value));
+                if (!_isReadingAncLevel)
+                {
+                    _ = BackgroundTask.RunNonBlocking(UpdateANCModeAsync(value.Value));
+                }
             }
         });
     }
@@ -125,7 +130,9 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
 
         // Assumes the awaited value is never null.
         ANCValue = currentValue.Value;
+        _isReadingAncLevel = true;
         ANCMode = AncHelper.GetBaldwinAncState(ANCValue);
+        _isReadingAncLevel = false;
     }
 
     /// <summary>
