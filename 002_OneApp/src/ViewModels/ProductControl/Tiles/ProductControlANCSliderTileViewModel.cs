@@ -30,8 +30,8 @@ public class ProductControlANCSliderTileViewModel : ProductControlSliderTileView
     public override string SemanticSliderType => FeatureResources.VoiceOverActiveNoiseCancellationSlider;
 
     /// <summary>
-    /// The handler is attached on each transition to online, so repeated online events without an
-    /// unload attach it again.
+    /// The handler is detached and attached again on each transition to online, so repeated online
+    /// events keep a single subscription.
     /// </summary>
     public override async void OnProductChangedToOnline()
     {
@@ -39,6 +39,7 @@ public class ProductControlANCSliderTileViewModel : ProductControlSliderTileView
         {
             var ancTransparency = await productIPortablsolleDex.AncTransparency.AncTransparency;
             Value = ancTransparency.Value;
+            Product.AncTransparency.AncTransparencyChanged -= OnAncTransparencyChanged;
             Product.AncTransparency.AncTransparencyChanged += OnAncTransparencyChanged;
         }
 
