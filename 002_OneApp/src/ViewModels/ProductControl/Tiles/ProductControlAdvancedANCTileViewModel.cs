@@ -204,6 +204,8 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
                     _uiToProductMap.TryAdd(i < 3 ? NeutralUiIndex : NeutralUiIndex + 3, i);
                 }
             }
+
+            base.SetSelected(_uiToProductMap.FirstOrDefault(x => x.Value == ancValues.CurrentDefaultPreset).Key);
         }
     }
 
