@@ -458,17 +458,21 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
 
         if (_timers?.Any() == true)
         {
-            // Starts at int.MaxValue so the first timer always replaces it; because the list is
+            // The search starts at the largest end time so the first timer always replaces it; because the list is
             // non-empty here, minRemainingTime always holds a real duration after the loop.
             int? minRemainingTime = int.MaxValue;
             double? timeOfCreation = 0;
+            double minEndTime = double.MaxValue;
             _timers?.ForEach(x =>
             {
-                var durationInSeconds = x.Duration;
-                if (durationInSeconds < minRemainingTime)
+                int? durationInSeconds = x.Duration;
+                double? creation = x.TimeOfCreation;
+                var endTime = (creation ?? 0) + (durationInSeconds ?? 0);
+                if (endTime < minEndTime)
                 {
-                    minRemainingTime = durationInSeconds;
-                    timeOfCreation = x.TimeOfCreation;
+                    minEndTime = endTime;
+                    minRemainingTime = durationInSeconds ?? 0;
+                    timeOfCreation = creation;
                 }
             });
 
@@ -477,7 +481,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
                 var remainingTime = TimeSpan.FromSeconds(minRemainingTime.Value);
 
                 // The end time is built on today's date from TimeOfCreation as seconds since
-                // midnight, plus the shortest Duration. E.g. created at 36000 s (10:00) with
+                // midnight, plus the Duration of the timer that ends first. E.g. created at 36000 s (10:00) with
                 // Duration 900 gives 10:15 today.
                 soonestTimerTime = DateTime.Today.Add(TimeSpan.FromSeconds(timeOfCreation.GetValueOrDefault())).Add(remainingTime);
             }
