@@ -242,7 +242,14 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
         {
             // On failure the value is re-read from the product, so the UI shows what the product
             // really uses rather than the requested value.
-            await UpdateDirectivityFromProductAsync();
+            try
+            {
+                await UpdateDirectivityFromProductAsync();
+            }
+            catch (Exception exception)
+            {
+                LogErrorWhenUpdatingDirectivity(exception);
+            }
             
             DirectivityUpdated.TryExecute(false);
 
@@ -299,19 +306,24 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
 
         IsUpdatingSweetSpot = true;
 
-        var sweetSpotResult = await _sweetSpotManager.HasBringSoundToMeAsync(product: Product);
+        try
+        {
+            var sweetSpotResult = await _sweetSpotManager.HasBringSoundToMeAsync(product: Product);
 
-        IsSweetSpotActive = sweetSpotResult == SweetSpotResult.Active;
-        // NotSupported and NotReachable still count as supported, so the feature stays visible and
-        // the unlock path can be offered; other results hide it.
-        IsSweetSpotSupported = sweetSpotResult
-            is SweetSpotResult.Ready
-            or SweetSpotResult.Active
-            or SweetSpotResult.NotSupported
-            or SweetSpotResult.NotReachable;
-        IsSweetSpotReady = sweetSpotResult is SweetSpotResult.Ready or SweetSpotResult.Active;
-
-        IsUpdatingSweetSpot = false;
+            IsSweetSpotActive = sweetSpotResult == SweetSpotResult.Active;
+            // NotSupported and NotReachable still count as supported, so the feature stays visible and
+            // the unlock path can be offered; other results hide it.
+            IsSweetSpotSupported = sweetSpotResult
+                is SweetSpotResult.Ready
+                or SweetSpotResult.Active
+                or SweetSpotResult.NotSupported
+                or SweetSpotResult.NotReachable;
+            IsSweetSpotReady = sweetSpotResult is SweetSpotResult.Ready or SweetSpotResult.Active;
+        }
+        finally
+        {
+            IsUpdatingSweetSpot = false;
+        }
     }
 
     private void UpdateSecondaryProduct()
