@@ -102,10 +102,17 @@ public class ProductControlGameChatSliderTileViewModel : ProductControlSliderTil
     }
 
     /// <summary>
-    /// Async void, so an exception from the set call is not caught by the throttler.
+    /// Async void, so an exception from the set call is not caught by the throttler and is handled here.
     /// </summary>
     private async void SetGameChatBalance(int value)
     {
-        await Product.AncTransparency.SetGameChatBalanceAsync(value);
+        try
+        {
+            await Product.AncTransparency.SetGameChatBalanceAsync(value);
+        }
+        catch (System.Exception)
+        {
+            // The device may have gone away; the next slider move will write again.
+        }
     }
 }
