@@ -50,7 +50,12 @@ public class ProductControlShapeSoundModesTileViewModel : ProductControlThreeBut
 
         if (_isMozartSetup)
         {
-            var type = IdToType(i).ToString();
+            var type = IdToType(i) switch
+            {
+                ProductSoundModesEnum.Stereo => "Stereo",
+                ProductSoundModesEnum.Social => "Following",
+                _ => "BandOnTheWall",
+            };
             await Product.SceneManager.SetDirectivityAsync("shape", type);
         }
         else
