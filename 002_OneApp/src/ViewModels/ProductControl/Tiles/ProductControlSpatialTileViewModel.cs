@@ -99,9 +99,9 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
             syrotec.WearDetection.OnWearChanged += OnWearChanged;
         }
         
-        // This line needs the evaluator assigned above, so it only holds for products that are
-        // ISyrotecProduct.
-        _spatialAudioTileVisibilityEvaluator.VisibilityChangedEvent += SpatialAudioTileVisibilityEvaluatorOnVisibilityChangedEvent;
+        // The evaluator is only assigned above for ISyrotecProduct, so other products skip this
+        // subscription.
+        _spatialAudioTileVisibilityEvaluator?.VisibilityChangedEvent += SpatialAudioTileVisibilityEvaluatorOnVisibilityChangedEvent;
 
         // The profile and wear reads run once per load. OnProductChangedToOnline and OnWearChanged
         // can also start them, and _isTileInitialised stops them being queued twice.
@@ -114,7 +114,7 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
         
         // The evaluator combines connection, wear and audio source into one visibility status.
         // Each input is pushed separately, and the tile reacts through VisibilityChangedEvent.
-        _spatialAudioTileVisibilityEvaluator.SetProductConnection(Product?.IsConnected is true);
+        _spatialAudioTileVisibilityEvaluator?.SetProductConnection(Product?.IsConnected is true);
         //preload
         if (Product is IProduct product && product.Playback is { } playback)
         {
@@ -128,7 +128,7 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
                     // The title says spatial calls only while audio routes over the SCO call link;
                     // every other source keeps the spatial audio title.
                     Title = source.AudioSource == AppAudioSource.HfpAudioSourceSco ? _hfpTitle : _a2dpTitle;
-                    _spatialAudioTileVisibilityEvaluator.SetSource(source.AudioSource);
+                    _spatialAudioTileVisibilityEvaluator?.SetSource(source.AudioSource);
                 }),x => _logger.Error(x, "Failed to load audio source"));
         }
         
@@ -142,7 +142,7 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
 
     public override void OnUnload()
     {
-        _spatialAudioTileVisibilityEvaluator.VisibilityChangedEvent -= SpatialAudioTileVisibilityEvaluatorOnVisibilityChangedEvent;
+        _spatialAudioTileVisibilityEvaluator?.VisibilityChangedEvent -= SpatialAudioTileVisibilityEvaluatorOnVisibilityChangedEvent;
         Product.Playback.AudioSourceChanged -= OnAudioSourceChanged;
         // Clearing the flag lets the next OnLoad or online transition read the profile and wear
         // state again.
@@ -383,6 +383,8 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
     
     private async void ToggleSpatialAudioMode()
     {
+        try
+        {
         // IsActive flips before the device call and is not reverted if the product turns out to be
         // disconnected or the change fails.
         IsActive = !IsActive;
@@ -419,6 +421,11 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
                 TurnOffAsync();
             }
         }
+        }
+        catch (Exception exception)
+        {
+            _logger.Error(exception, "Failed to toggle spatial audio mode");
+        }
     }
     
     /// <summary>
@@ -426,6 +433,8 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
     /// </summary>
     private async void TurnOffAsync()
     {
+        try
+        {
         if (await ChangeSpatialAudioModeAsync(SpatialAudioMode.Off))
         { 
             _messengerHub.Publish(SpatialAudioAnalyticsMessage.SpatialAudioModeChanged(Product?.ProductInfo, SpatialAudioMode.Off));
@@ -436,6 +445,11 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
             UpdateAnimationInTile(StereoVirtualizerMode.Off, false);
             UpdateAnimationsInSheet(false);
         }
+        }
+        catch (Exception exception)
+        {
+            _logger.Error(exception, "Failed to turn off spatial audio");
+        }
     }
     
     /// <summary>
@@ -443,6 +457,8 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
     /// </summary>
     private async void TurnOnVirtualiseAsync()
     {
+        try
+        {
         // The first-use dialog is async void and not awaited, so it is shown while the mode change
         // goes ahead.
         ShowVirtualisePopupIfNeeded();
@@ -459,6 +475,11 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
             var headTrackingState = await UpdateHeadTrackingStateAsync();
             UpdateAnimationInTile(StereoVirtualizerMode.StereoVirtualizer, headTrackingState);
         }
+        }
+        catch (Exception exception)
+        {
+            _logger.Error(exception, "Failed to turn on stereo virtualizer");
+        }
     }
     
     /// <summary>
@@ -466,6 +487,8 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
     /// </summary>
     private async void TurnOnImmersiveAsync()
     {
+        try
+        {
         ShowImmersivePopupIfNeeded();
         if (await ChangeSpatialAudioModeAsync(SpatialAudioMode.DolbyAudioVirtualizerAtmos))
         {
@@ -476,6 +499,11 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
             _headTrackingSwitch.IsEnabled = _currentSpatialAudioState.GeneralHeadTrackingEnabled;
             var headTrackingState =  await UpdateHeadTrackingStateAsync();
             UpdateAnimationInTile(StereoVirtualizerMode.DolbyAudioVirtualizerAtmos, headTrackingState);
+        }
+        }
+        catch (Exception exception)
+        {
+            _logger.Error(exception, "Failed to turn on dolby virtualizer");
         }
     }
     
@@ -718,6 +746,8 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
 
     private async void SpatialAudioTileVisibilityEvaluatorOnVisibilityChangedEvent(object? sender, SpatialTileStatus tileStatusState)
     {
+        try
+        {
         using  var _ = await _asyncLock.LockAsync();
         
         await OneApp.Utilities.Threading.UiContext.InvokeOnMainThreadAsync(async () =>
@@ -741,6 +771,11 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
                 }
             }
         });
+        }
+        catch (Exception exception)
+        {
+            _logger.Error(exception, "Failed to update spatial audio tile visibility");
+        }
     }
     
     private void CreateOptionsSheet(bool headTrackingState)
