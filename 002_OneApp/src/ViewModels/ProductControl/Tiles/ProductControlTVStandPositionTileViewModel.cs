@@ -130,11 +130,11 @@ public class ProductControlTVStandPositionTileViewModel : ProductControlTileView
 					selectableCellViewModel.IsSelected = x.Id == standList.Item2;
 					return selectableCellViewModel;
 				}));
+				IsEnabled = true;
 			}
 			else
 			{
-				// Reached only when the list already existed, so the tile stays disabled after the
-				// very first load.
+				// Reached only when the list already existed.
 				IsEnabled = true;
 			}
 		}
