@@ -156,8 +156,8 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
         BackgroundTask.RunNonBlocking(GetDeezerPlaylistsAsync());
         BackgroundTask.RunNonBlocking(GetTidalPlaylistsAsync());
         BackgroundTask.RunNonBlocking(GetSourcesAsync());
-        // Runs synchronously, so it normally finishes before GetPresetAsync sets _initialPreset
-        // and the initial selection is usually not shown for this group.
+        // Runs synchronously, so it normally finishes before GetPresetAsync sets _initialPreset;
+        // GetPresetAsync then applies the initial selection to this group.
         GetOtherItemsGroup();
         // The handlers are attached after GetOtherItemsGroup, so items marked while loading do not
         // raise these commands.
@@ -206,6 +206,8 @@ public class AtmosphereFavouriteSheetViewModel : ViewModelBase
         // first preset's data. The out variable is still null when the key is missing, which keeps
         // presetName null below.
         _initialPreset = setup.TryGetValue(GetPresetKey(_presetNumber), out var preset) ? preset : null;
+
+        SetInitialSelectedPresetIfAny([OtherItems]);
 
         string? presetName = preset?.DefaultTitle;
 
