@@ -111,18 +111,11 @@ public class EditPortableStereoPairSheetViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// The last stored side is applied only when the current setting is None, and Right is applied
-    /// afterwards unconditionally, so the final PairedChannelSetting is always Right.
+    /// The pair's last stored side is shown, so opening the sheet does not overwrite it.
     /// </summary>
     private void SetInitialPairedStates(StereoPair stereoPair)
     {
-        if (_stereoPair != null && PairedChannelSetting == ChannelSettings.None)
-        {   
-            UpdateChannelSetting(_stereoPair.LastStereoSide);
-        }
-
-        UpdateChannelSetting(ChannelSettings.Right);
-
+        UpdateChannelSetting(stereoPair.LastStereoSide);
     }
 
     private void SetPairedStateAsync()
