@@ -18,6 +18,7 @@ namespace OneApp.ViewModels.Sheet;
 public class ProductSetupSelectorDialogViewModel : ProductSelectorDialogBaseViewModel
 {
     private RadioGroupViewModel _radioGroup = new("", null);
+    private readonly HashSet<IFoundProduct> _productsWithRadioItem = new();
 
     public LabelViewModel HeaderLabelVM { get; } = new(true);
 
@@ -75,8 +76,13 @@ public class ProductSetupSelectorDialogViewModel : ProductSelectorDialogBaseView
         }
 
         // Throws if FoundProducts is null, unlike the null-conditional dedup above.
-        foreach (var product in FoundProducts)
+        foreach (var product in FoundProducts.ToList())
         {
+            if (!TryMarkRadioItemAdded(product))
+            {
+                continue;
+            }
+
             var productSetupItemViewModel = new ProductSetupItemViewModel(product, UseDownloadedAssets);
             var radioVM = new RadioActionCellViewModel(product.Serial, product.GetProductFriendlyName(), false, productSetupItemViewModel);
             RadioGroup.Add(radioVM);
@@ -100,7 +106,7 @@ public class ProductSetupSelectorDialogViewModel : ProductSelectorDialogBaseView
             return;
         }
 
-        if (ProductSetup.MatchesOnProductType(productType))
+        if (ProductSetup.MatchesOnProductType(productType) && TryMarkRadioItemAdded(foundProduct))
         {
             FoundProducts?.Add(foundProduct);
             var productSetupItemViewModel = new ProductSetupItemViewModel(foundProduct, UseDownloadedAssets);
@@ -122,6 +128,14 @@ public class ProductSetupSelectorDialogViewModel : ProductSelectorDialogBaseView
                 // does nothing.
                 Dismissed?.Invoke(null, EventArgs.Empty);
             }
+        }
+    }
+
+    private bool TryMarkRadioItemAdded(IFoundProduct product)
+    {
+        lock (_productsWithRadioItem)
+        {
+            return _productsWithRadioItem.Add(product);
         }
     }
 
