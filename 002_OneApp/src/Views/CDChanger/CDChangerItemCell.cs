@@ -160,6 +160,10 @@ public class CDChangerItemCell : Grid
             if (newValue is bool isSelected && isSelected)
             {
                 await StartPulseAnimation(cdCell);
+                if (!(cdCell.GetValue(IsSelectedProperty) is bool stillSelected && stillSelected))
+                {
+                    return;
+                }
             }
 
             Task aniTrackIdTask = cdCell._trackId.FadeTo((newValue is bool value && value) ? 1 : 0, 500);
