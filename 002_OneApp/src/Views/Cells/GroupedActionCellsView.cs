@@ -90,9 +90,8 @@ namespace OneApp.Views.Cells
                     break;
 
                 case NotifyCollectionChangedAction.Add:
-                    // The new index is used as a child position with no offset, so the header at
-                    // child 0 is not allowed for here.
-                    var index = e.NewStartingIndex;
+                    // The new index is offset by one to allow for the header at child 0.
+                    var index = e.NewStartingIndex + 1;
 
                     foreach (TValue newItem in e.NewItems.OfType<TValue>())
                     {
