@@ -406,6 +406,9 @@ public class PowerLinkSpeakerPortView : Grid
         if (_primaryCheckbox != null)
             animations.Add(_primaryCheckbox.FadeTo(0));
 
+        if (_primaryPlayingAnimation != null)
+            animations.Add(_primaryPlayingAnimation.FadeTo(0));
+
         if (_primaryDoneImage == null)
         {
             _primaryDoneImage = new CustomImage
@@ -435,6 +438,9 @@ public class PowerLinkSpeakerPortView : Grid
 
         if (_daisyChainedCheckbox != null)
             animations.Add(_daisyChainedCheckbox.FadeTo(0));
+
+        if (_daisyChainPlayingAnimation != null)
+            animations.Add(_daisyChainPlayingAnimation.FadeTo(0));
 
         if (_daisyChainDoneImage == null)
         {
