@@ -50,9 +50,8 @@ namespace OneApp.Views
 
         private int _width;
         private int _height;
-        private SKPoint _start = new SKPoint(0, 0);
         private readonly Dictionary<long, SliderModel> _currentSliders = new Dictionary<long, SliderModel>();
-        private float _startValue = 0;
+        private readonly Dictionary<long, (SKPoint point, float value)> _touchStarts = new Dictionary<long, (SKPoint point, float value)>();
         private bool _darkmode = false;
         private DateTime _slideEndTime = DateTime.MinValue;
 
@@ -145,7 +144,6 @@ namespace OneApp.Views
                     // so touches at the edges stay inside the valid range.
                     var index = (int)Math.Max(0, Math.Min(SliderModels.Values.Count - 1, Math.Floor(location.X / _width * SliderModels.Values.Count)));
 
-                    _start = location;
                     var model = SliderModels.Values[index];
                     // If another finger already holds this band, the new finger gets a detached
                     // model, so its drag does not change any band.
@@ -155,7 +153,7 @@ namespace OneApp.Views
                     }
 
                     _currentSliders[e.Id] = model;
-                    _startValue = model.Value;
+                    _touchStarts[e.Id] = (location, model.Value);
                     break;
                 case SKTouchAction.Moved:
                 case SKTouchAction.Released:
@@ -167,12 +165,14 @@ namespace OneApp.Views
                     // The drag distance is scaled by the usable height, so a full-height drag
                     // covers about 12 units, the full -6..6 range. ThumbRadius is used here as
                     // that 12-unit span, not as a size.
-                    var offset = (location.Y - _start.Y) / (_height - ToPx(24)) * ThumbRadius;
-                    fingerModel.Value = Math.Clamp(_startValue + offset, -6, 6);
+                    var (touchStart, touchStartValue) = _touchStarts[e.Id];
+                    var offset = (location.Y - touchStart.Y) / (_height - ToPx(24)) * ThumbRadius;
+                    fingerModel.Value = Math.Clamp(touchStartValue + offset, -6, 6);
 
                     if (e.ActionType == SKTouchAction.Released)
                     {
                         _currentSliders.Remove(e.Id);
+                        _touchStarts.Remove(e.Id);
 
                         if (!_currentSliders.Any())
                         {
@@ -194,8 +194,9 @@ namespace OneApp.Views
                     {
                         // A cancelled or exited touch restores the band's value from when the
                         // press began.
-                        currentModel.Value = _startValue;
+                        currentModel.Value = _touchStarts[e.Id].value;
                     }
+                    _touchStarts.Remove(e.Id);
                     _currentSliders.Remove(e.Id);// We do not want the current sliders to be updated by events while we are sliding, because it will produce noise in the audio
 
                     if (!_currentSliders.Any())
