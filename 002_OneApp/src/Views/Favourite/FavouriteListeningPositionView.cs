@@ -101,20 +101,19 @@ internal class FavouriteListeningPositionView : Grid
             var row = 0;
 
             // Items fill down two rows, then move to the next column. For example, with 5 items:
-            // (c0,r0), (c0,r1), (c1,r0), (c1,r1), (c2,r0). A row definition is added only when row
-            // is 0, which happens while column 0 is being filled, so at most two rows are ever
-            // created.
+            // (c0,r0), (c0,r1), (c1,r0), (c1,r1), (c2,r0). AddWithSpan takes column as the grid row,
+            // so a row definition is added each time row is 0, one for each pair of items.
             foreach (var listeningPosition in listeningPositions)
             {
-                if (row == 0)
-                {
-                    _listeningPositionGrid.RowDefinitions.Add(new RowDefinition { Height = 64 });
-                }
-
                 if (row == 2)
                 {
                     row = 0;
                     column++;
+                }
+
+                if (row == 0)
+                {
+                    _listeningPositionGrid.RowDefinitions.Add(new RowDefinition { Height = 64 });
                 }
 
                 var item = new FavouriteListeningPositionItem(listeningPosition);
