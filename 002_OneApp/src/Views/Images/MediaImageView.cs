@@ -72,7 +72,7 @@ public class MediaImageView : ContentView
             converter: new BoolToObjectConverter()
             {
                 TrueObject = _rootBorderView.WidthRequest * 0.5,
-                FalseObject = DefaultCornerRadius
+                FalseObject = (double)DefaultCornerRadius
             });
     }
 }
