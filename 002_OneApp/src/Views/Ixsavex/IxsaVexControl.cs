@@ -191,7 +191,7 @@ namespace OneApp.Views.Ixsavex
         public float ZValue
         {
             get => (float)GetValue(ZValueProperty);
-            set => SetValue(ZValueProperty, (float)Model.DotRadius);
+            set => SetValue(ZValueProperty, value);
         }
 
         public static readonly BindableProperty PinchEnabledProperty = BindableProperty.Create(nameof(PinchEnabled), typeof(bool), typeof(IxsaVexControl), null, BindingMode.OneWay, null, null);
