@@ -142,7 +142,7 @@ public class ListeningPositionRoomSensingView : Grid
                 _sweepAnimation.TranslationY = _lastTranslateY = 0;
                 break;
             // Hides the sweep and stops the dots. This branch returns early, so Play is not
-            // queued. Nothing here sets IsVisible back to true.
+            // queued. A later speaker role sets IsVisible back to true.
             case SpeakerGroupMemberRole.None:
                 _sweepAnimation.IsVisible = false;
                 StopDotAnimation();
@@ -153,6 +153,7 @@ public class ListeningPositionRoomSensingView : Grid
 
         // Waits before playing so the sweep starts after it has been moved. Play is marshalled to
         // the main thread because the await may resume elsewhere.
+        _sweepAnimation.IsVisible = true;
         await Task.Delay(1800);
         MainThread.BeginInvokeOnMainThread(_sweepAnimation.Play);
     }
