@@ -36,8 +36,8 @@ public class TVStandControl : Grid
     private CustomImage _imageView = new CustomImage();
     private bool _runSingleColor;
     /// <summary>
-    /// These three flags remember color work requested before the dots exist, so GenerateDots can
-    /// replay it once layout gives a width.
+    /// These three flags remember the color work requested, so GenerateDots can replay it each
+    /// time layout gives a new width.
     /// </summary>
     private bool _runEndstopColor;
     private bool _runRecolor;
@@ -334,19 +334,16 @@ public class TVStandControl : Grid
         if (_runEndstopColor)
         {
             ColorEndStops(_clockWiseEndStop, _counterClockWiseEndStop);
-            _runEndstopColor = false;
         }
 
         if (_runSingleColor)
         {
             RecolorSingle(_angle);
-            _runSingleColor = false;
         }
 
         if (_runRecolor)
         {
             Recolor(_isLeft ? _leftDots : _rightDots, _angle);
-            _runRecolor = false;
         }
     }
 
