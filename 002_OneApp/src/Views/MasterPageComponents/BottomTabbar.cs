@@ -275,7 +275,18 @@ internal class BottomTabbar : Grid
         // Worked example: a 360-wide bar with no product gives (120 - 48) / 2 = 36, centring the
         // 48-wide highlight in the first column; with a product, (120 - 80) / 2 = 20.
         var selectedWidth = _viewModel.SelectedProduct == null ? _selectedViewWidthWithoutProduct : _selectedViewWidthWithProduct;
-        var x = (width / 3 - selectedWidth) / 2;
+        var column = 0;
+        if (_currentTab == Tab.Music)
+        {
+            selectedWidth = _musicContainer.Width;
+            column = 1;
+        }
+        else if (_currentTab == Tab.Radio)
+        {
+            selectedWidth = _radioContainer.Width;
+            column = 2;
+        }
+        var x = column * width / 3 + (width / 3 - selectedWidth) / 2;
         BackgroundTask.RunNonBlocking(MoveSelectedViewAsync(x, selectedWidth));
         _selectedView.FadeTo(1);
     }
