@@ -183,6 +183,8 @@ internal class MiniPlayer : Grid
             Rect = new Microsoft.Maui.Graphics.Rect(0, 0, 48, 48)
         };
 
+        _coverImage.Source = _viewModel.CoverImageUrl;
+
         // The cover is added after the background so it draws above it.
         this.AddWithSpan(_coverImage, 0, 0, 2, 1);
     }
@@ -201,9 +203,11 @@ internal class MiniPlayer : Grid
         var tap = new TapGestureRecognizer { Command = _viewModel.PlayPauseCommand };
         _playPauseAnimation.GestureRecognizers.Add(tap);
         
-        // This sets only the initial description. Later updates come from
+        // This sets only the initial description and icon. Later updates come from
         // OnViewModelPropertyChanged, which needs to keep the same pause/play wording.
         AccessibilityHelper.SetDescription(_playPauseAnimation, _viewModel.IsPlaying ? FeatureResources.MediaPlayerNotificationPause : FeatureResources.Play);
+        if (_viewModel.IsPlaying)
+            _playPauseAnimation.SetActive();
         _playPauseAnimation.SetBinding(AccessibilityBehaviour.AndroidCommandProperty, new Binding(nameof(MiniPlayerViewModel.PlayPauseCommand), source: _viewModel));
     }
 
