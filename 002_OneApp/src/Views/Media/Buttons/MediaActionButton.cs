@@ -106,7 +106,7 @@ namespace OneApp.Views.Media.Buttons
             // Buttons automatically get label text from the content, but we need to set it
             // otherwise the image will be described
             this.SetBinding(AccessibilityBehaviour.DescriptionProperty, new Binding($"{nameof(_viewModel.LabelVM)}.{nameof(_viewModel.LabelVM.Text)}"));
-            this.SetBinding(AccessibilityBehaviour.DescriptionProperty, new Binding(nameof(_viewModel.ButtonImageType), converter: new SemanticImageTypeToStringConverter()));
+            _imageView.SetBinding(AccessibilityBehaviour.DescriptionProperty, new Binding(nameof(_viewModel.ButtonImageType), converter: new SemanticImageTypeToStringConverter()));
         }
 
         private void StyleButton(bool isDarkButton)
