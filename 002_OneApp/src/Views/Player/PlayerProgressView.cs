@@ -68,7 +68,7 @@ public class PlayerProgressView : Grid
         nameof(IsLive),
         typeof(bool),
         typeof(PlayerProgressView),
-        true,
+        false,
         BindingMode.OneWay,
         propertyChanged: OnIsLiveChanged);
 
@@ -188,7 +188,7 @@ public class PlayerProgressView : Grid
                 {
                     // Maps the bar width back to track time; for example, a 120 duration on a 300
                     // wide track with a 150 wide bar gives 60.
-                    _currentProgress = (int)((TrackViewModel.Duration.Value / _background.Width) * _progressBar.Width);
+                    _currentProgress = (int)((TrackViewModel.Duration.Value / _background.Width) * newWidth);
                     SetProgressText();
                     SetProgressRemainingText();
 
