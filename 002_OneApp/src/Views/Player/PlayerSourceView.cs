@@ -398,6 +398,9 @@ public class PlayerSourceView : Grid
 
     private void OnStandbyClicked()
     {
+        if (!SupportsStandby)
+            return;
+
         HapticFeedback.Perform(HapticFeedbackType.Click);
         StandbyCommand?.TryExecute();
     }
