@@ -74,7 +74,7 @@ internal class ProductControlCardView : ProductControlHeaderInfoViewBase {
 
 		// The first card with no stored preference whose ShouldBeShownAsync returns true is shown,
 		// and later cards are not checked.
-		foreach (var cardViewModel in _cardViewModels) {
+		foreach (var cardViewModel in _cardViewModels.ToArray()) {
 			var preferenceKey = ProductControlCardHelper.GetCardPreferenceKey(
 				_product?.ProductInfo.Serial,
 				cardViewModel.GetType()
@@ -84,12 +84,12 @@ internal class ProductControlCardView : ProductControlHeaderInfoViewBase {
 				continue;
 
 			var shouldBeShown = await cardViewModel.ShouldBeShownAsync();
-			if (!shouldBeShown)
-				continue;
 			// Checked after the await, so a check started for an earlier product stops once
 			// LoadProduct has run again.
 			if (token?.IsCancellationRequested == true)
 				return;
+			if (!shouldBeShown)
+				continue;
 
 			// The card already on screen is kept as is, which avoids rebuilding its view and its
 			// close command.
