@@ -71,7 +71,8 @@ namespace OneApp.Views.ProductControl.Tiles
             _sweetSpotButtonIcon = new()
             {
                 LocalImage = ImageType.SweetSpotIcon,
-                WidthRequest = HeightRequest = 30
+                WidthRequest = 30,
+                HeightRequest = 30
             };
             
             // Icons are created first because the buttons embed them. The sweet-spot icon must
@@ -325,7 +326,8 @@ namespace OneApp.Views.ProductControl.Tiles
         {
             return new AppAnimationView()
             {
-                WidthRequest = HeightRequest = 40,
+                WidthRequest = 40,
+                HeightRequest = 40,
                 HorizontalOptions = LayoutOptions.Center,
                 AnimationType = animation,
                 AutoPlay = false,
