@@ -299,14 +299,19 @@ public class ProductControlSliderTile : ProductControlTileBase
             return;
         var oldValue = _shownValue;
         _shownValue = Value;
+        var target = Value;
 
         if (Value == 0)
         {
             var smallBounds = new Rect(29, SliderThumbMargin + 9, SliderThumbSmallWidth, SliderThumbSmallHeight);
             await LayoutTo(_thumbFrame, smallBounds);
+            if (Value != target)
+                return;
 
             var largeBounds = new Rect(SliderThumbMargin, SliderThumbMargin, SliderThumbSize, SliderThumbSize);
             await Task.WhenAll(OneApp.Controls.Helpers.AnimationHelper.CornerRadiusTo(_thumbFrame, SliderThumbSize / 2, SizeAnimationTime, null), LayoutTo(_thumbFrame, largeBounds));
+            if (Value != target)
+                return;
             _leftAnimation.Play();
         }
         else if (_trackIndicators.Count >= Value)
@@ -319,6 +324,8 @@ public class ProductControlSliderTile : ProductControlTileBase
             {
                 var largeBounds = new Rect(view.X + (IndicatorWidth / 2) - (SliderThumbSize / 2), SliderThumbMargin, SliderThumbSize, SliderThumbSize);
                 await LayoutTo(_thumbFrame, largeBounds);
+                if (Value != target)
+                    return;
 
                 var smallBounds = new Rect(view.X + (IndicatorWidth / 2) - SliderThumbSmallWidth / 2, SliderThumbMargin + 9, SliderThumbSmallWidth, SliderThumbSmallHeight);
                 await Task.WhenAll(OneApp.Controls.Helpers.AnimationHelper.CornerRadiusTo(_thumbFrame, SliderThumbSmallWidth / 2, SizeAnimationTime, null), LayoutTo(_thumbFrame, smallBounds));
@@ -333,9 +340,13 @@ public class ProductControlSliderTile : ProductControlTileBase
         {
             var smallBounds = new Rect(Width - SliderThumbMargin - 21, SliderThumbMargin + 9, SliderThumbSmallWidth, SliderThumbSmallHeight);
             await LayoutTo(_thumbFrame, smallBounds);
+            if (Value != target)
+                return;
 
             var largeBounds = new Rect(Width - SliderThumbMargin - SliderThumbSize, SliderThumbMargin, SliderThumbSize, SliderThumbSize);
             await Task.WhenAll(OneApp.Controls.Helpers.AnimationHelper.CornerRadiusTo(_thumbFrame, SliderThumbSize / 2, SizeAnimationTime, null), LayoutTo(_thumbFrame, largeBounds));
+            if (Value != target)
+                return;
             _rightAnimation.Play();
         }
         _shownValue = Value;
