@@ -158,11 +158,12 @@ internal class CustomProductsGrid : Grid
         view.Add(_expanderIcon, 1, 0);
 
         view.SetDescription(FeatureResources.GeneralBluetoothOffline);
-        // Android accessibility action toggles the expander, using the icon state as the current
-        // value.
+        // Android accessibility action toggles the expander, using the expander state as the current
+        // value, and turns the icon to match.
         view.SetAndroidAction(() =>
         {
-            _expander.IsExpanded = !IsExpanded;
+            _expander.IsExpanded = !_expander.IsExpanded;
+            SetExpandIcon();
         });
         _expander.Header = view;
         this.AddWithSpan(_expander, 0, 0);
