@@ -85,6 +85,7 @@ internal class MyProductsLocationsSheet : MyProductsLocationBaseSheet
         _productsGroupedCollectionView.SetBinding(AppCollectionView.ItemsSourceProperty, nameof(_viewModel.ProductsToShow));
 
         // Row 1, column 0, one row high and three columns wide in the base sheet's container.
+        _container.RowDefinitions.Add(new RowDefinition(GridLength.Star));
         _container.AddWithSpan(_productsGroupedCollectionView, 1, 0, 1, 3);
     }
 
