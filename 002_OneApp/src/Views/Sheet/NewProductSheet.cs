@@ -154,6 +154,11 @@ public class NewProductSheet : SwipeSheetBase
     {
         await Task.Delay(200);
 
+        if (_productVideoView is null)
+        {
+            return;
+        }
+
         // The entry animation lasts half the video length, e.g. a 4000 ms video gives 2000 ms;
         // 1500 ms is used when the view is null.
         var duration = _productVideoView?.Duration.TotalMilliseconds / 2 ?? 1500;
