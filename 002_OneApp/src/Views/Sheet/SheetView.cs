@@ -30,7 +30,7 @@ internal class SheetView : Grid, ISheetDisplayer
 
     public async Task DismissSheetsAsync()
     {
-        foreach (var view in _sheets)
+        foreach (var view in _sheets.ToList())
         {
             await view.Overlay.DismissContentAsync();
         }
