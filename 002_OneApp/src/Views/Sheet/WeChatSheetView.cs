@@ -18,7 +18,7 @@ public class WeChatSheetView : SheetBase
     readonly Label _metaLabel = new ();
     /// <summary>
     /// Never recreated, so Result completes at most once per sheet instance; later dismissals leave
-    /// it true.
+    /// the first result.
     /// </summary>
     TaskCompletionSource<bool> _completionSource = new ();
     
@@ -31,7 +31,7 @@ public class WeChatSheetView : SheetBase
 
     /// <summary>
     /// Completes with true only when the action button is pressed; closing the sheet another way
-    /// leaves the task pending.
+    /// completes it with false.
     /// </summary>
     public Task<bool> Result => _completionSource.Task;
     
@@ -139,5 +139,6 @@ public class WeChatSheetView : SheetBase
 
     public override void Closed(bool isCancelled)
     {
+        _completionSource.TrySetResult(false);
     }
 }
