@@ -80,7 +80,7 @@ public class TVStandMoveButton : Border
             // A disabled button is dimmed to 30% opacity.
             Opacity = IsEnabled ? 1 : 0.3;
 
-            if(_isMoving && IsEnabled)
+            if(_isMoving && !IsEnabled)
             {
                 Stop();
             }
