@@ -226,8 +226,8 @@ public class ZaldeLioControlShared
         canvas.Save();
 
         var leftRightHorizontalLine = CreateHorizontalLinePath();
-        // The horizontal band clip limits the half circle ring to that band's height.
-        canvas.ClipPath(leftRightHorizontalLine, antialias: true);
+        // The horizontal band clip cuts that band out of the half circle ring.
+        canvas.ClipPath(leftRightHorizontalLine, SKClipOperation.Difference, antialias: true);
 
         var halfCircleCrustFrame = ShrinkFrameToNextInnerLayer(shapeFrame);
         DrawHalfCircleSliceCrust(canvas, halfCircleCrustFrame);
@@ -236,8 +236,8 @@ public class ZaldeLioControlShared
         canvas.Save();
 
         var starPath = CreateStarPath();
-        // The star clip limits the drawing to five thin spokes from the center.
-        canvas.ClipPath(starPath, antialias: true);
+        // The star clip cuts five thin spokes from the center out of the drawing.
+        canvas.ClipPath(starPath, SKClipOperation.Difference, antialias: true);
 
         var innerSliceFrame = ShrinkFrameToNextInnerLayer(halfCircleCrustFrame);
         DrawInnerSlice(canvas, innerSliceFrame);
@@ -252,7 +252,7 @@ public class ZaldeLioControlShared
         canvas.Save();
 
         var starPath = CreateStarPath();
-        canvas.ClipPath(starPath, antialias: true);
+        canvas.ClipPath(starPath, SKClipOperation.Difference, antialias: true);
 
         var sliceCrustFrame = ShrinkFrameToNextInnerLayer(shapeFrame);
         DrawSliceCrusts(canvas, sliceCrustFrame);
