@@ -77,11 +77,12 @@ public class ZaldeLioDirectionControl : SKCanvasView
     public void SetZaldeLioType(ZaldeLioType zaldeLioType)
     {
         ZaldeLioType = zaldeLioType;
-        // A new drawer starts enabled and with no selected direction, so IsEnabled and the
-        // direction have to be set again after a type change.
+        // A new drawer starts with no selected direction, so the direction has to be set
+        // again after a type change.
         _zaldeLioControlShared = new ZaldeLioControlShared(ZaldeLioType)
         {
-            IsInteractive = IsInteractive
+            IsInteractive = IsInteractive,
+            IsEnabled = IsEnabled
         };
         // The old drawer is dropped without unsubscribing.
         _zaldeLioControlShared.DirectionSelectedByUser += OnSharedDirectionSelectedByUser;
