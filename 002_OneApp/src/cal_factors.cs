@@ -266,6 +266,7 @@ namespace OneApp
             }
             if (!found)
             {
+                factor_units_rp.SelectedIndex = 0;
                 if (cal_factor_units == "N/A") this.custom_units_tb.Text = "";
                 else this.custom_units_tb.Text = cal_factor_units;
             }
