@@ -333,6 +333,8 @@ namespace OneApp
             md.get_all_vals(get_all_command, ref received_values);
 
 
+            try
+            {
             //If user selected integrate mode, then update the integrals and integral display values
             if (mode == 1)
             {
@@ -357,8 +359,6 @@ namespace OneApp
                 received_values = max_values;
             }
 
-            try
-            {
                 for (int i = 0; i < trend_series_data.Length; i++)
                 {
                     // Removal runs before the add, and only once the count already exceeds
