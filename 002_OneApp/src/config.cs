@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 
 namespace OneApp
@@ -459,7 +460,7 @@ namespace OneApp
                 double ymin = 0;
                 try
                 {
-                    ymin = Convert.ToDouble(config_list[1]);
+                    ymin = Convert.ToDouble(config_list[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -473,7 +474,7 @@ namespace OneApp
                 double ymax = 10;
                 try
                 {
-                    ymax = Convert.ToDouble(config_list[1]);
+                    ymax = Convert.ToDouble(config_list[1], CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -500,13 +501,13 @@ namespace OneApp
                 sw.WriteLine("Display Type," + String.Format("{0:N0}", g.get_display_type()));
                 // N0 inserts group separators: 1500 formats as "1,500", which the comma split
                 // would cut to "1". Removing them writes "1500".
-                string sts = String.Format("{0:N0}", g.get_sample_time_ms()).Replace(",", "");
+                string sts = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_sample_time_ms()).Replace(",", "");
                 sw.WriteLine("Sample Time(ms)," + sts);
 
                 sw.WriteLine("Feedback Resistor Number," + String.Format("{0:N0}", g.get_feedback_res_number())); //the number that corresponds to this resistor value
                 // The factor is written back 1-based, to match the reader.
                 sw.WriteLine("Factor Number," + String.Format("{0:N0}", g.get_factor_index()+1));    //This index works with "getcalfactor,N"
-                string sris = String.Format("{0:N0}", g.get_record_interval_secs()).Replace(",", "");
+                string sris = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_record_interval_secs()).Replace(",", "");
                 sw.WriteLine("Record Interval (secs)," + sris);
 
                 if (g.get_five_volt_bias_on())   //5 Volt Bias
@@ -515,7 +516,7 @@ namespace OneApp
                     sw.WriteLine("Five Volt Bias,0");
 
                 sw.WriteLine("Trend Chart Type," + String.Format("{0:N0}", g.get_chart_type_index()));
-                string scdp = String.Format("{0:N0}", g.get_chart_datapoint_ms()).Replace(",", "");
+                string scdp = String.Format(CultureInfo.InvariantCulture, "{0:N0}", g.get_chart_datapoint_ms()).Replace(",", "");
                 sw.WriteLine("Chart Data Point (ms)," + scdp);
 
                 if (g.get_use_scientific_notation())   //Scientific Notation
@@ -540,8 +541,8 @@ namespace OneApp
                     sw.WriteLine("Y-Axis Manual,0");
 
                 // 12345.5 formats as "12,345.500000" and is written as "12345.500000".
-                sw.WriteLine("Y-Axis Minimum," + String.Format("{0:N6}", g.get_y_axis_minimum()).Replace(",", ""));
-                sw.WriteLine("Y-Axis Maximum," + String.Format("{0:N6}", g.get_y_axis_maximum()).Replace(",", ""));
+                sw.WriteLine("Y-Axis Minimum," + String.Format(CultureInfo.InvariantCulture, "{0:N6}", g.get_y_axis_minimum()).Replace(",", ""));
+                sw.WriteLine("Y-Axis Maximum," + String.Format(CultureInfo.InvariantCulture, "{0:N6}", g.get_y_axis_maximum()).Replace(",", ""));
 
 
                 sw.Close();
