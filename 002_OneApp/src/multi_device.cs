@@ -256,7 +256,7 @@ namespace OneApp
                     }
                     else
                     {
-                        // Inactive devices still get a 0.0 entry, so in this branch the result
+                        // Inactive devices still get a 0.0 entry, so the result
                         // index matches the device index.
                         result_values.Add(0.0);
                     }
@@ -287,6 +287,10 @@ namespace OneApp
                             result_values.Add(0.0);
                         }
 
+                    }
+                    else
+                    {
+                        result_values.Add(0.0);
                     }
                 }
             }
@@ -354,6 +358,10 @@ namespace OneApp
                             result_values.Add("Error");
                         }
 
+                    }
+                    else
+                    {
+                        result_values.Add("Error");
                     }
                 }
             }
