@@ -107,7 +107,16 @@ namespace OneApp
             // be drawn.
             network_connectivity_dgv.Refresh();
 
-            PingReply pr = ping_c.Send(network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_network_address].Value.ToString());
+            PingReply pr;
+            try
+            {
+                pr = ping_c.Send(Convert.ToString(network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_network_address].Value));
+            }
+            catch (Exception)
+            {
+                network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_ping_results].Value = "Ping Error";
+                return;
+            }
             if (pr.Status == IPStatus.Success)
                 network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_ping_results].Value = pr.RoundtripTime.ToString();
             else
@@ -121,7 +130,7 @@ namespace OneApp
             string sport;
             int iport;
 
-            sip_address = network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_network_address].Value.ToString();
+            sip_address = Convert.ToString(network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_network_address].Value);
             // An empty port cell converts to an empty string. That fails the parse below and shows
             // "Port Error", as a stored "No Entry" does.
             sport = Convert.ToString(network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_udp_port].Value);
@@ -137,7 +146,15 @@ namespace OneApp
             }
 
             NORRADOR_UDP_Transport norrador_udp;
-            norrador_udp = new NORRADOR_UDP_Transport(sip_address, iport);
+            try
+            {
+                norrador_udp = new NORRADOR_UDP_Transport(sip_address, iport);
+            }
+            catch
+            {
+                network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_fw_version_results].Value = "Address Error";
+                return;
+            }
             norrador_udp.send_text(norrador_cmd);
             string r = norrador_udp.receive_all(250);
             network_connectivity_dgv.Rows[dgv_row].Cells[(int)col_class.col_fw_version_results].Value = r;
