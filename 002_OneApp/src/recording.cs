@@ -110,14 +110,16 @@ namespace OneApp
         {            
             try
             {
-                StreamWriter str_wr = new StreamWriter(g.get_recording_file_name(), true);
-                // An empty list throws here, and the exception is caught, so the method returns 1
-                // without writing a row.
-                string s_value = values[0].ToString("G");
-                for (int i= 1;i<values.Count;i++)
-                    s_value += "," + values[i].ToString("G7");
-                str_wr.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff") + "," + s_value);
-                str_wr.Close();
+                using (StreamWriter str_wr = new StreamWriter(g.get_recording_file_name(), true))
+                {
+                    // An empty list throws here, and the exception is caught, so the method returns 1
+                    // without writing a row.
+                    string s_value = values[0].ToString("G");
+                    for (int i= 1;i<values.Count;i++)
+                        s_value += "," + values[i].ToString("G7");
+                    str_wr.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss.fff") + "," + s_value);
+                    str_wr.Close();
+                }
             }
             catch
             {
