@@ -59,12 +59,12 @@ namespace OneApp.Syrotec.Api
             /// <returns></returns>
             private ValueTask<TimeSpan?> DelayGenerator(RetryDelayGeneratorArguments<authDeviceGetProductionDataRspt> args)
             {
-                // For example, on attempt 0 the formula gives min(100 * 2^0, 1) = 1 ms, and larger
-                // attempt numbers give the same value.
+                // For example, on attempt 0 the formula gives max(100 * 2^0, 1) = 100 ms, and each
+                // larger attempt number doubles the delay.
                 return new ValueTask<TimeSpan?>(TimeSpan.FromMilliseconds(
-                    Math.Min(
+                    Math.Max(
                         100 * Math.Pow(2, args.AttemptNumber), // Exponential backoff
-                        1))); // Cap at 1 millisecond
+                        1))); // At least 1 millisecond
             }
 
             /// <summary>
