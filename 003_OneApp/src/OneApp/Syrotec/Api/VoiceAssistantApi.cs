@@ -170,7 +170,7 @@ internal class VoiceAssistantApi : BaldwinApi
     {
         // The locale cache is filled from the value just written, without reading it back from the
         // device. Readers get this locale with the status given here.
-        _voiceAssistantLocaleTask = Task.FromResult(new VoiceAssistantInfo(null, locale, VoiceAssistantInfoStatus.NotSupported));
+        _voiceAssistantLocaleTask = Task.FromResult(new VoiceAssistantInfo(null, locale, VoiceAssistantInfoStatus.Success));
     }
 
     private async Task<VoiceAssistantData> GetVoiceAssistantDataAsync(CancellationToken token = default)
