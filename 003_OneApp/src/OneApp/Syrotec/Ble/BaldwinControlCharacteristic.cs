@@ -166,17 +166,10 @@ public class BaldwinControlCharacteristic
 
                 foreach (var currentFrame in frames)
                 {
-                    // Frames are started without awaiting each other, so their completion order is
-                    // not guaranteed by this loop.
-                    BackgroundTask.RunNonBlocking(
-                        characteristic.WriteAsync(currentFrame.FrameData, token),
-                        ex =>
-                        {
-                            _log.Error(ex, "Error writing with fire and forget");
-                        });
+                    // Each frame is awaited before the next is started, so frames are written in order.
+                    await characteristic.WriteAsync(currentFrame.FrameData, token);
 
-                    // Cancellation stops later frames from being queued, but frames already
-                    // started still run to completion.
+                    // Cancellation stops later frames from being written.
                     token.ThrowIfCancellationRequested();
                 }
 
