@@ -123,7 +123,7 @@ namespace OneApp.Syrotec.DFU
 
         public event EventHandler StateChanged;
 
-        public int EstimatedRemainingTimeInSec { get; private set; }
+        public int EstimatedRemainingTimeInSec { get; private set; } = -1;
 
         public double TransferringProgress { get; private set; }
 
