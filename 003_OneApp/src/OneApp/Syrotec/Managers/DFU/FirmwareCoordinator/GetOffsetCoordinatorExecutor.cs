@@ -93,9 +93,10 @@ internal class GetOffsetCoordinatorExecutor
             {
                 _log.Error($"Exception happened while getting offset: {e.Message} (retry: {retry})");
                 // Exceptions on earlier passes are logged and retried. The pass with retry at 0
-                // rethrows.
+                // aborts the upgrade and rethrows.
                 if (retry == 0)
                 {
+                    await _aborterCoordinator.AbortOngoingUpgradeAsync(controlCharacteristic, token);
                     throw;
                 }
             }
