@@ -57,9 +57,11 @@ internal class InitializeUpgradeCoordinatorExecutor
                     $"{getCurrentDevice()}: Calling upgradeInit timed out, this may be related to an upgradeError indication being raised");
                 return null;
             }
+
+            response = await GetUpgradeInitAsync(control, firmwareMetadata, explicitTimeout, cancellationToken, backgroundOta);
         }
 
-        // After a successful abort the response is still the timed-out one, so this throws.
+        // After a successful abort the init is requested again, and this unwraps the new response.
         var result = response.GetDataOrThrowException();
 
         _log.Info($"Result of upgrade init: status: {result.Status}, resume-point: {result.resumePoint}, version info: {result.upgradeVersion?.Major}.{result.upgradeVersion?.Minor}");
