@@ -52,7 +52,7 @@ public class SyrotecDiagnosticsManager : PortableAudioProductManagerBase
             // If ring buffer has been overwritten, we should grab the remaining history.
             if (rsp.NumberOfWakeups >= 12)
             {
-                for (var i = rsp.Histories.Count() - 1; i >= lastWakeupIndex; i--)
+                for (var i = rsp.Histories.Count() - 1; i > lastWakeupIndex; i--)
                 {
                     wakeHistory.WakeReasons.Add(rsp.Histories[i]);
                 }
