@@ -162,9 +162,7 @@ namespace OneApp.Syrotec.Managers.KeepAlive
 
             if (!IsSupported) return;
 
-            // When the product is disconnected or not selected, nothing changes, so a loop already
-            // running keeps its timer going; SendKeepAliveIndicationAsync then returns early while
-            // the API reports no BLE connection.
+            // When the product is disconnected or not selected, a loop already running is stopped.
             if (IsProductConnected && _isProductSelected)
             {
                 if (AppIsInForeground)
@@ -182,6 +180,10 @@ namespace OneApp.Syrotec.Managers.KeepAlive
                     // Stop sending keep-alive packages
                     StopSendingKeepAlive();
                 }
+            }
+            else
+            {
+                StopSendingKeepAlive();
             }
         }
 
