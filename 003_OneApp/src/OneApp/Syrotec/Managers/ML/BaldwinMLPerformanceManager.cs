@@ -145,7 +145,7 @@ public class BaldwinMLPerformanceManager : PortableAudioProductManagerBase
             Timestamp = _sessionStartTime,
             SessionId = Guid.NewGuid(),
             DeviceSerial = BaldwinProduct?.Serial ?? string.Empty,
-            Readings = _readings,
+            Readings = new List<MlDeviceData>(_readings),
             Duration = _duration,
             UserObservation = UserFeedback
         };
