@@ -592,7 +592,7 @@ namespace OneApp.Syrotec.Managers.Playback
             var favourites = await _netRadioClient.GetFavoritesAsync();
             if (favourites.IsSuccess && favourites.Result is { } stations)
             {
-                var currentStation = stations.First(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
+                var currentStation = stations.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
                 if (currentStation != null)
                 {
                     // At the last station, stepping forward wraps around to the first one.
@@ -623,7 +623,7 @@ namespace OneApp.Syrotec.Managers.Playback
             var favourites = await _netRadioClient.GetFavoritesAsync();
             if (favourites.IsSuccess && favourites.Result is { } stations)
             {
-                var currentStation = stations.First(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
+                var currentStation = stations.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
                 if (currentStation != null)
                 {
                     // At the first station, stepping back wraps around to the last one.
