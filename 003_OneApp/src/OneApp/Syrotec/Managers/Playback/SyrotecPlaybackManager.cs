@@ -331,7 +331,7 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
                 // Favourites are indexed by their Order value below, so Order is taken as the
                 // station's zero-based position in this list. With Order 0..4, Next from 4 wraps
                 // to index 0 and Next from 2 plays index 3.
-                var currentStation = radioStations.First(x => x.Id == _portableMetadata?.TrackId);
+                var currentStation = radioStations.FirstOrDefault(x => x.Id == _portableMetadata?.TrackId);
 
                 if (currentStation is not null)
                 {
@@ -367,7 +367,7 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
 
             if (radioStations is not null)
             {
-                var currentStation = radioStations.First(x => x.Id == _portableMetadata?.TrackId);
+                var currentStation = radioStations.FirstOrDefault(x => x.Id == _portableMetadata?.TrackId);
 
                 if (currentStation is not null)
                 {
@@ -413,7 +413,7 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
         // Metadata from the info center wins when it is present and not Empty. Otherwise the last
         // metadata received by message is kept, so the now-playing view is not blanked.
         PlaybackNowPlaying playbackNowPlaying = new PlaybackNowPlaying(string.Empty, Convert(data.PlaybackStatus), (metadata is not null && metadata != Metadata.Empty) ? metadata : _portableMetadata);
-        _nowPlaying.OnNext(new PlaybackNowPlayingChangedEvent(playbackNowPlaying, EmissionOrigin.Authoritative, false, true));
+        _nowPlaying.OnNext(new PlaybackNowPlayingChangedEvent(playbackNowPlaying, EmissionOrigin.Authoritative, false, _netRadioClient.FavouritesRadioItems.Any(x => x.Id == _portableMetadata?.TrackId)));
         _progress.OnNext(new PlaybackProgessChangedEvent(new PlaybackProgress(string.Empty, Convert(data.PlaybackStatus), null, false), EmissionOrigin.Authoritative));
 
         var sources = new AppAudioSources
