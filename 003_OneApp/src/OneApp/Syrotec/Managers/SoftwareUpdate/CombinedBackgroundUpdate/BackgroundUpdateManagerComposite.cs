@@ -307,6 +307,7 @@ public class BackgroundUpdateManagerComposite
 
     private async Task StartSoftwareUpdateTransferAsync(IPortablsolleDexFirmwareUpdatePackage package)
     {
+        var interruptToken = _interruptUpdateTokenSource.Token;
         var blsolleDex = _blsolleDexProvider();
         var connector = _productConnectorProvider();
         using var manager =
@@ -332,7 +333,7 @@ public class BackgroundUpdateManagerComposite
                 return;
             }
 
-            await manager.StartSoftwareUpdateTransferAsync(package, _interruptUpdateTokenSource.Token);
+            await manager.StartSoftwareUpdateTransferAsync(package, interruptToken);
             _logger.Info("Update transfer is complete");
             // A successful transfer does not install. The user has to trigger InstallUpdateAsync
             // afterwards.
