@@ -192,7 +192,7 @@ namespace OneApp.Syrotec
                 var dto = new RegisterAccessorySoftwareDto(
                     _syrotecEarbudproductInfo.Serial,
                     _syrotecEarbudproductInfo.Serial,
-                    _syrotecEarbudproductInfo.SoftwareVersion,
+                    _syrotecEarbudproductInfo.CaseSoftwareVersion,
                     "Observation");
                 var accessoryTypeId = AccessoryTypeConstants.GetAccessoryTypeId(_syrotecEarbudProductType);
 
