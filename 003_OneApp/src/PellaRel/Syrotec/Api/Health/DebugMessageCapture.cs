@@ -68,7 +68,7 @@ public class DebugMessage
     /// Thereafter we have the level message as a character within square brackets. Then we have an colon, and a space.
     /// Then component and event in square brackets.
     /// </summary>
-    private static readonly Regex _messageRegex = new("(?<time>[0-9\\.]*)\\s(?<module>[^:]*):(?<line>[0-9]*)\\[(?<level>[A-Z])]:\\s(?<component>[A-Z]*)\\[(?<event>[0-9A-Fa-f]*)]", RegexOptions.Compiled | RegexOptions.Singleline);
+    private static readonly Regex _messageRegex = new("(?<time>[0-9\\.]*)\\s(?<module>[^:]*):(?<line>[0-9]*)\\[(?<level>[A-Z])]:\\s(?<component>[A-Z0-9]*)\\[(?<event>[0-9A-Fa-f]*)]", RegexOptions.Compiled | RegexOptions.Singleline);
     /// <summary>
     /// Fallback for lines with no COMPONENT[EVENT] part; the whole remainder becomes the event
     /// text.
