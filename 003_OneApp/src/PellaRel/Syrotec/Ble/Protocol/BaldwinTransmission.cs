@@ -173,7 +173,7 @@ namespace OneApp.Syrotec.Ble.Protocol
                 // Reaching here means the parser returned a non-null reply, so IsSuccess is true.
                 return new BaldwinResponse<TResponse>(waiterResult.Data);
             }
-            catch (TaskCanceledException)
+            catch (OperationCanceledException)
             {
                 _log.Info($"Cancellation during WriteAsync and received notifications back characteristic for response type: {typeof(TResponse)}");
                 return new BaldwinResponse<TResponse>(BaldwinResponseStatus.Cancelled,
@@ -279,9 +279,9 @@ namespace OneApp.Syrotec.Ble.Protocol
             }
             catch (Exception ex)
             {
-                // An exception here goes to the callback only; the method then still logs success
-                // and returns true.
+                // An exception here goes to the callback and the send is reported as failed.
                 this._exceptionCallback?.Invoke(ex);
+                return false;
             }
 
             _log.Debug(() => $"Successfully transmitted {protocolFrames.Length} frames for response type ${typeof(TResponse).Name}; owner={this._ownerNameForLogging}");
