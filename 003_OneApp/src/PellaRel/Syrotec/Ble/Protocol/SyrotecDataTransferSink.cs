@@ -92,7 +92,7 @@ namespace OneApp.Syrotec.Ble.Protocol
                     startOffset = package.Offset;
                 }
 
-                currentOffset = package.Offset + package.PackagePayload.Length;
+                currentOffset = package.Offset + package.PackagePayload.Length - 1;
                 isEndOfData = package.IsEndOfData;
                 packageList.Add(package);
 
