@@ -1771,9 +1771,9 @@ public class baldwinToHostMsg : global::ProtoBuf.IExtensible
     public void ResetvoiceCallObjectPositionGetRsp() => global::ProtoBuf.DiscriminatedUnion32Object.Reset(ref this.__pbn__cmd, 226);
     
     [global::ProtoBuf.ProtoMember(227)]
-    public voiceCallObjectPositionGetRspt voiceCallObjectPositionSetRsp
+    public voiceCallObjectPositionSetRspt voiceCallObjectPositionSetRsp
     {
-        get => __pbn__cmd.Is(227) ? ((voiceCallObjectPositionGetRspt)__pbn__cmd.Object) : default;
+        get => __pbn__cmd.Is(227) ? ((voiceCallObjectPositionSetRspt)__pbn__cmd.Object) : default;
         set => __pbn__cmd = new global::ProtoBuf.DiscriminatedUnion32Object(227, value);
     }
     public bool ShouldSerializevoiceCallObjectPositionSetRsp() => this.__pbn__cmd.Is(227);
