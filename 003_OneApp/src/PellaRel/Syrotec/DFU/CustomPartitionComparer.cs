@@ -11,10 +11,15 @@ public class CustomPartitionComparer : IComparer<ralvinexPartitiont>
 {
     public int Compare(ralvinexPartitiont x, ralvinexPartitiont y)
     {
-        // When y is Curator and x is not, the CompareTo fallback decides the order.
+        // When exactly one side is Curator, that side sorts first; otherwise CompareTo decides the order.
         if (x == ralvinexPartitiont.Curator && y != ralvinexPartitiont.Curator)
         {
             return -1;
+        }
+
+        if (y == ralvinexPartitiont.Curator && x != ralvinexPartitiont.Curator)
+        {
+            return 1;
         }
 
         return x.CompareTo(y);
