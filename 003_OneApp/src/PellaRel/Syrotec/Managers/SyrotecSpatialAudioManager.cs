@@ -21,8 +21,8 @@ public class SyrotecSpatialAudioManager : PortableAudioProductManagerBase, ISyro
 
     /// <summary>
     /// Null-safe all the way down, so a missing product type or sound capability block reads as
-    /// unsupported instead of throwing. The two call-related properties below do not guard
-    /// SoundCapabilities with ?.
+    /// unsupported instead of throwing. The two call-related properties below guard
+    /// SoundCapabilities with ? as well.
     /// </summary>
     public bool IsSpatialAudioSupported
         => BaldwinProduct?.ProductType?.Capabilities.SoundCapabilities?.SupportsSpatialAudio is true;
@@ -32,14 +32,14 @@ public class SyrotecSpatialAudioManager : PortableAudioProductManagerBase, ISyro
     /// IsSpatialAudioSupported, so those calls can work on a product without general spatial audio.
     /// </summary>
     public bool IsSpatialAudioForCallsSupported =>
-        BaldwinProduct?.ProductType?.Capabilities.SoundCapabilities.SupportsSpatialAudioCalls == true;
+        BaldwinProduct?.ProductType?.Capabilities.SoundCapabilities?.SupportsSpatialAudioCalls == true;
 
     /// <summary>
     /// Reads SupportsSpatialAudioCallsSettings. This is the only flag that gates the ANC-for-calls
     /// query and toggle.
     /// </summary>
     public bool IsANCForCallsSupported =>
-        BaldwinProduct?.ProductType?.Capabilities.SoundCapabilities.SupportsSpatialAudioCallsSettings == true;
+        BaldwinProduct?.ProductType?.Capabilities.SoundCapabilities?.SupportsSpatialAudioCallsSettings == true;
 
     /// <summary>
     /// Null when no product is attached or it is not a Syrotec product. Every guarded call then
