@@ -143,7 +143,10 @@ namespace OneApp.Application.Ble.Managers
         {
             // A case with a null or empty Serial is matched by the serial read from its device
             // instead.
-            _discoveredCases.RemoveAll(p => (string.IsNullOrEmpty(p.Serial) ? p.Device.GetSerial() : p.Serial) == serial);
+            lock (_listLock)
+            {
+                _discoveredCases.RemoveAll(p => (string.IsNullOrEmpty(p.Serial) ? p.Device.GetSerial() : p.Serial) == serial);
+            }
         }
 
         public void RemovsolleDex(string serial, string productIdentifier)
@@ -159,7 +162,7 @@ namespace OneApp.Application.Ble.Managers
 
             var sb = new System.Text.StringBuilder();
             sb.AppendLine("List of discovered products:");
-            foreach (var @case in _discoveredCases)
+            foreach (var @case in DiscoveredCassolleDexs)
             {
                 sb.AppendLine($"bleName={@case.BLEName}, serial={@case.Serial}");
             }
@@ -254,23 +257,29 @@ namespace OneApp.Application.Ble.Managers
 
             // Identity is BLEName plus Serial. A changed advertisement replaces the entry at the
             // same index, and CaseDiscovered is not raised again. Only a new key raises it.
-            var foundCase = _discoveredCases.FirstOrDefault(other => other.BLEName == createdProduct.BLEName && other.Serial == createdProduct.Serial);
-            if (foundCase != null)
+            bool isNewCase;
+            lock (_listLock)
             {
-                if (!foundCase.HasSameAdvertisement(createdProduct))
+                var foundCase = _discoveredCases.FirstOrDefault(other => other.BLEName == createdProduct.BLEName && other.Serial == createdProduct.Serial);
+                isNewCase = foundCase == null;
+                if (foundCase != null)
                 {
-                    _logger.Debug(() => "Update case with newly found instance, since UUID is different");
-                    _discoveredCases[_discoveredCases.IndexOf(foundCase)] = createdProduct;
-                }
+                    if (!foundCase.HasSameAdvertisement(createdProduct))
+                    {
+                        _logger.Debug(() => "Update case with newly found instance, since UUID is different");
+                        _discoveredCases[_discoveredCases.IndexOf(foundCase)] = createdProduct;
+                    }
 
-                _logger.Debug(() => "Bluetooth case was already discovered; bleName=" + createdProduct.BLEName + ", serial=" + createdProduct.Serial);
+                    _logger.Debug(() => "Bluetooth case was already discovered; bleName=" + createdProduct.BLEName + ", serial=" + createdProduct.Serial);
+                }
+                else
+                {
+                    _logger.Info("New bluetooth case discovered; bleName=" + createdProduct.BLEName + ", serial=" + createdProduct.Serial);
+                    _discoveredCases.Add(createdProduct);
+                }
             }
-            else
-            {
-                _logger.Info("New bluetooth case discovered; bleName=" + createdProduct.BLEName + ", serial=" + createdProduct.Serial);
-                _discoveredCases.Add(createdProduct);
+            if (isNewCase)
                 CaseDiscovered?.Invoke(this, createdProduct);
-            }
         }
 
         /// <summary>
