@@ -69,16 +69,18 @@ public static class ListeningModeHelper
                 SetToneTouch10to1(listeningMode);
             }
 
+            listeningMode.SetFeatureValueToMozartValue();
+
             bool result = await product.ListeningMode.CreateNewListeningModeAsync(listeningMode);
             bool secondariesResult = true;
 
             if (result && secondaries != null)
             {
-                // Each secondary overwrites secondariesResult, so only the last secondary's
-                // outcome decides the result and whether the new mode becomes active.
+                // Every secondary's outcome counts, so any failure decides the result and keeps
+                // the new mode from becoming active.
                 foreach (IProduct secondary in secondaries)
                 {
-                    secondariesResult = await secondary.ListeningMode.CreateNewListeningModeAsync(listeningMode);
+                    secondariesResult &= await secondary.ListeningMode.CreateNewListeningModeAsync(listeningMode);
                 }
 
                 // The new mode is made active only when there are secondaries. With none, it is
@@ -334,11 +336,11 @@ public static class ListeningModeHelper
                     _ => false,
                 };
             case ListeningModeSoundFeature<int> intFeature:
-                // This switch has no default arm. Any int feature other than "advancedBeamforming"
-                // throws SwitchExpressionException at runtime rather than returning false.
+                // Any int feature other than "advancedBeamforming" returns false.
                 return feature.Name switch
                 {
                     "advancedBeamforming" => await product.Sound.SetAdvancedBeamFormingAsync(intFeature.Value),
+                    _ => false
                 };
             case ListeningModeSoundFeature<string> stringFeature:
                 return feature.Name switch
