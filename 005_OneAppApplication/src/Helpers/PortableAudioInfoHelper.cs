@@ -98,7 +98,7 @@ namespace OneApp.Application.Helpers
         /// <summary>
         /// Accepts a serial only if it parses as a number, or as a GUID in "N" form (32 hex digits,
         /// no dashes). Anything else, including null or the invalid constants, falls back to the
-        /// MAC string without colons, which requires MacAddressString to be non-null.
+        /// MAC string without colons, or to an empty string when MacAddressString is null.
         /// </summary>
         private static string FixSerialIfNotValid(IBlePortableAudioProduct blePortablsolleDex)
         {
@@ -119,7 +119,7 @@ namespace OneApp.Application.Helpers
             }
 
             // CC-17584: Backup option for getting the serial number, because it was missing for Telvero A1 2nd gen
-            return blePortablsolleDex.MacAddressString.Replace(":", string.Empty);
+            return blePortablsolleDex.MacAddressString?.Replace(":", string.Empty) ?? string.Empty;
         }
 
         /// <summary>
