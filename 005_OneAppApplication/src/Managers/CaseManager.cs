@@ -332,7 +332,14 @@ namespace OneApp.Application.Managers
                         _caseIsCharging = result.Value?.BatteryExtendedChargingState == Core.Models.Product.Power.BatteryChargeState.Charging;
                     }
                     var level = await playCase.Battery.Value.ValueTask;
-                    SetBattery(level.Value, _caseIsCharging);
+                    if (level.IsSuccess)
+                    {
+                        SetBattery(level.Value, _caseIsCharging);
+                    }
+                    else
+                    {
+                        _logger.Error("Error reading case battery level");
+                    }
                 }
 
                 // The firmware version is read only once per case instance; later start-ups reuse
@@ -347,10 +354,17 @@ namespace OneApp.Application.Managers
         private async void OnDisconnected(object sender, EventArgs e)
         {
             _logger.Debug(() => $"remove case from blediscovery manager name OnDisconnected");
-            // Removed from discovery before teardown, because teardown clears CassolleDex and its
-            // serial.
-            BleDiscoveryManager.RemoveCase(CassolleDex?.Serial);
-            await TearDownExistingCaseAsync();
+            try
+            {
+                // Removed from discovery before teardown, because teardown clears CassolleDex and its
+                // serial.
+                BleDiscoveryManager.RemoveCase(CassolleDex?.Serial);
+                await TearDownExistingCaseAsync();
+            }
+            catch (Exception ex)
+            {
+                _logger.Error(ex, "Error occured handling case disconnected");
+            }
         }
 
         private async void OnCaseDiscovered(object sender, IRalvinexCaseBlsolleDex e)
@@ -363,19 +377,33 @@ namespace OneApp.Application.Managers
 
             if (e.Serial.Equals(_product.ProductInfo.Serial))
             {
-                await TearDownExistingCaseAsync();
-                // CassolleDex is assigned only after start-up, so during start-up
-                // UnsubscribeToEvents sees no case and the event subscriptions of this new case
-                // are made by StartUpCaseAsync.
-                await StartUpCaseAsync(e);
-                CassolleDex = e;
+                try
+                {
+                    await TearDownExistingCaseAsync();
+                    // CassolleDex is assigned only after start-up, so during start-up
+                    // UnsubscribeToEvents sees no case and the event subscriptions of this new case
+                    // are made by StartUpCaseAsync.
+                    await StartUpCaseAsync(e);
+                    CassolleDex = e;
+                }
+                catch (Exception ex)
+                {
+                    _logger.Error(ex, "Error occured handling case discovered");
+                }
             }
         }
 
         private async void OnCaseLost(object sender, IRalvinexCaseBlsolleDex e)
         {
             _logger.Debug(() => "Case lost: " + e.Device?.Name);
-            await TearDownExistingCaseAsync();
+            try
+            {
+                await TearDownExistingCaseAsync();
+            }
+            catch (Exception ex)
+            {
+                _logger.Error(ex, "Error occured handling case lost");
+            }
         }
 
         private void OnBatteryChanged(object sender, int level)
