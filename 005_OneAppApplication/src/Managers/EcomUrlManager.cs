@@ -58,7 +58,7 @@ public class EcomUrlManager : IEcomUrlManager
         var url = buttonActionUrl.Replace(EcomValues.Ecom, string.Empty);
 
         url = IsAbsoluteUrl(url) ? url : _appConfiguration.EcomWebAppDomain + "/" + url;
-        url = AppendAccessToken(url + "&country=" + countryCode);
+        url = AppendAccessToken(url + (url.Contains("?") ? "&" : "?") + "country=" + countryCode);
 
         return url;
     }
