@@ -424,7 +424,7 @@ namespace OneApp.Application.Managers.Ixsavex
                 originalPresetName = soundMode?.FriendlyName;
             }
 
-            var originalSoundModes = await GetOriginalToneTouchPresetsAsync(product);
+            var originalSoundModes = await GetOriginalToneTouchPresetsAsync(product, isGamingMode);
 
             return originalSoundModes?.Where(s => s.DefaultName == originalPresetName).FirstOrDefault();
         }
