@@ -108,6 +108,11 @@ public class MultiroomManager(
     {
         IProduct? leaderProduct = await GetLeaderProductAsync();
 
+        if (leaderProduct is null)
+        {
+            return (null, null);
+        }
+
         // The peer list comes only from the leader product.
         List<string>? multiroomEligiblePeers = await leaderProduct.Multiroom.GetPossiblePeersAsync();
 
