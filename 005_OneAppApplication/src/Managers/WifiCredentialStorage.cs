@@ -32,7 +32,7 @@ namespace OneApp.Application.Managers
             var authInfos = LookUpWifiCredentialsInStorage(wirelessNetwork);
             // Keyed by SSID inside an entry also named after the SSID, so one network's lookup
             // never sees another's password. Returns null when nothing is stored.
-            return authInfos.ContainsKey(wirelessNetwork.Ssid) ? authInfos[wirelessNetwork.Ssid] : null;
+            return authInfos.TryGetValue(wirelessNetwork?.Ssid ?? WiFiAuth, out var password) ? password : null;
         }
 
         /// <inheritdoc />
@@ -41,7 +41,7 @@ namespace OneApp.Application.Managers
             // Saving overwrites the whole entry for this SSID with a single-pair dictionary.
             // Without an SSID the shared "WiFiAuth" entry is used.
             var name = GetSecuredDataProviderName(selectedWifi);
-            StoreToSecuredDataProvider(name, new Dictionary<string, string> { { selectedWifi.Ssid, password } });
+            StoreToSecuredDataProvider(name, new Dictionary<string, string> { { selectedWifi?.Ssid ?? WiFiAuth, password } });
         }
 
         /// <inheritdoc />
