@@ -209,19 +209,19 @@ namespace OneApp.Application.Models.Uwb
             {
                 using var file = JsonDocument.Parse(File.ReadAllText(path));
                 var root = file.RootElement;
-                if (root.TryGetProperty("PreDelay", out var element) && element.TryGetSingle(out var preDelay))
+                if (root.TryGetProperty("PreDelay", out var element) && element.ValueKind == JsonValueKind.Number && element.TryGetSingle(out var preDelay))
                 {
                     PreDelay = TimeSpan.FromSeconds(preDelay);
                 }
-                if (root.TryGetProperty("PostDelay", out element) && element.TryGetSingle(out var postDelay))
+                if (root.TryGetProperty("PostDelay", out element) && element.ValueKind == JsonValueKind.Number && element.TryGetSingle(out var postDelay))
                 {
                     PostDelay = TimeSpan.FromSeconds(postDelay);
                 }
-                if (root.TryGetProperty("Linger", out element) && element.TryGetSingle(out var linger))
+                if (root.TryGetProperty("Linger", out element) && element.ValueKind == JsonValueKind.Number && element.TryGetSingle(out var linger))
                 {
                     Linger = TimeSpan.FromSeconds(linger);
                 }
-                if (root.TryGetProperty("Timeout", out element) && element.TryGetSingle(out var timeout))
+                if (root.TryGetProperty("Timeout", out element) && element.ValueKind == JsonValueKind.Number && element.TryGetSingle(out var timeout))
                 {
                     SweetSpotTimeout = TimeSpan.FromSeconds(timeout);
                 }
