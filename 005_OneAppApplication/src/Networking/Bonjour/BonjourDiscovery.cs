@@ -168,6 +168,7 @@ public class BonjourDiscovery : IBonjourDiscovery
        }
 
        StopBonjourDiscovery();
+       _startedOnWiFi = null;
     }
     
     public void RestartForDiscovery()
