@@ -211,6 +211,12 @@ public class ZeroconfDiscovery : IBonjourDiscovery
                     // Short pause so a repeating dispose failure does not spin the loop.
                     await Task.Delay(TimeSpan.FromSeconds(2));
                 }
+                catch (Exception ex) when (ex is not OperationCanceledException)
+                {
+                    _logger.Warn(ex, "ResolveProtocol: Got exception during scan - ignore an continue");
+                    cancellationToken.ThrowIfCancellationRequested();
+                    await Task.Delay(TimeSpan.FromSeconds(2), cancellationToken);
+                }
             }
         }
         catch (Exception e) when (e is TaskCanceledException or OperationCanceledException)
