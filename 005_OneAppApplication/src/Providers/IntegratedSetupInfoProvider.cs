@@ -339,7 +339,14 @@ namespace OneApp.Application.Providers
                 var jsonText = _fileSystem.ReadTextFromFile(IntegratedSetupInfoFileName);
                 if (!string.IsNullOrEmpty(jsonText))
                 {
-                    return JsonSerializer.Deserialize<IntegratedSetupData>(jsonText);
+                    try
+                    {
+                        return JsonSerializer.Deserialize<IntegratedSetupData>(jsonText);
+                    }
+                    catch (JsonException e)
+                    {
+                        _logger.Info($"Could not read {IntegratedSetupInfoFileName}, starting with empty data: {e.Message}");
+                    }
                 }
             }
             return new IntegratedSetupData();
