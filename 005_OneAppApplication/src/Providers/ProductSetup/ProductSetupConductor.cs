@@ -515,15 +515,15 @@ public class ProductSetupConductor : IProductSetupConductor
             // the loop stops at the last one and setup continues from there.
             while (ComponentQueue.Peek().ComponentIdentification != _executionContext.ComponentToRetryFrom.ComponentIdentification)
             {
-                ComponentHistoryQueue.Push(ComponentQueue.Dequeue());
-
-                if (ComponentQueue.Count == 0)
+                if (ComponentQueue.Count == 1)
                 {
                     _logger.Error($"Reached end of the component queue while looking to retry from step {_executionContext.ComponentToRetryFrom.ComponentIdentification}");
 
                     Safe.BreakIfDebugging();
                     break;
                 }
+
+                ComponentHistoryQueue.Push(ComponentQueue.Dequeue());
             }
 
             _executionContext.ComponentToRetryFrom = null;
