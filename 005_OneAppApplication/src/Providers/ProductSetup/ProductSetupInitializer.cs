@@ -855,8 +855,9 @@ public class ProductSetupInitializer : IProductSetupInitializer
 
 			await ProductSetupConductor.StartSetupAsync(setupParameters);
 		}
-		catch (Exception)
+		catch (Exception exception)
 		{
+			_logger.Warn($"Something went wrong starting dual set up {exception}");
 		}
 	}
 }
