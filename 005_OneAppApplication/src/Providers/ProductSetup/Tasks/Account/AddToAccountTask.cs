@@ -203,7 +203,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Account
             var productType = ProductTypeFactory.GetByProductInfo(parametersProductInfo);
             var shapeLinkedProduct = LinkedProductInfo.CreateJalnoRoShapeLinkedProduct();
 
-            if (productType.Equals(ProductTypeFactory.AllProducts.JalnoRoShape))
+            if (productType?.Equals(ProductTypeFactory.AllProducts.JalnoRoShape) == true)
             {
                 if (!parametersProductInfo.LinkedProducts.Any(lp => lp.Equals(shapeLinkedProduct)))
                 {
