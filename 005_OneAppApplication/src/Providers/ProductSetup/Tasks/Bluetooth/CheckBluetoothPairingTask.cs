@@ -46,8 +46,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Bluetooth
             var isPaired = await _audioConnectionManager.IsProductConnectedThroughAudio(parameters.BlePortableAudioProduct?.MacAddressString);
             _logger.Info($"are we Classic BT paired with the device we want to set up? {isPaired}");
 
-            // For Dummy products the phase is marked skipped here, but execution still falls
-            // through to the checks below, which may overwrite SkipCurrentPhase.
+            // For Dummy products the phase is marked skipped here and the task returns without
+            // running the checks below.
             if (parameters.ProductSetup?.Capabilities.PortableAudioCapabilities.SupportsInAppPairing == Core.Models.Product.Configurations.InAppPairingType.Dummy)
             {
                 try
@@ -56,6 +56,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Bluetooth
                     // The wait is 1000 ms, not the five seconds the log text mentions.
                     await Task.Delay(1000);
                     executionContext.SkipCurrentPhase = true;
+                    return;
                 }
                 catch (global::OneApp.Utilities.Exceptions.BluetoothServiceReadException exception)
                 {
