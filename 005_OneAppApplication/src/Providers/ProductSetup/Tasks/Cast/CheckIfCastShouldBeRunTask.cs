@@ -18,9 +18,9 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Cast
 
         protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken = default)
         {
-            // Product is dereferenced here, so a null product throws before the BLE shortcut below
-            // can be reached.
-            if (!parameters.Product.ProductType.Capabilities.SetupCapabilities.SupportsCast)
+            // Product is only checked here when set, so a null product still reaches the BLE shortcut
+            // below.
+            if (parameters.Product != null && !parameters.Product.ProductType.Capabilities.SetupCapabilities.SupportsCast)
             {
                 executionContext.SkipCurrentComponent = true;
                 return;
