@@ -48,7 +48,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ConnectedSpeakers
                 else if (powerLinkRight != null)
                 {
                     var speaker = powerLinkRight;
-                    speaker.Role = SpeakerGroupMemberRole.Left;
+                    speaker.Role = SpeakerGroupMemberRole.Right;
                     await parameters.Product.SpeakerGroup.UpdateSpeakerGroupItemAsync(parameters.SpeakerGroupId, speaker);
                 }
 
