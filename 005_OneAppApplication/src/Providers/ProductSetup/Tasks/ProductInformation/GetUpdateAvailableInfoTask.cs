@@ -75,7 +75,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
                 if(updateStateCheckResult1!= updateStateCheckResult2)
                 {
                     Unfinished.DualSetup.TODO("handle if only one have a sw update");
-                    System.Diagnostics.Debugger.Break();
+                    _logger.Warn($"Update states differ between products: {updateStateCheckResult1} and {updateStateCheckResult2}");
                 }
                 
                 // When the two results differ, only the first product's result is stored.
