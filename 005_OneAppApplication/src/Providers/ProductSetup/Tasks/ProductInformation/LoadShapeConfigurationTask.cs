@@ -95,7 +95,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
                 var speakerGroupInfo = await productToConfigure.SpeakerGroup.GetActiveSpeakerGroupAsync();
                 // The id is turned into a string because the speaker group item lookup and update
                 // both take the id as a string.
-                var guid = speakerGroupInfo.Id.ToString() ?? string.Empty;
+                var guid = speakerGroupInfo?.Id.ToString() ?? string.Empty;
                 var speakerGroup = await productToConfigure.SpeakerGroup.GetSpeakerGroupItemAsync(guid);
 
                 // Update left and right speaker first to prevent left -> right swap if that is the order that shape provides
@@ -120,13 +120,19 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
                     speakers.Add(right);
                 }
 
-                // shapeLeft and shapeRight are dereferenced without a null check. A group without
-                // "shape_l" or "shape_r" items throws here.
-                shapeLeft.Role = SpeakerGroupMemberRole.LeftShapeSpeaker;
-                speakers.Add(shapeLeft);
+                // shapeLeft and shapeRight are only updated when the group contains the
+                // "shape_l" or "shape_r" items.
+                if (shapeLeft != null)
+                {
+                    shapeLeft.Role = SpeakerGroupMemberRole.LeftShapeSpeaker;
+                    speakers.Add(shapeLeft);
+                }
 
-                shapeRight.Role = SpeakerGroupMemberRole.RightShapeSpeaker;
-                speakers.Add(shapeRight);
+                if (shapeRight != null)
+                {
+                    shapeRight.Role = SpeakerGroupMemberRole.RightShapeSpeaker;
+                    speakers.Add(shapeRight);
+                }
 
                 // The speaker update and the force-on switch are started but not awaited here.
                 // They run while the asset is fetched and the cloud setup is saved, and are
