@@ -61,7 +61,7 @@ public class PostOwnershipPopulateTask : SetupTask<ProductInfo>
 
         // Baldwin products keep the key from the earlier info, because the info read from the
         // product replaces the whole object.
-        if (productCapabilities.TypeCapabilities.SupportsBaldwin)
+        if (productCapabilities?.TypeCapabilities.SupportsBaldwin == true)
         {
             productInfo.Key = parameters.ProductInfo.Key;
         }
