@@ -147,6 +147,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                     }
                     catch (Exception e)
                     {
+                        cancellationToken.ThrowIfCancellationRequested();
                         _logger.Error(e,
                             $"Failed update for bluetooth product {product.ProductType?.FamilyName}, ex: {e.Message}");
                         
