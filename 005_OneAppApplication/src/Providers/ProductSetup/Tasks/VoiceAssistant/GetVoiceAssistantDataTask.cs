@@ -61,9 +61,16 @@ public class GetVoiceAssistantDataTask : SetupTask<bool>
                         }
 
                         // A null selected language becomes an empty culture name, and the display
-                        // name of that culture is stored.
-                        var language = new CultureInfo(localeInfos.Value.SelectedLanguage ?? string.Empty);
-                        parameters.SelectedVoiceAssistantLanguage = language.DisplayName;
+                        // name of that culture is stored. A code the culture lookup rejects leaves
+                        // the selected language unset.
+                        try
+                        {
+                            var language = new CultureInfo(localeInfos.Value.SelectedLanguage ?? string.Empty);
+                            parameters.SelectedVoiceAssistantLanguage = language.DisplayName;
+                        }
+                        catch (CultureNotFoundException)
+                        {
+                        }
 
                     }
                 }
