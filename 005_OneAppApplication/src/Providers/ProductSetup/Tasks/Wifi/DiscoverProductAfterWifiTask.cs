@@ -319,9 +319,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
         /// </summary>
         private async Task<IDiscoveredProduct> ResolvsolleDexWithSerialAsync(SetupParameters parameters, string serial, TimeSpan timeout, CancellationTokenSource cancelSource, bool isSecondProduct= false)
         {
-            // For the second product its own IP is tried first. If that fails, the first product's
-            // IP is also tried before Bonjour, so the first product could be returned when its
-            // address answers.
+            // For the second product only its own IP is tried. If that fails, Bonjour is polled
+            // by serial.
             if (isSecondProduct)
             {
                 if (!string.IsNullOrEmpty(parameters.PossibleIpAddressForSecondProduct))
@@ -337,7 +336,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                 }
             }
 
-            if (!string.IsNullOrEmpty(parameters.PossibleIpAddress))
+            if (!isSecondProduct && !string.IsNullOrEmpty(parameters.PossibleIpAddress))
             {
 
                 if (parameters.SetupCategory == SetupCategory.ExtensionAdapter)
