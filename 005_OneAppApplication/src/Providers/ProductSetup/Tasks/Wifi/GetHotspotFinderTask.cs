@@ -41,8 +41,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
             // still on it.
             parameters.Hotspot.OriginalWifi = NetworkAdapter.NetworkInfo;
 
-            // With no ProductSetup this is null and the adapter gets no names to look for, but the
-            // failure branch then reads ProductSetup.DisplayName.
+            // With no ProductSetup this is null and the adapter gets no names to look for, and the
+            // failure branch then has no display name to show.
             var hotspots = parameters.ProductSetup?.Capabilities.SetupCapabilities.Hotspot.HotspotNames;
 
             bool result = await NetworkAdapter.FindAndConnectToHotspotAsync(hotspots);
@@ -56,7 +56,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
             else
             {
                 _logger.Warn("Failed connecting to wi-fi hotspot");
-                ErrorMessage = WifiErrorMessagesFactory.ConstructLegacyProductNotFoundMessage(parameters.ProductSetup.DisplayName, true);
+                ErrorMessage = WifiErrorMessagesFactory.ConstructLegacyProductNotFoundMessage(parameters.ProductSetup?.DisplayName, true);
                 // The error is stored on the hotspot as well, so FailedWifiTask can report this
                 // message instead of its generic text.
                 parameters.Hotspot.AddError(ErrorMessage);
