@@ -32,6 +32,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connectionHelper, Lazy<Core.Models.DeviceInfo.CoreDeviceInformation> deviceInformation, Lazy<IABToggleManager> abToggleManager, Lazy<IBuildTypeManager> buildTypeManager, IAppLoader appLoader) : SetupTask<List<WirelessNetwork>>(appLoader)
 {
     private const int ConnectRetryDelayInMs = 250;
+    private CancellationToken _cancellationToken;
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(GetWifiListTask));
     private readonly Lazy<IConnectedAudioBleConnectionHelper> _connectionHelper = connectionHelper;
     private readonly Lazy<Core.Models.DeviceInfo.CoreDeviceInformation> _deviceInformation = deviceInformation;
@@ -43,6 +44,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
 
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken = default)
     {
+        _cancellationToken = cancellationToken;
         if (parameters.SetupProductPair != null)
         {
             await RetrieveListFromProductPairAsync(parameters, executionContext);
@@ -60,6 +62,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
         // recorded.
         for (var attempt = 1; attempt < 4; attempt++)
         {
+            _cancellationToken.ThrowIfCancellationRequested();
             try
             {
                 ProgressMessage = new MessageBlock(Unfinished.DualSetup.Text("Connecting to product pair"));
@@ -86,8 +89,9 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     {
                         // One timeout covers both the connect and the re-initialisation, so a slow
                         // connect leaves less time for the initialisation.
-                        using (var cts = new CancellationTokenSource(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds))
+                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
                         {
+                            cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                             // Waits for the first true from the connection observable. False
                             // values are ignored until the token expires.
                             await ConnectionHelper.Connect(bleConnectedAudioProduct.Device).FirstAsync(x => x).ToTask(cts.Token);
@@ -106,7 +110,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                             // where the connect actually failed.
                             ExceptionDispatchInfo.Capture(ex).Throw();
                         }
-                        await Task.Delay(ConnectRetryDelayInMs);
+                        await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
                     }
                 }
 
@@ -121,8 +125,9 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                 {
                     try
                     {
-                        using (var cts = new CancellationTokenSource(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds))
+                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
                         {
+                            cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                             await ConnectionHelper.Connect(secondConnectedAudioProduct.Device).FirstAsync(x => x).ToTask(cts.Token);
 
                             // Clear and initialize the setup product again, making sure all profiles are created
@@ -137,7 +142,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                         {
                             ExceptionDispatchInfo.Capture(ex).Throw();
                         }
-                        await Task.Delay(ConnectRetryDelayInMs);
+                        await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
                     }
                 }
 
@@ -196,6 +201,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
         // Same three-attempt scheme as the paired path. An empty list also uses up an attempt.
         for (var attempt = 1; attempt < 4; attempt++)
         {
+            _cancellationToken.ThrowIfCancellationRequested();
             try
             {
                 ProgressMessage = new MessageBlock(FeatureResources.ConnectToWifiStatusConnectToProduct);
@@ -217,8 +223,9 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     {
                         try
                         {
-                            using (var cts = new CancellationTokenSource(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds))
+                            using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
                             {
+                                cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                                 if (bleConnectedAudioProduct != null)
                                 {
                                     await ConnectionHelper.Connect(bleConnectedAudioProduct.Device).FirstAsync(x => x).ToTask(cts.Token);
@@ -239,7 +246,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                                 ExceptionDispatchInfo.Capture(ex).Throw();
                             }
 
-                            await Task.Delay(ConnectRetryDelayInMs);
+                            await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
                         }
                     }
                 }
