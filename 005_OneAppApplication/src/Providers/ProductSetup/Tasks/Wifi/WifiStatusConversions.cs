@@ -54,15 +54,17 @@ public static class WifiStatusConversions
             .Select(s => s.Item1?.ToLocalizedString())
             .Subscribe(updateProgressFunc);
 
+        IDisposable ipAddressDisposable = Disposable.Empty;
         if (ipAddressFunc != null)
         {
-            _ipAddressDisposable = wifiStatus
+            ipAddressDisposable = wifiStatus
                 .Select(s => s.Item2)
                 .Subscribe(ipAddressFunc);
+            _ipAddressDisposable = ipAddressDisposable;
         }
 
         return new CompositeDisposable(statusLogging, wrongPassword, connectionError, progress,
-            _ipAddressDisposable ?? Disposable.Empty);
+            ipAddressDisposable);
     }
 
     /// <summary>
