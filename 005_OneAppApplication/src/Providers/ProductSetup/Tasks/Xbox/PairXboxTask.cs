@@ -61,6 +61,10 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Xbox
                 {
                     ProgressMessage = new MessageBlock(FeatureResources.XboxPairStarted);
 
+                    // Created before the status handler, connection subscription and timer, which
+                    // all complete it.
+                    _completionSource = new TaskCompletionSource<bool>();
+
                     // Unsubscribing first avoids a double handler if a previous run left one
                     // attached.
                     _product.Xbox.XboxStatusChanged -= OnStatusChanged;
@@ -80,10 +84,6 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Xbox
                     {
                         throw CreateException(FeatureResources.XboxPairFailedStart);
                     }
-
-                    // Created before the connection subscription and timer, which both complete
-                    // it.
-                    _completionSource = new TaskCompletionSource<bool>();
 
                     _connectionSubscription?.Dispose();
                     _connectionSubscription = _product.ConnectionManager.ListenForConnectionChanges().Subscribe(OnConnectionChanged);
@@ -135,6 +135,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Xbox
                 {
                     _connectionSubscription?.Dispose();
                     timeout?.Dispose();
+                    _reconnectTimer?.Dispose();
+                    _reconnectTimer = null;
 
                     // Detached here so late status events can't touch a completion source from a
                     // finished run.
@@ -182,9 +184,9 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Xbox
             {
                 ProgressMessage = new MessageBlock(FeatureResources.XboxPairSuccess);
 
-                // SetResult throws if the source was already completed by the timeout; the other
-                // paths use TrySetException.
-                _completionSource?.SetResult(true);
+                // TrySetResult does nothing if the source was already completed by the timeout;
+                // the other paths use TrySetException.
+                _completionSource?.TrySetResult(true);
             }
             else
             {
