@@ -265,7 +265,10 @@ public class NetworkService : INetworkService
                 IsCloudAvailable = response.IsSuccessStatusCode || response.StatusCode == HttpStatusCode.Unauthorized;
             }
 
-            await _stateMachine.GuardedFireAsync(NetworkTrigger.CloudConfirmed);
+            if (IsCloudAvailable)
+            {
+                await _stateMachine.GuardedFireAsync(NetworkTrigger.CloudConfirmed);
+            }
         }
         catch (Exception ex)
         {
