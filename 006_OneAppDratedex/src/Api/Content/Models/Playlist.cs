@@ -60,7 +60,7 @@ namespace OneApp.Dratedex.Api.Content.Models
         /// </summary>
         public BnrRequest<ContentPlaylistItemList>? GetplayListItemListRequest(int? count, int? offset)
         {
-            var builder = _links.GetSubItemRequestBuilder();
+            var builder = _links?.GetSubItemRequestBuilder();
             if (count != null)
             {
             builder?.AddQueryParameter("count", count, true);
