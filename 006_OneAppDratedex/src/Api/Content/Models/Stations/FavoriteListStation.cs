@@ -16,6 +16,7 @@ public class FavoriteListStation : PlayableContent
         Number = 0;
     }
 
+    [JsonInclude]
     [JsonPropertyName("_links")]
     public BnrModifyDeleteLinks<EmptyBody>? SelfLink { get; private set; }
 
