@@ -23,7 +23,7 @@ namespace OneApp.Dratedex.Api.Content.Pagination
         public override void BindBnrContext(BnrProtocolApi protocolApi, string path)
         {
             Links?.BindParentContext(protocolApi, path);
-            foreach (var station in FavoriteListStations)
+            foreach (var station in FavoriteListStations ?? new List<FavoriteListStation>())
             {
                 station.BindBnrContext(protocolApi, path);
             }

@@ -17,7 +17,7 @@ namespace OneApp.Dratedex.Api.Content.Pagination
         /// </summary>
         public override void BindBnrContext(BnrProtocolApi protocolApi, string path)
         {
-            foreach (var playlistItem in PlayListItems)
+            foreach (var playlistItem in PlayListItems ?? new List<PlaylistItem>())
             {
                 playlistItem.BindBnrContext(protocolApi, path);
             }
