@@ -21,8 +21,8 @@ namespace OneApp.Dratedex.Api.Core {
         public BnrResponseError(Uri requestUri, int statusCode, BnrResponseErrorModel errorModel) {
             RequestUri = requestUri?.ToString();
             StatusCode = statusCode;
-            Message = errorModel.Error?["message"];
-            Type = errorModel.Error?["type"];
+            Message = errorModel.Error != null && errorModel.Error.TryGetValue("message", out var message) ? message : null;
+            Type = errorModel.Error != null && errorModel.Error.TryGetValue("type", out var type) ? type : null;
         }
 
         /// <summary>
