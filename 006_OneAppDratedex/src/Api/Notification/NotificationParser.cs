@@ -148,13 +148,32 @@ namespace OneApp.Dratedex.Api.Notification
             var totalOpens = 0;
             var totalCloses = 0;
             var parsedNotifications = new List<Notification>();
+            var inString = false;
+            var escaped = false;
 
-            // Braces are counted without regard to JSON strings, so a "{" or "}" inside a string
-            // value shifts the counts.
+            // Braces inside JSON string values of an object are skipped and not counted.
             for (int i = 0; i < _stringBuffer.Length; ++i)
             {
-                switch (_stringBuffer[i])
+                var c = _stringBuffer[i];
+                if (inString)
                 {
+                    if (escaped)
+                        escaped = false;
+                    else if (c == '\\')
+                        escaped = true;
+                    else if (c == '"')
+                        inString = false;
+                    continue;
+                }
+
+                switch (c)
+                {
+                    case '"':
+                        if (startIndex != -1)
+                        {
+                            inString = true;
+                        }
+                        break;
                     case '{':
                         if (startIndex == -1)
                         {
