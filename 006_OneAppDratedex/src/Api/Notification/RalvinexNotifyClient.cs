@@ -138,13 +138,13 @@ public class RalvinexNotifyClient : NotificationEvents, IRalvinexNotifyClient
             return;
         }
 
+        _isStoppingListeningForNotifications = true;
+        IsStarted = false;
+
         // Cancelling the token and disposing the reader both interrupt a read that is blocked.
         _cancellationTokenSource?.Cancel();
 
         Safe.Call(() => _streamReader?.Dispose());
-
-        _isStoppingListeningForNotifications = true;
-        IsStarted = false;
     }
 
     public void Dispose()
@@ -164,7 +164,8 @@ public class RalvinexNotifyClient : NotificationEvents, IRalvinexNotifyClient
         }
 
         _cancellationTokenSource = new CancellationTokenSource();
-        BackgroundTask.RunNonBlocking(Task.Run(() => ListenForNotificationsAsync(_cancellationTokenSource.Token), _cancellationTokenSource.Token),
+        var listenToken = _cancellationTokenSource.Token;
+        BackgroundTask.RunNonBlocking(Task.Run(() => ListenForNotificationsAsync(listenToken)),
             e =>
             {
                 Logger.Warn("Exception escaped StartListeningForNotificationsAfterFinishingAsync task: " + e.Message);
@@ -256,6 +257,7 @@ public class RalvinexNotifyClient : NotificationEvents, IRalvinexNotifyClient
                     Logger.Trace(() => "Sent Http request on notification channel");
 
                     var rdr = new StreamReader(stream, Encoding.UTF8);
+                    _streamReader = rdr;
                     _parser.Reset();
 
                     var connected = false;
