@@ -283,8 +283,13 @@ namespace OneApp
             {
                 return ("Error");
             }
-            if (data == -500)
+            if (data == -500 || data == -502)
             {
+                if (data == -500)
+                {
+                    s = "Set Factor";
+                }
+
                 if (data == -502)
                 {
                     s = "Saturated";
