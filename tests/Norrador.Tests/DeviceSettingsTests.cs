@@ -142,5 +142,29 @@ namespace Norrador.Tests
             Assert.Equal("lux", read.get_y_axis_label_light_level());
             Assert.Equal((int)transport_type_class.transport_network, loaded.get_transport_type());
         }
+
+        [Fact]
+        public void Settings_are_saved_and_read_back_in_a_german_culture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                g.set_sample_time_ms(1500);
+                g.set_chart_datapoint_ms(2000);
+                g.set_y_axis_minimum(5.5);
+                Assert.Equal(0, new config { g = g }.write_software_configuration());
+
+                globals_class read = MeterFixture.NewGlobals();
+                Assert.Equal(0, new config { g = read }.read_software_configuration());
+                Assert.Equal(1500, read.get_sample_time_ms());
+                Assert.Equal(2000, read.get_chart_datapoint_ms());
+                Assert.Equal(5.5, read.get_y_axis_minimum());
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }
