@@ -53,6 +53,26 @@ namespace Norrador.Tests
         }
 
         [Fact]
+        public void Factor_saved_in_a_slot_without_units_after_a_slot_with_units_gets_no_units()
+        {
+            cal_factors form = new cal_factors();
+            form.rtgom_c = rtgom;
+            form.g = g;
+            form.Show();
+            UIRollerPicker factor_number = MeterFixture.Field<UIRollerPicker>(form, "factor_number_rp");
+            factor_number.SelectedIndex = 4; // #5, empty
+            factor_number.SelectedIndex = 0; // #1, in W/cm2
+            factor_number.SelectedIndex = 4;
+            MeterFixture.Field<UITextBox>(form, "factor_description_tb").Text = "Bench lamp";
+            MeterFixture.Field<UITextBox>(form, "sensitivity_factor_tb").Text = "2.5e-3";
+            MeterFixture.Click(form, "sensitivity_factor_button_Click");
+            Assert.Equal("Bench-lamp 2.500e-03", rtgom.getcalfactor(5).Trim());
+
+            MeterFixture.Click(form, "factor_delete_button_Click");
+            form.Close();
+        }
+
+        [Fact]
         public void Friendly_name_is_set_and_names_the_device()
         {
             friendly_name form = new friendly_name();
