@@ -36,6 +36,14 @@ public class SetupWifiAndShopLinkTests
         Assert.Equal("http://127.0.0.1:5001/cart?id=7&country=DK&accesstoken=abc&tokentype=Bearer&expiresin=1296000&scope=api&isnativemobileapp=2", signedIn);
     }
 
+    [Fact]
+    public void CartLinkWithoutAQueryStartsItsParametersWithAQuestionMark()
+    {
+        var manager = new EcomUrlManager(new Tokens(), new AppConfiguration { EcomWebAppDomain = "http://127.0.0.1:5000" });
+
+        Assert.Equal("http://127.0.0.1:5000/cart?country=DK&isnativemobileapp=2", manager.GetCartUrl("ecom:cart", "DK"));
+    }
+
     private sealed record Network(string Ssid) : IWirelessNetwork
     {
         public string Encryption => "wpa2";
