@@ -129,6 +129,25 @@ namespace TimeClock.Tests
         }
 
         [Fact]
+        public async Task A_renewed_token_the_server_still_refuses_ends_in_an_error_not_endless_retries()
+        {
+            var home = await SignIn();
+            // Every renewed access token is already expired, so the server keeps answering 401.
+            Server.Store.AccessTokenLifetime = TimeSpan.Zero;
+            try
+            {
+                Server.Store.ExpireTokens();
+                var reload = home.ReloadHomePageDataAsync();
+                Assert.Same(reload, await Task.WhenAny(reload, Task.Delay(TimeSpan.FromSeconds(30))));
+                Assert.EndsWith(GlobalResource.Error_TryAgain, FormsPlatform.Alerts.Last());
+            }
+            finally
+            {
+                Server.Store.AccessTokenLifetime = TimeSpan.FromMinutes(15);
+            }
+        }
+
+        [Fact]
         public async Task Logout_ends_the_session_and_returns_to_sign_in()
         {
             await SignIn();
