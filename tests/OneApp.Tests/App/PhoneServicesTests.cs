@@ -69,4 +69,15 @@ public class PhoneServicesTests
         Assert.Equal(global::Java.Util.Locale.Default.Country, languages.DeviceCountryCode);
         Assert.False(string.IsNullOrEmpty(languages.ConvertCountryCodeToCountryName(languages.DeviceCountryCode)));
     }
+
+    [Fact]
+    public void CreateAccountsLanguageIsCzechOnACzechPhone()
+    {
+        using var app = new AppJoin();
+        var languages = app.Get<ILanguageProvider>();
+
+        var code = languages.CultureCodeOrDefault(new System.Globalization.CultureInfo("cs-CZ"));
+
+        Assert.Equal("Czech", languages.ConvertSupportedIsoLanguageCodeToNativeLanguageName(code));
+    }
 }
