@@ -4,6 +4,7 @@ using OneApp.Application.Interfaces.Services;
 using OneApp.Application.Providers.ProductSetup;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.ProductControl;
 using OneApp.Core.Models.ProductControl;
 using OneApp.Core.Models.ProductControl.Configuration;
 using OneApp.Dratedex.Providers.ProductControl;
@@ -53,6 +54,20 @@ public class ProductControlLinkTests
         Assert.IsType<ProductControlProductSettingsLinkViewModel>(ProductControlLinkTypes.ThreeDotMenu.GetLinkViewModel(product));
         Assert.IsType<ProductControlRadioLinkViewModel>(ProductControlLinkTypes.Tunein.GetLinkViewModel(product));
         Assert.False(ProductControlLinkTypes.FindMyRalvinex.GetLinkViewModel(product).OnCheckIfShouldLoad().Result);
+    }
+
+    /// <summary>Leaving the control page unloads the software link, which stops its progress handler.</summary>
+    [Fact]
+    public void TheSoftwareLinkUnloadsWhenTheControlPageIsLeft()
+    {
+        ServiceHelper.Initialize(new ServiceCollection()
+            .AddSingleton(DispatchProxy.Create<IAppManagers, Answering>())
+            .AddSingleton(DispatchProxy.Create<IAppServices, Answering>())
+            .AddSingleton(DispatchProxy.Create<IProductSetupInitializer, Answering>())
+            .BuildServiceProvider());
+        var link = (IProductControlLifeCycle)ProductControlLinkTypes.Software.GetLinkViewModel(DispatchProxy.Create<IProduct, Unreachable>());
+
+        Assert.Null(Record.Exception(link.OnUnload));
     }
 
     /// <summary>The EZ4 control page's cards (Balance, Playback, SelectInput) are its setup cards, in the order they are checked.</summary>
