@@ -1,3 +1,4 @@
+using OneApp.Core.Models.Product.Gesture;
 using OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI;
 using OneApp.ViewModels.ProductControl.HeadsetControls.CustomizableUI.Definitions;
 using Xunit;
@@ -21,5 +22,15 @@ public class SyrotecUiCustomisationDefinitionTests
         var toggles = preZeroDay.SelectMany(s => s.Controls).OfType<SyrotecUiCustomisationToggleCellDefinition>()
             .Where(t => t.EnableDisableComponent == SyrotecUiCustomisationToggleCellDefinition.EnableDisableComponentEnum.ForcePress);
         Assert.Equal(2, toggles.Count());
+    }
+
+    [Fact]
+    public void TheZeroDayLayoutOffersTriplePressForCallsAndThePreZeroDayLayoutDoesNot()
+    {
+        static bool CallsOfferTriplePress(List<SyrotecUiCustomisationSection> sections) => sections[1].Controls
+            .OfType<SyrotecUiCustomisationCommandCellDefinition>().Any(c => c.Mapping.Gesture == GestureType.ForcePressTriple);
+
+        Assert.True(CallsOfferTriplePress(SyrotecUiCustomisationDefinition.GetDE16Config(useZeroDayConfig: true)));
+        Assert.False(CallsOfferTriplePress(SyrotecUiCustomisationDefinition.GetDE16Config(usePreZeroDayConfig: true)));
     }
 }
