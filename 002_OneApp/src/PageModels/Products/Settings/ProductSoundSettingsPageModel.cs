@@ -723,100 +723,72 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
         }
     }
 
-    private async void SaveSoundModeLoudness(bool loudness)
+    private async Task SaveSoundModeLoudness(bool loudness)
     {
         if (_product != null)
         {
-            try
-            {
-                await _product.Sound.SetLoudnessAsync(loudness);
+            await _product.Sound.SetLoudnessAsync(loudness);
 
-                // The setting is copied to the stereo-pair secondaries only after the primary write
-                // completes. A failed write is logged.
-                if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
-                {
-                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                    var tasks = secondaries.Select(p => p.Sound.SetLoudnessAsync(loudness));
-                    await Task.WhenAll(tasks);
-                }
-            }
-            catch (Exception ex)
+            // The setting is copied to the stereo-pair secondaries only after the primary write
+            // completes. A failed write is logged by the throttling executor that runs this.
+            if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
             {
-                _logger.Warn($"Not able to set loudness {ex}");
+                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                var tasks = secondaries.Select(p => p.Sound.SetLoudnessAsync(loudness));
+                await Task.WhenAll(tasks);
             }
         }
     }
 
-    private async void SaveFadeIn(bool obj)
+    private async Task SaveFadeIn(bool obj)
     {
         if (_product != null)
         {
-            try
-            {
-                await _product.Sound.SetFadeInAsync(obj);
+            await _product.Sound.SetFadeInAsync(obj);
 
-                if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
-                {
-                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                    var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(obj));
-                    await Task.WhenAll(tasks);
-                }
-            }
-            catch (Exception ex)
+            if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
             {
-                _logger.Warn($"Not able to set fade in {ex}");
+                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(obj));
+                await Task.WhenAll(tasks);
             }
         }
     }
 
-    private async void SaveLowLatencyLineIn(bool lowLatencyActive)
+    private async Task SaveLowLatencyLineIn(bool lowLatencyActive)
     {
         if (_product?.Volume != null)
         {
-            try
+            // The current sensitivity is sent together with the flag, so the speaker's line-in
+            // settings are replaced as a whole rather than only DelayBypass.
+            var setup = new LineInSettings()
             {
-                // The current sensitivity is sent together with the flag, so the speaker's line-in
-                // settings are replaced as a whole rather than only DelayBypass.
-                var setup = new LineInSettings()
-                {
-                    DelayBypass = lowLatencyActive,
-                    LineinSensitivity = Sensitivity
-                };
+                DelayBypass = lowLatencyActive,
+                LineinSensitivity = Sensitivity
+            };
 
-                await _product.Volume.SetLineInSettingsAsync(setup);
-                // Writing the switch value here may raise ValueChanged again; the throttler receives
-                // the same value it just saved.
-                LowLatencyLineInSwitchCell.Value = lowLatencyActive;
+            await _product.Volume.SetLineInSettingsAsync(setup);
+            // Writing the switch value here may raise ValueChanged again; the throttler receives
+            // the same value it just saved.
+            LowLatencyLineInSwitchCell.Value = lowLatencyActive;
 
-                // Line-in settings are copied to the secondaries on products that support line-in
-                // sensitivity, not only on stereo-pair products.
-                if (_product?.ProductType?.Capabilities.SoundCapabilities.SupportsLineInSensitivity == true)
-                {
-                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                    var tasks = secondaries.Select(p => p.Volume.SetLineInSettingsAsync(setup));
-                    await Task.WhenAll(tasks);
-                    LineInSensitivityCell.InfoValue = Convert(_sensitivity);
-                }
-            }
-            catch (Exception ex)
+            // Line-in settings are copied to the secondaries on products that support line-in
+            // sensitivity, not only on stereo-pair products.
+            if (_product?.ProductType?.Capabilities.SoundCapabilities.SupportsLineInSensitivity == true)
             {
-                _logger.Warn($"Not able to set low latency line in {ex}");
+                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                var tasks = secondaries.Select(p => p.Volume.SetLineInSettingsAsync(setup));
+                await Task.WhenAll(tasks);
+                LineInSensitivityCell.InfoValue = Convert(_sensitivity);
             }
         }
     }
 
-    private async void SaveBalance(int balance)
+    private async Task SaveBalance(int balance)
     {
         if (_product != null)
         {
-            try
-            {
-                await _product.Sound.SetBalanceAsync(balance);
-            }
-            catch (Exception ex)
-            {
-                _logger.Warn($"Not able to set balance {ex}");
-            }
+            await _product.Sound.SetBalanceAsync(balance);
         }
     }
 
@@ -972,46 +944,32 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
         }
     }
 
-    private async void SaveBassAdjustment(int bass)
+    private async Task SaveBassAdjustment(int bass)
     {
         if (_product != null)
         {
-            try
-            {
-                await _product.Sound.SetBassAsync(bass);
+            await _product.Sound.SetBassAsync(bass);
 
-                if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
-                {
-                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                    var tasks = secondaries.Select(p => p.Sound.SetBassAsync(bass));
-                    await Task.WhenAll(tasks);
-                }
-            }
-            catch (Exception ex)
+            if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
             {
-                _logger.Warn($"Not able to set bass {ex}");
+                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                var tasks = secondaries.Select(p => p.Sound.SetBassAsync(bass));
+                await Task.WhenAll(tasks);
             }
         }
     }
 
-    private async void SaveTrebleAdjustment(int treble)
+    private async Task SaveTrebleAdjustment(int treble)
     {
         if (_product != null)
         {
-            try
-            {
-                await _product.Sound.SetTrebleAsync(treble);
+            await _product.Sound.SetTrebleAsync(treble);
 
-                if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
-                {
-                    var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                    var tasks = secondaries.Select(p => p.Sound.SetTrebleAsync(treble));
-                    await Task.WhenAll(tasks);
-                }
-            }
-            catch (Exception ex)
+            if (_product.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
             {
-                _logger.Warn($"Not able to set treble {ex}");
+                var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                var tasks = secondaries.Select(p => p.Sound.SetTrebleAsync(treble));
+                await Task.WhenAll(tasks);
             }
         }
     }
