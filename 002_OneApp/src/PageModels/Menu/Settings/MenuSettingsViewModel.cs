@@ -46,6 +46,7 @@ namespace OneApp.PageModels.Menu.Settings
         private readonly Lazy<ISessionManager> _sessionManager;
         private readonly Lazy<IBuildTypeManager> _buildTypeManager;
         private readonly Lazy<IFeatureFlagManager> _featureFlagManager;
+        private CommandActionCellViewModel _productsItem;
 
         /// <summary>
         /// Backing field for the attention flag on the products entry. It stays false until the
@@ -78,7 +79,14 @@ namespace OneApp.PageModels.Menu.Settings
         public bool HasProductUpdatesAvailable
         {
             get => _hasProductUpdatesAvailable;
-            set => Set(ref _hasProductUpdatesAvailable, value);
+            set
+            {
+                // The products entry's dot follows the flag once the list is built.
+                if (Set(ref _hasProductUpdatesAvailable, value) && _productsItem is not null)
+                {
+                    _productsItem.IsNotificationDotVisible = value;
+                }
+            }
         }
 
         private IFeatureFlagManager FeatureFlagManager => _featureFlagManager.Value;
@@ -93,12 +101,11 @@ namespace OneApp.PageModels.Menu.Settings
         protected override Task OnDerivedLoadAsync()
         {
             HasProductUpdatesAvailable = SessionManager.UpdateSession.HasProductsWithUpdates();
-            CreateMenuItems();
             return base.OnDerivedLoadAsync();
         }
 
         /// <summary>
-        /// Builds the list when the view model is constructed and again on each load. The attention flag on the
+        /// Builds the list once, when the view model is constructed. The attention flag on the
         /// products entry takes the value HasProductUpdatesAvailable holds at that moment.
         /// </summary>
         private void CreateMenuItems()
@@ -118,12 +125,12 @@ namespace OneApp.PageModels.Menu.Settings
                     new RelayCommand(OnPermissionsClicked),
                     ImageType.RightArrow)
                     { UseAlternateStyle = true },
-                new CommandActionCellViewModel(
+                (_productsItem = new CommandActionCellViewModel(
                     FeatureResources.SettingsButtonMyProducts,
                     new RelayCommand(OnProductsClicked),
                     ImageType.RightArrow,
                     isNotificationDotVisible: HasProductUpdatesAvailable)
-                    { UseAlternateStyle = true },
+                    { UseAlternateStyle = true }),
                 new CommandActionCellViewModel(
                     FeatureResources.DranoLorTitle,
                     new RelayCommand(OnDranoLorClicked),
