@@ -235,7 +235,7 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 
 		// A cell with no TVSettings data, or one holding None, results in analytics only and no
 		// navigation.
-		if ((_selectedItem ?? RadioGroupViewModel?.FirstOrDefault(x => x.Value))?.ItemData is TVSettings option && option != TVSettings.None)
+		if ((_selectedItem ?? RadioGroupViewModel?.GetSelected())?.ItemData is TVSettings option && option != TVSettings.None)
 		{
 			SetConnectionOption(option);
 		}
