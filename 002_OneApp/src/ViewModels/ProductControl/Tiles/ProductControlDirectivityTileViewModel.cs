@@ -242,14 +242,7 @@ public class ProductControlDirectivityTileViewModel : ProductControlTileBaseView
         {
             // On failure the value is re-read from the product, so the UI shows what the product
             // really uses rather than the requested value.
-            try
-            {
-                await UpdateDirectivityFromProductAsync();
-            }
-            catch (Exception exception)
-            {
-                LogErrorWhenUpdatingDirectivity(exception);
-            }
+            await BackgroundTask.RunNonBlocking(UpdateDirectivityFromProductAsync(), LogErrorWhenUpdatingDirectivity, continueOnCapturedContext: true);
             
             DirectivityUpdated.TryExecute(false);
 
