@@ -159,9 +159,8 @@ public class NewProductSheet : SwipeSheetBase
             return;
         }
 
-        // The entry animation lasts half the video length, e.g. a 4000 ms video gives 2000 ms;
-        // 1500 ms is used when the view is null.
-        var duration = _productVideoView?.Duration.TotalMilliseconds / 2 ?? 1500;
+        // The entry animation lasts half the video length, e.g. a 4000 ms video gives 2000 ms.
+        var duration = _productVideoView.Duration.TotalMilliseconds / 2;
         var slideTask = _productVideoView.TranslateTo(0, 0, (uint)duration, Easing.SinOut);
         var fadeTask = _productVideoView.FadeTo(1, (uint)duration);
         var scaleTask = _productVideoView.ScaleTo(1, (uint)duration, Easing.SinOut);

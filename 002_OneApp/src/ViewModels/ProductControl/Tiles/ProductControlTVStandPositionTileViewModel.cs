@@ -130,13 +130,8 @@ public class ProductControlTVStandPositionTileViewModel : ProductControlTileView
 					selectableCellViewModel.IsSelected = x.Id == standList.Item2;
 					return selectableCellViewModel;
 				}));
-				IsEnabled = true;
 			}
-			else
-			{
-				// Reached only when the list already existed.
-				IsEnabled = true;
-			}
+			IsEnabled = true;
 		}
 		catch (Exception ex)
 		{
