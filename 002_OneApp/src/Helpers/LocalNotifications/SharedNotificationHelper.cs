@@ -38,4 +38,9 @@ public class SharedNotificationHelper
         var item = _currentNotificationIdAndTypeDisctionary.FirstOrDefault(x => x.Value == type);
         _currentNotificationIdAndTypeDisctionary.Remove(item.Key);
     }
+
+    public void RemoveNotification(int id)
+    {
+        _currentNotificationIdAndTypeDisctionary.Remove(id);
+    }
 }

@@ -168,14 +168,7 @@ public class AndroidLocalNotificationManager : ILocalNotificationManager
         if (int.TryParse(id, out var notificationId))
         {
             _notificationManager?.Cancel(notificationId);
-            foreach (var type in Enum.GetValues<LocalNotificationTypeEnum>())
-            {
-                if (_localNotificationHelper.HasNotificationOfType(type)
-                    && _localNotificationHelper.GetNotificationOfType(type) == notificationId)
-                {
-                    _localNotificationHelper.RemoveNotificationOfType(type);
-                }
-            }
+            _localNotificationHelper.RemoveNotification(notificationId);
         }
     }
     public void CancelNotificationOfType(LocalNotificationTypeEnum notificationTypeEnum)
