@@ -19,11 +19,6 @@ namespace OneApp.ViewModels.ProductControl.Links
         /// </summary>
         private bool _isLinkInitialised;
 
-        /// <summary>
-        /// Set while a value read from the product is applied, so the handler does not write it back.
-        /// </summary>
-        private bool _isApplyingReadValue;
-
         public ProductControlAdaptiveANCLinkViewModel(Core.Interfaces.IProduct product) : base(FeatureResources.ProductControlAdvancedAncAdaptiveToggle, product)
         {
 
@@ -39,7 +34,7 @@ namespace OneApp.ViewModels.ProductControl.Links
                 _isLinkInitialised = true;
             }
 
-            // Subscribed after starting the read; a value set by that read is ignored by the
+            // Subscribed after starting the read; a value set by that read does not reach the
             // handler.
             ValueChanged += AdaptiveANCValueChanged;
 
@@ -74,11 +69,6 @@ namespace OneApp.ViewModels.ProductControl.Links
         {
             // Switching off sets the mode to Off rather than restoring any earlier non-adaptive
             // mode.
-            if (_isApplyingReadValue)
-            {
-                return;
-            }
-
             try
             {
                 await Product.AncTransparency.SetAncModeAsync(Value ? AncMode.Auto : AncMode.Off);
@@ -93,15 +83,7 @@ namespace OneApp.ViewModels.ProductControl.Links
             if (Product.IsConnected)
             {
                 AncMode ancMode = await Product.AncTransparency.AncMode;
-                _isApplyingReadValue = true;
-                try
-                {
-                    Value = ancMode == AncMode.Auto;
-                }
-                finally
-                {
-                    _isApplyingReadValue = false;
-                }
+                SetValueWithoutInvokingChanges(ancMode == AncMode.Auto);
             }
         }
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(ProductControlAdaptiveANCLinkViewModel));
