@@ -32,7 +32,6 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connectionHelper, Lazy<Core.Models.DeviceInfo.CoreDeviceInformation> deviceInformation, Lazy<IABToggleManager> abToggleManager, Lazy<IBuildTypeManager> buildTypeManager, IAppLoader appLoader) : SetupTask<List<WirelessNetwork>>(appLoader)
 {
     private const int ConnectRetryDelayInMs = 250;
-    private CancellationToken _cancellationToken;
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(GetWifiListTask));
     private readonly Lazy<IConnectedAudioBleConnectionHelper> _connectionHelper = connectionHelper;
     private readonly Lazy<Core.Models.DeviceInfo.CoreDeviceInformation> _deviceInformation = deviceInformation;
@@ -44,25 +43,24 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
 
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken = default)
     {
-        _cancellationToken = cancellationToken;
         if (parameters.SetupProductPair != null)
         {
-            await RetrieveListFromProductPairAsync(parameters, executionContext);
+            await RetrieveListFromProductPairAsync(parameters, executionContext, cancellationToken);
         }
         else
         {
-            await RetrieveListFromSinglsolleDexAsync(parameters, executionContext);
+            await RetrieveListFromSinglsolleDexAsync(parameters, executionContext, cancellationToken);
         }
     }
 
-    private async Task RetrieveListFromProductPairAsync(SetupParameters parameters, SetupExecutionContext executionContext)
+    private async Task RetrieveListFromProductPairAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
     {
         // Three outer attempts. Any exception inside is logged and swallowed, and the next attempt
         // reconnects both products from the start. Only after the third failure does the error get
         // recorded.
         for (var attempt = 1; attempt < 4; attempt++)
         {
-            _cancellationToken.ThrowIfCancellationRequested();
+            cancellationToken.ThrowIfCancellationRequested();
             try
             {
                 ProgressMessage = new MessageBlock(Unfinished.DualSetup.Text("Connecting to product pair"));
@@ -89,7 +87,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     {
                         // One timeout covers both the connect and the re-initialisation, so a slow
                         // connect leaves less time for the initialisation.
-                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
+                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
                         {
                             cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                             // Waits for the first true from the connection observable. False
@@ -110,7 +108,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                             // where the connect actually failed.
                             ExceptionDispatchInfo.Capture(ex).Throw();
                         }
-                        await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
+                        await Task.Delay(ConnectRetryDelayInMs, cancellationToken);
                     }
                 }
 
@@ -125,7 +123,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                 {
                     try
                     {
-                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
+                        using (var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
                         {
                             cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                             await ConnectionHelper.Connect(secondConnectedAudioProduct.Device).FirstAsync(x => x).ToTask(cts.Token);
@@ -142,7 +140,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                         {
                             ExceptionDispatchInfo.Capture(ex).Throw();
                         }
-                        await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
+                        await Task.Delay(ConnectRetryDelayInMs, cancellationToken);
                     }
                 }
 
@@ -196,12 +194,12 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
         executionContext.SkipCurrentComponent = true;
     }
 
-    private async Task RetrieveListFromSinglsolleDexAsync(SetupParameters parameters, SetupExecutionContext executionContext)
+    private async Task RetrieveListFromSinglsolleDexAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
     {
         // Same three-attempt scheme as the paired path. An empty list also uses up an attempt.
         for (var attempt = 1; attempt < 4; attempt++)
         {
-            _cancellationToken.ThrowIfCancellationRequested();
+            cancellationToken.ThrowIfCancellationRequested();
             try
             {
                 ProgressMessage = new MessageBlock(FeatureResources.ConnectToWifiStatusConnectToProduct);
@@ -223,7 +221,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     {
                         try
                         {
-                            using (var cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken))
+                            using (var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
                             {
                                 cts.CancelAfter(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                                 if (bleConnectedAudioProduct != null)
@@ -246,7 +244,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                                 ExceptionDispatchInfo.Capture(ex).Throw();
                             }
 
-                            await Task.Delay(ConnectRetryDelayInMs, _cancellationToken);
+                            await Task.Delay(ConnectRetryDelayInMs, cancellationToken);
                         }
                     }
                 }
