@@ -13,11 +13,6 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi;
 
 public static class WifiStatusConversions
 {
-    /// <summary>
-    /// Static and shared by every call, so a later subscription with an IP callback replaces the
-    /// field; each returned composite still holds the one it got.
-    /// </summary>
-    private static IDisposable? _ipAddressDisposable;
     private static readonly ILogger _logger = LoggerFactory.CreateLogger("WifiStatusConversions");
 
     /// <summary>
@@ -60,7 +55,6 @@ public static class WifiStatusConversions
             ipAddressDisposable = wifiStatus
                 .Select(s => s.Item2)
                 .Subscribe(ipAddressFunc);
-            _ipAddressDisposable = ipAddressDisposable;
         }
 
         return new CompositeDisposable(statusLogging, wrongPassword, connectionError, progress,
