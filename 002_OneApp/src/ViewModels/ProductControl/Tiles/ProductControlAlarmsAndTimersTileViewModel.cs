@@ -458,33 +458,21 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
 
         if (_timers?.Any() == true)
         {
-            // The search starts at the largest end time so the first timer always replaces it; because the list is
-            // non-empty here, minRemainingTime always holds a real duration after the loop.
-            int? minRemainingTime = int.MaxValue;
-            double? timeOfCreation = 0;
+            // A timer ends at its TimeOfCreation, in seconds since midnight, plus its Duration; the
+            // search starts at the largest end time so the first timer always replaces it.
             double minEndTime = double.MaxValue;
             _timers?.ForEach(x =>
             {
-                int? durationInSeconds = x.Duration;
-                double? creation = x.TimeOfCreation;
-                var endTime = (creation ?? 0) + (durationInSeconds ?? 0);
+                var endTime = (x.TimeOfCreation ?? 0) + x.Duration;
                 if (endTime < minEndTime)
                 {
                     minEndTime = endTime;
-                    minRemainingTime = durationInSeconds ?? 0;
-                    timeOfCreation = creation;
                 }
             });
 
-            if (minRemainingTime.HasValue)
-            {
-                var remainingTime = TimeSpan.FromSeconds(minRemainingTime.Value);
-
-                // The end time is built on today's date from TimeOfCreation as seconds since
-                // midnight, plus the Duration of the timer that ends first. E.g. created at 36000 s (10:00) with
-                // Duration 900 gives 10:15 today.
-                soonestTimerTime = DateTime.Today.Add(TimeSpan.FromSeconds(timeOfCreation.GetValueOrDefault())).Add(remainingTime);
-            }
+            // The end time is built on today's date, e.g. created at 36000 s (10:00) with Duration
+            // 900 gives 10:15 today.
+            soonestTimerTime = DateTime.Today.Add(TimeSpan.FromSeconds(minEndTime));
         }
         return soonestTimerTime;
     }
