@@ -28,17 +28,17 @@ public class ProductSupportVideoPage : VideoContentArchetype
     protected override void OnViewLoadedAndVisible()
     {
         Title = _pageModel.PageTitle;
-        // Labels are created on each visible event, replacing any earlier ones in the grid.
-        InitializeBodyLabel();
-        InitializeNoteLabel();
+        // Labels are created on the first visible event only, so the grid holds one of each.
+        if (BodyLabel == null)
+            InitializeBodyLabel();
+        if (NoteLabel == null)
+            InitializeNoteLabel();
         SetupLayoutConstraints();
         base.OnViewLoadedAndVisible();
     }
     
     private void InitializeBodyLabel()
     {
-        if (BodyLabel != null)
-            _rootStack.Remove(BodyLabel);
         BodyLabel = new BodyTextView();
         BodyLabel.SetBinding(BodyTextView.SpanTextProperty, nameof(_pageModel.BodyText));
         _rootStack.Add(BodyLabel);
@@ -46,8 +46,6 @@ public class ProductSupportVideoPage : VideoContentArchetype
     
     private void InitializeNoteLabel()
     {
-        if (NoteLabel != null)
-            _rootStack.Remove(NoteLabel);
         // The note is limited to five word-wrapped lines.
         NoteLabel = new B21Label
         {
