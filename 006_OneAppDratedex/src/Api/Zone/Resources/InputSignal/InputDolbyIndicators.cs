@@ -1,4 +1,5 @@
 using System.Text.Json.Serialization;
+using OneApp.Converters;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
 {
@@ -8,11 +9,11 @@ namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
     public class InputDolbyIndicators
     {
         [JsonPropertyName("requiredIndicator")]
-        [JsonConverter(typeof(JsonStringEnumConverter))]
+        [JsonConverter(typeof(EnumAsStringWithDefaultConverter<DolbyIndicator>))]
         public DolbyIndicator RequiredIndicator { get; set; }
 
         [JsonPropertyName("additionalIndicator")]
-        [JsonConverter(typeof(JsonStringEnumConverter))]
+        [JsonConverter(typeof(EnumAsStringWithDefaultConverter<DolbyIndicator>))]
         public DolbyIndicator AdditionalIndicator { get; set; }
     }
 }
