@@ -27,7 +27,8 @@ public class SoundMode : IBnrObject
     }
 
     /// <summary>
-    /// Used for tone and surround-style changes: FrequencyTilt and Balance stay at zero.
+    /// Used for tone and surround-style changes: FrequencyTilt and Balance are left for the
+    /// caller to copy in.
     /// </summary>
     public SoundMode(int id, String friendlyName, int digit, ToneTouch tone, ContentProcessing contentProcessing, bool upmix, bool virtualize, bool lfeTuning)
     {
@@ -142,7 +143,7 @@ public class SoundMode : IBnrObject
         {
             // Copies every other field from this instance so that only the tone setting differs in
             // the body.
-            var inner = new SoundMode(this.Id, this.FriendlyName, this.Digit, config, this.ContentProcessing, this.Upmix, this.Virtualize, this.LfeTuning);
+            var inner = new SoundMode(this.Id, this.FriendlyName, this.Digit, config, this.ContentProcessing, this.Upmix, this.Virtualize, this.LfeTuning) { FrequencyTilt = this.FrequencyTilt, Balance = this.Balance };
             return modifyLink!.GetRequestBuilder()!.UnwrapResponse(unwrapAroundDelegate: false).UsePut(new Wrapper<SoundMode>(inner, "mode")).Build();
         }
         return null;
@@ -152,8 +153,8 @@ public class SoundMode : IBnrObject
     {
         if (_links.TryGetValue("/relation/modify", out BnrLink<EmptyBody>? modifyLink))
         {
-            // Keeps Id, name and digit; all five option fields come from the caller.
-            var inner = new SoundMode(this.Id, this.FriendlyName, this.Digit, config, contentProcessing, upmix, virtualize, lfeTuning);
+            // Keeps Id, name, digit, tilt and balance; all five option fields come from the caller.
+            var inner = new SoundMode(this.Id, this.FriendlyName, this.Digit, config, contentProcessing, upmix, virtualize, lfeTuning) { FrequencyTilt = this.FrequencyTilt, Balance = this.Balance };
             return modifyLink!.GetRequestBuilder()!.UnwrapResponse(unwrapAroundDelegate: false).UsePut(new Wrapper<SoundMode>(inner, "mode")).Build();
         }
         return null;
