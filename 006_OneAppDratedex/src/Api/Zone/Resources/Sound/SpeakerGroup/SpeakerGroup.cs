@@ -45,7 +45,9 @@ public class SpeakerGroup : IBnrObject
 
     public void BindBnrContext(BnrProtocolApi protocolApi, string path)
     {
-        // A group without a speaker list skips binding and raises no error.
+        Links?.BindBnrContext(protocolApi, path);
+
+        // A group without a speaker list skips speaker binding and raises no error.
         if (Speakers != null)
         {
             foreach (var speaker in Speakers)
