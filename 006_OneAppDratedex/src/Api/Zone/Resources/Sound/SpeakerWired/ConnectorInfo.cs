@@ -12,6 +12,7 @@ public class ConnectorInfo
     /// The constructor is protected, so instances are expected to come from deserialization or
     /// subclasses.
     /// </summary>
+    [JsonConstructor]
     protected ConnectorInfo()
     {
     }
@@ -19,15 +20,18 @@ public class ConnectorInfo
     /// <summary>
     /// Gets Type of physical connector
     /// </summary>
+    [JsonInclude]
     public string Type { get; private set; }
 
     /// <summary>
     /// Gets Channel allocation
     /// </summary>
+    [JsonInclude]
     public string Allocation { get; private set; }
 
     /// <summary>
     /// Gets Bnr resource number
     /// </summary>
+    [JsonInclude]
     public int Number { get; private set; }
 }
