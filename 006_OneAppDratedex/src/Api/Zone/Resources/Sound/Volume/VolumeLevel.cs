@@ -4,7 +4,7 @@ using OneApp.Dratedex.Api.Common;
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume;
 
 /// <summary>
-/// Body for reading and writing a volume level. Level stays null when it is built for
+/// Body for reading and writing a volume level. Level starts null when it is built for
 /// deserialization.
 /// </summary>
 public class VolumeLevel : BnrLinklessObject
@@ -18,5 +18,6 @@ public class VolumeLevel : BnrLinklessObject
     {
         Level = level;
     }
+    [JsonInclude]
     public int? Level { get; private set; }
 }
