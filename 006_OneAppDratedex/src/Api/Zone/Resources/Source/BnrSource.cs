@@ -82,8 +82,8 @@ public class BnrSource : BnrLinklessObject
     public ProductInfo? Product { get; init; }
 
     /// <summary>
-    /// Not nullable, yet it has no initialiser; GetLinkableSourceIds throws if the response lacks
-    /// "_capabilities".
+    /// Not nullable, yet it has no initialiser; GetLinkableSourceIds returns an empty list if the
+    /// response lacks "_capabilities".
     /// </summary>
     [JsonPropertyName("_capabilities")]
     public BnrCapabilities Capabilities { get; set; }
@@ -134,7 +134,7 @@ public class BnrSource : BnrLinklessObject
     /// </summary>
     public List<string> GetLinkableSourceIds()
     {
-        return Capabilities.GetAvailableEnumeratedValues("id");
+        return Capabilities?.GetAvailableEnumeratedValues("id") ?? new List<string>();
     }
 
     /// <summary>
