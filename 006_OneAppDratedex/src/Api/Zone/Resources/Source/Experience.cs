@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Core;
 
@@ -58,16 +59,16 @@ public class Experience : IBnrObject
 
         var that = (Experience)o;
 
-        // Listeners are compared by reference through List.Equals, and a null list never equals
-        // anything, not even itself.
+        // Listeners are compared element by element; two null lists are equal.
         return Equals(Source, that.Source) &&
-               Listeners?.Equals(that.Listeners) == true &&
+               (Listeners == that.Listeners ||
+                (Listeners != null && that.Listeners != null && Listeners.SequenceEqual(that.Listeners))) &&
                LastUsed.Equals(that.LastUsed) &&
                State == that.State;
     }
 
     public override int GetHashCode()
     {
-        return HashCode.Combine(Source, Listeners, LastUsed, State);
+        return HashCode.Combine(Source, Listeners?.Count, LastUsed, State);
     }
 }
