@@ -20,11 +20,18 @@ namespace OneApp.Dratedex.Converters
 		}
 		public override void Write(Utf8JsonWriter writer, Artist value, JsonSerializerOptions options)
 		{
-			// Only Tidal and Deezer artists are serialized; a plain Artist writes no value.
+			// Tidal and Deezer artists are serialized by type; a plain Artist writes its id and name.
 			if (value is TidalArtist tidalArtist)
 				JsonSerializer.Serialize(writer, tidalArtist, typeof(TidalArtist), options);
 			if (value is DeezerArtist deezerArtist)
 				JsonSerializer.Serialize(writer, deezerArtist, typeof(DeezerArtist), options);
+			if (!(value is TidalArtist) && !(value is DeezerArtist))
+			{
+				writer.WriteStartObject();
+				writer.WriteString("id", value.Id);
+				writer.WriteString("name", value.Name);
+				writer.WriteEndObject();
+			}
 		}
 		/// <summary>
 		/// Reads fields by hand and always builds a base Artist, so subtype information in the JSON
