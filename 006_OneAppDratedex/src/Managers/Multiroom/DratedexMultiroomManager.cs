@@ -83,10 +83,10 @@ namespace OneApp.Dratedex.Managers.Multiroom
         #region Public API
 
         /// <summary>
-        /// Pending is true whenever the current operation is not known to be None, including while
-        /// no operation has been set yet (null), so the initial state reports pending.
+        /// Pending is true only when an operation is set and is not None; while no operation has
+        /// been set yet (null), the initial state reports not pending.
         /// </summary>
-        public bool IsExpandPending => !(PendingExpandOperation?.IsNone ?? false);
+        public bool IsExpandPending => !(PendingExpandOperation?.IsNone ?? true);
         /// <summary>
         /// Never returns null: a missing source info yields a fresh empty list, so callers can
         /// enumerate without checks.
