@@ -192,7 +192,7 @@ namespace OneApp.Dratedex.Managers.Playback
             _logger.Info($"Received PlayQueueChangedNotification with playQueueId: {notification?.Data?.PlayQueueId ?? "null"} and revision {notification?.Data?.Revision}");
             // -1 makes the next sync's revision check miss, so pages are fetched even if the
             // device reports the same revision as before.
-            if (notification == null)
+            if (notification != null)
                 MarkFullSyncRequired();
 
             BackgroundTask.RunNonBlocking(StartSyncAsync(notification?.Data?.PlayQueueId));
