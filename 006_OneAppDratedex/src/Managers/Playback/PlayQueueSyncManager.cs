@@ -111,10 +111,9 @@ namespace OneApp.Dratedex.Managers.Playback
                         }
                         else
                         {
-                            // A failed page is reported and skipped. No follow-up request is
-                            // queued for it, so the loop ends unless requests were already
-                            // pending.
+                            // A failed page is reported and ends the sync as unsuccessful.
                             PlaybackQueueSyncException?.Invoke(this, new EventArg<Exception>(nextPage.Error.BnrException));
+                            return false;
                         }
                     }
                 }
@@ -269,9 +268,8 @@ namespace OneApp.Dratedex.Managers.Playback
 
         private void NotifyQueueUpdate(bool isSyncInProgress)
         {
-            // Nothing is raised while no usable items have been collected, including for an empty
-            // queue.
-            if (_flattenItems?.Count > 0)
+            // Nothing is raised while no item list exists. An empty queue is still published.
+            if (_flattenItems != null)
             {
                 // The list is copied so later pages do not change a queue that was already
                 // published.
