@@ -118,14 +118,15 @@ namespace OneApp.Dratedex.Managers.Region
             if (request != null)
             {
                 var response = await request.ExecuteAsync(3);
-                if (!response.IsSuccessful)
+                if (response.IsSuccessful)
                 {
-                    _logger.Warn($"Unable to modify the region. Error message: {response.Error?.ToLogString()}");
+                    return true;
                 }
+                _logger.Warn($"Unable to modify the region. Error message: {response.Error?.ToLogString()}");
             }
-            // Always returns true, even when the profile is missing or the product rejects the
-            // change. A failure only shows up in the log.
-            return true;
+            // Returns false when the profile is missing or the product rejects the
+            // change.
+            return false;
         }
 
         /// <summary>
