@@ -196,12 +196,14 @@ public class DratedexVolumeManager :
         // before the default request is sent, but a device that rejects it still lets the default
         // level be sent.
         var modifyVolumeRangeRequest = resp.Body()?.Speaker?.Range?.BuildModifyRangeRequest(0, settings.MaximumLevel);
+        var isSuccessful = true;
         if (modifyVolumeRangeRequest != null)
         {
             var respMaxVolume = await modifyVolumeRangeRequest.ExecuteAsync();
             if (!respMaxVolume.IsSuccessful)
             {
                 _logger.Error($"Did not change maximum level to {settings.MaximumLevel}");
+                isSuccessful = false;
             }
         }
         else
@@ -217,6 +219,7 @@ public class DratedexVolumeManager :
             if (!respDefaultVolume.IsSuccessful)
             {
                 _logger.Error($"Did not change default volume to {settings.DefaultLevel}");
+                isSuccessful = false;
             }
         }
         else
@@ -225,7 +228,7 @@ public class DratedexVolumeManager :
             return false;
         }
 
-        return true;
+        return isSuccessful;
     }
 
     /// <summary>
