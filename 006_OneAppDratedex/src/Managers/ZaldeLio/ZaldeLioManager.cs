@@ -224,7 +224,7 @@ public class ZaldeLioManager : IZaldeLioManager
         // The follower's update rule uses the opposite user-choice flag from the leader's, because
         // only one of the two speakers was chosen by the user.
         var shouldUpdateFollower = ShouldUpdateZaldeLioDirection(currentFollowerDirection, newFollowerDirection, !didLeaderChangeDirection);
-        if (didChangeLeaderDirection || shouldUpdateFollower)
+        if (shouldUpdateFollower)
         {
             didChangeFollowerDirection = await SetDirectionAsync(followerSpeaker, newFollowerDirection);
         }
