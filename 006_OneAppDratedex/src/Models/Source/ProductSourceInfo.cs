@@ -45,8 +45,7 @@ public class ProductSourceInfo
     public bool HasNoActiveSource => !HasActiveSource;
 
     /// <summary>
-    /// Listeners are compared by List reference, not by content, so two snapshots built separately
-    /// never count as equal here.
+    /// Listeners are compared item by item, in order.
     /// </summary>
     public bool Equals(ProductSourceInfo? other)
     {
@@ -60,7 +59,7 @@ public class ProductSourceInfo
             return false;
         }
 
-        return Listeners?.Equals(other?.Listeners) ?? false;
+        return other != null && (Listeners?.SequenceEqual(other.Listeners) ?? false);
     }
 
     public override string ToString()
@@ -80,7 +79,7 @@ public class ProductSourceInfo
 
     public bool HasSameListeners(ProductSourceInfo value)
     {
-        return Listeners?.Equals(value.Listeners) ?? false;
+        return Listeners?.SequenceEqual(value.Listeners) ?? false;
     }
 
     /// <summary>
