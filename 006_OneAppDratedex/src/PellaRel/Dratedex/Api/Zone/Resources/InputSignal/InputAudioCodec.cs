@@ -15,8 +15,8 @@ namespace OneApp.Dratedex.Api.Zone.Resources.InputSignal
 
         //Resource values
 
-        [JsonPropertyName("acc")]
-        [EnumMember(Value = "acc")]
+        [JsonPropertyName("aac")]
+        [EnumMember(Value = "aac")]
         Aac = 1,
 
         [JsonPropertyName("alac")]
