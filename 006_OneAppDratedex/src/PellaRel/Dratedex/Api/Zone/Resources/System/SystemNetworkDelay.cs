@@ -25,7 +25,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.System
         /// <summary>
         /// Read from "_links"; with none present every Build method returns null.
         /// </summary>
-        [JsonPropertyName("_links")] private BnrModifyDeleteLinks<EmptyBody>? Links { get; set; }
+        [JsonInclude] [JsonPropertyName("_links")] private BnrModifyDeleteLinks<EmptyBody>? Links { get; set; }
 
         public void BindBnrContext(BnrProtocolApi protocolApi, string path)
         {
