@@ -12,6 +12,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.System
         {
         }
 
+        [JsonInclude]
         public SystemNetworkDelay? NetworkDelay { get; private set; }
 
         public void BindBnrContext(BnrProtocolApi protocolApi, string path)
