@@ -138,7 +138,7 @@ namespace OneApp.Dratedex.Models.Playback
         /// Returns the hash code for the current instance.
         /// </summary>
         /// <returns>The hash code.</returns>
-        public override int GetHashCode() => HashCode.Combine(Id, FlattenPlaybackNodes, Revision);
+        public override int GetHashCode() => HashCode.Combine(Id, FlattenPlaybackNodes?.Count, Revision);
 
         /// <summary>
         /// Determines whether the specified <see cref="PlaybackQueue"/> is equal to the current instance.
