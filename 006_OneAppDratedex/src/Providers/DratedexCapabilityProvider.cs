@@ -12,9 +12,9 @@ public static class DratedexCapabilityProvider
     /// <param name="productType">The associated <see cref="ProductType"/>; in case the <see cref="Source.Product"/> should not be present.</param>
     public static SourceCapabilitiesBase CreateSourceCapabilities(Core.Models.Product.Source.Source activeSource, ProductType productType)
     {
-        // && binds tighter than ||, so this reads as (no productType and no source product) or
-        // (source type is None).
-        if (productType == null && activeSource?.Product == null || activeSource.SourceType == SourceType.None)
+        // Default capabilities when there is no source, no productType (the class below is chosen
+        // from it alone) or the source type is None.
+        if (activeSource == null || productType == null || activeSource.SourceType == SourceType.None)
         {
             // The fallback is always set up as SourceType.None, whatever type the source reports.
             var defaultCapabilities = new DefaultCapabilities(handleAdd: false);
