@@ -53,13 +53,19 @@ public class AppContentClient : IAppContentClient
 	public async Task<bool> UploadImageAsync(SpecificationResponse uploadSpecification, Stream stream)
 	{
 		HttpContent content = null;
-		// On iOS only a MemoryStream is buffered into a byte array; any other stream type leaves
-		// content null.
+		// On iOS the stream is buffered into a byte array; a MemoryStream is read directly and any
+		// other stream type is copied into memory first.
 		if (_deviceInformation.PlatformType == PlatformType.iOS)
 		{
 			if (stream is MemoryStream ms)
 			{
 				content = new ByteArrayContent(ms.ToArray());
+			}
+			else
+			{
+				using MemoryStream buffer = new();
+				await stream.CopyToAsync(buffer);
+				content = new ByteArrayContent(buffer.ToArray());
 			}
 		}
 		else
