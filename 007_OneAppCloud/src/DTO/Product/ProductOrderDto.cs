@@ -23,6 +23,6 @@ internal class ProductOrderDto
 
     public override int GetHashCode()
     {
-        return ((ProductOrder?.GetHashCode() ?? 0) * 397) ^ (ProductOrder?.GetHashCode() ?? 0);
+        return ProductOrder?.Aggregate(17, (h, s) => unchecked((h * 397) ^ (s?.GetHashCode() ?? 0))) ?? 0;
     }
 }
