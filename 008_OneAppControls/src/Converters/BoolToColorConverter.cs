@@ -32,6 +32,6 @@ public class BoolToColorConverter : IValueConverter
     public object ConvertBack(object value, Type targetType, object parameter,
         CultureInfo culture)
     {
-        return ConvertBack(value, targetType, parameter, culture);
+        return Equals(value, TrueColor);
     }
 }
