@@ -11,9 +11,9 @@ namespace OneApp.Controls.Helpers
         public static Color ToMauiColor(this SharedColor color) => Color.FromRgb(color.Red, color.Green, color.Blue);
 
         /// <summary>
-        /// Maui Color stores channels as 0–1 floats, and the cast truncates rather than scales
-        /// them, so white (1,1,1) becomes (1,1,1) and not (255,255,255).
+        /// Maui Color stores channels as 0–1 floats, which are scaled to 0–255,
+        /// so white (1,1,1) becomes (255,255,255).
         /// </summary>
-        public static SharedColor ToSharedColor(this Color color) => new SharedColor((int)color.Red, (int)color.Green, (int)color.Blue);
+        public static SharedColor ToSharedColor(this Color color) => new SharedColor((int)(color.Red * 255), (int)(color.Green * 255), (int)(color.Blue * 255));
     }
 }
