@@ -12,9 +12,9 @@ public class BoolActionCellViewModel : ActionCellBaseViewModel
 
     public BoolActionCellViewModel(string title, bool value = false) : base(title)
     {
-        // The constructor sets the field directly, so RightImage stays None even when it starts
-        // true; only later changes update it.
+        // The constructor sets the fields directly, so RightImage matches the initial value.
         _value = value;
+        _rightImage = value ? ImageType.Checkmark : ImageType.None;
     }
     
     public bool Value
