@@ -305,13 +305,13 @@ public class MultiLineButton : ContentView
     private void UpdateLeftImage()
     {
         _leftImage.LocalImage = LeftImageSource;
-        _leftImage.IsVisible = true;
+        _leftImage.IsVisible = _leftImage.Source != null;
     }
 
     private void UpdateRightImage()
     {
         _rightImage.LocalImage = RightImageSource;
-        _rightImage.IsVisible = true;
+        _rightImage.IsVisible = _rightImage.Source != null;
     }
 
     private void UpdateDarkMode()
