@@ -9,7 +9,7 @@ namespace OneApp.Controls.Views.Buttons;
 public class SecondaryButtonWithImage : SecondaryButton
 {
     public static readonly BindableProperty ButtonImageProperty = BindableProperty.Create(nameof(ButtonImage), 
-        typeof(ImageType), 
+        typeof(ImageType?), 
         typeof(SecondaryButton), 
         null,
         BindingMode.TwoWay,
@@ -38,6 +38,6 @@ public class SecondaryButtonWithImage : SecondaryButton
     {
         if (bindable is not SecondaryButton buttonControl)
             return;
-        buttonControl.ImageSource = ((ImageType)newValue).GetImageSource();
+        buttonControl.ImageSource = newValue is ImageType imageType ? imageType.GetImageSource() : null;
     }
 }
