@@ -38,6 +38,8 @@ public class LabelSlider : ScrollView
         _label.SizeChanged += OnLabelSizeChanged;
         _timer.Elapsed += OnTimeElapsed;
         _timer.AutoReset = true;
+        Loaded += (s, e) => CheckLabelSizeInView();
+        Unloaded += (s, e) => _timer.Stop();
 
         this.SetValue(AccessibilityBehaviour.DescriptionProperty, label.Text);
     }
@@ -45,6 +47,7 @@ public class LabelSlider : ScrollView
     public void SetText(string text)
     {
         _label.Text = text;
+        this.SetValue(AccessibilityBehaviour.DescriptionProperty, text);
     }
 
     protected override void OnSizeAllocated(double width, double height)
