@@ -43,7 +43,7 @@ public class FormFieldView : VerticalStackLayout
         base.OnBindingContextChanged();
 
         // Init the view
-        if (!_isInited)
+        if (!_isInited && ViewModel != null)
         {
             GenerateView();
         }
@@ -150,10 +150,13 @@ public class FormFieldView : VerticalStackLayout
         inputTitleView.SetBinding(Microsoft.Maui.Controls.Label.TextProperty, nameof(ViewModel.Title));
 
         Grid.SetRow(inputTitleView, 0);
-        // The title sits in row 0 and the input in row 1, and both rows size to their content.
-        Grid.SetRow(_actionView, 1);
         grid.Children.Add(inputTitleView);
-        grid.Children.Add(_actionView);
+        if (_actionView != null)
+        {
+            // The title sits in row 0 and the input in row 1, and both rows size to their content.
+            Grid.SetRow(_actionView, 1);
+            grid.Children.Add(_actionView);
+        }
 
         // View level semantic for the whole ActionField (i.e. entry, date, dropdown)
         var semanticActionViewType = ViewModel?.ActionViewModel switch
