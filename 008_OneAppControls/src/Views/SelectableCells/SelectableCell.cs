@@ -140,9 +140,10 @@ public class SelectableCell : SelectableCellBase
     protected override void OnParentSet()
     {
         base.OnParentSet();
-        // Unhooks the tap handler once the cell leaves the tree; it is not re-hooked if the cell
+        // Unhooks the tap handler once the cell leaves the tree; it is hooked again if the cell
         // is added again.
-        if (Parent == null) _tapGestureRecognizer.Tapped -= OnTapGesture;
+        _tapGestureRecognizer.Tapped -= OnTapGesture;
+        if (Parent != null) _tapGestureRecognizer.Tapped += OnTapGesture;
     }
 
     protected override void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
