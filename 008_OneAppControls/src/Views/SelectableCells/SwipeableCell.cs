@@ -24,11 +24,13 @@ public class SwipeableCell : SelectableCell
     }
 
     /// <summary>
-    /// Base is not called here, so the animated background of SelectableCellBase never runs; the
-    /// colour goes on the inner frame instead, because the swipe view covers the outer border.
+    /// Base is called first; the colour also goes on the inner frame, because the swipe view
+    /// covers the outer border.
     /// </summary>
     protected override void OnPropertyChanged([CallerMemberName] string? propertyName = null)
     {
+        base.OnPropertyChanged(propertyName);
+
         if(propertyName == nameof(IsEnabled))
         {
             SetEnabledOpacity();
