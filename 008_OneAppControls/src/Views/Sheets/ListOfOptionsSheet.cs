@@ -53,7 +53,7 @@ namespace OneApp.Controls.Views.Sheets
             // The sheet is dismissed before the result is set, so awaiting callers resume only
             // after the dismiss request finishes.
             await RequestDismissFromSheetAsync();
-            TaskCompletionSource.SetResult(selectionOption);
+            TaskCompletionSource.TrySetResult(selectionOption);
         }
 
         private ContentView CreateListItem()
