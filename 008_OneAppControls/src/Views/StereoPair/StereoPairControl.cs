@@ -102,6 +102,8 @@ public class StereoPairControl : Grid
 
     private bool _isSwapped;
 
+    private bool _isSwapAnimating;
+
     public StereoPairControl()
     {
         SetupContainers();
@@ -199,6 +201,11 @@ public class StereoPairControl : Grid
         {
             _width = width;
             SetupImageLayout();
+            if (_isSwapped)
+            {
+                _firstProductContainer.TranslationX = _width / 2;
+                _secondProductContainer.TranslationX = -_width / 2;
+            }
         }
     }
 
@@ -402,9 +409,10 @@ public class StereoPairControl : Grid
     /// </summary>
     private void OnSwapTapped()
     {
-        if (SwapCommand?.CanExecute(null) ?? false)
+        if (!_isSwapAnimating && (SwapCommand?.CanExecute(null) ?? false))
         {
             SwapCommand.Execute(null);
+            _isSwapAnimating = true;
             SwapAnimation();
         }
     }
@@ -431,6 +439,7 @@ public class StereoPairControl : Grid
                 AnimateButtonFlip());
 
             _isSwapped = false;
+            _isSwapAnimating = false;
         }
         else
         {
@@ -444,6 +453,7 @@ public class StereoPairControl : Grid
                  AnimateButtonFlip());
 
             _isSwapped = true;
+            _isSwapAnimating = false;
         }
     }
 
