@@ -26,7 +26,7 @@ public class ComparableList<T> : List<T>, IEquatable<ComparableList<T>>
 
         foreach (var item in this)
         {
-            if (other.FirstOrDefault(i => i.Equals(item)) == null)
+            if (!other.Any(i => i.Equals(item)))
                 return false;
         }
 
