@@ -86,10 +86,20 @@ namespace OneApp.Core.Models.FeatureFlags
 			{
 				FeatureFlagLocalRuleComparison.Equal => string.Equals(property, localRule.Value, System.StringComparison.InvariantCultureIgnoreCase),
 				FeatureFlagLocalRuleComparison.NotEqual => !string.Equals(property, localRule.Value, System.StringComparison.InvariantCultureIgnoreCase),
-				FeatureFlagLocalRuleComparison.LessThan => string.Compare(property, localRule.Value, System.StringComparison.InvariantCultureIgnoreCase) == -1,
-				FeatureFlagLocalRuleComparison.GreaterThan => string.Compare(property, localRule.Value, System.StringComparison.InvariantCultureIgnoreCase) == 1,
+				FeatureFlagLocalRuleComparison.LessThan => CompareValues(property, localRule.Value) < 0,
+				FeatureFlagLocalRuleComparison.GreaterThan => CompareValues(property, localRule.Value) > 0,
 				_ => false
 			};
+		}
+
+		private static int CompareValues(string left, string right)
+		{
+			if (System.Version.TryParse(left, out var leftVersion) && System.Version.TryParse(right, out var rightVersion))
+			{
+				return leftVersion.CompareTo(rightVersion);
+			}
+
+			return string.Compare(left, right, System.StringComparison.InvariantCultureIgnoreCase);
 		}
 	}
 }
