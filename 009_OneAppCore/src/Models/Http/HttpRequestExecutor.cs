@@ -278,10 +278,13 @@ public class HttpRequestExecutor : IHttpRequestExecutor
             // attempt, not once per call.
             return policy.ExecuteAsync(async token =>
                 {
+                    // HttpClient will not send the same message instance twice, so each attempt
+                    // sends its own copy of the caller's message.
+                    HttpRequestMessage attemptMessage = await CloneRequestAsync(request);
                     if (preExecutionStrategy != null)
-                        await preExecutionStrategy.FirePreExecutionAsync(request);
+                        await preExecutionStrategy.FirePreExecutionAsync(attemptMessage);
 
-                    HttpResponseMessage response = await GetHttp().SendAsync(request, token);
+                    HttpResponseMessage response = await GetHttp().SendAsync(attemptMessage, token);
 
                     // A post-execution strategy sees only non-success responses, and the response
                     // is still returned to the caller afterwards rather than turned into an
@@ -319,6 +322,20 @@ public class HttpRequestExecutor : IHttpRequestExecutor
     private void LogResponse(HttpResponseMessage response)
     {
         _logger.Debug(() => $"{response.RequestMessage?.Method} {response.RequestMessage?.RequestUri} returned {(int)response.StatusCode}");
+    }
+
+    private static async Task<HttpRequestMessage> CloneRequestAsync(HttpRequestMessage request)
+    {
+        var clone = new HttpRequestMessage(request.Method, request.RequestUri) { Version = request.Version };
+        foreach (var header in request.Headers)
+            clone.Headers.TryAddWithoutValidation(header.Key, header.Value);
+        if (request.Content != null)
+        {
+            clone.Content = new ByteArrayContent(await request.Content.ReadAsByteArrayAsync());
+            foreach (var header in request.Content.Headers)
+                clone.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
+        }
+        return clone;
     }
 
     private HttpClient GetHttp()
