@@ -125,8 +125,10 @@ namespace OneApp.Core.Models.IntegratedSetup
             // it always clears the slave and reports true.
             if (!Match(info))
             {
-                // Only the slave fields are copied. The master fields keep their values even when
-                // info names a different master.
+                // The master fields are copied from info when it is given; a null info leaves
+                // them as they are.
+                MasterJid          = info is null ? MasterJid : info.MasterJid;
+                MasterFriendlyName = info is null ? MasterFriendlyName : info.MasterFriendlyName;
                 SlaveJid          = info?.SlaveJid ?? string.Empty;
                 SlaveFriendlyName = info?.SlaveFriendlyName ?? string.Empty;
                 // Raised after the fields are assigned, so handlers see the new values.
