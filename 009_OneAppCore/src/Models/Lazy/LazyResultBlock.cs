@@ -85,9 +85,9 @@ public class LazyResultBlock<TValue>
             return new LazyResultBlock<TValue>();
         }
 
-        if (task.IsCompleted)
+        if (task.Status == TaskStatus.RanToCompletion)
         {
-            // An already finished task is unwrapped immediately instead of scheduling a
+            // An already successfully finished task is unwrapped immediately instead of scheduling a
             // continuation.
             return FromResultBlock(task.Result, convert);
         }
