@@ -19,8 +19,7 @@ public abstract class ProductSpecificAnalyticsMessageBase : AnalyticsMessage
     }
 
     /// <summary>
-    /// Subclasses that override this without calling base lose these keys, as
-    /// SetupFinishedAnalyticsMessageBase does.
+    /// Subclasses that override this without calling base lose these keys.
     /// </summary>
     public override void AddAdditionalBaseProperties(Dictionary<string,
         JsonNode> properties)

@@ -23,10 +23,11 @@ public class SetupFinishedAnalyticsMessageBase : ProductSpecificAnalyticsMessage
     }
 
     /// <summary>
-    /// This replaces the base method, so ProductType and ProductTypeNumber are never added here.
+    /// This extends the base method, so ProductType and ProductTypeNumber are added as well.
     /// </summary>
     public override void AddAdditionalBaseProperties(Dictionary<string, JsonNode> properties)
     {
+        base.AddAdditionalBaseProperties(properties);
         properties.Add("Duration", _duration);
         properties.Add("Aborted", _wasAborted);
         properties.Add("From", _startType);
