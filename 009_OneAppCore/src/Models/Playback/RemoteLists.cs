@@ -11,13 +11,13 @@ namespace OneApp.Core.Models.Playback
 	{
 		/// <summary>
 		/// EnumMember sets the text for serializers that honour it; System.Text.Json uses
-		/// JsonPropertyName.
+		/// JsonStringEnumMemberName.
 		/// </summary>
 		[EnumMember(Value="tv")]
-		[JsonPropertyName("tv")]
+		[JsonStringEnumMemberName("tv")]
 		TV= 0,
 		[EnumMember(Value="music")]
-		[JsonPropertyName("music")]
+		[JsonStringEnumMemberName("music")]
 		Music = 1,
 		Favorites,
 		Playback,
