@@ -15,9 +15,9 @@ namespace OneApp.Core.Models.Product.Capability
                 return;
             }
 
-            // Multi-room follows IsEssenceMarkOne directly here, whereas the two-product
-            // constructor negates it; the two constructors intentionally differ on this flag.
-            SupportsMultiRoom = capabilities.TypeCapabilities.IsEssenceMarkOne;
+            // Multi-room is the negation of IsEssenceMarkOne here, as in the two-product
+            // constructor; the two constructors agree on this flag.
+            SupportsMultiRoom = !capabilities.TypeCapabilities.IsEssenceMarkOne;
             SupportAbsoluteVolumeAdjustment = !capabilities.TypeCapabilities.IsBlcProduct; //this is no longer used - "BM 11348 Asset as it removes the ability for Dr.AI to adjust the overall volume".. so we can always support absolute volume adjustment
             Unfinished.Tidal.TODO("XXX Do we need Tidal information here, to support whatever 'SupportsDeezer' does?");
 
