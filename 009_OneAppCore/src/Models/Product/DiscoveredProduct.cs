@@ -260,13 +260,13 @@ namespace OneApp.Core.Models.Product
         }
 
         /// <summary>
-        /// Hashcode combines hashcodes of key identifiers.
+        /// Hashcode is constant, since equality may rest on any one of several identifiers.
         /// </summary>
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Combines all four identifiers into the hash.
-            return this.GetHashCode(JabberId, PhysicalAddress, IpAddress, ServiceName);
+            // Equal products may share only one identifier, so no identifier can feed the hash.
+            return 0;
         }
 
         /// <summary>
