@@ -78,13 +78,12 @@ public class VersionIdentifier : IEquatable<VersionIdentifier>
 
     private static byte[] GetData(Version v)
     {
-        // This order is revision, major, minor, build, which differs from the order GetVersion
-        // reads.
+        // This order is build, minor, major, revision, matching the order GetVersion reads.
         return [
-            NonNegative(v.Revision),
-            NonNegative(v.Major),
+            NonNegative(v.Build),
             NonNegative(v.Minor),
-            NonNegative(v.Build)
+            NonNegative(v.Major),
+            NonNegative(v.Revision)
         ];
     }
 
