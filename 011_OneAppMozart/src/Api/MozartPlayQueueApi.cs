@@ -15,12 +15,6 @@ namespace OneApp.Mozart.Api;
 internal class MozartPlayQueueApi
 {
     private MozartRequestExecutor _executor;
-    /// <summary>
-    /// Shared output field for TryParse. Calls that run at the same time on one instance write to
-    /// it together.
-    /// </summary>
-    private System.Guid guidout = new System.Guid();
-    private Guid convertedGuid = new System.Guid();
 
     internal MozartPlayQueueApi(MozartRequestExecutor executor)
     {
@@ -31,8 +25,8 @@ internal class MozartPlayQueueApi
     {
         // A string that fails to parse leaves Guid.Empty, but a null or empty afterId is sent as
         // null so that reading starts at the head of the queue.
-        System.Guid.TryParse(afterId, out convertedGuid);
-        return _executor.Execute(async (api) => await api.GetPqItemsAsync(string.IsNullOrEmpty(afterId) ? null : convertedGuid, count, details));
+        System.Guid.TryParse(afterId, out var afterGuid);
+        return _executor.Execute(async (api) => await api.GetPqItemsAsync(string.IsNullOrEmpty(afterId) ? null : afterGuid, count, details));
     }
 
     public Task<MozartEmptyResponse> InsertIntoPlayQueue(string id, int? index, MozartPlayQueueItemTypeValue provider, MozartPlayQueueItemType2 type, int? playFromIndex = null, MozartPlayQueueItemPlaylistSortBy sortingOption = MozartPlayQueueItemPlaylistSortBy.Name)
@@ -103,12 +97,12 @@ internal class MozartPlayQueueApi
 
     public Task<MozartEmptyResponse> PlayFromItem(string id)
     {
-        System.Guid.TryParse(id, out guidout);
+        System.Guid.TryParse(id, out var playGuid);
         var model = new MozartPlayQueueId();
         // An empty id leaves Id unset, which starts the queue without picking an item.
         if (!string.IsNullOrEmpty(id))
         {
-            model.Id = guidout;
+            model.Id = playGuid;
         }
         return _executor.Execute(async (api) => await api.PostStartQueueAsync(model));
     }
@@ -120,15 +114,15 @@ internal class MozartPlayQueueApi
 
     public Task<MozartEmptyResponse> MoveTrack(string queueId, int index)
     {
-        Guid.TryParse(queueId, out guidout);
+        Guid.TryParse(queueId, out var moveGuid);
         // A queueId that fails to parse is sent as Guid.Empty.
-        return _executor.Execute(async (api) => await api.MoveItemQueueAsync(guidout, index));
+        return _executor.Execute(async (api) => await api.MoveItemQueueAsync(moveGuid, index));
     }
 
     public Task<MozartEmptyResponse> RemoveTrack(string queueId)
     {
-        System.Guid.TryParse(queueId, out guidout);
-        return _executor.Execute(async (api) => await api.RemovePqElementAsync(guidout));
+        System.Guid.TryParse(queueId, out var removeGuid);
+        return _executor.Execute(async (api) => await api.RemovePqElementAsync(removeGuid));
     }
 
     public Task<MozartResponse<MozartResponse>> GetItemsInQueueCount()
