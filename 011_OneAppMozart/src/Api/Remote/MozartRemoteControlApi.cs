@@ -116,7 +116,7 @@ namespace OneApp.Mozart.Api.Remote
                 // The match on "ListeningPosition" is exact and case-sensitive. If several items
                 // carry that label, the first in dictionary order wins.
                 var listeningPosition =
-                    remoteMenuItems.Result.Values.FirstOrDefault(x => x.Label.Equals("ListeningPosition"))?.Id;
+                    remoteMenuItems.Result.Values.FirstOrDefault(x => "ListeningPosition".Equals(x.Label))?.Id;
 
                 // Null is returned both when the menu fetch fails and when no listening position
                 // menu exists, so callers cannot tell these apart.
