@@ -103,7 +103,7 @@ internal static class MozartListeningPositionExtensions
 	/// </summary>
 	public static SpeakerGroup Convert(this MozartSpeakerGroup mozartSpeakerGroup, IProductList? productList = null)
 	{
-		Enum.TryParse(mozartSpeakerGroup.LatencyProfile.ToString(), out LatencyProfile latencyProfile);
+		Enum.TryParse(mozartSpeakerGroup.LatencyProfile?.Value.ToString(), out LatencyProfile latencyProfile);
 
 		var speakerGroup = new SpeakerGroup
 		{
