@@ -107,8 +107,7 @@ internal class MozartDeviceInfoManager : IProductDeviceInfoManager, IDisposable
     /// </summary>
     private DateTime SanitizsolleDexionTimeStamp(MozartProductInformation deviceInfo)
     {
-        // Stays at DateTime.MinValue only if both parses below throw; the second parse can rethrow
-        // out of this method.
+        // Stays at DateTime.MinValue only if both parses below fail.
         var adjustedTimeStamp = new DateTime();
         try
         {
@@ -123,7 +122,10 @@ internal class MozartDeviceInfoManager : IProductDeviceInfoManager, IDisposable
             _tinyMessengerHub.Publish(MozartWrongProductionTimeStampAnalyticsMessage.RegisterWrongMozartTimeStamp(_productInfo, deviceInfo.Production.ProductionTimestamp));
 
             //Need to do this conversion since we're not sure that the time stamp string received can be parsed to UTC. Specially since it might not end with Z
-            adjustedTimeStamp = DateTime.SpecifyKind(DateTime.Parse(deviceInfo.Production.ProductionTimestamp.TrimEnd('Z', 'z')), DateTimeKind.Utc);
+            if (DateTime.TryParse(deviceInfo.Production.ProductionTimestamp.TrimEnd('Z', 'z'), out var fallbackTimeStamp))
+            {
+                adjustedTimeStamp = DateTime.SpecifyKind(fallbackTimeStamp, DateTimeKind.Utc);
+            }
         }
         return adjustedTimeStamp;
     }
