@@ -59,8 +59,8 @@ namespace OneApp.Mozart.Managers.ListeningPosition
       if (scene != null)
       {
         var speakerGroupId = scene.ActionList.ToList().FirstOrDefault(x => x.SpeakerGroupId != null)?.SpeakerGroupId;
-        // When several Stand actions exist, the first one wins; the stand angle update appends, so
-        // it never replaces this value.
+        // When several Stand actions exist, the first one wins; the stand angle update changes
+        // that one.
         var standAngle = scene.ActionList.FirstOrDefault(x => x.StandPosition != null)?.StandPosition.Angle ?? 0;
         // A fractional angle is cut off toward zero, so 12.7 becomes 12.
         return new ListeningPositionInfo(sceneId, scene.Label, speakerGroupId?.ToString(), (int)standAngle);
@@ -250,14 +250,13 @@ namespace OneApp.Mozart.Managers.ListeningPosition
 
       var speakerGroupResponse = await _mozartApi.SpeakerGroupApi.CreateSpeakerGroup(speakerGroup);
 
-      if (speakerGroupResponse != null)
+      if (speakerGroupResponse != null && speakerGroupResponse.IsSuccessful && speakerGroupResponse.Result != null)
       {
         var actionList = new MozartActionList()
         {
           new MozartAction()
           {
-            // Result is read without checking success, so a failed group creation with a null
-            // result throws here.
+            // Reached only when group creation succeeded with a result.
             SpeakerGroupId = speakerGroupResponse.Result.Id,
             Type = MozartActionType.SpeakerGroup
           }
@@ -340,8 +339,7 @@ namespace OneApp.Mozart.Managers.ListeningPosition
     }
 
     /// <summary>
-    /// Appends a Stand action rather than replacing one; reads take the first Stand action, so an
-    /// existing angle stays in effect.
+    /// Changes the first Stand action, which reads take, or appends one when the scene has none.
     /// </summary>
     public async Task<bool> UpdateListeningPositionStandAngleAsync(string id, int standAngle)
     {
@@ -349,6 +347,13 @@ namespace OneApp.Mozart.Managers.ListeningPosition
       if (scene != null)
       {
         var actionList = scene.ActionList;
+        var standAction = actionList.FirstOrDefault(x => x.StandPosition != null);
+        if (standAction != null)
+        {
+          standAction.StandPosition.Angle = standAngle;
+        }
+        else
+        {
         actionList.Add(new MozartAction()
         {
           StandPosition = new MozartStandPosition()
@@ -357,6 +362,7 @@ namespace OneApp.Mozart.Managers.ListeningPosition
           },
           Type = MozartActionType.Stand
         });
+        }
 
         scene.ActionList = actionList;
         return await _mozartApi.SceneApi.ModifySceneAsync(scene, id);
@@ -456,8 +462,11 @@ namespace OneApp.Mozart.Managers.ListeningPosition
     public async Task<bool> DeleteRoomCompensationFiltersAsync(Guid speakerGroupId)
     {
       var response = await _mozartApi.SpeakerGroupApi.GetSpeakerGroupItem(speakerGroupId);
-      // Guid.Empty clears the room compensation link; this relies on a successful fetch, since
-      // Result is used without a check.
+      // Guid.Empty clears the room compensation link; a failed fetch returns false.
+      if (response == null || !response.IsSuccessful || response.Result == null)
+      {
+        return false;
+      }
       response.Result.RoomCompensationId = new Guid(Guid.Empty.ToString());
 
       var result = await _mozartApi.SpeakerGroupApi.ModifySpeakerGroupItem(speakerGroupId, response.Result);
