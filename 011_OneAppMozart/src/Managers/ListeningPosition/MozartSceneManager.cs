@@ -39,8 +39,8 @@ namespace OneApp.Mozart.Managers.ListeningPosition
         _logger.Error(response.ResponseError?.Exception, $"Something went wrong setting source gain for source: {source}, gain: {sourceGain}");
       }
 
-      // A null response throws here, because only the log branch checks for null.
-      return response.IsSuccessful;
+      // A null response counts as a failure.
+      return response?.IsSuccessful ?? false;
     }
 
     public async Task<bool> SetDirectivityAsync(string speakerId, string directivity)
@@ -72,7 +72,7 @@ namespace OneApp.Mozart.Managers.ListeningPosition
       {
         _logger.Error(response.ResponseError?.Exception, $"Something went wrong setting directivity for speaker: {speakerId}, directivity: {directivity}");
       }
-      return response.IsSuccessful;
+      return response?.IsSuccessful ?? false;
     }
   }
 }
