@@ -90,7 +90,7 @@ namespace OneApp.Mozart.Managers
                 alarmInstance.Enabled,
                 alarmInstance.Id,
                 alarmInstance.Label,
-                new AlarmSchedule(alarmInstance.Schedule.Days.Select(x => Convert(x)).ToList(), alarmInstance.Schedule.TimeOfDay));
+                new AlarmSchedule(alarmInstance.Schedule.Days?.Select(x => Convert(x))?.ToList(), alarmInstance.Schedule.TimeOfDay));
         }
         /// <summary>
         /// Modify an already created alarm 
@@ -173,7 +173,7 @@ namespace OneApp.Mozart.Managers
                     alarm.Enabled,
                     alarm.Id,
                     alarm.Label,
-                    new AlarmSchedule(alarm.Schedule.Days.Select(x => Convert(x)).ToList(), alarm.Schedule.TimeOfDay)));
+                    new AlarmSchedule(alarm.Schedule.Days?.Select(x => Convert(x))?.ToList(), alarm.Schedule.TimeOfDay)));
             }
             return alarmResponseList;
         }
