@@ -262,11 +262,14 @@ internal class MozartNewProductPlaybackManager : INewProductPlaybackManager
     private void OnProductState(object sender, NotificationEventArgs<MozartProductState> e)
     {
         // A product state without playback data is ignored. When it does carry playback data, the
-        // state, progress and now-playing are all overwritten together.
+        // state and now-playing are overwritten together, and progress too when it is present.
         if (e?.Notification?.Playback == null) return;
         PlaybackStateBehavior.OnNext(Convert(e.Notification.Playback.State));
-        PlaybackProgressBehavior.OnNext(e.Notification.Playback.Progress.Progress);
-        PlaybackMetadataBehavior.OnNext(GetMetaData(e.Notification.Playback.Metadata));
+        if (e.Notification.Playback.Progress != null)
+            PlaybackProgressBehavior.OnNext(e.Notification.Playback.Progress.Progress);
+        PlaybackMetadataBehavior.OnNext(e.Notification.Playback.Metadata == null
+            ? null
+            : GetMetaData(e.Notification.Playback.Metadata));
     }
 
     private void OnContentMetadata(object sender, NotificationEventArgs<MozartPlaybackContentMetadata> e)
