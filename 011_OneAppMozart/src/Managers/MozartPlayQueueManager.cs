@@ -315,8 +315,12 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
             return false;
         }
 
-        // The count result is read without checking that the request succeeded.
+        // The count result is read only when the request succeeded.
         var countResult = await _playqueueApi.GetItemsInQueueCount();
+        if (!countResult.IsSuccessful)
+        {
+            return false;
+        }
 
         // Positions past the last item; example: a queue of 5 gives index 6.
         int index = 1 + countResult.Result.Count;
@@ -333,6 +337,11 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         }
 
         var countResult = await _playqueueApi.GetItemsInQueueCount();
+
+        if (!countResult.IsSuccessful)
+        {
+            return false;
+        }
 
         int index = 1 + countResult.Result.Count;
 
@@ -418,6 +427,11 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
 
         var countResult = await _playqueueApi.GetItemsInQueueCount();
 
+        if (!countResult.IsSuccessful)
+        {
+            return false;
+        }
+
         int index = 1 + countResult.Result.Count;
         return await InsertToQueueAsync(track, ContainerMetadata.ContainerTypeEnum.DlnaTrack, index);
     }
@@ -477,6 +491,11 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         if (insertOption == PlaybackInsertOptions.PlayQueueLast)
         {
             var countResult = await _playqueueApi.GetItemsInQueueCount();
+
+            if (!countResult.IsSuccessful)
+            {
+                return false;
+            }
 
             index = 1 + countResult.Result.Count;
         }
