@@ -196,6 +196,7 @@ namespace OneApp.Mozart.Managers
             if (!playbackState.IsSuccessful)
             {
                 _log.Warn("Failed to get current playback state");
+                return null;
             }
 
             return playbackState.Result?.Metadata?.Convert();
