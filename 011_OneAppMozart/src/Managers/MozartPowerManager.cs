@@ -39,6 +39,11 @@ internal class MozartPowerManager : IProductPowerManager
     public async Task<ProductPowerState> GetPowerStateAsync()
     {
         var result = await _powerApi.GetPowerState();
+        if (result is { IsSuccessful: false })
+        {
+            _logger.Warn($"Failed getting power state: {result.ResponseError?.Message}");
+            return ProductPowerState.Unknown;
+        }
         // Any state other than Standby or On, including values added later, is reported as
         // Unknown.
         switch (result.Result.Value)
