@@ -147,10 +147,9 @@ internal class MozartRemoteControlManager : IProductRemoteControlManager
     {
         var response = await _api.GetRemoteSetupAsync(string.Empty);
 
-        // On failure the result is a pair with an empty key and a new, non-null item. The update
-        // methods below then send that blank item under the requested id. When the request
-        // succeeds but the id is absent, Value is null and the update is skipped.
-        return response.IsSuccessful ? response.Result.FirstOrDefault(x => x.Key == id) : new KeyValuePair<string, MozartRemoteMenuItem>(string.Empty, new MozartRemoteMenuItem());
+        // On failure the result is a pair with an empty key and a null item. When the request
+        // fails, or succeeds but the id is absent, Value is null and the update is skipped.
+        return response.IsSuccessful ? response.Result.FirstOrDefault(x => x.Key == id) : new KeyValuePair<string, MozartRemoteMenuItem>(string.Empty, null);
     }
 
     public async Task<bool> MoveRemoteItemAsync(string id, string parentId, string nextId)
