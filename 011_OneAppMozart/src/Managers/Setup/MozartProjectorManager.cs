@@ -75,10 +75,16 @@ namespace OneApp.Mozart.Managers.Setup
             };
             if (!string.IsNullOrEmpty(ipaddress))
             {
+                int parsedPort;
+                if (!int.TryParse(port, out parsedPort))
+                {
+                    _logger.Warn("Invalid projector port");
+                    return false;
+                }
                 settings.SerialDeviceServerSettings = new MozartSerialDeviceServerSettings
                 {
                     Hostname = ipaddress,
-                    Port = int.Parse(port ?? string.Empty)
+                    Port = parsedPort
                 };
             }
 
