@@ -186,7 +186,7 @@ namespace OneApp.Mozart.Managers.Sound
 
                 return GetResultRoomCompensationState(CurrentState);
             }
-            catch (TaskCanceledException e)
+            catch (OperationCanceledException e)
             {
                 Logger.Warn(e, "Cancelled running room compensation");
                 return RoomCompensationProcessState.Cancelled;
