@@ -207,8 +207,10 @@ namespace OneApp.Mozart.Models
 			// the value actually changed.
 			IsReachableChanged?.Invoke(this, new ProductEventArgs(this));
 			
-			// Sources are synchronized at most once per product; later reconnects only raise
-			// IsReachableChanged.
+			// Sources are synchronized once per connection: a fetch that failed (the source manager
+			// only logs a failed request) is retried on the next reconnect.
+			if (!isConnected)
+				_sourcesSynchronized = false;
 			if (isConnected && !_sourcesSynchronized)
 				SynchronizeSources();
 		}
@@ -216,13 +218,14 @@ namespace OneApp.Mozart.Models
 		private void SynchronizeSources()
 		{
 			// Runs without waiting: _sourcesSynchronized is set before the fetch finishes, and a
-			// failed fetch is only logged, so it is not retried on later reconnects.
+			// fetch that throws clears it again, so it is retried on a later reconnect.
+			_sourcesSynchronized = true;
+			
 			BackgroundTask.RunNonBlocking(Sources.SynchronizeSourcesFromProductAsync(), exc =>
 			{
 				_logger.Warn(exc, "Failed while retrieving sources from product");
+				_sourcesSynchronized = false;
 			});
-			
-			_sourcesSynchronized = true;
 		}
 	}
 }
