@@ -111,12 +111,12 @@ public class PlayAncTransparencyManager : PortableAudioProductManagerBase, IProd
                 // Without presets, transparency is reached by first sending AncOn and then
                 // TransparencyOn. The headset then reports AncOn plus TransparencyMax, which
                 // SetCurrentAncLevel treats as transparency.
-                await SetModeAsync(PlaybackCommand.AncOn);
-                await SetModeAsync(PlaybackCommand.TransparencyOn);
+                if (!await SetModeAsync(PlaybackCommand.AncOn)) return false;
+                if (!await SetModeAsync(PlaybackCommand.TransparencyOn)) return false;
             }
             else
             {
-                await SetCurrentPresetAsync(TransparencyPresetIndex);
+                if (!await SetCurrentPresetAsync(TransparencyPresetIndex)) return false;
             }
 
             _currentAncTransparencyValue = new AncTransparencyValue(TransparencyOnValue, true);
@@ -125,12 +125,12 @@ public class PlayAncTransparencyManager : PortableAudioProductManagerBase, IProd
         {
             if (!_productSupportsPresets)
             {
-                await SetModeAsync(PlaybackCommand.TransparencyOff);
-                await SetModeAsync(PlaybackCommand.AncOn);
+                if (!await SetModeAsync(PlaybackCommand.TransparencyOff)) return false;
+                if (!await SetModeAsync(PlaybackCommand.AncOn)) return false;
             }
             else
             {
-                await SetCurrentPresetAsync(AncPresetIndex);
+                if (!await SetCurrentPresetAsync(AncPresetIndex)) return false;
             }
 
             _currentAncTransparencyValue = new AncTransparencyValue(AncOnValue, true);
@@ -139,12 +139,12 @@ public class PlayAncTransparencyManager : PortableAudioProductManagerBase, IProd
         {
             if (!_productSupportsPresets)
             {
-                await SetModeAsync(PlaybackCommand.TransparencyOff);
-                await SetModeAsync(PlaybackCommand.AncOff);
+                if (!await SetModeAsync(PlaybackCommand.TransparencyOff)) return false;
+                if (!await SetModeAsync(PlaybackCommand.AncOff)) return false;
             }
             else
             {
-                await SetCurrentPresetAsync(AncOffTransparencyOffPresetIndex);
+                if (!await SetCurrentPresetAsync(AncOffTransparencyOffPresetIndex)) return false;
             }
 
             _currentAncTransparencyValue = new AncTransparencyValue(AncTransparencyOffValue, true);
