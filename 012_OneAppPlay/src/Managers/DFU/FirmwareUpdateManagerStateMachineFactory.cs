@@ -54,6 +54,7 @@ public class FirmwareUpdateManagerStateMachineFactory
         // again instead of rejecting the trigger.
         otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.UpdatingInProgress).PermitReentry(SoftwareUpdateTrigger.Preparing)
             .Permit(SoftwareUpdateTrigger.HasFailed, PortableSoftwareUpdateStatesEnum.Failed)
+            .Permit(SoftwareUpdateTrigger.HasCompletedSuccessfully, PortableSoftwareUpdateStatesEnum.Completed)
             .Permit(SoftwareUpdateTrigger.Downloading, PortableSoftwareUpdateStatesEnum.Timeout);
 
         otastateMachine.Configure(PortableSoftwareUpdateStatesEnum.TransferComplete).Permit(SoftwareUpdateTrigger.Preparing, PortableSoftwareUpdateStatesEnum.UpdatingInProgress)
