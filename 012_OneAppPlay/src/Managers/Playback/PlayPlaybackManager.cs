@@ -318,18 +318,18 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
                 var currentRadio = lst.FirstOrDefault(x => x.Id == _portableMetadata.TrackId);
                 if (currentRadio != null)
                 {
-                    // Wraps to the first favourite when the current station holds the highest
-                    // order, so stepping forward past the end loops round instead of stopping.
-                    if (currentRadio.Order == lst.Last().Order)
+                    var currentIndex = lst.ToList().IndexOf(currentRadio);
+                    // Wraps to the first favourite when the current station is the last in the
+                    // list, so stepping forward past the end loops round instead of stopping.
+                    if (currentIndex == lst.Count() - 1)
                     {
                         await RadioService.PlayAsync(lst[0]);
                     }
                     else
                     {
-                        // Indexes the list by Order, so this relies on each favourite's Order
-                        // matching its position in the list; with orders 0, 1, 2 and the current
-                        // station at 1, the station at index 2 plays.
-                        await RadioService.PlayAsync(lst[currentRadio.Order + 1]);
+                        // Steps by position in the list, so the favourite right after the current
+                        // station plays.
+                        await RadioService.PlayAsync(lst[currentIndex + 1]);
                     }
                 }
             }
@@ -353,16 +353,17 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
                 var currentRadio = lst.FirstOrDefault(x => x.Id == _portableMetadata.TrackId);
                 if (currentRadio != null)
                 {
+                    var currentIndex = lst.ToList().IndexOf(currentRadio);
                     // Stepping back from the first favourite wraps to the last one.
-                    if (currentRadio.Order == lst.First().Order)
+                    if (currentIndex == 0)
                     {
                         await RadioService.PlayAsync(lst.Last());
                     }
                     else
                     {
-                        // Same rule as stepping forward: Order is used as the list index, so with
-                        // the current station at order 2 the one at index 1 plays.
-                        await RadioService.PlayAsync(lst[currentRadio.Order - 1]);
+                        // Same rule as stepping forward: the position in the list is used, so
+                        // the favourite right before the current station plays.
+                        await RadioService.PlayAsync(lst[currentIndex - 1]);
                     }
                 }
             }
