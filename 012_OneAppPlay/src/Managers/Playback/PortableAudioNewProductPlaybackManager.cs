@@ -122,7 +122,7 @@ namespace OneApp.Play.Managers.Playback
 
     public void PlayPrevious()
     {
-      if (SourceBehavior.Value?.SourceType == Core.Models.Playback.SourceType.NetRadio)
+      if (SourceBehavior.Value?.SourceType == Core.Models.Playback.SourceType.TuneInRadio)
       {
         GetPreviousRadioStation();
         return;
@@ -480,7 +480,7 @@ namespace OneApp.Play.Managers.Playback
         return;
       }
 
-      var currentRadio = radios.Result.First(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
+      var currentRadio = radios.Result.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
       if (currentRadio == null)
       {
         return;
@@ -513,7 +513,7 @@ namespace OneApp.Play.Managers.Playback
         return;
       }
 
-      var currentRadio = radios.Result.First(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
+      var currentRadio = radios.Result.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
       if (currentRadio == null)
       {
         return;
