@@ -23,11 +23,11 @@ public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPorta
 
     /// <summary>
     /// Only the status changes; the other fields are carried over from the current
-    /// VoiceAssistantInfo result, which is read without checking that it succeeded.
+    /// VoiceAssistantInfo result, and nothing is written unless that read succeeded.
     /// </summary>
     public async Task SetVoiceAssistantStateAsync(VoiceAssistantStatusEnum statusEnum)
     {
-        if (PortablsolleDex?.VoiceAssistantInfo != null)
+        if (PortablsolleDex?.VoiceAssistantInfo?.Result.IsSuccess == true)
         {
             var newInfo = PortablsolleDex.VoiceAssistantInfo.Result.Value.UpdatedWith(statusEnum);
             await PortablsolleDex.WriteVoiceAssistantStatusAsync(newInfo);
