@@ -249,7 +249,7 @@ namespace OneApp.Play
         {
             var tokenSource = new CancellationTokenSource();
             var service = await Device.GetServiceAsync(GetFactoryGuid("0"), tokenSource.Token);
-            if (tokenSource.IsCancellationRequested)
+            if (tokenSource.IsCancellationRequested || service == null)
             {
                 return null;
             }
