@@ -486,6 +486,8 @@ public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
         AudioPromptsProperty?.Dispose();
         PeripheralsProperty?.Dispose();
         LanguageProperty?.Dispose();
+        HardwareUIProperty?.Dispose();
+        PeerPairingProperty?.Dispose();
     }
 
     /// <summary>
