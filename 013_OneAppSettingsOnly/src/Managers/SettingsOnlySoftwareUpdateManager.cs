@@ -50,6 +50,6 @@ public class SettingsOnlySoftwareUpdateManager(ISettingsOnlyProductApi settingsO
 
     public Task<AccessoriesSoftwareUpdateInfo> GetAccessoriesSoftwareUpdateInfoAsync(string version)
     {
-        return null;
+        return Task.FromResult<AccessoriesSoftwareUpdateInfo>(null!);
     }
 }
