@@ -25,7 +25,7 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
         /// </summary>
         public Task<bool> SetProjectorModeEnabledAsync()
         {
-            return DebugTask.ShouldNotBeCalledAsync(true, functionName: nameof(SetProjectorModeEnabledAsync));
+            return DebugTask.ShouldNotBeCalledAsync(false, functionName: nameof(SetProjectorModeEnabledAsync));
         }
 
         public Task<bool> UpdateProjectorSettingsAsync(string connectionType, string projectId, string ipaddress, string port)
@@ -34,12 +34,11 @@ namespace OneApp.SharedPlatforms.Managers.Unavailable
         }
 
         /// <summary>
-        /// Echoes the requested value back, so a caller that compares the result with what it asked
-        /// for sees it as accepted.
+        /// Reports failure, since projector mode cannot be set on this product.
         /// </summary>
         public Task<bool> SetProjectorModeEnabledAsync(bool enabled)
         {
-            return DebugTask.ShouldNotBeCalledAsync(enabled, functionName: nameof(SetProjectorModeEnabledAsync));
+            return DebugTask.ShouldNotBeCalledAsync(false, functionName: nameof(SetProjectorModeEnabledAsync));
         }
 
         public List<string> GetProjectorConnectionTypes()
