@@ -4,6 +4,7 @@
 using Plugin.BLE.Abstractions;
 using Plugin.BLE.Abstractions.Contracts;
 using Plugin.BLE.Abstractions.EventArgs;
+using Plugin.BLE.Abstractions.Exceptions;
 using Plugin.BLE.Peripherals;
 using Device = Plugin.BLE.Android.Device;
 
@@ -323,7 +324,7 @@ internal sealed class Adapter : IAdapter
         if (error != null)
         {
             DeviceConnectionError?.Invoke(this, new DeviceErrorEventArgs { Device = device, ErrorMessage = error });
-            throw new InvalidOperationException(error);
+            throw new DeviceConnectionException(error);
         }
 
         device.Peripheral.OnConnectionChanged();

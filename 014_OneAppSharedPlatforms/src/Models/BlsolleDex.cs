@@ -190,7 +190,15 @@ public class BlsolleDex : IBlsolleDex
         if (Device is not null)
         {
             // forceBleTransport keeps the link on Bluetooth LE rather than classic Bluetooth.
-            await _adapter.ConnectToDeviceAsync(Device, new ConnectParameters(autoConnect: false, forceBleTransport: true), token);
+            try
+            {
+                await _adapter.ConnectToDeviceAsync(Device, new ConnectParameters(autoConnect: false, forceBleTransport: true), token);
+            }
+            catch (DeviceConnectionException ex)
+            {
+                _logger.Warn($"Reconnecting to {Device.Id} failed, looking it up by Uuid: {ex.Message}");
+            }
+
             if (Device.State == Plugin.BLE.Abstractions.DeviceState.Connected)
             {
                 return Device;
@@ -202,6 +210,8 @@ public class BlsolleDex : IBlsolleDex
         Device = connectedDevice;
 
         Unfinished.Maintenance.TODO("These subscriptions are not unsubscribed, if we lose connection?");
+        _adapter.DeviceConnectionLost -= OnLostConnection;
+        _adapter.DeviceDisconnected -= OnDeviceDisconnected;
         _adapter.DeviceConnectionLost += OnLostConnection;
         _adapter.DeviceDisconnected += OnDeviceDisconnected;
 
