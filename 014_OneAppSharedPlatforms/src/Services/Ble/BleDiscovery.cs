@@ -367,6 +367,15 @@ public class BleDiscovery : IBleDiscovery
             catch (Exception exc)
             {
                 _logger.Error(exc, $"BLE scan frame failed. Message: {exc.Message}");
+
+                try
+                {
+                    await Task.Delay(DelayBetweenScans, cancellationToken);
+                }
+                catch (OperationCanceledException)
+                {
+                    // Is thrown when the scan loop is stopped
+                }
             }
         } while (!cancellationToken.IsCancellationRequested);
 
