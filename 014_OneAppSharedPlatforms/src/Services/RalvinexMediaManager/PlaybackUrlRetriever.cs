@@ -21,25 +21,25 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
         /// <summary>
         /// Returns a task with null when the content type is not Tidal or the lookup fails.
         /// </summary>
-        public Task<string> FetchUrlAsync(TelveRoerTrackInfo trackInfo)
+        public async Task<string> FetchUrlAsync(TelveRoerTrackInfo trackInfo)
         {
-            // Catches exceptions raised before a task is returned, such as a null trackInfo.
+            // Catches exceptions from the lookup, such as a null trackInfo or a failed request.
             try
             {
                 if (trackInfo.ContentType == TelveRoerContentSupplierTypesEnum.CONTENT_SUPPLIER_TYPE_TIDAL)
                 {
-                    return FetchTidalPlaybackUrlAsync(trackInfo.Id);
+                    return await FetchTidalPlaybackUrlAsync(trackInfo.Id);
                 }
                 else
                 {
                     _logger.Info("ContentType "+trackInfo.ContentType+" playback not supported");
-                    return Task.FromResult<string>(null);
+                    return null;
                 }
             }
             catch (Exception e)
             {
                 _logger.Error("Error happened while fetching playback url: " + e.Message);
-                return Task.FromResult<string>(null);
+                return null;
             }
         }
 
