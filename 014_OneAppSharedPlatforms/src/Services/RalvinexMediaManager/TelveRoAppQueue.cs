@@ -78,7 +78,7 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
         /// With 5 tracks at index 4, this is 0 when repeating and 5 otherwise. Next turns 5 into
         /// null.
         /// </summary>
-        public int NextIndex => IsRepeating ? (CurrentIndex + 1) % Tracks.Count : CurrentIndex + 1;
+        public int NextIndex => IsRepeating && Tracks.Count > 0 ? (CurrentIndex + 1) % Tracks.Count : CurrentIndex + 1;
 
         /// <summary>
         /// With repeat, index 0 wraps to Count - 1 (4 for 5 tracks). Without repeat it gives -1,
@@ -142,12 +142,17 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
         /// </summary>
         public void Remove(string queueId)
         {
-            // CurrentIndex is left unchanged, so removing a track at or before it changes which
-            // track Current returns.
+            // CurrentIndex moves back when a track before it, or the current last track, is
+            // removed, so it keeps pointing into the queue.
             var track = Tracks.Find(x => x.QueueItemId == queueId);
             if (track != null)
             {
+                var index = Tracks.IndexOf(track);
                 Tracks.Remove(track);
+                if (index < CurrentIndex || (CurrentIndex == Tracks.Count && CurrentIndex > 0))
+                {
+                    CurrentIndex--;
+                }
                 if (IsShuffled && _queueBackup.Any())
                 {
                     _queueBackup.Remove(track);
@@ -156,8 +161,8 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
         }
 
         /// <summary>
-        /// Both indexes and CurrentIndex must be valid, because Tracks[fromIndex], Tracks[toIndex]
-        /// and Current are all read before the list changes.
+        /// Both indexes and CurrentIndex must be valid, because Tracks[fromIndex] and Current are
+        /// read before the list changes, and toIndex is used for the insert.
         /// </summary>
         public void Move(int fromIndex, int toIndex)
         {
@@ -168,19 +173,20 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
                 return;
             }
 
-            // If the track that was swapped, is the swapped with the current item
-            // - you get the inverted affect of the CurrentIndex
-            if (Tracks[toIndex].QueueItemId == Current.QueueItemId)
-            {
-                // The item we are swapping with is the current playing track
-                CurrentIndex = fromIndex;
-            }
-
             // If the track that was moved, is the current track
-            else if (Current.QueueItemId == trackInfo.QueueItemId)
+            if (Current.QueueItemId == trackInfo.QueueItemId)
             {
-                // We are swapping the current track
+                // We are moving the current track
                 CurrentIndex = toIndex;
+            }
+            // Remove-then-insert shifts the tracks between the two indexes by one
+            else if (fromIndex < CurrentIndex && toIndex >= CurrentIndex)
+            {
+                CurrentIndex--;
+            }
+            else if (fromIndex > CurrentIndex && toIndex <= CurrentIndex)
+            {
+                CurrentIndex++;
             }
 
             Tracks.RemoveAt(fromIndex);
