@@ -383,7 +383,18 @@ public class TelveRoer
             // tracks.
             _mediaManager.Queue.Clear();
 
-            _currentAppPlayQueue.SetTracks(trackInfos, shuffle, repeat);
+            _currentAppPlayQueue.SetTracks(trackInfos, false, repeat);
+            if (shuffle && _currentAppPlayQueue.HasItems)
+            {
+                // The order comes from the media queue shuffled with ShuffleKey, so DeShuffle can
+                // restore it later.
+                GenerateNewShuffleKey();
+                ConvertTracksToMediaItems(_currentAppPlayQueue.Tracks).ToList().ForEach(_mediaManager.Queue.Add);
+                _mediaManager.Queue.Shuffle(ShuffleKey);
+                _currentAppPlayQueue.ToggleShuffle(_mediaManager.Queue.Select(x => x.Id).ToList());
+                _currentAppPlayQueue.SetCurrentItem(_mediaManager.Queue.First().Id);
+                _mediaManager.Queue.Clear();
+            }
             QueueChanged?.Invoke(this, null);
 
             var currentItem = _currentAppPlayQueue.Tracks.FirstOrDefault();
