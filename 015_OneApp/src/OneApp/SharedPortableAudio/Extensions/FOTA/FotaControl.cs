@@ -69,7 +69,7 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
             {
                 int mtu = await _fotaProduct.Device.RequestMtuAsync(244, default(CancellationToken)).WaitWithTimeoutAsync(cancellationTokenSourceForInitialize.Token);
 
-                _maxSendSize = mtu;
+                _maxSendSize = mtu - 3;
 
                 _dataCharacteristic = await _fotaProduct.GetDataCharacteristicAsync().WaitWithTimeoutAsync(cancellationTokenSourceForInitialize.Token);
 
@@ -109,6 +109,11 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
                 if (_dataCharacteristic == null)
                 {
                     throw new Exception("Data characteristic is not found");
+                }
+
+                if (_cancellationToken.IsCancellationRequested)
+                {
+                    _cancellationToken = new CancellationTokenSource();
                 }
 
                 _logger.Info("Telling FOTA product to expect update");
@@ -271,6 +276,7 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
                 if (!result)
                 {
                     _cancellationToken.Cancel();
+                    throw new OneApp.Utilities.Exceptions.FotaException();
                 }
             }
             catch (OneApp.Utilities.Exceptions.FotaException fotaException)
