@@ -300,11 +300,12 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         }
 
         using var manager = _firmwareUpdateFactory.GetUpdateManager(_productInfo, PortablsolleDex,_product.ConnectionManager as IPortablsolleDexConnector);
-        // A missing update manager ends the method silently. The caller then goes on as if the
-        // transfer had happened.
+        // A missing update manager ends the method with an exception, so the caller does not go on
+        // as if the transfer had happened.
         if (manager == null)
         {
-            return;
+            _logger.Error("No update manager, no StartBluetoothUpdateAsync");
+            throw new SetupTaskException("No firmware update manager available for the product");
         }
 
         //this is only used to hand over progress callback. Since other models uses the default one..
