@@ -133,13 +133,13 @@ namespace OneApp.SharedPortableAudio.Managers
         {
             if (_telveRoer != null)
             {
-                if (shuffle)
-                {
-                    return _telveRoer.ToggleShuffleAsync();
-                }
-                else if (repeat)
+                if (repeat != _telveRoer.IsRepeatEnabled)
                 {
                     _telveRoer.ToggleRepeat();
+                }
+                if (shuffle != _telveRoer.IsShuffleEnabled)
+                {
+                    return _telveRoer.ToggleShuffleAsync();
                 }
             }
             return Task.CompletedTask;
