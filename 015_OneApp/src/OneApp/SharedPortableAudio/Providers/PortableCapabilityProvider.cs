@@ -16,9 +16,9 @@ public static class PortableCapabilityProvider
 {
     public static SourceCapabilitiesBase CreateSourceCapabilities(Source activeSource, ProductType productType)
     {
-        // && binds tighter than ||, so this is (no product type and no source product) or an
+        // Fall back to default capabilities when there is no product type, no source, or an
         // undefined source type.
-        if (productType == null && activeSource?.Product == null || activeSource.SourceType == SourceType.Undefined)
+        if (productType == null || activeSource == null || activeSource.SourceType == SourceType.Undefined)
         {
             var defaultSourceCapabilities = new DefaultCapabilities();
             defaultSourceCapabilities.SetupCapabilities(activeSource, SourceType.Undefined);
