@@ -52,6 +52,11 @@ public abstract class SimpleProperty<TValue>(Func<Task<ICharacteristic>> charact
     {
         using var scope = _lock.EnterScope();
 
+        if (_subscriptionCount == 0)
+        {
+            return;
+        }
+
         _subscriptionCount--;
 
         if (_subscriptionCount == 0)
