@@ -157,7 +157,10 @@ public class StatefulProperty<TProperty, TData, TPayload, TValue> : IDisposable
             // callers wait on one read.
             if (_valueTask?.IsFaulted ?? true)
             {
-                _valueTask = LazilyInitiateAsync(Property, v => _valueChanged?.Invoke(this, v), _convertFunc);
+                _valueTask = LazilyInitiateAsync(Property, _convertFunc);
+                // Subscribers get the value read as soon as the read completes, before callers
+                // awaiting Value go on, and a handler reading Value then sees it.
+                _valueTask.ContinueWith(t => _valueChanged?.Invoke(this, t.Result), TaskContinuationOptions.OnlyOnRanToCompletion | TaskContinuationOptions.ExecuteSynchronously);
             }
 
             return new LazyResultBlock<TValue>(_valueTask, _defaultValue);
@@ -395,7 +398,6 @@ public class StatefulProperty<TProperty, TData, TPayload, TValue> : IDisposable
 
     private async Task<TValue> LazilyInitiateAsync(
         ByteArrayProperty<TData, TPayload> property,
-        Action<TValue> eventUpdater,
         Func<TData, TValue> convertFunc,
         CancellationToken token = default)
     {
