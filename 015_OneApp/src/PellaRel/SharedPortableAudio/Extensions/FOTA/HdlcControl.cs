@@ -62,6 +62,8 @@ public class HdlcControl
         _packageNumber = 0;
         _expectedPackageNumber = 0;
         _sendQueue = [];
+        _sentItem = null;
+        _resendTimer.Stop();
         RunTimeoutCheck = false;
         _sentPackages = 0;
         _totalPackages = 0;
