@@ -57,7 +57,7 @@ public class AppDeezerAlbum : AppAlbum
         DeezerOnlyIsAvailable = !unavailable;
     }
 
-    public bool DeezerOnlyIsAvailable { get; }
+    public bool DeezerOnlyIsAvailable { get; set; }
 
     public double DeezerOnly_TimeAdded { get; set; }
 
