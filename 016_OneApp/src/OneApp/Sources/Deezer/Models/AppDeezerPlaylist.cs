@@ -48,8 +48,8 @@ public class AppDeezerPlaylist : AppPlaylist
 
     private bool GetIsCreatedByUser(DeezerPlaylist deezerPlaylist, string userId)
     {
-        // Creator is read here, not PlaylistCreator, and is dereferenced without a null check.
-        long? playlistCreatorId = deezerPlaylist.Creator.Id;
+        // Creator is read here, not PlaylistCreator, and may be null.
+        long? playlistCreatorId = deezerPlaylist.Creator?.Id;
 
         // A null creator id turns into an empty string, so a missing creator is never a match.
         return !string.IsNullOrEmpty(playlistCreatorId.ToString()) &&
