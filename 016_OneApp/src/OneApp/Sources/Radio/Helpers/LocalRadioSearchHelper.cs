@@ -59,7 +59,7 @@ public class LocalRadioSearchHelper
     {
         // A null Parameter is sent as an empty string.
         var result = await _radioContentRetriever.SearchAsync(BrowseType, Parameter ?? string.Empty, query, _skipCount);
-        if (result?.Any() == true)
+        if (result?.Any() == true && query == _searchQuery)
         {
             Radios.AddRange(result);
         }
