@@ -33,6 +33,7 @@ public class RadioSearchHelper
         {
             _searchQuery = value;
             _skipCount = 0;
+            _searchVersion++;
             Radios.Clear();
             _throttler.ChangeValue(_searchQuery);
         }
@@ -49,6 +50,7 @@ public class RadioSearchHelper
             {
                 _searchLocalOnly = value;
                 _skipCount = 0;
+                _searchVersion++;
                 Radios.Clear();
                 StartSearch(SearchQuery);
             }
@@ -100,6 +102,7 @@ public class RadioSearchHelper
     private readonly RadioContentRetriever _radioContentRetriever;
 
     private int _skipCount;
+    private int _searchVersion;
     private List<string> _searchHistory = [];
     private string _searchQuery = string.Empty;
     private bool _searchLocalOnly = true;
@@ -117,7 +120,13 @@ public class RadioSearchHelper
         
         // Reads SearchQuery and not the passed query, so a throttled call always uses the current
         // text.
+        var version = _searchVersion;
         var result = await _radioContentRetriever.SearchAsync(SearchQuery, _skipCount, SearchLocalStationsOnly);
+        if (version != _searchVersion)
+        {
+            return;
+        }
+
         if (result?.Any() == true)
         {
             Radios.AddRange(result);
