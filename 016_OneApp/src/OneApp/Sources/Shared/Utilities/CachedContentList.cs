@@ -166,6 +166,7 @@ public abstract class CachedContentList<TViewModel, TApiItem>
         {
             // Null ids are filtered out so that they never enter the lookup set.
             var ids = List?.Items?.Select(GetId).Where(x => x != null);
+            _lookupManager.ClearIds();
             _lookupManager.AddListOfIds(ids);
         }
     }
