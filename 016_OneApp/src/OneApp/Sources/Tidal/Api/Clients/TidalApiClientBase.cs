@@ -178,6 +178,8 @@ public abstract class TidalApiClientBase(IHttpRequestExecutor httpRequestExecuto
         catch (Exception ex)
         {
             _logger.Error(ex, "Failed getting recursive paging result");
+
+            recursiveResult.FailedGettingContent = true;
         }
 
         return recursiveResult;
