@@ -65,7 +65,10 @@ public class TidalFavouriteManager : ITidalFavouriteManager
     public async Task<bool> RemoveTrackFromFavouritesAsync(string trackId)
     {
         var removedFromService = await TidalApi.Favorites.RemoveTracksFromFavoritesAsync(trackId);
-        _favouriteIds.Remove(trackId);
+        if (removedFromService)
+        {
+            _favouriteIds.Remove(trackId);
+        }
         return removedFromService;
     }
 
@@ -117,7 +120,10 @@ public class TidalFavouriteManager : ITidalFavouriteManager
     public async Task<bool> SetTrackAsFavourite(string trackId)
     {
         var isSetAsFavourite = await TidalApi.Favorites.AddTrackToFavoritesAsync(trackId);
-        _favouriteIds.Add(trackId);
+        if (isSetAsFavourite)
+        {
+            _favouriteIds.Add(trackId);
+        }
         return isSetAsFavourite;
     }
 
