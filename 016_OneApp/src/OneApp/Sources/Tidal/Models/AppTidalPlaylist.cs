@@ -46,10 +46,9 @@ namespace OneApp.Sources.Tidal.Models
 
             Duration = tidalPlaylist.Duration;
             NumberOfTracks = tidalPlaylist.NumberOfTracks;
-            // Ticks are cast to int, so the unchecked cast keeps only the low 32 bits of the
-            // 64-bit tick count.
-            CreatedTimestampInTicks = (int)tidalPlaylist.Created.Ticks;
-            LastModifiedTimestampInTicks = (int)tidalPlaylist.LastUpdated.Ticks;
+            // Ticks are kept as the full 64-bit tick count.
+            CreatedTimestampInTicks = tidalPlaylist.Created.Ticks;
+            LastModifiedTimestampInTicks = tidalPlaylist.LastUpdated.Ticks;
 
             if (tidalPlaylist.SquareImage != null)
             {
