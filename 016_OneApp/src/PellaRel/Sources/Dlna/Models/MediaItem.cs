@@ -116,9 +116,10 @@ namespace OneApp.Sources.Dlna.Models
                 // displaced.
                 if (newBitDepth > currentBitDepth || !HasValidStreamTypeAndUri())
                 {
-                    // The bit rate is not reset or recorded here, so a later resource of the same
-                    // depth is compared against the bit rate of an earlier pick.
+                    // The bit rate of this pick is recorded here, so a later resource of the same
+                    // depth is compared against it.
                     currentBitDepth = newBitDepth;
+                    currentBitRate = GetBitRate(resourceElement);
                     SetStreamTypeAndUri(protocolInfo, resourceElement.Value);
                 }
                 else if (newBitDepth == currentBitDepth)
