@@ -39,7 +39,7 @@ public class TidalSearchApiClient : TidalApiClientBase
 
 		// Spaces become "+", the form encoding for a space. For example, " daft punk " becomes
 		// "daft+punk", and "a  b" becomes "a++b".
-		var formattedQuery = query.Trim().Replace(" ", "+");
+		var formattedQuery = System.Net.WebUtility.UrlEncode(query.Trim());
 		var url = $"search/top-hits/?query={formattedQuery}&countryCode={CountryCode}&offset={offset}&limit={limit}";
 
 		return await PerformRequestAsync<TidalSearchResult>(url);
