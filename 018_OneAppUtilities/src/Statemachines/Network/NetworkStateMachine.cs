@@ -17,10 +17,10 @@ public static class NetworkStateMachine
     {
         var sm = new StateMachineWithTimeout<NetworkState, NetworkTrigger>("NetworkStateMachine", NetworkState.Unknown, TimeSpan.FromSeconds(NetworkServiceStatemachineDelay));
 
-        // From Unknown, a cloud disconnect is taken to mean local only, and a local disconnect
+        // From Unknown, a cloud disconnect or a local disconnect
         // means no connection.
         sm.Configure(NetworkState.Unknown)
-            .Permit(NetworkTrigger.CloudDisconnected, NetworkState.LocalOnly)
+            .Permit(NetworkTrigger.CloudDisconnected, NetworkState.NoConnection)
             .Permit(NetworkTrigger.LocalDisconnected, NetworkState.NoConnection)
             .Permit(NetworkTrigger.LocalConnected, NetworkState.LocalOnly)
             .Permit(NetworkTrigger.CloudConnected, NetworkState.CloudOnly);
