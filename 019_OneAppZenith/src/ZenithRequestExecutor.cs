@@ -113,13 +113,13 @@ internal class ZenithRequestExecutor : IHaveTimeoutHappened
     }
 
     /// <summary>
-    /// Exact type match: TaskCanceledException and other subclasses of OperationCanceledException
-    /// are not treated as timeouts and fall to the generic handler. Any HttpRequestException counts
+    /// OperationCanceledException and its subclasses, such as TaskCanceledException, are treated
+    /// as timeouts. Any HttpRequestException counts
     /// as a timeout, including refused connections.
     /// </summary>
     private static bool IsTimeoutException(Exception cancelExc)
     {
-        return cancelExc.GetType() == typeof(OperationCanceledException)
+        return cancelExc is OperationCanceledException
                || cancelExc.GetType() == typeof(HttpRequestException);
     }
 }
