@@ -3,10 +3,14 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.NetRadio;
 using OneApp.Core.Models.Playback;
+using OneApp.Core.Models.Product;
+using OneApp.Dratedex.Api;
 using OneApp.Dratedex.Api.Content.Models;
 using OneApp.Dratedex.Api.Content.Models.Tracks;
 using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
+using OneApp.Dratedex.Managers.Playback;
 using OneApp.Dratedex.Models;
+using OneApp.Dratedex.Models.Playback;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Sources.Radio.Clients;
 using OneApp.Sources.Radio.Models;
@@ -59,5 +63,32 @@ public class DratedexNowPlayingJobTests
 
         Assert.Equal(station.Title, playback.PlaybackMetadataBehavior.Value?.TrackName);
         Assert.Equal(PlaybackState.Playing, playback.PlaybackStateBehavior.Value);
+    }
+
+    // The queue cleared on the product (a new revision with no items) is published as an empty queue.
+    [Fact]
+    public async Task AQueueClearedOnTheProductIsPublishedEmpty()
+    {
+        var http = new FakeProductHttp(new()
+        {
+            ["/RalvinexZone/Zone/PlayQueue/"] = "{\"playQueue\":{\"id\":\"pq-1\",\"offset\":0,\"count\":0,\"startOffset\":0,\"total\":0,\"revision\":5,\"playQueueItem\":[]}}"
+        });
+        var sync = new PlayQueueSyncManager(new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi, new ProductInfo());
+        PlaybackQueue? published = null;
+        sync.PlaybackQueueSyncUpdated += (_, e) => published = e.PlaybackQueue;
+
+        Assert.True(await sync.SyncAsync(4, "pq-1"));
+
+        Assert.NotNull(published);
+        Assert.Empty(published.FlattenPlaybackNodes);
+    }
+
+    // A queue page the product does not give makes the sync fail, so it is tried again.
+    [Fact]
+    public async Task AQueuePageTheProductDoesNotGiveFailsTheSync()
+    {
+        var sync = new PlayQueueSyncManager(new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, new FakeProductHttp(new())).ZoneApi, new ProductInfo());
+
+        Assert.False(await sync.SyncAsync(4, "pq-1"));
     }
 }
