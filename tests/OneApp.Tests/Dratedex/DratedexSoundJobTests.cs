@@ -9,6 +9,7 @@ using OneApp.Core.Models.ProductSetup;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.Product.RoomCompensation;
+using OneApp.Core.Models.Product.Sound;
 using OneApp.Dratedex.Models;
 using System.Reactive.Linq;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
@@ -84,5 +85,19 @@ public class DratedexSoundJobTests
         var context = new SetupExecutionContext(ProductSetupPhaseTypes.RoomCompensation);
         await app.Get<DetermineRoomCompensationTask>().ExecuteAsync(setup, context);
         Assert.False(context.SkipCurrentPhase);
+    }
+
+    // Volume settings the product refuses (a default level above the new maximum) are not reported as saved.
+    [Fact]
+    public async Task VolumeSettingsTheProductRefusesAreNotReportedSaved()
+    {
+        using var app = new AppJoin();
+        using var device = new DratedexStandIn("127.0.1.20", "21000120");
+        Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
+        await app.Get<IAccountManager>().PrepareInitialDataAsync();
+        await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+
+        Assert.False(await product.Volume.UpdateVolumeSettingsAsync(new VolumeSettings { MaximumLevel = 60, DefaultLevel = 80 }));
     }
 }
