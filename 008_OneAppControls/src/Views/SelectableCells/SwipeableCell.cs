@@ -17,6 +17,7 @@ public class SwipeableCell : SelectableCell
 {
     private Border _backgroundFrame = new();
     private SwipeView _swipeView = new();
+    private List<SwipeItemView> _dismissingItems = [];
 
     public SwipeableCell()
     {
@@ -67,6 +68,7 @@ public class SwipeableCell : SelectableCell
             // Swipe items are rebuilt on every binding-context change; a null list leaves the
             // previous items in place.
             SwipeItems items = [];
+            _dismissingItems = [];
 
             foreach(SwipeItemViewModel item in vm.RightSwipeItems)
             {
@@ -75,6 +77,7 @@ public class SwipeableCell : SelectableCell
                 if(item.DismissOnInvoked is true)
                 {
                     view.Invoked += Item_Invoked;
+                    _dismissingItems.Add(view);
                 }
                 items.Add(view);
             }
@@ -90,13 +93,11 @@ public class SwipeableCell : SelectableCell
     {
         base.OnParentSet();
         // On removal from the tree, the Invoked handlers are detached so the items do not keep the
-        // cell alive.
-        if(Parent == null)
+        // cell alive; they are attached again when the cell is added again.
+        foreach(SwipeItemView item in _dismissingItems)
         {
-            foreach(Microsoft.Maui.Controls.ISwipeItem item in _swipeView.RightItems)
-            {
-                item.Invoked -= Item_Invoked;
-            }
+            item.Invoked -= Item_Invoked;
+            if(Parent != null) item.Invoked += Item_Invoked;
         }
     }
 
