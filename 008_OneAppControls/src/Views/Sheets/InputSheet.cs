@@ -23,9 +23,8 @@ public class InputSheet : BasicSelectionSheet
     private async Task SetResultAndDismissAsync(string? value)
     {
         await RequestDismissFromSheetAsync();
-        // SetResult throws if a result is already set, so a second response after dismissal would
-        // fail.
-        TaskCompletionSource.SetResult(value);
+        // TrySetResult keeps the first response, so a second tap before dismissal cannot throw.
+        TaskCompletionSource.TrySetResult(value);
     }
 
     protected override Task PositiveResponseAsync()
