@@ -52,8 +52,8 @@ namespace OneApp.Core.Models.Lazy
         private TValue Value { get; set; }
 
         /// <summary>
-        /// A completed task is converted at once; Result throws here if that task faulted or was
-        /// cancelled.
+        /// A successfully completed task is converted at once; a faulted or cancelled one goes
+        /// through the continuation below.
         /// </summary>
         public static LazyResult<TValue> FromTask<TOrigin>(Task<TOrigin> task, Func<TOrigin, TValue> convert)
         {
@@ -62,7 +62,7 @@ namespace OneApp.Core.Models.Lazy
                 return new LazyResult<TValue>();
             }
 
-            if (task.IsCompleted)
+            if (task.Status == TaskStatus.RanToCompletion)
             {
                 return new LazyResult<TValue>(convert(task.Result));
             }
