@@ -97,4 +97,18 @@ public class HttpRequestExecutorTests
         Assert.NotSame(handler.Requests[0], handler.Requests[1]);
         Assert.Equal("2", handler.Requests[1].Headers.GetValues("X-Attempt").Single());
     }
+
+    [Fact]
+    public async Task SendAsyncRetriesTheCallersMessageAfterATransientFailure()
+    {
+        int calls = 0;
+        var handler = new Handler(_ => ++calls == 1 ? throw new HttpRequestException("down") : Json(HttpStatusCode.OK, "{}"));
+        var executor = new HttpRequestExecutor(new ClientFactory(handler));
+
+        using var response = await executor.SendAsync(new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1/api/item"),
+            Policy.Handle<HttpRequestException>().RetryAsync(1));
+
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Equal(2, calls);
+    }
 }
