@@ -144,6 +144,30 @@ public class ZenithJobsTests
         Assert.Equal([FeatureResources.ProductInfoNameLabel, FeatureResources.SoftwareUpdate], rows.Take(2));
     }
 
+    [Fact]
+    public async Task ACallThatTimesOutRaisesTimeoutHappened()
+    {
+        var client = new HttpClient(new HangingHandler()) { Timeout = TimeSpan.FromMilliseconds(200) };
+        var executor = new ZenithRequestExecutor(new DiscoveredProduct { IpAddress = "127.0.0.1" }, client);
+        var timeouts = 0;
+        executor.TimeoutHappened += (_, _) => timeouts++;
+
+        var response = await executor.Execute(api => api.GetProductInfoAsync());
+
+        Assert.False(response.IsSuccessful);
+        Assert.Equal(1, timeouts);
+    }
+
+    /// <summary>A product that takes the call and never answers.</summary>
+    private sealed class HangingHandler : HttpMessageHandler
+    {
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            await Task.Delay(Timeout.Infinite, cancellationToken);
+            throw new InvalidOperationException();
+        }
+    }
+
     /// <summary>Signed in, with the cloud's product types, as the app is after its start.</summary>
     private static async Task SignInAsync(AppJoin app)
     {
