@@ -28,4 +28,17 @@ public class FeatureFlagTests
         app.Get<ITinyMessengerHub>().Publish(new SignedOutMessage());
         Assert.False(flags.LocationsEnabled(EvaluationContext.WithoutProductContext));
     }
+
+    [Fact]
+    public void AProductVersionRuleComparesVersionsNotText()
+    {
+        var context = new EvaluationContext("1820", "2.10.0");
+
+        Assert.True(context.IsLocalRuleSatisfied(new FeatureFlagLocalRule
+        {
+            Type = FeatureFlagLocalRuleType.ProductVersion,
+            Comparison = FeatureFlagLocalRuleComparison.GreaterThan,
+            Value = "2.9.0"
+        }));
+    }
 }
