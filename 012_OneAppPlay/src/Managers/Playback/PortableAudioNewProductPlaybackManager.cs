@@ -486,17 +486,17 @@ namespace OneApp.Play.Managers.Playback
         return;
       }
 
-      // The next station is picked by index, so the favourites list must be sorted by Order with
-      // Order equal to its list position. For Orders 0, 1, 2: current 1 plays Result[2], and
-      // current 2, the last one, wraps round to Result[0].
-      var isLastRadio = currentRadio.Order == radios.Result.Last().Order;
+      // The next station is picked by its position in the list: the favourite right after the
+      // current one plays, and the last one wraps round to Result[0].
+      var currentIndex = radios.Result.IndexOf(currentRadio);
+      var isLastRadio = currentIndex == radios.Result.Count - 1;
       if (isLastRadio)
       {
         _ = await RadioService.PlayAsync(radios.Result[0]);
       }
       else
       {
-        _ = await RadioService.PlayAsync(radios.Result[currentRadio.Order + 1]);
+        _ = await RadioService.PlayAsync(radios.Result[currentIndex + 1]);
       }
     }
 
@@ -519,16 +519,17 @@ namespace OneApp.Play.Managers.Playback
         return;
       }
 
-      // This mirrors the next-station logic with the wrap the other way. For Orders 0, 1, 2:
-      // current 1 plays Result[0], and current 0, the first one, wraps round to the last entry.
-      var isFirstRadio = currentRadio.Order == radios.Result.First().Order;
+      // This mirrors the next-station logic with the wrap the other way: the favourite right
+      // before the current one plays, and the first one wraps round to the last entry.
+      var currentIndex = radios.Result.IndexOf(currentRadio);
+      var isFirstRadio = currentIndex == 0;
       if (isFirstRadio)
       {
         _ = await RadioService.PlayAsync(radios.Result.Last());
       }
       else
       {
-        _ = await RadioService.PlayAsync(radios.Result[currentRadio.Order - 1]);
+        _ = await RadioService.PlayAsync(radios.Result[currentIndex - 1]);
       }
     }
 
