@@ -595,8 +595,9 @@ namespace OneApp.Syrotec.Managers.Playback
                 var currentStation = stations.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
                 if (currentStation != null)
                 {
+                    var currentIndex = stations.IndexOf(currentStation);
                     // At the last station, stepping forward wraps around to the first one.
-                    if (currentStation.Order == stations.Last().Order)
+                    if (currentIndex == stations.Count - 1)
                     {
                         var firstStation = stations.FirstOrDefault();
                         if (firstStation != null)
@@ -606,8 +607,8 @@ namespace OneApp.Syrotec.Managers.Playback
                     }
                     else
                     {
-                        // The next station is picked by using Order + 1 as the list index.
-                        await RadioService.PlayAsync(stations[currentStation.Order + 1]);
+                        // The next station is the one right after the current one in the list.
+                        await RadioService.PlayAsync(stations[currentIndex + 1]);
                     }
                 }
             }
@@ -626,15 +627,16 @@ namespace OneApp.Syrotec.Managers.Playback
                 var currentStation = stations.FirstOrDefault(x => x.Id == PlaybackMetadataBehavior.Value?.Id);
                 if (currentStation != null)
                 {
+                    var currentIndex = stations.IndexOf(currentStation);
                     // At the first station, stepping back wraps around to the last one.
-                    if (currentStation.Order == stations.First().Order)
+                    if (currentIndex == 0)
                     {
                         await RadioService.PlayAsync(stations.Last());
                     }
                     else
                     {
-                        // The previous station is picked by using Order - 1 as the list index.
-                        await RadioService.PlayAsync(stations[currentStation.Order - 1]);
+                        // The previous station is the one right before the current one in the list.
+                        await RadioService.PlayAsync(stations[currentIndex - 1]);
                     }
                 }
             }

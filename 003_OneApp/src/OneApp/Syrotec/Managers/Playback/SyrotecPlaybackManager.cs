@@ -328,22 +328,22 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
 
             if (radioStations is not null)
             {
-                // Favourites are indexed by their Order value below, so Order is taken as the
-                // station's zero-based position in this list. With Order 0..4, Next from 4 wraps
-                // to index 0 and Next from 2 plays index 3.
+                // Favourites are stepped by their position in this list, so Next plays the station
+                // right after the current one.
                 var currentStation = radioStations.FirstOrDefault(x => x.Id == _portableMetadata?.TrackId);
 
                 if (currentStation is not null)
                 {
+                    var currentIndex = radioStations.IndexOf(currentStation);
                     // The last station wraps round to the first, so Next keeps cycling through the
                     // favourites.
-                    if (currentStation.Order == radioStations.Last().Order)
+                    if (currentIndex == radioStations.Count - 1)
                     {
                         await RadioService.PlayAsync(radioStations[0]);
                     }
                     else
                     {
-                        await RadioService.PlayAsync(radioStations[currentStation.Order + 1]);
+                        await RadioService.PlayAsync(radioStations[currentIndex + 1]);
                     }
                 }
             }
@@ -371,15 +371,16 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
 
                 if (currentStation is not null)
                 {
-                    // The first station wraps round to the last. With Order 0..4, Previous from 0
-                    // plays index 4 and Previous from 3 plays index 2.
-                    if (currentStation.Order == radioStations.First().Order)
+                    var currentIndex = radioStations.IndexOf(currentStation);
+                    // The first station wraps round to the last; otherwise the station right before
+                    // the current one plays.
+                    if (currentIndex == 0)
                     {
                         await RadioService.PlayAsync(radioStations.Last());
                     }
                     else
                     {
-                        await RadioService.PlayAsync(radioStations[currentStation.Order - 1]);
+                        await RadioService.PlayAsync(radioStations[currentIndex - 1]);
                     }
                 }
             }
