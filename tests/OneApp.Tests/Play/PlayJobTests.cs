@@ -213,6 +213,25 @@ public class PlayJobTests
         }
     }
 
+    /// <summary>The update's machine: the speaker reporting its image taken and flashing while data still goes out (its download-finished report missed) ends the update as completed.</summary>
+    [Fact]
+    public async Task Job26_TheSpeakerReportingItsImageFlashingWhileDataGoesOutCompletesTheUpdate()
+    {
+        var (speaker, product) = await ConnectAsync("42600004");
+        try
+        {
+            await product.FirmwareUpdateInfo.ValueTask;
+            var machine = new OneApp.Play.Managers.DFU.FirmwareUpdateManagerStateMachineFactory(product).CreateFirmwareUpdateStateMachine();
+            await machine.LockedFireAsync(OneApp.Play.Managers.DFU.FirmwareUpdateTriggerExtensions.ToFirmwareUpdateTrigger(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.ReceiveImage));
+            await machine.LockedFireAsync(OneApp.Play.Managers.DFU.FirmwareUpdateTriggerExtensions.ToFirmwareUpdateTrigger(OneApp.SharedPortableAudio.Ble.DFU.Read.OtaStatus.TransferCompleteAndValidated));
+            Assert.Equal(OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableSoftwareUpdateStatesEnum.Completed, machine.State);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
     private static int FreePort()
     {
         using var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
