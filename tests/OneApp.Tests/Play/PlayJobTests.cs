@@ -232,6 +232,60 @@ public class PlayJobTests
         }
     }
 
+    /// <summary>The speaker's next button on a favourite station (job 18): favourites ordered 1, 2, 3 (the first deleted) step from the first to the second.</summary>
+    [Fact]
+    public async Task Job18_NextOnTheFirstFavouriteStationPlaysTheSecond()
+    {
+        var (speaker, product) = await ConnectAsync("41800002");
+        try
+        {
+            List<OneApp.Core.Models.Media.NetRadioInfo> favourites = [new() { Id = "s1", Order = 1 }, new() { Id = "s2", Order = 2 }, new() { Id = "s3", Order = 3 }];
+            var radio = new StationRecorder();
+            var hub = new OneApp.Services.TinyMessengerHub();
+            var playback = new OneApp.Play.Managers.Playback.PlayPlaybackManager(hub, new Lazy<OneApp.Sources.Radio.Interfaces.IRadioService>(radio), System.Reflection.DispatchProxy.Create<OneApp.Core.Interfaces.IInfoCenterService, FavouritesClient>(), FavouritesClient.Create(favourites));
+            await playback.LegacyLoadWithProductAsync(product);
+            hub.Publish(new OneApp.Core.Models.Messaging.MusicMetadataMessage(new OneApp.Core.Models.Content.MusicMetadata { Id = "s1", Type = OneApp.Core.Models.Content.ContentSource.NetRadio }));
+
+            playback.PlayNext();
+
+            Assert.Equal("s2", (await radio.Played.Task.WaitAsync(TimeSpan.FromSeconds(10))).Id);
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
+    private sealed class StationRecorder : OneApp.Sources.Radio.Interfaces.IRadioService
+    {
+        public TaskCompletionSource<OneApp.Core.Models.Media.NetRadioInfo> Played { get; } = new();
+        public event EventHandler<OneApp.Core.Events.PlayStateChangedEventArgs>? PlayStateChanged { add { } remove { } }
+        public bool IsInitialized { get; set; }
+        public bool IsPlaying { get; set; }
+        public void Stop() { }
+        public Task<bool> PlayAsync(OneApp.Core.Models.Media.NetRadioInfo radioItem) => Task.FromResult(Played.TrySetResult(radioItem));
+    }
+
+    /// <summary>The radio client with the given favourites, cached and fetched (and an info center that knows nothing).</summary>
+    public class FavouritesClient : System.Reflection.DispatchProxy
+    {
+        private List<OneApp.Core.Models.Media.NetRadioInfo> _favourites = [];
+
+        public static OneApp.Sources.Radio.Clients.INetRadioClient Create(List<OneApp.Core.Models.Media.NetRadioInfo> favourites)
+        {
+            var client = System.Reflection.DispatchProxy.Create<OneApp.Sources.Radio.Clients.INetRadioClient, FavouritesClient>();
+            ((FavouritesClient)(object)client)._favourites = favourites;
+            return client;
+        }
+
+        protected override object? Invoke(System.Reflection.MethodInfo? targetMethod, object?[]? args) => targetMethod!.Name switch
+        {
+            "get_FavouritesRadioItems" => _favourites,
+            "GetFavoritesAsync" => Task.FromResult(OneApp.Core.Models.ResultBlock<List<OneApp.Core.Models.Media.NetRadioInfo>>.Success(_favourites)),
+            _ => null,
+        };
+    }
+
     private static int FreePort()
     {
         using var socket = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
