@@ -232,6 +232,27 @@ public class PlayJobTests
         }
     }
 
+    /// <summary>The ANC tile (job 18) with the speaker gone out of range: switching to transparency reports the failure.</summary>
+    [Fact]
+    public async Task Job18_TransparencySwitchedOnWhileTheSpeakerIsGoneReportsTheFailure()
+    {
+        var (speaker, product) = await ConnectAsync("41800003");
+        try
+        {
+            var anc = new OneApp.Play.Managers.Anc.PlayAncTransparencyManager(new ProductInfo(), System.Reflection.DispatchProxy.Create<OneApp.Core.Interfaces.ProductControl.IProductControlManager, FavouritesClient>());
+            await anc.LegacyLoadWithProductAsync(product);
+            // The tile shows the current mode first.
+            await anc.AncTransparency;
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+
+            Assert.False(await anc.SetAncTransparencyAsync(OneApp.Play.Managers.Anc.PlayAncTransparencyManager.TransparencyOnValue));
+        }
+        finally
+        {
+            PeripheralRegistry.Unregister(speaker.Peripheral);
+        }
+    }
+
     /// <summary>The speaker's next button on a favourite station (job 18): favourites ordered 1, 2, 3 (the first deleted) step from the first to the second.</summary>
     [Fact]
     public async Task Job18_NextOnTheFirstFavouriteStationPlaysTheSecond()
@@ -266,7 +287,7 @@ public class PlayJobTests
         public Task<bool> PlayAsync(OneApp.Core.Models.Media.NetRadioInfo radioItem) => Task.FromResult(Played.TrySetResult(radioItem));
     }
 
-    /// <summary>The radio client with the given favourites, cached and fetched (and an info center that knows nothing).</summary>
+    /// <summary>The radio client with the given favourites, cached and fetched (for any other interface, a stand-in that does nothing).</summary>
     public class FavouritesClient : System.Reflection.DispatchProxy
     {
         private List<OneApp.Core.Models.Media.NetRadioInfo> _favourites = [];
