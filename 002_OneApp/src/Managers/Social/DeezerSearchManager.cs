@@ -120,8 +120,9 @@ public class DeezerSearchManager
         // Perform search
         DeezerBatchSearchResult result = await _deezerApi.Search.GetBatchSearchResultsAsync(query);
 
-        // A null result leaves the previous lists in place and raises no event.
-        if (result == null)
+        // A null result, or one for a query that is no longer current, leaves the previous lists
+        // in place and raises no event.
+        if (result == null || query != _searchQuery)
         {
             return;
         }

@@ -132,10 +132,10 @@ namespace OneApp.Sources.Tidal.Managers
         /// </summary>
         private async void StartSearch(string query)
         {
-            // Results come back out of order under throttling; the last search to finish sets the
-            // lists, which may not match the current SearchQuery.
+            // Results can come back out of order under throttling; a result for a query that is
+            // no longer the current SearchQuery is dropped.
             var searchResult = await _tidalApi.Search.SearchContentAsync(query);
-            if (searchResult != null)
+            if (searchResult != null && query == SearchQuery)
             {
                 Artists = searchResult.Artists?.Items != null ? searchResult.Artists.Items.Select(a => new AppTidalArtist(a)).ToList() : new List<AppTidalArtist>();
                 // Albums that cannot be streamed and tracks marked unavailable are dropped, so
