@@ -28,4 +28,21 @@ public class CobsFramingTests
 
         Assert.Empty(framing.DecodeData(frame));
     }
+
+    [Fact]
+    public void AfterAResetTheNextQueuedPackageIsSent()
+    {
+        var hdlc = new HdlcControl();
+        var sent = new List<byte[]>();
+        hdlc.PackageToSend += (_, data) => sent.Add(data);
+        hdlc.QueuePackage([0x11]);
+        hdlc.ProcessSendQueue();
+
+        hdlc.Reset();
+        hdlc.QueuePackage([0x22]);
+
+        Assert.True(hdlc.ProcessSendQueue());
+        Assert.Equal(new byte[] { 0x00, 0x22 }, sent[^1]);
+        hdlc.Reset();
+    }
 }
