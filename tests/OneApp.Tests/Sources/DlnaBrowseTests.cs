@@ -65,4 +65,16 @@ public class DlnaBrowseTests
         Assert.Null(await failing.Browse.BrowseItemsAsync(ControlUrl));
         Assert.Empty(await empty.Browse.BrowseItemsAsync(ControlUrl));
     }
+
+    [Fact]
+    public void OfTwoResourcesOfEqualDepthTheHigherBitRateIsKept()
+    {
+        var item = MediaItem.Create(System.Xml.Linq.XElement.Parse(
+            "<item id=\"12$8\" parentID=\"12\">" +
+            "<res protocolInfo=\"http-get:*:audio/mpeg:*\" bitrate=\"40000\">http://127.0.0.1:49152/t/8-320.mp3</res>" +
+            "<res protocolInfo=\"http-get:*:audio/mpeg:*\" bitrate=\"16000\">http://127.0.0.1:49152/t/8-128.mp3</res>" +
+            "</item>"));
+
+        Assert.Equal("http://127.0.0.1:49152/t/8-320.mp3", item.StreamUri);
+    }
 }
