@@ -43,4 +43,14 @@ public class DeezerTests
         }
         Assert.Equal(["9002"], search.TopHits.Select(h => h.Id));
     }
+
+    [Fact]
+    public void APlaylistWithoutACreatorObjectIsMappedAsNotTheUsers()
+    {
+        var playlist = new OneApp.Sources.Deezer.Models.AppDeezerPlaylist(
+            new OneApp.Sources.Deezer.Entities.DeezerPlaylist { Id = 908622995, Title = "Rainy Day" }, "1");
+
+        Assert.Equal("908622995", playlist.Id);
+        Assert.False(playlist.IsCreatedByCurrentUser);
+    }
 }
