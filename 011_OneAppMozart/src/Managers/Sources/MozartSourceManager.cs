@@ -150,8 +150,7 @@ internal class MozartSourceManager : IProductSourceManager, IChromeCastManager
 
     public async Task SetRemoteListAsync(string id, RemoteListSelection selectedItem)
     {
-        // When the setup fetch fails this yields a placeholder item, which is not null, so an
-        // update is still sent for this id.
+        // When the setup fetch fails, or the id is absent, the item is null and no update is sent.
         var (_, item) = await GetConfiguredRemoteItemByIdAsync(id);
         if (item != null)
         {
@@ -364,7 +363,7 @@ internal class MozartSourceManager : IProductSourceManager, IChromeCastManager
             return result.Result.FirstOrDefault(x => x.Key == id);
         }
 
-        return new KeyValuePair<string, MozartRemoteMenuItem>(string.Empty, new MozartRemoteMenuItem());
+        return new KeyValuePair<string, MozartRemoteMenuItem>(string.Empty, null);
     }
 
     private void OnGeneric(object sender, NotificationEventArgs<MozartWebsocketNotificationTagValue> e)
