@@ -420,7 +420,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
                 .ToList()
                 .ForEach(alarm =>
                 {
-                    foreach (var alarmDay in alarm.AlarmSchedule.Days)
+                    foreach (var alarmDay in alarm.AlarmSchedule.Days ?? Enumerable.Empty<DayOfWeek>())
                     {
                         var timeOfTheDayInSeconds = alarm.AlarmSchedule.TimeOfTheDayInSeconds;
                         var day = (int)alarmDay;
