@@ -25,4 +25,18 @@ public class AlarmTests
         Assert.True(await alarms.DeleteAlarmAsync(alarm.AlarmId.Value));
         Assert.Empty(await alarms.GetAllAlarmsAsync());
     }
+
+    /// <summary>An alarm set without days (the add path sends them as null) is listed and read back.</summary>
+    [Fact]
+    public async Task AnAlarmWithoutDaysIsListedAndReadBack()
+    {
+        using var job = new MozartJob();
+        var alarms = (await job.ConnectAsync()).Alarm;
+
+        var tone = (await alarms.GetAllAlarmTonesAsync())[0].Value;
+        Assert.True(await alarms.AddAlarmAsync(new AlarmItem(new AlarmAction(tone, 0, AlarmTypeEnum.Tone, 30, MusicProviderTypesEnum.Unknown), false, true, (Guid?)null, "Once", new AlarmSchedule(null, 7 * 3600))));
+
+        var alarm = Assert.Single(await alarms.GetAllAlarmsAsync());
+        Assert.Equal("Once", (await alarms.GetAlarmAsync(alarm.AlarmId!.Value)).AlarmLabel);
+    }
 }
