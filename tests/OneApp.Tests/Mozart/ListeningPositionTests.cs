@@ -37,6 +37,19 @@ public class ListeningPositionTests
         Assert.DoesNotContain(await product.RemoteSetup.GetConfigureRemoteItemsAsync(), i => i.Subtitle == "ListeningPosition");
     }
 
+    /// <summary>The stand angle of a listening position that has one is changed to the new angle.</summary>
+    [Fact]
+    public async Task AStandAngleChangeIsKept()
+    {
+        using var job = new MozartJob(type: "1805");
+        var product = await job.ConnectAsync();
+        var positions = product.ListeningPosition;
+
+        var id = await positions.CreateListeningPositionWithSpeakerGroupAsync("Sofa", (await product.SpeakerGroup.GetActiveSpeakerGroupAsync()).Id, 10);
+        Assert.True(await positions.UpdateListeningPositionStandAngleAsync(id, 30));
+        Assert.Equal(30, (await positions.GetListeningPositionBySceneAsync(id)).StandAngle);
+    }
+
     /// <summary>With the microphone (a Jalnoro Theatre, CA44): the room-sense page starts the measurement with the product's own row ticked
     /// (no speakers named), waits for the product's "done", and the save task keeps the suggested group as a listening position.</summary>
     [Fact]
