@@ -50,6 +50,17 @@ public class ListeningPositionTests
         Assert.Equal(30, (await positions.GetListeningPositionBySceneAsync(id)).StandAngle);
     }
 
+    /// <summary>A speaker group saved with low latency reads back with low latency (as the room-sense rerun reads it).</summary>
+    [Fact]
+    public async Task ASpeakerGroupKeepsItsLowLatencyProfile()
+    {
+        using var job = new MozartJob(type: "1805");
+        var product = await job.ConnectAsync();
+
+        var group = await product.SpeakerGroup.CreateSpeakerGroupItemAsync(new SpeakerGroup { FriendlyName = "Sofa", Items = [], LatencyProfile = LatencyProfile.Low });
+        Assert.Equal(LatencyProfile.Low, (await product.SpeakerGroup.GetRawSpeakerGroupAsync(group.Id)).LatencyProfile);
+    }
+
     /// <summary>With the microphone (a Jalnoro Theatre, CA44): the room-sense page starts the measurement with the product's own row ticked
     /// (no speakers named), waits for the product's "done", and the save task keeps the suggested group as a listening position.</summary>
     [Fact]
