@@ -14,6 +14,11 @@ using OneApp.Dratedex.Models;
 using System.Reactive.Linq;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.Tests.Jobs;
+using OneApp.Core.Models.Product.Sound.ToneTouch;
+using OneApp.Dratedex.Api;
+using OneApp.Dratedex.Managers.Sound;
+using System.Net.Http;
+using System.Text.Json;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -92,12 +97,31 @@ public class DratedexSoundJobTests
     public async Task VolumeSettingsTheProductRefusesAreNotReportedSaved()
     {
         using var app = new AppJoin();
-        using var device = new DratedexStandIn("127.0.1.20", "21000120");
+        using var device = new DratedexStandIn("127.0.0.19", "21000019");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
         var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
 
         Assert.False(await product.Volume.UpdateVolumeSettingsAsync(new VolumeSettings { MaximumLevel = 60, DefaultLevel = 80 }));
+    }
+
+    // A new tone for the active sound mode leaves the mode's frequency tilt and balance as they are.
+    [Fact]
+    public async Task ANewToneKeepsTheSoundModesTiltAndBalance()
+    {
+        const string ModePath = "/RalvinexZone/Zone/Sound/Mode/2";
+        var http = new FakeProductHttp(new()
+        {
+            ["/RalvinexZone/Zone/Sound/Mode/Active/"] = "{\"active\":2}",
+            [ModePath] = "{\"mode\":{\"id\":2,\"friendlyName\":\"Movie\",\"digit\":2,\"frequencyTilt\":3,\"balance\":-2," +
+                         "\"_links\":{\"/relation/modify\":{\"href\":\"" + ModePath + "\"}}}}"
+        });
+        var sound = new DratedexSoundManager(new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi, null);
+
+        Assert.Equal((true, "Movie"), await sound.UpdateSelectedSoundModeAsync(new ToneTouchConfiguration(0.5, -0.5, 0.5, true)));
+
+        var mode = JsonDocument.Parse(Assert.Single(http.Requests, r => r.Method == HttpMethod.Put).Body!).RootElement.GetProperty("mode");
+        Assert.Equal((3, -2), (mode.GetProperty("frequencyTilt").GetInt32(), mode.GetProperty("balance").GetInt32()));
     }
 }
