@@ -8,9 +8,7 @@ namespace OneApp.Dratedex.Api.Notification.Notifications
         /// <summary>
         /// The code and the state are read from JSON as enum names rather than numbers.
         /// </summary>
-        [JsonConverter(typeof(JsonStringEnumConverter))]
         public SoftwareUpdateErrorCode Code { get; set; }
-        [JsonConverter(typeof(JsonStringEnumConverter))]
         public SoftwareUpdateState State { get; set; }
 
         public string? Text { get; set; }

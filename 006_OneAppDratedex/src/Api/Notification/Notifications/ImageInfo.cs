@@ -24,7 +24,6 @@ namespace OneApp.Dratedex.Api.Notification.Notifications
         /// <summary>
         /// The size is read and written as its enum name.
         /// </summary>
-        [JsonConverter(typeof(JsonStringEnumConverter))]
         public ImageSize Size { get; set; }
         public string MediaType { get; set; }
     }
