@@ -1,3 +1,4 @@
+using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Common;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume
@@ -7,6 +8,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound.Volume
     /// </summary>
     public class DefaultLevelInfo : BnrLinklessObject
     {
+        [JsonInclude]
         public int? DefaultLevel { get; private set; }
 
         public DefaultLevelInfo()
