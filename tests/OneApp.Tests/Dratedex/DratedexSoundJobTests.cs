@@ -124,4 +124,23 @@ public class DratedexSoundJobTests
         var mode = JsonDocument.Parse(Assert.Single(http.Requests, r => r.Method == HttpMethod.Put).Body!).RootElement.GetProperty("mode");
         Assert.Equal((3, -2), (mode.GetProperty("frequencyTilt").GetInt32(), mode.GetProperty("balance").GetInt32()));
     }
+
+    // A wired speaker that reports its connector is found by its name and plays its test sound.
+    [Fact]
+    public async Task AWiredSpeakerReportingItsConnectorPlaysItsTestSound()
+    {
+        const string SetupPath = "/RalvinexZone/Zone/Sound/SpeakerDigitalPowerlinkSetup/";
+        const string SpeakerPath = SetupPath + "speaker/1";
+        var http = new FakeProductHttp(new()
+        {
+            [SetupPath] = "{\"speakerDigitalPowerlinkSetup\":{\"speaker\":[{\"id\":\"1\",\"friendlyName\":\"Left\",\"type\":\"front\"," +
+                          "\"connector\":{\"type\":\"powerlink\",\"allocation\":\"left\",\"number\":1}," +
+                          "\"_links\":{\"/relation/modify\":{\"href\":\"" + SpeakerPath + "\"}}}]}}",
+            [SpeakerPath] = "{}"
+        });
+        var setup = new DigitalPowerlinkSetup(new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi.SoundGroup.SpeakerDigitalPowerlinkSetupResource);
+
+        Assert.True(await setup.StartSpeakerTestAsync("Left"));
+        Assert.Equal(SpeakerPath, Assert.Single(http.Requests, r => r.Method == HttpMethod.Put).Path);
+    }
 }
