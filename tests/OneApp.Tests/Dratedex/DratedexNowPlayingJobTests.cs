@@ -16,6 +16,9 @@ using OneApp.Sources.Radio.Clients;
 using OneApp.Sources.Radio.Models;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Tests.Jobs;
+using OneApp.Dratedex.Factories;
+using OneApp.Dratedex.Providers;
+using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -91,4 +94,9 @@ public class DratedexNowPlayingJobTests
 
         Assert.False(await sync.SyncAsync(4, "pq-1"));
     }
+
+    // A product with no source (an unavailable one has none) gives the player default capabilities.
+    [Fact]
+    public void AProductWithNoSourceGivesThePlayerDefaultCapabilities() =>
+        Assert.IsType<DefaultCapabilities>(DratedexCapabilityProvider.CreateSourceCapabilities(null, DratedexProductTypeFactory.All.JalnoRoMoment));
 }
