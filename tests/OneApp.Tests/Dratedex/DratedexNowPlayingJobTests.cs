@@ -19,6 +19,8 @@ using OneApp.Tests.Jobs;
 using OneApp.Dratedex.Factories;
 using OneApp.Dratedex.Providers;
 using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
+using OneApp.Core.Models.Product;
+using OneApp.Dratedex.Api;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -99,4 +101,17 @@ public class DratedexNowPlayingJobTests
     [Fact]
     public void AProductWithNoSourceGivesThePlayerDefaultCapabilities() =>
         Assert.IsType<DefaultCapabilities>(DratedexCapabilityProvider.CreateSourceCapabilities(null, DratedexProductTypeFactory.All.JalnoRoMoment));
+
+    // A track whose artist was read from the product keeps that artist when it is put into the queue.
+    [Fact]
+    public async Task ATrackPutInTheQueueKeepsItsArtist()
+    {
+        var http = new FakeProductHttp(new());
+        var queue = new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi.PlayQueueGroup.GetPlayQueueResource();
+
+        await queue.BuildAddRequest(new DeezerTrack { Name = "First song", Artists = [new Artist { Id = "a1", Name = "Nina" }] }).ExecuteAsync();
+
+        Assert.All(http.Requests, request => Assert.Contains("\"Nina\"", request.Body));
+        Assert.NotEmpty(http.Requests);
+    }
 }
