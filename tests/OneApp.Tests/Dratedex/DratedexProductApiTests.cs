@@ -7,6 +7,8 @@ using OneApp.Dratedex.Api.Notification.Notifications;
 using OneApp.Dratedex.Managers.Info;
 using OneApp.Dratedex.Managers.Network;
 using OneApp.Logging;
+using OneApp.Core.Models.Product.InputSignal;
+using OneApp.Dratedex.Managers.InputSignal;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -76,5 +78,21 @@ public class DratedexProductApiTests
         Assert.IsType<VolumeNotification>(NotificationType.ConstructFromRawNotification(new RawNotification { Type = "VOLUME" }, parser));
         Assert.IsType<UnknownNotification>(NotificationType.ConstructFromRawNotification(new RawNotification { Type = "NO_SUCH_TYPE" }, parser));
         Assert.IsType<UnknownNotification>(NotificationType.ConstructFromRawNotification(null, parser));
+    }
+
+    // Signal info: an indicator the app does not know reads as unknown; the one it knows is still shown.
+    [Fact]
+    public async Task AnUnknownDolbyIndicatorLeavesTheKnownOneShown()
+    {
+        var http = new FakeProductHttp(new()
+        {
+            ["/RalvinexZone/Zone/InputSignal/"] =
+                "{\"inputSignal\":{\"dolbyIndicators\":{\"requiredIndicator\":\"dolbyAtmos\",\"additionalIndicator\":\"none\"}}}"
+        });
+
+        var info = await new DratedexInputSignalManager(Product(http).ZoneApi, new FakeNotifyClient()).GetInputSignalInfoAsync();
+
+        Assert.Equal(DolbyIndicator.DolbyAtmos, info.DolbyIndicators.RequiredIndicator);
+        Assert.Equal(DolbyIndicator.Unknown, info.DolbyIndicators.AdditionalIndicator);
     }
 }
