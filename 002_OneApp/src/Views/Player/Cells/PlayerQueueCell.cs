@@ -38,12 +38,13 @@ public class PlayerQueueCell : SwipeView
     protected override void OnParentSet()
     {
         base.OnParentSet();
-        // Handlers are only unhooked once the cell leaves the tree; re-parenting to a non-null
-        // parent keeps them attached.
-        if (Parent is null)
+        // Handlers are unhooked once the cell leaves the tree and hooked again when it is added
+        // again, as a list reuses its cells.
+        SwipeStarted -= OnSwipeStarted;
+        SwipeEnded -= OnSwipeEnded;
+        if (Parent is not null)
         {
-            SwipeStarted -= OnSwipeStarted;
-            SwipeEnded -= OnSwipeEnded;
+            SetupEventHandlers();
         }
     }
 
