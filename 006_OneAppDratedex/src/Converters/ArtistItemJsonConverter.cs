@@ -23,9 +23,9 @@ namespace OneApp.Dratedex.Converters
 			// Tidal and Deezer artists are serialized by type; a plain Artist writes its id and name.
 			if (value is TidalArtist tidalArtist)
 				JsonSerializer.Serialize(writer, tidalArtist, typeof(TidalArtist), options);
-			if (value is DeezerArtist deezerArtist)
+			else if (value is DeezerArtist deezerArtist)
 				JsonSerializer.Serialize(writer, deezerArtist, typeof(DeezerArtist), options);
-			if (!(value is TidalArtist) && !(value is DeezerArtist))
+			else
 			{
 				writer.WriteStartObject();
 				writer.WriteString("id", value.Id);

@@ -59,7 +59,7 @@ public class ProductSourceInfo
             return false;
         }
 
-        return other != null && (Listeners?.SequenceEqual(other.Listeners) ?? false);
+        return other != null && HasSameListeners(other);
     }
 
     public override string ToString()

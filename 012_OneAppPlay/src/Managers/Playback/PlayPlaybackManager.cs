@@ -318,10 +318,10 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
                 var currentRadio = lst.FirstOrDefault(x => x.Id == _portableMetadata.TrackId);
                 if (currentRadio != null)
                 {
-                    var currentIndex = lst.ToList().IndexOf(currentRadio);
+                    var currentIndex = lst.IndexOf(currentRadio);
                     // Wraps to the first favourite when the current station is the last in the
                     // list, so stepping forward past the end loops round instead of stopping.
-                    if (currentIndex == lst.Count() - 1)
+                    if (currentIndex == lst.Count - 1)
                     {
                         await RadioService.PlayAsync(lst[0]);
                     }
@@ -353,7 +353,7 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
                 var currentRadio = lst.FirstOrDefault(x => x.Id == _portableMetadata.TrackId);
                 if (currentRadio != null)
                 {
-                    var currentIndex = lst.ToList().IndexOf(currentRadio);
+                    var currentIndex = lst.IndexOf(currentRadio);
                     // Stepping back from the first favourite wraps to the last one.
                     if (currentIndex == 0)
                     {
