@@ -1,38 +1,31 @@
-using OneApp.Controls.Extensions;
-using OneApp.Core.Localization;
-using OneApp.Core.Models.Common.Text;
-using OneApp.Core.Models.FontImage;
-using OneApp.Core.Utilities.Video;
+using CommunityToolkit.Mvvm.Input;
+using OneApp.Application.Factories;
+using OneApp.Application.Providers;
+using OneApp.Controls.ViewModels.Text;
+using OneApp.Core.Interfaces.Managers.AppContent;
 
 namespace OneApp.Layouts.Archetypes.ExamplesViewModels;
 
 /// <summary>
-/// This class is a usage example only. It shows how "VideoContentArchetypeExampleViewModel" should be used,
-/// with the models that is supported.
+/// Example video page that loops a welcome video under a static footer with a hero button.
 /// </summary>
 public class VideoContentArchetypeExampleViewModel : VideoContentArchetypeViewModel
 {
-    /// <summary>
-    /// Default contructor.
-    /// </summary>
-    public VideoContentArchetypeExampleViewModel() : base()
+    public BodyTextViewModel BodyText { get; set; } = new BodyTextViewModel();
+
+    public VideoContentArchetypeExampleViewModel()
     {
-        PageTitle = "Video content";
+        // The provider may return null, leaving the page with no video source.
+        SourceUrl = ProductVideoProvider.GetProductVideoUrlOrNull(ProductTypeFactory.AllProducts.NewYork, VideoType.WelcomeVideo);
+        Loop = true;
+        PageTitle = "Video archetype";
+        BodyText.Text = "This is a video content archetype with a body text under";
+        FooterViewModel.IsStatic = true;
+        // The command does nothing; the button only shows the footer layout.
+        FooterViewModel.UseHeroButton("Hohoho", new RelayCommand(SomeCommand));
+    }
 
-        // The video area is 500 units high.
-        VideoHeight = 500;
-        VideoPlayerMode = VideoPlayerModeEnum.FloatingWindow;
-        VideoFileType = FileType.Mov;
-        // The path and the floating title are both made from the Mov type name and its
-        // description.
-        VideoFilePath = $"{FileType.Mov}.{FileType.Mov.Description()}";
-
-        FloatingTitle = $"{FileType.Mov}.{FileType.Mov.Description()}";
-        // The back arrow comes from the FontelloRalvinex icon font glyph.
-        FloatingImage = new FontImageSource { Glyph = ((char)FontImageEnum.ArrowLeft).ToString(), FontFamily = "FontelloRalvinex" };
-        // With no arguments, the three footer buttons use their defaults.
-        FooterViewModel.UseThreeButtons();
-
-        BodyText.FormattedText = new FormattedText("Video Content Archetype");
+    private void SomeCommand()
+    {
     }
 }
