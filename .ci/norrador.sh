@@ -16,7 +16,7 @@ fi
 dotnet build stubs/Resco.UIElements/Resco.UIElements.csproj -nologo -v q
 dotnet build stubs/DataVisualization/DataVisualization.csproj -nologo -v q
 dotnet build stubs/NorradorMeter/NorradorMeter.csproj -nologo -v q
-dotnet build 002_OneApp/Norrador.csproj -nologo -v q
+dotnet build OneApp/Norrador.csproj -nologo -v q
 dotnet build tests/Norrador.Tests/Norrador.Tests.csproj -nologo -v q
 
 runner="$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
