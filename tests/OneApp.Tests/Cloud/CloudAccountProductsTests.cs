@@ -19,7 +19,7 @@ using Xunit;
 namespace OneApp.Tests.Cloud;
 
 /// <summary>
-/// Jobs 2 and 25 against the cloud's stand-in on 127.0.0.1: the app signs in with e-mail and
+/// Against the cloud's stand-in on 127.0.0.1: the app signs in with e-mail and
 /// password, then adds a product to the account, renames it and removes it, through its own
 /// token requester, token storage and repository.
 /// </summary>

@@ -20,7 +20,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 17 on a Dratedex product in setup mode (its stand-in on 127.0.0.16, not on the account): the app's
+/// A Dratedex product in setup mode (its stand-in on 127.0.0.16, not on the account): the app's
 /// discovery finds it, the add page's setup takes the Dratedex sound-system flow, the
 /// product joins the phone's Wi-Fi through its setup product (the network list and credentials the Wi-Fi page
 /// shows and sends), is added to the account as owned and gets its name.

@@ -10,7 +10,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 28 on a Dratedex product (its stand-in on 127.0.0.17): an alarm that puts the product to standby on
+/// On a Dratedex product (its stand-in on 127.0.0.17): an alarm that puts the product to standby on
 /// Mondays at 07:30 is kept by the product, read back with its time and days, and deleted.
 /// </summary>
 [Collection(AppJoin.Globals)]

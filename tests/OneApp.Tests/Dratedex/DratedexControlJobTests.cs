@@ -13,7 +13,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 18 on a Dratedex product (its stand-in on 127.0.0.13): the product as the app builds it from the
+/// On a Dratedex product (its stand-in on 127.0.0.13): the product as the app builds it from the
 /// account's list sets the volume, mutes and goes to standby; the product keeps each and the app reads it back.
 /// Its control page links to its sound settings.
 /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 20 on a Dratedex product (its stand-in on 127.0.0.10, one peer product in the room next door): the
+/// On a Dratedex product (its stand-in on 127.0.0.10, one peer product in the room next door): the
 /// music playing is expanded to the peer, which then listens to it, and taken back again; from the player's multiroom
 /// list too (the peer's stand-in on 127.0.0.11, both on the account, each given the other's address), twice.
 /// </summary>

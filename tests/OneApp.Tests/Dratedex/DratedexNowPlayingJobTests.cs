@@ -26,7 +26,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 19 on a Dratedex product (its stand-in on 127.0.0.11): a track the app plays at once goes into the
+/// On a Dratedex product (its stand-in on 127.0.0.11): a track the app plays at once goes into the
 /// product's queue and becomes what it plays (its play pointer); the track after it is then skipped to. A radio
 /// station picked in the app plays on the selected product: its name and the product's playing are what the player shows.
 /// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 25 on a Dratedex product on the account (its stand-in on 127.0.0.14): renamed, its about facts read
+/// A Dratedex product on the account (its stand-in on 127.0.0.14): renamed, its about facts read
 /// back, connected to the cloud through a security session, then removed from the account.
 /// </summary>
 [Collection(AppJoin.Globals)]

@@ -10,7 +10,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 26 on a Dratedex product (its stand-in on 127.0.0.15, offering 2.0.0 over its 1.0.0): the app's
+/// On a Dratedex product (its stand-in on 127.0.0.15, offering 2.0.0 over its 1.0.0): the app's
 /// check finds the update, the update it starts downloads, installs and reboots the product into 2.0.0.
 /// </summary>
 [Collection(AppJoin.Globals)]

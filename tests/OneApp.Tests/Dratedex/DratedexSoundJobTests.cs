@@ -24,7 +24,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 22 on a Dratedex product (its stand-in on 127.0.0.19): bass, treble and loudness set by the app are
+/// On a Dratedex product (its stand-in on 127.0.0.19): bass, treble and loudness set by the app are
 /// kept and read back within the product's ranges; the product's room compensation is turned off; a new one
 /// is measured (the product raises its states on the notification stream) and made the active one, also for a
 /// product in setup, which no connection in use has opened the stream for; a speaker whose type supports it is

@@ -9,7 +9,7 @@ using Xunit;
 namespace OneApp.Tests.Dratedex;
 
 /// <summary>
-/// Job 24 on a Dratedex TV (its stand-in on 127.0.0.18, type 1813): the app lists the TV's sources, makes
+/// On a Dratedex TV (its stand-in on 127.0.0.18, type 1813): the app lists the TV's sources, makes
 /// line in the active one, and turns the stand to another of its positions; both read back from the TV.
 /// </summary>
 [Collection(AppJoin.Globals)]

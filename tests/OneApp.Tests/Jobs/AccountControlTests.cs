@@ -11,7 +11,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Jobs 4, 7, 8, 14 and 35 as their pages call the cloud: changing the password and e-mail, deleting the account,
+/// As the pages call the cloud: changing the password and e-mail, deleting the account,
 /// integration codes, giving and taking control of an account, social sign-in through the cloud's delegated page, the developer flag.
 /// </summary>
 [Collection(AppJoin.Globals)]

@@ -7,7 +7,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Jobs 3 and 5, as CreateAccountPageModel and ResetPasswordPageModel call the cloud. Signed in first: with no
+/// Creating an account and resetting its password, as CreateAccountPageModel and ResetPasswordPageModel call the cloud. Signed in first: with no
 /// token on the phone the app looks in the platform's older secure store, which a test host lacks.
 /// </summary>
 [Collection(AppJoin.Globals)]

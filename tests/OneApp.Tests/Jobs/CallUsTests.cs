@@ -7,7 +7,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Job 13: the contact file the call-us page reads, fetched as MenuCallUsPageModel does from where its setting
+/// The contact file the call-us page reads, fetched as MenuCallUsPageModel does from where its setting
 /// points (the page's own load shows the loading overlay, whose fade the host does not run yet).
 /// </summary>
 [Collection(AppJoin.Globals)]

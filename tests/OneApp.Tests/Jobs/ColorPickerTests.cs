@@ -12,7 +12,7 @@ using static OneApp.Core.Models.Setup.TaskParams;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Job 25, colours: the settings' colour picker (SettingsColorPicker flow) of a Jalnoro Balance on the account. Its
+/// The settings' colour picker (SettingsColorPicker flow) of a Jalnoro Balance on the account. Its
 /// colour list (GetColorListTask) comes from the type's asset package and materials in the cloud; the colour picked
 /// (ColorPickerPageModel.Next hands it on) is set on the product by SetColorTask and kept on the account's device.
 /// </summary>

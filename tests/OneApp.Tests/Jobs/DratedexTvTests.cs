@@ -11,7 +11,7 @@ namespace OneApp.Tests.Jobs;
 
 /// <summary>
 /// A Dratedex TV on the account (its stand-in on 127.0.0.17, type 1813): the player's source sheet offers its enabled
-/// line in (job 24), and the app hands the TV the cloud token it gets for it (the product monitor's cloud connection).
+/// line in, and the app hands the TV the cloud token it gets for it (the product monitor's cloud connection).
 /// </summary>
 [Collection(AppJoin.Globals)]
 public class DratedexTvTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// The rule homes (job 9) rest on: the cloud's flags, loaded once signed in, switch the feature on,
+/// The rule homes rest on: the cloud's flags, loaded once signed in, switch the feature on,
 /// and a sign-out switches it off at once.
 /// </summary>
 [Collection(AppJoin.Globals)]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
-/// <summary>Job 10: the signed-in user's personal feed, read and then dismissed.</summary>
+/// <summary>The signed-in user's personal feed, read and then dismissed.</summary>
 [Collection(AppJoin.Globals)]
 public class PersonalFeedTests
 {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
-/// <summary>Job 10: signed in, the phone's push token is registered with the cloud; a message the phone hands over is
+/// <summary>Signed in, the phone's push token is registered with the cloud; a message the phone hands over is
 /// shown as a notification whose tap opens the app with its action, and one without a body is not shown.</summary>
 [Collection(AppJoin.Globals)]
 public class PushNotificationTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
-/// <summary>Job 6: signing out revokes the token at the cloud and forgets it on the phone.</summary>
+/// <summary>Signing out revokes the token at the cloud and forgets it on the phone.</summary>
 [Collection(AppJoin.Globals)]
 public class SignOutTests
 {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace OneApp.Tests.Jobs;
 
-/// <summary>Jobs 11, 13, 14, 15, 16 and 30 for a signed-in user, through the managers the pages use.</summary>
+/// <summary>Support for a signed-in user, through the managers the pages use.</summary>
 [Collection(AppJoin.Globals)]
 public class SupportTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 17 over Wi-Fi: a Mozart product on the home network, not on the account, is found, read, owned and named, as
+/// Over Wi-Fi: a Mozart product on the home network, not on the account, is found, read, owned and named, as
 /// the setup flow's tasks do it (PopulateConnectedAudioProductTask, AddToAccountTask, the rename page's call); the
 /// flow's pages need the app's window (the drive tool), see the README.
 /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 28: the user sets a weekday alarm on the Mozart product, turns it off, and deletes it.</summary>
+/// <summary>The user sets a weekday alarm on the Mozart product, turns it off, and deletes it.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class AlarmTests
 {

@@ -3,7 +3,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 29: the Mozart product's cast page (ProductInfoCastViewModel) reads the cast version and consents from the product;
+/// The Mozart product's cast page (ProductInfoCastViewModel) reads the cast version and consents from the product;
 /// the user accepts the cast terms (AcceptChromecastTermsTask) and stops sharing usage data; the app reads both back.
 /// </summary>
 [Collection(Jobs.AppJoin.Globals)]

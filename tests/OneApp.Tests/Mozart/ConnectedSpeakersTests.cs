@@ -6,7 +6,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 21: on a Mozart product that drives Power Link speakers (a Jalnoro Theatre, CA44), the user names the speaker plugged
+/// On a Mozart product that drives Power Link speakers (a Jalnoro Theatre, CA44), the user names the speaker plugged
 /// into one of its outputs, as the identification page saves it (PowerLinkIdentifierController.SaveSpeakerAsync): on the
 /// product and as a product linked to it in the cloud.
 /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 18: the user turns the Mozart product's volume up, picks a source and sends it to standby; the app reads each back.</summary>
+/// <summary>The user turns the Mozart product's volume up, picks a source and sends it to standby; the app reads each back.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class ControlTests
 {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 23, on a soundbar (CA44): its control page's PLAY_AND_WALL tile is the listening-position tile; the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it; its remote button comes and goes with it.</summary>
+/// <summary>On a soundbar (CA44): its control page's PLAY_AND_WALL tile is the listening-position tile; the user makes a listening position on the Mozart product's speaker group, activates it, renames it and deletes it; its remote button comes and goes with it.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class ListeningPositionTests
 {

@@ -14,12 +14,12 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 17, a connected-audio product's setup over BLE, against its BLE stand-in in the phone's range.</summary>
+/// <summary>A connected-audio product's setup over BLE, against its BLE stand-in in the phone's range.</summary>
 [Collection(PhoneRadio.Name)]
 public class MozartBleSetupJobTests
 {
     [Fact]
-    public async Task Job17_TheProductInSetupListsItsNetworksAndJoinsTheOneGivenOverBle()
+    public async Task TheProductInSetupListsItsNetworksAndJoinsTheOneGivenOverBle()
     {
         SetupDevices.Register(["type=1800", "serial=51700001", "name=Living_room", "networks=Home,Office"]);
         var device = SetupDevices.Devices.Last();

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 20: the user turns multiroom off and on, sets its latency, and lets the other product it sees listen to this one and stop again.</summary>
+/// <summary>The user turns multiroom off and on, sets its latency, and lets the other product it sees listen to this one and stop again.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class MultiroomTests
 {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 19: the user plays two tracks on the Mozart product, sees what plays, skips, sets shuffle and repeat, and clears the queue.</summary>
+/// <summary>The user plays two tracks on the Mozart product, sees what plays, skips, sets shuffle and repeat, and clears the queue.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class NowPlayingTests
 {

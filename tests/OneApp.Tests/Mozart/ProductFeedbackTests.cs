@@ -11,7 +11,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 13 for a product: the cloud asks for the product's feedback once a software version (ProductControlPageModel,
+/// For a product: the cloud asks for the product's feedback once a software version (ProductControlPageModel,
 /// ProductFeedbackPage); a beta tester's report (MozartBetaFeedbackPageModel.SendErrorReport) goes to CenterCode
 /// (stubs/CenterCode, at ONEAPP_CENTERCODE_URL) as a ticket with the app's log attached.
 /// </summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 25: the user reads the Mozart product's info, renames it, and removes it from the account.</summary>
+/// <summary>The user reads the Mozart product's info, renames it, and removes it from the account.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class ProductInfoTests
 {

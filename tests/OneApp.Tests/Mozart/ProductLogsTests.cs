@@ -4,7 +4,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 16: on the Mozart product's troubleshoot page the user sends the product's logs (the send-logs page's primary
+/// On the Mozart product's troubleshoot page the user sends the product's logs (the send-logs page's primary
 /// button, FeedbackManager.UploadLogsForSelectedProductAsync): the product is asked to upload them (POST /logupload).
 /// </summary>
 [Collection(Jobs.AppJoin.Globals)]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 26: the user checks the Mozart product for software and installs the update it finds; the update ends once the product,
+/// <summary>The user checks the Mozart product for software and installs the update it finds; the update ends once the product,
 /// off the network while it reboots, is found back on the new version.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SoftwareUpdateTests

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 22: from the control page's Sound link the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one, and runs its room compensation.</summary>
+/// <summary>From the control page's Sound link the user sets the Mozart product's bass, treble and loudness, makes a listening mode of their own and picks another one, and runs its room compensation.</summary>
 [Collection(Jobs.AppJoin.Globals)]
 public class SoundTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace OneApp.Tests.Mozart;
 
-/// <summary>Job 24: the user looks at the Mozart product's sources, picks line-in and sets its sensitivity, and forgets a paired Bluetooth
+/// <summary>The user looks at the Mozart product's sources, picks line-in and sets its sensitivity, and forgets a paired Bluetooth
 /// device; on the sources pages (the Sound link's Sources) the remote's MUSIC list is reordered, a source hidden and one started at start-up,
 /// and a source's behaviour (its content trigger) changed and reset.</summary>
 [Collection(Jobs.AppJoin.Globals)]

@@ -9,7 +9,7 @@ using Xunit;
 namespace OneApp.Tests.Mozart;
 
 /// <summary>
-/// Job 21: two Mozart products on the account that see each other on the network; from the first one's sound settings the
+/// Two Mozart products on the account that see each other on the network; from the first one's sound settings the
 /// user pairs them (the settings' stereo pair flow, StartType OnlySoftwareUpdate): the other is found as a peer that sees it
 /// back, the first becomes the primary on the left, the other its secondary on the right, and both read the pair back. At
 /// software 2.0.0 the app tells each one its role; at 3.5.0 it tells the primary the pair (its speaker-link association).

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 32: Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, the search page's searches, with the Deezer stand-in.</summary>
+/// <summary>Deezer sign-in through the cloud, the user's tier, a search and a playlist's tracks, the search page's searches, with the Deezer stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class DeezerTests
 {

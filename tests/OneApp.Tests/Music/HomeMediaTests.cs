@@ -7,7 +7,7 @@ using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 33: a home media server on the network is found over SSDP, added to the account and browsed two levels down, with the DLNA server stand-in.</summary>
+/// <summary>A home media server on the network is found over SSDP, added to the account and browsed two levels down, with the DLNA server stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class HomeMediaTests
 {

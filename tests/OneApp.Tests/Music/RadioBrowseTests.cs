@@ -13,7 +13,7 @@ using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 30: browsing the radio by genre down to its stations, through the app's radio client and the cloud stand-in.</summary>
+/// <summary>Browsing the radio by genre down to its stations, through the app's radio client and the cloud stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class RadioBrowseTests
 {

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace OneApp.Tests.Music;
 
-/// <summary>Job 31: TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription, search and My collection, with the TIDAL stand-in.</summary>
+/// <summary>TIDAL sign-in (login page, code with PKCE verifier, the cloud's token), subscription, search and My collection, with the TIDAL stand-in.</summary>
 [Collection(AppJoin.Globals)]
 public class TidalTests
 {

@@ -38,7 +38,7 @@ public class PlayJobTests
     }
 
     [Fact]
-    public async Task Job17_TheSpeakerFoundOverBleIsReadAsItsTypeAndName()
+    public async Task TheSpeakerFoundOverBleIsReadAsItsTypeAndName()
     {
         var (speaker, product) = await ConnectAsync("41700001");
         try
@@ -54,7 +54,7 @@ public class PlayJobTests
     }
 
     [Fact]
-    public async Task Job18_VolumeAndPlaybackSetOnTheSpeakerAreKeptAndReadBack()
+    public async Task VolumeAndPlaybackSetOnTheSpeakerAreKeptAndReadBack()
     {
         var (speaker, product) = await ConnectAsync("41800001");
         try
@@ -74,7 +74,7 @@ public class PlayJobTests
 
     /// <summary>The earbud gestures page of a Calranex 950 (its settings' gestures row): both taps set to the next track are read back so.</summary>
     [Fact]
-    public async Task Job27_BothTapsSetToTheNextTrackOnTheEarbudGesturesPageAreReadBack()
+    public async Task BothTapsSetToTheNextTrackOnTheEarbudGesturesPageAreReadBack()
     {
         PlayDevice.Register(["serial=42700001", "name=Test_950", "product=0x601B"]);
         var speaker = PlayDevice.Devices.Single(d => d.Serial == "42700001");
@@ -98,7 +98,7 @@ public class PlayJobTests
 
     /// <summary>The case swap page's pairing (a DE10's settings, Replace case): the new case found takes the earbuds' serial, restarts and is found again under it.</summary>
     [Fact]
-    public async Task Job27_TheNewCaseTakesTheEarbudsSerialOnTheCaseSwapPage()
+    public async Task TheNewCaseTakesTheEarbudsSerialOnTheCaseSwapPage()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         PlayDevice.Register(["serial=42700002", "name=Test_DE10", "product=0x6011", "case=35006104"]);
@@ -124,7 +124,7 @@ public class PlayJobTests
 
     /// <summary>The earbud swap page's checks: the earbuds' own case is found, connected and its software read (the page's Continue needs it).</summary>
     [Fact]
-    public async Task Job27_TheEarbudsOwnCaseIsFoundConnectedAndItsSoftwareReadOnTheEarbudSwapPage()
+    public async Task TheEarbudsOwnCaseIsFoundConnectedAndItsSoftwareReadOnTheEarbudSwapPage()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         PlayDevice.Register(["serial=42700003", "name=Test_DE10", "product=0x6011", "case=42700003"]);
@@ -149,7 +149,7 @@ public class PlayJobTests
     }
 
     [Fact]
-    public async Task Job26_TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
+    public async Task TheSpeakerTakesTheNewSoftwareFromTheFirmwareStorageOverBle()
     {
         var dll = Path.Combine(AppContext.BaseDirectory, "PlayProduct.dll");
         var url = $"http://127.0.0.1:{FreePort()}/";
@@ -195,7 +195,7 @@ public class PlayJobTests
     }
 
     [Fact]
-    public async Task Job26_TheSpeakersOneBatteryIsTheOnlyOneTheUpdatesBatteryRequirementReads()
+    public async Task TheSpeakersOneBatteryIsTheOnlyOneTheUpdatesBatteryRequirementReads()
     {
         var (speaker, product) = await ConnectAsync("42600002");
         try
@@ -215,7 +215,7 @@ public class PlayJobTests
 
     /// <summary>The update's machine: the speaker reporting its image taken and flashing while data still goes out (its download-finished report missed) ends the update as completed.</summary>
     [Fact]
-    public async Task Job26_TheSpeakerReportingItsImageFlashingWhileDataGoesOutCompletesTheUpdate()
+    public async Task TheSpeakerReportingItsImageFlashingWhileDataGoesOutCompletesTheUpdate()
     {
         var (speaker, product) = await ConnectAsync("42600004");
         try
@@ -232,9 +232,9 @@ public class PlayJobTests
         }
     }
 
-    /// <summary>The ANC tile (job 18) with the speaker gone out of range: switching to transparency reports the failure.</summary>
+    /// <summary>The ANC tile with the speaker gone out of range: switching to transparency reports the failure.</summary>
     [Fact]
-    public async Task Job18_TransparencySwitchedOnWhileTheSpeakerIsGoneReportsTheFailure()
+    public async Task TransparencySwitchedOnWhileTheSpeakerIsGoneReportsTheFailure()
     {
         var (speaker, product) = await ConnectAsync("41800003");
         try
@@ -253,9 +253,9 @@ public class PlayJobTests
         }
     }
 
-    /// <summary>The speaker's next button on a favourite station (job 18): favourites ordered 1, 2, 3 (the first deleted) step from the first to the second.</summary>
+    /// <summary>The speaker's next button on a favourite station: favourites ordered 1, 2, 3 (the first deleted) step from the first to the second.</summary>
     [Fact]
-    public async Task Job18_NextOnTheFirstFavouriteStationPlaysTheSecond()
+    public async Task NextOnTheFirstFavouriteStationPlaysTheSecond()
     {
         var (speaker, product) = await ConnectAsync("41800002");
         try

@@ -11,7 +11,7 @@ namespace OneApp.Tests.Play;
 public class PlayUpdatePageTests
 {
     [Fact]
-    public async Task Job26_TheUpdatePageHasTextsForTheStatesTheSpeakersUpdateSets()
+    public async Task TheUpdatePageHasTextsForTheStatesTheSpeakersUpdateSets()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);

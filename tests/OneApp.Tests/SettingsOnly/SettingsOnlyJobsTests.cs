@@ -21,7 +21,7 @@ namespace OneApp.Tests.SettingsOnly;
 public class SettingsOnlyJobsTests
 {
     [Fact]
-    public async Task Job17_SetupReadsTheProductAndGivesItTheChosenNetworkFromTheOnesItSees()
+    public async Task SetupReadsTheProductAndGivesItTheChosenNetworkFromTheOnesItSees()
     {
         using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.31", "--serial", "33000031");
         using var app = new AppJoin();
@@ -37,7 +37,7 @@ public class SettingsOnlyJobsTests
     }
 
     [Fact]
-    public async Task Job25_RenamingOnItsSettingsPageRenamesTheProduct()
+    public async Task RenamingOnItsSettingsPageRenamesTheProduct()
     {
         using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.32", "--serial", "33000032");
         using var app = new AppJoin();
@@ -50,7 +50,7 @@ public class SettingsOnlyJobsTests
     }
 
     [Fact]
-    public async Task Job26_ItsSoftwarePageShowsTheVersionItRunsAndNoUpdate()
+    public async Task ItsSoftwarePageShowsTheVersionItRunsAndNoUpdate()
     {
         using var legacy = new StandInProcess("SettingsOnlyProduct", "--ip", "127.0.0.33", "--serial", "33000033", "--version", "3.4.0");
         using var app = new AppJoin();

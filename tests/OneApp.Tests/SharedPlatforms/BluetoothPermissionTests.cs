@@ -9,13 +9,13 @@ using Xunit;
 
 namespace OneApp.Tests.SharedPlatforms;
 
-/// <summary>Job 17 on a fresh phone: the Bluetooth permissions the product scan needs.</summary>
+/// <summary>On a fresh phone: the Bluetooth permissions the product scan needs.</summary>
 [Collection(AppJoin.Globals)]
 public class BluetoothPermissionTests
 {
     /// <summary>The app's start-up request asks the phone's user for Bluetooth (the host's user allows it), so the scan may start.</summary>
     [Fact]
-    public async Task Job17_OnAFreshPhoneTheStartUpRequestAsksForBluetooth()
+    public async Task OnAFreshPhoneTheStartUpRequestAsksForBluetooth()
     {
         using var app = new AppJoin();
         Platform.CurrentActivity = new MainActivity();

@@ -48,7 +48,7 @@ public class SyrotecJobTests
     }
 
     [Fact]
-    public async Task Job17_TheEarbudsFoundOverBleAreReadAsTheirTypeAndName()
+    public async Task TheEarbudsFoundOverBleAreReadAsTheirTypeAndName()
     {
         var (device, product) = await ConnectAsync("31700001");
         try
@@ -65,7 +65,7 @@ public class SyrotecJobTests
 
     /// <summary>A headphone or Play portable tapped on the add page starts its portable setup flow, and a new headphone goes on the account through the cloud.</summary>
     [Fact]
-    public async Task Job17_AFoundHeadphoneOrPlayPortableStartsItsPortableSetupAndANewHeadphoneGoesOnTheAccount()
+    public async Task AFoundHeadphoneOrPlayPortableStartsItsPortableSetupAndANewHeadphoneGoesOnTheAccount()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         var all = ProductTypeFactory.AllProducts;
@@ -82,7 +82,7 @@ public class SyrotecJobTests
     }
 
     [Fact]
-    public async Task Job18_VolumeSetOnTheEarbudsIsKeptAndReadBack()
+    public async Task VolumeSetOnTheEarbudsIsKeptAndReadBack()
     {
         var (device, product) = await ConnectAsync("31800001");
         try
@@ -98,7 +98,7 @@ public class SyrotecJobTests
     }
 
     [Fact]
-    public async Task Job22_TransparencySetOnTheEarbudsIsKeptAndReadBack()
+    public async Task TransparencySetOnTheEarbudsIsKeptAndReadBack()
     {
         var (device, product) = await ConnectAsync("32200001");
         try
@@ -120,7 +120,7 @@ public class SyrotecJobTests
     /// <summary>A DH14's control page, as the app makes the headphones: its first tile is the ANC slider of its 17 steps, loaded at off (the middle);
     /// dragged to the third step it sets their noise cancelling at 75, to the thirteenth their transparency at 50; the page's tile made again stands at that step.</summary>
     [Fact]
-    public async Task Job18_TheHeadphonesAncSliderTileDraggedSetsTheirAncModeAndLevel()
+    public async Task TheHeadphonesAncSliderTileDraggedSetsTheirAncModeAndLevel()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
@@ -168,7 +168,7 @@ public class SyrotecJobTests
 
     /// <summary>The update check asks the cloud for the earbuds' type, downloads the release's package and checks it as the update does.</summary>
     [Fact]
-    public async Task Job26_TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()
+    public async Task TheEarbudsNewSoftwareIsFoundAndDownloadedFromTheCloud()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         // The update stops the BLE scan; the earbuds' reboot, reported as installing, starts it again to find them after it.
@@ -189,7 +189,7 @@ public class SyrotecJobTests
 
     /// <summary>The wear detection sheet's Sensitive reaches the headphones as their high level and reads back Sensitive.</summary>
     [Fact]
-    public async Task Job27_WearDetectionSetSensitiveIsKeptAsTheHighLevelAndReadBackSensitive()
+    public async Task WearDetectionSetSensitiveIsKeptAsTheHighLevelAndReadBackSensitive()
     {
         SyrotecDevice.Register(["type=DH14", "serial=32730001", "name=Test_H100"]);
         var device = SyrotecDevice.Devices.First(d => d.Serial == "32730001");
@@ -211,7 +211,7 @@ public class SyrotecJobTests
     }
 
     [Fact]
-    public async Task Job27_AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
+    public async Task AutoOnOffTurnedOffOnTheEarbudsIsReadBackOff()
     {
         var (device, product) = await ConnectAsync("32700001");
         try
@@ -227,7 +227,7 @@ public class SyrotecJobTests
     }
 
     [Fact]
-    public async Task Job27_CallControlsLockedOnTheEarbudsAreReadBackLockedAndMediaControlsStayUnlocked()
+    public async Task CallControlsLockedOnTheEarbudsAreReadBackLockedAndMediaControlsStayUnlocked()
     {
         var (device, product) = await ConnectAsync("32710001");
         try
@@ -246,7 +246,7 @@ public class SyrotecJobTests
 
     /// <summary>The pairings page's "pair a new device" starts pairing with the Pairing command.</summary>
     [Fact]
-    public async Task Job27_PairingStartedForANewDevicePutsTheEarbudsInPairingMode()
+    public async Task PairingStartedForANewDevicePutsTheEarbudsInPairingMode()
     {
         var (device, product) = await ConnectAsync("32720001");
         try

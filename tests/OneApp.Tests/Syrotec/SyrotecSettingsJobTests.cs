@@ -14,7 +14,7 @@ using Xunit;
 namespace OneApp.Tests.Syrotec;
 
 /// <summary>
-/// The headphones' settings pages (job 27) against the Syrotec/Baldwin device stand-in: the product found
+/// The headphones' settings pages against the Syrotec/Baldwin device stand-in: the product found
 /// over BLE and connected as the app does, its managers loaded with it as the product's own, then set and
 /// read back as the pages do.
 /// </summary>
@@ -44,7 +44,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The ownership flow (the control page's check): the button pressed tells no key, the app's new key is kept and told next time.</summary>
     [Fact]
-    public async Task Job27_OwnershipConfirmedWithTheProductsButtonKeepsTheKeyTheAppGaveIt()
+    public async Task OwnershipConfirmedWithTheProductsButtonKeepsTheKeyTheAppGaveIt()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Assert.IsType<OneApp.Application.Models.ProductSetup.SetupCategories.SettingsOwnershipSetupFlowDefinition>(new OneApp.Application.Models.ProductSetup.SetupParameters(OneApp.Core.Models.Enums.SetupStartType.TransferOwnership) { SetupCategory = OneApp.Core.Models.Product.SetupCategory.IndividualOwnership }.ProductSetupFlowDefinition);
@@ -65,7 +65,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The gesture locking page: each group starts unlocked (switch off); the call group's switch turned on locks it.</summary>
     [Fact]
-    public async Task Job27_CallGroupSwitchedOnOnTheGestureLockingPageIsLockedOnTheHeadphones()
+    public async Task CallGroupSwitchedOnOnTheGestureLockingPageIsLockedOnTheHeadphones()
     {
         var (device, product) = await ConnectAsync("Calranex980", "32750001");
         try
@@ -88,7 +88,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The settings' automatic standby switch turned on is kept by the headphones and read back on.</summary>
     [Fact]
-    public async Task Job27_AutomaticStandbyTurnedOnIsReadBackOn()
+    public async Task AutomaticStandbyTurnedOnIsReadBackOn()
     {
         var (device, product) = await ConnectAsync("Calranex980", "32760001");
         try
@@ -115,7 +115,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The Bluetooth management page: a laptop the headphones know, connected from its sheet, is listed connected when read again.</summary>
     [Fact]
-    public async Task Job27_ALaptopConnectedFromTheBluetoothPageIsReadBackConnected()
+    public async Task ALaptopConnectedFromTheBluetoothPageIsReadBackConnected()
     {
         var (device, product) = await ConnectAsync("Calranex980", "32790001", "Phone:connected,Laptop");
         try
@@ -139,7 +139,7 @@ public class SyrotecSettingsJobTests
     /// the app makes for their known type: the link shows, the headset's events read as tones, one set to voice is read back voice.
     /// </summary>
     [Fact]
-    public async Task Job27_BatteryLowToldByVoiceOnTheVoicePromptsPageIsReadBackVoice()
+    public async Task BatteryLowToldByVoiceOnTheVoicePromptsPageIsReadBackVoice()
     {
         SyrotecDevice.Register(["type=Calranex980", "serial=32800001", "version=3.4.0"]);
         var device = SyrotecDevice.Devices.First(d => d.Serial == "32800001");
@@ -171,7 +171,7 @@ public class SyrotecSettingsJobTests
     /// reconnect after the reboot through the product's own connection) and read back from the headphones.
     /// </summary>
     [Fact]
-    public async Task Job27_DanishChosenOnTheVoiceLanguagePageIsInstalledFromTheLanguagePackAndReadBack()
+    public async Task DanishChosenOnTheVoiceLanguagePageIsInstalledFromTheLanguagePackAndReadBack()
     {
         using var app = new OneApp.Tests.Jobs.AppJoin();
         // The app's main-thread context, as App's constructor sets it: the update writes the image from there.
@@ -215,7 +215,7 @@ public class SyrotecSettingsJobTests
     /// headphones' touch panel mappings; the left disc's touch turned off is read back off.
     /// </summary>
     [Fact]
-    public async Task Job27_LeftTouchDiscTurnedOffOnTheCustomGesturesPageIsReadBackOff()
+    public async Task LeftTouchDiscTurnedOffOnTheCustomGesturesPageIsReadBackOff()
     {
         SyrotecDevice.Register(["type=DH5", "serial=32820001", "version=2.1.0"]);
         var device = SyrotecDevice.Devices.First(d => d.Serial == "32820001");
@@ -241,7 +241,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The battery page's charge limit: the earbuds report the limit set.</summary>
     [Fact]
-    public async Task Job27_ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
+    public async Task ChargeLimitSetOnTheEarbudsIsReadBackWithTheirBattery()
     {
         var (device, product) = await ConnectAsync("DE16", "32770001");
         try
@@ -261,7 +261,7 @@ public class SyrotecSettingsJobTests
 
     /// <summary>The call settings page's custom noise control for calls turned off is read back off.</summary>
     [Fact]
-    public async Task Job27_NoiseControlForCallsTurnedOffIsReadBackOff()
+    public async Task NoiseControlForCallsTurnedOffIsReadBackOff()
     {
         var (device, product) = await ConnectAsync("DE16", "32780001");
         try

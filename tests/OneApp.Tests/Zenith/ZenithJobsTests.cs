@@ -35,7 +35,7 @@ namespace OneApp.Tests.Zenith;
 public class ZenithJobsTests
 {
     [Fact]
-    public async Task Job17_AZenithAdvertisedOnTheNetworkIsFoundAsAT38SetUpAsARemoteSystemAndConnects()
+    public async Task AZenithAdvertisedOnTheNetworkIsFoundAsAT38SetUpAsARemoteSystemAndConnects()
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.21", "--serial", "32000021");
         using var app = new AppJoin();
@@ -74,7 +74,7 @@ public class ZenithJobsTests
     }
 
     [Fact]
-    public async Task Job25_RenamingOnItsSettingsPageRenamesTheProduct()
+    public async Task RenamingOnItsSettingsPageRenamesTheProduct()
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.22", "--serial", "32000022");
         using var app = new AppJoin();
@@ -89,7 +89,7 @@ public class ZenithJobsTests
     }
 
     [Fact]
-    public async Task Job24_RemoteSetupPutsTheChosenProductsOnTheZenithAndAnEmptyChoiceClearsThem()
+    public async Task RemoteSetupPutsTheChosenProductsOnTheZenithAndAnEmptyChoiceClearsThem()
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.23", "--serial", "32000023");
         using var app = new AppJoin();
@@ -108,7 +108,7 @@ public class ZenithJobsTests
     }
 
     [Fact]
-    public async Task Job26_ACheckFindsTheReleasedVersionAndTheProductInstallsItByItself()
+    public async Task ACheckFindsTheReleasedVersionAndTheProductInstallsItByItself()
     {
         using var zenith = new StandInProcess("ZenithProduct", "--ip", "127.0.0.24", "--serial", "32000024", "--version", "1.0.0", "--released", "1.1.0");
         using var app = new AppJoin();
