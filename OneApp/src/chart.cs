@@ -260,9 +260,8 @@ namespace OneApp
 
 
             string display_units = null;
-            int disp_type = g.get_display_type();
             // A display type outside 0–3 leaves the title null.
-            switch (disp_type)
+            switch (g.get_display_type())
             {
                 case 0:
                     display_units = "Current (Amps)";
@@ -271,8 +270,7 @@ namespace OneApp
                     display_units = g.get_y_axis_label_light_level();
                     if (display_units == "[Cal Factor]")
                     {
-                        string cal_f = get_common_cal_factor_units();
-                        display_units = cal_f;
+                        display_units = get_common_cal_factor_units();
                     }
                     break;
                 case 2:

@@ -523,8 +523,7 @@ namespace OneApp
 
                     double d = Convert.ToDouble(parts[1]); // this is the sensitivity
                     
-                    string d_str = get_scientific_notation(d, 3);
-                    glb.set_factor_sensitivity(d_str);
+                    glb.set_factor_sensitivity(get_scientific_notation(d, 3));
                     glb.set_factor_units("N/A");
 
                     // A colon in the description splits off the units. Without one, units stay
@@ -572,8 +571,7 @@ namespace OneApp
                 }
 
                 double d = Convert.ToDouble(parts[1]); // this is the sensitivity
-                string d_str = get_scientific_notation(d, 3);
-                sensitivity = d_str;
+                sensitivity = get_scientific_notation(d, 3);
 
                 string[] desc_parts = parts[0].Split(':');
                 if (desc_parts.Length > 1)
@@ -1858,11 +1856,7 @@ namespace OneApp
                     report_file_name = prefix + "." + extension;
 
                 }
-                string total_file_name;
-
-                total_file_name = Path.Combine(report_folder, report_file_name);
-
-                return (total_file_name);
+                return Path.Combine(report_folder, report_file_name);
             }
             catch
             {

@@ -26,8 +26,7 @@ namespace OneApp
         /// </summary>
         string data_label(string data_type)
         {
-            int display_mode = g.get_display_mode();
-            switch (display_mode)
+            switch (g.get_display_mode())
                 {
                     case ((int)display_mode_class.mode_integrated):
                         return data_type + " [Integrated]";
