@@ -51,14 +51,12 @@ namespace OneApp.Repositories
 
     public string GetAccessToken()
     {
-      var result = connection.ExecuteScalar<string>("SELECT AccessToken From UserAuth");
-      return result;
+      return connection.ExecuteScalar<string>("SELECT AccessToken From UserAuth");
     }
     
     public string GetRefreshToken()
     {
-      var result = connection.ExecuteScalar<string>("SELECT RefreshToken From UserAuth");
-      return result;
+      return connection.ExecuteScalar<string>("SELECT RefreshToken From UserAuth");
     }
 
     private void UpdateAccessToken(string token, long expirationTicks)

@@ -475,8 +475,7 @@ namespace OneApp.RestService
 
       // Rewinds to the start so StreamContent sends the whole payload.
       memoryStream.Seek(0, SeekOrigin.Begin);
-      var content = new StreamContent(memoryStream) { Headers = { { "Content-Type", "application/json" } } };
-      return content;
+      return new StreamContent(memoryStream) { Headers = { { "Content-Type", "application/json" } } };
     }
   }
 }
