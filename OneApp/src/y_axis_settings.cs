@@ -139,12 +139,12 @@ namespace OneApp
         private void set_maximum_button_Click(object sender, UIMouseEventArgs e)
         {
             this.update_error_message(false, "");
-            double num = 0.0;
+            double maximum = 0.0;
             try
             {
                 // Empty or non-numeric text throws here and is reported without changing the
                 // stored maximum.
-                num = Convert.ToDouble(this.maximum_textbox.Text);
+                maximum = Convert.ToDouble(this.maximum_textbox.Text);
             }
             catch
             {
@@ -153,13 +153,13 @@ namespace OneApp
             }
             // Checked against the stored minimum, not the minimum text box; with a stored minimum
             // of 10, entering 10 is rejected and 10.5 is accepted.
-            if (this.g.get_y_axis_minimum() >= num)
+            if (this.g.get_y_axis_minimum() >= maximum)
             {
                 this.update_error_message(true, "Maximum must be greater than Minimum");
             }
             else
             {
-                this.g.set_y_axis_maximum(num);
+                this.g.set_y_axis_maximum(maximum);
                 this.g.set_y_axis_changed(true);
                 this.update_error_message(true, "Maximum value set");
             }
@@ -168,10 +168,10 @@ namespace OneApp
         private void set_minimum_button_Click(object sender, UIMouseEventArgs e)
         {
             this.update_error_message(false, "");
-            double num = 0.0;
+            double minimum = 0.0;
             try
             {
-                num = Convert.ToDouble(this.minimum_textbox.Text);
+                minimum = Convert.ToDouble(this.minimum_textbox.Text);
             }
             catch
             {
@@ -180,13 +180,13 @@ namespace OneApp
             }
             // The same rule from the other side: the new minimum must stay below the stored
             // maximum.
-            if (num >= this.g.get_y_axis_maximum())
+            if (minimum >= this.g.get_y_axis_maximum())
             {
                 this.update_error_message(true, "Maximum must be greater than Minimum");
             }
             else
             {
-                this.g.set_y_axis_minimum(num);
+                this.g.set_y_axis_minimum(minimum);
                 this.g.set_y_axis_changed(true);
                 this.update_error_message(true, "Minimum value set");
             }
