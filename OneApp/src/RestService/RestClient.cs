@@ -230,7 +230,7 @@ namespace OneApp.RestService
 
                 await authClient.Reauthenticate(taskAuthenticate, result.ErrorMessages);
 
-                bool flag = await taskAuthenticate.Task;
+                bool reauthenticated = await taskAuthenticate.Task;
 
                 return null;
               }
