@@ -426,7 +426,7 @@ namespace OneApp
 
             // One sample per second in integrate mode: a steady reading of 2.0 for five ticks sums
             // to 10.0.
-            if (g.get_display_mode() == 1)  //Integrate Mode
+            if (g.get_display_mode() == globals_class.INTEGRATE_MODE)  //Integrate Mode
                 chart_update_timer.Interval = 1000;
 
             if (g.get_reset_chart_integral())
@@ -444,7 +444,7 @@ namespace OneApp
 
             int mode = g.get_display_mode();
             // Display mode 4 never polls the devices.
-            if (g.get_chart_active() && (g.get_display_mode() != 4))
+            if (g.get_chart_active() && (g.get_display_mode() != globals_class.FW_PEAK_MODE))
             {
                 update_chart();
             }
