@@ -1758,9 +1758,9 @@ namespace OneApp
 
             glb.set_min_max_mode(globals_class.MIN_MAX_TYPE);
 
-            glb.set_friendly_name_type(0);
+            glb.set_friendly_name_type((int)friendly_name_type_class.type_hardware);
 
-            glb.set_transport_type(0);
+            glb.set_transport_type((int)transport_type_class.transport_serial);
 
             glb.set_integrate_mode(globals_class.PER_SEC_INTEGRATE);
 
@@ -1922,9 +1922,9 @@ namespace OneApp
 
             g.set_min_max_mode(globals_class.MIN_MAX_TYPE);
 
-            g.set_friendly_name_type(0);
+            g.set_friendly_name_type((int)friendly_name_type_class.type_hardware);
 
-            g.set_transport_type(0);
+            g.set_transport_type((int)transport_type_class.transport_serial);
 
             g.set_integrate_mode(globals_class.PER_SEC_INTEGRATE);
 
