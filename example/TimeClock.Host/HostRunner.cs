@@ -55,7 +55,7 @@ namespace TimeClock.Host
             if (app.MainPage is Shell shell)
             {
                 var content = shell.CurrentItem?.CurrentItem?.CurrentItem;
-                return content == null ? shell : (Page)((IShellContentController)content).GetOrCreateContent();
+                return content == null ? shell : ((IShellContentController)content).GetOrCreateContent();
             }
             return app.MainPage;
         }
@@ -79,7 +79,7 @@ namespace TimeClock.Host
 
         static void Describe(Element element, StringBuilder text, string indent)
         {
-            foreach (var child in ((IElementController)element).LogicalChildren)
+            foreach (var child in element.LogicalChildren)
             {
                 var line = child switch
                 {

@@ -24,7 +24,7 @@ public static class PlayQueue
             {
                 int total = p.Queue.Count;
                 int start = Math.Clamp((offset ?? 0) < 0 ? PlayingIndex(p) + offset.Value : offset ?? 0, 0, total);
-                var items = p.Queue.Skip(start).Take(Math.Max(count ?? total, 0)).Select(i => (JsonNode)i.DeepClone()).ToArray();
+                var items = p.Queue.Skip(start).Take(Math.Max(count ?? total, 0)).Select(i => i.DeepClone()).ToArray();
                 return DeviceRoutes.Json(new JsonObject
                 {
                     ["playQueue"] = new JsonObject

@@ -131,7 +131,7 @@ namespace MozartProduct
             }));
 
             api.MapGet("available/sources", (bool? useRemoteFiler) => Locked(p, () =>
-                Json(new JsonObject { ["items"] = new JsonArray(p.Sources.Where(s => (bool)s["isEnabled"]).Select(s => (JsonNode)s.DeepClone()).ToArray()) })));
+                Json(new JsonObject { ["items"] = new JsonArray(p.Sources.Where(s => (bool)s["isEnabled"]).Select(s => s.DeepClone()).ToArray()) })));
 
             api.MapGet("active/source", () => Locked(p, () => Json(p.ActiveSource())));
 
@@ -226,9 +226,9 @@ namespace MozartProduct
         static IResult Error(int status, string code, string message) =>
             Results.Content(new JsonObject { ["errorMessage"] = message, ["errorCode"] = code, ["errorId"] = Guid.NewGuid().ToString() }.ToJsonString(), "application/json", statusCode: status);
 
-        static JsonArray Array(IEnumerable<JsonObject> items) => new(items.Select(i => (JsonNode)i.DeepClone()).ToArray());
+        static JsonArray Array(IEnumerable<JsonObject> items) => new(items.Select(i => i.DeepClone()).ToArray());
 
         /// <summary>A copy of items kept by id, as one object keyed by id.</summary>
-        static JsonObject Map(IDictionary<string, JsonObject> items) => new(items.Select(kv => KeyValuePair.Create(kv.Key, (JsonNode)kv.Value.DeepClone())));
+        static JsonObject Map(IDictionary<string, JsonObject> items) => new(items.Select(kv => KeyValuePair.Create(kv.Key, kv.Value.DeepClone())));
     }
 }

@@ -57,7 +57,7 @@ public static class ZeroconfResolver
 
         mdns.AnswerReceived += (_, e) =>
         {
-            var from = (e.RemoteEndPoint as IPEndPoint)?.Address;
+            var from = e.RemoteEndPoint?.Address;
             var followUps = records.Add(e.Message.Answers.Concat(e.Message.AdditionalRecords), from);
             foreach (var (name, type) in followUps)
             {
