@@ -28,8 +28,7 @@ namespace OneAppCloud
 
         static void MapLanguagePacks(WebApplication app)
         {
-            var kinds = ProductKinds.Where(k => LanguagePackTypes.Contains(k.TypeName)).ToList();
-            foreach (var kind in kinds)
+            foreach (var kind in ProductKinds.Where(k => LanguagePackTypes.Contains(k.TypeName)).ToList())
             {
                 var releases = Releases[kind.CloudId];
                 lock (releases)
