@@ -354,7 +354,7 @@ namespace OneApp.Application.Providers
 
         private void SaveToFile()
         {
-            var json = JsonSerializer.Serialize((IntegratedSetupData)_integrationData);
+            var json = JsonSerializer.Serialize(_integrationData);
             _fileSystem.SaveTextToFile(IntegratedSetupInfoFileName, json);
         }
 

@@ -220,7 +220,7 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		// 100, which marks the update as succeeded.
 		if (_doneCalculatingPackages && total != 0)
 		{
-			double num = Math.Round((double)sent / (double)total * 100.0, 0);
+			double num = Math.Round((double)sent / total * 100.0, 0);
 			if (num < 100.0)
 			{
 				_logger.Info($"PackageStatus updating; percentage={num}");

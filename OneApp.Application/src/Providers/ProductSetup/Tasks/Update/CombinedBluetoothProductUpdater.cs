@@ -87,7 +87,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                 // If SoftwareUpdate is null this task is null, and awaiting it or reading
                 // IsFaulted on it throws, so callers must pass a product with software update
                 // support.
-                var earbudUpdateTask =  ((IProduct)syrotecProduct).SoftwareUpdate?.RunUpdateProcessAsync(_productProgressChangedCallback, 
+                var earbudUpdateTask =  syrotecProduct.SoftwareUpdate?.RunUpdateProcessAsync(_productProgressChangedCallback, 
                                                                                                            softwareVersionTarget, 
                                                                                                            withAnalytics, 
                                                                                                            linkedSource.Token);
