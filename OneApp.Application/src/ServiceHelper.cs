@@ -71,8 +71,7 @@ public static class ServiceHelper
             // and the action is passed to it on every call.
             var factory = Services.GetService<Func<Action, T>>() 
                 ?? throw new InvalidOperationException("Service not found: " + typeof(T).FullName);
-            T service = factory(action);
-            return service;
+            return factory(action);
         }
         catch (Exception e)
         {
@@ -97,8 +96,7 @@ public static class ServiceHelper
             // factory returns.
             var factory = Services.GetService<Func<bool, T>>()
                 ?? throw new InvalidOperationException("Service not found: " + typeof(T).FullName);
-            T service = factory(boolean);
-            return service;
+            return factory(boolean);
         }
         catch (Exception e)
         {

@@ -61,12 +61,10 @@ public class HttpClientFactory : IHttpClientFactory
 
     private HttpClient CreateClient(bool prefersWifi, TimeSpan timeout, bool closeConnection, bool shouldOverrideConnectionTimeout = false)
     {
-        var httpClient = new HttpClient(MessageHandlerFactory.CreateMessageHandler(prefersWifi, timeout, closeConnection, shouldOverrideConnectionTimeout))
+        return new HttpClient(MessageHandlerFactory.CreateMessageHandler(prefersWifi, timeout, closeConnection, shouldOverrideConnectionTimeout))
         {
             Timeout = timeout
         };
-
-        return httpClient;
     }
 
     private void SetupClient(TimeSpan timeout, HttpClient client)

@@ -242,8 +242,7 @@ namespace OneApp.Application.Factories
             return _bnrProductDictionary.GetOrCreate(productInfo.Id, _ =>
             {
                 var httpRequestExecutor = new HttpRequestExecutor(HttpClientFactory);
-                var bnrProductApi = new BnrProtocolApi(productInfo, httpRequestExecutor, productType);
-                return bnrProductApi;
+                return new BnrProtocolApi(productInfo, httpRequestExecutor, productType);
             });
         }
 

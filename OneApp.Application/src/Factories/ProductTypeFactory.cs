@@ -224,9 +224,7 @@ public static class ProductTypeFactory
                 return GetByTypeNumber(blsolleDex.BleAdvertisedTypeNumber, null, null, blsolleDex.BLEName ?? string.Empty, "", "BlsolleDex");
             }
 
-            productType = GetByBlsolleDexName(blsolleDex?.BLEName);
-
-            return productType;
+            return GetByBlsolleDexName(blsolleDex?.BLEName);
         }
 
         return productType;

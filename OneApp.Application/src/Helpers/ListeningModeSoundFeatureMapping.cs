@@ -199,14 +199,12 @@ namespace OneApp.Application.Helpers
         /// </summary>
         public static string ConvertRangeOptionToUI(this string option)
         {
-            var toUIOption = option switch
+            return option switch
             {
                 "Trueimage" => "True Image",
                 "Dolbymode" => "Dolby Mode",
                 _ => option,
             };
-
-            return toUIOption;
         }
 
         /// <summary>
@@ -214,14 +212,12 @@ namespace OneApp.Application.Helpers
         /// </summary>
         public static string ConvertRangeOptionFromUI(this string option)
         {
-            var toProductOption = option switch
+            return option switch
             {
                 "True Image" => "Trueimage",
                 "Dolby Mode" => "Dolbymode",
                 _ => option
             };
-
-            return toProductOption;
         }
 
         /// <summary>
@@ -230,7 +226,7 @@ namespace OneApp.Application.Helpers
         /// </summary>
         private static string GetEZ4SoundFeatureDescription(string name)
         {
-            string soundFeatureDescription = name switch
+            return name switch
             {
                 "balance" => FeatureResources.AdvancedListeningModeSpatialBalanceEZ4Description,
                 "fader" => FeatureResources.AdvancedListeningModeSpatialFaderEZ4Description,
@@ -241,8 +237,6 @@ namespace OneApp.Application.Helpers
                 "spatialWidth" => FeatureResources.AdvancedListeningModeSpatialWidthEZ4Description,
                 _ => null
             };
-
-            return soundFeatureDescription;
         }
 
         private static string GetSoundFeatureDescription(string name, string productTypeName = null, ProductType productType = null)

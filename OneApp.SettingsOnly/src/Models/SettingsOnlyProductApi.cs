@@ -69,8 +69,7 @@ namespace OneApp.SettingsOnly.Models
             // rather than an exception, so callers must compare against Empty.
             try
             {
-                var productInfo = await _retryPolicy.ExecuteAsync(PerformSettingsOnlyRequestAsync);
-                return productInfo;
+                return await _retryPolicy.ExecuteAsync(PerformSettingsOnlyRequestAsync);
             }
             catch (Exception e)
             {

@@ -654,8 +654,7 @@ namespace OneApp.Application.Managers.Ixsavex
 
         private async Task<List<ToneTouchPresets>> RetrievePresetsFromSoundModesAsync(IProduct product, bool extended)
         {
-            var presets = await product.Sound.GetToneTouchPresetsAsync(extended);
-            return presets;
+            return await product.Sound.GetToneTouchPresetsAsync(extended);
         }
 
         private async Task<List<ToneTouchPresets>> RetrievePresetsFromCacheAsync(IProduct product, bool isGamingMode)

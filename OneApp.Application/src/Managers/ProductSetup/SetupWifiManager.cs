@@ -126,13 +126,12 @@ namespace OneApp.Application.Managers.ProductSetup
 
         private static SharedPlatforms.Models.Ble.WifiNetworkConfiguration ConstructWifiNetworConfiguration(IWirelessNetwork wirelessNetwork, string password)
         {
-            var wifiNetworkConfiguration = new SharedPlatforms.Models.Ble.WifiNetworkConfiguration
+            return new SharedPlatforms.Models.Ble.WifiNetworkConfiguration
             {
                 Ssid = wirelessNetwork.Ssid,
                 Password = password,
                 StopAdvertising = true
             };
-            return wifiNetworkConfiguration;
         }
 
         private async Task<TaskResultBlock<List<IWirelessNetwork>>> TryToGetWifiListAsync(TimeSpan timeout)

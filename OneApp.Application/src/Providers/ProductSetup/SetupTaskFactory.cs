@@ -415,8 +415,7 @@ namespace OneApp.Application.Providers.ProductSetup
         public FindLegacyProductTask CreateFindLegacyProductTask(bool throwsOnNotFound, int discoveryCycles = 15)
         {
             // Only throwsOnNotFound is forwarded to GetService here.
-            var task = ServiceHelper.GetService<FindLegacyProductTask>(throwsOnNotFound);
-            return task;
+            return ServiceHelper.GetService<FindLegacyProductTask>(throwsOnNotFound);
         }
 
         public CheckShouldConnectToHotspotTask CreateCheckShouldConnectToHotspotTask()

@@ -72,12 +72,10 @@ namespace OneApp.Application.Providers.ProductSetup
 
         private async Task<WiFiChangeResult> StartComparingWiFiAsync(WifiNetworkInfo initialPhoneConnectedWifiNetworkInfo)
         {
-            var wifiResult = new WiFiChangeResult
+            return new WiFiChangeResult
             {
                 WiFiChanged = await StartCheckingForBSSIDAsync(string.Empty, initialPhoneConnectedWifiNetworkInfo)
             };
-
-            return wifiResult;
         }
 
         /// <summary>

@@ -243,9 +243,7 @@ public class NetRadioClient : INetRadioClient, IAppMediaManager
         if (filterByCountry is not null)
             query.Add(("filterByCurrentCountry", $"{filterByCountry}"));
 
-        var queryStation = await _repository.SearchNetRadioAsync(query);
-
-        return queryStation;
+        return await _repository.SearchNetRadioAsync(query);
     }
 
     public Task<NetRadioSearchResultExtended> NextPageAsync(NetRadioSearchResultExtended oldResult)

@@ -251,8 +251,7 @@ public class ZeroconfDiscovery : IBonjourDiscovery
             .Select(d => d.ToLowerInvariant())
             .Append("local")
             .Distinct();
-        var l = string.Join('.', u) + ".";
-        return l;
+        return string.Join('.', u) + ".";
 
     }
 

@@ -248,9 +248,7 @@ public class AddPairedProductTask : SetupTask<bool>
                 HttpPort = 80,
             };
         
-        var result = await AddProductToAccountAsync(discoveredProduct, false, parameters);
-
-        return result;
+        return await AddProductToAccountAsync(discoveredProduct, false, parameters);
     }
 
     private async Task<Tuple<bool, ProductInfo>> AddPrimaryToAccountAsync(
@@ -258,9 +256,7 @@ public class AddPairedProductTask : SetupTask<bool>
         SetupParameters parameters)
     {
         Logger.Info($"Attempt to add primary: {discoveredProduct.IpAddress}");
-        var result = await AddProductToAccountAsync(discoveredProduct, true, parameters);
-
-        return result;
+        return await AddProductToAccountAsync(discoveredProduct, true, parameters);
     }
 
     /// <summary>

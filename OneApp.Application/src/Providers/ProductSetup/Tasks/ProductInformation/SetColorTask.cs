@@ -48,8 +48,7 @@ public class SetColorTask : SetupTask<Boolean>
         var color = parameters.Colors?.FirstOrDefault(c => c.ColorId == colorId);
         if (color is not null)
         {
-            ColorMetadata colorMetadata = new(colorId, color.ColorCode);
-            parameters.Color = colorMetadata;
+            parameters.Color = new ColorMetadata(colorId, color.ColorCode);
         }
 
         return _accountManager.PushProductCacheAsync();

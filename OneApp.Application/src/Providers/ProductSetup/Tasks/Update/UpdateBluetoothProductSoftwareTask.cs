@@ -452,17 +452,15 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
         {
             if (lastException is OTALostBluetoothConnectionException)
             {
-                ErrorMessageBlock errorMessage =
+                ErrorMessage =
                     SetupErrorMessageFactory.OTAErrorMessagesFactory.ConstructOTALostConnectionMessage(displayName);
-                ErrorMessage = errorMessage;
             }
 
             if (lastException is OTANoInternetConnectivityException)
             {
-                var oTANoInternetConnectivityNotificationMessage =
+                ErrorMessage =
                     SetupErrorMessageFactory.OTAErrorMessagesFactory
                         .ConstructOTANoInternetConnectivityNotificationMessage();
-                ErrorMessage = oTANoInternetConnectivityNotificationMessage;
             }
 
             throw new SetupTaskException("Failed to update bluetooth product, ex:", lastException);

@@ -174,9 +174,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                     // The sound wall's own error text is inserted into the localized message
                     // format.
                     var errorMessage = string.Format(FeatureResources.ProductSetupErrorJalnoRoShapeError, soundWallInformation.ErrorMessage);
-                    var errorMessageBlock = new ErrorMessageBlock(errorMessage, FeatureResources.ProductSetupErrorJalnoRoShapeErrorRetry);
-                    
-                    ErrorMessage = errorMessageBlock;
+                    ErrorMessage = new ErrorMessageBlock(errorMessage, FeatureResources.ProductSetupErrorJalnoRoShapeErrorRetry);
                     throw new Exception("JalnoRo Shape setup failed");
                 }
             }
