@@ -31,9 +31,9 @@ public class StandAnglesHelper
 	public float ConvertFromSliderValue(float angle)
 	{
 		angle += 5f;
-		float num = angle * 10f;
-		float num2 = (_maxAngle - _minAngle) / 100f;
-		return _maxAngle - num2 * num;
+		float percent = angle * 10f;
+		float anglePerPercent = (_maxAngle - _minAngle) / 100f;
+		return _maxAngle - anglePerPercent * percent;
 	}
 
 	/// <summary>
@@ -41,9 +41,9 @@ public class StandAnglesHelper
 	/// </summary>
 	public float ConvertToSliderValue(float angle)
 	{
-		float num = _maxAngle - _minAngle;
-		float num2 = (angle - _minAngle) / num * 100f;
-		return 10f - num2 / 10f - 5f;
+		float angleRange = _maxAngle - _minAngle;
+		float percent = (angle - _minAngle) / angleRange * 100f;
+		return 10f - percent / 10f - 5f;
 	}
 
 	public bool IsCalibrationRightAngle(float angle)
