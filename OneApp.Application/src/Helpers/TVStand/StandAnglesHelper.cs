@@ -18,7 +18,7 @@ public class StandAnglesHelper
 
 	public float MaxAngle => _maxAngle;
 
-	public StandAnglesHelper(float clockWise = 72f, float counterClockWise = 2f)
+	public StandAnglesHelper(float clockWise = MaxStandValue, float counterClockWise = MinStandValue)
 	{
 		_minAngle = counterClockWise;
 		_maxAngle = clockWise;
@@ -48,7 +48,7 @@ public class StandAnglesHelper
 
 	public bool IsCalibrationRightAngle(float angle)
 	{
-		return angle < 37f;
+		return angle < MidStandValue;
 	}
 
 	/// <summary>
@@ -59,18 +59,18 @@ public class StandAnglesHelper
 	{
 		if (IsCalibrationRightAngle(angle))
 		{
-			return 37f - angle;
+			return MidStandValue - angle;
 		}
-		return angle - 37f;
+		return angle - MidStandValue;
 	}
 
 	public float ConvertFromLeftCalibrationValue(float angle)
 	{
-		return angle + 37f;
+		return angle + MidStandValue;
 	}
 
 	public float ConvertFromRightCalibrationValue(float angle)
 	{
-		return 37f - angle;
+		return MidStandValue - angle;
 	}
 }
