@@ -129,8 +129,8 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 					{
 						_logger.Error($"something went wrong connecting to case in FOTA mode {ex} {ex.StackTrace}");
 						_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Failed(_parameters.Product.ProductInfo.Serial));
-						ErrorMessageBlock errorMessage2 = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
-						SetErrorMessage(errorMessage2, $"something went wrong connecting to case in FOTA mode {ex} {ex.StackTrace}");
+						ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
+						SetErrorMessage(errorMessage, $"something went wrong connecting to case in FOTA mode {ex} {ex.StackTrace}");
 					}
 					OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl fotaControl = new OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl(playCassolleDex, _bleDiscoveryManager);
 					bool initialized = await fotaControl.InitializeAsync();
@@ -159,31 +159,31 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 							throw new OneApp.Utilities.Exceptions.FotaException();
 						}
 					}
-					catch (OneApp.Utilities.Exceptions.FotaException ex3)
+					catch (OneApp.Utilities.Exceptions.FotaException ex)
 					{
-						_logger.Error($"something wrong updating the fota object {ex3}");
-						ErrorMessageBlock errorMessage3 = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
+						_logger.Error($"something wrong updating the fota object {ex}");
+						ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
 						fotaControl.StatusChanged -= OnStatusChanged;
 						// Cleared so that later status events cannot resolve a completion source
 						// that is no longer awaited.
 						_completionSource = null;
 						_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Failed(_parameters.Product.ProductInfo.Serial));
-						SetErrorMessage(errorMessage3, $"Failed to update fota object - fota status changed {ex3}");
+						SetErrorMessage(errorMessage, $"Failed to update fota object - fota status changed {ex}");
 					}
 				}
 				else
 				{
 					_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Failed(_parameters.Product.ProductInfo.Serial));
-					ErrorMessageBlock errorMessage4 = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
-					SetErrorMessage(errorMessage4, $"Failed to update case - case was {_cassolleDex} ");
+					ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
+					SetErrorMessage(errorMessage, $"Failed to update case - case was {_cassolleDex} ");
 				}
 			}
-			catch (Exception ex4)
+			catch (Exception ex)
 			{
-				_logger.Error($"something wrong with case update {ex4}");
+				_logger.Error($"something wrong with case update {ex}");
 				_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Failed(_parameters.Product.ProductInfo.Serial));
-				ErrorMessageBlock errorMessage5 = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
-				SetErrorMessage(errorMessage5, $"Failed to update case - fota status changed {ex4}");
+				ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
+				SetErrorMessage(errorMessage, $"Failed to update case - fota status changed {ex}");
 			}
 		}
 	}
@@ -220,11 +220,11 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		// 100, which marks the update as succeeded.
 		if (_doneCalculatingPackages && total != 0)
 		{
-			double num = Math.Round((double)sent / total * 100.0, 0);
-			if (num < 100.0)
+			double percentage = Math.Round((double)sent / total * 100.0, 0);
+			if (percentage < 100.0)
 			{
-				_logger.Info($"PackageStatus updating; percentage={num}");
-				UpdateMonitorWithProgress(CommonSoftwareUpdateStatesEnum.InProgress, num);
+				_logger.Info($"PackageStatus updating; percentage={percentage}");
+				UpdateMonitorWithProgress(CommonSoftwareUpdateStatesEnum.InProgress, percentage);
 			}
 			else
 			{
@@ -278,13 +278,13 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 			if (blsolleDex != null)
 			{
 				_logger.Info("IsFotaCaseFound trying to match serials between earbuds and blsolleDex - hopefully it is a FOTA case");
-				string text = blsolleDex.Serial ?? blsolleDex.Device.GetSerial();
+				string serial = blsolleDex.Serial ?? blsolleDex.Device.GetSerial();
 				// A case matches only when its serial equals the setup product's serial and either
 				// its device name or its friendly name carries the FOTA marker. A missing serial
 				// never matches.
-				bool flag = text != null && text == parameters.Product.ProductInfo.Serial;
-				bool flag2 = (blsolleDex.Device.Name?.Contains(BleCommonConstants.FotaMode) ?? false) || (blsolleDex.FriendlyName?.Contains(BleCommonConstants.FotaMode) ?? false);
-				return flag && flag2;
+				bool serialMatches = serial != null && serial == parameters.Product.ProductInfo.Serial;
+				bool hasFotaMarker = (blsolleDex.Device.Name?.Contains(BleCommonConstants.FotaMode) ?? false) || (blsolleDex.FriendlyName?.Contains(BleCommonConstants.FotaMode) ?? false);
+				return serialMatches && hasFotaMarker;
 			}
 			return false;
 		}
