@@ -76,7 +76,7 @@ public class HttpClientFactory : IHttpClientFactory
         client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue("BelreRa", _deviceInfoProvider.BuildVersionNumber));
     }
 
-    private void HandleSignOut(SignedOutMessage obj)
+    private void HandleSignOut(SignedOutMessage message)
     {
         // Cookies are cleared before the lock is taken. Clients dropped from the cache here are
         // simply no longer handed out. Later calls build fresh clients.
