@@ -272,7 +272,7 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapablsolleDex
     /// The new state is ignored; handlers read IsReachable, which queries the connection manager
     /// again.
     /// </summary>
-    private void OnConnectionChanged(bool obj)
+    private void OnConnectionChanged(bool isConnected)
     {
         IsReachableChanged?.Invoke(this, new ProductEventArgs(this));
     }
