@@ -251,7 +251,7 @@ public class CreateStereoPairTask : SetupTask<bool>
         {
             if (speakerLinkSecondaries.FindByProduct(secondarySpeaker.Product) is { BaseUrl: { } baseUrl })
             {
-                var id = secondarySpeaker.Product.ProductInfo.IpAddress;
+                var originalIpAddress = secondarySpeaker.Product.ProductInfo.IpAddress;
 
                 try
                 {
@@ -268,7 +268,7 @@ public class CreateStereoPairTask : SetupTask<bool>
                 }
                 finally
                 {
-                    secondarySpeaker.Product.ProductInfo.IpAddress = id;
+                    secondarySpeaker.Product.ProductInfo.IpAddress = originalIpAddress;
                 }
             }
 
