@@ -246,12 +246,12 @@ public class ZeroconfDiscovery : IBonjourDiscovery
     /// </summary>
     private string EnsureLocalDomain(string domain)
     {
-        var u = domain
+        var labels = domain
             .Split('.', StringSplitOptions.RemoveEmptyEntries)
             .Select(d => d.ToLowerInvariant())
             .Append("local")
             .Distinct();
-        return string.Join('.', u) + ".";
+        return string.Join('.', labels) + ".";
 
     }
 
