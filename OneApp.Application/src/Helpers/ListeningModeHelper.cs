@@ -469,8 +469,8 @@ public static class ListeningModeHelper
 
         if (product?.ProductType?.Capabilities.SoundCapabilities.HasMozartListeningModesOnProduct(product.ProductInfo?.ProductSoftwareVersion()) == true)
         {
-            List<IListeningModeFeatureSettings>? result2 = await product.ListeningMode.GetSoundFeaturesAsync();
-            List<IListeningModeSoundFeature>? soundFeatures = result2?.CreateSoundFeaturesFromFeatureSettings();
+            List<IListeningModeFeatureSettings>? soundFeatureSettings = await product.ListeningMode.GetSoundFeaturesAsync();
+            List<IListeningModeSoundFeature>? soundFeatures = soundFeatureSettings?.CreateSoundFeaturesFromFeatureSettings();
             if (soundFeatures != null)
             {
                 result.SoundFeatures = soundFeatures;
@@ -499,10 +499,10 @@ public static class ListeningModeHelper
         result.SetHasAdvancedPage(false);
 
         ToneTouchConfiguration? currentSettings = await ServiceHelper.GetService<IToneTouchManager>().GetCurrentIxsavexAsync(product);
-        List<IListeningModeSoundFeature>? result3 = currentSettings?.GetSoundFeature(product.ProductType.Capabilities.SoundCapabilities.SupportsToneTouchPinch);
-        if (result3 != null)
+        List<IListeningModeSoundFeature>? toneTouchSoundFeatures = currentSettings?.GetSoundFeature(product.ProductType.Capabilities.SoundCapabilities.SupportsToneTouchPinch);
+        if (toneTouchSoundFeatures != null)
         {
-            result.SoundFeatures = result3;
+            result.SoundFeatures = toneTouchSoundFeatures;
         }
 
         if (product?.ProductType?.Capabilities.TypeCapabilities.SupportsMozart == true)

@@ -13,16 +13,16 @@ public static class ToneTouchToListeningModeHelper
 {
 	public static List<IListeningModeSoundFeature> GetSoundFeature(this ToneTouchConfiguration config, bool hasAmbience)
 	{
-		List<IListeningModeSoundFeature> list = new List<IListeningModeSoundFeature>
+		List<IListeningModeSoundFeature> soundFeatures = new List<IListeningModeSoundFeature>
 		{
 			new ListeningModeSoundFeature<double>("toneTouchX", config.X),
 			new ListeningModeSoundFeature<double>("toneTouchY", config.Y)
 		};
 		if (hasAmbience)
 		{
-			list.Add(new ListeningModeSoundFeature<double>("ambience", config.Z));
+			soundFeatures.Add(new ListeningModeSoundFeature<double>("ambience", config.Z));
 		}
-		return list;
+		return soundFeatures;
 	}
 
 	public static ToneTouchPresets ConvertToToneTouchPreset(this ListeningMode listeningMode)
@@ -49,9 +49,9 @@ public static class ToneTouchToListeningModeHelper
 	{
 		// Non-numeric preset ids become -1, which ConvertToToneTouchPreset reads back as "use
 		// LegacyId".
-		if (!int.TryParse(preset.Id, out var result))
+		if (!int.TryParse(preset.Id, out var listeningModeId))
 		{
-			result = -1;
+			listeningModeId = -1;
 		}
 		List<ToneTouchPresets> originalCurrentPresets = ServiceHelper.GetService<IToneTouchManager>().OriginalCurrentPresets;
 		// Ids are matched case-insensitively here but with exact equality in GetPresetByIdAsync.
@@ -63,7 +63,7 @@ public static class ToneTouchToListeningModeHelper
 		{
 			origin = ListeningModeOrigin.Modified;
 		}
-		ListeningMode listeningMode = new ListeningMode(preset.Name, result, origin, ListeningModeRole.None, null)
+		ListeningMode listeningMode = new ListeningMode(preset.Name, listeningModeId, origin, ListeningModeRole.None, null)
 		{
 			LegacyId = preset.Id
 		};
@@ -115,17 +115,17 @@ public static class ToneTouchToListeningModeHelper
 	public static void MergeValues(this ToneTouchPresets preset, List<IListeningModeSoundFeature> features)
 	{
 		// Features of another generic type or missing names leave the preset coordinate unchanged.
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchX") is ListeningModeSoundFeature<double> listeningModeSoundFeature)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchX") is ListeningModeSoundFeature<double> xFeature)
 		{
-			preset.X = (float)listeningModeSoundFeature.Value;
+			preset.X = (float)xFeature.Value;
 		}
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchY") is ListeningModeSoundFeature<double> listeningModeSoundFeature2)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchY") is ListeningModeSoundFeature<double> yFeature)
 		{
-			preset.Y = (float)listeningModeSoundFeature2.Value;
+			preset.Y = (float)yFeature.Value;
 		}
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "ambience") is ListeningModeSoundFeature<double> listeningModeSoundFeature3)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "ambience") is ListeningModeSoundFeature<double> ambienceFeature)
 		{
-			preset.Z = (float)listeningModeSoundFeature3.Value;
+			preset.Z = (float)ambienceFeature.Value;
 		}
 	}
 
@@ -136,26 +136,26 @@ public static class ToneTouchToListeningModeHelper
 
 	public static void MergeRanges(this List<IListeningModeSoundFeature> features, ToneTouchLimiting limits)
 	{
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchX") is ListeningModeSoundFeature<double> listeningModeSoundFeature)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchX") is ListeningModeSoundFeature<double> xFeature)
 		{
 			// Existing bounds are replaced, not extended, so calling this twice keeps exactly two
 			// entries.
-			listeningModeSoundFeature.Range.Clear();
+			xFeature.Range.Clear();
 			// With no limits the default range is -1 to 1.
-			listeningModeSoundFeature.Range.Add(limits?.MinX ?? (-1f));
-			listeningModeSoundFeature.Range.Add(limits?.MaxX ?? 1f);
+			xFeature.Range.Add(limits?.MinX ?? (-1f));
+			xFeature.Range.Add(limits?.MaxX ?? 1f);
 		}
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchY") is ListeningModeSoundFeature<double> listeningModeSoundFeature2)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "toneTouchY") is ListeningModeSoundFeature<double> yFeature)
 		{
-			listeningModeSoundFeature2.Range.Clear();
-			listeningModeSoundFeature2.Range.Add(limits?.MinY ?? (-1f));
-			listeningModeSoundFeature2.Range.Add(limits?.MaxY ?? 1f);
+			yFeature.Range.Clear();
+			yFeature.Range.Add(limits?.MinY ?? (-1f));
+			yFeature.Range.Add(limits?.MaxY ?? 1f);
 		}
-		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "ambience") is ListeningModeSoundFeature<double> listeningModeSoundFeature3)
+		if (features.FirstOrDefault((IListeningModeSoundFeature x) => x.Name == "ambience") is ListeningModeSoundFeature<double> ambienceFeature)
 		{
-			listeningModeSoundFeature3.Range.Clear();
+			ambienceFeature.Range.Clear();
 			// Ambience gets a single entry only, its upper bound, defaulting to 1.
-			listeningModeSoundFeature3.Range.Add(limits?.Z ?? 1f);
+			ambienceFeature.Range.Add(limits?.Z ?? 1f);
 		}
 	}
 

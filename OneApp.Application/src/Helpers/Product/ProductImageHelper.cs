@@ -73,12 +73,12 @@ public static class ProductImageHelper
 		{
 			string primaryAsset = outputSpeaker.Type;
 			string secondaryAsset = null;
-			OutputSpeaker outputSpeaker2 = values.LastOrDefault();
+			OutputSpeaker lastOutputSpeaker = values.LastOrDefault();
 			// The secondary asset is taken from the last match, so with three or more speakers the
 			// middle ones are ignored; with one speaker it stays null.
-			if (outputSpeaker2 != null && outputSpeaker2 != outputSpeaker)
+			if (lastOutputSpeaker != null && lastOutputSpeaker != outputSpeaker)
 			{
-				secondaryAsset = outputSpeaker2.Type;
+				secondaryAsset = lastOutputSpeaker.Type;
 			}
 			return (PrimaryAsset: primaryAsset, SecondaryAsset: secondaryAsset);
 		}
