@@ -10,7 +10,7 @@ public class MountAnglesHelper
 
 	public float MaxAngle => _maxAngle;
 
-	public MountAnglesHelper(float maxAngle = 60f)
+	public MountAnglesHelper(float maxAngle = MaxMountAngle)
 	{
 		_maxAngle = maxAngle;
 	}
@@ -33,11 +33,11 @@ public class MountAnglesHelper
 
 	public float ConvertToCalibrationValue(float angle)
 	{
-		return angle - 0f;
+		return angle - MinMountAngle;
 	}
 
 	public float ConvertFromLeftCalibrationValue(float angle)
 	{
-		return angle - 0f;
+		return angle - MinMountAngle;
 	}
 }
