@@ -114,10 +114,10 @@ namespace OneApp.Application.Providers.ProductSetup
             var currentBSSID = _networkAdapter.NetworkInfo?.Bssid;
             // A missing or blank current BSSID never counts as a change, so a phone that is
             // briefly disconnected keeps being polled.
-            var checkIfBSSIDisNewer1 = !string.IsNullOrWhiteSpace(currentBSSID);
-            var checkIfBSSIDisNewer2 = !Equals(currentBSSID, initialPhoneConnectedWifiNetworkInfo.Bssid);
-            var checkIfBSSIDisNewer = checkIfBSSIDisNewer1 && checkIfBSSIDisNewer2;
-            if (!(checkIfBSSIDisNewer1 && checkIfBSSIDisNewer2))
+            var hasCurrentBssid = !string.IsNullOrWhiteSpace(currentBSSID);
+            var isBssidDifferent = !Equals(currentBSSID, initialPhoneConnectedWifiNetworkInfo.Bssid);
+            var checkIfBSSIDisNewer = hasCurrentBssid && isBssidDifferent;
+            if (!(hasCurrentBssid && isBssidDifferent))
             {
                 _logger.Warn("Did not detect Wi-Fi change after configuration");
             }

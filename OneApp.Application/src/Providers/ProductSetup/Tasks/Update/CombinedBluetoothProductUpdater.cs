@@ -158,11 +158,11 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                 
                 // SuccessOnSecondaryFail passes the first-result check but gives Failed here,
                 // because only Success on both sides counts as success overall.
-                var result2 = (caseResult == SoftwareUpdateResult.Success && earbudResult == SoftwareUpdateResult.Success)
+                var combinedResult = (caseResult == SoftwareUpdateResult.Success && earbudResult == SoftwareUpdateResult.Success)
                     ? SoftwareUpdateResult.Success : SoftwareUpdateResult.Failed;
                 
-                _logger.Info($"Finished combined OTA, result={result2}");
-                return result2;
+                _logger.Info($"Finished combined OTA, result={combinedResult}");
+                return combinedResult;
             }
             catch (Exception e)
             {
