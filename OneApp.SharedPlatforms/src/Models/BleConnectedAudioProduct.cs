@@ -374,8 +374,8 @@ namespace OneApp.SharedPlatforms.Models
                 // nothing.
                 if (_uwbRxCharacteristic is { } uwbWriteCharacteristic)
                 {
-                    var test = await uwbWriteCharacteristic.WriteAsync(data);
-                    Logger.Debug(() => $"uwb write itnit : {test}");
+                    var writeResult = await uwbWriteCharacteristic.WriteAsync(data);
+                    Logger.Debug(() => $"uwb write itnit : {writeResult}");
                 }
             }
             catch (Exception e)
