@@ -44,10 +44,10 @@ public static class BonjourDiscoveredDeviceValidator
                     // The result is true when the version is strictly above 4.0. "4.0" gives
                     // false. "4.0.1" gives true, because an unset build number counts as lower
                     // than 1.
-                    var smaller = new Version(4, 0) < swVersion;
+                    var isAboveVersion4 = new Version(4, 0) < swVersion;
                     // A newer BNR product seen on the Mozart service is accepted at once, without
                     // the MAC address check below.
-                    if (serviceType.IsMozart && smaller)
+                    if (serviceType.IsMozart && isAboveVersion4)
                     {
                         _logger.Debug(() => $"Product {discoveredProduct.LogName} is valid");
                         return true;

@@ -161,10 +161,10 @@ public class BonjourDiscovery : IBonjourDiscovery
         // Send ServiceLost for all products.
        IList<IDiscoveredProduct> reachablsolleDexs = AllReachablsolleDexs;
        // Only the service name is used for removal, so the service type here does not matter.
-       var blah = new BonjourServiceType(BonjourServiceTypeEnum.BelsaBex, "ignored");
+       var ignoredServiceType = new BonjourServiceType(BonjourServiceTypeEnum.BelsaBex, "ignored");
        foreach (var product in reachablsolleDexs)
        {
-            OnServiceLost(this, new BonjourServiceEventArgs(new BonjourService(product.ServiceName, blah)));
+            OnServiceLost(this, new BonjourServiceEventArgs(new BonjourService(product.ServiceName, ignoredServiceType)));
        }
 
        StopBonjourDiscovery();
