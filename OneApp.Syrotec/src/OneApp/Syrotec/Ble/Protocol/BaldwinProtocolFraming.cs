@@ -83,7 +83,7 @@ namespace OneApp.Syrotec.Ble.Protocol
             // must be built in sequence order.
             int payloadDepleted = 0;
             //First frame
-            byte sequenceNumber = (byte)0;
+            byte sequenceNumber = 0;
             byte[] header = GetFirstHeader(sequenceNumber, payload.Length);
             ProtocolFrame firstFrame = BuildProtocolFrame(mtuSize, sequenceNumber, header, payload, ref payloadDepleted);
 
