@@ -59,7 +59,7 @@ public class PlayAudioAncManager : PortableAudioProductManagerBase, IPortableAud
         }
 
         // Every command on this property carries a second byte of zero.
-        await audioControlProperty.WriteAsync((ancCommand, (byte)0));
+        await audioControlProperty.WriteAsync((ancCommand, 0));
     }
 
     public Task SetTransparencyModeAsync(TransparencyMode mode)
@@ -74,7 +74,7 @@ public class PlayAudioAncManager : PortableAudioProductManagerBase, IPortableAud
         var playbackCommand = ConvertTransparencyModeToPlaybackCommand(mode);
         _logger.Info("Setting transparency level to " + playbackCommand);
 
-        return audioControlProperty.WriteAsync((playbackCommand, (byte)0));
+        return audioControlProperty.WriteAsync((playbackCommand, 0));
     }
 
     public Task SetTransparencyModeAsync(bool isEnabled)
@@ -91,7 +91,7 @@ public class PlayAudioAncManager : PortableAudioProductManagerBase, IPortableAud
         // Fired without awaiting, unlike the ANC setter, so the write is not held up by the state
         // machine.
         _ = _ancStateMachine?.StableGuardedFireAsync(TransparencyToTrigger(isEnabled));
-        return audioControlProperty.WriteAsync((playbackCommand, (byte)0));
+        return audioControlProperty.WriteAsync((playbackCommand, 0));
     }
 
     public async Task SetProximitySensorsEnabledAsync(bool isEnabled)
@@ -103,7 +103,7 @@ public class PlayAudioAncManager : PortableAudioProductManagerBase, IPortableAud
         }
 
         PlaybackCommand playbackCommand = isEnabled ? PlaybackCommand.EnableProximitySensors : PlaybackCommand.DisableProximitySensors;
-        await audioControlProperty.WriteAsync((playbackCommand, (byte)0));
+        await audioControlProperty.WriteAsync((playbackCommand, 0));
     }
 
     /// <summary>

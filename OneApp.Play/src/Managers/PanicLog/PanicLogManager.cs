@@ -85,7 +85,7 @@ namespace OneApp.Play.Managers.PanicLog
             if (PlayProduct != null && PlayProduct.PanicLogsProperty != null)
             {
                 _logger.Debug(() => "Resetting panic dump transmission");
-                var result = await PlayProduct.PanicLogsProperty.WriteAsync((byte)0x01, CancellationToken.None, false, null, 0, true, true);
+                var result = await PlayProduct.PanicLogsProperty.WriteAsync(0x01, CancellationToken.None, false, null, 0, true, true);
 
                 if (result)
                 {
