@@ -91,12 +91,12 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
         {
             byte[] returnArray = new byte[data.Length + 2];
 
-            returnArray[0] = (byte)0x00;
+            returnArray[0] = 0x00;
             for (int x=0; x<data.Length; x++)
             {
                 returnArray[x + 1] = data[x];
             }
-            returnArray[data.Length + 1] = (byte)0x00;
+            returnArray[data.Length + 1] = 0x00;
 
             return returnArray;
         }
@@ -197,7 +197,7 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
                 if (code < 0xFF && from < to)
                 {
                     byte[] en0 = new byte[1];
-                    en0[0] = (byte)0x00;
+                    en0[0] = 0x00;
                     dest.Add(en0);
                 }
             }
