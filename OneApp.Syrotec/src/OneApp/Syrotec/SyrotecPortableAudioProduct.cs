@@ -621,7 +621,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
             // instead.
             var friendlyName = string.IsNullOrEmpty(FriendlyName) ? "product" : FriendlyName;
 
-            var firmwareUpgradeCoordinator = new FirmwareUpgradeCoordinator(
+            return new FirmwareUpgradeCoordinator(
                 this,
                 productConnector,
                 firmwareMetadata,
@@ -631,8 +631,6 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
                 _tinyMessengerHub,
                 _dataSenderFactory,
                 friendlyName);
-
-            return firmwareUpgradeCoordinator;
         }
 
         return null;
@@ -656,7 +654,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
         {
             var friendlyName = string.IsNullOrEmpty(FriendlyName) ? "product" : FriendlyName;
 
-            var firmwareUpgradeCoordinator = new BackgroundFirmwareUpgradeCoordinator(
+            return new BackgroundFirmwareUpgradeCoordinator(
                 this,
                 productConnector,
                 firmwareMetadata,
@@ -666,8 +664,6 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
                 _productType.Capabilities.PortableAudioCapabilities.BaldwinType,
                 _dataSenderFactory,
                 friendlyName);
-
-            return firmwareUpgradeCoordinator;
         }
 
         _logger.Info("Failed to create background firmware coordinator");

@@ -303,8 +303,7 @@ namespace OneApp.Syrotec.Api
                 currentChunk++;
             } while (productionDataChunk?.ChunkNumber < productionDataChunk?.NumberOfChunks - 1);
 
-            var result = devicsolleDexionData;
-            return result;
+            return devicsolleDexionData;
         }
         #endregion Baldwin BLE Services Response
 

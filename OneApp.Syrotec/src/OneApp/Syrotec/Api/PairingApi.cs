@@ -211,12 +211,11 @@ internal class PairingApi : BaldwinApi
         // A write without a command body sends the Left channel, so commands such as Disconnect
         // still carry a defined channel.
         TWSChannelSwitchCmdBody commandbody = trueWirelessWrite.CommandBody ?? new TWSChannelSwitchCmdBody(ChannelSettings.Left);
-        var twsWrite = new trueWirelessCommandSetReqt
+        return new trueWirelessCommandSetReqt
         {
             channelSwitch = Convert(commandbody.ChannelSettings),
             twsCommandId = Convert(trueWirelessWrite.TWSWriteCommand)
         };
-        return twsWrite;
     }
 
     private twsChannelSettingt Convert(ChannelSettings channelSettings)

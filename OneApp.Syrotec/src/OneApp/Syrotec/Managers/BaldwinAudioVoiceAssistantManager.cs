@@ -89,11 +89,9 @@ namespace OneApp.Syrotec.Managers
                     return null;
                 }
 
-                var translations = localesList
+                return localesList
                     .Select(l => new VoiceAssistantLocale(l))
                     .ToList();
-
-                return translations;
             });
 
         public LazyResultBlock<VoiceAssistantLocale> GetCurrentVoiceAssistantLocale()

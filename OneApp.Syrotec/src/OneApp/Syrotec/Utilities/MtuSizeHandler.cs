@@ -50,8 +50,7 @@ namespace OneApp.Syrotec.Utilities
         public static int GetMaxOtaMtuValue(int currentMtuSize, bool isSyrotecProduct)
         {
             var maxValue = isSyrotecProduct ? MaxSyrotecOtaMtuValue : MaxBaldwinOtaMtuValue;
-            var result = Math.Min(currentMtuSize, maxValue);
-            return result;
+            return Math.Min(currentMtuSize, maxValue);
         }
 
         public async Task RefreshMtuValueIfNeededAsync(IDevice device)

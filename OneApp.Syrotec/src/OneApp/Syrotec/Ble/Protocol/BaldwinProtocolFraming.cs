@@ -85,17 +85,14 @@ namespace OneApp.Syrotec.Ble.Protocol
             //First frame
             byte sequenceNumber = 0;
             byte[] header = GetFirstHeader(sequenceNumber, payload.Length);
-            ProtocolFrame firstFrame = BuildProtocolFrame(mtuSize, sequenceNumber, header, payload, ref payloadDepleted);
-
-            frames[0] = firstFrame;
+            frames[0] = BuildProtocolFrame(mtuSize, sequenceNumber, header, payload, ref payloadDepleted);
 
             //Any additional frames
             for (int idx = 0; idx < neededOtherFrames; idx++)
             {
                 sequenceNumber = (byte)(sequenceNumber + 1);
                 byte[] otherHeader = GetOtherHeader(sequenceNumber);
-                var otherFrame = BuildProtocolFrame(mtuSize, sequenceNumber, otherHeader, payload, ref payloadDepleted);
-                frames[idx + 1] = otherFrame;
+                frames[idx + 1] = BuildProtocolFrame(mtuSize, sequenceNumber, otherHeader, payload, ref payloadDepleted);
             }
 
             return frames;

@@ -118,7 +118,7 @@ namespace OneApp.Syrotec.Managers.Equalizer
             }
 
             
-            var scaledValues = new List<int>
+            return new List<int>
             {
                 values[0].Gain,
                 values[2].Gain,
@@ -126,8 +126,6 @@ namespace OneApp.Syrotec.Managers.Equalizer
                 values[6].Gain,
                 values[8].Gain
             }.ScaleToUIValues();
-                
-            return scaledValues;
         }
 
         private void OnEqualizerChanged(object? sender, (int version, List<EqualizerPair> pairs) e)

@@ -39,9 +39,7 @@ namespace OneApp.Syrotec.Managers.Gestures
                 return new Dictionary<(GestureComponent component, GestureContext context, GestureType gesture), GestureAction>();
 
             var response = await ProductCase.GestureApi.GetMappingsAsync();
-            var map = Convert(response);
-
-            return map;
+            return Convert(response);
         }
 
         public Task<bool> SetButtonMappingAsync(GestureMapping mapping, CancellationToken token = default)

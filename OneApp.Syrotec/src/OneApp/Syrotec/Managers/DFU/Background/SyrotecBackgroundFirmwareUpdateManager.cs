@@ -238,9 +238,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
                     var resumePoint = rsp.GetDataOrThrowException().resumePoint;
                     _logger.Info($"Resume point is {resumePoint}");
 
-                    var state = ConvertResumePoint(resumePoint);
-
-                    return state;
+                    return ConvertResumePoint(resumePoint);
                 }
                 catch (Exception e)
                 {
