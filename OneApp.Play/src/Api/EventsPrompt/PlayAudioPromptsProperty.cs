@@ -30,9 +30,8 @@ namespace OneApp.Play.Api.EventsPrompt
                 valobject.Add(PlayAudioPromptsHelper.ConvertByteToAudioIndicatorType(b));
 
             }
-            PlayAudioPromptsData writeStruct = new PlayAudioPromptsData(
+            return new PlayAudioPromptsData(
                   valobject);
-            return writeStruct;
         }
 
         protected override byte[] InnerWrite(AudioIndicatorModel result)

@@ -79,14 +79,13 @@ namespace OneApp.Play.Api.GVA
 
         private AutomaticStandbyStatus GetAutomaticStandby(byte byteValue)
         {
-            AutomaticStandbyStatus automaticStandbyStatus = byteValue switch
+            return byteValue switch
             {
                 0 => AutomaticStandbyStatus.Disabled,
                 1 => AutomaticStandbyStatus.Enabled,
                 2 => AutomaticStandbyStatus.BeforeLink,
                 _ => AutomaticStandbyStatus.Disabled,
             };
-            return automaticStandbyStatus;
         }
 
         /// <summary>

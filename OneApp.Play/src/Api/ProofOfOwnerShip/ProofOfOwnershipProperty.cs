@@ -41,7 +41,6 @@ public class ProofOfOwnershipProperty : ByteArrayProperty<ProofOfOwnershipData, 
         var configured = result.IsConfigured ? (byte)0x01 : (byte)0x00;
         // Written as one flag byte followed by the two code bytes, mirroring the read layout.
         var ownershipCode = BitConverter.GetBytes(result.OwnershipCode);
-        var data = new byte[] { configured, ownershipCode[0], ownershipCode[1] };
-        return data;
+        return new byte[] { configured, ownershipCode[0], ownershipCode[1] };
     }
 }

@@ -38,13 +38,11 @@ public static class FirmwareDowngradeProvider
         };
         
         // The ca18 identifier matches the prefix of the firmware identifier used above.
-        var a1Down = new Product
+        return new Product
         {
             Identifier = "ca18",
             Name = "A1",
             OtaUpdates = [ota] 
         };
-
-        return a1Down;
     }
 }
