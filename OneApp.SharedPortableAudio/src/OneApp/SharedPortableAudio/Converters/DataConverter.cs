@@ -20,8 +20,7 @@ public static class DataConverter
         var commandBytes = BitConverter.GetBytes(featureWithLastDataId);
         // Reversing gives big-endian order, and leading zero bytes are dropped, so the id bytes CE
         // 1B 04 come first.
-        var result = commandBytes.AsEnumerable().Reverse().SkipWhile(b => b == 0).ToArray();
-        return result;
+        return commandBytes.AsEnumerable().Reverse().SkipWhile(b => b == 0).ToArray();
     }
 
     /// <summary>

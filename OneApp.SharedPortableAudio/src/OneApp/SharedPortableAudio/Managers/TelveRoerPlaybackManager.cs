@@ -285,8 +285,7 @@ namespace OneApp.SharedPortableAudio.Managers
                 // A new list is built each time, so a list a subscriber already holds is never
                 // changed afterwards.
                 List<PlayerTrackMetadata> playlist = [];
-                var telveRoerPlayQueue = _player.GetPlayQueue();
-                foreach (var item in telveRoerPlayQueue)
+                foreach (var item in _player.GetPlayQueue())
                 {
                     var metadata = item.ToPlayerTrackMetadata();
                     playlist.Add(metadata);

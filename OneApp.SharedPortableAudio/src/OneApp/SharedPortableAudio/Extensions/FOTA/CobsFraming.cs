@@ -44,9 +44,7 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
             /*
              * Add start and end bytes
              */
-            byte[] cobsFrame = AddStartEndBytes(encodedBuffer);
-
-            return cobsFrame;
+            return AddStartEndBytes(encodedBuffer);
         }
 
         public byte[] DecodeData(byte[] buffer)

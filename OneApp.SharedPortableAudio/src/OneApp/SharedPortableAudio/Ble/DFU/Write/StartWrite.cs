@@ -50,7 +50,6 @@ public class StartWrite : IOtaWrite
         var safeFirmwareLength = new byte[3]; //Firmware length should always fit in 3 bytes. 
         // Shorter results are zero-padded at the high end; for example, 1000 becomes E8 03 00.
         Array.Copy(firmwareLength, safeFirmwareLength, firmwareLength.Length);
-        var combinedBytes = ByteHelper.Combine(command, length, identifier, reserved, safeFirmwareLength);
-        Content = combinedBytes;
+        Content = ByteHelper.Combine(command, length, identifier, reserved, safeFirmwareLength);
     }
 }
