@@ -31,15 +31,13 @@ public class ZenithNetworkManager : IProductNetworkManager
         if (responseContent.IsSuccessful)
         {
             var networkStatus = responseContent.Result;
-            var networkSettings = new NetworkSettings()
+            return new NetworkSettings()
             {
                 IpAddress = networkStatus?.Wireless.IpInfo.IpAddress,
                 WifiQuality = networkStatus?.Wireless.NetworkInfo.Quality.ToString(),
                 WifiStatus = ConvertToNetworkInterfaceStatus(networkStatus?.Wireless.Status.Value),
                 RssiLevel = networkStatus?.Wireless.NetworkInfo.RssiLevel,
             };
-
-            return networkSettings;
 
         }
 
