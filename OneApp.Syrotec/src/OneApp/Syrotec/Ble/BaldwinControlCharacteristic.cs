@@ -281,9 +281,9 @@ public class BaldwinControlCharacteristic
         }
     }
 
-    private void OnTransmissionFailure(Exception obj)
+    private void OnTransmissionFailure(Exception exception)
     {
-        OperationFailed?.Invoke(this, new OperationFailedEventArgs(obj));
+        OperationFailed?.Invoke(this, new OperationFailedEventArgs(exception));
     }
 
     private void OnValueUpdated(object sender, CharacteristicUpdatedEventArgs e)

@@ -132,9 +132,9 @@ public static class BaldwinAnalyticsDataConverter
         {
             // The 24-bit count is in 300-second steps. For example, bytes 01 00 00 give 300
             // seconds after the Unix epoch in UTC.
-            int abstimevists = (eventBytes[1] + (eventBytes[2] << 8) + (eventBytes[3] << 16)) * 300;
+            int secondsSinceEpoch = (eventBytes[1] + (eventBytes[2] << 8) + (eventBytes[3] << 16)) * 300;
             var time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            time = time.AddSeconds(abstimevists);
+            time = time.AddSeconds(secondsSinceEpoch);
             return new BaldwinAnalyticsEvent(0xFF, time, []);
         }
 

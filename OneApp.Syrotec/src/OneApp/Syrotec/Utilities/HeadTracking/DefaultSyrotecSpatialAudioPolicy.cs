@@ -92,9 +92,9 @@ namespace OneApp.Syrotec.Utilities.HeadTracking
         {
             if (HasZeroDayUpdate)
             {
-                SpatialAudioValues.SpatialAudioMode? obj = await base.Product.SyrotecSpatialAudio.GetSpatialAudioModeAsync();
+                SpatialAudioValues.SpatialAudioMode? spatialAudioMode = await base.Product.SyrotecSpatialAudio.GetSpatialAudioModeAsync();
                 // A null mode from the device stays null instead of being converted.
-                return (!obj.HasValue) ? ((SpatialAudioValues.StereoVirtualizerMode?)null) : new SpatialAudioValues.StereoVirtualizerMode?(Convert(obj.GetValueOrDefault()));
+                return (!spatialAudioMode.HasValue) ? ((SpatialAudioValues.StereoVirtualizerMode?)null) : new SpatialAudioValues.StereoVirtualizerMode?(Convert(spatialAudioMode.GetValueOrDefault()));
             }
 
             // Firmware without the launch update only exposes the stereo virtualizer, which
