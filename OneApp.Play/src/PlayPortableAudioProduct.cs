@@ -260,9 +260,9 @@ public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
     {
         if (TrueWirelessProperty != null)
         {
-            // Altercate builds the value written back into the local state right after the write,
+            // ToTrueWirelessRead builds the value written back into the local state right after the write,
             // without waiting for a notification.
-            await TrueWirelessProperty.WriteAsync(trueWirelessWrite, token, false, Altercate);
+            await TrueWirelessProperty.WriteAsync(trueWirelessWrite, token, false, ToTrueWirelessRead);
         }
     }
 
@@ -292,12 +292,12 @@ public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
     /// Keeps the current true-wireless status and takes the channel from the first element of the
     /// command content. It returns an empty read when there is no command body or no current value.
     /// </summary>
-    private TrueWirelessRead Altercate(TrueWirelessWrite e)
+    private TrueWirelessRead ToTrueWirelessRead(TrueWirelessWrite e)
     {
         if (e.CommandBody != null && WirelessRead != null)
         {
-            var obj = (ChannelSettings)e.CommandBody.Content[0];
-            return new TrueWirelessRead((byte)WirelessRead.TwsStatus, (byte)obj);
+            var channelSettings = (ChannelSettings)e.CommandBody.Content[0];
+            return new TrueWirelessRead((byte)WirelessRead.TwsStatus, (byte)channelSettings);
         }
 
         return new TrueWirelessRead();

@@ -24,14 +24,14 @@ namespace OneApp.Play.Api.EventsPrompt
         /// </summary>
         protected override PlayAudioPromptsData InnerRead(byte[] data)
         {
-            List<AudioIndicatorMethodsEnum> valobject = new List<AudioIndicatorMethodsEnum>();
+            List<AudioIndicatorMethodsEnum> methods = new List<AudioIndicatorMethodsEnum>();
             foreach (byte b in data)
             {
-                valobject.Add(PlayAudioPromptsHelper.ConvertByteToAudioIndicatorType(b));
+                methods.Add(PlayAudioPromptsHelper.ConvertByteToAudioIndicatorType(b));
 
             }
             return new PlayAudioPromptsData(
-                  valobject);
+                  methods);
         }
 
         protected override byte[] InnerWrite(AudioIndicatorModel result)
