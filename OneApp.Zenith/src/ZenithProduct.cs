@@ -105,7 +105,7 @@ public class ZenithProduct : IProduct, IEquatable<ZenithProduct>
     /// <summary>
     /// The connection value is ignored; listeners read IsReachable themselves.
     /// </summary>
-    private void OnConnectionChanged(bool obj)
+    private void OnConnectionChanged(bool isConnected)
     {
         IsReachableChanged?.Invoke(this, new ProductEventArgs(this));
     }
