@@ -116,7 +116,7 @@ namespace OneApp.Syrotec.Ble.Protocol
             if (receivedSequenceNumber == 0)
             {
                 //the first frame needs an additional 2 bytes for the length and version encoding
-                if (payload.Length < 3)
+                if (payload.Length < HeaderLengthForFirstFrame)
                 {
                     _log.Info("Received payload that is too short for the initial frame");
                     return new ReceivedFrame(ReceivedFrameStatus.InvalidFormat);
@@ -158,11 +158,11 @@ namespace OneApp.Syrotec.Ble.Protocol
 
                 // Data is a view over the caller's array, not a copy. A 3-byte first frame yields
                 // empty data.
-                return new ReceivedFrame(ReceivedFrameStatus.Accepted, receivedSequenceNumber, new ArraySegment<byte>(payload, 3, payload.Length - 3), length);
+                return new ReceivedFrame(ReceivedFrameStatus.Accepted, receivedSequenceNumber, new ArraySegment<byte>(payload, HeaderLengthForFirstFrame, payload.Length - HeaderLengthForFirstFrame), length);
             }
 
             // Length 0 marks a continuation frame, and IsFirstFrame depends on this.
-            return new ReceivedFrame(ReceivedFrameStatus.Accepted, receivedSequenceNumber, new ArraySegment<byte>(payload, 1, payload.Length - 1), 0);
+            return new ReceivedFrame(ReceivedFrameStatus.Accepted, receivedSequenceNumber, new ArraySegment<byte>(payload, HeaderLengthForOtherFrame, payload.Length - HeaderLengthForOtherFrame), 0);
         }
 
         /// <summary>
