@@ -33,7 +33,7 @@ public class BatteryProperty : ByteArrayProperty<PlayBatteryData, int>
             throw new ArgumentException("Battery data is malformed");
         }
         // A one-byte payload has no left value, so the left level is set to NoData.
-        return new PlayBatteryData(data[0], data.Length >= 2 ? data[1] : PlayBatteryData.NoData);
+        return new PlayBatteryData(data[StandardBatteryOrRightEarBud], data.Length >= 2 ? data[LeftEarBud] : PlayBatteryData.NoData);
     }
 
     protected override byte[] InnerWrite(int result)
