@@ -101,7 +101,7 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 			if (result?.IsSuccess == true)
 			{
 				// The step is clamped to 0..127, so -1 from level 0 stays at 0.
-				int volumeLevel = RangeValue.EnsureWithinLimits(result.Value - 1, 0, VolumeDefaultMaximum);
+				int volumeLevel = RangeValue.EnsureWithinLimits(result.Value - VolumeAdjustmentAmount, 0, VolumeDefaultMaximum);
 				SetPlayerVolume(volumeLevel, adjustmentOrigin);
 			}
 		}
@@ -115,7 +115,7 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 			if (result.IsSuccess)
 			{
 				// A step from level 127 gives 128, which is clamped back to 127.
-				int volumeLevel = RangeValue.EnsureWithinLimits(result.Value + 1, 0, VolumeDefaultMaximum);
+				int volumeLevel = RangeValue.EnsureWithinLimits(result.Value + VolumeAdjustmentAmount, 0, VolumeDefaultMaximum);
 				SetPlayerVolume(volumeLevel, adjustmentOrigin);
 			}
 		}
