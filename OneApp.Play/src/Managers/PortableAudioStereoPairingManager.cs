@@ -134,9 +134,9 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
             {
                 if (play?.TrueWirelessProperty != null)
                 {
-                    var r = await play!.TrueWirelessProperty!.Value.ValueTask;
-                    var e = r.Value;
-                    OnTrueWirelessChanged(this, e);
+                    var readResult = await play!.TrueWirelessProperty!.Value.ValueTask;
+                    var trueWirelessRead = readResult.Value;
+                    OnTrueWirelessChanged(this, trueWirelessRead);
                 }
             }
         }
