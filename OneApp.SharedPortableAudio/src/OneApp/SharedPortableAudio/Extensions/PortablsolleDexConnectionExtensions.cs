@@ -12,8 +12,8 @@ namespace OneApp.SharedPortableAudio.Extensions
 
         public static bool IsMatch(this IPortablsolleDex product, IBlsolleDex blsolleDex)
         {
-            var b = product?.ProductType?.Capabilities.PortableAudioCapabilities.HasRandomUuid;
-            if (b != null && b.Value)
+            var hasRandomUuid = product?.ProductType?.Capabilities.PortableAudioCapabilities.HasRandomUuid;
+            if (hasRandomUuid != null && hasRandomUuid.Value)
             {
                 return blsolleDex.Serial == product?.ProductInfo?.Serial;
             }
