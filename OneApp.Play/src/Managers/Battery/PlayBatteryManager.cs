@@ -46,7 +46,7 @@ public class PlayBatteryManager : PortableAudioProductManagerBase, IProductBatte
     {
         if (PlayProduct?.BatteryProperty != null)
         {
-            PlayProduct.BatteryProperty.ValueChanged += OnBattyDataChanged;
+            PlayProduct.BatteryProperty.ValueChanged += OnBatteryDataChanged;
         }
 
         if (PlayProduct?.BatteryExtendedProperty != null)
@@ -59,7 +59,7 @@ public class PlayBatteryManager : PortableAudioProductManagerBase, IProductBatte
     {
         if (PlayProduct?.BatteryProperty != null)
         {
-            PlayProduct.BatteryProperty.ValueChanged -= OnBattyDataChanged;
+            PlayProduct.BatteryProperty.ValueChanged -= OnBatteryDataChanged;
         }
 
         if (PlayProduct?.BatteryExtendedProperty != null)
@@ -115,7 +115,7 @@ public class PlayBatteryManager : PortableAudioProductManagerBase, IProductBatte
         }
     }
 
-    private void OnBattyDataChanged(object sender, PlayBatteryData batteryData)
+    private void OnBatteryDataChanged(object sender, PlayBatteryData batteryData)
     {
         SetAndRaiseBatteryInfoChanged();
     }
