@@ -66,10 +66,10 @@ public class ZenithPowerManager : IProductPowerManager
     /// </summary>
     public async Task<bool> EnterRebootAsync()
     {
-        var success = await _powerApi.Reboot();
-        if (!success.IsSuccessful)
+        var response = await _powerApi.Reboot();
+        if (!response.IsSuccessful)
         {
-            _logger.Warn($"Failed rebooting {success.ResponseError}");
+            _logger.Warn($"Failed rebooting {response.ResponseError}");
             return false;
         }
 
