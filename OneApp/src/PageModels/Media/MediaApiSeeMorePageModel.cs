@@ -92,7 +92,7 @@ public class MediaApiSeeMorePageModel : MediaSeeMorePageModelBase
     /// </summary>
     protected virtual void MediaItemSelected(MediaListItemCellViewModelBase mediaListItemCellViewModelBase)
     {
-        var showTrackPlaySelector = MediaItems.Select(x => (object)x.DataSource).Cast<ITrack>();
+        var showTrackPlaySelector = MediaItems.Select(x => x.DataSource).Cast<ITrack>();
         MediaSeeMoreContentExecutor?.PlayMediaItem(mediaListItemCellViewModelBase, ContentId ?? string.Empty, showTrackPlaySelector);
     }
 

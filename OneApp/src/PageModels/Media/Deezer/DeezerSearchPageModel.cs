@@ -269,7 +269,7 @@ namespace OneApp.PageModels.Media.Deezer
             buttonContainerViewModel.UseSecondaryButton(FeatureResources.GeneralCancel, new RelayCommand(() => { }));
             buttonContainerViewModel.UseDestructiveButton(FeatureResources.GeneralClear, new RelayCommand(ClearSearchHistory));
 
-            var sheet = new ListSheetModel(FeatureResources.TidalClearSearchHistory, string.Empty, (List<ActionCellBaseViewModel>)null, buttonContainerViewModel, string.Empty);
+            var sheet = new ListSheetModel(FeatureResources.TidalClearSearchHistory, string.Empty, null, buttonContainerViewModel, string.Empty);
             await _sheetManager.DisplayListSheetAsync(sheet, false);
         }
 

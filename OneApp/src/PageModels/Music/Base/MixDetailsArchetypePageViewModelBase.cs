@@ -132,7 +132,7 @@ public abstract class MixDetailsArchetypePageViewModelBase<TMix> : MediaDetailsA
     protected virtual void OnPlayContent(bool shuffle = false)
     {
         // Mix browse only supports tracks that's why we retrieve this way
-        var items = (IEnumerable<AppTrack>) CollectionVM.Items.Cast<MusicListItemCellViewModel>().Select(x => x.DataSource).Cast<AppTrack>();
+        var items = CollectionVM.Items.Cast<MusicListItemCellViewModel>().Select(x => x.DataSource).Cast<AppTrack>();
         // When a Mix contains Deezer content we also need to react to the equivalent Tidal track
         AppTrack appTrack = items.FirstOrDefault();
         // A Deezer first track with an alternative reports that id even when shuffling, because

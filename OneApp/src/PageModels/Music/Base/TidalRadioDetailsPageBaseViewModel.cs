@@ -69,7 +69,7 @@ public abstract class TidalRadioDetailsPageBaseViewModel : MediaDetailsArchetype
     /// </summary>
     protected string GetContentItemId(IDictionary<string, string> navigationParameters)
     {
-        return (ParseNavigationParameter<string>(navigationParameters, ContentIdParameterKey) as string) ??
+        return ParseNavigationParameter<string>(navigationParameters, ContentIdParameterKey) ??
                string.Empty;
     }
 

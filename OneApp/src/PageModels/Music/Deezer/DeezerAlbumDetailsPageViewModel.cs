@@ -40,7 +40,7 @@ namespace OneApp.PageModels.Music.Deezer
 
         protected override async Task OnDerivedViewInitializedAsync(AppDeezerAlbum appAlbum)
         {
-            this.HeaderTags.CreateAndAddTag($"{((AppAlbum)appAlbum).ReleaseYear}");
+            this.HeaderTags.CreateAndAddTag($"{appAlbum.ReleaseYear}");
 
             // The tag is created hidden so the header layout is fixed before tracks arrive; it
             // only becomes visible once a loaded track is marked explicit.
@@ -49,7 +49,7 @@ namespace OneApp.PageModels.Music.Deezer
 
             // Favourite state is read synchronously from the manager, so it is set before the
             // track request starts and does not wait on the network.
-            var isFavorite = _deezerMusicManager.IsMediaFavorite((AppAlbum)appAlbum);
+            var isFavorite = _deezerMusicManager.IsMediaFavorite(appAlbum);
 
             this.SetIsFavorite(isFavorite);
 
@@ -58,17 +58,17 @@ namespace OneApp.PageModels.Music.Deezer
 
         protected override void NavigateToMediaDetailsSearchPage()
         {
-            this.AppServices.Navigation.Media.NavigateToMediaApiSearchPage(Sources.Shared.Models.MediaDataTypesEnum.Deezer_Tracks, ((AppAlbum)this.Album).Title, ((AppAlbum)this.Album).TracksUrl);
+            this.AppServices.Navigation.Media.NavigateToMediaApiSearchPage(Sources.Shared.Models.MediaDataTypesEnum.Deezer_Tracks, this.Album.Title, this.Album.TracksUrl);
         }
 
         protected override Task<bool> AddItemToFavouritesAsync()
         {
-            return this._deezerMusicManager.AddMediaToFavoritesAsync((AppAlbum)this.Album);
+            return this._deezerMusicManager.AddMediaToFavoritesAsync(this.Album);
         }
 
         protected override Task<bool> RemoveItemFromFavouritesAsync()
         {
-            return this._deezerMusicManager.RemoveMediaFromFavoriteAsync((AppAlbum)this.Album);
+            return this._deezerMusicManager.RemoveMediaFromFavoriteAsync(this.Album);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace OneApp.PageModels.Music.Deezer
         {
             // If the retriever returns an empty list, the page gets no items and the explicit tag
             // stays hidden.
-            var tracks = await this._contentRetriever.GetDeezerTracksAsync(((AppAlbum)this.Album).TracksUrl);
+            var tracks = await this._contentRetriever.GetDeezerTracksAsync(this.Album.TracksUrl);
 
             var items = MainMediaItemCellFactory.ConvertTracksToAlbumItemCells(
                 tracks,

@@ -48,9 +48,9 @@ namespace OneApp.PageModels.Music.Deezer
         {
             // The header subtitle is passed as an empty string; a missing image leaves the image
             // URL null rather than throwing.
-            this.SetHeaderInfo(((AppArtist)appArtist).Image?.LargeImageUrl, ((AppArtist)appArtist).Name, string.Empty);
+            this.SetHeaderInfo(appArtist.Image?.LargeImageUrl, appArtist.Name, string.Empty);
 
-            var isFavorite = _deezerMusicManager.IsMediaFavorite((AppArtist)appArtist);
+            var isFavorite = _deezerMusicManager.IsMediaFavorite(appArtist);
 
             this.SetIsFavorite(isFavorite);
 
@@ -59,12 +59,12 @@ namespace OneApp.PageModels.Music.Deezer
 
         protected override Task<bool> AddItemToFavouritesAsync()
         {
-            return this._deezerMusicManager.AddMediaToFavoritesAsync((AppArtist)this.Artist);
+            return this._deezerMusicManager.AddMediaToFavoritesAsync(this.Artist);
         }
 
         protected override Task<bool> RemoveItemFromFavouritesAsync()
         {
-            return this._deezerMusicManager.RemoveMediaFromFavoriteAsync((AppArtist)this.Artist);
+            return this._deezerMusicManager.RemoveMediaFromFavoriteAsync(this.Artist);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace OneApp.PageModels.Music.Deezer
 
         private async Task<MediaDetailsGroup> GetArtistTracksAsync()
         {
-            var tracks = await this._mediaContentRetriever.Artists.GetDeezerArtistTopTracksAsync(((AppArtist)this.Artist).Id);
+            var tracks = await this._mediaContentRetriever.Artists.GetDeezerArtistTopTracksAsync(this.Artist.Id);
 
             var group = new MediaDetailsGroup(FeatureResources.MusicHeaderChartTracks, MediaDetailsGroupType.Tracks);
 
@@ -121,12 +121,12 @@ namespace OneApp.PageModels.Music.Deezer
 
         private void SeeMoreTracks()
         {
-            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistTopTracks, ((AppArtist)this.Artist).Name, ((AppArtist)this.Artist).Id);
+            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistTopTracks, this.Artist.Name, this.Artist.Id);
         }
 
         private async Task<MediaDetailsGroup> GetRelatedArtistAsync()
         {
-            var similarArtists = await this._mediaContentRetriever.Artists.GetDeezerRelatedArtistsAsync(((AppArtist)this.Artist).Id);
+            var similarArtists = await this._mediaContentRetriever.Artists.GetDeezerRelatedArtistsAsync(this.Artist.Id);
 
             var group = new MediaDetailsGroup(FeatureResources.HeaderLabelRelatedArtists, MediaDetailsGroupType.RelatedArtists);
 
@@ -143,7 +143,7 @@ namespace OneApp.PageModels.Music.Deezer
 
         private void SeeMoreArtists()
         {
-            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistRelated, ((AppArtist)this.Artist).Name, ((AppArtist)this.Artist).Id);
+            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistRelated, this.Artist.Name, this.Artist.Id);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace OneApp.PageModels.Music.Deezer
         /// </summary>
         private async Task<MediaDetailsGroup> GetArtistAlbumsAsync()
         {
-            var artistAlbums = await this._mediaContentRetriever.Artists.GetDeezerArtistAlbumsAsync(((AppArtist)this.Artist).Id);
+            var artistAlbums = await this._mediaContentRetriever.Artists.GetDeezerArtistAlbumsAsync(this.Artist.Id);
 
             var group = new MediaDetailsGroup(FeatureResources.HeaderLabelAlbums, MediaDetailsGroupType.Albums);
 
@@ -172,7 +172,7 @@ namespace OneApp.PageModels.Music.Deezer
         /// </summary>
         private void SeeMoreRelatedTracks()
         {
-            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistAlbums, ((AppArtist)this.Artist).Name, ((AppArtist)this.Artist).Id);
+            this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistAlbums, this.Artist.Name, this.Artist.Id);
         }
     }
 }
