@@ -299,7 +299,7 @@ public class HomesPageModel : ContentArchetypeViewModel
                         // Update cell title
                         cell.Title = location.Name;
                         // Update cell product text
-                        ((InfoActionCellViewModel)cell).InfoValue = productText;
+                        cell.InfoValue = productText;
                     }
                 }
             }

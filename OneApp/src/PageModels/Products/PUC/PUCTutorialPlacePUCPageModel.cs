@@ -43,7 +43,7 @@ public class PUCTutorialPlacePUCPageModel : ImageTextArchetypeViewModel
         // Writes the setting back into the shared parameters before advancing, so the next
         // component reads the value this page was opened with.
         SetupConductor.Parameters.PUCSourceSetting = _setting;
-        SetupConductor.NextComponentAsync((ProductParameter)null!);
+        SetupConductor.NextComponentAsync(null);
     }
 
     private string Convert(PUCSettingsOutput? output)

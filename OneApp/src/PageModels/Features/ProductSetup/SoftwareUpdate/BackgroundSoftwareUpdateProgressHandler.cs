@@ -16,7 +16,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
         public BehaviorSubject<SoftwareUpdateProgress> GlobalUpdateStateChanged { get; } =
             new BehaviorSubject<SoftwareUpdateProgress>(
                 new SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum.None,
-                    (double?)-1d));
+                    -1d));
 
         // Track underlying background managers and their latest progress to compute an aggregated state.
         private readonly List<ISyrotecBackgroundSoftwareUpdateManager> _managers = [];
@@ -99,7 +99,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                 // Initialize with a conservative in-progress snapshot to avoid instantly reporting Finished
                 _managerProgress[manager] = new SoftwareUpdateProgress(
                     manager.CurrentUpdateState,
-                    (double?)-1d); // unknown progress
+                    -1d); // unknown progress
             }
         }
 

@@ -148,7 +148,7 @@ public abstract class SetupSoftwareUpdatePageViewModelBase
     private void SetupProductSpecificFeatures()
     {
         Unfinished.DE16.TODO_BEFORE_RELEASE("BleConnectedAudioProduct is null, because we are using BlePortableAudioProduct in the Parameters??. This happens in the FTS as well");
-        var productTypeFromBlsolleDex = ProductTypeFactory.GetProductTypeByBlsolleDex((IBlsolleDex)SetupConductor.Parameters?.BleConnectedAudioProduct);
+        var productTypeFromBlsolleDex = ProductTypeFactory.GetProductTypeByBlsolleDex(SetupConductor.Parameters?.BleConnectedAudioProduct);
         // Falls back to the setup product type when the BLE product yields Unknown.
         var productType = productTypeFromBlsolleDex != ProductType.Unknown ? productTypeFromBlsolleDex : SetupConductor.Parameters?.ProductSetup?.ProductType;
         ProductImageType = ProductPreferenceHelper.GetPreferredImageTypeForProductType(productType, SetupConductor.Parameters.CassolleDex);

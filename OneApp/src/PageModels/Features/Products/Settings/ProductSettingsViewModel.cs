@@ -328,7 +328,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
 					// Only General cells get the switch handler detached, so switches in other
 					// groups are not covered by this loop.
-					foreach (var action in ((IEnumerable<GroupObservableCollection<ActionCellBaseViewModel>>)GroupedList)
+					foreach (var action in GroupedList
 						 .Where(x => x.TypeName == SupportCategory.General.ToString()).SelectMany(x => x))
 					{
 						if (action is SwitchActionCellViewModel switchActionCell)

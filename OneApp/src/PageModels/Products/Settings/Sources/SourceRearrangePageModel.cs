@@ -75,7 +75,7 @@ namespace OneApp.PageModels.Products.Settings.Sources
         /// A single shared placeholder instance. Every check against it compares references, so it
         /// must never be recreated.
         /// </summary>
-        private SourceCommandActionCellViewModel _emptyListCellViewModel = new(FeatureResources.RemoteListListEmpty, (ICommand?)null, null, null, null, null, false, null, null, null, true);
+        private SourceCommandActionCellViewModel _emptyListCellViewModel = new(FeatureResources.RemoteListListEmpty, null, null, null, null, null, false, null, null, null, true);
         public string? DescriptionText
         {
             get => _descriptionText;
@@ -476,7 +476,7 @@ namespace OneApp.PageModels.Products.Settings.Sources
 
         private SourceCommandActionCellViewModel CreateActionView(RemoteSourceViewModel x, bool useChevron = false, int index = 0)
         {
-            var vm = new SourceCommandActionCellViewModel(x.Title ?? string.Empty, (ICommand?)null, useChevron ? ImageType.ChevronRight : ImageType.DragHandle, null, null, null, false, null, null, null, true);
+            var vm = new SourceCommandActionCellViewModel(x.Title ?? string.Empty, null, useChevron ? ImageType.ChevronRight : ImageType.DragHandle, null, null, null, false, null, null, null, true);
 
             return vm;
         }

@@ -73,10 +73,10 @@ public class SyrotecPOOAuthenticator : POOAuthenticatorBase
                 completionSource.TrySetResult(true);
             }
 
-            ((IProduct)baldwinProduct).AncTransparency.AncTransparencyChanged += AwaitConfirmationCompletedSuccessful;
+            baldwinProduct.AncTransparency.AncTransparencyChanged += AwaitConfirmationCompletedSuccessful;
             var result = await BackgroundTask.WaitWithTimeoutAsync(completionSource.Task,
                 PortableAudioConnectionTimeouts.AwaitBaldwinPOOAuthenticationTimeOutAsTimeSpan);
-            ((IProduct)baldwinProduct).AncTransparency.AncTransparencyChanged -= AwaitConfirmationCompletedSuccessful;
+            baldwinProduct.AncTransparency.AncTransparencyChanged -= AwaitConfirmationCompletedSuccessful;
 
             return result.IsSuccess;
         }

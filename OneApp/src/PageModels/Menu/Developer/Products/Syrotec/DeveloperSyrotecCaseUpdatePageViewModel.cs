@@ -224,7 +224,7 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
     {
         try
         {
-            var connectionManager = (IProductConnectionManager)_product.SyrotecProductCaseManager.ProductCase.ConnectionManager;
+            var connectionManager = _product.SyrotecProductCaseManager.ProductCase.ConnectionManager;
             // A default token is passed by ref because Disconnect takes it that way; nothing is
             // ever cancelled through it.
             System.Threading.CancellationToken ct = default;

@@ -50,7 +50,7 @@ internal class ListeningPositionEditBassManagementPageModel : ContentArchetypeVi
         
         RedirectionLevelCell = new CommandActionCellViewModel(FeatureResources.ListeningPositionRedirectionLevel,
             new Microsoft.Maui.Controls.Command(NavigateToRedirectionLevel), ImageType.NavigationIcon,
-            null, null, null, false, (FontImageEnum?)null, (FontImageEnum?)null, null, true);
+            null, null, null, false, null, null, null, true);
         
         // Slider covers 20 to 300 with 120 as the starting value, which is also the fallback when
         // no speaker group loads.

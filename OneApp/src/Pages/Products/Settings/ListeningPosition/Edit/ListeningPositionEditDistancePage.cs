@@ -106,7 +106,7 @@ internal class ListeningPositionEditDistancePage : ContentArchetype
     {
         var spacerView = new SpacingView();
 
-        ((BindableObject)spacerView).SetBinding(
+        spacerView.SetBinding(
             VisualElement.IsVisibleProperty,
             new Binding("IsInternalShown", converter: new InvertedBoolConverter())
         );
