@@ -400,14 +400,12 @@ internal class DigitalPowerlinkConnectPageModel : ListArchetypeViewModel
             };
         }
 
-        var actionCell = new CheckboxActionCellViewModel(product.ProductInfo?.FriendlyName ?? "uknown", isSelected)
+        return new CheckboxActionCellViewModel(product.ProductInfo?.FriendlyName ?? "uknown", isSelected)
         {
             ProductInfo = DeviceInfo.Platform == DevicePlatform.iOS ? product.ProductInfo : null,
             IdentificationObject = product,
             CheckedCommand = new Command<CheckboxActionCellViewModel>(OnItemSelected)
         };
-
-        return actionCell;
     }
 
     private void SpeakerLink_SpeakerLinkAssociationChanged(object? sender, List<SpeakerLinkSecondary>? secondaries)

@@ -69,8 +69,7 @@ internal class TVStandCalibrationMenuPageModel : ListArchetypeViewModel
             // calibrated.
             bool isCalibrated = await _product.TvStand.IsStandCalibratedAsync(false);
 
-            string key = isCalibrated ? FeatureResources.GeneralCalibrated : FeatureResources.GeneralCalibratedNot;
-            _rotationLimitAction.InfoValue = key;
+            _rotationLimitAction.InfoValue = isCalibrated ? FeatureResources.GeneralCalibrated : FeatureResources.GeneralCalibratedNot;
         }
 
         await base.OnViewInitializedAsync(parameters);

@@ -154,15 +154,13 @@ public class MenuAccountEmailViewModel : ContentArchetypeViewModel
 
     private void OnEmailChanged(object sender, InputEventArgs e)
     {
-        var errorText = Validator.ValidateInputTextEmailIsAcceptable(Email.Value);
-        Email.ErrorText = errorText;
+        Email.ErrorText = Validator.ValidateInputTextEmailIsAcceptable(Email.Value);
         SaveCommand.RaiseCanExecuteChanged();
     }
 
     private void OnEmailConfirmChanged(object sender, InputEventArgs e)
     {
-        var errorText = Validator.ValidateInputTextEmailIsAcceptable(EmailConfirm.Value);
-        EmailConfirm.ErrorText = errorText;
+        EmailConfirm.ErrorText = Validator.ValidateInputTextEmailIsAcceptable(EmailConfirm.Value);
         SaveCommand.RaiseCanExecuteChanged();
     }
 

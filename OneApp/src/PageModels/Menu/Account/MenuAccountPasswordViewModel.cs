@@ -116,8 +116,7 @@ namespace OneApp.PageModels.Menu.Account
 			{
 				// Validator returns null when the length is acceptable, otherwise the message to
 				// show.
-				string zoneErrorText = Validator.ValidatePasswordLength(NewPassword.Value);
-				NewPassword.ErrorText = zoneErrorText;
+				NewPassword.ErrorText = Validator.ValidatePasswordLength(NewPassword.Value);
 			}
 
 			SaveCommand.RaiseCanExecuteChanged();

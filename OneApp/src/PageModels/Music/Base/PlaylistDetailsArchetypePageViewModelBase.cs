@@ -252,13 +252,12 @@ public abstract class PlaylistDetailsArchetypePageViewModelBase<TPlaylist> : Med
 
     private MediaActionToggleButtonViewModel CreateAssignFavoriteToSpeakerButton()
     {
-        var switchButton = new MediaActionToggleButtonViewModel(
+        return new MediaActionToggleButtonViewModel(
             ImageType.Interface_Media_Favorite_Speaker,
             ImageType.Interface_Media_Favorite_Speaker)
         {
             OuterCommand = new GuardedRelayCommand(OnAssignSpeakerFavorite),
         };
-        return switchButton;
     }
 
     /// <summary>

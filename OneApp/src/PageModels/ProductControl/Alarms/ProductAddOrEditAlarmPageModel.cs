@@ -731,8 +731,7 @@ namespace OneApp.PageModels.ProductControl.Alarms
                 AlarmTypeEnum.Timer => FeatureResources.ProductAlarmsAndTimersTimer,
                 _ => string.Empty
             };
-            var alarmInfoLabel = typeName;
-            if (await DialogService.ShowPromptAsync(FeatureResources.ProductAlarmsAndTimersDeletePrompt.SafeFormat(alarmInfoLabel.ToLower()), null, FeatureResources.GeneralRemove, FeatureResources.GeneralCancel, false, false))
+            if (await DialogService.ShowPromptAsync(FeatureResources.ProductAlarmsAndTimersDeletePrompt.SafeFormat(typeName.ToLower()), null, FeatureResources.GeneralRemove, FeatureResources.GeneralCancel, false, false))
             {
                 if (_alarm is not null
                     && _alarm.AlarmId is Guid alarmId)

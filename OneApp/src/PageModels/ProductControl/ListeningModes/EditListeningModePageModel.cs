@@ -546,7 +546,7 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
 
         private MenuInfo ConstructSavePresetMenuInfo()
         {
-            var savePresetMenuInfo = new MenuInfo
+            return new MenuInfo
             {
                 MenuItemInfos =
                 {
@@ -554,8 +554,6 @@ namespace OneApp.PageModels.ProductControl.ListeningModes
                     new MenuItemInfo(FeatureResources.CreateNew, NavigateToCreateNewListeningMode, "CreateNewButton")
                 }
             };
-
-            return savePresetMenuInfo;
         }
 
         private async void SaveListeningModeAsync()

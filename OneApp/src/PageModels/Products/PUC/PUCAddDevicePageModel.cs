@@ -273,8 +273,7 @@ public class PUCAddDevicePageModel : FixedArchetypeModel
     {
         // Null when this output has no stored setting; the next component then receives no
         // setting.
-        PUCSourceSetting? puc_setting = _settings?.FirstOrDefault(x => x.PUCSetting.Output == output);
-        SetupConductor.Parameters.PUCSourceSetting = puc_setting;
+        SetupConductor.Parameters.PUCSourceSetting = _settings?.FirstOrDefault(x => x.PUCSetting.Output == output);
 
         SetupConductor.NextComponentAsync();
     }

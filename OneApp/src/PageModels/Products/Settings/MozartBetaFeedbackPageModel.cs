@@ -257,8 +257,7 @@ public class MozartBetaFeedbackPageModel : ContentArchetypeViewModel
     {
         var editor = new EditorInputViewModel { Lines = lines };
         // The description is shown as the field's title; without one the title is an empty string.
-        var field = new FormFieldViewModel(editor) { Title = description ?? string.Empty };
-        return field;
+        return new FormFieldViewModel(editor) { Title = description ?? string.Empty };
     }
 
     #endregion

@@ -221,9 +221,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                             // assigned as they are, which clears the label.
                             if (!string.IsNullOrEmpty(releaseNoteForCaseUpdate))
                             {
-                                string htmlMessage =
-                                    Markdown.ToHtml(releaseNoteForCaseUpdate);
-                                ReleaseNotesVM.Text = htmlMessage;
+                                ReleaseNotesVM.Text = Markdown.ToHtml(releaseNoteForCaseUpdate);
                             }
                             else
                             {

@@ -258,8 +258,7 @@ public class RoomCompensationViewModel : ContentArchetypeBaseModel
 
         // The manager read here may already be the primary speaker's, so for a pair the enabled
         // state shown is the primary's, not this product's.
-        var roomCompensationEnabled = await _roomCompensationManager.IsRoomCompensationEnabledAsync();
-        _isRCEnabled = roomCompensationEnabled;
+        _isRCEnabled = await _roomCompensationManager.IsRoomCompensationEnabledAsync();
 
         if (_isFromSettings && _isRCEnabled)
         {
@@ -403,8 +402,7 @@ public class RoomCompensationViewModel : ContentArchetypeBaseModel
         if (_roomCompensationManager is not null)
         {
             await _roomCompensationManager.SetRoomCompensationEnabledAsync(false);
-            var rcState = await _roomCompensationManager.IsRoomCompensationEnabledAsync();
-            _isRCEnabled = rcState;
+            _isRCEnabled = await _roomCompensationManager.IsRoomCompensationEnabledAsync();
             CurrentState = RoomCompensationProcessState.Start;
 
             var managers = _secondarySpeakers.Select(secondarySpeaker => secondarySpeaker.RoomCompensation)

@@ -120,8 +120,7 @@ public class StereoPairMozartSelectPrimaryViewModel : FixedArchetypeModel
                 )
             );
             
-            var parameter = TaskParams.CreateSpeakerLinkPairGroupParameter(primarySpeakerProductCopy, linkedSpeakerProductCopy);
-            SetupConductor.Parameters.SpeakerLinkPairGroup = parameter;
+            SetupConductor.Parameters.SpeakerLinkPairGroup = TaskParams.CreateSpeakerLinkPairGroupParameter(primarySpeakerProductCopy, linkedSpeakerProductCopy);
             await SetupConductor.NextComponentAsync();
         }
     }

@@ -61,8 +61,7 @@ public class ProductSupportTablePageModel : ImageContentArchetypeViewModel
     /// </summary>
     protected override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
-        var productInfo = JsonSerializer.Deserialize<ProductInfo>(parameters[ProductParameterKey]);
-        ProductInfo = productInfo;
+        ProductInfo = JsonSerializer.Deserialize<ProductInfo>(parameters[ProductParameterKey]);
         var productGuideType = JsonSerializer.Deserialize<ProductGuideType>(parameters[GuideTypeParameterKey]);
         var isVideoFragment = JsonSerializer.Deserialize<bool>(parameters[IsVideoParameterKey]);
 

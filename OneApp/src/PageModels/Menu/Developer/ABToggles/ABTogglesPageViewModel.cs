@@ -32,12 +32,11 @@ public class ABTogglesPageViewModel : ListArchetypeViewModel
         // toggle states at page creation.
         var toggles = _toggleManager.GetToggles().Select(abToggle =>
         {
-            var switchActionCellViewModel = new SwitchActionCellViewModel(abToggle.Name, abToggle.IsOn)
+            return new SwitchActionCellViewModel(abToggle.Name, abToggle.IsOn)
             {
                 ItemData = abToggle,
                 ToggledCommand = new RelayCommand<SwitchActionCellViewModel>(SwitchToogled),
             };
-            return switchActionCellViewModel;
         });
 
         ActionList = new ObservableCollection<ActionCellBaseViewModel>(toggles);

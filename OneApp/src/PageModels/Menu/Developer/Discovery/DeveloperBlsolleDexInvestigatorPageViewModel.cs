@@ -172,8 +172,7 @@ public class DeveloperBlsolleDexInvestigatorPageViewModel : PageViewModelBase
         if (_portablsolleDex?.GetPortablsolleDex() is not SyrotecPortableAudioProduct audioProduct) { return "N/A"; }
 
         var volume = await audioProduct.ReadVolumeAsync();
-        var info = $"Volume={volume}";
-        return info;
+        return $"Volume={volume}";
     }
      /// <summary>
      /// A play case from the case manager takes precedence; the Syrotec product's own case is tried

@@ -101,8 +101,7 @@ public class AddRemoteControlPageModel : ContentArchetypeViewModel
         }
 
         _isPaired = true;
-        var item = new RemoteControlPairingItem { Name = name };
-        SetupConductor.Parameters.RemoteControlPairingItem = item;
+        SetupConductor.Parameters.RemoteControlPairingItem = new RemoteControlPairingItem { Name = name };
         SetupConductor.NextComponentAsync();
     }
 }

@@ -253,8 +253,7 @@ namespace OneApp.PageModels.Products.Settings.Sources {
         }
 
         private GridSelectableItemViewModel CreateDefaultPresetViewModel(int index, string id, string name) {
-            var vm = new GridSelectableItemViewModel(id, name);
-            return vm;
+            return new GridSelectableItemViewModel(id, name);
         }
         private List<GridSelectableItemViewModel> CreatePresets(bool isDarkMode, bool isGamingMode) {
             var presets = new List<GridSelectableItemViewModel>();

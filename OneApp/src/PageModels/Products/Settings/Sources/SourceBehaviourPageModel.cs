@@ -52,8 +52,7 @@ public class SourceBehaviourPageModel : ListArchetypeViewModel
         // as "true" or "false".
         _jabberId = parameters[JabberIdKey];
         _product = _productList.ResolveByJabberId(_jabberId);
-        var isTVList = JsonSerializer.Deserialize<bool>(parameters[IsTVListKey]);
-        _isTvList = isTVList;
+        _isTvList = JsonSerializer.Deserialize<bool>(parameters[IsTVListKey]);
         _isMozart = _product.ProductType.Capabilities.TypeCapabilities.SupportsMozart;
         // Only the CA44 product type gets its own body text.
         BodyTextVM.Text = _product.ProductType == ProductTypeFactory.AllProducts.CA44 ? FeatureResources.RemoteListSourceBehaviourBodyCA44 : FeatureResources.RemoteListSourceBehaviourBody;

@@ -169,14 +169,12 @@ namespace OneApp.PageModels.Products.Settings.Sources
             if (_isTvList)
             {
                 _allTvItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => _tvId != null && x.ParentId == _tvId && x.Available).ToList());
-                var tvSources = SeparateRemoteSources(_allTvItems, true);
-                Sources = tvSources;
+                Sources = SeparateRemoteSources(_allTvItems, true);
             }
             else
             {
                 _allMusicItems = new LinkedList<MozartRemoteSourceViewModel>(sources.Where(x => _musicId != null && x.ParentId == _musicId && x.Available).ToList());
-                var musicSources = SeparateRemoteSources(_allMusicItems, false);
-                Sources = musicSources;
+                Sources = SeparateRemoteSources(_allMusicItems, false);
             }
 
             await LimitSourcesInListAsync(_sources, _allRemoteItems);
@@ -187,14 +185,12 @@ namespace OneApp.PageModels.Products.Settings.Sources
             if (_isTvList)
             {
                 _allTvItems = new LinkedList<DratedexRemoteSourceViewModel>(sources);
-                var tvSources = SeparateRemoteSources(sources, true);
-                Sources = tvSources;
+                Sources = SeparateRemoteSources(sources, true);
             }
             else
             {
                 _allMusicItems = new LinkedList<DratedexRemoteSourceViewModel>(sources);
-                var musicSources = SeparateRemoteSources(sources, false);
-                Sources = musicSources;
+                Sources = SeparateRemoteSources(sources, false);
             }
         }
 
@@ -476,9 +472,7 @@ namespace OneApp.PageModels.Products.Settings.Sources
 
         private SourceCommandActionCellViewModel CreateActionView(RemoteSourceViewModel x, bool useChevron = false, int index = 0)
         {
-            var vm = new SourceCommandActionCellViewModel(x.Title ?? string.Empty, null, useChevron ? ImageType.ChevronRight : ImageType.DragHandle, null, null, null, false, null, null, null, true);
-
-            return vm;
+            return new SourceCommandActionCellViewModel(x.Title ?? string.Empty, null, useChevron ? ImageType.ChevronRight : ImageType.DragHandle, null, null, null, false, null, null, null, true);
         }
 
         private RemoteControlConfigureItemViewModel CreateRemoteControlViewModel(SourceCommandActionCellViewModel vm)

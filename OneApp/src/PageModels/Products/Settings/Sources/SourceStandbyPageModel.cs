@@ -201,8 +201,7 @@ public class SourceStandbyPageModel : ListArchetypeViewModel
                 }
                 else if (_tvButton != null)
                 {
-                    var id = _sourceItems.FirstOrDefault(x => x.Title == _newSourceId)!.Id;
-                    _tvButton.SourceId = id;
+                    _tvButton.SourceId = _sourceItems.FirstOrDefault(x => x.Title == _newSourceId)!.Id;
                     await _product.ProductSnapshotManager.PersistTvOrMusicSnapShotAsync(_tvButton);
                 }
             }
@@ -227,8 +226,7 @@ public class SourceStandbyPageModel : ListArchetypeViewModel
             }
             else if (_musicButton != null)
             {
-                var id = _sourceItems.FirstOrDefault(x => x.Title == _newSourceId)!.Id;
-                _musicButton.SourceId = id;
+                _musicButton.SourceId = _sourceItems.FirstOrDefault(x => x.Title == _newSourceId)!.Id;
                 await _product.ProductSnapshotManager.PersistTvOrMusicSnapShotAsync(_musicButton);
             }
         }

@@ -45,13 +45,11 @@ public class SyrotecPOOAuthenticator : POOAuthenticatorBase
         {
             if (useFallback)
             {
-                bool? successful = await AwaitConfirmationUsingFallbackAsync();
-                return successful;
+                return await AwaitConfirmationUsingFallbackAsync();
             }
             else
             {
-                var successful = await AwaitConfirmationAsync(productInfo);
-                return successful;
+                return await AwaitConfirmationAsync(productInfo);
             }
         }
 

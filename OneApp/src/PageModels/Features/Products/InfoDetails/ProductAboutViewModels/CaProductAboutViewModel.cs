@@ -161,8 +161,7 @@ internal class CaProductAboutViewModel : ProductAboutViewModel
             _cloudItem != null)
         {
             var cloudConnectionStatus = await _cloudConnector.GetCloudConnectionStatusAsync(selectedProduct);
-            string cloudStatusString = cloudConnectionStatus.ToFeatureResource();
-            _cloudItem.InfoValue = cloudStatusString;
+            _cloudItem.InfoValue = cloudConnectionStatus.ToFeatureResource();
         }
     }
 
