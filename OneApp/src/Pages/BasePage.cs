@@ -222,8 +222,7 @@ namespace OneApp.Pages
         {
             // Top inset is the status bar height and bottom inset the bottom bar height, both in
             // dp.
-            Thickness safeAreaInsets = new Thickness(0, AndroidWindowProperties.StatusBarHeightDP, 0, AndroidWindowProperties.BottomBarHeightDP);
-            SafeAreas = safeAreaInsets;
+            SafeAreas = new Thickness(0, AndroidWindowProperties.StatusBarHeightDP, 0, AndroidWindowProperties.BottomBarHeightDP);
             return SafeAreas ?? new Thickness(0);
         }
 

@@ -20,11 +20,9 @@ public class ShowChinesePrivacyPolicyOrTermsAndConditionsPage : ContentArchetype
     
     private void PrepareUI()
     {
-        var layout = new AppStackLayout(StackOrientation.Vertical)
+        Container = new AppStackLayout(StackOrientation.Vertical)
         {
             Children = { new BodyTextView(_pageModel.BodyTextModel) }
         };
-
-        Container = layout;
     }
 }

@@ -127,23 +127,20 @@ internal class MenuContactInformationPage : ContentArchetype
     }
     private SelectInput InitializeAreaCodeSelect()
     {
-        SelectInput areaCodeSelect = new SelectInput
+        return new SelectInput
         {
             HeightRequest = _defaultEntryCellHeight,
             VerticalOptions = LayoutOptions.Start,
             BindingContext = _viewModel.AreaCodeSelect,
         };
-
-        return areaCodeSelect;
     }
 
     private FormFieldView InitializePhoneNumberField()
     {
-        var phoneNumberField = new FormFieldView
+        return new FormFieldView
         {
             BindingContext = _viewModel.PhoneNumber
         };
-        return phoneNumberField;
     }
 
     private void InitializeAddressField()

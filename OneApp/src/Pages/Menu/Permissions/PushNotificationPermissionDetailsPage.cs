@@ -14,8 +14,7 @@ public class PushNotificationPermissionDetailsPage : ContentArchetype
     public PushNotificationPermissionDetailsPage(PushNotificationPermissionDetailsPageViewModel viewModel)
         : base(viewModel)
     {
-        var bodyText = new BodyTextView(viewModel.BodyTextVM);
-        Container = bodyText;
+        Container = new BodyTextView(viewModel.BodyTextVM);
     }
 
     #endregion

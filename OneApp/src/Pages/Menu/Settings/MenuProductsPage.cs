@@ -34,9 +34,8 @@ public class MenuProductsPage : FixedArchetype
         _hidsolleDexsCollectionView = new CollectionView();
         _hidsolleDexsCollectionView.ItemsSource = model.MenuHidsolleDexItems;
         _hidsolleDexsCollectionView.ItemTemplate = new DataTemplate(CreateHidsolleDexCell);
-        var header = new BodyTextView(_viewModel.BodyTextViewModel);
         // The explanatory text sits as the header, so it scrolls with the hide list.
-        _hidsolleDexsCollectionView.Header =  header;
+        _hidsolleDexsCollectionView.Header = new BodyTextView(_viewModel.BodyTextViewModel);
         
         Container = _sortableCollectionView;
     }

@@ -10,7 +10,6 @@ public class SwapCaseLandingPagePage : ImageContentArchetype
         base(model, showLogo: true)
     {
         // The body is the whole content; the image and logo come from the base archetype.
-        BodyTextView bodyText = new BodyTextView(model.BodyTextVM);
-        Container = bodyText;
+        Container = new BodyTextView(model.BodyTextVM);
     }
 }
