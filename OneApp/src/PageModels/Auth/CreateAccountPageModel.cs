@@ -358,13 +358,10 @@ internal class CreateAccountPageModel : ContentArchetypeViewModel
         return Task.FromResult(error == null);
     }
 
-    /// <summary>
-    /// The parameter is named firstName but holds the last name value.
-    /// </summary>
-    private Task<bool> ValidateLastNameAsync(string firstName)
+    private Task<bool> ValidateLastNameAsync(string lastName)
     {
         CreateAccountCommand.NotifyCanExecuteChanged();
-        string? error = Validator.ValidateInputTextIsEmpty(firstName, FeatureResources.RegisterLabelLastName);
+        string? error = Validator.ValidateInputTextIsEmpty(lastName, FeatureResources.RegisterLabelLastName);
         if (LastNameFormViewModel != null && !string.IsNullOrEmpty(error))
         {
             LastNameFormViewModel.ErrorText = error;

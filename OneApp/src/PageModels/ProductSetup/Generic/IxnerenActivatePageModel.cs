@@ -191,16 +191,16 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		PopulateAddressInfo();
 		// These handlers re-evaluate CanExecuteExtendWarranty whenever any input changes; without
 		// them the primary button would keep the enabled state it had when the page loaded.
-		SalutationSelectViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		FirstNameViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		LastNameFormViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		EmailFormViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		AddressEntryInputViewModel.PropertyChanged += CanExecuteChangedAsync;
-		AreaCodeSelectViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		PhoneNumberInputViewModel.ActionViewModel.ValueChanged += CanExecuteChangedAsync;
-		AcceptMarketingConditionsCheckboxViewModel.PropertyChanged += CanExecuteChangedAsync;
-		AcceptIxnerenTermsAndConditionsCheckboxViewModel.PropertyChanged += CanExecuteChangedAsync;
-		FooterViewModel.Primary.PropertyChanged += CanExecuteChangedAsync;
+		SalutationSelectViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		FirstNameViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		LastNameFormViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		EmailFormViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		AddressEntryInputViewModel.PropertyChanged += OnFieldChanged;
+		AreaCodeSelectViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		PhoneNumberInputViewModel.ActionViewModel.ValueChanged += OnFieldChanged;
+		AcceptMarketingConditionsCheckboxViewModel.PropertyChanged += OnFieldChanged;
+		AcceptIxnerenTermsAndConditionsCheckboxViewModel.PropertyChanged += OnFieldChanged;
+		FooterViewModel.Primary.PropertyChanged += OnFieldChanged;
 		await base.OnDerivedLoadAsync();
 	}
 
@@ -210,16 +210,16 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 	/// </summary>
 	protected override async Task OnDerivedUnloadAsync()
 	{
-		SalutationSelectViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		FirstNameViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		LastNameFormViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		EmailFormViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		AddressEntryInputViewModel.PropertyChanged -= CanExecuteChangedAsync;
-		AreaCodeSelectViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		PhoneNumberInputViewModel.ActionViewModel.ValueChanged -= CanExecuteChangedAsync;
-		AcceptMarketingConditionsCheckboxViewModel.PropertyChanged -= CanExecuteChangedAsync;
-		AcceptIxnerenTermsAndConditionsCheckboxViewModel.PropertyChanged -= CanExecuteChangedAsync;
-		FooterViewModel.Primary.PropertyChanged -= CanExecuteChangedAsync;
+		SalutationSelectViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		FirstNameViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		LastNameFormViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		EmailFormViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		AddressEntryInputViewModel.PropertyChanged -= OnFieldChanged;
+		AreaCodeSelectViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		PhoneNumberInputViewModel.ActionViewModel.ValueChanged -= OnFieldChanged;
+		AcceptMarketingConditionsCheckboxViewModel.PropertyChanged -= OnFieldChanged;
+		AcceptIxnerenTermsAndConditionsCheckboxViewModel.PropertyChanged -= OnFieldChanged;
+		FooterViewModel.Primary.PropertyChanged -= OnFieldChanged;
 		await base.OnDerivedUnloadAsync();
 	}
 
@@ -371,11 +371,11 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		// Each entry has the form "+<calling code> (<main region>)", sorted by numeric calling
 		// code; CheckPhoneNumber reads back only the digits after "+", so the region suffix is
 		// display only.
-		List<string> list = (from code in from code in _phoneNumberUtil.GetSupportedCallingCodes()
+		List<string> areaCodeOptions = (from code in from code in _phoneNumberUtil.GetSupportedCallingCodes()
 				orderby code
 				select code
 			select $"+{code} ({_phoneNumberUtil.GetRegionCodeForCountryCode(code)})").ToList();
-		SelectInputViewModel input = new SelectInputViewModel(FeatureResources.AccountSettingsPhoneNumber, list, _sheetManager, isLongList: true);
+		SelectInputViewModel input = new SelectInputViewModel(FeatureResources.AccountSettingsPhoneNumber, areaCodeOptions, _sheetManager, isLongList: true);
 		return new FormFieldViewModel(input)
 		{
 			Title = FeatureResources.GeneralAreaCode
@@ -449,10 +449,9 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 	}
 
 	/// <summary>
-	/// Despite the name this is synchronous; it only asks the guarded command to recheck whether it
-	/// can run.
+	/// Asks the guarded command to recheck whether it can run.
 	/// </summary>
-	private void CanExecuteChangedAsync(object sender, EventArgs e)
+	private void OnFieldChanged(object sender, EventArgs e)
 	{
 		ExtendWarrantyCommand.RaiseCanExecuteChanged();
 	}
@@ -479,10 +478,10 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 
 	private void PopulateAddressInfo()
 	{
-		string text = FeatureResources.AccountSettingsGoToAddressText ?? "";
+		string promptText = FeatureResources.AccountSettingsGoToAddressText ?? "";
 		if (_userAccount == null)
 		{
-			AddressEntryInputViewModel.Description = text;
+			AddressEntryInputViewModel.Description = promptText;
 			return;
 		}
 		ContactInfo? contactInfo = _userAccount.ContactInfo;
@@ -500,7 +499,7 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		string countryCode = contactInfo.CountryCode;
 		// Empty parts are dropped so the joined address has no blank lines; for example, with no
 		// Address2 and no State it has three lines: street, "zip city" and country name.
-		IEnumerable<string> source = new string[5]
+		IEnumerable<string> addressLines = new string[5]
 		{
 			address1,
 			address2,
@@ -510,8 +509,8 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		}.Where((string s) => !string.IsNullOrEmpty(s));
 		// An address is shown only when Address1 is set; without it, the zip, city, state and
 		// country alone are not shown, and the prompt text is used instead.
-		string text2 = (string.IsNullOrEmpty(contactInfo.Address1) ? string.Empty : string.Join(Environment.NewLine, source));
-		AddressEntryInputViewModel.Description = (string.IsNullOrEmpty(text2) ? text : text2);
+		string addressText = (string.IsNullOrEmpty(contactInfo.Address1) ? string.Empty : string.Join(Environment.NewLine, addressLines));
+		AddressEntryInputViewModel.Description = (string.IsNullOrEmpty(addressText) ? promptText : addressText);
 	}
 
 	private void PopulatePhoneNumber()
@@ -519,17 +518,17 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		// An unknown or missing country yields 0, and then the first supported calling code is
 		// used as the default area code.
 		int countryCodeForRegion = _phoneNumberUtil.GetCountryCodeForRegion(_userAccount?.ContactInfo?.CountryCode);
-		int num = ((countryCodeForRegion <= 0) ? _phoneNumberUtil.GetSupportedCallingCodes().FirstOrDefault() : countryCodeForRegion);
-		string text = _userAccount?.ContactInfo?.Phone;
-		if (!string.IsNullOrEmpty(text))
+		int defaultCallingCode = ((countryCodeForRegion <= 0) ? _phoneNumberUtil.GetSupportedCallingCodes().FirstOrDefault() : countryCodeForRegion);
+		string phone = _userAccount?.ContactInfo?.Phone;
+		if (!string.IsNullOrEmpty(phone))
 		{
 			try
 			{
 				// The stored number is parsed with no default region, so it only parses if it is
 				// written in international "+" form; otherwise the parse fails, is logged, and the
 				// area code stays unset.
-				PhoneNumber phoneNumber = _phoneNumberUtil.Parse(text, string.Empty);
-				AreaCodeSelectViewModel.Value = ((phoneNumber.HasNationalNumber && phoneNumber.HasCountryCode) ? $"+{phoneNumber.CountryCode}" : $"+{num}");
+				PhoneNumber phoneNumber = _phoneNumberUtil.Parse(phone, string.Empty);
+				AreaCodeSelectViewModel.Value = ((phoneNumber.HasNationalNumber && phoneNumber.HasCountryCode) ? $"+{phoneNumber.CountryCode}" : $"+{defaultCallingCode}");
 				FormatPhoneNumber(phoneNumber.CountryCode, phoneNumber.NationalNumber.ToString());
 			}
 			catch (NumberParseException ex)
@@ -539,7 +538,7 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 		}
 		else
 		{
-			AreaCodeSelectViewModel.Value = $"+{num}";
+			AreaCodeSelectViewModel.Value = $"+{defaultCallingCode}";
 		}
 	}
 
@@ -549,45 +548,42 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 	/// </summary>
 	private Task<bool> ValidateFirstNameAsync(string firstName)
 	{
-		string text = Validator.ValidateInputTextIsEmpty(firstName, FeatureResources.RegisterLabelFirstName);
-		if (FirstNameViewModel != null && !string.IsNullOrEmpty(text))
+		string errorText = Validator.ValidateInputTextIsEmpty(firstName, FeatureResources.RegisterLabelFirstName);
+		if (FirstNameViewModel != null && !string.IsNullOrEmpty(errorText))
 		{
-			FirstNameViewModel.ErrorText = text;
+			FirstNameViewModel.ErrorText = errorText;
 		}
-		return Task.FromResult(text == null);
+		return Task.FromResult(errorText == null);
 	}
 
-	/// <summary>
-	/// The parameter name aside, this checks the last name.
-	/// </summary>
-	private Task<bool> ValidateLastNameAsync(string firstName)
+	private Task<bool> ValidateLastNameAsync(string lastName)
 	{
-		string text = Validator.ValidateInputTextIsEmpty(firstName, FeatureResources.RegisterLabelLastName);
-		if (LastNameFormViewModel != null && !string.IsNullOrEmpty(text))
+		string errorText = Validator.ValidateInputTextIsEmpty(lastName, FeatureResources.RegisterLabelLastName);
+		if (LastNameFormViewModel != null && !string.IsNullOrEmpty(errorText))
 		{
-			LastNameFormViewModel.ErrorText = text;
+			LastNameFormViewModel.ErrorText = errorText;
 		}
-		return Task.FromResult(text == null);
+		return Task.FromResult(errorText == null);
 	}
 
 	private Task<bool> ValidateEmailAsync(string email)
 	{
-		string text = Validator.ValidateInputTextEmailIsAcceptable(email);
-		if (EmailFormViewModel != null && !string.IsNullOrEmpty(text))
+		string errorText = Validator.ValidateInputTextEmailIsAcceptable(email);
+		if (EmailFormViewModel != null && !string.IsNullOrEmpty(errorText))
 		{
-			EmailFormViewModel.ErrorText = text;
+			EmailFormViewModel.ErrorText = errorText;
 		}
-		return Task.FromResult(text == null);
+		return Task.FromResult(errorText == null);
 	}
 
 	private Task<bool> ValidateSalutationAsync(string salutation)
 	{
-		string text = Validator.ValidateInputTextIsEmpty(salutation, FeatureResources.AccountSettingsSalutationLabel);
-		if (SalutationSelectViewModel != null && !string.IsNullOrEmpty(text))
+		string errorText = Validator.ValidateInputTextIsEmpty(salutation, FeatureResources.AccountSettingsSalutationLabel);
+		if (SalutationSelectViewModel != null && !string.IsNullOrEmpty(errorText))
 		{
-			SalutationSelectViewModel.ErrorText = text;
+			SalutationSelectViewModel.ErrorText = errorText;
 		}
-		return Task.FromResult(text == null);
+		return Task.FromResult(errorText == null);
 	}
 
 	private bool IsAddressValid()
@@ -657,15 +653,15 @@ public class IxnerenActivatePageModel : ContentArchetypeViewModel
 			string regionCodeForCountryCode = _phoneNumberUtil.GetRegionCodeForCountryCode(areaCode);
 			PhoneNumber exampleNumberForType = _phoneNumberUtil.GetExampleNumberForType(regionCodeForCountryCode, PhoneNumberType.MOBILE);
 			PhoneNumber number = _phoneNumberUtil.Parse(phoneNumber ?? exampleNumberForType.NationalNumber.ToString(), regionCodeForCountryCode);
-			string s = _phoneNumberUtil.Format(number, PhoneNumberFormat.NATIONAL);
+			string nationalFormat = _phoneNumberUtil.Format(number, PhoneNumberFormat.NATIONAL);
 			if (_phoneNumberEntry != null)
 			{
-				_phoneNumberEntry.MaskFormat = Regex.Replace(s, "\\d", "X");
+				_phoneNumberEntry.MaskFormat = Regex.Replace(nationalFormat, "\\d", "X");
 				_phoneNumberEntry.Placeholder = string.Empty;
 			}
 			// When only the mask is wanted, the field is left empty rather than filled with the
 			// example number.
-			PhoneNumberInputViewModel.Value = (string.IsNullOrEmpty(phoneNumber) ? string.Empty : s);
+			PhoneNumberInputViewModel.Value = (string.IsNullOrEmpty(phoneNumber) ? string.Empty : nationalFormat);
 		}
 		catch (NumberParseException ex)
 		{
