@@ -84,8 +84,8 @@ public class USBSpeakerSetupPageModel : ImageTextArchetypeViewModel
 					// cleared and the stored USB links are removed before any secondary is added
 					// back.
 					_product.ProductInfo.LinkedProducts = new List<LinkedProductInfo>();
-					OutputType value = OutputType.SpeakerUsb;
-					await _repository.RemoveAllLinkedProductsAsync(_product.ProductInfo.Serial, value);
+					OutputType usbOutputType = OutputType.SpeakerUsb;
+					await _repository.RemoveAllLinkedProductsAsync(_product.ProductInfo.Serial, usbOutputType);
 					foreach (SpeakerItem speaker in speakerGroup.Items)
 					{
 						IEnumerable<string> speakerIds = _speakerIds;
@@ -139,9 +139,9 @@ public class USBSpeakerSetupPageModel : ImageTextArchetypeViewModel
 				await _repository.AddLinkedProductAsync(primaryProduct.ProductInfo.Serial, info);
 			}
 		}
-		string obj = speakerIdParts?.LastOrDefault();
+		string sidePart = speakerIdParts?.LastOrDefault();
 		// Only a last part of "0" gives Left; any other value, or none, gives Right.
-		speaker.Role = ((obj == "0") ? SpeakerGroupMemberRole.Left : SpeakerGroupMemberRole.Right);
+		speaker.Role = ((sidePart == "0") ? SpeakerGroupMemberRole.Left : SpeakerGroupMemberRole.Right);
 	}
 
 	private LinkedProductInfo CreateLinkedInfo(IProduct product)
