@@ -134,9 +134,8 @@ namespace OneApp.PageModels.Music.Deezer
             group.GroupHeaderVM.SeeAllButtonVM.Command = new GuardedRelayCommand(this.SeeMoreArtists);
             group.GroupHeaderVM.SeeAllButtonVM.IsVisible = true;
 
-            // The lambda parameter is named track but holds an artist; each related artist becomes
-            // a list cell, up to five.
-            group.AddRange(similarArtists.Take(5).Select(track => this._mediaItemListCellFactory.ConvertArtistToListItemCell(track, new Command<MediaListItemCellViewModelBase>(this.ItemSelected), new Command<MediaListItemCellViewModelBase>(this.OnItemMoreAction))));
+            // Each related artist becomes a list cell, up to five.
+            group.AddRange(similarArtists.Take(5).Select(artist => this._mediaItemListCellFactory.ConvertArtistToListItemCell(artist, new Command<MediaListItemCellViewModelBase>(this.ItemSelected), new Command<MediaListItemCellViewModelBase>(this.OnItemMoreAction))));
 
             return group;
         }

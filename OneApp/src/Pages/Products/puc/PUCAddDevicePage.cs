@@ -65,7 +65,7 @@ public class PUCAddDevicePage : FixedArchetype
 
         _mainStack.Add(pucBInfoActionListView);
 
-        var removeButton = new SecondaryButton
+        var editButton = new SecondaryButton
         {
             HeightRequest = SharedDimens.Spacing32,
             WidthRequest = 146,
@@ -75,11 +75,11 @@ public class PUCAddDevicePage : FixedArchetype
 
         // The edit button shows only while slot B holds a device, which is the opposite of the
         // empty view above.
-        removeButton.SetBinding(IsVisibleProperty, nameof(pageModel.HasPUCB));
-        removeButton.SetBinding(Button.CommandProperty, nameof(pageModel.EditPUCBCommand));
-        removeButton.SetBinding(Button.TextProperty, nameof(pageModel.EditPUCBText));
+        editButton.SetBinding(IsVisibleProperty, nameof(pageModel.HasPUCB));
+        editButton.SetBinding(Button.CommandProperty, nameof(pageModel.EditPUCBCommand));
+        editButton.SetBinding(Button.TextProperty, nameof(pageModel.EditPUCBText));
 
-        _mainStack.Add(removeButton);
+        _mainStack.Add(editButton);
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class PUCAddDevicePage : FixedArchetype
 
         _mainStack.Add(pucAInfoActionListView);
 
-        var removeButton = new SecondaryButton
+        var editButton = new SecondaryButton
         {
             HeightRequest = SharedDimens.Spacing32,
             WidthRequest = 146,
@@ -116,10 +116,10 @@ public class PUCAddDevicePage : FixedArchetype
         };
 
         // Visible only while slot A holds a device.
-        removeButton.SetBinding(IsVisibleProperty, nameof(pageModel.HasPUCA));
-        removeButton.SetBinding(Button.CommandProperty, nameof(pageModel.EditPUCACommand));
-        removeButton.SetBinding(Button.TextProperty, nameof(pageModel.EditPUCAText));
+        editButton.SetBinding(IsVisibleProperty, nameof(pageModel.HasPUCA));
+        editButton.SetBinding(Button.CommandProperty, nameof(pageModel.EditPUCACommand));
+        editButton.SetBinding(Button.TextProperty, nameof(pageModel.EditPUCAText));
 
-        _mainStack.Add(removeButton);
+        _mainStack.Add(editButton);
     }
 }

@@ -120,11 +120,10 @@ namespace OneApp.PageModels.Features.ProductSetup.GoogleCast
             {
                 using (PageLoader.CreateLoadingScope())
                 {
-                    // The share-data checkbox and its description are shown only outside setup,
-                    // despite the variable name.
-                    bool hideWhenSetup = !IsFromSetup();
-                    AcceptToShareDataGoogleCastViewModel.IsVisible = hideWhenSetup;
-                    ShareDataDescriptionViewModel.IsVisible = hideWhenSetup;
+                    // The share-data checkbox and its description are shown only outside setup.
+                    bool isOutsideSetup = !IsFromSetup();
+                    AcceptToShareDataGoogleCastViewModel.IsVisible = isOutsideSetup;
+                    ShareDataDescriptionViewModel.IsVisible = isOutsideSetup;
 
                     // A product without a ChromeCast source yields null here, which ends loading
                     // below with the activate cell still hidden.

@@ -224,7 +224,7 @@ public class ProductGuidePageModel : ListArchetypeViewModel
             // usable support link, so no dead cell is shown; other guide types always pass it. The
             // group header is still added even if every item was filtered out, leaving an empty
             // titled section.
-            productGuides.Where(x => x.Category == SupportCategory.NiceToKnow).Where(IsFaqWithoutLink).ForEach(item =>
+            productGuides.Where(x => x.Category == SupportCategory.NiceToKnow).Where(IsNotFaqOrHasLink).ForEach(item =>
             {
                 var isExternalLink = item.Type == ProductGuideType.FrequentlyAskedQuestions ||
                                      item.Type == ProductGuideType.Diagrams;
@@ -237,10 +237,10 @@ public class ProductGuidePageModel : ListArchetypeViewModel
     }
 
     /// <summary>
-    /// Returns true for every non-FAQ guide, so the name only describes the FAQ case: for FAQs it
+    /// Returns true for every non-FAQ guide; for FAQs it
     /// is true only when the first support link of the product type has a non-empty URL.
     /// </summary>
-    private bool IsFaqWithoutLink(ProductGuide x)
+    private bool IsNotFaqOrHasLink(ProductGuide x)
     {
         if (x.Type != ProductGuideType.FrequentlyAskedQuestions)
         {
