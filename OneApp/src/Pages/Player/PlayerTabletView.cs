@@ -220,17 +220,17 @@ internal class PlayerTabletView : ContentView, IPlayerView
         _rightBarCol.Width = 200;
         _leftSpacingCol.Width = 16;
         _rightSpacingCol.Width = 16;
-        _multiroomCol.Width = 100;
+        _multiroomCol.Width = DefaultMultiroomWidth;
 
         // In narrow portrait layouts the two 200 side bars, the 100 multiroom column and the two
         // 16 spacings are subtracted. For example, width 800 leaves 268 for the volume column. The
         // cover row is then 368, the width of the multiroom and volume columns together. Widths of
         // 532 or less leave the earlier column widths unchanged.
-        var space = width - 200 - 200 - 100 - 32;
+        var space = width - 200 - 200 - DefaultMultiroomWidth - 32;
         if (space <= 0)
             return;
         _volumeCol.Width = space;
-        _artCoverRow.Height = space + 100;
+        _artCoverRow.Height = space + DefaultMultiroomWidth;
     }
 
     public void OnAdjustSafeLayoutIfNeeded()
@@ -392,7 +392,7 @@ internal class PlayerTabletView : ContentView, IPlayerView
 
         _leftSpacingCol.Width = 0;
         _rightSpacingCol.Width = 0;
-        _multiroomCol.Width = 100;
+        _multiroomCol.Width = DefaultMultiroomWidth;
         _volumeCol.Width = 412;
 
         // Columns: 0 left bar (multiroom panel), 1 and 4 spacings, 2 multiroom button, 3 volume, 5

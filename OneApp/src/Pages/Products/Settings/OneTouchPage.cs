@@ -58,7 +58,7 @@ namespace OneApp.Pages.Products.Settings
         {
             var viewContainer = new StackLayout { Padding = new Thickness(0, Controls.Styles.SharedDimens.Spacing16, 0, Controls.Styles.SharedDimens.Spacing16), Orientation = StackOrientation.Vertical };
 
-            var grid = new Grid { HorizontalOptions = LayoutOptions.Fill, ColumnDefinitions = new ColumnDefinitionCollection { new ColumnDefinition { Width = GridLength.Star }, new ColumnDefinition { Width = 20 } } };
+            var grid = new Grid { HorizontalOptions = LayoutOptions.Fill, ColumnDefinitions = new ColumnDefinitionCollection { new ColumnDefinition { Width = GridLength.Star }, new ColumnDefinition { Width = TickImageSize } } };
             var nameLabel = new B11Label();
             grid.Add(nameLabel, 0, 0);
             nameLabel.SetBinding(Label.TextProperty, nameof(OneTouchFunctionHolder.Name));
