@@ -551,7 +551,7 @@ namespace OneApp.PageModels.ProductControl.Alarms
                     return false;
                 }
 
-                var selectedTimerAction2 = new AlarmAction(selectedTimerAction.Id, 0, selectedTimerAction.AlarmType, _volumeSliderViewModel.Value, _newMusicManager.Value.SelectedMusicProvider);
+                var timerAction = new AlarmAction(selectedTimerAction.Id, 0, selectedTimerAction.AlarmType, _volumeSliderViewModel.Value, _newMusicManager.Value.SelectedMusicProvider);
                 var selectedTime = GetSelectedTime();
                 var timeDifference = selectedTime - DateTime.Now.TimeOfDay;
 
@@ -563,7 +563,7 @@ namespace OneApp.PageModels.ProductControl.Alarms
 
                 // The media cell text becomes the label, so a label set in the sheet is what the
                 // device stores.
-                var timer = new TimerItem(selectedTimerAction2, _mediaCellViewModel.InfoValue ?? string.Empty, TimerStateEnum.Running, Convert.ToInt32(timerDuration.TotalSeconds), Guid.Empty, Convert.ToInt32(DateTime.Now.TimeOfDay.TotalSeconds));
+                var timer = new TimerItem(timerAction, _mediaCellViewModel.InfoValue ?? string.Empty, TimerStateEnum.Running, Convert.ToInt32(timerDuration.TotalSeconds), Guid.Empty, Convert.ToInt32(DateTime.Now.TimeOfDay.TotalSeconds));
 
                 result = await _product.Alarm.AddTimerAsync(timer);
 

@@ -82,10 +82,10 @@ public class ProductBatteryHealthPage : ContentArchetype
 
         containerStack.Children.Add(timeLabel);
 
-        var chargeLimitLabel2 = new DescriptionView();
-        chargeLimitLabel2.AttachViewModel(_viewModel.ChargeLimitExplanationLabelVM);
+        var chargeLimitExplanationLabel = new DescriptionView();
+        chargeLimitExplanationLabel.AttachViewModel(_viewModel.ChargeLimitExplanationLabelVM);
 
-        containerStack.Children.Add(chargeLimitLabel2);
+        containerStack.Children.Add(chargeLimitExplanationLabel);
 
         stack.Children.Add(containerStack);
 

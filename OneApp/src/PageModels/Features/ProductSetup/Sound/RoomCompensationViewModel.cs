@@ -556,9 +556,9 @@ public class RoomCompensationViewModel : ContentArchetypeBaseModel
             foreach (var secondarySpeaker in _secondarySpeakers)
             {
                 await secondarySpeaker.Power.ActivateSpeakerAsync();
-                var curtainStatus2 = await secondarySpeaker.CurtainControl.GetCurtainPositionAsync();
+                var secondaryCurtainStatus = await secondarySpeaker.CurtainControl.GetCurtainPositionAsync();
 
-                if (curtainStatus2 is not null && curtainStatus2.Position != CurtainPosition.Opened)
+                if (secondaryCurtainStatus is not null && secondaryCurtainStatus.Position != CurtainPosition.Opened)
                 {
                     _productsWithClosedCurtains.Add(secondarySpeaker);
                 }

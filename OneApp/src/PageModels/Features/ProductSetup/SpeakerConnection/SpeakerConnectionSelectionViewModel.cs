@@ -386,9 +386,9 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 
 					if (IsPair && _secondarySpeaker != null)
 					{
-						var wisaStatus2 = await _secondarySpeaker.Wisa.GetWisaStatusAsync();
+						var secondaryWisaStatus = await _secondarySpeaker.Wisa.GetWisaStatusAsync();
 
-						_logger.Info($"Secondary wisa state: {wisaStatus2?.WisaState}");
+						_logger.Info($"Secondary wisa state: {secondaryWisaStatus?.WisaState}");
 					}
 
 					await Task.Delay(1000);

@@ -324,9 +324,9 @@ public class AddProductSelectProductViewModel : OneApp.Layouts.Archetypes.ListAr
                                         {FeatureResources.SettingsTitle, new RelayCommand(OpenSettings) },
                                 };
 
-                                var title2 = FeatureResources.LegacySetupSheetTitle.SafeFormat(productSetup.ProductType.FamilyName);
+                                var sheetTitle = FeatureResources.LegacySetupSheetTitle.SafeFormat(productSetup.ProductType.FamilyName);
                                 var description = FeatureResources.LegacySetupSheetDescription.SafeFormat(productSetup.ProductType.FamilyName);
-                                await _sheetManager.DisplayNavigationSheetAsync(new NavigationSheetModel(title2, description, actions));
+                                await _sheetManager.DisplayNavigationSheetAsync(new NavigationSheetModel(sheetTitle, description, actions));
                             }
                             else
                             {

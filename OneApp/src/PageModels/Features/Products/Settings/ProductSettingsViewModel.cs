@@ -709,17 +709,17 @@ namespace OneApp.PageModels.Features.Products.Settings
 					}
 				}
 
-				foreach (var action2 in GroupedList.Where(x => x.TypeName == SupportCategory.Support.ToString()).SelectMany(x => x))
+				foreach (var supportAction in GroupedList.Where(x => x.TypeName == SupportCategory.Support.ToString()).SelectMany(x => x))
 				{
-					if (action2 is CommandActionCellViewModel commandActionCell2)
+					if (supportAction is CommandActionCellViewModel supportCommandActionCell)
 					{
-						action2.IsEnabled = (commandActionCell2.InfoValue != FeatureResources.UpdatsolleDexStatusComingLater &&
-											commandActionCell2.InfoValue != FeatureResources.GeneralRequiresSoftwareUpdate) &&
+						supportAction.IsEnabled = (supportCommandActionCell.InfoValue != FeatureResources.UpdatsolleDexStatusComingLater &&
+											supportCommandActionCell.InfoValue != FeatureResources.GeneralRequiresSoftwareUpdate) &&
 										IsProductReachable;
 					}
 					else
 					{
-						action2.IsEnabled = IsProductReachable;
+						supportAction.IsEnabled = IsProductReachable;
 					}
 				}
 

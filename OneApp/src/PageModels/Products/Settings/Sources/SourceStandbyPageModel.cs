@@ -118,12 +118,12 @@ public class SourceStandbyPageModel : ListArchetypeViewModel
         {
             // The "none" entry is always first. Radio ids and labels are both the source title, so
             // a selection id is a title, not a source id.
-            var items2 = _sourceItems.Select(x => x.Title).ToList().Prepend(_none);
+            var titles = _sourceItems.Select(x => x.Title).ToList().Prepend(_none);
             RadioList = new RadioGroupViewModel(string.Empty);
             // The preselection is matched by ContentUri. When nothing matches, the "none" entry is
             // checked instead.
             var selected = _sourceItems.FirstOrDefault(x => x.ContentUri == _selectedSource);
-            items2.ForEach(
+            titles.ForEach(
                 x => RadioList.Add(new RadioActionCellViewModel(x, x, x == (selected?.Title ?? FeatureResources.GeneralNone))));
         }
 
