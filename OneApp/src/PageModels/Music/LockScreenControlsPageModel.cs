@@ -53,10 +53,10 @@ public class LockScreenControlsPageModel : ListArchetypeViewModel
     /// Saving happens straight away, without waiting for the prompt. If the user cancels, resetting
     /// Value to true is expected to fire the toggle again and store true.
     /// </summary>
-    private void SetOnScreenControls(SwitchActionCellViewModel obj)
+    private void SetOnScreenControls(SwitchActionCellViewModel switchCell)
     {
-        StartSaveEnableLockScreenControlsTimer(obj.Value);
-        SetLockScreenControlsEnabledOrDisabled(obj.Value);
+        StartSaveEnableLockScreenControlsTimer(switchCell.Value);
+        SetLockScreenControlsEnabledOrDisabled(switchCell.Value);
     }
 
     private async void StartSaveEnableLockScreenControlsTimer(bool enabled)

@@ -181,11 +181,11 @@ public class RadioSearchPageModel : PageViewModelBase
     /// </summary>
     private void SearchFromHistory(string query) => SearchBarViewModel.SearchInputViewModel.Value = query;
 
-    private void SetInternationalSearch(SwitchActionCellViewModel obj)
+    private void SetInternationalSearch(SwitchActionCellViewModel switchCell)
     {
         // Results are cleared because the search scope changes; a switch that is on means
         // international, so local-only is its inverse.
         SearchResultsViewModel.Items.Clear();
-        _searchHelper.SearchLocalStationsOnly = !obj.Value;
+        _searchHelper.SearchLocalStationsOnly = !switchCell.Value;
     }
 }

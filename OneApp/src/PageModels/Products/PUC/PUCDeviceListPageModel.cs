@@ -81,7 +81,7 @@ public class PUCDeviceListPageModel : ListArchetypeViewModel
         CheckCanProceed();
     }
 
-    private void RadioSelectionChanged(RadioActionCellViewModel obj)
+    private void RadioSelectionChanged(RadioActionCellViewModel radioCell)
     {
         FooterViewModel.Primary.IsEnabled = true;
     }

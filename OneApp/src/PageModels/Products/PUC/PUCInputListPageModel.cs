@@ -73,7 +73,7 @@ public class PUCInputListPageModel : ListArchetypeViewModel
         CheckCanProceed();
     }
 
-    private void RadioSelectionChanged(RadioActionCellViewModel obj)
+    private void RadioSelectionChanged(RadioActionCellViewModel radioCell)
     {
         FooterViewModel.Primary.IsEnabled = true;
     }

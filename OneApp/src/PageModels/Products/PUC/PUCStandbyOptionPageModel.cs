@@ -78,7 +78,7 @@ public class PUCStandbyOptionPageModel : ListArchetypeViewModel
         return base.OnViewInitializedAsync(parameters);
     }
 
-    private void RadioSelectionChanged(RadioActionCellViewModel obj)
+    private void RadioSelectionChanged(RadioActionCellViewModel radioCell)
     {
         FooterViewModel.Hero.IsEnabled = true;
     }

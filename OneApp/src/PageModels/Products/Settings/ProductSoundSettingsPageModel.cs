@@ -740,16 +740,16 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
         }
     }
 
-    private async Task SaveFadeIn(bool obj)
+    private async Task SaveFadeIn(bool fadeInEnabled)
     {
         if (_product != null)
         {
-            await _product.Sound.SetFadeInAsync(obj);
+            await _product.Sound.SetFadeInAsync(fadeInEnabled);
 
             if (_product?.ProductType?.Capabilities.SetupCapabilities.SupportsMozartStereoPair == true)
             {
                 var secondaries = await _speakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
-                var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(obj));
+                var tasks = secondaries.Select(p => p.Sound.SetFadeInAsync(fadeInEnabled));
                 await Task.WhenAll(tasks);
             }
         }

@@ -120,9 +120,9 @@ namespace OneApp.PageModels.Products.Settings
         /// Runs as the editor's validator and also drives the remove button, so each path must
         /// leave the button state consistent with its result.
         /// </summary>
-        private Task<bool> ValidateInput(string arg)
+        private Task<bool> ValidateInput(string reason)
         {
-            var reasonError = Validator.ValidateInputTextIsEmpty(arg, FeatureResources.GeneralReason);
+            var reasonError = Validator.ValidateInputTextIsEmpty(reason, FeatureResources.GeneralReason);
 
             if (!string.IsNullOrEmpty(reasonError))
             {
@@ -134,12 +134,12 @@ namespace OneApp.PageModels.Products.Settings
             // Input of exactly 255 characters is also rejected, although trimming it to 255 leaves
             // it unchanged. For 300 characters, the value is cut to the first 255, and the
             // previous button state is kept.
-            if (arg.Length >= 255)
+            if (reason.Length >= 255)
             {
                 EditorFormField.ErrorText = FeatureResources.RemovsolleDexOtherReasonLimitError;
-                arg = arg.Substring(0, 255);
+                reason = reason.Substring(0, 255);
                 // Writing the trimmed text back replaces what the user typed.
-                EditorFormField.Value = arg;
+                EditorFormField.Value = reason;
                 return Task.FromResult(false);
             }
 

@@ -103,7 +103,7 @@ public class ReadyForGoogleAssistantViewModel: FixedArchetypeModel
         }
     }
 
-    private void ItemSelected(VoiceAssistantItemViewModel obj)
+    private void ItemSelected(VoiceAssistantItemViewModel assistant)
     {
         // Clears the current selection so at most one item is selected at a time.
         var selectedItem = VoiceAssistants.FirstOrDefault(x => x.IsSelected);
@@ -111,7 +111,7 @@ public class ReadyForGoogleAssistantViewModel: FixedArchetypeModel
         {
             selectedItem.IsSelected = false;
         }
-        obj.IsSelected = true;
+        assistant.IsSelected = true;
     }
 
     private async void NavigateAsync()

@@ -220,8 +220,8 @@ public class ProductSettingsForStereoPairPageViewModel : ListArchetypeViewModel
         NavigationService.NavigateToStereoPairDiagnostics(product.ProductInfo.JabberId);
     }
     
-    private void ItemSelected(ArchetypeGroupedItemViewModel obj)
+    private void ItemSelected(ArchetypeGroupedItemViewModel item)
     {
-        obj.NavigationCommand.TryExecute(obj.Parameter);
+        item.NavigationCommand.TryExecute(item.Parameter);
     }
 }

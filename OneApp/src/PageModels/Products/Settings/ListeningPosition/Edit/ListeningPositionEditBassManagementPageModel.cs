@@ -96,7 +96,7 @@ internal class ListeningPositionEditBassManagementPageModel : ContentArchetypeVi
         }
     }
     
-    private async void OnCrossoverChanged(int obj)
+    private async void OnCrossoverChanged(int crossoverFrequency)
     {
         if (_speakerGroup != null && _product != null)
         {

@@ -225,11 +225,11 @@ namespace OneApp.PageModels.Products.Settings.ListeningPosition.Edit
         /// Runs when the switch toggles and sends the switch's new value. A read from
         /// GetActiveStateTriggerAsync also sets the switch, so that can send the same value back.
         /// </summary>
-        private async void SetActiveStateTriggerAsync(SwitchActionCellViewModel? obj)
+        private async void SetActiveStateTriggerAsync(SwitchActionCellViewModel? switchCell)
         {
-            if (_product != null && _listeningPosition != null && obj != null)
+            if (_product != null && _listeningPosition != null && switchCell != null)
             {
-                await _product.ListeningPosition.SetActiveStateTriggerAsync(_listeningPosition.Id, obj.Value);
+                await _product.ListeningPosition.SetActiveStateTriggerAsync(_listeningPosition.Id, switchCell.Value);
             }
         }
 
