@@ -156,11 +156,10 @@ namespace OneApp.PageModels.Music.Deezer
             var group = new MediaDetailsGroup(FeatureResources.HeaderLabelAlbums, MediaDetailsGroupType.Albums);
 
             group.GroupHeaderVM.SeeAllButtonVM.Text = FeatureResources.GeneralViewAll;
-            // The method name says related tracks, but it opens the artist-albums see-more list.
-            group.GroupHeaderVM.SeeAllButtonVM.Command = new GuardedRelayCommand(this.SeeMoreRelatedTracks);
+            group.GroupHeaderVM.SeeAllButtonVM.Command = new GuardedRelayCommand(this.SeeMoreArtistAlbums);
             group.GroupHeaderVM.SeeAllButtonVM.IsVisible = true;
 
-            group.AddRange(artistAlbums.Take(5).Select(track => this._mediaItemListCellFactory.ConvertAlbumToListItemCell(track, new Command<MediaListItemCellViewModelBase>(this.ItemSelected), new Command<MediaListItemCellViewModelBase>(this.OnItemMoreAction))));
+            group.AddRange(artistAlbums.Take(5).Select(album => this._mediaItemListCellFactory.ConvertAlbumToListItemCell(album, new Command<MediaListItemCellViewModelBase>(this.ItemSelected), new Command<MediaListItemCellViewModelBase>(this.OnItemMoreAction))));
 
             return group;
         }
@@ -169,7 +168,7 @@ namespace OneApp.PageModels.Music.Deezer
         /// Navigates to the full album list for this artist, keyed by the artist id and titled with
         /// the artist name.
         /// </summary>
-        private void SeeMoreRelatedTracks()
+        private void SeeMoreArtistAlbums()
         {
             this.AppServices.Navigation.Media.NavigateToMediaApiSeeMore(MediaDataTypesEnum.Deezer_ArtistAlbums, this.Artist.Name, this.Artist.Id);
         }
