@@ -261,13 +261,11 @@ namespace OneApp.Pages.Products.Settings
             allowAirplayMultiroomDescription.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(VisualElement.IsVisible), source: allowAirPlayInMultiroomCell));
             _container.Children.Add(allowAirplayMultiroomDescription);
 
-            // This row is bound to MultiroomLatencyCell; the variable name does not describe what
-            // the row shows.
-            var otherIpAddressCell = new CommandActionCell()
+            var multiroomLatencyCell = new CommandActionCell()
             {
                 BindingContext = _viewModel.MultiroomLatencyCell
             };
-            _container.Children.Add(otherIpAddressCell);
+            _container.Children.Add(multiroomLatencyCell);
         }
     }
 }

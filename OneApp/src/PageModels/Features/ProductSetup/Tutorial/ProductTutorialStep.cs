@@ -776,7 +776,7 @@ public class ProductTutorialStep
         // Passing false takes the second branch, so the preset step uses the non-GVA body text and
         // looks up the Tokyo video. Passing true takes the GVA microphone body text and looks up
         // the TokyoGVA video, the same as the third step of TokyoGVA.
-        var step5 = isGva ? new ProductTutorialStep(
+        var presetStep = isGva ? new ProductTutorialStep(
             FeatureResources.ProductTutorialJalnoroBalanceFifthStepTitle,
             FeatureResources.ProductTutorialMozartGvaMicrophoneBody.ReplaceBreakKeywordsWithNewLines(),
             "",
@@ -788,8 +788,8 @@ public class ProductTutorialStep
             videoUrl: ProductVideoProvider.GetProductVideoUrlOrNull(ProductTypeFactory.AllProducts.Tokyo, VideoType.ProductAppRemoteBalanceFifthPreset));
 
 
-        // Despite its name, step5 is the third entry in this list. The order of entries is the
-        // order in which the steps are presented, so the preset step sits between skip and volume.
+        // The order of entries is the order in which the steps are presented, so the preset step
+        // sits between skip and volume.
         return new List<ProductTutorialStep>
         {
             new ProductTutorialStep(
@@ -803,7 +803,7 @@ public class ProductTutorialStep
                     FeatureResources.ProductTutorialMozartPreviousTrackBody,
                 "",
                 videoUrl: ProductVideoProvider.GetProductVideoUrlOrNull(ProductTypeFactory.AllProducts.Tokyo, VideoType.ProductAppRemoteMozartProtoype6SkipSong)),
-            step5,
+            presetStep,
             new ProductTutorialStep(
                 FeatureResources.GeneralVolume,
                 FeatureResources.ProductTutorialMozartVolumeSwipeCircle,
