@@ -127,9 +127,9 @@ public class MenuAccountEmailViewModel : ContentArchetypeViewModel
         var isEmailVerified = await _accountManager.HasVerifiedEmailAsync(true);
         UserNeedsToVerifyEmail = !isEmailVerified;
 
-        var hasUnconfirmedEmail = await _accountManager.HasUnconfirmedEmailAsync();
-        var unconfirmedEmail = !string.IsNullOrEmpty(hasUnconfirmedEmail);
-        var showWarning = UserNeedsToVerifyEmail || unconfirmedEmail;
+        var unconfirmedEmail = await _accountManager.HasUnconfirmedEmailAsync();
+        var hasUnconfirmedEmail = !string.IsNullOrEmpty(unconfirmedEmail);
+        var showWarning = UserNeedsToVerifyEmail || hasUnconfirmedEmail;
 
         ShowWarning = showWarning;
 
@@ -137,11 +137,11 @@ public class MenuAccountEmailViewModel : ContentArchetypeViewModel
         EmailConfirm.IsVisible = !showWarning;
 
         FooterViewModel.Primary.Text = showWarning ? FeatureResources.AccountSettingsResendVerificationButtonLabel : string.Empty;
-        FooterViewModel.Secondary.Text = unconfirmedEmail ? FeatureResources.AccountSettingsEmailCancelVerification : string.Empty;
+        FooterViewModel.Secondary.Text = hasUnconfirmedEmail ? FeatureResources.AccountSettingsEmailCancelVerification : string.Empty;
         FooterViewModel.Hero.Text = showWarning ? string.Empty : FeatureResources.AccountSettingsEmailChangeButton;
 
-        CurrentEmailLabel = unconfirmedEmail ? FeatureResources.AccountSettingsEmailChanged.SafeFormat(hasUnconfirmedEmail)
-                                             : FeatureResources.AccountSettingsEmailNotChanged.SafeFormat(_accountManager.GetAccount().Email);
+        CurrentEmailLabel = hasUnconfirmedEmail ? FeatureResources.AccountSettingsEmailChanged.SafeFormat(unconfirmedEmail)
+                                                : FeatureResources.AccountSettingsEmailNotChanged.SafeFormat(_accountManager.GetAccount().Email);
     }
 
     protected override Task OnDerivedUnloadAsync()

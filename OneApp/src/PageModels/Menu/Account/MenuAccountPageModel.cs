@@ -164,10 +164,10 @@ public class MenuAccountPageModel : PageViewModelBase
         var isEmailVerified = await _accountManager.HasVerifiedEmailAsync(true);
         var userNeedsToVerifyEmail = !isEmailVerified;
 
-        var hasUnconfirmedEmail = await _accountManager.HasUnconfirmedEmailAsync();
-        var unconfirmedEmail = !string.IsNullOrEmpty(hasUnconfirmedEmail);
+        var unconfirmedEmail = await _accountManager.HasUnconfirmedEmailAsync();
+        var hasUnconfirmedEmail = !string.IsNullOrEmpty(unconfirmedEmail);
 
-        HasAccountAction = userNeedsToVerifyEmail || unconfirmedEmail;
+        HasAccountAction = userNeedsToVerifyEmail || hasUnconfirmedEmail;
         AccountItems = CreateMenuItems();
     }
 
