@@ -56,17 +56,17 @@ namespace OneApp.Controllers.ConnectedSpeakers
         return this._wisaSpeakers;
       List<ConnectedSpeaker> connectedWisaChannels = connectedSpeakersParameters.GetConnectedWisaChannels();
       List<ConnectedSpeaker> powerLinkChannels = connectedSpeakersParameters.GetDigitalPowerLinkChannels();
-      ConnectedSpeakersWisaSearchController._logger.Info("GetInitialSpeakerList - Seeing these Wisa speakers: " + string.Join(", ", connectedWisaChannels.Select<ConnectedSpeaker, string>((Func<ConnectedSpeaker, string>) (x => x.SerialNumber)).ToList<string>()));
-      List<IProduct> wisaSupportedProducts = this._appManagers.ProductList.Products.Where<IProduct>((Func<IProduct, bool>) (x =>
+      ConnectedSpeakersWisaSearchController._logger.Info("GetInitialSpeakerList - Seeing these Wisa speakers: " + string.Join(", ", connectedWisaChannels.Select<ConnectedSpeaker, string>(x => x.SerialNumber).ToList<string>()));
+      List<IProduct> wisaSupportedProducts = this._appManagers.ProductList.Products.Where<IProduct>(x =>
       {
         bool? discoverableOnWisa = x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa;
         bool flag = true;
         // A missing ProductType or an unset capability counts as "not discoverable on WiSA".
         return discoverableOnWisa.GetValueOrDefault() == flag & discoverableOnWisa.HasValue;
-      })).ToList<IProduct>();
-      List<string> list1 = connectedWisaChannels.Select<ConnectedSpeaker, string>((Func<ConnectedSpeaker, string>) (x => x.SerialNumber)).ToList<string>();
-      List<string> wisaOnAccountSerials = wisaSupportedProducts.Select<IProduct, string>((Func<IProduct, string>) (x => x?.ProductInfo?.Serial)).ToList<string>();
-      ConnectedSpeakersWisaSearchController._logger.Debug((Func<string>) (() => "wisaOnAccountSerials " + string.Join(", ", wisaOnAccountSerials)));
+      }).ToList<IProduct>();
+      List<string> list1 = connectedWisaChannels.Select<ConnectedSpeaker, string>(x => x.SerialNumber).ToList<string>();
+      List<string> wisaOnAccountSerials = wisaSupportedProducts.Select<IProduct, string>(x => x?.ProductInfo?.Serial).ToList<string>();
+      ConnectedSpeakersWisaSearchController._logger.Debug(() => "wisaOnAccountSerials " + string.Join(", ", wisaOnAccountSerials));
       // Serials that are both on the account and currently seen as WiSA channels; these count as
       // already connected.
       List<string> list2 = list1.Intersect<string>(wisaOnAccountSerials).ToList<string>();
@@ -75,11 +75,11 @@ namespace OneApp.Controllers.ConnectedSpeakers
         // With onlyConnected false, account products already present as digital Power Link
         // channels are left out, matched by channel Id ending with the product serial. With
         // onlyConnected true that filter is skipped, and the Value check below does the filtering.
-        if (wisaSpeaker != null && (onlyConnected || !powerLinkChannels.Exists((Predicate<ConnectedSpeaker>) (x => x.Id.EndsWith(wisaSpeaker.ProductInfo.Serial)))))
+        if (wisaSpeaker != null && (onlyConnected || !powerLinkChannels.Exists(x => x.Id.EndsWith(wisaSpeaker.ProductInfo.Serial))))
         {
           // Passing a null ConnectedSpeaker means the Id copy below only runs if the view model
           // constructor builds one itself.
-          ConnectedSpeakerViewModel connectedSpeakerViewModel = new ConnectedSpeakerViewModel(wisaSpeaker, (ConnectedSpeaker) null, false, false)
+          ConnectedSpeakerViewModel connectedSpeakerViewModel = new ConnectedSpeakerViewModel(wisaSpeaker, null, false, false)
           {
             ProductInfo = wisaSpeaker.ProductInfo,
             SubTitle = wisaSpeaker.IsConnected ? wisaSpeaker.ProductType.FamilyName : FeatureResources.GeneralOffline,
@@ -93,7 +93,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
           {
             // The channel Id comes from the channel with the same serial; with no match the Id
             // becomes empty rather than null.
-            string str = connectedWisaChannels.FirstOrDefault<ConnectedSpeaker>((Func<ConnectedSpeaker, bool>) (x => x.SerialNumber == wisaSpeaker.ProductInfo.Serial))?.Id;
+            string str = connectedWisaChannels.FirstOrDefault<ConnectedSpeaker>(x => x.SerialNumber == wisaSpeaker.ProductInfo.Serial)?.Id;
             connectedSpeakerViewModel.ConnectedSpeaker.Id = str ?? string.Empty;
           }
           // includeConnectedMozart is checked first, so an already-connected account product is
@@ -111,7 +111,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
       }
       // This second pass covers WiSA channels whose serial is not on the account. Channels without
       // a ProductType are never listed.
-      foreach (ConnectedSpeaker connectedSpeaker in connectedWisaChannels.Where<ConnectedSpeaker>((Func<ConnectedSpeaker, bool>) (x => x.ProductType != null)).ToList<ConnectedSpeaker>())
+      foreach (ConnectedSpeaker connectedSpeaker in connectedWisaChannels.Where<ConnectedSpeaker>(x => x.ProductType != null).ToList<ConnectedSpeaker>())
       {
         if (list2.Contains(connectedSpeaker.SerialNumber))
         {
@@ -134,7 +134,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
               {
                 speakerViewModel
               };
-              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(list3.Select<ConnectedSpeakerViewModel, (string, IProduct)>((Func<ConnectedSpeakerViewModel, (string, IProduct)>) (x => (x.ConnectedSpeaker.Id, x.Product))).ToList<(string, IProduct)>());
+              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(list3.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>());
               continue;
             }
           }
@@ -162,13 +162,13 @@ namespace OneApp.Controllers.ConnectedSpeakers
         connectedSpeakers = await this._product.Output.GetConnectedSpeakersAsync();
       // Channel Ids already in the list; WiSA outputs with these Ids are skipped below, so calling
       // this after GetInitialWisaList adds no duplicates.
-      List<string> enabledChannelIds = this._wisaSpeakers.Select<ConnectedSpeakerViewModel, string>((Func<ConnectedSpeakerViewModel, string>) (x => x.ConnectedSpeaker?.Id)).ToList<string>();
+      List<string> enabledChannelIds = this._wisaSpeakers.Select<ConnectedSpeakerViewModel, string>(x => x.ConnectedSpeaker?.Id).ToList<string>();
       // As in GetInitialWisaList, an account product with no ProductType counts as not
       // discoverable on WiSA.
-      List<IProduct> source = this._appManagers.ProductList.Products.Where<IProduct>((Func<IProduct, bool>) (x => x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa == true)).ToList<IProduct>();
+      List<IProduct> source = this._appManagers.ProductList.Products.Where<IProduct>(x => x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa == true).ToList<IProduct>();
       // Where/ToList never returns null, so this list is always built.
-      List<string> wisaOnAccountSerials = source != null ? source.Select<IProduct, string>((Func<IProduct, string>) (x => x.ProductInfo.Serial)).ToList<string>() : null;
-      foreach (OutputSpeaker connectedSpeaker in connectedSpeakers.Where<OutputSpeaker>((Func<OutputSpeaker, bool>) (x => x.OutputType == OutputType.Wisa)).ToList<OutputSpeaker>())
+      List<string> wisaOnAccountSerials = source != null ? source.Select<IProduct, string>(x => x.ProductInfo.Serial).ToList<string>() : null;
+      foreach (OutputSpeaker connectedSpeaker in connectedSpeakers.Where<OutputSpeaker>(x => x.OutputType == OutputType.Wisa).ToList<OutputSpeaker>())
       {
         // A null entry, or one already listed, falls through to the "not added" log below.
         if (connectedSpeaker != null && enabledChannelIds != null && !enabledChannelIds.Contains(connectedSpeaker?.Id))
@@ -189,7 +189,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
               {
                 viewModel
               };
-              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(speakerViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>((Func<ConnectedSpeakerViewModel, (string, IProduct)>) (x => (x.ConnectedSpeaker.Id, x.Product))).ToList<(string, IProduct)>());
+              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(speakerViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>());
               ConnectedSpeakersWisaSearchController._logger.Info("Found " + speaker.ProductType + " that is not on the account. Product will be removed later in the flow. SN=" + speaker.SerialNumber);
             }
           }
@@ -223,7 +223,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
     {
       // Entries without an account product that are unchecked go straight to removal; checked ones
       // are handled in the loop.
-      List<ConnectedSpeakerViewModel> removeViewModels = this._wisaSpeakers.Where<ConnectedSpeakerViewModel>((Func<ConnectedSpeakerViewModel, bool>) (x => !x.Value && x.Product == null)).ToList<ConnectedSpeakerViewModel>();
+      List<ConnectedSpeakerViewModel> removeViewModels = this._wisaSpeakers.Where<ConnectedSpeakerViewModel>(x => !x.Value && x.Product == null).ToList<ConnectedSpeakerViewModel>();
       List<ConnectedSpeakerViewModel> connectViewModels = new List<ConnectedSpeakerViewModel>();
       foreach (ConnectedSpeakerViewModel connectedSpeakerViewModel in this._wisaSpeakers)
       {
@@ -255,20 +255,20 @@ namespace OneApp.Controllers.ConnectedSpeakers
           }
         }
       }
-      ConnectedSpeakersWisaSearchController._logger.Info("Will remove " + string.Join(", ", removeViewModels.Select<ConnectedSpeakerViewModel, string>((Func<ConnectedSpeakerViewModel, string>) (s =>
+      ConnectedSpeakersWisaSearchController._logger.Info("Will remove " + string.Join(", ", removeViewModels.Select<ConnectedSpeakerViewModel, string>(s =>
       {
         IProduct product1 = s.Product;
-        return product1 == null ? (string) null : product1.ProductInfo.FriendlyName;
-      })).ToList<string>()));
-      ConnectedSpeakersWisaSearchController._logger.Info("Will connect " + string.Join(", ", connectViewModels.Select<ConnectedSpeakerViewModel, string>((Func<ConnectedSpeakerViewModel, string>) (s =>
+        return product1 == null ? null : product1.ProductInfo.FriendlyName;
+      }).ToList<string>()));
+      ConnectedSpeakersWisaSearchController._logger.Info("Will connect " + string.Join(", ", connectViewModels.Select<ConnectedSpeakerViewModel, string>(s =>
       {
         IProduct product2 = s.Product;
-        return product2 == null ? (string) null : product2.ProductInfo.FriendlyName;
-      })).ToList<string>()));
+        return product2 == null ? null : product2.ProductInfo.FriendlyName;
+      }).ToList<string>()));
       // Removal and connect lists are passed even when empty. removeViewModels and
       // connectViewModels are never null here, so the null branches are not taken.
-      this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(removeViewModels != null ? removeViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>((Func<ConnectedSpeakerViewModel, (string, IProduct)>) (x => (x.ConnectedSpeaker.Id, x.Product))).ToList<(string, IProduct)>() : null);
-      this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyMozartSpeakersToWisaConnect(connectViewModels != null ? connectViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>((Func<ConnectedSpeakerViewModel, (string, IProduct)>) (x => (x.ConnectedSpeaker.Id, x.Product))).ToList<(string, IProduct)>() : null);
+      this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(removeViewModels != null ? removeViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>() : null);
+      this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyMozartSpeakersToWisaConnect(connectViewModels != null ? connectViewModels.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>() : null);
     }
 
     /// <summary>
@@ -317,14 +317,14 @@ namespace OneApp.Controllers.ConnectedSpeakers
         if (receiver.Value)
           receiver.Value = false;
         List<CommandActionCellViewModel> speakerList = new List<CommandActionCellViewModel>();
-        this._setupConductor.Parameters.ConnectedSpeakersParameters.AllSupportedProducts.ForEach((Action<string>) (productString =>
+        this._setupConductor.Parameters.ConnectedSpeakersParameters.AllSupportedProducts.ForEach(productString =>
         {
           CommandActionCellViewModel actionCellViewModel = new CommandActionCellViewModel(productString)
           {
             ExternalSpeakerAsString = productString
           };
           speakerList.Add(actionCellViewModel);
-        }));
+        });
         CommandActionCellViewModel speaker = await this._sheetManager.DisplaySelectListAsync(FeatureResources.GeneralSupportedSpeakers, speakerList);
         // A dismissed sheet or an entry with a blank title sends nothing to the product.
         if (speaker == null || string.IsNullOrWhiteSpace(speaker.Title))
