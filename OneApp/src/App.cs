@@ -70,7 +70,7 @@ namespace OneApp
                     page = ServiceHelper.GetService<AddProductSelectNewProductPage>();
                     page.SetParameters(null);
                 }
-                NavigationPage = new RalvinexNavigationPage((Microsoft.Maui.Controls.Page)page);
+                NavigationPage = new RalvinexNavigationPage(page);
             }
             else
             {

@@ -179,7 +179,7 @@ namespace OneApp.Managers
                 }
 
                 PrepareForLocalTrack(trackViewModel.ContentSource);
-                InsertionManager?.InsertAsPlayNext((ITrack)trackViewModel);
+                InsertionManager?.InsertAsPlayNext(trackViewModel);
                 return true;
             });
         }
@@ -201,7 +201,7 @@ namespace OneApp.Managers
 
                 PrepareForLocalTrack(trackViewModel?.ContentSource);
 
-                InsertionManager?.InsertAtBackendOfPlayqueue((ITrack)trackViewModel);
+                InsertionManager?.InsertAtBackendOfPlayqueue(trackViewModel);
 
                 return true;
             });

@@ -315,7 +315,7 @@ internal class ProductManager : IProductManager
 
 					if (product.ProductType?.Capabilities.PortableAudioCapabilities.HasCleverCase == true && CaseManager.CassolleDex != null)
 					{
-						await ((IBlsolleDex)CaseManager.CassolleDex).DisconnectAsync(CancellationToken.None);
+						await CaseManager.CassolleDex.DisconnectAsync(CancellationToken.None);
 					}
 
 					// Special case for specific products with Spatial Audio Test completed.

@@ -140,7 +140,7 @@ public class MyProductsLocationsSheetViewModel : MyProductsLocationBaseSheetView
     protected override void AddOnlineBluetoothProduct(IProduct product)
     {
         base.AddOnlineBluetoothProduct(product);
-        var productCell = OfflineBluetoothProducts.FirstOrDefault(x => ((ProductHeroActionCellBaseViewModel)x).ProductInfo == product.ProductInfo);
+        var productCell = OfflineBluetoothProducts.FirstOrDefault(x => x.ProductInfo == product.ProductInfo);
         if (productCell != null)
         {
             OfflineBluetoothProducts.RemoveOnUI(productCell);
@@ -154,7 +154,7 @@ public class MyProductsLocationsSheetViewModel : MyProductsLocationBaseSheetView
 
         // The ProductInfo check keeps a product from getting a second offline cell when it
         // disconnects again.
-        if (OfflineBluetoothProducts.FirstOrDefault(x => ((ProductHeroActionCellBaseViewModel)x).ProductInfo == product.ProductInfo) == null)
+        if (OfflineBluetoothProducts.FirstOrDefault(x => x.ProductInfo == product.ProductInfo) == null)
         {
             HasOfflineBluetoothProducts = true;
             OfflineBluetoothProducts.AddOnUI((MyProductCellViewModel)CreateCell(product));

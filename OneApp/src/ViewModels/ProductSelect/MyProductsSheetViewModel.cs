@@ -99,7 +99,7 @@ public class MyProductsSheetViewModel : MyProductsBaseSheetViewModel
     protected override void AddOnlineBluetoothProduct(IProduct product)
     {
         base.AddOnlineBluetoothProduct(product);
-        var productCell = OfflineBluetoothProducts.FirstOrDefault(x => ((ProductHeroActionCellBaseViewModel)x).ProductInfo == product.ProductInfo);
+        var productCell = OfflineBluetoothProducts.FirstOrDefault(x => x.ProductInfo == product.ProductInfo);
         if (productCell != null)
         {
             OfflineBluetoothProducts.RemoveOnUI(productCell);
@@ -113,7 +113,7 @@ public class MyProductsSheetViewModel : MyProductsBaseSheetViewModel
 
         // The ProductInfo check keeps a product from getting a second offline cell when it
         // disconnects again.
-        if (OfflineBluetoothProducts.FirstOrDefault(x => ((ProductHeroActionCellBaseViewModel)x).ProductInfo == product.ProductInfo) == null)
+        if (OfflineBluetoothProducts.FirstOrDefault(x => x.ProductInfo == product.ProductInfo) == null)
         {
             HasOfflineBluetoothProducts = true;
             OfflineBluetoothProducts.AddOnUI((MyProductCellViewModel)CreateCell(product));
