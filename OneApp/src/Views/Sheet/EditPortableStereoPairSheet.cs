@@ -65,7 +65,7 @@ public class EditPortableStereoPairSheet : Controls.Views.Sheets.HeroSheetBase
 		var control = new StereoPairControl
 		{
 			VerticalOptions = LayoutOptions.Center,
-			Margin = new Microsoft.Maui.Thickness(0, (double)SharedDimens.Spacing64, 0, 0),
+			Margin = new Microsoft.Maui.Thickness(0, SharedDimens.Spacing64, 0, 0),
 			SwapCommand = _model.SwapStereoSideCommand,
 		};
 		control.SetBinding(StereoPairControl.FirstProductProperty, nameof(_model.MainProduct));
@@ -82,10 +82,10 @@ public class EditPortableStereoPairSheet : Controls.Views.Sheets.HeroSheetBase
 		var control = new SegmentedControl
 		{
 			Margin = new Microsoft.Maui.Thickness(
-				(double)SharedDimens.Spacing16,
-				(double)SharedDimens.Spacing16,
-				(double)SharedDimens.Spacing16,
-				(double)SharedDimens.Spacing8),
+				SharedDimens.Spacing16,
+				SharedDimens.Spacing16,
+				SharedDimens.Spacing16,
+				SharedDimens.Spacing8),
 			BackgroundColor = RalvinexColors.ActionGrey,
 		};
 		var segmentStereo = FeatureResources.GeneralStereo;

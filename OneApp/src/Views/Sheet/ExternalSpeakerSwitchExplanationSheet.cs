@@ -28,7 +28,7 @@ public class ExternalSpeakerSwitchExplanationSheet : SheetBase
 		// HeadlineView.
 		TitleLabel = new HeadlineView();
 		Title = FeatureResources.ExternalSpeakerFlipTitle;
-		var description = new B31Label { Text = FeatureResources.ExternalSpeakerFlipDescription, Margin = new Microsoft.Maui.Thickness((double)SharedDimens.Spacing16) };
+		var description = new B31Label { Text = FeatureResources.ExternalSpeakerFlipDescription, Margin = new Microsoft.Maui.Thickness(SharedDimens.Spacing16) };
 		var flippedAnimationView = new AppAnimationView
 		{
 			VerticalOptions = LayoutOptions.Start,
@@ -41,7 +41,7 @@ public class ExternalSpeakerSwitchExplanationSheet : SheetBase
 		var button = new PrimaryButton
 		{
 			Text = FeatureResources.ExternalSpeakerSwitchFlipped,
-			Margin = new Microsoft.Maui.Thickness((double)SharedDimens.Spacing16),
+			Margin = new Microsoft.Maui.Thickness(SharedDimens.Spacing16),
 			Command = new RelayCommand(async () => await RequestDismissFromSheetAsync()),
 		};
 		// The order sets the layout: text, then the looping flip animation, then the button.

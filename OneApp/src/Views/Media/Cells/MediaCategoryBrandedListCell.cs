@@ -41,11 +41,11 @@ public class MediaCategoryBrandedListCell : MediaCategoryCellBase
             ItemTemplate = new DataTemplate(() => new MediaCategoryBrandedCardTemplate()),
             HorizontalScrollBarVisibility = ScrollBarVisibility.Never,
             SelectionMode = SelectionMode.None,
-            Margin = new Thickness((double)SharedDimens.Spacing16, 0, (double)SharedDimens.Spacing16, (double)SharedDimens.Spacing20),
+            Margin = new Thickness(SharedDimens.Spacing16, 0, SharedDimens.Spacing16, SharedDimens.Spacing20),
             BackgroundColor = RalvinexColors.Transparent,
             ItemsLayout = new LinearItemsLayout(ItemsLayoutOrientation.Horizontal)
             {
-                ItemSpacing = (double)SharedDimens.Spacing8,
+                ItemSpacing = SharedDimens.Spacing8,
             }
         };
 

@@ -283,7 +283,7 @@ namespace OneApp.Views.ProductControl.Tiles
                 HeightRequest = SweetSpotButtonContentSize,
                 WidthRequest = SweetSpotButtonContentSize,
                 StrokeShape = new RoundRectangle() { CornerRadius = SweetSpotButtonContentSize / 2 },
-                Margin = new Thickness((int)SharedDimens.Spacing10),
+                Margin = new Thickness(SharedDimens.Spacing10),
                 Content = icon
             };
 
@@ -293,7 +293,7 @@ namespace OneApp.Views.ProductControl.Tiles
                 WidthRequest = SweetSpotButtonSize,
                 StrokeShape = new RoundRectangle() { CornerRadius = SweetSpotButtonSize / 2 },
                 BackgroundColor = RalvinexColors.White,
-                TranslationY = -(int)SharedDimens.Spacing8,
+                TranslationY = -SharedDimens.Spacing8,
                 Content = buttonContent
             };
 

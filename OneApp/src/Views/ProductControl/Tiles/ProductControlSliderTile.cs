@@ -99,7 +99,7 @@ public class ProductControlSliderTile : ProductControlTileBase
         // zero-size passes don't restart the animations.
         if (_width != width && width > 0)
         {
-            _width = (double)width;
+            _width = width;
             AbsoluteLayout.SetLayoutBounds(_background, new Rect(0, 0, _layout.Width, 64.0));
             UpdateTrackIndicators();
             UpdateThumbPosition();
