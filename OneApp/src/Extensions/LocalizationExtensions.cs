@@ -11,7 +11,7 @@ namespace OneApp.Extensions
             // Several actions share one resource, so the label cannot be mapped back to a single
             // action. Any unlisted action returns "Not localized: " followed by the enum name
             // instead of throwing.
-            var result = action switch
+            return action switch
             {
                 OneApp.Core.Models.Product.Gesture.GestureAction.PlayPause => OneApp.Strings.FeatureResources.GeneralPlayPause,
                 OneApp.Core.Models.Product.Gesture.GestureAction.NextTrack =>OneApp.Strings.FeatureResources.GeneralNext,
@@ -26,7 +26,6 @@ namespace OneApp.Extensions
                 OneApp.Core.Models.Product.Gesture.GestureAction.CtrlMuteUnmute=> OneApp.Strings.FeatureResources.ProductControlGesturesActionMuteUnmute,
                 _ => $"Not localized: {action}",
             };
-            return result;
         }
 
         /// <summary>
@@ -34,7 +33,7 @@ namespace OneApp.Extensions
         /// </summary>
         public static string Localize(this OneApp.Core.Models.Product.Gesture.GestureContext context)
         {
-            var result = context switch
+            return context switch
             {
                 OneApp.Core.Models.Product.Gesture.GestureContext.Music => OneApp.Strings.FeatureResources.SettingsButtonMusic,
                 OneApp.Core.Models.Product.Gesture.GestureContext.IncomingCall => OneApp.Strings.FeatureResources.ProductControlGesturesContextGetCall,
@@ -42,8 +41,6 @@ namespace OneApp.Extensions
                 OneApp.Core.Models.Product.Gesture.GestureContext.Gaming => OneApp.Strings.FeatureResources.ProductSupportGamingTitle,
                 _ => $"Not localized: {context}",
             };
-
-            return result;
         }
 
         /// <summary>
@@ -52,14 +49,13 @@ namespace OneApp.Extensions
         /// </summary>
         public static string Localize(this OneApp.Core.Models.Product.Gesture.GestureComponent component)
         {
-            var result = component switch
+            return component switch
             {
                 OneApp.Core.Models.Product.Gesture.GestureComponent.Touchbar => OneApp.Strings.FeatureResources.ProductControlGesturesComponentTouchbar,
                 OneApp.Core.Models.Product.Gesture.GestureComponent.LeftDisk => OneApp.Strings.FeatureResources.ProductControlGesturesComponentTouchPanel,
                 OneApp.Core.Models.Product.Gesture.GestureComponent.RightDisk => OneApp.Strings.FeatureResources.ProductControlGesturesComponentTouchPanel,
                 _ => $"Not localized: {component}",
             };
-            return result;
         }
 
         /// <summary>
@@ -68,13 +64,12 @@ namespace OneApp.Extensions
         /// </summary>
         public static string Localize(this OneApp.Core.Enums.SectionEnum sectionEnum)
         {
-            var value = sectionEnum switch
+            return sectionEnum switch
             {
                 OneApp.Core.Enums.SectionEnum.ChooseLeft => OneApp.Strings.FeatureResources.GenericLeft.ToUpper(),
                 OneApp.Core.Enums.SectionEnum.ChooseRight => OneApp.Strings.FeatureResources.GenericRight.ToUpper(),
                 _ => "Unknown"
             };
-            return value;
         }
 
         /// <summary>
@@ -98,7 +93,7 @@ namespace OneApp.Extensions
         /// </summary>
         public static OneApp.Core.Models.Common.Menus.MenuIcons? GetMenuIcon(this OneApp.Core.Models.Product.Gesture.GestureAction action)
         {
-            OneApp.Core.Models.Common.Menus.MenuIcons? menuIcons = action switch
+            return action switch
             {
                 OneApp.Core.Models.Product.Gesture.GestureAction.StartStopVoiceRecorder => OneApp.Core.Models.Common.Menus.MenuIcons.MuteUnmuteControl,
                 OneApp.Core.Models.Product.Gesture.GestureAction.PlayPause => OneApp.Core.Models.Common.Menus.MenuIcons.MultiButtonShop,
@@ -110,8 +105,6 @@ namespace OneApp.Extensions
                 OneApp.Core.Models.Product.Gesture.GestureAction.CtrlNoiseSupression => OneApp.Core.Models.Common.Menus.MenuIcons.GestureEqualizerControl,
                 _ => null,
             };
-
-            return menuIcons;
         }
     }
 }

@@ -112,7 +112,7 @@ public class IntroductionSheetManager : IIntroductionSheetManager
         // Only sheets that have a key can be reset; any other sheet returns false.
         if (GetKeyForSheet(sheet) != null)
         {
-            var result = sheet switch
+            return sheet switch
             {
                 IntroductionSheetEnum.HomesData => DeleteCacheLocallyForSheet(sheet),
                 IntroductionSheetEnum.Longpress => DeleteCacheLocallyForSheet(sheet),
@@ -120,8 +120,6 @@ public class IntroductionSheetManager : IIntroductionSheetManager
                 IntroductionSheetEnum.DigitalPowerLink => DeleteCacheLocallyForSheet(sheet),
                 _ => false
             };
-
-            return result;
         }
 
         return false;

@@ -126,15 +126,13 @@ internal class ProductControlSoftwareLinkViewModel : ProductControlCommandLinkBa
         // thread.
         UiContext.InvokeOnMainThread(() =>
         {
-            var text = state switch
+            InfoValue = state switch
             {
                 CommonSoftwareUpdateStatesEnum.Downloading => FeatureResources.GeneralDownloadingDotDotDot,
                 CommonSoftwareUpdateStatesEnum.Downloaded or CommonSoftwareUpdateStatesEnum.ReadyToInstall
                     => FeatureResources.GeneralAvailable,
                 _ => " "
             };
-
-            InfoValue = text;
         });
     }
 

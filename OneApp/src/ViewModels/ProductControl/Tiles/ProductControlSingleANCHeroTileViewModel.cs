@@ -46,14 +46,12 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
         {
             if (value != null)
             {
-                var newAnimationValue = value.Value switch
+                Animation = value.Value switch
                 {
                     BaldwinAncTransparencyMode.Off => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_InactiveNC,
                     BaldwinAncTransparencyMode.Anc => LottieAnimationTypes.Tile_HeroSwitch100Talk_HP_Straight_Dark_ActiveNC,
                     _ => LottieAnimationTypes.Tile_Talk100_HP_Straight_Dark_Transparency,
                 };
-
-                Animation = newAnimationValue;
                 // Runs in the background so the UI setter does not wait for the device.
                 if (!_isReadingAncLevel)
                 {

@@ -806,7 +806,7 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
     private StereoVirtualizerMode Convert(SpatialAudioMode mode)
     {
         // Any unlisted mode maps to Off, so the tile falls back to the off animation.
-        var result = mode switch
+        return mode switch
         {
             SpatialAudioMode.Off => StereoVirtualizerMode.Off,
             SpatialAudioMode.StereoVirtualizer => StereoVirtualizerMode.StereoVirtualizer,
@@ -814,7 +814,5 @@ public sealed class ProductControlSpatialTileViewModel : ProductControlTileViewM
                 .DolbyAudioVirtualizerAtmos,
             _ => StereoVirtualizerMode.Off
         };
-
-        return result;
     }
 }
