@@ -608,9 +608,7 @@ namespace OneApp.Managers
         private async Task<ProductImage?> GetGenericPackageImageUrlAsync(string assetPackageName, ProductType productType)
         {
             var imageMetadataList = await AttemptToGetProductImageMetadataAsync(assetPackageName);
-            var image = imageMetadataList?.FirstOrDefault(x => x.ImageSize == ScaleService.GetAssetPackageScaleName(productType) && x.Type == SetupGenericPackageName);
-
-            return image;
+            return imageMetadataList?.FirstOrDefault(x => x.ImageSize == ScaleService.GetAssetPackageScaleName(productType) && x.Type == SetupGenericPackageName);
         }
 
         private async Task<List<ProductImage>?> GetColorAssetPackageMetadataAsync(string name, ProductType productType)
@@ -778,13 +776,11 @@ namespace OneApp.Managers
             {
                 // The high-quality image is optional; when it is absent the low-quality one is
                 // used for both fields.
-                var highResImage = AssetDataStorage.GetProductImage(assetPackageName, ProductImageType.HighQuality.ToString(), colorId);
-                colorPickerData.HighResImage = highResImage;
+                colorPickerData.HighResImage = AssetDataStorage.GetProductImage(assetPackageName, ProductImageType.HighQuality.ToString(), colorId);
             }
             catch (AssetNotFoundException)
             {
-                var highResImage2 = AssetDataStorage.GetProductImage(assetPackageName, ProductImageType.LowQuality.ToString(), colorId);
-                colorPickerData.HighResImage = highResImage2;
+                colorPickerData.HighResImage = AssetDataStorage.GetProductImage(assetPackageName, ProductImageType.LowQuality.ToString(), colorId);
             }
         }
 

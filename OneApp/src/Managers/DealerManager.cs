@@ -28,8 +28,7 @@ public class DealerManager : IDealerManager
 
     public async Task<PreferredDealer> GetPreferredDealerAsync()
     {
-        var preferredDealer = await _repository.GetPreferredDealerAsync();
-        return preferredDealer;
+        return await _repository.GetPreferredDealerAsync();
     }
 
     public void SetSelectedPreferredDealer(string id)
@@ -79,8 +78,7 @@ public class DealerManager : IDealerManager
     public async Task<List<string>> GetDealerCountryListAsync()
     {
         var dealers = await GetAllDealersAsync();
-        var countries = dealers.GroupBy(x => x.CountryName).Select(s => s.Key).OrderBy(o => o).ToList();
-        return countries;
+        return dealers.GroupBy(x => x.CountryName).Select(s => s.Key).OrderBy(o => o).ToList();
     }
 
     public async Task<List<Dealer>> GetDealerCitiesByCountryListAsync(string country)
@@ -88,8 +86,7 @@ public class DealerManager : IDealerManager
         var dealers = await GetAllDealersAsync();
         // Dealers with a null or empty country name are never matched; the comparison is
         // case-sensitive.
-        var cities = dealers.Where(x => CheckCountryName(x, country)).Select(s => s).OrderBy(o => o.Name).ToList();
-        return cities;
+        return dealers.Where(x => CheckCountryName(x, country)).Select(s => s).OrderBy(o => o.Name).ToList();
     }
 
     public async Task<DealerCellItemViewModel> GetDealerByIdAsync(string id)

@@ -111,8 +111,7 @@ public class DlnaServerManager : IDlnaServerManager
                     // equality; a server whose Udn contains no key falls back to the localized
                     // unknown-server name.
                     var knownServer = _knownDlnaServers.FirstOrDefault(x => x.Udn.Contains(dlnaServerPair.Key));
-                    var displayName = knownServer?.FriendlyName ?? FeatureResources.GeneralUnknownDLNAServer;
-                    dlnaServerPair.Value.DisplayName = displayName;
+                    dlnaServerPair.Value.DisplayName = knownServer?.FriendlyName ?? FeatureResources.GeneralUnknownDLNAServer;
                 }
                 // Returns a snapshot, so callers can enumerate it while background loads replace
                 // or add entries in the dictionary.

@@ -405,7 +405,6 @@ public class FeatureFlagManager : IFeatureFlagManager
 
   private EvaluationContext CreateEvaluationContext(IProduct product, string version)
   {
-    var context = new EvaluationContext(product.ProductType.FirstTypeNumber, version);
-    return context;
+    return new EvaluationContext(product.ProductType.FirstTypeNumber, version);
   }
 }

@@ -314,9 +314,7 @@ public class ProductList : IProductList
         }
 
         // Throws if a product has no ProductInfo or Serial; the match is exact and case-sensitive.
-        var result = Products.FirstOrDefault(p => p.ProductInfo.Serial.Equals(serialNumber));
-
-        return result;
+        return Products.FirstOrDefault(p => p.ProductInfo.Serial.Equals(serialNumber));
     }
 
     private void SignOut()

@@ -20,7 +20,6 @@ public class ContextMenuManager : IContextMenuManager
     {
         var contextMenu = new ContextMenuView(model);
         await OverlayView.ContextMenu.DisplayContextMenuAsync(contextMenu, originBounds);
-        var task = await contextMenu.TaskCompletionSource.Task;
-        return task;
+        return await contextMenu.TaskCompletionSource.Task;
     }
 }

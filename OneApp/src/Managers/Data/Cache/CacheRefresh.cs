@@ -79,9 +79,7 @@ public abstract class CacheRefresh<T> where T : class
 
     public T? Get()
     {
-        var c = Cache.Get();
-
-        return c;
+        return Cache.Get();
     }
 
     public virtual async Task<T?> UpdateAsync()

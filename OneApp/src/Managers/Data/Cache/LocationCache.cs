@@ -280,8 +280,7 @@ public class LocationCache : ICollectionCache<LocationItem>
             return false;
         }
 
-        var zone = await _repository.AddDevicesToZoneInUserLocatioAsync(locationId, zoneId, serialNumbers);
-        return zone;
+        return await _repository.AddDevicesToZoneInUserLocatioAsync(locationId, zoneId, serialNumbers);
     }
 
     private async Task AddZonesToLocationAsync(string locationId, LocationItem locationItem)

@@ -155,8 +155,7 @@ public class StereoPairingManager : IStereoPairingManager
         ChannelSettings channelSetting = ChannelSettings.Unknow;
         if (stereoMode == StereoMode.stereo)
         {
-            var shouldDeviceChangeToLeft = isStereoLeft ? ChannelSettings.Left : ChannelSettings.Right;
-            channelSetting = shouldDeviceChangeToLeft;
+            channelSetting = isStereoLeft ? ChannelSettings.Left : ChannelSettings.Right;
         }
         else
         {
