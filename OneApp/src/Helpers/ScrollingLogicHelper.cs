@@ -19,8 +19,7 @@ namespace OneApp.Helpers
             {
                 headerView.TranslationY = 0.5 * verticallScrollOffset; //Necessary to "move up" animation when scrolling down
                 double distanceScrolled = Math.Abs(verticallScrollOffset) / headerView.Height;
-                double scale = 1 + distanceScrolled;
-                headerView.Scale = scale;
+                headerView.Scale = 1 + distanceScrolled;
 
                 return;
             }

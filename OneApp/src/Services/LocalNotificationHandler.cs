@@ -45,8 +45,6 @@ public class LocalNotificationHandler
             .AddNotificationType(LocalNotificationTypeEnum.SoftwareUpdateInstall)
             .Build();
 
-        string notificationId = await _localNotificationManager.CreateLocalNotificationAsync(notification);
-
-        return notificationId;
+        return await _localNotificationManager.CreateLocalNotificationAsync(notification);
     }
 }

@@ -89,9 +89,7 @@ public class StorageService : IStorageService {
             }
 
             using var fileStream = File.OpenRead(path);
-            var result = JsonSerializer.Deserialize<T>(fileStream, _options);
-
-            return result;
+            return JsonSerializer.Deserialize<T>(fileStream, _options);
         } catch (InvalidOperationException) {
         } catch (NotSupportedException) {
         } catch (JsonException) {

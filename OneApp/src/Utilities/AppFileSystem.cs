@@ -48,9 +48,7 @@ public class AppFileSystem : IFileSystem
     public string ReadTextFromFile(string filePath)
     {
         filePath = EnsurePathIsRooted(filePath);
-        var text = File.ReadAllText(filePath);
-
-        return text;
+        return File.ReadAllText(filePath);
     }
 
     public bool SaveTextToFile(string filePath, string text)

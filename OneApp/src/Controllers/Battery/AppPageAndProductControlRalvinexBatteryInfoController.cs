@@ -142,12 +142,9 @@ namespace OneApp.Controllers.Battery
             // gives only to products with remaining time and without left/right status.
             UiBatteryInfoVm.RemainingTimeSupported = _pageAndProductBatteryListener.BatteryType == SupportedBatteryTypesEnum.Icons;
             
-            var mainBatteryUi = CreateBatteryItem(_pageAndProductBatteryListener.MainBatteryItem);
-            UiBatteryInfoVm.PrimaryOrRightBattery = mainBatteryUi;
-            var extraBatteryItem = CreateBatteryItem(_pageAndProductBatteryListener.ExtraBatteryItem);
-            UiBatteryInfoVm.SecondaryOrLeftBattery = extraBatteryItem;
-            var caseBatteryItem = CreateBatteryItem(_pageAndProductBatteryListener.CaseBatteryInfo);
-            UiBatteryInfoVm.CaseBattery = caseBatteryItem;
+            UiBatteryInfoVm.PrimaryOrRightBattery = CreateBatteryItem(_pageAndProductBatteryListener.MainBatteryItem);
+            UiBatteryInfoVm.SecondaryOrLeftBattery = CreateBatteryItem(_pageAndProductBatteryListener.ExtraBatteryItem);
+            UiBatteryInfoVm.CaseBattery = CreateBatteryItem(_pageAndProductBatteryListener.CaseBatteryInfo);
         }
 
         private void UpdateBatteriesWithCurrentChargerError()

@@ -156,9 +156,7 @@ namespace OneApp.Services.MediaServer
 
             _logger.Info($"Serving Artwork ({id}) from {request.RequestUri}");
             var artworkResult = await _mediaProvider.GetArtworkAsync(id);
-            var response = new MediaServerResponse(HttpStatusCode.OK, artworkResult.ContentType, artworkResult.ContentStream);
-
-            return response;
+            return new MediaServerResponse(HttpStatusCode.OK, artworkResult.ContentType, artworkResult.ContentStream);
         }
 
         private Task<MediaServerResponse> GetDiagnosticsResponseAsync(MediaServerRequest request)

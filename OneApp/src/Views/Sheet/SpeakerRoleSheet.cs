@@ -333,10 +333,9 @@ internal class SpeakerRoleSheet : SwipeSheetBase
                 {
                     // None shows the placeholder rather than its own name, so the dropdown appears
                     // unpicked.
-                    var val = role != null && role == SpeakerGroupMemberRole.None
+                    _dropdownVM.Value = role != null && role == SpeakerGroupMemberRole.None
                         ? FeatureResources.OtherRoles
                         : role.ToRoleString();
-                    _dropdownVM.Value = val;
                 }
             }
         }

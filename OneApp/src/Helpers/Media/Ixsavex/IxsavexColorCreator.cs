@@ -165,8 +165,7 @@ public static class IxsavexColorCreator
             vertiRange = Math.Max(-1, Math.Min(1, vertiRange * 2));
 
             var directions = IxsaVexMath.Rotate(IxsaVexMath.ToCircleCoords(new RalvinexPoint(-horiRange, -vertiRange)), -90);
-            var color = GetIxsavexColor(directions, forPreset);
-            return color;
+            return GetIxsavexColor(directions, forPreset);
         }
         return default;
     }

@@ -266,9 +266,7 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
         
         // The reported in-call preset is offset by 3 to find the in-call map entry, then the key
         // is shifted back to a 0 to 2 button; an unmatched value gives -3.
-        var value = _uiToProductMap.FirstOrDefault(x => x.Value == e + 3).Key - 3;
-
-        SelectedId = value;
+        SelectedId = _uiToProductMap.FirstOrDefault(x => x.Value == e + 3).Key - 3;
     }
 
     private async void OnIsInCallChanged(object? sender, bool inCall)

@@ -382,8 +382,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
             else if (soonestAlarmTime.HasValue)
             {
                 var alarm = soonestAlarmTime.Value;
-                var valueText = GetAlarmDayText(alarm) + alarm.ToString(_languageProvider.GetTimeFormat());
-                Value = valueText;
+                Value = GetAlarmDayText(alarm) + alarm.ToString(_languageProvider.GetTimeFormat());
                 Title = FeatureResources.ProductAlarmsAndTimersAlarm;
 
                 // Only alarms within the next five minutes get a wait: the method polls once a

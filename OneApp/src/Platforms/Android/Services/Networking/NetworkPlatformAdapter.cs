@@ -233,8 +233,7 @@ public class NetworkPlatformAdapter : INetworkPlatformAdapter
             _logger.Info("Trying to connect without password, as a fallback solution");
         }
 
-        var suggestion = wifiSuggestion.Build();
-        return suggestion;
+        return wifiSuggestion.Build();
     }
 
     /// <summary>

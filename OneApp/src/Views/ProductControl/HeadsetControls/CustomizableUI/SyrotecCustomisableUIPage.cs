@@ -180,8 +180,7 @@ public class SyrotecCustomisableUIPage : ContentArchetype
             BindingContext = viewModel;
             this.SetBinding(IsVisibleProperty, nameof(viewModel.IsVisible));
             
-            var cellsView = new GroupedActionCellsView<Controls.ViewModels.ListItems.ActionCell.ActionCellBaseViewModel>(viewModel.Cells);
-            Content = cellsView;
+            Content = new GroupedActionCellsView<Controls.ViewModels.ListItems.ActionCell.ActionCellBaseViewModel>(viewModel.Cells);
         }
     }
 }
