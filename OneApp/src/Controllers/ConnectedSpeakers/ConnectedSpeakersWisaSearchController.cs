@@ -64,12 +64,12 @@ namespace OneApp.Controllers.ConnectedSpeakers
         // A missing ProductType or an unset capability counts as "not discoverable on WiSA".
         return discoverableOnWisa.GetValueOrDefault() == flag & discoverableOnWisa.HasValue;
       }).ToList<IProduct>();
-      List<string> list1 = connectedWisaChannels.Select<ConnectedSpeaker, string>(x => x.SerialNumber).ToList<string>();
+      List<string> connectedWisaSerials = connectedWisaChannels.Select<ConnectedSpeaker, string>(x => x.SerialNumber).ToList<string>();
       List<string> wisaOnAccountSerials = wisaSupportedProducts.Select<IProduct, string>(x => x?.ProductInfo?.Serial).ToList<string>();
       ConnectedSpeakersWisaSearchController._logger.Debug(() => "wisaOnAccountSerials " + string.Join(", ", wisaOnAccountSerials));
       // Serials that are both on the account and currently seen as WiSA channels; these count as
       // already connected.
-      List<string> list2 = list1.Intersect<string>(wisaOnAccountSerials).ToList<string>();
+      List<string> connectedSerialsOnAccount = connectedWisaSerials.Intersect<string>(wisaOnAccountSerials).ToList<string>();
       foreach (IProduct wisaSpeaker in wisaSupportedProducts)
       {
         // With onlyConnected false, account products already present as digital Power Link
@@ -83,8 +83,8 @@ namespace OneApp.Controllers.ConnectedSpeakers
           {
             ProductInfo = wisaSpeaker.ProductInfo,
             SubTitle = wisaSpeaker.IsConnected ? wisaSpeaker.ProductType.FamilyName : FeatureResources.GeneralOffline,
-            Value = list2.Contains(wisaSpeaker.ProductInfo.Serial),
-            IsMozartProductWisaConnected = list2.Contains(wisaSpeaker.ProductInfo.Serial),
+            Value = connectedSerialsOnAccount.Contains(wisaSpeaker.ProductInfo.Serial),
+            IsMozartProductWisaConnected = connectedSerialsOnAccount.Contains(wisaSpeaker.ProductInfo.Serial),
             ProductImageType = new ProductImageType?(ProductImageType.Default),
             IsEnabled = wisaSpeaker.IsConnected,
             IsCheckboxVisible = wisaSpeaker.IsConnected
@@ -93,8 +93,8 @@ namespace OneApp.Controllers.ConnectedSpeakers
           {
             // The channel Id comes from the channel with the same serial; with no match the Id
             // becomes empty rather than null.
-            string str = connectedWisaChannels.FirstOrDefault<ConnectedSpeaker>(x => x.SerialNumber == wisaSpeaker.ProductInfo.Serial)?.Id;
-            connectedSpeakerViewModel.ConnectedSpeaker.Id = str ?? string.Empty;
+            string channelId = connectedWisaChannels.FirstOrDefault<ConnectedSpeaker>(x => x.SerialNumber == wisaSpeaker.ProductInfo.Serial)?.Id;
+            connectedSpeakerViewModel.ConnectedSpeaker.Id = channelId ?? string.Empty;
           }
           // includeConnectedMozart is checked first, so an already-connected account product is
           // left out even when onlyConnected is true.
@@ -113,7 +113,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
       // a ProductType are never listed.
       foreach (ConnectedSpeaker connectedSpeaker in connectedWisaChannels.Where<ConnectedSpeaker>(x => x.ProductType != null).ToList<ConnectedSpeaker>())
       {
-        if (list2.Contains(connectedSpeaker.SerialNumber))
+        if (connectedSerialsOnAccount.Contains(connectedSpeaker.SerialNumber))
         {
           ConnectedSpeakersWisaSearchController._logger.Info("Product with serial number " + connectedSpeaker.SerialNumber + " is already added");
         }
@@ -130,11 +130,11 @@ namespace OneApp.Controllers.ConnectedSpeakers
             {
               ConnectedSpeakersWisaSearchController._logger.Info("GetInitialSpeakerList - Found " + connectedSpeaker.ProductType + " that is not on the account. Product will be removed later in the flow. SN=" + connectedSpeaker.SerialNumber);
               ConnectedSpeakerViewModel speakerViewModel = new ConnectedSpeakerViewModel(connectedSpeaker, false);
-              List<ConnectedSpeakerViewModel> list3 = new List<ConnectedSpeakerViewModel>()
+              List<ConnectedSpeakerViewModel> speakersToRemove = new List<ConnectedSpeakerViewModel>()
               {
                 speakerViewModel
               };
-              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(list3.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>());
+              this._setupConductor.Parameters.ConnectedSpeakersParameters.IdentifyWisaProductsToRemove(speakersToRemove.Select<ConnectedSpeakerViewModel, (string, IProduct)>(x => (x.ConnectedSpeaker.Id, x.Product)).ToList<(string, IProduct)>());
               continue;
             }
           }
@@ -257,13 +257,13 @@ namespace OneApp.Controllers.ConnectedSpeakers
       }
       ConnectedSpeakersWisaSearchController._logger.Info("Will remove " + string.Join(", ", removeViewModels.Select<ConnectedSpeakerViewModel, string>(s =>
       {
-        IProduct product1 = s.Product;
-        return product1 == null ? null : product1.ProductInfo.FriendlyName;
+        IProduct product = s.Product;
+        return product == null ? null : product.ProductInfo.FriendlyName;
       }).ToList<string>()));
       ConnectedSpeakersWisaSearchController._logger.Info("Will connect " + string.Join(", ", connectViewModels.Select<ConnectedSpeakerViewModel, string>(s =>
       {
-        IProduct product2 = s.Product;
-        return product2 == null ? null : product2.ProductInfo.FriendlyName;
+        IProduct product = s.Product;
+        return product == null ? null : product.ProductInfo.FriendlyName;
       }).ToList<string>()));
       // Removal and connect lists are passed even when empty. removeViewModels and
       // connectViewModels are never null here, so the null branches are not taken.
