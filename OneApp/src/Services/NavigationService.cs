@@ -1600,10 +1600,9 @@ internal class NavigationService : NavigationServiceBase, INavigationService
     }
 
     /// <summary>
-    /// Unlike the name suggests, this pushes on top of the stack and passes no parameters, so the
-    /// page gets no product.
+    /// Pushes on top of the stack and passes no parameters, so the page gets no product.
     /// </summary>
-    public void NavigateToSupportOnRoot()
+    public void NavigateToSupport()
     {
         Push<MenuSupportPage>(null, isRoot: false);
     }

@@ -380,7 +380,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToSetupCompleteVoiceAssistant();
 
-        void NavigateToSupportOnRoot();
+        void NavigateToSupport();
 
         void NavigateToBothSidesMustBeTurnedOnView();
 

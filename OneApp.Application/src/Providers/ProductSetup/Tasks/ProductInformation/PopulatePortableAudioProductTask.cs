@@ -212,8 +212,8 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
     private void ThrowCouldNotConnectException(Core.Models.Product.ProductSetup? productSetup, Boolean isDH14 = false)
     {
         ErrorMessage = isDH14 
-            ? SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothConnectionFailedMessageDH14(productSetup.DisplayName, _navigationService.NavigateToSupportOnRoot)
-            : SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothConnectionFailedMessage(productSetup.DisplayName, _navigationService.NavigateToSupportOnRoot);
+            ? SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothConnectionFailedMessageDH14(productSetup.DisplayName, _navigationService.NavigateToSupport)
+            : SetupErrorMessageFactory.BluetoothErrorMessagesFactory.ConstructBluetoothConnectionFailedMessage(productSetup.DisplayName, _navigationService.NavigateToSupport);
 
         throw new SetupTaskException("Failed to connect to product when creating");
     }
