@@ -233,16 +233,15 @@ public class FeatureFlagManager : IFeatureFlagManager
 
   public async Task<bool> LoadFeatureFlagsAsync()
   {
-    // Despite the name this holds a start time, and it is reused below to time the experimental
-    // product update.
-    var sw = DateTime.UtcNow;
+    // Reused below to time the experimental product update.
+    var startTime = DateTime.UtcNow;
     var featureFlags = await Repository.GetFeatureFlagsAsync();
     var featureFlagsFromCloud = featureFlags.Result;
     // On a null result the existing cache and the stored copy are left untouched, so a failed
     // fetch never wipes flags that were already known.
     if (featureFlagsFromCloud != null)
     {
-      _logger.Debug(() => $"featureFlagsFromCloud in {DateTime.UtcNow.Subtract(sw).TotalMilliseconds:0.#}ms");
+      _logger.Debug(() => $"featureFlagsFromCloud in {DateTime.UtcNow.Subtract(startTime).TotalMilliseconds:0.#}ms");
       var featureFlagsCache = new FeatureFlagsCache
       {
         FeatureFlags = [.. featureFlagsFromCloud],
@@ -275,11 +274,11 @@ public class FeatureFlagManager : IFeatureFlagManager
       _logger.Trace(() => "No flags loaded");
     }
 
-    sw = DateTime.UtcNow;
+    startTime = DateTime.UtcNow;
     // Runs after the cache swap because it reads the flags just loaded. It also runs when the
     // fetch fails, and then rebuilds the list from whatever cache is current.
     UpdateExperimentalProductsSupported();
-    _logger.Debug(() => $"UpdateExperimentalProductsSupported in {DateTime.UtcNow.Subtract(sw).TotalMilliseconds:0.#}ms");
+    _logger.Debug(() => $"UpdateExperimentalProductsSupported in {DateTime.UtcNow.Subtract(startTime).TotalMilliseconds:0.#}ms");
 
     FeatureFlagsUpdated?.Invoke(this, EventArgs.Empty);
     // The return value reports whether the cloud call succeeded, while the event above fires

@@ -177,10 +177,10 @@ public class ProductTypeCache: ICollectionCache<ProductTypeInfo>
     {
         var compatableDtoLists = this.Get();
 
-        var flag = compatableDtoLists?.Any(x => x.TypeNumbers != null);
-        // flag is null only when nothing is stored; the reset needs a stored list with more than
-        // 100 entries and no TypeNumbers anywhere.
-        if (flag.HasValue && !flag.GetValueOrDefault() && compatableDtoLists?.Count > 100)
+        var hasAnyTypeNumbers = compatableDtoLists?.Any(x => x.TypeNumbers != null);
+        // hasAnyTypeNumbers is null only when nothing is stored; the reset needs a stored list with
+        // more than 100 entries and no TypeNumbers anywhere.
+        if (hasAnyTypeNumbers.HasValue && !hasAnyTypeNumbers.GetValueOrDefault() && compatableDtoLists?.Count > 100)
         {
             compatableDtoLists = null;
             _cacheRefresh.Clear();

@@ -76,7 +76,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
         _supportsTimers = Product.ProductType.Capabilities.TypeCapabilities.SupportsMozart;
         Title = _supportsTimers ? FeatureResources.ProductControlAlarmsAndTimers : FeatureResources.ProductControlAlarms;
 
-        // Playlists are loaded before base initialization so SetItemPropertiesAsync can find
+        // Playlists are loaded before base initialization so SetItemProperties can find
         // artwork; on any not-authenticated path the lists stay empty and entries show no image.
         _allDeezerPlaylists = await GetDeezerPlaylistsAsync();
         _allTidalPlaylists = await GetTidalPlaylistsAsync();
@@ -102,7 +102,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
             foreach (var alarm in _alarms)
             {
                 var alarmVM = new AlarmViewModel(isEditable: true, alarmItem: alarm);
-                SetItemPropertiesAsync(alarmVM, alarm.AlarmAction);
+                SetItemProperties(alarmVM, alarm.AlarmAction);
                 AddToList(alarmVM);
             }
         }
@@ -112,7 +112,7 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
             foreach (var timer in _timers)
             {
                 var alarmVM = new AlarmViewModel(isEditable: true, timerItem: timer);
-                SetItemPropertiesAsync(alarmVM, timer.AlarmAction);
+                SetItemProperties(alarmVM, timer.AlarmAction);
                 AddToList(alarmVM);
             }
         }
@@ -246,10 +246,10 @@ public class ProductControlAlarmsAndTimersTileViewModel : ProductControlTileView
     }
 
     /// <summary>
-    /// Despite its name this runs synchronously and uses only cached radio favourites and the
-    /// playlists loaded in OnInitialize.
+    /// Runs synchronously and uses only cached radio favourites and the playlists loaded in
+    /// OnInitialize.
     /// </summary>
-    private void SetItemPropertiesAsync(AlarmViewModel alarmVM, AlarmAction alarmAction)
+    private void SetItemProperties(AlarmViewModel alarmVM, AlarmAction alarmAction)
     {
         switch (alarmAction.AlarmType)
         {
