@@ -94,8 +94,8 @@ namespace OneApp.Views.Ixsavex
         public RalvinexPoint Translate(RalvinexPoint point, RalvinexPoint viewSize, SKSize canvasSize)
         {
             var (radius, center) = SizeAndCenter((int)canvasSize.Width, (int)canvasSize.Height);
-            var p2 = new RalvinexPoint(point.X * canvasSize.Width / viewSize.X, point.Y * canvasSize.Height / viewSize.Y);
-            return new RalvinexPoint((p2.X - center.X) / radius, (p2.Y - center.Y) / radius);
+            var canvasPoint = new RalvinexPoint(point.X * canvasSize.Width / viewSize.X, point.Y * canvasSize.Height / viewSize.Y);
+            return new RalvinexPoint((canvasPoint.X - center.X) / radius, (canvasPoint.Y - center.Y) / radius);
         }
 
         public void Dispose()

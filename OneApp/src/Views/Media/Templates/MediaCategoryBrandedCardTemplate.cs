@@ -22,10 +22,10 @@ public class MediaCategoryBrandedCardTemplate : Grid
     
     private View CreateBrandCard()
     {
-        // brandCardSize is twice the spacing, so with Spacing16 at 16 it is 32. Despite the name,
-        // it is the margin total subtracted from the card size.
-        var paddingView = OneApp.Controls.Styles.SharedDimens.Spacing16;
-        var brandCardSize = 2 * paddingView;
+        // totalMargin is twice the spacing, so with Spacing16 at 16 it is 32. It is the margin
+        // total subtracted from the card size.
+        var sideMargin = OneApp.Controls.Styles.SharedDimens.Spacing16;
+        var totalMargin = 2 * sideMargin;
         var windowSize = Helpers.MainDisplayHelper.GetDisplaySizeInDp();
 
         double smallerDimension;
@@ -35,13 +35,13 @@ public class MediaCategoryBrandedCardTemplate : Grid
         if (platformDevice == DeviceIdiom.Tablet)
         {
             // use the smaller dimension for a square card
-            smallerDimension = Math.Min(windowSize.Width, windowSize.Height) - brandCardSize;
+            smallerDimension = Math.Min(windowSize.Width, windowSize.Height) - totalMargin;
         }
         else
         {
             // On a phone, twice that margin is taken from the width. For example, a width of 400
             // gives 400 - 64 = 336.
-            smallerDimension = windowSize.Width - (brandCardSize * 2);
+            smallerDimension = windowSize.Width - (totalMargin * 2);
         }
         
         var brandCardView = new BrandCardView

@@ -86,9 +86,9 @@ namespace OneApp.Views.ProductControl.Remote
             var height = DeviceDisplay.MainDisplayInfo.Height / DeviceDisplay.MainDisplayInfo.Density;
             // Sizing from the shorter side keeps the square pad on screen in both orientations.
             var minSize = Math.Min(width, height);
-            var percentageInPortrait = 0.9;
-            // Despite the name, portrait gives 0.6 and any other orientation 0.55.
-            var percentageInLandscape = DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait
+            var defaultPercentage = 0.9;
+            // Portrait gives 0.6 and any other orientation 0.55.
+            var ipadPercentage = DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait
                 ? 0.6
                 : 0.55;
 
@@ -97,7 +97,7 @@ namespace OneApp.Views.ProductControl.Remote
 
             // Only iOS tablets use the orientation-dependent factor; everything else uses 0.9,
             // e.g. minSize 360 gives a 324 square.
-            var squareSize = minSize * (isIpadDevice ? percentageInLandscape : percentageInPortrait);
+            var squareSize = minSize * (isIpadDevice ? ipadPercentage : defaultPercentage);
             HeightRequest = squareSize;
             WidthRequest = squareSize;
         }

@@ -133,12 +133,12 @@ namespace OneApp.Views.ProductControl.Remote
             // Used when device is tablet
             var isIpadDevice = DeviceInfo.Platform.Equals(DevicePlatform.iOS) && DeviceInfo.Idiom.Equals(DeviceIdiom.Tablet);
 
-            // Despite its name, the flag is true only for an iOS tablet in portrait; that case
-            // gets the larger 64 by 36 padding, everything else 40 by 16.
-            var tabletModeLandscape = isIpadDevice && DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait;
+            // An iOS tablet in portrait gets the larger 64 by 36 padding, everything else 40 by
+            // 16.
+            var isIpadInPortrait = isIpadDevice && DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait;
 
-            var paddingHorizontal = tabletModeLandscape ? SharedDimens.Spacing64 : SharedDimens.Spacing40;
-            var paddingVertical = tabletModeLandscape ? SharedDimens.Spacing36 : SharedDimens.Spacing16;
+            var paddingHorizontal = isIpadInPortrait ? SharedDimens.Spacing64 : SharedDimens.Spacing40;
+            var paddingVertical = isIpadInPortrait ? SharedDimens.Spacing36 : SharedDimens.Spacing16;
 
             return (paddingHorizontal, paddingVertical);
         }

@@ -149,11 +149,11 @@ namespace OneApp.Views.ProductControl.Remote
 
             // True only for an iOS tablet in portrait, which gets 48 by 36 padding and 32 spacing;
             // otherwise 32 by 20 and 16.
-            var tabletModeLandscape = isIpadDevice && DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait;
+            var isIpadInPortrait = isIpadDevice && DeviceDisplay.MainDisplayInfo.Orientation == DisplayOrientation.Portrait;
 
-            var paddingHorizontal = tabletModeLandscape ? SharedDimens.Spacing48 : SharedDimens.Spacing32;
-            var paddingVertical = tabletModeLandscape ? SharedDimens.Spacing36 : SharedDimens.Spacing20;
-            Spacing = tabletModeLandscape ? SharedDimens.Spacing32 : SharedDimens.Spacing16;
+            var paddingHorizontal = isIpadInPortrait ? SharedDimens.Spacing48 : SharedDimens.Spacing32;
+            var paddingVertical = isIpadInPortrait ? SharedDimens.Spacing36 : SharedDimens.Spacing20;
+            Spacing = isIpadInPortrait ? SharedDimens.Spacing32 : SharedDimens.Spacing16;
             border.Padding = new Thickness(paddingHorizontal, paddingVertical);
         }
 

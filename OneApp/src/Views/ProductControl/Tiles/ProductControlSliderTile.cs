@@ -354,12 +354,12 @@ public class ProductControlSliderTile : ProductControlTileBase
 
     private Task LayoutTo(View view, Rect bounds)
     {
-        Task<bool> task1 = view.TranslateTo(bounds.X, bounds.Y, 250, null);
+        Task<bool> translateTask = view.TranslateTo(bounds.X, bounds.Y, 250, null);
         // Width and height are animated next to the translation because the thumb changes shape
         // between the round and bar forms.
-        Task<bool> task2 = OneApp.Controls.Helpers.AnimationHelper.WidthTo(view, bounds.Width, 250, null);
-        Task<bool> task3 = OneApp.Controls.Helpers.AnimationHelper.HeightTo(view, bounds.Height, 250, null);
-        return Task.WhenAll(task1, task2, task3);
+        Task<bool> widthTask = OneApp.Controls.Helpers.AnimationHelper.WidthTo(view, bounds.Width, 250, null);
+        Task<bool> heightTask = OneApp.Controls.Helpers.AnimationHelper.HeightTo(view, bounds.Height, 250, null);
+        return Task.WhenAll(translateTask, widthTask, heightTask);
     }
 
     private void SetupContainer()
