@@ -45,8 +45,7 @@ public class ButtonHeadsetCustomiserHelper : GestureCustomiserHelperBase
         // action.
         if (mapping.Context == GestureContext.Music)
         {
-            result = await HandleGestureMappingForMusicAndIdleAsync(mapping);
-            return result;
+            return await HandleGestureMappingForMusicAndIdleAsync(mapping);
         }
 
         result = await _gestureManager.SetButtonMappingAsync(mapping);

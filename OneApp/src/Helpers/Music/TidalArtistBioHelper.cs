@@ -67,8 +67,6 @@ public static class TidalArtistBioHelper
 
         // Line breaks are replaced after the spans are built, so tags inside link text are handled
         // as well.
-        formattedString = formattedString.ReplaceBrTagsWithNewLines();
-
-        return formattedString;
+        return formattedString.ReplaceBrTagsWithNewLines();
     }
 }
