@@ -216,7 +216,7 @@ namespace OneApp.Managers
                 return null;
             }
 
-            var credential = new Credential
+            return new Credential
             {
                 Active = true,
                 Service = service,
@@ -224,7 +224,6 @@ namespace OneApp.Managers
                 Passphrase = password,
                 Username = username
             };
-            return credential;
         }
 
         private string GetUserNameToCompare(Credential credential, ProductCredentialsInfo productCredentialsInfo)

@@ -458,15 +458,13 @@ public class ConnectedSpeakersSearchController(ConnectedSpeakersParameters? conn
   {
     FontImageEnum? rightFontImage = vm.IsInfoView ? FontImageEnum.Sleep : vm.ShowMoreIcon ? FontImageEnum.Forward : null;
 
-    var viewModel = new CommandActionCellViewModel(vm.Title, OnItemSelectedCommand, null, null, null, null, false, rightFontImage)
+    return new CommandActionCellViewModel(vm.Title, OnItemSelectedCommand, null, null, null, null, false, rightFontImage)
     {
       SubTitle = vm.SubTitle,
       ExternalSpeakerAsString = vm.ExternalSpeakerAsString,
       ProductInfo = vm.ProductInfo,
       CommandParameter = vm,
     };
-
-    return viewModel;
   }
   #endregion
 

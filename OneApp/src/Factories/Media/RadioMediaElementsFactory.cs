@@ -30,14 +30,11 @@ public class RadioMediaElementsFactory : MediaCategoryFactoryBase
 
             // The command takes the browse result itself, so CommandParameter is the source item
             // rather than the flex item.
-            FlexItemViewModel flexItemModel = new FlexItemViewModel(x.Id, x.Name, x)
+            return new FlexItemViewModel(x.Id, x.Name, x)
             {
                 Command = new Command<NetRadioBrowseResult>(OnFlexItemSelected),
                 CommandParameter = x
             };
-
-
-            return flexItemModel;
         }).ToList();
 
         return new MediaCategoryFlexListCellViewModel(title, flexItems);

@@ -115,7 +115,7 @@ namespace OneApp.Services.MediaServer
             string albumArtUri = GetArtworkUri(localMediaItem.Id)?.ToString();
             var uri = GetContentUri(localMediaItem.Id);
 
-            var track = new LocalMusicTrack
+            return new LocalMusicTrack
             {
                 Title = localMediaItem.Title,
                 Album = new LocalMusicAlbum(localMediaItem.Album),
@@ -124,8 +124,6 @@ namespace OneApp.Services.MediaServer
                 SourceId = localMediaItem.Id,
                 SourceUrl = uri?.ToString(),
             };
-
-            return track;
         }
 
         public List<LocalMusicTrack> ConvertItemsToMediaTracks(IEnumerable<LocalMediaItem> localMediaItems)

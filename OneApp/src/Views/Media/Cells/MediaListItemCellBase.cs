@@ -101,14 +101,12 @@ public class MediaListItemCellBase : ContentView
 
     private Grid CreateRootGrid()
     {
-        var rootGrid = new Grid
+        return new Grid
         {
             VerticalOptions = LayoutOptions.Center,
             Padding = new Thickness(16, 6, 8, 6),
             ColumnSpacing = 0,
         };
-
-        return rootGrid;
     }
 
     private void SupplyItemGestures()

@@ -118,7 +118,7 @@ namespace OneApp.Views.ProductControl.Remote
                 Aspect = Aspect.AspectFit,
             };
 
-            var button = new Button
+            return new Button
             {
                 Margin = new Thickness(SharedDimens.Spacing4),
                 BackgroundColor = RalvinexColors.ActionGrey,
@@ -133,8 +133,6 @@ namespace OneApp.Views.ProductControl.Remote
                     command.Execute(null);
                 }),
             };
-
-            return button;
         }
     }
 }
