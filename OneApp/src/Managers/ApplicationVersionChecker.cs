@@ -123,10 +123,10 @@ namespace OneApp.Managers
             string title = FeatureResources.AppVersionCheckNewerVersionAvailablePrompt;
             bool result;
 
-            string option1 = FeatureResources.AppVersionCheckNewerVersionAvailableUpdate;
-            string option2 = FeatureResources.AppVersionCheckNewerVersionAvailableDismiss;
+            string updateOption = FeatureResources.AppVersionCheckNewerVersionAvailableUpdate;
+            string dismissOption = FeatureResources.AppVersionCheckNewerVersionAvailableDismiss;
 
-            result = await dialogService.ShowPromptAsync(title, null, option1, option2);
+            result = await dialogService.ShowPromptAsync(title, null, updateOption, dismissOption);
 
             if (result)
             {
