@@ -171,9 +171,9 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
   private void ApplyContentHeight() {
     // Needs last known insets because RequestLayout triggers OnApplyWindowInsets listener again - API BUG
     if (_lastInsets != null && _coordinatorView != null) {
-      var tmp = this.overlayPage.OverlayViewModel;
-      int tabBarHeight = tmp.IsTabbarVisible ? 56 : 0;
-      int miniPlayerHeight = tmp.IsMiniPlayerVisible ? 64 : 0;
+      var overlayViewModel = this.overlayPage.OverlayViewModel;
+      int tabBarHeight = overlayViewModel.IsTabbarVisible ? 56 : 0;
+      int miniPlayerHeight = overlayViewModel.IsMiniPlayerVisible ? 64 : 0;
 
       // 1. Get the full height in KeDP
       double assignedHeight = this.Height - tabBarHeight - miniPlayerHeight;
@@ -182,7 +182,7 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
       // 4. Check if mini player is shown
       // 5. If mini player is hidden bottom padding is use else mini player height + bottom padding is used
       // 3. If tabbar is shown - subtract its height if shown
-      bool isBottomBarsVisible = tmp.IsTabbarVisible || tmp.IsMiniPlayerVisible;
+      bool isBottomBarsVisible = overlayViewModel.IsTabbarVisible || overlayViewModel.IsMiniPlayerVisible;
       // Gesture navigation reserves nothing. Button navigation reserves the navigation bar height.
       int systemNavigationbarHeight = (int)(GetSystemNavigationbarHeight() * density);
 
