@@ -172,8 +172,8 @@ public class AndroidWindow : Microsoft.Maui.Controls.Window {
     // Needs last known insets because RequestLayout triggers OnApplyWindowInsets listener again - API BUG
     if (_lastInsets != null && _coordinatorView != null) {
       var overlayViewModel = this.overlayPage.OverlayViewModel;
-      int tabBarHeight = overlayViewModel.IsTabbarVisible ? 56 : 0;
-      int miniPlayerHeight = overlayViewModel.IsMiniPlayerVisible ? 64 : 0;
+      int tabBarHeight = overlayViewModel.IsTabbarVisible ? OverlayView.TabbarHeight : 0;
+      int miniPlayerHeight = overlayViewModel.IsMiniPlayerVisible ? OverlayView.MiniplayerHeight : 0;
 
       // 1. Get the full height in KeDP
       double assignedHeight = this.Height - tabBarHeight - miniPlayerHeight;
