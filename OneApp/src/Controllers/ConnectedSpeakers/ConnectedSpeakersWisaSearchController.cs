@@ -165,9 +165,9 @@ namespace OneApp.Controllers.ConnectedSpeakers
       List<string> enabledChannelIds = this._wisaSpeakers.Select<ConnectedSpeakerViewModel, string>(x => x.ConnectedSpeaker?.Id).ToList<string>();
       // As in GetInitialWisaList, an account product with no ProductType counts as not
       // discoverable on WiSA.
-      List<IProduct> source = this._appManagers.ProductList.Products.Where<IProduct>(x => x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa == true).ToList<IProduct>();
+      List<IProduct> wisaSupportedProducts = this._appManagers.ProductList.Products.Where<IProduct>(x => x.ProductType?.Capabilities.SetupCapabilities.DiscoverableOnWisa == true).ToList<IProduct>();
       // Where/ToList never returns null, so this list is always built.
-      List<string> wisaOnAccountSerials = source != null ? source.Select<IProduct, string>(x => x.ProductInfo.Serial).ToList<string>() : null;
+      List<string> wisaOnAccountSerials = wisaSupportedProducts != null ? wisaSupportedProducts.Select<IProduct, string>(x => x.ProductInfo.Serial).ToList<string>() : null;
       foreach (OutputSpeaker connectedSpeaker in connectedSpeakers.Where<OutputSpeaker>(x => x.OutputType == OutputType.Wisa).ToList<OutputSpeaker>())
       {
         // A null entry, or one already listed, falls through to the "not added" log below.
