@@ -212,8 +212,7 @@ namespace OneApp.Controllers.ConnectedSpeakers
         }
         else
         {
-          ILogger logger = ConnectedSpeakersWisaSearchController._logger;
-          logger.Info($"GetUpdatedWisaListAsync - Product not added : {connectedSpeaker?.Type} - {connectedSpeaker?.FriendlyName} - {connectedSpeaker?.Id}");
+          ConnectedSpeakersWisaSearchController._logger.Info($"GetUpdatedWisaListAsync - Product not added : {connectedSpeaker?.Type} - {connectedSpeaker?.FriendlyName} - {connectedSpeaker?.Id}");
         }
       }
       return this._wisaSpeakers;
