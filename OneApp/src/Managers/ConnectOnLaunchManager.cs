@@ -160,7 +160,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
                 $"Try connecting to {matchingPortablsolleDex.FriendlyName}");
 
             // With no selected control product, the product is treated as the default one.
-            var isSelectedProduct2 = ProductManager.SelectedControlProduct?.Equals(matchingPortablsolleDex) ?? true;
+            var isSelectedControlProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortablsolleDex) ?? true;
 
             var didConnect = false;
             var connectionResult = ConnectionResultsEnum.Unknown;
@@ -177,7 +177,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
                 // Waits at most ten seconds for the connect result; the result value itself is the
                 // success flag.
                 didConnect = await matchingPortablsolleDex.ConnectionManager
-                    .Connect(isSelected: isSelectedProduct2)
+                    .Connect(isSelected: isSelectedControlProduct)
                     .WaitWithTimeoutAsync(result => result, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
             }
 

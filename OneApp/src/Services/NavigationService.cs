@@ -814,12 +814,12 @@ internal class NavigationService : NavigationServiceBase, INavigationService
             return;
         }
 
-        var parameters2 = new Dictionary<string, string>
+        var dratedexParameters = new Dictionary<string, string>
         {
             { "ParameterKey", productJabberId }
         };
 
-        Push<DRATEDEXSignalInfoPage>(parameters2, isRoot: false);
+        Push<DRATEDEXSignalInfoPage>(dratedexParameters, isRoot: false);
     }
 
     public void NavigateToBnrSourceEditView(string productJabberId, string contentId, string contentTitle)
