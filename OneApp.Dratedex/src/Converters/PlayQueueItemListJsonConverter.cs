@@ -42,9 +42,8 @@ public class PlayQueueItemListJsonConverter : JsonConverter<List<PlayQueueItem>>
         // A null list writes nothing at all, not a JSON null.
         if (value != null)
         {
-            var playQueueItems = (List<PlayQueueItem>)value;
             writer.WriteStartArray();
-            foreach (var item in playQueueItems)
+            foreach (var item in value)
             {
                 // Declaring the element as PlayQueueItem routes it through
                 // PlayQueueItemJsonConverter, which picks the concrete type.

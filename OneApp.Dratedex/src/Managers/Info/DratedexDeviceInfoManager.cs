@@ -109,8 +109,7 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
     }
 
     /// <summary>
-    /// Null when the request cannot be built or the body is not a ModulesInformationProfile with
-    /// modules.
+    /// Null when the request cannot be built or the body has no modules.
     /// </summary>
     public async Task<List<ModuleInfo>> GetModulesInfoAsync()
     {
@@ -122,7 +121,7 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
         }
 
         var response = await httpResultCourted.ExecuteAsync();
-        return (response.Body() as ModulesInformationProfile)?.Modules?.Select(x => x.FromDto()).ToList();
+        return response.Body()?.Modules?.Select(x => x.FromDto()).ToList();
     }
 
     public void Dispose()
