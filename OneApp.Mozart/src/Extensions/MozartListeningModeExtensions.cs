@@ -199,7 +199,7 @@ internal static class MozartListeningModeExtensions
       CanBeDeleted = !isOriginal,
       IsActive = isActive,
       Original = isOriginal,
-      PowerLinkPreset = (int?)listeningMode.Triggers?.FirstOrDefault()?.PowerLinkPreset ?? 0
+      PowerLinkPreset = listeningMode.Triggers?.FirstOrDefault()?.PowerLinkPreset ?? 0
     };
 
     var features = listeningMode.Features;

@@ -53,7 +53,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
         _mozartNotificationHandler = mozartNotificationHandler;
         _newMusicManager = newMusicManager;
         _playqueueApi = mozartApi.PlayQueueApi;
-        ((IMozartNotificationEvents)_mozartNotificationHandler).OnContentMetadata += OnContentMetadata;
+        _mozartNotificationHandler.OnContentMetadata += OnContentMetadata;
     }
 
     /// <summary>
@@ -66,7 +66,7 @@ internal class MozartPlayQueueManager : IProductPlayQueueManager, IDisposable
 
     public void Dispose()
     {
-        ((IMozartNotificationEvents)_mozartNotificationHandler).OnContentMetadata -= OnContentMetadata;
+        _mozartNotificationHandler.OnContentMetadata -= OnContentMetadata;
     }
 
     public async Task<bool> InsertAndPlayAsync(string id,

@@ -154,15 +154,15 @@ namespace OneApp.Mozart.Models
 		
 		/// <summary>
 		/// The locator is disposed first, and DeviceInfo, Volume and Playback are then resolved
-		/// from it again; the casts throw if a resolved manager does not implement IDisposable.
+		/// from it again.
 		/// </summary>
 		public void Dispose()
 		{
 			_serviceLocator?.Dispose();
 			_connectionSubscription?.Dispose();
-			((IDisposable)DeviceInfo).Dispose();
-			((IDisposable)Volume).Dispose();
-			((IDisposable)Playback).Dispose();
+			DeviceInfo.Dispose();
+			Volume.Dispose();
+			Playback.Dispose();
 		}
 		
 		/// <summary>
