@@ -163,11 +163,10 @@ internal static class MozartListeningModeExtensions
   {
     // A missing role is treated as Standalone. Triggers default to an empty collection because the
     // trigger conversion enumerates its argument.
-    var listeningMode = new ListeningMode(mozartListeningMode.Name, mozartListeningMode.Id, mozartListeningMode.Origin.Convert(), mozartListeningMode.Role == null ? ListeningModeRole.Standalone : mozartListeningMode.Role.Value.Convert(), (mozartListeningMode.Triggers ?? []).Convert())
+    return new ListeningMode(mozartListeningMode.Name, mozartListeningMode.Id, mozartListeningMode.Origin.Convert(), mozartListeningMode.Role == null ? ListeningModeRole.Standalone : mozartListeningMode.Role.Value.Convert(), (mozartListeningMode.Triggers ?? []).Convert())
     {
       SoundFeatures = GetSoundFeatures(mozartListeningMode.Features)
     };
-    return listeningMode;
   }
 
   /// <summary>
@@ -176,7 +175,7 @@ internal static class MozartListeningModeExtensions
   /// </summary>
   public static MozartListeningMode Convert(this ListeningMode listeningMode)
   {
-    var mozartListeningMode = new MozartListeningMode
+    return new MozartListeningMode
     {
       Id = listeningMode.Id,
       Name = listeningMode.Name,
@@ -184,8 +183,6 @@ internal static class MozartListeningModeExtensions
       Triggers = listeningMode.GetTriggers() ?? listeningMode.Triggers.Convert(),
       Features = GetSoundFeatures(listeningMode.SoundFeatures)
     };
-
-    return mozartListeningMode;
   }
 
   public static ToneTouchPresets ToToneTouchPresets(this MozartListeningMode listeningMode, bool isOriginal, bool isActive)

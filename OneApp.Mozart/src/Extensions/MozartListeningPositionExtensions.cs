@@ -18,25 +18,21 @@ internal static class MozartListeningPositionExtensions
 	public const string SpeakerLinkIdConst = "speakerlink_";
 	public static SpeakerLocation Convert(this MozartLocation mozartLocation)
 	{
-		var location = new SpeakerLocation
+		return new SpeakerLocation
 		{
 			X = mozartLocation.X,
 			Y = mozartLocation.Y,
 			Z = mozartLocation.Z,
 		};
-
-		return location;
 	}
 	public static MozartLocation Convert(this SpeakerLocation mozartLocation)
 	{
-		var location = new MozartLocation
+		return new MozartLocation
 		{
 			X = mozartLocation.X,
 			Y = mozartLocation.Y,
 			Z = mozartLocation.Z,
 		};
-
-		return location;
 	}
 	/// <summary>
 	/// ProductInfo is attached only when a product list is given and the id resolves; otherwise it
@@ -83,7 +79,7 @@ internal static class MozartListeningPositionExtensions
 
 	public static MozartSpeakerGroupMember MapToSpeakerGroupMember(this SpeakerItem item)
 	{
-		var mozartSpeakerGroupMember = new MozartSpeakerGroupMember()
+		return new MozartSpeakerGroupMember()
 		{
 			Id = item.Id,
 			Distance = item.Distance,
@@ -94,7 +90,6 @@ internal static class MozartListeningPositionExtensions
 			RedirectionLevel = item.RedirectionLevel,
 			FriendlyName = item.FriendlyName,
 		};
-		return mozartSpeakerGroupMember;
 	}
 
 	/// <summary>
@@ -105,7 +100,7 @@ internal static class MozartListeningPositionExtensions
 	{
 		Enum.TryParse(mozartSpeakerGroup.LatencyProfile?.Value.ToString(), out LatencyProfile latencyProfile);
 
-		var speakerGroup = new SpeakerGroup
+		return new SpeakerGroup
 		{
 			CrossoverFrequency = mozartSpeakerGroup.CrossoverFrequency,
 			Id = mozartSpeakerGroup.Id?.ToString(),
@@ -117,8 +112,6 @@ internal static class MozartListeningPositionExtensions
 			Items = mozartSpeakerGroup.Items.Select(x => x.MapToSpeakerGroupMemberItem(productList)).ToList(),
 			LatencyProfile = latencyProfile,
 		};
-
-		return speakerGroup;
 	}
 
 	/// <summary>
@@ -132,7 +125,7 @@ internal static class MozartListeningPositionExtensions
 		Enum.TryParse(speakerGroup.LatencyProfile.ToString(), out MozartLatencyProfileValue mozartLatencyProfileValue);
 		Guid.TryParse(speakerGroup.Id?.ToString(), out Guid id);
 
-		var mozartSpeakerGroup = new MozartSpeakerGroup
+		return new MozartSpeakerGroup
 		{
 			CrossoverFrequency = speakerGroup.CrossoverFrequency,
 			Id = id == Guid.Empty ? null : id,
@@ -147,17 +140,15 @@ internal static class MozartListeningPositionExtensions
 				Value = mozartLatencyProfileValue
 			},
 		};
-		return mozartSpeakerGroup;
 	}
 
 	public static SpeakerGroupInfo Convert(this MozartSpeakerGroupOverview mozartSpeakerGroupOverview)
 	{
-		var speakerGroupInfo = new SpeakerGroupInfo()
+		return new SpeakerGroupInfo()
 		{
 			FriendlyName = mozartSpeakerGroupOverview.FriendlyName,
 			IsDeletable = mozartSpeakerGroupOverview.IsDeleteable,
 			Id = mozartSpeakerGroupOverview.Id.ToString(),
 		};
-		return speakerGroupInfo;
 	}
 }

@@ -21,7 +21,7 @@ internal static class MozartPlaybackExtensions
 	/// </summary>
 	static internal Core.Models.Product.Playback.PlaybackContentMetadata Convert(this MozartPlaybackContentMetadata notification)
 	{
-		var metaData = new Core.Models.Product.Playback.PlaybackContentMetadata
+		return new Core.Models.Product.Playback.PlaybackContentMetadata
 		{
 			AlbumName = notification.AlbumName ?? string.Empty,
 			Art = notification.Art?.Select(s => new Core.Models.Product.Playback.MetadataArt
@@ -59,8 +59,6 @@ internal static class MozartPlaybackExtensions
 			TrackCount = notification.TrackCount,
 			Uri = notification.Uri ?? string.Empty
 		};
-
-		return metaData;
 	}
 
 	/// <summary>
@@ -91,13 +89,11 @@ internal static class MozartPlaybackExtensions
 		if(remoteLeader == null) 
 			return null;
 
-		var leader = new Core.Models.Product.Playback.DranolorLeader()
+		return new Core.Models.Product.Playback.DranolorLeader()
 		{
 			FriendlyName = remoteLeader?.FriendlyName,
 			Jid = remoteLeader?.Jid
 		};
-
-		return leader;
 	}
 
 	/// <summary>

@@ -130,7 +130,7 @@ public static class MozartProductTypeFactory
         // Each entry gets its own cloud id, which AddCloudInformation uses to attach type numbers.
         // Several share a tone-touch name, for example "balance" on ParisGVA, Paris, CA44 and EZ4.
         // CA33 and HARMONY_2GEN have none.
-        var all = new MozartProducts
+        return new MozartProducts
         {
             ParisGVA = CreateMozartProductType(ProductTypeMetaData.ParisGVA, ProductPopularity.Time_Essential, ProductSoftware.Mozart, ProductSupportLink.Paris, ProductHardwareSetup.MozartSetup, Capabilities.ParisGVA, SetupCategory.Mozart, CloudIds.ParisGva, null, false, "balance"),
             Paris = CreateMozartProductType(ProductTypeMetaData.Paris, ProductPopularity.Time_Essential, ProductSoftware.Mozart, ProductSupportLink.Paris, ProductHardwareSetup.MozartSetup, Capabilities.ParisNonGVA, SetupCategory.Mozart, CloudIds.Paris, null, false, "balance"),
@@ -148,7 +148,6 @@ public static class MozartProductTypeFactory
             EZ4 = CreateMozartProductType(ProductTypeMetaData.EZ4, ProductPopularity.Time_Double, ProductSoftware.Mozart, ProductSupportLink.Paris, ProductHardwareSetup.MozartSetup, Capabilities.EZ4, SetupCategory.Mozart, CloudIds.EZ4, null, false, "balance"),
             Seoul = CreateMozartProductType(ProductTypeMetaData.Seoul, ProductPopularity.Time_Double, ProductSoftware.Mozart, ProductSupportLink.Zaldelio8, ProductHardwareSetup.MozartSetup, Capabilities.Seoul, SetupCategory.Mozart, CloudIds.Zaldelio8, null, false, "zaldelio8")
         };
-        return all;
     }
 
     private static void ConfigureSimilar()

@@ -446,14 +446,13 @@ namespace OneApp.Mozart.Managers
             };
 
 
-            var actionList = new MozartActionList()
+            return new MozartActionList()
             {
                 standBy,
                 volume,
                 alarmActionType,
                 fallbackAction
             };
-            return actionList;
         }
 
         /// <summary>

@@ -216,13 +216,12 @@ internal class MozartPresetManager(MozartPresetsApi mozartPresetsApi, ProductInf
 
     private MozartAction GetMozartAction(PresetAction presetAction)
     {
-        var action = new MozartAction()
+        return new MozartAction()
         {
             Type = GetMozartActionType(presetAction.Type),
             Source = new MozartSourceTypeEnum { Value = GetMozartSource(presetAction.Source) },
             PresetKey = presetAction.PresetKey ?? string.Empty
         };
-        return action;
     }
 
     private MozartActionType GetMozartActionType(Core.Models.Product.Action.ActionType actionType)
@@ -247,7 +246,7 @@ internal class MozartPresetManager(MozartPresetsApi mozartPresetsApi, ProductInf
 
     private string GetMozartSource(PresetSource? source)
     {
-        var mozartSource = source switch
+        return source switch
         {
             PresetSource.AirPlay => "airPlay",
             PresetSource.Bluetooth => "bluetooth",
@@ -266,6 +265,5 @@ internal class MozartPresetManager(MozartPresetsApi mozartPresetsApi, ProductInf
             PresetSource.Local => "local",
             _ => "unknown",
         };
-        return mozartSource;
     }
 }

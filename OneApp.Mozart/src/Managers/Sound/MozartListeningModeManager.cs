@@ -61,9 +61,7 @@ class MozartListeningModeManager : IProductListeningModeManager, IDisposable
             return null;
         }
 
-        var listeningMode = response.Result.Convert();
-
-        return listeningMode;
+        return response.Result.Convert();
     }
 
     public async Task SetActiveListeningModeAsync(int id)

@@ -90,7 +90,7 @@ namespace OneApp.Mozart.Managers.Sound
                 return RoomCompensationMicrophoneInfo.Unknown;
             }
 
-            var microphoneInfo = new RoomCompensationMicrophoneInfo
+            return new RoomCompensationMicrophoneInfo
             {
                 HardwareMicrophone = response.Result.MicrophoneSwitchState.Value == MozartMicrophoneStateValue.Off
                     ? MicrophoneState.Off
@@ -99,8 +99,6 @@ namespace OneApp.Mozart.Managers.Sound
                     ? MicrophoneState.Off
                     : MicrophoneState.On
             };
-
-            return microphoneInfo;
         }
 
         public async Task<List<MicrophoneState>> GetMicrophoneInputStatesAsync()

@@ -281,8 +281,7 @@ namespace OneApp.Mozart.Managers.Sound
                     // instead of stepping down by the difference.
                     if (volume == 0)
                     {
-                        var followers = solsolleDexManager.Multiroom.Followers;
-                        foreach (var follower in followers)
+                        foreach (var follower in solsolleDexManager.Multiroom.Followers)
                         {
                             follower?.Volume?.SetPlayerVolume(0, adjustmentOrigin);
                         }
@@ -332,13 +331,12 @@ namespace OneApp.Mozart.Managers.Sound
             // on the line above.
             Enum.TryParse(response.Result.LineinSensitivity.ToString(), true, out sensitivity);
 
-            var settings = new LineInSettings
+            return new LineInSettings
             {
                 DelayBypass = response.Result.DelayBypass,
                 DelayMs = response.Result.DelayMs,
                 LineinSensitivity = sensitivity
             };
-            return settings;
         }
 
         public async Task SetLineInSettingsAsync(LineInSettings lineInSensitivity)
@@ -526,9 +524,7 @@ namespace OneApp.Mozart.Managers.Sound
         /// </summary>
         private int ClampBetweenMinAndMax(int level)
         {
-            var newValue = RangeValue.EnsureWithinLimits(level, CurrentMinVolume, CurrentMaxVolume);
-
-            return newValue;
+            return RangeValue.EnsureWithinLimits(level, CurrentMinVolume, CurrentMaxVolume);
         }
     }
 }

@@ -276,22 +276,20 @@ namespace OneApp.Mozart.Managers.Sources
                 var speakerGroup = mso.Value.ActionList.FirstOrDefault(x => x.SpeakerGroupId != null);
                 if (speakerGroup != null)
                 {
-                    ContentTriggerSpeakerGroupItem speakerGroupItem = new ContentTriggerSpeakerGroupItem()
+                    contentTriggerItem.SpeakerGroup = new ContentTriggerSpeakerGroupItem()
                     {
                         Id = speakerGroup.SpeakerGroupId.ToString(),
                         Title = "Speaker group"
                     };
-                    contentTriggerItem.SpeakerGroup = speakerGroupItem;
                 }
                 var listeningMode = mso.Value.ActionList.FirstOrDefault(x => x.ListeningModeId != null);
                 if (listeningMode != null)
                 {
-                    ContentTriggerListningModeItem contentTriggerListningModeItem = new ContentTriggerListningModeItem()
+                    contentTriggerItem.ListeningMode = new ContentTriggerListningModeItem()
                     {
                         Id = listeningMode.ListeningModeId.ToString(),
                         Title = "listening mode"
                     };
-                    contentTriggerItem.ListeningMode = contentTriggerListningModeItem;
                 }
 
                 return contentTriggerItem;
