@@ -14,9 +14,7 @@ namespace OneApp.Dratedex.Converters
 		/// </summary>
 		public override Command Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
 		{
-			var stringCommand = reader.GetString();
-
-			switch (stringCommand)
+			switch (reader.GetString())
 			{
 				case "Stream/Play":
 					return Command.Play;

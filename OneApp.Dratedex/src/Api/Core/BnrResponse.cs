@@ -130,11 +130,9 @@ namespace OneApp.Dratedex.Api.Core {
                         reader.Read(); // Read past property name
                     }
 
-                    T0 result = JsonSerializer.Deserialize<T0>(ref reader, BnrJsonParser.Options);
-                    return result;
+                    return JsonSerializer.Deserialize<T0>(ref reader, BnrJsonParser.Options);
                 } else {
-                    T0 result = JsonSerializer.Deserialize<T0>(ref reader, BnrJsonParser.Options);
-                    return result;
+                    return JsonSerializer.Deserialize<T0>(ref reader, BnrJsonParser.Options);
                 }
             } catch (JsonException ex) {
                 Console.WriteLine("JSON parsing error: " + ex.Message); // Log the error

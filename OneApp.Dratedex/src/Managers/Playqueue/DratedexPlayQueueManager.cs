@@ -78,8 +78,7 @@ public class DratedexPlayQueueManager : IProductPlayQueueManager, IDisposable
 
     public async Task<bool> AddToQueueAndPlayNowAsync(AppTrack track, MusicProviderTypesEnum musicProviderType)
     {
-        var playdResult = await PlayTrackNowAsync(track, musicProviderType);
-        return playdResult;
+        return await PlayTrackNowAsync(track, musicProviderType);
     }
 
     public Task<bool> PlayTracksFromSelectionAsync(ICollection<ITrack?>? tracks, int trackIndex, ContainerTypeEnum type, MusicProviderTypesEnum musicProviderType, string id)

@@ -265,8 +265,7 @@ public class DratedexSoundManager : IProductSoundManager
     {        
             var soundSetup = new SoundSpeakerEnableSetup(_zoneApi?.SoundGroup.SpeakerEnableResource);
 
-            var setSoundMode = await soundSetup.SetSoundSpeakerEnableAsync(Convert(soundDirection));
-            return setSoundMode;            
+            return await soundSetup.SetSoundSpeakerEnableAsync(Convert(soundDirection));
     }
 
     /// <summary>

@@ -55,8 +55,7 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Sound
                     // Links come back with "/DspFilterList" in them; dropping it makes them
                     // resolve under the DspFilter resource path. For example, "./DspFilterList/x"
                     // becomes "./x".
-                    var newPath = link.Path.Replace("/DspFilterList", string.Empty);
-                    link.Path = newPath;
+                    link.Path = link.Path.Replace("/DspFilterList", string.Empty);
                     link.BindParentContext(protocolApi, path);
                 }
             }
