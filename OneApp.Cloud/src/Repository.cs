@@ -678,22 +678,19 @@ namespace OneApp.Cloud
         public async Task<AvailableSoftwareUpdateInfo> CheckForAvailableSoftwareUpdateAsync(Guid productTypeId, string serialNumber, string currentVersion)
         {
             string url = $"/api/v1/softwareupdate/{productTypeId}/software/latest?serialNumber={serialNumber}&version={currentVersion}";
-            var updateInfo = (await ExecuteGetRequestAsync<AvailableSoftwareUpdateInfo>(CreateRequest(url, "SoftwareUpdate"), $"Not able to retrieve latest software from the cloud")).Data;
-            return updateInfo;
+            return (await ExecuteGetRequestAsync<AvailableSoftwareUpdateInfo>(CreateRequest(url, "SoftwareUpdate"), $"Not able to retrieve latest software from the cloud")).Data;
         }
 
         public async Task<AvailableSoftwareUpdateInfo> CheckForSpecifiedSoftwareVersionAsync(Guid productTypeId, string serialNumber, string targetVersion)
         {
             string url = $"/api/v1/softwareupdate/{productTypeId}/software/latest?serialNumber={serialNumber}&specificVersion={targetVersion}";
-            var updateInfo = (await ExecuteGetRequestAsync<AvailableSoftwareUpdateInfo>(CreateRequest(url, "SoftwareUpdate"), $"Not able to retrieve latest software from the cloud")).Data;
-            return updateInfo;
+            return (await ExecuteGetRequestAsync<AvailableSoftwareUpdateInfo>(CreateRequest(url, "SoftwareUpdate"), $"Not able to retrieve latest software from the cloud")).Data;
         }
 
         public async Task<AvailableAccessorySoftwareUpdateInfo> CheckForAvailableAccessorySoftwareUpdateAsync(Guid productAccessoryTypeId, string serialNumber, string version)
         {
             string url = $"/api/v1/softwareupdate/{productAccessoryTypeId}/software/latest?serialNumber={serialNumber}&version={version}";
-            var updateInfo = (await ExecuteGetRequestAsync<AvailableAccessorySoftwareUpdateInfo>(CreateRequest(url, "AccessorySoftwareUpdate"), $"Not able to retrieve latest accessory software from the cloud")).Data;
-            return updateInfo;
+            return (await ExecuteGetRequestAsync<AvailableAccessorySoftwareUpdateInfo>(CreateRequest(url, "AccessorySoftwareUpdate"), $"Not able to retrieve latest accessory software from the cloud")).Data;
         }
 
         public async Task<ToneTouchList> GetDefaultToneTouchPresetsAsync(string typeName)
@@ -1017,9 +1014,7 @@ namespace OneApp.Cloud
         public async Task<SpecificationResponse> FileUploadRequestAsync(string projectId) {
             string path = $"/api/v1/fileupload/{projectId}/request";
             Request request = CreateRequest(path, "File upload request");
-            SpecificationResponse result =
-                (await ExecutePostRequestAsync<SpecificationResponse>(request, $"Failed to post file upload request"))?.Data;
-            return result;
+            return (await ExecutePostRequestAsync<SpecificationResponse>(request, $"Failed to post file upload request"))?.Data;
         }
 
         public async Task<bool> UploadDevicsolleDexionDataAsync(DevicsolleDexionData productionData) {
@@ -1045,9 +1040,7 @@ namespace OneApp.Cloud
 
         public async Task<List<ProductImage>> GetImagePackageMetaDataAsync(string assetPackageName) {
             string url = $"api/v1/productmetadata/imagepackages/{assetPackageName}?type=webp";
-            List<ProductImage> result = (await ExecuteGetRequestAsync<List<ProductImage>>(CreateRequestWithETag(url, "AssetPackage"), $"Failed to get product image package from cloud")).Data;
-
-            return result;
+            return (await ExecuteGetRequestAsync<List<ProductImage>>(CreateRequestWithETag(url, "AssetPackage"), $"Failed to get product image package from cloud")).Data;
         }
         public async Task<List<MaterialInformation>> GetMaterialsAsync(string typeNumber) {
             string url = $"api/v1/productmetadata/producttypes/{typeNumber}/materials";
@@ -1068,8 +1061,7 @@ namespace OneApp.Cloud
         public async Task<MaterialInformation> GetMaterialInformationAsync(string typeNumber, string itemNumber) {
             string url = $"api/v1/productmetadata/producttypes/{typeNumber}/materials/{itemNumber}";
             Request request = CreateRequest(url, "Materials");
-            var materialInformation = (await ExecuteGetRequestAsync<MaterialInformation>(request, $"Not able to retrieve material information from the cloud")).Data;
-            return materialInformation;
+            return (await ExecuteGetRequestAsync<MaterialInformation>(request, $"Not able to retrieve material information from the cloud")).Data;
         }
 
         public async Task<MaterialInformation> GetMaterialInformationAsync(string serialNumber, Guid? cloudId)
@@ -1093,8 +1085,7 @@ namespace OneApp.Cloud
             };
             var strategy = new CloudCustomHeadersPreExecutionStrategy(AccessToken, DeviceInfoProvider, DeviceInformation, headers);
             var request = CreateRequestWithStrategy(url, "Materials", strategy);
-            var materialInformation = (await ExecuteGetRequestAsync<MaterialInformation>(request, $"Not able to retrieve material information from the cloud")).Data;
-            return materialInformation;
+            return (await ExecuteGetRequestAsync<MaterialInformation>(request, $"Not able to retrieve material information from the cloud")).Data;
         }
 
         public async Task<List<PowerLinkSpeakerType>> GetPowerLinkSpeakerDataBulkAsync(){
@@ -1377,8 +1368,7 @@ namespace OneApp.Cloud
         {
             string url = $"api/v1/devices/{serial}/setup";
             Request request = CreateRequest(url, "DeviceSetup");
-            DeviceCloudConfiguration deviceCloudConfig = (await ExecuteGetRequestAsync<DeviceCloudConfiguration>(request, $"Failed to get device setup")).Data;
-            return deviceCloudConfig;
+            return (await ExecuteGetRequestAsync<DeviceCloudConfiguration>(request, $"Failed to get device setup")).Data;
         }
 
         public async Task<List<SoftwareUpdateRelease>> GetReleaseNotesForProductTypeAsync(Guid productType)
@@ -1438,9 +1428,7 @@ namespace OneApp.Cloud
             Request request = CreateRequest(url, "PostSendDoubleOptInEmail");
             // Returns the task without awaiting it, so the caller receives the raw response and
             // any exception when it awaits.
-            var result = ExecutePostRequestAsync<ResultDto>(request, $"Something went wrong with retrieving ixneren status");
-
-            return result;
+            return ExecutePostRequestAsync<ResultDto>(request, $"Something went wrong with retrieving ixneren status");
         }
 
         public async Task<ShapeConfiguration> GetShapeConfigurationFromProductInfoAsync(ProductInfo productInfo)
@@ -1767,8 +1755,7 @@ namespace OneApp.Cloud
                 { "authContext", externalProviderSignInResult.AuthenticationContext },
             };
             RequestWithContent<Dictionary<string, string>> request = CreateRequest(body, url, "AssociateWeChatThirdPartyLogin");
-            var associateWeChatResponse = await ExecutePostRequestAsync<ResultDto>(request, $"Something went wrong when associating WeChat third-party login");
-            return associateWeChatResponse;
+            return await ExecutePostRequestAsync<ResultDto>(request, $"Something went wrong when associating WeChat third-party login");
         }
 
         public async Task<RelovedResult> GetRelovedDeviceInformationAsync(string serialNumber)
