@@ -44,14 +44,12 @@ public class WrapperConverter : JsonConverter<IWrapper>
 
     public override void Write(Utf8JsonWriter writer, IWrapper value, JsonSerializerOptions options)
     {
-        var obj = value;
-
         // A null value writes nothing at all, not even a JSON null.
-        if (obj != null)
+        if (value != null)
         {
             writer.WriteStartObject();
-            writer.WritePropertyName(obj.KeyName);
-            JsonSerializer.Serialize(writer, obj.WrappedObject, options);
+            writer.WritePropertyName(value.KeyName);
+            JsonSerializer.Serialize(writer, value.WrappedObject, options);
             writer.WriteEndObject();
         }
     }
