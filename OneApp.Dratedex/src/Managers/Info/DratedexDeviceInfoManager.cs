@@ -55,14 +55,14 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
     
     public async Task<DeviceInfoClass> GetDeviceInfoAsync()
     {
-        var httpResultCourted = _deviceApi?.BuildDeviceRequest();
-        if (httpResultCourted is null)
+        var request = _deviceApi?.BuildDeviceRequest();
+        if (request is null)
         {
             return null;
         }
 
         // Retries the device request; the 3 and 300 are passed to ExecuteAsync as they stand.
-        var deviceResponse = await httpResultCourted.ExecuteAsync(3, 300);
+        var deviceResponse = await request.ExecuteAsync(3, 300);
         if (deviceResponse.IsSuccessful)
         {
             Device output = deviceResponse.Body();
@@ -80,13 +80,13 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
 
     public async Task<List<DevicePeripheralInfo>> GetDevicePeripheralsAsync()
     {
-        var httpResultCourted = _deviceApi?.BuildDevicePeripheralsRequest();
-        if (httpResultCourted is null)
+        var request = _deviceApi?.BuildDevicePeripheralsRequest();
+        if (request is null)
         {
             return null;
         }
 
-        var deviceResponse = await httpResultCourted.ExecuteAsync();
+        var deviceResponse = await request.ExecuteAsync();
         if (deviceResponse.IsSuccessful)
         {
             DevicePeripherals output = deviceResponse.Body();
@@ -113,14 +113,14 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
     /// </summary>
     public async Task<List<ModuleInfo>> GetModulesInfoAsync()
     {
-        var httpResultCourted = _deviceApi?.GetModulesInformationProfile();
+        var request = _deviceApi?.GetModulesInformationProfile();
 
-        if (httpResultCourted is null)
+        if (request is null)
         {
             return null;
         }
 
-        var response = await httpResultCourted.ExecuteAsync();
+        var response = await request.ExecuteAsync();
         return response.Body()?.Modules?.Select(x => x.FromDto()).ToList();
     }
 
