@@ -88,7 +88,7 @@ public class AnalyticsHttpClient : IAnalyticsHttpClient
         // Throws if items is null; SendDataAsync guards this before calling.
         foreach (var e in items)
         {
-            var obj = new JsonObject
+            var eventJson = new JsonObject
             {
                 ["eventName"] = e.EventName,
                 ["serialNumber"] = e.DeviceId,
@@ -103,11 +103,11 @@ public class AnalyticsHttpClient : IAnalyticsHttpClient
                 // present, such as "eventName" or "time".
                 foreach (var prop in e.Properties)
                 {
-                    obj.Add(prop.Key, prop.Value);
+                    eventJson.Add(prop.Key, prop.Value);
                 }
             }
 
-            jsonBuilder.AppendLine(obj.ToJsonString(new JsonSerializerOptions { WriteIndented = false }));
+            jsonBuilder.AppendLine(eventJson.ToJsonString(new JsonSerializerOptions { WriteIndented = false }));
         }
 
         return jsonBuilder;
