@@ -125,16 +125,16 @@ internal static class MozartListeningModeExtensions
       settings.Add(new ListeningModeFeatureSettings<string>("spatialProcessing", [.. spatialProcessing.Range.Select(x => x.Value.ToString())], spatialProcessing.Value.ToString()));
     }
 
-    var basss = mozartFeaturesBySetId.Value.Bass;
-    if (basss != null)
+    var bass = mozartFeaturesBySetId.Value.Bass;
+    if (bass != null)
     {
-      settings.Add(new ListeningModeFeatureSettings<int>("bass", basss.Range.Select(x => x.Value).ToList(), basss.Value));
+      settings.Add(new ListeningModeFeatureSettings<int>("bass", bass.Range.Select(x => x.Value).ToList(), bass.Value));
     }
 
-    var trebles = mozartFeaturesBySetId.Value.Treble;
-    if (trebles != null)
+    var treble = mozartFeaturesBySetId.Value.Treble;
+    if (treble != null)
     {
-      settings.Add(new ListeningModeFeatureSettings<int>("treble", trebles.Range.Select(x => x.Value).ToList(), trebles.Value));
+      settings.Add(new ListeningModeFeatureSettings<int>("treble", treble.Range.Select(x => x.Value).ToList(), treble.Value));
     }
 
     return settings;

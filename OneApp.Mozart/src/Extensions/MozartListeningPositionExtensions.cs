@@ -70,8 +70,8 @@ internal static class MozartListeningPositionExtensions
 	{
 		if (id.Contains(SpeakerLinkIdConst))
 		{
-			var array = id.Split('_');
-			var serialNumber = array.LastOrDefault();
+			var parts = id.Split('_');
+			var serialNumber = parts.LastOrDefault();
 			return productList.ResolveBySerialNumber(serialNumber);
 		}
 		return null;

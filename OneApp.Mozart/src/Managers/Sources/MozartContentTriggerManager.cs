@@ -225,13 +225,13 @@ namespace OneApp.Mozart.Managers.Sources
         /// Maps one device trigger to the app model; any exception yields an empty item rather than
         /// failing the whole list.
         /// </summary>
-        private ContentTriggerItem CreateContentTriggerItem(KeyValuePair<string, MozartContentTriggerObject> mso)
+        private ContentTriggerItem CreateContentTriggerItem(KeyValuePair<string, MozartContentTriggerObject> contentTrigger)
         {
             try
             {
                 string scene = null;
                 MozartScene sceneObject = null;
-                foreach (var sceneItem in mso.Value.SceneList)
+                foreach (var sceneItem in contentTrigger.Value.SceneList)
                 {
                     // Only scenes tagged "listeningposition" count; the first matching one in list
                     // order wins.
@@ -244,26 +244,26 @@ namespace OneApp.Mozart.Managers.Sources
                     }
                 }
 
-                string orignalTitle = DetermineInputName(mso);
+                string orignalTitle = DetermineInputName(contentTrigger);
                 ContentTriggerItem contentTriggerItem = new ContentTriggerItem()
                 {
-                    Id = mso.Key,
-                    Title = string.Compare(mso.Value.Label, mso.Value.OriginalLabel) == 0 ? orignalTitle : mso.Value.Label,
+                    Id = contentTrigger.Key,
+                    Title = string.Compare(contentTrigger.Value.Label, contentTrigger.Value.OriginalLabel) == 0 ? orignalTitle : contentTrigger.Value.Label,
                     OriginalTitle = orignalTitle,
-                    Categories = mso.Value.Categories.Select(x => x.ToString()).ToList(),
-                    Available = mso.Value.Available ?? true
+                    Categories = contentTrigger.Value.Categories.Select(x => x.ToString()).ToList(),
+                    Available = contentTrigger.Value.Available ?? true
                 };
-                var volume = mso.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.Volume);
+                var volume = contentTrigger.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.Volume);
                 if (volume != null)
                 {
                     contentTriggerItem.VolumeLevel = volume.VolumeLevel;
                 }
-                var gain = mso.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.SourceGain);
+                var gain = contentTrigger.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.SourceGain);
                 if (gain != null)
                 {
                     contentTriggerItem.SourceGain = gain.GainDb;
                 }
-                var soundProfile = mso.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.SoundProfile);
+                var soundProfile = contentTrigger.Value.ActionList.FirstOrDefault(x => x.Type == MozartActionType.SoundProfile);
                 if (soundProfile != null && soundProfile.SoundProfile.Count > 0)
                 {
                     // Only the first sound profile entry is read, whatever its key.
@@ -273,7 +273,7 @@ namespace OneApp.Mozart.Managers.Sources
                 {
                     contentTriggerItem.ListeningPositionId = scene;
                 }
-                var speakerGroup = mso.Value.ActionList.FirstOrDefault(x => x.SpeakerGroupId != null);
+                var speakerGroup = contentTrigger.Value.ActionList.FirstOrDefault(x => x.SpeakerGroupId != null);
                 if (speakerGroup != null)
                 {
                     contentTriggerItem.SpeakerGroup = new ContentTriggerSpeakerGroupItem()
@@ -282,7 +282,7 @@ namespace OneApp.Mozart.Managers.Sources
                         Title = "Speaker group"
                     };
                 }
-                var listeningMode = mso.Value.ActionList.FirstOrDefault(x => x.ListeningModeId != null);
+                var listeningMode = contentTrigger.Value.ActionList.FirstOrDefault(x => x.ListeningModeId != null);
                 if (listeningMode != null)
                 {
                     contentTriggerItem.ListeningMode = new ContentTriggerListningModeItem()
@@ -301,13 +301,13 @@ namespace OneApp.Mozart.Managers.Sources
             return new ContentTriggerItem();
         }
 
-        private string DetermineInputName(KeyValuePair<string, MozartContentTriggerObject> mso)
+        private string DetermineInputName(KeyValuePair<string, MozartContentTriggerObject> contentTrigger)
         {
-            return mso.Value.OriginalLabel switch
+            return contentTrigger.Value.OriginalLabel switch
             {
                 string label when label.DoesStartWith("spotify") => "Spotify",
                 string label when label.DoesStartWith("networklink") => "Dranolor Multiroom",
-                _ => mso.Value.OriginalLabel
+                _ => contentTrigger.Value.OriginalLabel
             };
         }
 
