@@ -20,9 +20,9 @@ namespace OneApp.Dratedex.Api.Core
 			{
 				// Values are scaled by 1000 so steps work to three decimals: step 0.5 becomes 500,
 				// and 2.5 (2500) is valid. The check is against zero, not against Min.
-				var i1 = Convert.ToInt32((Step ?? 0) * 1000);
-				if (i1 <= 0) return true; // If step is 0 or below we accept values greater or equal to min
-				return Convert.ToInt32(v * 1000) % i1 == 0;
+				var scaledStep = Convert.ToInt32((Step ?? 0) * 1000);
+				if (scaledStep <= 0) return true; // If step is 0 or below we accept values greater or equal to min
+				return Convert.ToInt32(v * 1000) % scaledStep == 0;
 			}
 
 			return true;

@@ -41,15 +41,15 @@ namespace OneApp.Dratedex.Managers.Terms
                     // another modify request.
                     if (termsObject?.TermsAndConditionsInfo?.Acknowledgement?.State == AcknowledgementState.Accepted)
                         return true;
-                    var request2 = termsObject?.TermsAndConditionsInfo?.Acknowledgement?.BuildModifyRequest(AcknowledgementState.Accepted);
-                    if (request2 is null) return false;
-                    var response2 = await request2.ExecuteAsync();
-                    switch (response2)
+                    var modifyRequest = termsObject?.TermsAndConditionsInfo?.Acknowledgement?.BuildModifyRequest(AcknowledgementState.Accepted);
+                    if (modifyRequest is null) return false;
+                    var modifyResponse = await modifyRequest.ExecuteAsync();
+                    switch (modifyResponse)
                     {
                         case { IsSuccessful: false }:
-                            _logger.Warn($"Error try to modify Acknowledgement on product {response2?.Error}");
+                            _logger.Warn($"Error try to modify Acknowledgement on product {modifyResponse?.Error}");
                             return false;
-                        // A null response2 falls through to here and counts as success, since only
+                        // A null modifyResponse falls through to here and counts as success, since only
                         // an explicit IsSuccessful false is treated as failure.
                         default:
                             return true;
