@@ -101,14 +101,14 @@ public class MozartBatteryManager : IProductBatteryManager, IProductChargerManag
         var batteryChargingCount = state.Result.CycleCount;
         // Health state codes other than the ones mapped become Unknown, and all non-charging
         // levels become NotCharging.
-        var state1 = Convert(state.Result.State);
+        var chargeState = Convert(state.Result.State);
         return new BatteryHealthInfo(
             batteryCapacityPercent,
             batteryChargingLevel,
             remainingChargingTimeMinutes,
             batteryChargingCount, 
             state.Result.RemainingPlayingTimeMinutes,
-            state1,
+            chargeState,
             lastChargingDate 
         );
     }

@@ -136,12 +136,12 @@ internal class MozartSoftwareUpdateManager : IProductSoftwareUpdateManager, ISha
                 // info.
                 Version softwareVersion = Version.TryParse(softwareStatus?.SoftwareVersion, out Version? version) ? version : new Version(0, 0);
                 Version? availableUpdateVersion = Version.TryParse(softwareStatus?.AvailableUpdate, out Version? availableVersion) ? availableVersion : null;
-                SoftwareVersion? availableVersion2 = availableUpdateVersion == null ? null : new SoftwareVersion(availableUpdateVersion, softwareStatus?.AvailableUpdate ?? string.Empty);
+                SoftwareVersion? newVersion = availableUpdateVersion == null ? null : new SoftwareVersion(availableUpdateVersion, softwareStatus?.AvailableUpdate ?? string.Empty);
                 SoftwareUpdateState? softwareUpdateState = softwareStatus?.State?.Value.ConvertFromMozartStatus();
-                bool isContentPlatform = softwareUpdateState == SoftwareUpdateState.ContentPlatformMismatch;
-                bool updateCheckSuccesfull = !HasSuccessfullyChecked(softwareStatus!);
-                _softwareInfo = new FullSoftwareUpdateInfo(softwareVersion, updateSettings?.AutomaticUpdate ?? false, availableVersion2,
-                    updateCheckSuccesfull, isContentPlatformIncompatible: isContentPlatform);
+                bool isContentPlatformMismatch = softwareUpdateState == SoftwareUpdateState.ContentPlatformMismatch;
+                bool failedGettingSoftwareInfo = !HasSuccessfullyChecked(softwareStatus!);
+                _softwareInfo = new FullSoftwareUpdateInfo(softwareVersion, updateSettings?.AutomaticUpdate ?? false, newVersion,
+                    failedGettingSoftwareInfo, isContentPlatformIncompatible: isContentPlatformMismatch);
             }
             catch (Exception e)
             {
