@@ -138,13 +138,13 @@ public class DratedexDeviceInfoManager : IProductDeviceInfoManager, IDisposable
             // a request that cannot be built returns false at once.
             for (int i = 0; i < 2; i++)
             {
-                var httpResult = _deviceApi.BuildModifyFriendlyNameRequest(newFriendlyName);
-                if (httpResult is null)
+                var request = _deviceApi.BuildModifyFriendlyNameRequest(newFriendlyName);
+                if (request is null)
                 {
                     return false;
                 }
                 
-                BnrResponse<Device> deviceResponse = await httpResult.ExecuteAsync();
+                BnrResponse<Device> deviceResponse = await request.ExecuteAsync();
                 isSuccess &= deviceResponse.IsSuccessful;
             }
             

@@ -257,13 +257,13 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
         {
             string sourceId = source.Id;
 
-            var modifyShareUsageResponse = _zoneApi?.SourcesResource.BuildShareUsageDataModifyRequest(sourceId, share);
-            if (modifyShareUsageResponse == null)
+            var modifyShareUsageRequest = _zoneApi?.SourcesResource.BuildShareUsageDataModifyRequest(sourceId, share);
+            if (modifyShareUsageRequest == null)
             {
                 return false;
             }
 
-            BnrResponse<EmptyBody> response = await modifyShareUsageResponse.ExecuteAsync();
+            BnrResponse<EmptyBody> response = await modifyShareUsageRequest.ExecuteAsync();
 
             _logger.Warn(response.IsSuccessful ? "Successfully set share usage data on souce " + sourceId : "Could not set share usage data on souce " + sourceId);
 
@@ -306,10 +306,10 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
         // entry.
         if (int.TryParse(soundModeId, out int convertedSoundModeId))
         {
-            var response = _zoneApi?.SourcesResource.BuildSourceSoundModeModifyRequest(source, convertedSoundModeId);
-            if (response != null)
+            var request = _zoneApi?.SourcesResource.BuildSourceSoundModeModifyRequest(source, convertedSoundModeId);
+            if (request != null)
             {
-                var responseResult = await response.ExecuteAsync();
+                var responseResult = await request.ExecuteAsync();
 
                 if (!responseResult.IsSuccessful)
                 {
@@ -326,10 +326,10 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
             return;
         }
 
-        var response = _zoneApi?.SourcesResource.BuildSourceSoundDelayModifyRequest(source, delay);
-        if (response != null)
+        var request = _zoneApi?.SourcesResource.BuildSourceSoundDelayModifyRequest(source, delay);
+        if (request != null)
         {
-            var responseResult = await response.ExecuteAsync();
+            var responseResult = await request.ExecuteAsync();
 
             if (!responseResult.IsSuccessful)
             {
@@ -346,10 +346,10 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
         }
 
         var lists = ConvertToRemoteList(selectedItem);
-        var response = _zoneApi?.SourcesResource.BuildSourceRemoteListModifyRequest(source, lists);
-        if (response != null)
+        var request = _zoneApi?.SourcesResource.BuildSourceRemoteListModifyRequest(source, lists);
+        if (request != null)
         {
-            var responseResult = await response.ExecuteAsync();
+            var responseResult = await request.ExecuteAsync();
 
             if (!responseResult.IsSuccessful)
             {
@@ -472,12 +472,12 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
 
     public async Task<bool> SetFriendlyNameAsync(string source, string friendlyName)
     {
-        var response = _zoneApi?.SourcesResource.BuildSourceNameModifyRequest(source, friendlyName);
-        if (response == null)
+        var request = _zoneApi?.SourcesResource.BuildSourceNameModifyRequest(source, friendlyName);
+        if (request == null)
         {
             return false;
         }
-        BnrResponse<EmptyBody> setSourceNameResponse = await response.ExecuteAsync();
+        BnrResponse<EmptyBody> setSourceNameResponse = await request.ExecuteAsync();
 
         return setSourceNameResponse.IsSuccessful;
     }

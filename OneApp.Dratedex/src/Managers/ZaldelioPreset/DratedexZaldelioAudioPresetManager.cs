@@ -57,20 +57,20 @@ public class DratedexZaldelioAudioPresetManager : IProductZaldelioPresetManager
             // empty.
             _audioPresets = [];
 
-            var httpResultCallbackHandler = _zoneApi?.ListeningPresetResource.BuildGetRequest();
-            if (httpResultCallbackHandler is null)
+            var request = _zoneApi?.ListeningPresetResource.BuildGetRequest();
+            if (request is null)
             {
                 return [];
             }
 
-            var httpResult = await httpResultCallbackHandler.ExecuteAsync();
-            if (!httpResult.IsSuccessful)
+            var response = await request.ExecuteAsync();
+            if (!response.IsSuccessful)
             {
-                _logger.Error($"BNR listening presets request failed. BNR error {httpResult.Error?.ToLogString()}");
+                _logger.Error($"BNR listening presets request failed. BNR error {response.Error?.ToLogString()}");
                 return _audioPresets;
             }
 
-            var presets = httpResult.Body().ListeningPresets?.ToList();
+            var presets = response.Body().ListeningPresets?.ToList();
             if (presets is null)
             {
                 return _audioPresets.ToList();
@@ -95,25 +95,25 @@ public class DratedexZaldelioAudioPresetManager : IProductZaldelioPresetManager
     /// </summary>
     public async Task<bool> SetAudioPresetAsync(string id)
     {
-        var httpResultCallbackHandler = _zoneApi?.ListeningPresetResource.BuildGetActiveRequest();
-        if (httpResultCallbackHandler is null)
+        var request = _zoneApi?.ListeningPresetResource.BuildGetActiveRequest();
+        if (request is null)
         {
             return false;
         }
 
-        BnrResponse<Api.Zone.Resources.Sound.ListeningPreset.ListeningPresetActive> httpResult = await httpResultCallbackHandler.ExecuteAsync();
-        if (!httpResult.IsSuccessful)
+        BnrResponse<Api.Zone.Resources.Sound.ListeningPreset.ListeningPresetActive> response = await request.ExecuteAsync();
+        if (!response.IsSuccessful)
         {
             return false;
         }
 
-        var httpResultModify = httpResult.Body().BuildModifyRequest(id);
-        if (httpResultModify is null)
+        var modifyRequest = response.Body().BuildModifyRequest(id);
+        if (modifyRequest is null)
         {
             return false;
         }
 
-        BnrResponse<Api.Common.EmptyBody> modifyResult = await httpResultModify.ExecuteAsync();
+        BnrResponse<Api.Common.EmptyBody> modifyResult = await modifyRequest.ExecuteAsync();
         return modifyResult.IsSuccessful;
     }
 
@@ -122,20 +122,20 @@ public class DratedexZaldelioAudioPresetManager : IProductZaldelioPresetManager
     /// </summary>
     public async Task<string> GetActiveAudioPresetIdAsync()
     {
-        var httpResultCallbackHandler = _zoneApi?.ListeningPresetResource.BuildGetActiveRequest();
-        if (httpResultCallbackHandler is null)
+        var request = _zoneApi?.ListeningPresetResource.BuildGetActiveRequest();
+        if (request is null)
         {
             return string.Empty;
         }
 
-        BnrResponse<Api.Zone.Resources.Sound.ListeningPreset.ListeningPresetActive> httpResult = await httpResultCallbackHandler.ExecuteAsync();
-        if (!httpResult.IsSuccessful)
+        BnrResponse<Api.Zone.Resources.Sound.ListeningPreset.ListeningPresetActive> response = await request.ExecuteAsync();
+        if (!response.IsSuccessful)
         {
-            _logger.Error($"BNR listening presets request failed. BNR error {httpResult.Error?.ToLogString()}");
+            _logger.Error($"BNR listening presets request failed. BNR error {response.Error?.ToLogString()}");
             return string.Empty;
         }
 
-        return httpResult.Body()?.Active ?? string.Empty;
+        return response.Body()?.Active ?? string.Empty;
     }
 
     public void Dispose()
