@@ -53,7 +53,7 @@ internal class MozartPresetsApi
     /// </summary>
     public Task<MozartEmptyResponse> SetPlaylistPresetAsync(int presetId, string playlistId, MozartPresetProperties mozartProperties, bool isUsingTidal = false)
     {
-        var i = new MozartPlayQueueItem
+        var queueItem = new MozartPlayQueueItem
         {
             Provider = new MozartPlayQueueItemType { Value = isUsingTidal ? MozartPlayQueueItemTypeValue.Tidal : MozartPlayQueueItemTypeValue.Spotify },
             StartNowFromPosition = 0,
@@ -67,7 +67,7 @@ internal class MozartPresetsApi
         mozartProperties.ActionList.Insert(0,
             new MozartAction
             {
-                QueueItem = i,
+                QueueItem = queueItem,
                 Type = MozartActionType.PlayQueue
             });
 
