@@ -84,7 +84,7 @@ public class AudioSourceInfoView : ProductControlHeaderInfoViewBase
         BackgroundColor = RalvinexColors.ActionGrey,
         StrokeShape = new RoundRectangle()
         {
-            CornerRadius = (double)SharedDimens.SmallCornerRadius,
+            CornerRadius = SharedDimens.SmallCornerRadius,
         },
         VerticalOptions = LayoutOptions.Center,
         HorizontalOptions = LayoutOptions.Center,

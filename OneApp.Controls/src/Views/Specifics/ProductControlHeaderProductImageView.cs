@@ -39,7 +39,7 @@ public class ProductControlHeaderProductImageView : Grid
         };
 
         this.Add(_image, 0, 0);
-        Grid.SetColumnSpan((BindableObject)_image, 3);
+        Grid.SetColumnSpan(_image, 3);
     }
 
     public IProduct Product

@@ -4,8 +4,7 @@ using OneApp.Core.Models;
 namespace OneApp.Controls.ViewModels.ListItems.ActionCell;
 
 /// <summary>
-/// Titled section of action cells used as a grouped list source. The null footer cast only picks
-/// the string-footer base constructor.
+/// Titled section of action cells used as a grouped list source.
 /// </summary>
 public class GroupedActionCellsViewModel : GroupObservableCollection<ActionCellBaseViewModel>
 {
@@ -13,11 +12,11 @@ public class GroupedActionCellsViewModel : GroupObservableCollection<ActionCellB
     {
     }
 
-    public GroupedActionCellsViewModel(string subTitle, IEnumerable<ActionCellBaseViewModel> items) : base(subTitle, items, (string)null)
+    public GroupedActionCellsViewModel(string subTitle, IEnumerable<ActionCellBaseViewModel> items) : base(subTitle, items, null)
     {
     }
 
-    public GroupedActionCellsViewModel(string title, string subTitle, IEnumerable<ActionCellBaseViewModel> items) : base(title, subTitle, items, (string)null)
+    public GroupedActionCellsViewModel(string title, string subTitle, IEnumerable<ActionCellBaseViewModel> items) : base(title, subTitle, items, null)
     {
     }
 }

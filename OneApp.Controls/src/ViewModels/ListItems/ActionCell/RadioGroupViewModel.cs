@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Windows.Input;
 using OneApp.Utilities.Extensions;
 using OneApp.Controls.Common;
 
@@ -118,7 +117,7 @@ public class RadioGroupViewModel : GroupObservableCollection<RadioActionCellView
             Command<RadioActionCellViewModel> radioSelectionHasChangedCommand = RadioSelectionHasChangedCommand;
             if (radioSelectionHasChangedCommand != null)
             {
-                ((ICommand)radioSelectionHasChangedCommand).TryExecute(radioModel);
+                radioSelectionHasChangedCommand.TryExecute(radioModel);
             }
         }
     }

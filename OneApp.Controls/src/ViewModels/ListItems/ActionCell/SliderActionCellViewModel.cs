@@ -1,4 +1,3 @@
-using System.Windows.Input;
 using OneApp.Controls.ViewModels.Sliders;
 using OneApp.Utilities.Extensions;
 using OneApp.Core.Models.Product;
@@ -107,7 +106,7 @@ public class SliderActionCellViewModel : BaseSliderViewModel
         Command<SliderActionCellViewModel> sliderValueChangedCommand = SliderValueChangedCommand;
         if (sliderValueChangedCommand != null)
         {
-            ((ICommand)sliderValueChangedCommand).TryExecute(this);
+            sliderValueChangedCommand.TryExecute(this);
         }
     }
 }
