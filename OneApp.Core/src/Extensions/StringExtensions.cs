@@ -79,7 +79,7 @@ public static class StringExtensions
         var dict = new Dictionary<string, IList<(int, int)>>();
         if (string.IsNullOrEmpty(input))
         {
-            return (string.Empty, (IDictionary<string, IList<(int startIndex, int length)>>)dict);
+            return (string.Empty, dict);
         }
 
         var removedCharacters = 0;

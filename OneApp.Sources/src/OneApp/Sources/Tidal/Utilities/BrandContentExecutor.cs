@@ -1,11 +1,9 @@
-using OneApp.Core.Models.Product.Playback.TrackInfo;
 using OneApp.Logging;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Sources.Tidal.Api;
 using OneApp.Sources.Tidal.Models;
 using OneApp.Sources.Tidal.Retriever;
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace OneApp.Sources.Tidal.Utilities;
@@ -33,10 +31,8 @@ public class BrandContentExecutor
     {
         try
         {
-            // Recursive paging fetches the whole playlist, not just the first page; the cast
-            // assumes every returned item is an AppTrack.
-            var tracks = (await _tidalMediaContentRetriever.Details.GetTidalPlaylistTracksAsync(playlist.Id, useRecursivePaging: true))
-                .Cast<AppTrack>();
+            // Recursive paging fetches the whole playlist, not just the first page.
+            var tracks = await _tidalMediaContentRetriever.Details.GetTidalPlaylistTracksAsync(playlist.Id, useRecursivePaging: true);
             await _musicManager.ContentExecutor.PlayTracksNowAsync(tracks, playlist.Id, Core.Models.Product.Playback.ContainerMetadata.ContainerTypeEnum.Playlist);
         }
         catch (Exception ex)
