@@ -13,7 +13,7 @@ namespace OneApp.Controls.Factories
 		public static Rectangle CreateSquareBox(double cornerRadius = -1)
 		{
 			cornerRadius = cornerRadius >= 0 ? cornerRadius : 16;
-			var box = new Rectangle
+			return new Rectangle
 			{
 				Fill = new SolidColorBrush(RalvinexColors.White),
 				HorizontalOptions = LayoutOptions.Fill,
@@ -21,8 +21,6 @@ namespace OneApp.Controls.Factories
 				RadiusX = cornerRadius,
 				RadiusY = cornerRadius,
 			};
-
-			return box;
 		}
 
 		/// <summary>

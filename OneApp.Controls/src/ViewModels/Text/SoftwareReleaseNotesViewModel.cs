@@ -61,9 +61,7 @@ public class SoftwareReleaseNotesViewModel : ControlViewModelBase
             ? (version != null ? VersionHelper.ConvertVersionToString(version, 4) : null)
             : (version != null ? VersionHelper.ConvertVersionToString(version, 3) : null);
 
-        var text = string.Format(FeatureResources.SoftwareVersionReleaseNotesVersion, versionText);
-
-        VersionLabelVM.VersionAsText = text;
+        VersionLabelVM.VersionAsText = string.Format(FeatureResources.SoftwareVersionReleaseNotesVersion, versionText);
     }
 
     public void SetContent(string content)

@@ -231,8 +231,7 @@ public class AppAnimationView : LottieView
             return;
         }
 
-        var asset = LottieAnimationProvider.ToAnimationPath(AnimationType, IsDarkMode);
-        Source = asset;
+        Source = LottieAnimationProvider.ToAnimationPath(AnimationType, IsDarkMode);
 
         // Cleanup any left over data
         AnimationFrame = 0;

@@ -56,7 +56,7 @@ public class ImageLabel : ContentView
         // once and does not follow later text changes.
         this.SetValue(AccessibilityBehaviour.DescriptionProperty, label.Text);
 
-        var stackLayout = new StackLayout
+        Content = new StackLayout
         {
             Orientation = StackOrientation.Horizontal,
             VerticalOptions = LayoutOptions.Center,
@@ -67,7 +67,5 @@ public class ImageLabel : ContentView
                 label
             }
         };
-
-        Content = stackLayout;
     }
 }

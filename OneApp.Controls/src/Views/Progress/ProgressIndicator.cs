@@ -104,7 +104,7 @@ public class ProgressIndicator : Grid
 
     private Ellipse CreateStep()
     {
-        Ellipse ellipse = new()
+        return new Ellipse
         {
             Fill = RalvinexColors.RalvinexBlack,
             HeightRequest = 6,
@@ -112,13 +112,11 @@ public class ProgressIndicator : Grid
             HorizontalOptions = LayoutOptions.Center,
             VerticalOptions = LayoutOptions.Center
         };
-
-        return ellipse;
     }
 
     private Ellipse CreateCurrentStep()
     {
-        Ellipse ellipse = new()
+        return new Ellipse
         {
             Fill = RalvinexColors.RalvinexYellow,
             HeightRequest = 10,
@@ -126,7 +124,5 @@ public class ProgressIndicator : Grid
             HorizontalOptions = LayoutOptions.Center,
             VerticalOptions = LayoutOptions.Center
         };
-
-        return ellipse;
     }
 }

@@ -147,7 +147,7 @@ public class SwipeableCell : SelectableCell
             Content = fontImageView,
         };
 
-        SwipeItemView returnItem = new()
+        return new SwipeItemView
         {
             Content = backGround,
             Padding = new Thickness(-10, 0, 0, 0),
@@ -155,7 +155,5 @@ public class SwipeableCell : SelectableCell
             CommandParameter = commandParameter,
             IsVisible = command != null
         };
-
-        return returnItem;
     }
 }

@@ -73,14 +73,12 @@ public class GroupedListSheet : TitleSwipeSheetBase
             !string.IsNullOrEmpty(_model.MetaDescription) ||
             _model.FormattedMetaDescription != null)
         {
-            var descriptionView = new BodyTextView
+            _collectionView.Header = new BodyTextView
             {
                 Text = _model.Description,
                 MetaText = _model.MetaDescription,
                 MetaSpanText = _model.FormattedMetaDescription
             };
-
-            _collectionView.Header = descriptionView;
         }
     }
 

@@ -52,7 +52,7 @@ public class AudioSourceInfoView : ProductControlHeaderInfoViewBase
                 Source = currentActiveIconAndLabelView.BindingContext,
             });
 
-        var content = new StackLayout
+        Content = new StackLayout
         {
             Spacing = 8,
             Orientation = StackOrientation.Horizontal,
@@ -60,8 +60,6 @@ public class AudioSourceInfoView : ProductControlHeaderInfoViewBase
             VerticalOptions = LayoutOptions.Center,
             Children = { iconsContainer, currentSourceContentView },
         };
-
-        Content = content;
     }
 
     /// <summary>

@@ -19,8 +19,7 @@ public class ConnectivityInfoView : ProductControlHeaderInfoViewBase
         BindingContext = _viewModel = viewModel;
         ControlBaseBinder.SetupControlBaseBindings(this);
 
-        var iconWithTextLogic = new IconAndLabelView(viewModel.IconAndLabelViewModel);
-        Content = iconWithTextLogic;
+        Content = new IconAndLabelView(viewModel.IconAndLabelViewModel);
     }
 
     /// <summary>

@@ -635,7 +635,7 @@ public class StereoPairControl : Grid
 
         // A corner radius of half the side length turns the square border into a circle, 30 across
         // with a radius of 15.
-        var circle = new Border
+        return new Border
         {
             StrokeShape = new Microsoft.Maui.Controls.Shapes.RoundRectangle
             {
@@ -647,7 +647,5 @@ public class StereoPairControl : Grid
             HorizontalOptions = LayoutOptions.Center,
             Content = label
         };
-
-        return circle;
     }
 }

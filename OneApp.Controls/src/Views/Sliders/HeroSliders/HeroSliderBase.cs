@@ -187,7 +187,7 @@ public abstract class HeroSliderBase : ContentView
 
     private Border CreateBackgroundPancakeView()
     {
-        var pacnakeView = new Border
+        return new Border
         {
             BackgroundColor = RalvinexColors.ActionGrey,
             StrokeShape = new RoundRectangle
@@ -195,8 +195,6 @@ public abstract class HeroSliderBase : ContentView
                 CornerRadius = SharedDimens.Spacing32
             }
         };
-
-        return pacnakeView;
     }
 
     private void SetScrollEnabledStateOfParentScrollingView(TouchBOEventArgs args)

@@ -156,8 +156,7 @@ namespace OneApp.Controls.Views.Sliders.HeroSliders.Variants
             }
 
             _initialLayoutCompleted = true;
-            var thumbTranslationX = GetThumbTranslationX();
-            _thumbView.TranslationX = thumbTranslationX;
+            _thumbView.TranslationX = GetThumbTranslationX();
         }
 
     }
