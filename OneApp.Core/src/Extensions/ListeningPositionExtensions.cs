@@ -201,8 +201,7 @@ public static class ListeningPositionExtensions
                 var secondaryPostFix = string.Format(Strings.FeatureResources.StereoPairSpeakerWithSecondaryPostfix, string.Empty);
                 // For example, a secondary named "Room" with channel "Right" becomes "Room -
                 // Right".
-                var friendlyName = productInfo.FriendlyName.Replace(secondaryPostFix, string.Empty) + " - " + productInfo.DeviceCloudConfiguration?.Channel;
-                return friendlyName;
+                return productInfo.FriendlyName.Replace(secondaryPostFix, string.Empty) + " - " + productInfo.DeviceCloudConfiguration?.Channel;
             }
         }
 

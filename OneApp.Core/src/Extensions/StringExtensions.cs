@@ -290,9 +290,7 @@ public static class StringExtensions
     public static string ReplaceMarkupOccurrences(this string source, string stringToReplace, string startTag, string endTag)
     {
         int counter = 0;
-        string newText =
-            new Regex(Regex.Escape(stringToReplace)).Replace(source, (m) => counter++ % 2 != 0 ? endTag : startTag).ToString();
-        return newText;
+        return new Regex(Regex.Escape(stringToReplace)).Replace(source, (m) => counter++ % 2 != 0 ? endTag : startTag).ToString();
     }
 
     public static string FirstCharToUpper(this string title)

@@ -22,8 +22,7 @@ namespace OneApp.Core.Models.Product.Sound.ListeningMode
 
         public static IValueText Create<TValue>(TValue value, string text)
         {
-            var valueText = new ValueText(value, typeof(TValue), text);
-            return valueText;
+            return new ValueText(value, typeof(TValue), text);
         }
 
         /// <summary>

@@ -212,8 +212,7 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
 
             double screenXCoordinatePlusHalfOfWidth = screenXCoordinate * 0.5;
             screenYCoordinate = screenYCoordinate * 0.5;
-            PointF screenPoint = new PointF((float)screenXCoordinatePlusHalfOfWidth, (float)screenYCoordinate);
-            return screenPoint;
+            return new PointF((float)screenXCoordinatePlusHalfOfWidth, (float)screenYCoordinate);
         }
 
         /// <summary>
@@ -333,7 +332,7 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
         /// </summary>
         public ToneTouchPresets GetTonePreset(string name, string id)
         {
-            var tonePresets = new ToneTouchPresets()
+            return new ToneTouchPresets()
             {
                 X = X,
                 Y = Y,
@@ -341,8 +340,6 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
                 Name = name,
                 Id = id,
             };
-
-            return tonePresets;
         }
 
         /// <summary>
