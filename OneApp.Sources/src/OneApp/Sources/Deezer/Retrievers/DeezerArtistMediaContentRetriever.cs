@@ -28,9 +28,7 @@ public class DeezerArtistMediaContentRetriever: DeezerMediaContentRetrieverBase
         {
             var deezerTracks = await DeezerApi.Media.GetPagedListOfArtistTopTracksAsync(deezerArtistId);
 
-            var tracks = deezerTracks.Select(x => new AppDeezerTrack(x)).ToList();
-
-            return tracks;
+            return deezerTracks.Select(x => new AppDeezerTrack(x)).ToList();
         }
 
         // A missing id is logged as an error yet still answered with an empty list, so callers
@@ -45,9 +43,7 @@ public class DeezerArtistMediaContentRetriever: DeezerMediaContentRetrieverBase
         {
             var deezerArtists = await DeezerApi.Media.GetListOfRelatedArtistsAsync(deezerArtistId);
 
-            var artists = deezerArtists.Select(x => new AppDeezerArtist(x)).ToList();
-
-            return artists;
+            return deezerArtists.Select(x => new AppDeezerArtist(x)).ToList();
         }
 
         _logger.Error("Deezer related artists - No artist id");
@@ -62,9 +58,7 @@ public class DeezerArtistMediaContentRetriever: DeezerMediaContentRetrieverBase
         {
             var deezerAlbums = await DeezerApi.Media.GetListOfArtistAlbumsAsync(deezerArtistId);
 
-            var albums = deezerAlbums.Select(x => new AppDeezerAlbum(x)).ToList();
-
-            return albums;
+            return deezerAlbums.Select(x => new AppDeezerAlbum(x)).ToList();
         }
 
         _logger.Error("Deezer artist albums - No artist id");

@@ -24,9 +24,7 @@ public class DeezerDetailsMediaRetriever : DeezerMediaContentRetrieverBase
         {
             var albums = await DeezerApi.Media.GetListOfArtistAlbumsAsync(artistId);
 
-            var appAlbums = albums.Select(x => new AppDeezerAlbum(x)).ToList();
-
-            return appAlbums;
+            return albums.Select(x => new AppDeezerAlbum(x)).ToList();
         }
 
         // Returns an empty list rather than throwing, so callers need no null check.

@@ -132,8 +132,7 @@ namespace OneApp.Sources.Dlna.Managers
                         return null;
                     }
 
-                    var result = new DiscoveredDlnaServerInfo(rootDevice);
-                    return result;
+                    return new DiscoveredDlnaServerInfo(rootDevice);
                 }
             }
             catch (Exception ex)

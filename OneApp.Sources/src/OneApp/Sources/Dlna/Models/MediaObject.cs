@@ -44,8 +44,7 @@ namespace OneApp.Sources.Dlna.Models
             // Attribute is a required piece of information.
             ContentId = ContentId ?? item.Attribute("id")?.Value;
 
-            var childElements = item.Elements();
-            foreach (var element in childElements)
+            foreach (var element in item.Elements())
             {
                 switch (element.Name.LocalName.ToLower())
                 {

@@ -120,8 +120,7 @@ namespace OneApp.Sources.Tidal.Managers
             if (!string.IsNullOrEmpty(trackId))
             {
                 var trackRadio = await TidalApi.Details.Track.GetRadioFromTrackAsync(trackId);
-                var appTracks = trackRadio.Items.Select(x => new AppTidalTrack(x));
-                return appTracks;
+                return trackRadio.Items.Select(x => new AppTidalTrack(x));
             }
 
             return new List<AppTidalTrack>();
@@ -276,8 +275,7 @@ namespace OneApp.Sources.Tidal.Managers
                 using var sr = new StreamReader(stream, Encoding.UTF8);
                 var json = await sr.ReadToEndAsync();
                 // Property names in the file may differ in case from the DTO.
-                var dto = JsonSerializer.Deserialize<TidalPlaylistPromotionDto>(json, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
-                return dto;
+                return JsonSerializer.Deserialize<TidalPlaylistPromotionDto>(json, new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
             }
             catch (Exception e)
             {

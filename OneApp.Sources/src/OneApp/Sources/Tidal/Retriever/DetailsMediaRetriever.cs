@@ -45,11 +45,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
             // The limit sets page size; with recursive paging more pages may be fetched.
             var singlesResult = await TidalApi.Details.Artist.GetSinglesByArtistAsync(artistId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging);
             // The result is a lazy projection, so albums are built each time it is enumerated.
-            return singlesResult.Items.Select(x =>
-            {
-                var appTidalAlbum = new AppTidalAlbum(x);
-                return appTidalAlbum;
-            });
+            return singlesResult.Items.Select(x => new AppTidalAlbum(x));
         }
         else
         {
@@ -71,11 +67,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         if (!string.IsNullOrEmpty(artistId))
         {
             var compilationsResult = await TidalApi.Details.Artist.GetCompilationsByArtistAsync(artistId, offset: 0, limit: limit, useRecursivePaging);
-            return compilationsResult.Items.Select(x =>
-            {
-                var appTidalAlbum = new AppTidalAlbum(x);
-                return appTidalAlbum;
-            });
+            return compilationsResult.Items.Select(x => new AppTidalAlbum(x));
         }
         else
         {
@@ -115,11 +107,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         if (!string.IsNullOrEmpty(artistId))
         {
             var albumsResult = await TidalApi.Details.Artist.GetAlbumsByArtistAsync(artistId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging);
-            return albumsResult.Items.Select(x =>
-            {
-                var appTidalAlbum = new AppTidalAlbum(x);
-                return appTidalAlbum;
-            });
+            return albumsResult.Items.Select(x => new AppTidalAlbum(x));
         }
         else
         {
@@ -271,8 +259,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         }
 
         var albumResult = await TidalApi.Details.Album.GetAlbumAsync(albumId);
-        var mixResult = new AppTidalAlbum(albumResult);
-        return mixResult;
+        return new AppTidalAlbum(albumResult);
     }
 
     /// <summary>

@@ -36,8 +36,7 @@ public class TidalPlaybackApiClient : TidalApiClientBase
         }
 
         var track = await GetTrackInfoWithManifestAsync(trackId, useImmersiveAudio, cancellationToken);
-        var audioUrl = _trackInfoExtractor.ExtractPlaybackUrl(track);
-        return audioUrl;
+        return _trackInfoExtractor.ExtractPlaybackUrl(track);
     }
 
     private async Task<TidalAudioTrackInfo> GetTrackInfoWithManifestAsync(string trackId,
