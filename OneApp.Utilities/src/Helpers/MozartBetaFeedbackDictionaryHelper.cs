@@ -165,11 +165,9 @@ namespace OneApp.Utilities.Helpers
         /// </summary>
         public List<MozartBetaFeedbackKeyValue> GetKeyValuePairsForType(MozartBetaFeedbackDictionaryEnum type)
         {
-            var listOfKeyValuePairsForType = _listOfKeyValuePairs
+            return _listOfKeyValuePairs
                 .Where(x => x.Type == type)
                 .ToList();
-
-            return listOfKeyValuePairsForType;
         }
 
         /// <summary>
