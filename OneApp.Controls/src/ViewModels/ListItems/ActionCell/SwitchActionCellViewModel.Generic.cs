@@ -35,8 +35,8 @@ public class SwitchActionCellViewModel<TViewModel> : InfoInteractiveActionCellVi
     protected override void OnValueChanged()
     {
         base.OnValueChanged();
-        bool? flag = ToggledCommand?.CanExecute(this);
-        if (flag.HasValue && flag.Value)
+        bool? canExecute = ToggledCommand?.CanExecute(this);
+        if (canExecute.HasValue && canExecute.Value)
         {
             ToggledCommand.Execute(this);
         }
