@@ -2,6 +2,6 @@ namespace OneApp.Controls;
 /// <summary>
 /// Empty class that declares no members.
 /// </summary>
-public class PlatformClass1
+public class PlatformPlaceholder
 {
 }
