@@ -135,9 +135,9 @@ namespace OneApp.Core.Models.SetupParameters
                 return;
             }
 
-            foreach (var (item1, item2) in products)
+            foreach (var (mozartSpeakerId, mozartSpeaker) in products)
             {
-                _mozartProductsToWisaConnect.Add((item1, item2));
+                _mozartProductsToWisaConnect.Add((mozartSpeakerId, mozartSpeaker));
             }
         }
 
