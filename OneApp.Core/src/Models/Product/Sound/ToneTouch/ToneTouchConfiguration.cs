@@ -210,9 +210,9 @@ namespace OneApp.Core.Models.Product.Sound.ToneTouch
             double screenXCoordinate = xCoordinate * width / 1;
             double screenYCoordinate = yCoordinate * height / 1;
 
-            double screenXCoordinatePlusHalfOfWidth = screenXCoordinate * 0.5;
+            double halvedScreenXCoordinate = screenXCoordinate * 0.5;
             screenYCoordinate = screenYCoordinate * 0.5;
-            return new PointF((float)screenXCoordinatePlusHalfOfWidth, (float)screenYCoordinate);
+            return new PointF((float)halvedScreenXCoordinate, (float)screenYCoordinate);
         }
 
         /// <summary>
