@@ -81,7 +81,7 @@ public class StateMachineWithTimeout<TState, TTrigger>
     /// Runs on the timer's thread, not the thread that fired the trigger, so handlers must not
     /// assume the UI thread.
     /// </summary>
-    private void OnStateTimeout(object? obj)
+    private void OnStateTimeout(object? timerState)
     {
         StableState = true;
         StateStabilityChanged?.Invoke(this, StableState);
