@@ -36,8 +36,8 @@ public abstract class HeroSliderBase : ContentView
 
     protected HeroSliderBase()
     {
-        var pacnakeView = CreateBackgroundPancakeView();
-        Content = pacnakeView;
+        var pancakeView = CreateBackgroundPancakeView();
+        Content = pancakeView;
 
         // The Auto side columns size to their side views or spacers, and the Star middle column
         // takes the rest for the step indicators.
@@ -53,7 +53,7 @@ public abstract class HeroSliderBase : ContentView
             ]
         };
 
-        pacnakeView.Content = _contentGrid;
+        pancakeView.Content = _contentGrid;
 
         // Spacers keep the side columns at least 11 wide when no side view is added, so the track
         // never touches the rounded edge.
