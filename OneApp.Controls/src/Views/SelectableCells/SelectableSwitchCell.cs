@@ -16,7 +16,7 @@ public class SelectableSwitchCell : SelectableActionCell
     {
         // The switch ignores touches, so taps reach the cell; its state comes only from the
         // binding.
-        Switch r_switch = new()
+        Switch switchToggle = new()
         {
             OnColor = RalvinexColors.RalvinexBlack,
             InputTransparent = true,
@@ -26,8 +26,8 @@ public class SelectableSwitchCell : SelectableActionCell
         };
 
         // "SwitchValue" is resolved by name on the binding context.
-        r_switch.SetBinding(Switch.IsToggledProperty, "SwitchValue", BindingMode.Default);
-        Grid.SetColumn((BindableObject)r_switch, 2);
-        Grid.Children.Add(r_switch);
+        switchToggle.SetBinding(Switch.IsToggledProperty, "SwitchValue", BindingMode.Default);
+        Grid.SetColumn((BindableObject)switchToggle, 2);
+        Grid.Children.Add(switchToggle);
     }
 }
