@@ -155,8 +155,8 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
     {
         if (!string.IsNullOrEmpty(tidalTrackId))
         {
-            var playlistItemsResult = await TidalApi.Details.Track.GetRadioFromTrackAsync(tidalTrackId, offset: 0, limit: 10, useRecursivePaging);
-            return playlistItemsResult.Items
+            var radioResult = await TidalApi.Details.Track.GetRadioFromTrackAsync(tidalTrackId, offset: 0, limit: 10, useRecursivePaging);
+            return radioResult.Items
                 .Select(x => new AppTidalTrack(x))
                 .ToList();
         }
@@ -195,8 +195,8 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
     {
         if (!string.IsNullOrEmpty(tidalArtistId))
         {
-            var playlistItemsResult = await TidalApi.Details.Artist.GetArtistRadioAsync(tidalArtistId, offset: 0, limit: 10, useRecursivePaging);
-            return playlistItemsResult.Items
+            var radioResult = await TidalApi.Details.Artist.GetArtistRadioAsync(tidalArtistId, offset: 0, limit: 10, useRecursivePaging);
+            return radioResult.Items
                 .Select(x => new AppTidalTrack(x))
                 .ToList();
         }
