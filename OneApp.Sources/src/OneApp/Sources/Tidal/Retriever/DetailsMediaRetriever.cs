@@ -128,7 +128,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         {
             // Throws FormatException if the id is not a GUID; it is not caught here.
             var guidPlaylistId = new Guid(tidalPlaylistId);
-            var playlistItemsResult = await TidalApi.Details.Playlist.GetPlaylistsTracksAsync(guidPlaylistId, offset: 0, limit: 10, useRecursivePaging);
+            var playlistItemsResult = await TidalApi.Details.Playlist.GetPlaylistsTracksAsync(guidPlaylistId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging);
             // Only track items are kept; the index is counted after filtering, so positions skip
             // removed non-track items.
             return playlistItemsResult.Items
@@ -155,7 +155,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
     {
         if (!string.IsNullOrEmpty(tidalTrackId))
         {
-            var radioResult = await TidalApi.Details.Track.GetRadioFromTrackAsync(tidalTrackId, offset: 0, limit: 10, useRecursivePaging);
+            var radioResult = await TidalApi.Details.Track.GetRadioFromTrackAsync(tidalTrackId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging);
             return radioResult.Items
                 .Select(x => new AppTidalTrack(x))
                 .ToList();
@@ -195,7 +195,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
     {
         if (!string.IsNullOrEmpty(tidalArtistId))
         {
-            var radioResult = await TidalApi.Details.Artist.GetArtistRadioAsync(tidalArtistId, offset: 0, limit: 10, useRecursivePaging);
+            var radioResult = await TidalApi.Details.Artist.GetArtistRadioAsync(tidalArtistId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging);
             return radioResult.Items
                 .Select(x => new AppTidalTrack(x))
                 .ToList();
@@ -272,7 +272,7 @@ public class DetailsMediaRetriever : TidalMediaContentRetrieverBase
         // Empty or null ids return an empty list after a warning.
         if (!string.IsNullOrEmpty(tidalAlbumId))
         {
-            var albumItemsResult = await TidalApi.Details.Album.GetAlbumItemsAsync(tidalAlbumId, offset: 0, limit: 10, useRecursivePaging: true);
+            var albumItemsResult = await TidalApi.Details.Album.GetAlbumItemsAsync(tidalAlbumId, offset: 0, limit: TidalApiPageSizeLimits.UnknownMaxItemsToRetrieve, useRecursivePaging: true);
 
             return albumItemsResult.Items
                 .Select(x => new AppTidalTrack(x.Item))
