@@ -19,52 +19,52 @@ namespace OneApp.Sources.Tidal.Retriever {
             bool useRecursivePaging = default) {
             // Without recursive paging only the first page of ten arrives; with it, every page is
             // followed.
-            var filteredContentContent = await TidalApi.Favorites.GetTracksAsync(limit: 10,
+            var favouriteTracks = await TidalApi.Favorites.GetTracksAsync(limit: 10,
                 useRecursivePaging: useRecursivePaging);
 
-            return filteredContentContent?.Items?.Select(favourite => new AppTidalTrack(favourite.Item, favourite.Added))
+            return favouriteTracks?.Items?.Select(favourite => new AppTidalTrack(favourite.Item, favourite.Added))
                 .ToList() ?? [];
         }
 
         public async Task<IEnumerable<AppTidalArtist>> GetTidalMyCollectionArtistsAsync(
             bool useRecursivePaging = default) {
-            var filteredContentContent = await TidalApi.Favorites.GetArtistsAsync(limit: 10,
+            var favouriteArtists = await TidalApi.Favorites.GetArtistsAsync(limit: 10,
                 useRecursivePaging: useRecursivePaging);
 
-            return filteredContentContent?.Items?.Select(favourite => new AppTidalArtist(favourite.Item, favourite.Added))
+            return favouriteArtists?.Items?.Select(favourite => new AppTidalArtist(favourite.Item, favourite.Added))
                 .ToList() ?? [];
         }
 
         public async Task<IEnumerable<AppAlbum>> GetTidalMyCollectionAlbumsAsync(
             bool useRecursivePaging = default) {
-            var filteredContentContent = await TidalApi.Favorites.GetAlbumsAsync(limit: 10,
+            var favouriteAlbums = await TidalApi.Favorites.GetAlbumsAsync(limit: 10,
                 useRecursivePaging: useRecursivePaging);
 
             // The result is typed as the base album model, but each entry is built as an album
             // with its added time.
-            return filteredContentContent?.Items?.Select(favourite => new AppTidalAlbum(favourite.Item, favourite.Added))
+            return favouriteAlbums?.Items?.Select(favourite => new AppTidalAlbum(favourite.Item, favourite.Added))
                 .ToList() ?? [];
         }
 
         public async Task<IEnumerable<AppTidalPlaylist>> GetTidalUserPlaylistsAsync(
             bool useRecursivePaging = default) {
-            var userPlaylistsContentContent = await TidalApi.UserPlaylists.GetUserPlaylistsAsync(
+            var userPlaylists = await TidalApi.UserPlaylists.GetUserPlaylistsAsync(
                 limit: 10, useRecursivePaging: useRecursivePaging);
 
             // Playlists carry the signed-in user's id, or an empty string when there is no
             // identity.
-            return userPlaylistsContentContent?.Items?
+            return userPlaylists?.Items?
                 .Select(playlist => new AppTidalPlaylist(playlist, TidalApi.Identity?.UserId ?? string.Empty))
                 .ToList() ?? [];
         }
 
         public async Task<IEnumerable<AppTidalPlaylist>> GetAllPlaylistsForUser(
             bool useRecursivePaging = default) {
-            var userPlaylistsContentContent = await TidalApi.UserPlaylists.GetAllPlaylistsForUserAsync(
+            var userPlaylists = await TidalApi.UserPlaylists.GetAllPlaylistsForUserAsync(
                 limit: 10, useRecursivePaging: useRecursivePaging);
 
             // Each entry wraps its playlist, so the inner playlist is unwrapped before conversion.
-            return userPlaylistsContentContent?.Items?
+            return userPlaylists?.Items?
                 .Select(playlist => new AppTidalPlaylist(playlist.Playlist, TidalApi.Identity?.UserId ?? string.Empty))
                 .ToList() ?? [];
         }
