@@ -353,8 +353,7 @@ public static class StringExtensions
     {
         if (source != null && source.Length > 0)
         {
-            var s = source;
-            var enumerator = new System.Globalization.StringInfo(s);
+            var enumerator = new System.Globalization.StringInfo(source);
             return enumerator.LengthInTextElements;
         }
 
