@@ -353,8 +353,8 @@ public static class StringExtensions
     {
         if (source != null && source.Length > 0)
         {
-            var enumerator = new System.Globalization.StringInfo(source);
-            return enumerator.LengthInTextElements;
+            var stringInfo = new System.Globalization.StringInfo(source);
+            return stringInfo.LengthInTextElements;
         }
 
         return 0;
