@@ -173,10 +173,10 @@ public abstract class DeezerClientBase
 
     protected async Task<Request> CreateRequestAsync(string url, AsyncRetryPolicy? policy)
     {
-        var httpRequest = GetAbsoluteUri(url);
+        var uriBuilder = GetAbsoluteUri(url);
         // The token is added before the request is built, so every page and retry URL carries it.
-        var url2 = await AddAccessTokenToUrlAsync(httpRequest);
-        return new Request(url2.Uri.AbsoluteUri)
+        var urlWithToken = await AddAccessTokenToUrlAsync(uriBuilder);
+        return new Request(urlWithToken.Uri.AbsoluteUri)
         {
             PostRequestExecutionStrategy = new DeezerPostExecutionStrategy(_messenger),
             Policy = policy ?? DeezerPolicies.DeezerDefaultHttpExceptionPolicy
@@ -197,34 +197,34 @@ public abstract class DeezerClientBase
 
     private UriBuilder GetAbsoluteUri(string path)
     {
-        UriBuilder httpRequest;
-        var absoluteUri = Uri.TryCreate(path, UriKind.Absolute, out var uri);
-        if (absoluteUri)
+        UriBuilder uriBuilder;
+        var isAbsolute = Uri.TryCreate(path, UriKind.Absolute, out var uri);
+        if (isAbsolute)
         {
-            httpRequest = new UriBuilder(uri!);
+            uriBuilder = new UriBuilder(uri!);
         }
         else
         {
             var url = ApiUrl;
-            httpRequest = new UriBuilder(url);
+            uriBuilder = new UriBuilder(url);
             
             // Anything after the first '?' is rejoined into the query so extra '?' characters
             // survive.
             var split = path.Split('?');
             
             if(split.Length >= 1)
-                httpRequest.Path = split[0];
+                uriBuilder.Path = split[0];
             
             if(split.Length >= 2)
-                httpRequest.Query = string.Join('?', split.Skip(1));
+                uriBuilder.Query = string.Join('?', split.Skip(1));
         }
 
         // Square brackets are percent-encoded, because the query may hold raw JSON such as the
         // batch methods list.
-        httpRequest.Query = httpRequest.Query
+        uriBuilder.Query = uriBuilder.Query
             .Replace("[", "%5B").Replace("]", "%5D");
         
-        return httpRequest;
+        return uriBuilder;
     }
 
     private async Task<UriBuilder> AddAccessTokenToUrlAsync(UriBuilder url)
