@@ -31,13 +31,13 @@ public static class TagsViewModelExtensions
                     FontImageEnum.DolbyAtmos, tagStyleType == default ? TagStyleTypesEnum.Bordered : tagStyleType);
 
             case AudioQualitiesEnum.Max:
-                var qualityLabel = useShortTag ? maxShortText : maxText;
-                return tagsViewModel.CreateAndAddTag(qualityLabel, FontImageEnum.None,
+                var maxLabel = useShortTag ? maxShortText : maxText;
+                return tagsViewModel.CreateAndAddTag(maxLabel, FontImageEnum.None,
                     TagStyleTypesEnum.Yellow, BuildQualityDetailText(bitDepth, sampleRate, encoding));
                 
              case AudioQualitiesEnum.High:
-                var qualityLabel2 = useShortTag ? highShortText : highText;
-                return tagsViewModel.CreateAndAddTag(qualityLabel2, FontImageEnum.None,
+                var highLabel = useShortTag ? highShortText : highText;
+                return tagsViewModel.CreateAndAddTag(highLabel, FontImageEnum.None,
                     TagStyleTypesEnum.Green, BuildQualityDetailText(bitDepth, sampleRate, encoding));
 
             default:

@@ -13,9 +13,9 @@ public class RadioActionCell : InfoActionCell
 {
   public RadioActionCell()
   {
-    var tapGesture1 = new TapGestureRecognizer();
-    GestureRecognizers.Add(tapGesture1);
-    tapGesture1.SetBinding(TapGestureRecognizer.CommandProperty, nameof(RadioActionCellViewModel.Command));
+    var tapGesture = new TapGestureRecognizer();
+    GestureRecognizers.Add(tapGesture);
+    tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, nameof(RadioActionCellViewModel.Command));
 
     // Input transparent, so the whole row takes taps and the button only shows the bound Value.
     var radioButton = new RadioButton()
