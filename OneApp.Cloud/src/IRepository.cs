@@ -479,13 +479,13 @@ namespace OneApp.Cloud
 
         Task<SpecificationResponse> FileUploadRequestAsync(string projectId);
 
-        Task<bool> UploadDevicsolleDexionDataAsync(DevicsolleDexionData productionData);
+        Task<bool> UploadDeviceProductionDataAsync(DeviceProductionData productionData);
 
         /// <summary>
         /// Uploads a batch of production records in one call, unlike the single-record method
         /// above.
         /// </summary>
-        Task<bool> UploadSyrotecDevicsolleDexionDataAsync(List<DevicsolleDexionData> devicsolleDexionDatas);
+        Task<bool> UploadSyrotecDeviceProductionDataAsync(List<DeviceProductionData> deviceProductionDatas);
 
         Task<RelovedResult> GetRelovedDeviceInformationAsync(string serialNumber);
     }

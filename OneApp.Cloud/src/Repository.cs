@@ -1017,7 +1017,7 @@ namespace OneApp.Cloud
             return (await ExecutePostRequestAsync<SpecificationResponse>(request, $"Failed to post file upload request"))?.Data;
         }
 
-        public async Task<bool> UploadDevicsolleDexionDataAsync(DevicsolleDexionData productionData) {
+        public async Task<bool> UploadDeviceProductionDataAsync(DeviceProductionData productionData) {
             // The production data text is UTF-8 encoded and then Base64 encoded into a plain
             // string body, matching the inputFormat=Base64String query flag.
             HttpContent content = new StringContent(Convert.ToBase64String(Encoding.UTF8.GetBytes(productionData.ProductionData)), Encoding.UTF8);
@@ -1027,8 +1027,8 @@ namespace OneApp.Cloud
             return response != null && response.IsSuccess && response.Data != null && response.Data.Result;
         }
 
-        public async Task<bool> UploadSyrotecDevicsolleDexionDataAsync(List<DevicsolleDexionData> devicsolleDexionDatas) {
-            var stringList = devicsolleDexionDatas.Select(x => x.ProductionData);
+        public async Task<bool> UploadSyrotecDeviceProductionDataAsync(List<DeviceProductionData> deviceProductionDatas) {
+            var stringList = deviceProductionDatas.Select(x => x.ProductionData);
             // Each item is assumed to already be a JSON value. The items are joined into a JSON
             // array by hand. Example: ["{a}","{b}"] becomes "[{a},{b}]", and an empty list becomes
             // "[]".

@@ -13,5 +13,5 @@ public interface IBnrProductApi {
 	IPlayQueueControl PlayQueueControl { get; }
 	IContentInsertionManager ContentInsertion { get; }
 
-	void UpdatsolleDexData(Models.Products.DratedexDeviceInfo deviceInfo);
+	void UpdateProductData(Models.Products.DratedexDeviceInfo deviceInfo);
 }

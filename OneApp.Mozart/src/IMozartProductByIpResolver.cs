@@ -8,5 +8,5 @@ namespace OneApp.Mozart;
 /// </summary>
 public interface IMozartProductByIpResolver
 {
-    Task<IDiscoveredProduct> ResolvsolleDexByIpAsync(string ipAddress);
+    Task<IDiscoveredProduct> ResolveProductByIpAsync(string ipAddress);
 }

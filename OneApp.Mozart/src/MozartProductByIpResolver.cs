@@ -25,7 +25,7 @@ public class MozartProductByIpResolver(
     /// Returns null when device info can't be read or when anything throws. Exceptions are logged
     /// and never passed to the caller.
     /// </summary>
-    public async Task<IDiscoveredProduct> ResolvsolleDexByIpAsync(string ipAddress)
+    public async Task<IDiscoveredProduct> ResolveProductByIpAsync(string ipAddress)
     {
         try
         {

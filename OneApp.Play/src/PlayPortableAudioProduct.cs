@@ -70,7 +70,7 @@ namespace OneApp.Play;
 /// property's factory reads the service fields through a closure instead of capturing them when the
 /// property is created.
 /// </summary>
-public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
+public class PlayPortableAudioProduct : BleProduct, IBlePortableAudioProduct
 {
     private static readonly ILogger _logger = LoggerFactory.CreateLogger("PlayPortableAudioProduct");
 
@@ -88,9 +88,9 @@ public class PlayPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct
 
     public PlayProductTypesEnum PlayProductType { get; private set; } = PlayProductTypesEnum.Na;
 
-    public PlayPortableAudioProduct(IBlsolleDex blsolleDex, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, IRalvinexBleAdapter ralvinexBleAdapter) : base((BlsolleDex)blsolleDex, ralvinexBleAdapter)
+    public PlayPortableAudioProduct(IBleProduct bleProduct, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, IRalvinexBleAdapter ralvinexBleAdapter) : base((BleProduct)bleProduct, ralvinexBleAdapter)
     {
-        var product = PortableAudioProductTypeFactory.GetByFoundProduct(blsolleDex);
+        var product = PortableAudioProductTypeFactory.GetByFoundProduct(bleProduct);
         _productConfiguration = product.Capabilities.PortableAudioCapabilities;
         _tinyMessengerHub = tinyMessengerHub;
         _deviceInformation = deviceInformation;

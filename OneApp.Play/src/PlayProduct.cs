@@ -38,14 +38,14 @@ namespace OneApp.Play;
 /// managers are loaded only once the user's ownership is proven. On disconnect the BLE product is
 /// dropped and built again on the next connect.
 /// </summary>
-public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolleDex, IEquatable<PlayProduct>
+public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortableProduct, IEquatable<PlayProduct>
 {
     private readonly ILogger _logger;
     private readonly ITinyMessengerHub _tinyMessengerHub;
     private readonly CoreDeviceInformation _deviceInformation;
     private readonly IRalvinexBleAdapter _ralvinexBleAdapter;
     private readonly AsyncLock _initLock = new();
-    private PlayPortableAudioProduct? _playPortablsolleDex;
+    private PlayPortableAudioProduct? _playPortableProduct;
 
     public PlayProduct(
         IAppManagers appManagers,
@@ -61,7 +61,7 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
         IFirmwareUpdateFactory firmwareFactory,
         string userId,
         IRalvinexBleAdapter ralvinexBleAdapter,
-        IBlePortableAudioProduct? blsolleDex = null)
+        IBlePortableAudioProduct? bleProduct = null)
         : base(productInfo)
     {
         _logger = LoggerFactory.CreateLogger($"{nameof(PlayProduct)}[serial={productInfo?.Serial}]");
@@ -77,10 +77,10 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
         ConnectionManager.ListenForConnectionChanges().GuardedSubscribe(OnConnectionChanged);
 
         // A BLE product already connected during setup is taken over at once.
-        if (blsolleDex is PlayPortableAudioProduct playBlsolleDex)
+        if (bleProduct is PlayPortableAudioProduct playBleProduct)
         {
-            _playPortablsolleDex = playBlsolleDex;
-            BackgroundTask.RunNonBlocking(InitializeWithProductAsync(playBlsolleDex), ex => _logger.Warn($"Initializing the product failed: {ex.Message}"));
+            _playPortableProduct = playBleProduct;
+            BackgroundTask.RunNonBlocking(InitializeWithProductAsync(playBleProduct), ex => _logger.Warn($"Initializing the product failed: {ex.Message}"));
         }
     }
 
@@ -108,9 +108,9 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
 
     public bool IsConnected => ConnectionManager.IsConnected;
 
-    public bool IsPlaying => _playPortablsolleDex?.AudioControl?.Result?.Value?.PlaybackStatus == PlaybackStatus.Playing;
+    public bool IsPlaying => _playPortableProduct?.AudioControl?.Result?.Value?.PlaybackStatus == PlaybackStatus.Playing;
 
-    public bool IsPortablsolleDex => true;
+    public bool IsPortableProduct => true;
 
     public bool CanBeSelected => true;
 
@@ -182,7 +182,7 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
 
     public event EventHandler<VoiceAssistantData>? VaDataChanged;
 
-    public IBlePortableAudioProduct? GetPortablsolleDex() => _playPortablsolleDex;
+    public IBlePortableAudioProduct? GetPortableProduct() => _playPortableProduct;
 
     /// <summary>
     /// Called by the connection manager with the connected device. Does nothing while a BLE
@@ -190,7 +190,7 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
     /// </summary>
     public async Task SetupPortableAudioProductAsync(IDevice device)
     {
-        if (_playPortablsolleDex is not null || device is null)
+        if (_playPortableProduct is not null || device is null)
         {
             return;
         }
@@ -198,13 +198,13 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
         PlayPortableAudioProduct product;
         using (await _initLock.LockAsync())
         {
-            if (_playPortablsolleDex is not null)
+            if (_playPortableProduct is not null)
             {
                 return;
             }
 
             product = new PlayPortableAudioProduct(ProductType, device, CrossBluetoothLE.Current.Adapter, _tinyMessengerHub, _deviceInformation, _ralvinexBleAdapter);
-            _playPortablsolleDex = product;
+            _playPortableProduct = product;
         }
 
         await InitializeWithProductAsync(product);
@@ -212,14 +212,14 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
 
     public async Task<bool> InitializeAfterPOOReconfigurationAsync()
     {
-        if (_playPortablsolleDex is null)
+        if (_playPortableProduct is null)
         {
             return false;
         }
 
         try
         {
-            await Managers.LoadManagersAsync(_playPortablsolleDex);
+            await Managers.LoadManagersAsync(_playPortableProduct);
             return true;
         }
         catch (Exception ex)
@@ -251,17 +251,17 @@ public class PlayProduct : OnTheGoProductBase, IPlayProduct, ILegacyPortablsolle
     private void OnConnectionChanged(bool isConnected)
     {
         IsReachableChanged?.Invoke(this, new ProductEventArgs(this));
-        if (!isConnected && _playPortablsolleDex is not null)
+        if (!isConnected && _playPortableProduct is not null)
         {
-            _playPortablsolleDex.Dispose();
-            _playPortablsolleDex = null;
+            _playPortableProduct.Dispose();
+            _playPortableProduct = null;
         }
     }
 
     public void Dispose()
     {
         Managers.DisposeManagers();
-        _playPortablsolleDex?.Dispose();
+        _playPortableProduct?.Dispose();
         ConnectionManager.Dispose();
     }
 

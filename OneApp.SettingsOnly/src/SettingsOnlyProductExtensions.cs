@@ -17,9 +17,9 @@ public static class SettingsOnlyProductExtensions
         bool throwExceptionIfUnableToObtainSettingsOnlyCommunicator = true
     )
     {
-        // Both checks must pass: the product has to implement ISettingsOnlyCapablsolleDex and its
+        // Both checks must pass: the product has to implement ISettingsOnlyCapableProduct and its
         // SettingsOnlyProductApi must be non-null.
-        if (product is ISettingsOnlyCapablsolleDex settingsOnlyCapablsolleDex && settingsOnlyCapablsolleDex.SettingsOnlyProductApi is { } settingsOnlyProductCommunicator)
+        if (product is ISettingsOnlyCapableProduct settingsOnlyCapableProduct && settingsOnlyCapableProduct.SettingsOnlyProductApi is { } settingsOnlyProductCommunicator)
         {
             return settingsOnlyProductCommunicator;
         }

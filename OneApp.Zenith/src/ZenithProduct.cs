@@ -87,7 +87,7 @@ public class ZenithProduct : IProduct, IEquatable<ZenithProduct>
         }
     }
 
-    public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+    public void UpdateProductData(IDiscoveredProduct discoveredProduct)
     {
         // The second argument is passed as false on every discovery update.
         ProductInfo.UpdateFromDiscoveredProduct(discoveredProduct, false);
@@ -168,7 +168,7 @@ public class ZenithProduct : IProduct, IEquatable<ZenithProduct>
 
     public ProductInfo ProductInfo { get; }
     public string FriendlyName => ProductInfo?.FriendlyName;
-    public bool IsPortablsolleDex => false;
+    public bool IsPortableProduct => false;
     /// <summary>
     /// Reachable and connected are the same value for this product type.
     /// </summary>
@@ -210,10 +210,10 @@ public class ZenithProduct : IProduct, IEquatable<ZenithProduct>
 
     public ProductControlConfiguration ProductControlConfigurations { get; }
 
-    public IProductIntegratedSetupManager IntegratedSetup => new UnavailablsolleDexIntegratedSetupManager();
+    public IProductIntegratedSetupManager IntegratedSetup => new UnavailableProductIntegratedSetupManager();
 
     public IProductSnapshotManager ProductSnapshotManager => new UnavailableSnapshotManager();
-    public IProductInputSignalManager InputSignal => new UnavailablsolleDexInputSignalManager();
+    public IProductInputSignalManager InputSignal => new UnavailableProductInputSignalManager();
 
     /// <summary>
     /// The locator is disposed before DeviceInfo is read, so DeviceInfo is resolved from a locator

@@ -276,7 +276,7 @@ static class PageSetup
         services.AddTransient<TVStandCalibrationMenuPage>();
         services.AddTransient<HomeMediaBrowseSubviewPage>();
         services.AddTransient<MultiColorPickerPage>();
-        services.AddTransient<RemovsolleDexReasonPage>();
+        services.AddTransient<RemoveProductReasonPage>();
         services.AddTransient<HomeMediaPage>();
         services.AddTransient<SpotifyWelcomeView>();
         services.AddTransient<DeezerSignInView>();
@@ -396,7 +396,7 @@ static class PageSetup
         services.AddTransient<StereoPairMozartWelcomePage>();
         services.AddTransient<ZenithSoftwareUpdatePage>();
         services.AddTransient<SetupSoftwareUpdatePage>();
-        services.AddTransient<PortablsolleDexCriticalUpdateFTSPage>();
+        services.AddTransient<PortableProductCriticalUpdateFTSPage>();
         services.AddTransient<BackgroundSoftwareUpdatePage>();
         services.AddTransient<FromSettingSoftwareUpdatePage>();
         services.AddTransient<RoomCompensationSpeakerPlacementPage>();
@@ -438,7 +438,7 @@ static class PageSetup
         services.AddTransient<AddRemoteControlPage>();
         services.AddTransient<RemoteControlsListPage>();
         services.AddTransient<RemoteControlPairingPage>();
-        services.AddTransient<PortablsolleDexAboutView>();
+        services.AddTransient<PortableProductAboutView>();
         services.AddTransient<CaProductAboutView>();
         services.AddTransient<MozartProductAboutView>();
         services.AddTransient<ProductInfoCastWebPage>();
@@ -517,7 +517,7 @@ static class PageSetup
         services.AddTransient<SyrotecDiagnosticsPage>();
         services.AddTransient<DeveloperSyrotecAnalyticsPage>();
         services.AddTransient<DeveloperSyrotecCaseSecureConnectionPage>();
-        services.AddTransient<DeveloperBlsolleDexInvestigatorPage>();
+        services.AddTransient<DeveloperBleProductInvestigatorPage>();
         services.AddTransient<DeveloperBleDiscoveryPage>();
         services.AddTransient<DeveloperSyrotecCaseUpdatePage>();
         services.AddTransient<DeveloperProductSettingsPage>();

@@ -124,9 +124,9 @@ namespace OneApp.Application.Controllers
 					
 					// A speaker whose type matches its entry from the start of setup is skipped
 					// and adds no result. If every speaker is skipped, the method returns true.
-					var isSamsolleDexAsBefore = (initialPowerLinkSetupMap?.ContainsKey(id) ?? false) && initialPowerLinkSetupMap[id] == speaker.ProductType;
+					var isSameProductAsBefore = (initialPowerLinkSetupMap?.ContainsKey(id) ?? false) && initialPowerLinkSetupMap[id] == speaker.ProductType;
 					
-					if (isSamsolleDexAsBefore)
+					if (isSameProductAsBefore)
 						continue;
 							
 					result = await UpdateMozartProductAsync(product, id, productType);

@@ -34,7 +34,7 @@ public static class ApplicationProductExtensions
 		{
 			return product.FriendlyName;
 		}
-		string friendlyName = (product as IPortablsolleDex)?.GetPortablsolleDex()?.FriendlyName;
+		string friendlyName = (product as IPortableProduct)?.GetPortableProduct()?.FriendlyName;
 		if (!string.IsNullOrEmpty(friendlyName))
 		{
 			return friendlyName;
@@ -55,7 +55,7 @@ public static class ApplicationProductExtensions
 	{
 		// SyrotecProductCaseManager and ProductCase are not null-checked here, only the case's BLE
 		// product is.
-		string friendlyName = (product as ISyrotecProduct)?.SyrotecProductCaseManager.ProductCase.RalvinexCaseBlsolleDex?.FriendlyName;
+		string friendlyName = (product as ISyrotecProduct)?.SyrotecProductCaseManager.ProductCase.RalvinexCaseBleProduct?.FriendlyName;
 		if (!string.IsNullOrEmpty(friendlyName))
 		{
 			return friendlyName;

@@ -68,13 +68,13 @@ public static class CapabilityExtensions
 
         // The software version is read from the portable product, so a product without a portable
         // audio part is unsupported.
-        if (syrotecProduct.GetPortablsolleDex() is not SyrotecPortableAudioProduct blsolleDex)
+        if (syrotecProduct.GetPortableProduct() is not SyrotecPortableAudioProduct bleProduct)
         {
             return false;
         }
         
         // An unparsable software version string yields false instead of throwing.
-        var parsed = Version.TryParse(blsolleDex.SoftwareVersion, out var version);
+        var parsed = Version.TryParse(bleProduct.SoftwareVersion, out var version);
 
         if (!parsed || version is null)
             return false;

@@ -35,18 +35,18 @@ namespace OneApp.Application.Factories
             _ralvinexBleAdapter = ralvinexBleAdapter;
         }
 
-        public IRalvinexCaseBlsolleDex CreateCase(IBlsolleDex blsolleDex)
+        public IRalvinexCaseBleProduct CreateCase(IBleProduct bleProduct)
         {
             // Only Syrotec cases receive the device information and the characteristic data sender
             // factory.
-            if (blsolleDex.IsSyrotecCase())
-                return new OneApp.Syrotec.SyrotecCaseBlsolleDex(blsolleDex, _messengerHub, _deviceInformation, _characteristicDataSenderFactory, _ralvinexBleAdapter);
-            return new OneApp.Play.PlayCaseBlsolleDex(blsolleDex, _messengerHub, _ralvinexBleAdapter);
+            if (bleProduct.IsSyrotecCase())
+                return new OneApp.Syrotec.SyrotecCaseBleProduct(bleProduct, _messengerHub, _deviceInformation, _characteristicDataSenderFactory, _ralvinexBleAdapter);
+            return new OneApp.Play.PlayCaseBleProduct(bleProduct, _messengerHub, _ralvinexBleAdapter);
         }
 
-        public IBlePortableAudioProduct Create(IBlsolleDex portAudioBle)
+        public IBlePortableAudioProduct Create(IBleProduct portAudioBle)
         {
-            var capabilities = ProductTypeFactory.GetProductTypeByBlsolleDex(portAudioBle)?.Capabilities?.TypeCapabilities;
+            var capabilities = ProductTypeFactory.GetProductTypeByBleProduct(portAudioBle)?.Capabilities?.TypeCapabilities;
             // Only an explicit SupportsBaldwin of true yields an Syrotec product. An unknown type
             // or missing capabilities yields a Play product.
             // FirmwareUpdateFactory.GetUpdateManager casts Baldwin products to

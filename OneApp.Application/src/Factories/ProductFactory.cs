@@ -118,7 +118,7 @@ namespace OneApp.Application.Factories
 
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(ProductFactory));
 
-        public void DispossolleDex(IProduct product)
+        public void DisposeProduct(IProduct product)
         {
             if (product == null)
             {
@@ -126,14 +126,14 @@ namespace OneApp.Application.Factories
             }
 
             // The BNR API cache is keyed by ProductInfo.Id and the product cache by JabberId. Both
-            // entries are removed before disposal so neither CreatsolleDex nor the discovery
+            // entries are removed before disposal so neither CreateProduct nor the discovery
             // handlers can hand out a disposed instance.
             _bnrProductDictionary.Remove(product.ProductInfo.Id);
             _productDictionary.Remove(product.ProductInfo.JabberId);
             product.Dispose();
         }
 
-        public IProduct CreatsolleDex(ProductInfo productInfo, CreatsolleDexContext creatsolleDexContext = null, bool dontCache = false)
+        public IProduct CreateProduct(ProductInfo productInfo, CreateProductContext createProductContext = null, bool dontCache = false)
         {
             IProduct product = null;
 
@@ -164,11 +164,11 @@ namespace OneApp.Application.Factories
                 // uncached instance.
                 if (dontCache)
                 {
-                    product = CreatsolleDexInstance(productInfo, creatsolleDexContext);
+                    product = CreateProductInstance(productInfo, createProductContext);
                 }
                 else
                 {
-                    product = _productDictionary.GetOrCreate(productInfo.JabberId, _ => CreatsolleDexInstance(productInfo, creatsolleDexContext));
+                    product = _productDictionary.GetOrCreate(productInfo.JabberId, _ => CreateProductInstance(productInfo, createProductContext));
                 }
 
                 if (product != null)
@@ -176,7 +176,7 @@ namespace OneApp.Application.Factories
                     // Runs for cached hits as well as new instances. Passing isFromConstruction as
                     // true applies the setup without publishing the slave-detected message.
                     var integratedSetup = IntegratedSetupInfoProvider.GetIntegratedSetupInfo(product);
-                    UpdatsolleDexFromIntegratedSetupInfo(product, integratedSetup, isFromConstruction: true);
+                    UpdateProductFromIntegratedSetupInfo(product, integratedSetup, isFromConstruction: true);
                 }
             }
             catch (Exception e)
@@ -191,7 +191,7 @@ namespace OneApp.Application.Factories
         {
             try
             {
-                return CreatsolleDexInstance(productInfo, null);
+                return CreateProductInstance(productInfo, null);
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace OneApp.Application.Factories
             return null;
         }
 
-        public void DispossolleDex(IBlePortableAudioProduct blePortableAudioProduct)
+        public void DisposeProduct(IBlePortableAudioProduct blePortableAudioProduct)
         {
             if (blePortableAudioProduct == null)
             {
@@ -218,7 +218,7 @@ namespace OneApp.Application.Factories
             blePortableAudioProduct.Dispose();
         }
 
-        public void DispossolleDex(IBleConnectedAudioProduct bleConnectedAudioProduct)
+        public void DisposeProduct(IBleConnectedAudioProduct bleConnectedAudioProduct)
         {
             if (bleConnectedAudioProduct == null)
             {
@@ -237,7 +237,7 @@ namespace OneApp.Application.Factories
         private BnrProtocolApi CreateBnrProductApi(ProductInfo productInfo, ProductType productType = null)
         {
             // One API per ProductInfo.Id, shared by every product created with that Id until
-            // DispossolleDex removes it. The productType given on first creation is the one that
+            // DisposeProduct removes it. The productType given on first creation is the one that
             // sticks.
             return _bnrProductDictionary.GetOrCreate(productInfo.Id, _ =>
             {
@@ -246,7 +246,7 @@ namespace OneApp.Application.Factories
             });
         }
 
-        private IProduct CreatsolleDexInstance(ProductInfo productInfo, CreatsolleDexContext creatsolleDexContext)
+        private IProduct CreateProductInstance(ProductInfo productInfo, CreateProductContext createProductContext)
         {
             ProductType productType = ProductTypeFactory.GetByProductInfo(productInfo);
             if (productType == null)
@@ -265,10 +265,10 @@ namespace OneApp.Application.Factories
             switch (productType?.Group)
             {
                 case ProductGroup.ConnectedAudio:
-                    return CreateConnectedAudioProduct(productInfo, productType, creatsolleDexContext);
+                    return CreateConnectedAudioProduct(productInfo, productType, createProductContext);
 
                 case ProductGroup.PortableAudio:
-                    return CreatePortableAudioProduct(productInfo, productType, creatsolleDexContext);
+                    return CreatePortableAudioProduct(productInfo, productType, createProductContext);
 
                 case null:
                 default:
@@ -278,7 +278,7 @@ namespace OneApp.Application.Factories
             }
         }
 
-        private IProduct CreatePortableAudioProduct(ProductInfo productInfo, ProductType productType, CreatsolleDexContext creatsolleDexContext)
+        private IProduct CreatePortableAudioProduct(ProductInfo productInfo, ProductType productType, CreateProductContext createProductContext)
         {
             try
             {
@@ -293,7 +293,7 @@ namespace OneApp.Application.Factories
                     }
 
                     var characteristicSenderFactory = ServiceHelper.GetService<Func<ICharacteristic, IBleDataSender>>();
-                    return new BaldwinProduct(_appManagers, MessengerHub, _radioService, InfoCenterService, NetRadioClient, _deviceInformation, _connectionPool.Value, productInfo, productType, FirmwareFactory, _baldwinHealthUtil.Value, BleDiscoveryManager, _repository, characteristicSenderFactory, _ralvinexBleAdapter, creatsolleDexContext?.BlePortableAudioProduct);
+                    return new BaldwinProduct(_appManagers, MessengerHub, _radioService, InfoCenterService, NetRadioClient, _deviceInformation, _connectionPool.Value, productInfo, productType, FirmwareFactory, _baldwinHealthUtil.Value, BleDiscoveryManager, _repository, characteristicSenderFactory, _ralvinexBleAdapter, createProductContext?.BlePortableAudioProduct);
                 }
 
                 // Products without Baldwin support become Play products, which need the signed-in
@@ -314,7 +314,7 @@ namespace OneApp.Application.Factories
                     Debugger.Break();
                 }
 
-                return new PlayProduct(_appManagers, MessengerHub, _radioService, InfoCenterService, NetRadioClient, _deviceInformation, _connectionPool.Value, BleDiscoveryManager, productInfo, productType, FirmwareFactory, userId, _ralvinexBleAdapter, creatsolleDexContext?.BlePortableAudioProduct);
+                return new PlayProduct(_appManagers, MessengerHub, _radioService, InfoCenterService, NetRadioClient, _deviceInformation, _connectionPool.Value, BleDiscoveryManager, productInfo, productType, FirmwareFactory, userId, _ralvinexBleAdapter, createProductContext?.BlePortableAudioProduct);
             }
             catch (Exception e)
             {
@@ -326,7 +326,7 @@ namespace OneApp.Application.Factories
             return null;
         }
 
-        private IProduct CreateConnectedAudioProduct(ProductInfo productInfo, ProductType productType, CreatsolleDexContext creatsolleDexContext)
+        private IProduct CreateConnectedAudioProduct(ProductInfo productInfo, ProductType productType, CreateProductContext createProductContext)
         {
             // The order matters: BNR support wins over Mozart, and Mozart wins over Zenith. A type
             // with several flags set gets the first matching kind.
@@ -395,7 +395,7 @@ namespace OneApp.Application.Factories
         private void OnProductDiscovered(object sender, DiscoveredProductEventArgs e)
         {
             var product = GetProduct(e.Data);
-            UpdatsolleDexFromDiscoveredProduct(product, e.Data);
+            UpdateProductFromDiscoveredProduct(product, e.Data);
         }
 
         private void OnProductChanged(object sender, DiscoveredProductEventArgs e)
@@ -419,7 +419,7 @@ namespace OneApp.Application.Factories
                              $"- IpAdressFromMDNS: {e.Data.IpAddress}");
             }
 
-            UpdatsolleDexFromDiscoveredProduct(product, e.Data);
+            UpdateProductFromDiscoveredProduct(product, e.Data);
         }
 
         private void OnIntegratedSetupChanged(object sender, EventArg<IntegratedSetupInfo> e)
@@ -429,13 +429,13 @@ namespace OneApp.Application.Factories
             // Both sides of the setup are updated. GetOrDefault yields null for a product that is
             // not cached, and the update ignores anything that is not an DratedexProduct.
             IProduct product = _productDictionary.GetOrDefault(setup.MasterJid);
-            UpdatsolleDexFromIntegratedSetupInfo(product, setup, isFromConstruction: false);
+            UpdateProductFromIntegratedSetupInfo(product, setup, isFromConstruction: false);
 
             product = _productDictionary.GetOrDefault(setup.SlaveJid);
-            UpdatsolleDexFromIntegratedSetupInfo(product, setup, isFromConstruction: false);
+            UpdateProductFromIntegratedSetupInfo(product, setup, isFromConstruction: false);
         }
 
-        private void UpdatsolleDexFromIntegratedSetupInfo(IProduct p, IntegratedSetupInfo integratedSetupInfo, bool isFromConstruction)
+        private void UpdateProductFromIntegratedSetupInfo(IProduct p, IntegratedSetupInfo integratedSetupInfo, bool isFromConstruction)
         {
             if (p is DratedexProduct product)
             {
@@ -457,7 +457,7 @@ namespace OneApp.Application.Factories
             }
         }
 
-        private void UpdatsolleDexFromDiscoveredProduct(IProduct product, IDiscoveredProduct discoveredProduct)
+        private void UpdateProductFromDiscoveredProduct(IProduct product, IDiscoveredProduct discoveredProduct)
         {
             if (product != null)
             {
@@ -466,7 +466,7 @@ namespace OneApp.Application.Factories
                 var isDiscovered = discoveredProduct != null;
                 if (isDiscovered)
                 {
-                    product.UpdatsolleDexData(discoveredProduct);
+                    product.UpdateProductData(discoveredProduct);
                 }
 
                 if (product.ConnectionManager is IBonjourAware connectionManager)
@@ -510,7 +510,7 @@ namespace OneApp.Application.Factories
                                 _logger.Info($"Replacing jabberid on existing product {product.FriendlyName}: oldJabberId={oldJabberId}, newJabberId={jid}");
                             }
 
-                            product.UpdatsolleDexData(discoveredProduct);
+                            product.UpdateProductData(discoveredProduct);
                         }
                     }
                 }

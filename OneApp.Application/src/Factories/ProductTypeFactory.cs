@@ -54,7 +54,7 @@ public static class ProductTypeFactory
         return ProductType.Unknown;
     }
 
-    public static ProductType GetByBlsolleDexName(string bleFriendlyName)
+    public static ProductType GetByBleProductName(string bleFriendlyName)
     {
         if (string.IsNullOrEmpty(bleFriendlyName))
         {
@@ -201,9 +201,9 @@ public static class ProductTypeFactory
             return GetProductTypeByDiscoveredProduct(discoveredProduct);
         }
 
-        if (foundProduct is IBlsolleDex blsolleDex)
+        if (foundProduct is IBleProduct bleProduct)
         {
-            return GetProductTypeByBlsolleDex(blsolleDex);
+            return GetProductTypeByBleProduct(bleProduct);
         }
 
         // Not a discovered or BLE product: resolved from type number and BLE name only, with no
@@ -211,20 +211,20 @@ public static class ProductTypeFactory
         return GetByTypeNumber(foundProduct.TypeNumber, null, null, foundProduct.BLEName ?? string.Empty, string.Empty, nameof(IFoundProduct));
     }
 
-    public static ProductType GetProductTypeByBlsolleDex(IBlsolleDex blsolleDex)
+    public static ProductType GetProductTypeByBleProduct(IBleProduct bleProduct)
     {
         // An advertised product type takes precedence; then the advertised type number; the BLE
         // name is the last fallback.
-        var productType = blsolleDex?.OptionalAdvertisedProductType;
+        var productType = bleProduct?.OptionalAdvertisedProductType;
 
         if (productType == null)
         {
-            if (!string.IsNullOrEmpty(blsolleDex?.BleAdvertisedTypeNumber))
+            if (!string.IsNullOrEmpty(bleProduct?.BleAdvertisedTypeNumber))
             {
-                return GetByTypeNumber(blsolleDex.BleAdvertisedTypeNumber, null, null, blsolleDex.BLEName ?? string.Empty, "", "BlsolleDex");
+                return GetByTypeNumber(bleProduct.BleAdvertisedTypeNumber, null, null, bleProduct.BLEName ?? string.Empty, "", "BleProduct");
             }
 
-            return GetByBlsolleDexName(blsolleDex?.BLEName);
+            return GetByBleProductName(bleProduct?.BLEName);
         }
 
         return productType;

@@ -52,7 +52,7 @@ namespace OneApp.Application.Helpers
                 // from it.
                 blePortableAudioProduct.ReadAdvertisementRecords();
 
-                var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(blePortableAudioProduct);
+                var productType = ProductTypeFactory.GetProductTypeByBleProduct(blePortableAudioProduct);
                 var productTypeNumber = productType.FirstTypeNumber;
                 var itemNumber = ProductTypeFactory.PlayProductItemNumber;
 
@@ -100,12 +100,12 @@ namespace OneApp.Application.Helpers
         /// no dashes). Anything else, including null or the invalid constants, falls back to the
         /// MAC string without colons, or to an empty string when MacAddressString is null.
         /// </summary>
-        private static string FixSerialIfNotValid(IBlePortableAudioProduct blePortablsolleDex)
+        private static string FixSerialIfNotValid(IBlePortableAudioProduct blePortableProduct)
         {
-            string serial = blePortablsolleDex.Serial;
-            if (blePortablsolleDex.Serial != null &&
-                blePortablsolleDex.Serial != InvalidSerialNumber_ToongInHardcodedSerial &&
-                blePortablsolleDex.Serial != InvalidSerialNumber_AllZeros)
+            string serial = blePortableProduct.Serial;
+            if (blePortableProduct.Serial != null &&
+                blePortableProduct.Serial != InvalidSerialNumber_ToongInHardcodedSerial &&
+                blePortableProduct.Serial != InvalidSerialNumber_AllZeros)
             {
                 // CC-18039: Make sure the serial number don't contain any letters, due to DiscoverResponse error
                 bool isValidFloat = float.TryParse(serial, out _);
@@ -114,12 +114,12 @@ namespace OneApp.Application.Helpers
                 if (isValidFloat || isValidGuid)
                 {
                     // CC-15112: SERIAL NUMBER - Clean serial number if to many "0" in AdvertisementRecord
-                    return blePortablsolleDex.Serial;
+                    return blePortableProduct.Serial;
                 }
             }
 
             // CC-17584: Backup option for getting the serial number, because it was missing for Telvero A1 2nd gen
-            return blePortablsolleDex.MacAddressString?.Replace(":", string.Empty) ?? string.Empty;
+            return blePortableProduct.MacAddressString?.Replace(":", string.Empty) ?? string.Empty;
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace OneApp.Application.Helpers
         {
             if (bleConnectedAudioProduct.DeviceState == DeviceConnectionState.Connected)
             {
-                var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(bleConnectedAudioProduct);
+                var productType = ProductTypeFactory.GetProductTypeByBleProduct(bleConnectedAudioProduct);
                 var productTypeNumber = productType.FirstTypeNumber;
                 var itemNumber = ProductTypeFactory.PlayProductItemNumber;
                 var serial = bleConnectedAudioProduct.Serial;

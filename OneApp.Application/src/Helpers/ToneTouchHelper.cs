@@ -34,7 +34,7 @@ namespace OneApp.Application.Helpers
         /// </summary>
         public static double GetZValue(IProduct product)
         {
-            if (product.ProductType.IsPortablsolleDex)
+            if (product.ProductType.IsPortableProduct)
             {
                 return 0d;
             }

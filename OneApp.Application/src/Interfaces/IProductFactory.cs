@@ -11,19 +11,19 @@ namespace OneApp.Application.Interfaces;
 /// </summary>
 public interface IProductFactory
 {
-    void DispossolleDex(IProduct product);
+    void DisposeProduct(IProduct product);
 
-    void DispossolleDex(IBlePortableAudioProduct blePortableAudioProduct);
+    void DisposeProduct(IBlePortableAudioProduct blePortableAudioProduct);
 
-    void DispossolleDex(IBleConnectedAudioProduct parametersBleConnectedAudioProduct);
+    void DisposeProduct(IBleConnectedAudioProduct parametersBleConnectedAudioProduct);
 
     /// <summary>
     /// dontCache defaults to false, so created products are cached unless the caller opts out.
     /// </summary>
-    IProduct CreatsolleDex(ProductInfo productInfo, CreatsolleDexContext? creatsolleDexContext = null, bool dontCache = false);
+    IProduct CreateProduct(ProductInfo productInfo, CreateProductContext? createProductContext = null, bool dontCache = false);
 
     /// <summary>
-    /// Builds a connected audio product for use during setup, apart from CreatsolleDex.
+    /// Builds a connected audio product for use during setup, apart from CreateProduct.
     /// </summary>
     IProduct CreateTempProductForConnectedAudio(ProductInfo productInfo);
 }

@@ -31,7 +31,7 @@ namespace OneApp.Application.Managers
         private IProduct _product;
         private CancellationTokenSource _searchForProductCancellationToken;
         private CancellationTokenSource _connectToProductCancellationToken;
-        private IRalvinexCaseBlsolleDex _currentCase;
+        private IRalvinexCaseBleProduct _currentCase;
         private bool _isTryingToFindCase;
 
         private bool _caseIsCharging;
@@ -40,8 +40,8 @@ namespace OneApp.Application.Managers
         {
             _bleDiscoveryManager = bleDiscoveryManager;
             _bleDiscoveryManager.Value.CaseDiscovered += OnCaseDiscovered;
-            //These events are used for instances in which the RalvinexCaseBlsolleDex cannnot be instantiated due to the BLE Device becoming diconnected or lost.
-            //The RalvinexCaseBlsolleDex instance would already be disposed already if this event is called.  
+            //These events are used for instances in which the RalvinexCaseBleProduct cannnot be instantiated due to the BLE Device becoming diconnected or lost.
+            //The RalvinexCaseBleProduct instance would already be disposed already if this event is called.  
             CrossBluetoothLE.Current.Adapter.DeviceDisconnected += OnDeviceDiconnected;
             CrossBluetoothLE.Current.Adapter.DeviceConnectionLost += OnDeviceLost;
         }
@@ -66,12 +66,12 @@ namespace OneApp.Application.Managers
             {               
                 // Checked before the device so adapter events for unrelated devices return early
                 // while no case is held.
-                if (CassolleDex == null) { return; }
+                if (CaseProduct == null) { return; }
                 if (!device.IsCase()) { return; }
                 var serial = device.GetSerial();
                 // Only the case whose serial matches the device that dropped is torn down; other
                 // BLE devices share these adapter events.
-                if (CassolleDex?.Serial == serial)
+                if (CaseProduct?.Serial == serial)
                 {
                     await TearDownExistingCaseAsync();
                 }
@@ -93,17 +93,17 @@ namespace OneApp.Application.Managers
             }
         }
 
-        public IRalvinexCaseBlsolleDex CassolleDex { get => _currentCase; set => _currentCase = value; }
+        public IRalvinexCaseBleProduct CaseProduct { get => _currentCase; set => _currentCase = value; }
 
         private IBleDiscoveryManager BleDiscoveryManager => _bleDiscoveryManager.Value;
 
         /// <summary>
-        /// Returns -1 when the case is not a PlayCaseBlsolleDex, has no Battery characteristic, or
+        /// Returns -1 when the case is not a PlayCaseBleProduct, has no Battery characteristic, or
         /// the read fails, so callers must treat -1 as "unknown" rather than a level.
         /// </summary>
         public async Task<int> ReadBatteryLevelAsync()
         {
-            if(_currentCase is not PlayCaseBlsolleDex playCase)
+            if(_currentCase is not PlayCaseBleProduct playCase)
             {
                 _logger.Warn("Not play case");
                 return -1;
@@ -159,11 +159,11 @@ namespace OneApp.Application.Managers
                 var productCase = await TryFindCaseAsync();
                 if (productCase != null)
                 {
-                    // Tear down before assigning CassolleDex, because TearDownExistingCaseAsync
-                    // acts on whatever CassolleDex currently holds.
+                    // Tear down before assigning CaseProduct, because TearDownExistingCaseAsync
+                    // acts on whatever CaseProduct currently holds.
                     await CleanupForNewCaseAsync(productCase);
-                    CassolleDex = productCase;
-                    await StartUpCaseAsync(CassolleDex);
+                    CaseProduct = productCase;
+                    await StartUpCaseAsync(CaseProduct);
                 }
             }
             catch (TaskCanceledException)
@@ -181,22 +181,22 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async Task CleanupForNewCaseAsync(IRalvinexCaseBlsolleDex productCase)
+        private async Task CleanupForNewCaseAsync(IRalvinexCaseBleProduct productCase)
         {
             // Nothing is torn down when the found case has the same serial as the current one, so
             // rediscovering the held case keeps its connection.
-            if (productCase != null && CassolleDex?.Serial != productCase.Serial)
+            if (productCase != null && CaseProduct?.Serial != productCase.Serial)
             {
                 SetBattery(0, false);
                 await TearDownExistingCaseAsync();
             }
         }
 
-        private async Task<IRalvinexCaseBlsolleDex> TryFindCaseAsync()
+        private async Task<IRalvinexCaseBleProduct> TryFindCaseAsync()
         {
             // Skips the BLE search when the held case already matches the product's serial.
-            if (IsCaseFound(CassolleDex, _product))
-                return CassolleDex;
+            if (IsCaseFound(CaseProduct, _product))
+                return CaseProduct;
 
             // The search gives up after 25 seconds; TearDownExistingCaseAsync also cancels it
             // through this source.
@@ -206,7 +206,7 @@ namespace OneApp.Application.Managers
 
         private async Task TearDownExistingCaseAsync()
         {
-            if (CassolleDex != null)
+            if (CaseProduct != null)
             {
                 _searchForProductCancellationToken?.Cancel();
                 _connectToProductCancellationToken?.Cancel();
@@ -215,7 +215,7 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async Task StartUpCaseAsync(IRalvinexCaseBlsolleDex theCase)
+        private async Task StartUpCaseAsync(IRalvinexCaseBleProduct theCase)
         {
             if (theCase != null)
             {
@@ -237,7 +237,7 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async Task<bool> ConnectIfNeededAsync(IRalvinexCaseBlsolleDex theCase)
+        private async Task<bool> ConnectIfNeededAsync(IRalvinexCaseBleProduct theCase)
         {
             _logger.Debug(() => $"theCase deviceState {theCase.DeviceState} {theCase.Device?.Name}");
             // Serialises connects so two callers cannot start ConnectAsync on the case at once.
@@ -266,26 +266,26 @@ namespace OneApp.Application.Managers
         }
 
         /// <summary>
-        /// Order matters: Serial is read for RemoveCase before CassolleDex is set to null.
+        /// Order matters: Serial is read for RemoveCase before CaseProduct is set to null.
         /// </summary>
         private async Task DisconnectAsync()
         {
-            if (CassolleDex != null)
+            if (CaseProduct != null)
             {
                 SetBattery(0, false);
-                await CassolleDex.DisconnectAsync();
+                await CaseProduct.DisconnectAsync();
                 // Disposing the device here is why the adapter-level disconnect events can arrive
                 // after the case instance is already disposed.
-                CassolleDex?.Device?.Dispose();
+                CaseProduct?.Device?.Dispose();
                 _logger.Debug(() => $"remove case from blediscovery manager DisconnectAsync");
-                BleDiscoveryManager.RemoveCase(CassolleDex?.Serial);
-                CassolleDex = null;
+                BleDiscoveryManager.RemoveCase(CaseProduct?.Serial);
+                CaseProduct = null;
             }
         }
 
-        private void SubscribeToEvents(IRalvinexCaseBlsolleDex theCase)
+        private void SubscribeToEvents(IRalvinexCaseBleProduct theCase)
         {
-            if (theCase is PlayCaseBlsolleDex playCase)
+            if (theCase is PlayCaseBleProduct playCase)
             {
                 playCase.DeviceDisconnected += OnDisconnected;
                 if (playCase.Battery != null)
@@ -302,7 +302,7 @@ namespace OneApp.Application.Managers
 
         private void UnsubscribeToEvents()
         {
-            if (CassolleDex is PlayCaseBlsolleDex playCase)
+            if (CaseProduct is PlayCaseBleProduct playCase)
             {
                 if (playCase.Battery != null)
                 {
@@ -318,9 +318,9 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async Task ReadCurrentValuesAsync(IRalvinexCaseBlsolleDex theCase)
+        private async Task ReadCurrentValuesAsync(IRalvinexCaseBleProduct theCase)
         {
-            if (theCase is IPlayCaseBlsolleDex playCase)
+            if (theCase is IPlayCaseBleProduct playCase)
             {
                 if (playCase.Battery != null)
                 {
@@ -356,9 +356,9 @@ namespace OneApp.Application.Managers
             _logger.Debug(() => $"remove case from blediscovery manager name OnDisconnected");
             try
             {
-                // Removed from discovery before teardown, because teardown clears CassolleDex and its
+                // Removed from discovery before teardown, because teardown clears CaseProduct and its
                 // serial.
-                BleDiscoveryManager.RemoveCase(CassolleDex?.Serial);
+                BleDiscoveryManager.RemoveCase(CaseProduct?.Serial);
                 await TearDownExistingCaseAsync();
             }
             catch (Exception ex)
@@ -367,7 +367,7 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async void OnCaseDiscovered(object sender, IRalvinexCaseBlsolleDex e)
+        private async void OnCaseDiscovered(object sender, IRalvinexCaseBleProduct e)
         {
             _logger.Debug(() => "Case discovered: " + e.Device?.Name);
 
@@ -380,11 +380,11 @@ namespace OneApp.Application.Managers
                 try
                 {
                     await TearDownExistingCaseAsync();
-                    // CassolleDex is assigned only after start-up, so during start-up
+                    // CaseProduct is assigned only after start-up, so during start-up
                     // UnsubscribeToEvents sees no case and the event subscriptions of this new case
                     // are made by StartUpCaseAsync.
                     await StartUpCaseAsync(e);
-                    CassolleDex = e;
+                    CaseProduct = e;
                 }
                 catch (Exception ex)
                 {
@@ -393,7 +393,7 @@ namespace OneApp.Application.Managers
             }
         }
 
-        private async void OnCaseLost(object sender, IRalvinexCaseBlsolleDex e)
+        private async void OnCaseLost(object sender, IRalvinexCaseBleProduct e)
         {
             _logger.Debug(() => "Case lost: " + e.Device?.Name);
             try
@@ -422,10 +422,10 @@ namespace OneApp.Application.Managers
             CaseBattery = new BatteryInfo((int?)level, chargeState: chargingStatus);
         }
 
-        private bool IsCaseFound(IBlsolleDex blsolleDex, IProduct product)
+        private bool IsCaseFound(IBleProduct bleProduct, IProduct product)
         {
             // Falls back to the serial taken from the BLE device when the product has none yet.
-            var serial = blsolleDex?.Serial ?? blsolleDex?.Device.GetSerial();
+            var serial = bleProduct?.Serial ?? bleProduct?.Device.GetSerial();
             return serial != null && serial == product?.ProductInfo.Serial;
         }
 

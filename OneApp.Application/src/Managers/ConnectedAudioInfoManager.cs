@@ -80,7 +80,7 @@ public class ConnectedAudioInfoManager : IConnectedAudioInfoManager
         return null;
     }
 
-    public async Task<GenericDeviceInfo?> ResolvsolleDexInfoAsync(IDiscoveredProduct discoveredProduct, bool useLongRetry = false)
+    public async Task<GenericDeviceInfo?> ResolveProductInfoAsync(IDiscoveredProduct discoveredProduct, bool useLongRetry = false)
     {
         try
         {
@@ -98,10 +98,10 @@ public class ConnectedAudioInfoManager : IConnectedAudioInfoManager
                 };
             }
 
-            // A placeholder device info only carries the serial so CreatsolleDexInfo can build a
+            // A placeholder device info only carries the serial so CreateProductInfo can build a
             // product info before the real details are known.
             var tempDeviceInfo = new GenericDeviceInfo("temp", "") { SerialNumber = discoveredProduct.Serial };
-            var productInfo = discoveredProduct.CreatsolleDexInfo(tempDeviceInfo);
+            var productInfo = discoveredProduct.CreateProductInfo(tempDeviceInfo);
             var productType = ProductTypeFactory.GetByTypeNumber(productInfo.TypeNumber, null, null, "", "", "", "");
 
             if (productType?.Capabilities.BnrCapabilities.SupportsBnr == true)
@@ -205,7 +205,7 @@ public class ConnectedAudioInfoManager : IConnectedAudioInfoManager
                 SerialNumber = discoveredProduct.Serial,
                 JabberId = discoveredProduct.JabberId
             };
-            var productInfo = discoveredProduct.CreatsolleDexInfo(tempDeviceInfo);
+            var productInfo = discoveredProduct.CreateProductInfo(tempDeviceInfo);
             // The temp product is rebuilt on every attempt; if the factory gives no device info,
             // retrying cannot help, so the method gives up at once.
             var tempProduct = _productFactory.CreateTempProductForConnectedAudio(productInfo);
@@ -324,7 +324,7 @@ public class ConnectedAudioInfoManager : IConnectedAudioInfoManager
                 SerialNumber = discoveredProduct.Serial,
                 JabberId = discoveredProduct.JabberId
             };
-            var productInfo = discoveredProduct.CreatsolleDexInfo(tempDeviceInfo);
+            var productInfo = discoveredProduct.CreateProductInfo(tempDeviceInfo);
             var tempProduct = _productFactory.CreateTempProductForConnectedAudio(productInfo);
             if (tempProduct?.DeviceInfo == null)
             {

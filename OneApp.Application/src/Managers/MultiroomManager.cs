@@ -38,7 +38,7 @@ public class MultiroomManager(
                 var activeSource = product.Sources.ActiveSource;
 
                 if (activeSource is not null && integratedProduct is not null &&
-                    integratedProduct.ProductInfo.JabberId.Equals(activeSource.SourcsolleDexJid))
+                    integratedProduct.ProductInfo.JabberId.Equals(activeSource.SourceProductJid))
                 {
                     // Returns the cached instance when equal, so callers keep one reference. The
                     // integrated product is not stored as the leader.
@@ -50,15 +50,15 @@ public class MultiroomManager(
                     return integratedProduct;
                 }
 
-                if (!string.IsNullOrEmpty(activeSource?.SourcsolleDexJid))
+                if (!string.IsNullOrEmpty(activeSource?.SourceProductJid))
                 {
-                    IProduct? sourcsolleDex = productList.Value.ResolveByJabberId(activeSource.SourcsolleDexJid);
+                    IProduct? sourceProduct = productList.Value.ResolveByJabberId(activeSource.SourceProductJid);
 
-                    if (sourcsolleDex is not null)
+                    if (sourceProduct is not null)
                     {
                         // A source resolved from another product's Jabber ID leads. If it cannot
                         // be resolved, the selected product is used instead.
-                        return _leader = sourcsolleDex;
+                        return _leader = sourceProduct;
                     }
                 }
             }
@@ -72,7 +72,7 @@ public class MultiroomManager(
                 }
 
                 // A speaker playing its own source leads itself.
-                if (mozartProduct.Sources.ActiveSource?.SourcsolleDexJid == mozartProduct.ProductInfo.JabberId)
+                if (mozartProduct.Sources.ActiveSource?.SourceProductJid == mozartProduct.ProductInfo.JabberId)
                 {
                     return _leader = mozartProduct;
                 }
@@ -104,7 +104,7 @@ public class MultiroomManager(
     }
 
     public async Task<(IProduct? primaryProduct, List<IProduct>? secondaryProducts)>
-        GetAllExpandablsolleDexs()
+        GetAllExpandableProducts()
     {
         IProduct? leaderProduct = await GetLeaderProductAsync();
 
@@ -128,7 +128,7 @@ public class MultiroomManager(
         // Duplicate IDs are removed and unknown IDs are dropped. Integrated setup followers on
         // products that support it, and secondary products, are left out. The result is ordered as
         // on the home view.
-        List<IProduct>? allExpandablsolleDexs = multiroomEligiblePeers?
+        List<IProduct>? allExpandableProducts = multiroomEligiblePeers?
             .Distinct()
             .Select(x => ProductList.ResolveByJabberId(x))
             .Where(x => x is not null)
@@ -138,13 +138,13 @@ public class MultiroomManager(
             .OrderBy(x => x.ProductInfo.HomeViewSortIndex)
             .ToList()!;
 
-        IEnumerable<string?>? resultSerials = allExpandablsolleDexs?.Select(x => x.ProductInfo.Serial);
+        IEnumerable<string?>? resultSerials = allExpandableProducts?.Select(x => x.ProductInfo.Serial);
         if (resultSerials is not null)
         {
             _logger.Info($"Multiroom peers after sorting, count: {resultSerials.Count()}: {string.Join(", ", resultSerials)}");
         }
 
-        return (leaderProduct, allExpandablsolleDexs);
+        return (leaderProduct, allExpandableProducts);
     }
 
     public bool IsFollower(IProduct product)

@@ -147,7 +147,7 @@ namespace OneApp.Application.Monitors
                 // fetched info is discarded and false is returned.
                 if (product is DratedexProduct dratedexProduct)
                 {
-                    dratedexProduct.UpdatsolleDexData(response);
+                    dratedexProduct.UpdateProductData(response);
                     return true;
                 }
             }

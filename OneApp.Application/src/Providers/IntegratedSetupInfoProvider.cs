@@ -148,14 +148,14 @@ namespace OneApp.Application.Providers
             var ases = productResolver.Products.OfType<DratedexProduct>();
             // Only connected Dratedex products with Bnr support are queried; products are asked one
             // after another, not in parallel.
-            var usablsolleDexs = ases?.Where(p => p?.ProductType?.Capabilities.BnrCapabilities.SupportsBnr == true && p.IsConnected);
-            if (usablsolleDexs?.Any() != true)
+            var usableProducts = ases?.Where(p => p?.ProductType?.Capabilities.BnrCapabilities.SupportsBnr == true && p.IsConnected);
+            if (usableProducts?.Any() != true)
             {
                 return;
             }
             var systemProductResults = new List<SystemProductsResult>();
 
-            foreach (var product in usablsolleDexs)
+            foreach (var product in usableProducts)
             {
                 var result = await GetSystemProductResultAsync(product, product.BnrProtocolApi.ZoneApi, productResolver);
                 _logger.Debug(()=>$"Fetched integrated setup information from {product.ProductInfo}: {result}");
@@ -191,15 +191,15 @@ namespace OneApp.Application.Providers
             if (PickIntegratedSetupIfUnaligned)
             {
                 //When speaker are "un-integrated" we have to look for any matching integratedSetup from other products, and propagate to all involved products.
-                var failursolleDexs = systemProductResults.Select(sr => sr.Product).ToList();
+                var failureProducts = systemProductResults.Select(sr => sr.Product).ToList();
                 // Distinct depends on how SystemProductsResult defines equality. Ignored results
                 // stay in the list, but they carry no setup, so they never match.
                 var durableInfos = systemProductResults.Distinct().ToList(); //Including ignored products
-                foreach (var failursolleDex in failursolleDexs)
+                foreach (var failureProduct in failureProducts)
                 {
                     // Any result whose setup names this product wins, even one reported by the
                     // partner; the first match is used.
-                    var successProducts = durableInfos.Where(sp => sp.IntegratedSetupInfo?.Contains(failursolleDex.ProductInfo.JabberId) ?? false).ToList();
+                    var successProducts = durableInfos.Where(sp => sp.IntegratedSetupInfo?.Contains(failureProduct.ProductInfo.JabberId) ?? false).ToList();
                     SystemProductsResult successResult = null;
                     if (successProducts.Count > 0)
                     {
@@ -207,8 +207,8 @@ namespace OneApp.Application.Providers
                     }
                     // Without a match the product falls back to its own result, which may hold no
                     // setup and so clear its stored entry.
-                    successResult ??= systemProductResults.FirstOrDefault(sr => failursolleDex.Equals(sr.Product));
-                    UpdateIntegratedSetupInformationForProduct(failursolleDex, successResult);
+                    successResult ??= systemProductResults.FirstOrDefault(sr => failureProduct.Equals(sr.Product));
+                    UpdateIntegratedSetupInformationForProduct(failureProduct, successResult);
                 }
             }
             else

@@ -12,8 +12,8 @@ public static class ProductDataRetriever
     /// </summary>
     public static string GetVoicePromptLanguageCodeIfAny(IProduct product)
     {
-        return product is IPortablsolleDex portablsolleDex
-            ? portablsolleDex.GetPortablsolleDex()?.VoiceLanguageCode ?? string.Empty
+        return product is IPortableProduct portableProduct
+            ? portableProduct.GetPortableProduct()?.VoiceLanguageCode ?? string.Empty
             : string.Empty;
     }
 }

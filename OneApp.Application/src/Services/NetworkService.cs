@@ -304,7 +304,7 @@ public class NetworkService : INetworkService
     private void ShowNotificationIfCurrentProductIsNotOTG(NotificationMessage message)
     {
         var product = ProductManager?.SelectedProduct;
-        if (product is not null && !product.IsPortablsolleDex)
+        if (product is not null && !product.IsPortableProduct)
         {
             NotificationManager.ShowNotification(message);
         }

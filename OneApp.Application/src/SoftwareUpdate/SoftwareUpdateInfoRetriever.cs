@@ -26,7 +26,7 @@ public class SoftwareUpdateInfoRetriever
         _repository = repository;
     }
 
-    public async Task<AppProductSoftwareUpdateInfo> RetreivsolleDexSoftwareUpdateInfoAsync(IProduct product)
+    public async Task<AppProductSoftwareUpdateInfo> RetreiveProductSoftwareUpdateInfoAsync(IProduct product)
     {
         var updateInfo = await product.SoftwareUpdate.GetNewFullSoftwareUpdateInfoIfAnyAsync();
         var newVersion = updateInfo?.NewVersion?.Version;

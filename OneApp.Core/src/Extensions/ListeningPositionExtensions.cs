@@ -176,7 +176,7 @@ public static class ListeningPositionExtensions
             !id.Contains("other", StringComparison.InvariantCultureIgnoreCase); // It is an internal speaker if it does not contain "wisa" "pl" "speakerlink" or "other" and does not start with "shape"
     }
 
-    public static IProduct ResolvsolleDexInfoBySpeakerId(string id, IProductList productList)
+    public static IProduct ResolveProductInfoBySpeakerId(string id, IProductList productList)
     {
         if (id.Contains(SpeakerLinkIdConst))
         {

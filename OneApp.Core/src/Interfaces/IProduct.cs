@@ -58,7 +58,7 @@ public interface IProduct : IProductIdentity, IDisposable, IEquatable<IProduct>
     IProductLightManager LightManager { get; }
     ProductInfo ProductInfo { get; }
     string FriendlyName { get; }
-    bool IsPortablsolleDex { get; }
+    bool IsPortableProduct { get; }
     bool IsReachable { get; }
     bool IsConnected { get; }
     bool IsPlaying { get; }
@@ -88,5 +88,5 @@ public interface IProduct : IProductIdentity, IDisposable, IEquatable<IProduct>
     /// <summary>
     /// Apart from Dispose, the only method; it refreshes the product from newly discovered data.
     /// </summary>
-    void UpdatsolleDexData(Interfaces.Networking.Bonjour.IDiscoveredProduct discoveredProduct);
+    void UpdateProductData(Interfaces.Networking.Bonjour.IDiscoveredProduct discoveredProduct);
 }

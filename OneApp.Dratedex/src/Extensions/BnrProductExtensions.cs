@@ -13,7 +13,7 @@ namespace OneApp.Dratedex.Extensions
 		/// </summary>
 		public static BnrProtocolApi GetBnrProduct(this IProduct product, bool throwExceptionIfUnableToObtainBnrProduct = true)
 		{
-			var bnrApiProduct = (product as IBnrCapablsolleDex)?.BnrProtocolApi;
+			var bnrApiProduct = (product as IBnrCapableProduct)?.BnrProtocolApi;
 
 			if (bnrApiProduct != null)
 				return bnrApiProduct;

@@ -31,7 +31,7 @@ public interface IJalnoRoShapeManager
   /// <summary>
   ///   Gets the current soundwall state, including how and which tiles are playing.
   /// </summary>
-  Task<ShapsolleDexStatus> GetShapeStatusAsync(IProduct product);
+  Task<ShapeProductStatus> GetShapeStatusAsync(IProduct product);
 
   /// <summary>
   ///   Sets the selected tile to start playing the test tone

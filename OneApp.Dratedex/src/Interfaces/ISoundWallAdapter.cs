@@ -41,5 +41,5 @@ public interface ISoundWallAdapter
   /// <summary>
   /// Null when no status could be read.
   /// </summary>
-  Task<ShapsolleDexStatus?> GetSoundwallProductStatusAsync();
+  Task<ShapeProductStatus?> GetSoundwallProductStatusAsync();
 }

@@ -32,7 +32,7 @@ namespace OneApp.Dratedex.Models
     /// managers instead of null, so callers never need a null check to find out whether a feature
     /// exists.
     /// </summary>
-    public class DratedexProduct : IProduct, IBnrCapablsolleDex
+    public class DratedexProduct : IProduct, IBnrCapableProduct
     {
         private static readonly ILogger _logger = LoggerFactory.CreateLogger("DratedexProduct");
 
@@ -108,7 +108,7 @@ namespace OneApp.Dratedex.Models
         /// Gets a value indicating whether this product is a portable product.
         /// Portable products are not connected to the power.
         /// </summary>
-        public bool IsPortablsolleDex => false;
+        public bool IsPortableProduct => false;
 
         /// <summary>
         /// Gets information if the product is reachable, changes raises the IsReachableChanged event.
@@ -351,7 +351,7 @@ namespace OneApp.Dratedex.Models
         /// <summary>
         /// The explicit interface implementation returns the same instance as the public property.
         /// </summary>
-        BnrProtocolApi IBnrCapablsolleDex.BnrProtocolApi => _bnrProtocolApi;
+        BnrProtocolApi IBnrCapableProduct.BnrProtocolApi => _bnrProtocolApi;
 
         public event EventHandler<ProductEventArgs> IsReachableChanged;
 
@@ -384,7 +384,7 @@ namespace OneApp.Dratedex.Models
         /// Updates the product data from Bonjour instance.
         /// </summary>
         /// <param name="discoveredProduct">The Bonjour instance (discovered product).</param>
-        public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+        public void UpdateProductData(IDiscoveredProduct discoveredProduct)
         {
             // Throws when ProductInfo is null, unlike the DeviceInfo overload, which skips the
             // update.
@@ -406,7 +406,7 @@ namespace OneApp.Dratedex.Models
         /// Updates the product data from DeviceInfo instance.
         /// </summary>
         /// <param name="deviceInfo">The device info instance</param>
-        public void UpdatsolleDexData(DratedexDeviceInfo deviceInfo)
+        public void UpdateProductData(DratedexDeviceInfo deviceInfo)
         {
             // A local copy is taken so the null check and the call see the same ProductInfo.
             var productInfo = ProductInfo;

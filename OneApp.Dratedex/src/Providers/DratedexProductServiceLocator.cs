@@ -111,9 +111,9 @@ namespace OneApp.Dratedex.Providers
                                      { typeof(IProductNetworkManager), CreateNetworkManager },
                                      { typeof(IProductRemoteControlManager), CreateRemoteControlManager },
                                      { typeof(IProductMultiroomManager), CreateMultiroomManager },
-                                     { typeof(IProductPlayQueueManager), CreatsolleDexQueueManager },
-                                     { typeof(IProductAlarmManager), CreatsolleDexAlarmManager },
-                                     { typeof(IProductAppRemoteControlManager), CreatsolleDexAppRemoteControlManager },
+                                     { typeof(IProductPlayQueueManager), CreateProductQueueManager },
+                                     { typeof(IProductAlarmManager), CreateProductAlarmManager },
+                                     { typeof(IProductAppRemoteControlManager), CreateProductAppRemoteControlManager },
                                      { typeof(IProductRegionalSettingManager), CreateRegionManager },
                                  });
 
@@ -207,12 +207,12 @@ namespace OneApp.Dratedex.Providers
         /// CreateCommandManager has cached at this point.
         /// </summary>
         private IProductMultiroomManager CreateMultiroomManager() => new DratedexMultiroomManager(BnrProtocolApi.ZoneApi, ProductInfo, ProductType, DratedexActiveSourceHandler, _resolver, NotifyClient, MessengerHub, TimerFactory, _commandManager);
-        private IProductPlayQueueManager CreatsolleDexQueueManager() => new DratedexPlayQueueManager(ProductManager, PlayQueueManipulator);
-        private IProductAlarmManager CreatsolleDexAlarmManager() => new DratedexAlarmManager(BnrProtocolApi.HomeApi, ProductManager);
+        private IProductPlayQueueManager CreateProductQueueManager() => new DratedexPlayQueueManager(ProductManager, PlayQueueManipulator);
+        private IProductAlarmManager CreateProductAlarmManager() => new DratedexAlarmManager(BnrProtocolApi.HomeApi, ProductManager);
         /// <summary>
         /// Shares the cached CommandManager with the playback and volume managers.
         /// </summary>
-        private IProductAppRemoteControlManager CreatsolleDexAppRemoteControlManager() => new DratedexAppRemoteControlManager(Resolve<CommandManager>()); 
+        private IProductAppRemoteControlManager CreateProductAppRemoteControlManager() => new DratedexAppRemoteControlManager(Resolve<CommandManager>()); 
         private IProductRegionalSettingManager CreateRegionManager() => new DratedexRegionalSettingsManager(BnrProtocolApi.DeviceApi);
 
         /// <summary>

@@ -53,7 +53,7 @@ internal static class MozartListeningPositionExtensions
 		};
 		if(productList != null)
 		{
-			var productInfo = ResolvsolleDexInfoBySpeakerId(item.Id, productList);
+			var productInfo = ResolveProductInfoBySpeakerId(item.Id, productList);
 			if(productInfo != null)
 			{
 				item.ProductInfo = productInfo.ProductInfo;
@@ -66,7 +66,7 @@ internal static class MozartListeningPositionExtensions
 	/// For example "speakerlink_ABC123" splits on '_' and looks up "ABC123". Ids without the marker
 	/// return null without consulting the list.
 	/// </summary>
-	public static IProduct? ResolvsolleDexInfoBySpeakerId(string id, IProductList productList)
+	public static IProduct? ResolveProductInfoBySpeakerId(string id, IProductList productList)
 	{
 		if (id.Contains(SpeakerLinkIdConst))
 		{

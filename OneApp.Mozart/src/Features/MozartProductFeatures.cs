@@ -17,13 +17,13 @@ public static class MozartProductFeatures
 
     public static IProductFeature RemoteApiForMozart { get; } =
             new CompositeAndFeature(
-                new ProductSoftwarsolleDexFeature(ProductSoftware.MozartDevice),
+                new ProductSoftwareProductFeature(ProductSoftware.MozartDevice),
                 new VersionedProductFeature(MinimumVersionForRemoteMozartApi)
             );
 
     public static IProductFeature StereoPairDigitalPowerLinkApi { get; } =
             new CompositeAndFeature(
-                new ProductSoftwarsolleDexFeature(ProductSoftware.MozartDevice),
+                new ProductSoftwareProductFeature(ProductSoftware.MozartDevice),
                 new VersionedProductFeature(MinimumVersionForDigitalPowerLinkApi)
             );
 
@@ -34,7 +34,7 @@ public static class MozartProductFeatures
     public static IProductFeature ProductHasTidalSupport { get; } =
         new CompositeAndFeature(
              new CompositeAndFeature(
-                new ProductSoftwarsolleDexFeature(ProductSoftware.MozartDevice),
+                new ProductSoftwareProductFeature(ProductSoftware.MozartDevice),
                 new VersionedProductFeature(MinimumVersionForMozartTidal)
             )
         );

@@ -25,12 +25,12 @@ namespace OneApp.Mozart.Models
 		public MozartAudioSource(ProductInfo product, 
 		                         string id, 
 		                         string sourceName, 
-		                         string sourcsolleDexName, 
-		                         string? sourcsolleDexJid,
+		                         string sourceProductName, 
+		                         string? sourceProductJid,
 		                         SourceType sourceType,
 		                         bool? isEnabled,
 		                         bool? isActive = null)
-			: base(product, id, sourceName, sourcsolleDexName, sourcsolleDexJid, sourceType, isEnabled, null, isActive)
+			: base(product, id, sourceName, sourceProductName, sourceProductJid, sourceType, isEnabled, null, isActive)
 		{
 			SupportsMultiroom = true;
 		}

@@ -89,7 +89,7 @@ namespace OneApp.Mozart.Models
 		public IProductSpeakerGroupManager SpeakerGroup => _serviceLocator.Resolve<IProductSpeakerGroupManager>();
 		public IGoogleManager GoogleManager => _serviceLocator.Resolve<IGoogleManager>();
 		public ProductFeatureCapabilities FeatureCapabilities { get; }
-		public bool IsPortablsolleDex => false;
+		public bool IsPortableProduct => false;
 		public IProductRemoteControlManager RemoteSetup => _serviceLocator.Resolve<IProductRemoteControlManager>();
 		public IProductPUCManager PUC => _serviceLocator.Resolve<IProductPUCManager>();
 		public IProductProjectorManager Projector => _serviceLocator.Resolve<IProductProjectorManager>();
@@ -113,9 +113,9 @@ namespace OneApp.Mozart.Models
 		public ISceneManager SceneManager => _serviceLocator.Resolve<ISceneManager>();
 		public ProductControlConfiguration ProductControlConfigurations { get; }
 		public IProductAppRemoteControlManager AppRemoteControl => _serviceLocator.Resolve<IProductAppRemoteControlManager>();
-		public IProductIntegratedSetupManager IntegratedSetup => new UnavailablsolleDexIntegratedSetupManager();
+		public IProductIntegratedSetupManager IntegratedSetup => new UnavailableProductIntegratedSetupManager();
 		public IProductSnapshotManager ProductSnapshotManager => new UnavailableSnapshotManager();
-		public IProductInputSignalManager InputSignal => new UnavailablsolleDexInputSignalManager();
+		public IProductInputSignalManager InputSignal => new UnavailableProductInputSignalManager();
 		public IProductBatteryManager BatteryManager => _serviceLocator.Resolve<IProductBatteryManager>();
 		public IProductLightManager LightManager => _serviceLocator.Resolve<IProductLightManager>();
 		
@@ -147,7 +147,7 @@ namespace OneApp.Mozart.Models
 		/// Changes the shared ProductInfo in place, so the pass-through properties such as
 		/// IpAddress show the new data immediately.
 		/// </summary>
-		public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+		public void UpdateProductData(IDiscoveredProduct discoveredProduct)
 		{
 			ProductInfo.UpdateFromDiscoveredProduct(discoveredProduct);
 		}

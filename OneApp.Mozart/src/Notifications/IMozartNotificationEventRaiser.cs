@@ -7,7 +7,7 @@ namespace OneApp.Mozart.Notifications;
 /// </summary>
 internal interface IMozartNotificationEventRaiser
 {
-    void RaissolleDexState(MozartProductState state);
+    void RaiseProductState(MozartProductState state);
     void RaiseVolumeState(MozartVolumeState state);
     void RaisePlaybackState(MozartRenderingState state);
     void RaiseProgress(MozartPlaybackProgress state);

@@ -177,7 +177,7 @@ internal class MozartNotificationHandler : IMozartNotificationHandler, IMozartNo
 
     private void Raise<T>(EventHandler<NotificationEventArgs<T>> handler, T data) => handler?.Invoke(this, new NotificationEventArgs<T>(data));
 
-    public void RaissolleDexState(MozartProductState state) => Raise(OnProductState, state);
+    public void RaiseProductState(MozartProductState state) => Raise(OnProductState, state);
     public void RaiseVolumeState(MozartVolumeState state) => Raise(OnVolumeState, state);
     public void RaisePlaybackState(MozartRenderingState state) => Raise(OnPlaybackState, state);
     public void RaiseProgress(MozartPlaybackProgress state) => Raise(OnProgress, state);

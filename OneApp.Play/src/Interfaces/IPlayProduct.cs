@@ -3,7 +3,7 @@ using OneApp.SharedPortableAudio.Interfaces;
 
 namespace OneApp.Play.Interfaces;
 
-public interface IPlayProduct : IPortablsolleDex, IProduct
+public interface IPlayProduct : IPortableProduct, IProduct
 {
     IPlayProofOfOwnershipManager ProofOfOwnership { get; }
 

@@ -5,7 +5,7 @@ namespace OneApp.Play.Interfaces;
 /// <summary>
 /// Manages proof of ownership, and the reconfiguration that follows, for a product.
 /// </summary>
-public interface IPlayProofOfOwnershipManager : IPortablsolleDexManager, IDisposable
+public interface IPlayProofOfOwnershipManager : IPortableProductManager, IDisposable
 {
     /// <summary>
     /// Raised if the PoO was not performed successfully.

@@ -26,7 +26,7 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 	/// Stops at the first failing step and returns false; a case that took the new serial but
 	/// failed later is not rolled back.
 	/// </summary>
-	public async Task<bool> StartSwappingCaseAsync(PlayCaseBlsolleDex theCase, string newSerial, CancellationToken cancellationToken)
+	public async Task<bool> StartSwappingCaseAsync(PlayCaseBleProduct theCase, string newSerial, CancellationToken cancellationToken)
 	{
 		if (!await ConnectToFoundCaseAsync(theCase, cancellationToken))
 		{
@@ -59,27 +59,27 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 	/// <summary>
 	/// Connects only when the case reports itself disconnected; a null case gives false.
 	/// </summary>
-	async Task<bool> ReconnectToCaseAsync(PlayCaseBlsolleDex cassolleDex, CancellationToken token)
+	async Task<bool> ReconnectToCaseAsync(PlayCaseBleProduct caseProduct, CancellationToken token)
 	{
-		if (cassolleDex?.IsBleConnected == false)
+		if (caseProduct?.IsBleConnected == false)
 		{
-			await ConnectToFoundCaseAsync(cassolleDex, token);
+			await ConnectToFoundCaseAsync(caseProduct, token);
 		}
 
-		return cassolleDex?.IsBleConnected == true;
+		return caseProduct?.IsBleConnected == true;
 	}
 
-	async Task<bool> ConnectToFoundCaseAsync(PlayCaseBlsolleDex cassolleDex, CancellationToken token)
+	async Task<bool> ConnectToFoundCaseAsync(PlayCaseBleProduct caseProduct, CancellationToken token)
 	{
 		PairingStateChanged?.Invoke(this, PairingStateType.Connecting);
 
 		try
 		{
-			if (cassolleDex != null)
+			if (caseProduct != null)
 			{
 				// The filter accepts anything, so the first candidate the connect call offers is
 				// taken.
-				await cassolleDex.ConnectAsync((_) => true, token);
+				await caseProduct.ConnectAsync((_) => true, token);
 			}
 		}
 		catch (TaskCanceledException)
@@ -94,7 +94,7 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 		}
 
 		// Both later steps need FactoryTest, so a connection without it counts as failure.
-		if (cassolleDex?.FactoryTest == null)
+		if (caseProduct?.FactoryTest == null)
 		{
 			_logger.Info("FactoryTest is null");
 			return false;
@@ -106,12 +106,12 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 			return false;
 		}
 
-		return cassolleDex?.IsBleConnected == true;
+		return caseProduct?.IsBleConnected == true;
 	}
 
-	async Task<bool> WriteNewSerialAsync(PlayCaseBlsolleDex cassolleDex, string newSerial, CancellationToken token)
+	async Task<bool> WriteNewSerialAsync(PlayCaseBleProduct caseProduct, string newSerial, CancellationToken token)
 	{
-		if (cassolleDex?.FactoryTest is { } factoryTest)
+		if (caseProduct?.FactoryTest is { } factoryTest)
 		{
 			PairingStateChanged?.Invoke(this, PairingStateType.Pairing);
 			var didWriteSerial = await factoryTest.WriteAsync((FactoryCommand.WriteSerial, newSerial), token);
@@ -136,9 +136,9 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 		return false;
 	}
 
-	async Task<bool> RebootAsync(PlayCaseBlsolleDex cassolleDex, CancellationToken token)
+	async Task<bool> RebootAsync(PlayCaseBleProduct caseProduct, CancellationToken token)
 	{
-		if (cassolleDex?.FactoryTest is not { } factoryTest)
+		if (caseProduct?.FactoryTest is not { } factoryTest)
 		{
 			return false;
 		}
@@ -155,10 +155,10 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 			return false;
 		}
 
-		await cassolleDex.DisconnectAsync(token);
+		await caseProduct.DisconnectAsync(token);
 
 		// Drops the entry under the old serial so that discovery cannot match the stale case.
-		DiscoveryManager.RemoveCase(cassolleDex.Serial);
+		DiscoveryManager.RemoveCase(caseProduct.Serial);
 
 		if (token.IsCancellationRequested)
 		{
@@ -197,11 +197,11 @@ public class CaseSwapManager(Lazy<IBleDiscoveryManager> discoveryManager)
 		}
 	}
 
-	bool IsCaseFound(IBlsolleDex foundCassolleDex, string newSerial)
+	bool IsCaseFound(IBleProduct foundCaseProduct, string newSerial)
 	{
-		if (foundCassolleDex != null)
+		if (foundCaseProduct != null)
 		{
-			var serial = foundCassolleDex.Device.GetSerial();
+			var serial = foundCaseProduct.Device.GetSerial();
 			if (!string.IsNullOrEmpty(serial))
 			{
 				return serial == newSerial;

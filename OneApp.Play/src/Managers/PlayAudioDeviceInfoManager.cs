@@ -27,7 +27,7 @@ public class PlayAudioDeviceInfoManager
 
 	public string DeviceName { get; private set; }
 
-	PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+	PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
 	/// <summary>
 	/// Success means the product reports the new name after the write; only then are the stored
@@ -37,11 +37,11 @@ public class PlayAudioDeviceInfoManager
 	{
 		var didSucceed = false;
 
-		if (PortablsolleDex != null)
+		if (PortableProduct != null)
 		{
-			await PortablsolleDex.WriteDeviceNameAsync(newFriendlyName, CancellationToken.None);
+			await PortableProduct.WriteDeviceNameAsync(newFriendlyName, CancellationToken.None);
 
-			didSucceed = PortablsolleDex.FriendlyName == newFriendlyName;
+			didSucceed = PortableProduct.FriendlyName == newFriendlyName;
 
 			if (didSucceed)
 			{
@@ -62,7 +62,7 @@ public class PlayAudioDeviceInfoManager
 		return Task.FromResult(new DeviceInfoClass()
 		{
 			FriendlyNameIsEditable = true,
-			Name = PortablsolleDex?.Device?.Name ?? string.Empty,
+			Name = PortableProduct?.Device?.Name ?? string.Empty,
 		});
 	}
 

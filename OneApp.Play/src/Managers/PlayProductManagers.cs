@@ -34,7 +34,7 @@ public class PlayProductManagers
 	/// <summary>
 	/// Holds each manager once; the public properties point at the same instances.
 	/// </summary>
-	readonly List<IPortablsolleDexManager> _managers = new();
+	readonly List<IPortableProductManager> _managers = new();
 
 	public PlayProductManagers(
 		IAppManagers appManagers,
@@ -43,7 +43,7 @@ public class PlayProductManagers
 		IInfoCenterService infoCenterService,
 		INetRadioClient netRadioClient,
 		IFirmwareUpdateFactory firmwareFactory,
-		IPortablsolleDex portablsolleDex,
+		IPortableProduct portableProduct,
 		ProductInfo productInfo,
 		string userId,
 		ProductType productType)
@@ -78,7 +78,7 @@ public class PlayProductManagers
 
 		// The only manager given the product at construction; the rest get it through
 		// LoadManagersAsync.
-		SoftwareUpdate = new PortableAudioSoftwareUpdateManager(portablsolleDex, productInfo, firmwareFactory, tinyMessengerHub, _appManagers.Account, productType);
+		SoftwareUpdate = new PortableAudioSoftwareUpdateManager(portableProduct, productInfo, firmwareFactory, tinyMessengerHub, _appManagers.Account, productType);
 		_managers.Add(SoftwareUpdate);
 
 		ToneTouch = new PlayToneTouchManager(tinyMessengerHub);

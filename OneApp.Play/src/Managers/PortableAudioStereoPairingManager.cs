@@ -37,11 +37,11 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
     /// Reports unpaired, AUTO channel and STEREO_INIT status while the product or its wireless read
     /// is null.
     /// </summary>
-    public bool IsPaired => PortablsolleDex?.WirelessRead?.IsTwsPaired ?? false;
-    public ChannelSettings ChannelSettingsOnDevice => PortablsolleDex?.WirelessRead?.ChannelSettings ?? ChannelSettings.AUTO;
-    public TWSStatus TwsStatus => PortablsolleDex?.WirelessRead?.TwsStatus ?? TWSStatus.STEREO_INIT;
+    public bool IsPaired => PortableProduct?.WirelessRead?.IsTwsPaired ?? false;
+    public ChannelSettings ChannelSettingsOnDevice => PortableProduct?.WirelessRead?.ChannelSettings ?? ChannelSettings.AUTO;
+    public TWSStatus TwsStatus => PortableProduct?.WirelessRead?.TwsStatus ?? TWSStatus.STEREO_INIT;
 
-    IBlePortableAudioProduct IPortableStereoPairingManager.PortablsolleDex => base.PortablsolleDex;
+    IBlePortableAudioProduct IPortableStereoPairingManager.PortableProduct => base.PortableProduct;
 
     public bool IsSupported { get => _productType.Capabilities.PortableAudioCapabilities.SupportsStereoPairingAkaTrueWireless; }
 
@@ -50,34 +50,34 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
     /// the slave, send PAIR_PREPARE to the slave, then reconnect the leader. Returns true only if
     /// PAIR_PREPARE was written and the leader is connected at the end.
     /// </summary>
-    public async Task<bool> PairToAsync(IPortablsolleDex leaderProduct, IPortablsolleDex slavsolleDex, ChannelSettings channelSettings)
+    public async Task<bool> PairToAsync(IPortableProduct leaderProduct, IPortableProduct slaveProduct, ChannelSettings channelSettings)
     {
         bool didPairCallsSucceed = false;
         var channelBody = new TWSChannelSwitchCmdBody(channelSettings);
         // The result is ignored here; a failed connect shows up as a failed START_PAIRING write.
-        await EnsursolleDexIsConnectedAsync(leaderProduct);
-        // The write goes to this manager's PortablsolleDex, not to leaderProduct, so this manager
+        await EnsureProductIsConnectedAsync(leaderProduct);
+        // The write goes to this manager's PortableProduct, not to leaderProduct, so this manager
         // is expected to belong to the leader.
-        bool didStartPairing = await TryWriteToProductAsync(PortablsolleDex, TWSWriteCommand.START_PAIRING, channelBody);
+        bool didStartPairing = await TryWriteToProductAsync(PortableProduct, TWSWriteCommand.START_PAIRING, channelBody);
         if (didStartPairing)
         {
-            var didConnectSlave = await EnsursolleDexIsConnectedAsync(slavsolleDex);
+            var didConnectSlave = await EnsureProductIsConnectedAsync(slaveProduct);
             if (didConnectSlave)
             {
-                var slaveBlePortableAudioProduct = slavsolleDex.StereoPairing.PortablsolleDex;
+                var slaveBlePortableAudioProduct = slaveProduct.StereoPairing.PortableProduct;
                 didPairCallsSucceed = await TryWriteToProductAsync(slaveBlePortableAudioProduct, TWSWriteCommand.PAIR_PREPARE, channelBody);
             }
         }
         // Runs even when an earlier step failed, so the leader is always asked to reconnect before
         // returning.
-        var didConnectToLeader = await EnsursolleDexIsConnectedAsync(leaderProduct);
+        var didConnectToLeader = await EnsureProductIsConnectedAsync(leaderProduct);
         return didPairCallsSucceed && didConnectToLeader;
     }
 
     public async Task<bool> UnpairAsync()
     {
         var didRequestWriteOk = await TryWriteToProductAsync(
-            PortablsolleDex,
+            PortableProduct,
             TWSWriteCommand.UNPAIR);
         return didRequestWriteOk;
     }
@@ -86,7 +86,7 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
     {
         var body = new TWSChannelSwitchCmdBody(channelSetting);
         var didRequestWriteOk = await TryWriteToProductAsync(
-            PortablsolleDex,
+            PortableProduct,
             TWSWriteCommand.CHANNEL_SWITCH_CMD,
             body);
         return didRequestWriteOk;
@@ -96,7 +96,7 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
     /// Connects only when not already connected and waits at most 25 seconds; the return value is
     /// the connection state after the wait, not the result of Connect.
     /// </summary>
-    public async Task<bool> EnsursolleDexIsConnectedAsync(IPortablsolleDex product)
+    public async Task<bool> EnsureProductIsConnectedAsync(IPortableProduct product)
     {
         if (!product.ConnectionManager.IsConnected)
         {
@@ -107,18 +107,18 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
 
      protected override void OnLoad()
     {
-        // PortablsolleDex can be null here, in which case no events are forwarded.
-        if (PortablsolleDex != null)
+        // PortableProduct can be null here, in which case no events are forwarded.
+        if (PortableProduct != null)
         {
-            PortablsolleDex.TrueWirelessChanged += OnTrueWirelessChanged;
+            PortableProduct.TrueWirelessChanged += OnTrueWirelessChanged;
         }
     }
 
     protected override void CleanUp()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            PortablsolleDex.TrueWirelessChanged -= OnTrueWirelessChanged;
+            PortableProduct.TrueWirelessChanged -= OnTrueWirelessChanged;
         }
     }
 
@@ -130,7 +130,7 @@ public class PortableAudioStereoPairingManager : PortableAudioProductManagerBase
     {
         if (IsSupported)
         {
-            if (PortablsolleDex is PlayPortableAudioProduct play)
+            if (PortableProduct is PlayPortableAudioProduct play)
             {
                 if (play?.TrueWirelessProperty != null)
                 {

@@ -17,7 +17,7 @@ using OneApp.Utilities.Extensions;
 
 namespace OneApp.SettingsOnly.Models;
 
-public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapablsolleDex
+public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapableProduct
 {
     private readonly ILogger _logger;
     private IDisposable? _connectionSubscription;
@@ -140,7 +140,7 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapablsolleDex
 
     public IProductConnectionManager ConnectionManager { get; }
 
-    public bool IsPortablsolleDex => false;
+    public bool IsPortableProduct => false;
 
     /// <summary>
     /// Each read creates a new instance, so two reads of these managers never return the same
@@ -180,11 +180,11 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapablsolleDex
 
     public ProductControlConfiguration ProductControlConfigurations { get; }
 
-    public IProductIntegratedSetupManager IntegratedSetup => new UnavailablsolleDexIntegratedSetupManager();
+    public IProductIntegratedSetupManager IntegratedSetup => new UnavailableProductIntegratedSetupManager();
     
     public IProductSnapshotManager ProductSnapshotManager => new UnavailableSnapshotManager();
     
-    public IProductInputSignalManager InputSignal => new UnavailablsolleDexInputSignalManager();
+    public IProductInputSignalManager InputSignal => new UnavailableProductInputSignalManager();
 
     public void Dispose()
     {
@@ -199,7 +199,7 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapablsolleDex
     }
 
 
-    public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+    public void UpdateProductData(IDiscoveredProduct discoveredProduct)
     {
         // Without product info there are no stored values to update.
         if (ProductInfo == null) return;

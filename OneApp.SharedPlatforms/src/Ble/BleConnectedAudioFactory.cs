@@ -15,8 +15,8 @@ public class BleConnectedAudioFactory : IBleConnectedAudioFactory
         _ralvinexBleAdapter = ralvinexBleAdapter;
     }
 
-    public IBleConnectedAudioProduct Create(IBlsolleDex blsolleDex)
+    public IBleConnectedAudioProduct Create(IBleProduct bleProduct)
     {
-        return new BleConnectedAudioProduct(blsolleDex, BleScheduler.Instance.PlatformType, _ralvinexBleAdapter);
+        return new BleConnectedAudioProduct(bleProduct, BleScheduler.Instance.PlatformType, _ralvinexBleAdapter);
     }
 }

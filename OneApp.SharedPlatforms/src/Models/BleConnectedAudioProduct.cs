@@ -18,7 +18,7 @@ using Plugin.BLE.Abstractions.Contracts;
 
 namespace OneApp.SharedPlatforms.Models
 {
-    public class BleConnectedAudioProduct : BlsolleDex, IBleConnectedAudioProduct
+    public class BleConnectedAudioProduct : BleProduct, IBleConnectedAudioProduct
     {
         private readonly PlatformType _platformType;
         private ICharacteristic _wifiCharacteristic;
@@ -42,17 +42,17 @@ namespace OneApp.SharedPlatforms.Models
         /// <summary>
         /// Used to copy the more general BLE product to a connected audio product.
         /// </summary>
-        /// <param name="blsolleDex"></param>
+        /// <param name="bleProduct"></param>
         /// <param name="platformType"></param>
         /// <param name="ralvinexBleAdapter"></param>
-        public BleConnectedAudioProduct(IBlsolleDex blsolleDex, PlatformType platformType, IRalvinexBleAdapter ralvinexBleAdapter) :
-            base(blsolleDex as BlsolleDex, ralvinexBleAdapter)
+        public BleConnectedAudioProduct(IBleProduct bleProduct, PlatformType platformType, IRalvinexBleAdapter ralvinexBleAdapter) :
+            base(bleProduct as BleProduct, ralvinexBleAdapter)
         {
             // A null name from the source product becomes an empty string.
-            FriendlyName = blsolleDex.FriendlyName ?? string.Empty;
-            SoftwareVersion = blsolleDex.SoftwareVersion;
-            Serial = blsolleDex.Serial;
-            BleAdvertisedTypeNumber = blsolleDex.BleAdvertisedTypeNumber;
+            FriendlyName = bleProduct.FriendlyName ?? string.Empty;
+            SoftwareVersion = bleProduct.SoftwareVersion;
+            Serial = bleProduct.Serial;
+            BleAdvertisedTypeNumber = bleProduct.BleAdvertisedTypeNumber;
 
             (ConnectionState, IsInternetAvailable, OperationState) = ParseManufacturerData(GetManufacturerData());
             _platformType = platformType;

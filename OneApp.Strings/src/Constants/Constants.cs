@@ -190,7 +190,7 @@ namespace OneApp.Strings.Constants
         public const string ExpandHelpButton = "ExpandHelpButton";
 
         public const string NavigateToRadioShowButton = "NavigateToRadioShowButton";
-        public const string NavigateToActivsolleDexsButton = "NavigateToActivsolleDexsButton";
+        public const string NavigateToActiveProductsButton = "NavigateToActivsolleDexsButton";
         
         //Player
         public const string BackButtonId = "BackButtonId";

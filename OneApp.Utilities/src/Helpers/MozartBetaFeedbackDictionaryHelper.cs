@@ -28,7 +28,7 @@ namespace OneApp.Utilities.Helpers
         protected const string BluetoothKey = "55ae24ed2cc24f38809f1787fccb5f07";
         protected const string CableKey = "15ab9ebb3042406495cec03d109432db";
         protected const string ChangeBassKey = "70625eda180c48cbb41a897345e51e4f";
-        protected const string ChangsolleDexColorInAppKey = "3de275cf798a22e1897882cd1da89966";
+        protected const string ChangeProductColorInAppKey = "3de275cf798a22e1897882cd1da89966";
         protected const string ChangeTrebleKey = "02b103c640a5482d8e0dd784a206bed3";
         protected const string DesignKey = "4752abb804234039bed18fd886f17e0d";
         protected const string ExplorativeTestingKey = "2bf2315702414ae88ac5ac9e4c2a6304";
@@ -44,7 +44,7 @@ namespace OneApp.Utilities.Helpers
         protected const string MicrophoneKey = "10267aaed3de4cb7a1adef1f68d92f50";
         protected const string MobileApplicationKey = "555c5498b3e14693807feeef5bd27abe";
         protected const string MozartDigitalPlatformKey = "09077e8942a64a61bcb9e9b84df95420";
-        protected const string NamsolleDexInAppKey = "240783b4482c6b27b44eaa94cab0e9f2";
+        protected const string NameProductInAppKey = "240783b4482c6b27b44eaa94cab0e9f2";
         protected const string OtherKey = "0e69044b60a7422d9a2e01a85b2a62f0";
         protected const string PowerlinkKey = "1c91f6775e48415d9d380ef3d4e4ec8b";
         protected const string PresetsKey = "9f4dc7b31b5a46628aa695d3024f6363";
@@ -53,7 +53,7 @@ namespace OneApp.Utilities.Helpers
         protected const string RemoteKey = "f46b9420427a44ebb02bfdce1940a61c";
         protected const string RoomCompensationKey = "feec8aa84f8a4ce0ae86164dee0dcdce";
         protected const string SetupKey = "ce76da7d6801443aafac03ec3d4e86a3";
-        protected const string SetupThsolleDexKey = "c5d34da759c84d7593b1e5a2a070fba2";
+        protected const string SetupTheProductKey = "c5d34da759c84d7593b1e5a2a070fba2";
         protected const string SoftwareUpdateKey = "d3aef75ec14246ff9d5787ab05a66252";
         protected const string SoundModesKey = "3c5f476c05da4691965679ca6da4690a";
         protected const string SoundQualityKey = "7ff0187b7720427180416799cde9b9e7";
@@ -191,7 +191,7 @@ namespace OneApp.Utilities.Helpers
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, BluetoothKey, "Bluetooth");
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, CableKey, FeatureResources.ProductBetaFeedbackKeysCable);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, ChangeBassKey, FeatureResources.ProductBetaFeedbackKeysChangeBass);
-            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, ChangsolleDexColorInAppKey, FeatureResources.ProductBetaFeedbackKeysChangsolleDexColorInApp);
+            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, ChangeProductColorInAppKey, FeatureResources.ProductBetaFeedbackKeysChangsolleDexColorInApp);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, ChangeTrebleKey, FeatureResources.ProductBetaFeedbackKeysChangeTreble);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, DesignKey, FeatureResources.ProductBetaFeedbackKeysDesign);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, ExplorativeTestingKey, FeatureResources.ProductBetaFeedbackKeysExplorativeTesting);
@@ -207,7 +207,7 @@ namespace OneApp.Utilities.Helpers
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, MicrophoneKey, FeatureResources.ProductBetaFeedbackKeysMicrophone);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, MobileApplicationKey, FeatureResources.ProductBetaFeedbackKeysMobileApplication);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, MozartDigitalPlatformKey, FeatureResources.ProductBetaFeedbackKeysMozartDigitalPlatform);
-            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, NamsolleDexInAppKey, FeatureResources.ProductBetaFeedbackKeysNamsolleDexInApp);
+            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, NameProductInAppKey, FeatureResources.ProductBetaFeedbackKeysNamsolleDexInApp);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, OtherKey, FeatureResources.ProductBetaFeedbackKeysOther);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, PowerlinkKey, "Power link");
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, PresetsKey, FeatureResources.ProductControlAncPresetsTitle);
@@ -216,7 +216,7 @@ namespace OneApp.Utilities.Helpers
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, RemoteKey, FeatureResources.RemoteListOptionRemote);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, RoomCompensationKey, "Room Compensation");
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SetupKey, FeatureResources.ProductBetaFeedbackKeysSetup);
-            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SetupThsolleDexKey, FeatureResources.ProductBetaFeedbackKeysSetupThsolleDex);
+            CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SetupTheProductKey, FeatureResources.ProductBetaFeedbackKeysSetupThsolleDex);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SoftwareUpdateKey, FeatureResources.ProductBetaFeedbackKeysSoftwareUpdate);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SoundModesKey, FeatureResources.ProductBetaFeedbackKeysSoundModes);
             CreateKeyValuePairAndAddToList(MozartBetaFeedbackDictionaryEnum.Features, SoundQualityKey, FeatureResources.ProductBetaFeedbackKeysSoundQuality);

@@ -36,7 +36,7 @@ namespace OneApp.Controllers
             OnPageUnload();
         }
 
-        protected abstract void OnLoadOnlinsolleDex();
+        protected abstract void OnLoadOnlineProduct();
         protected abstract void OnUnloadProduct();
         protected virtual void OnPageLoad()
         {
@@ -130,7 +130,7 @@ namespace OneApp.Controllers
         {
             if (IsProductConnected)
             {
-                OnLoadOnlinsolleDex();
+                OnLoadOnlineProduct();
             }
         }
         private void UnloadProduct()

@@ -194,7 +194,7 @@ internal static class ProductSourceExtensions
             {
                 // Whitelisting applies only to sources of this product; sources from other
                 // products always pass.
-                return whiteList?.Any(y => CheckIfOnWhiteList(whiteList, x.Id)) == true && x.SourcsolleDexName == productName || x.SourcsolleDexName != productName;
+                return whiteList?.Any(y => CheckIfOnWhiteList(whiteList, x.Id)) == true && x.SourceProductName == productName || x.SourceProductName != productName;
             }
 
             return true;
@@ -211,7 +211,7 @@ internal static class ProductSourceExtensions
     {
         return new SelectableCellViewModel(
             title: x.SourceName,
-            subTitle: x.SourcsolleDexName == productName ? null : x.SourcsolleDexName,
+            subTitle: x.SourceProductName == productName ? null : x.SourceProductName,
             identificationObject: x,
             commandParameter: null);
     }

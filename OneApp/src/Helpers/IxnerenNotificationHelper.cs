@@ -85,7 +85,7 @@ internal class IxnerenNotificationHelper
         {
             product.ProductInfo.IsIxnerenEligible = eligibility.IsEligible;
 
-            return _appManagers.Account.UpdatsolleDexLocallyAsync(product.ProductInfo);
+            return _appManagers.Account.UpdateProductLocallyAsync(product.ProductInfo);
         }
 
         return Task.FromException(new ArgumentNullException("Failed to get product eligibility from cloud"));

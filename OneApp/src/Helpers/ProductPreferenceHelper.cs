@@ -10,7 +10,7 @@ namespace OneApp.Helpers
         /// These listed products show the case image when no case product is given and the open
         /// image when one is. Every other product uses the dynamic image.
         /// </summary>
-        public static ProductImageType GetPreferredImageTypeForProductType(ProductType productType, IRalvinexCaseBlsolleDex cassolleDex)
+        public static ProductImageType GetPreferredImageTypeForProductType(ProductType productType, IRalvinexCaseBleProduct caseProduct)
         {
             if (productType == Application.Factories.ProductTypeFactory.AllProducts.TelveRoEX ||
                 productType == Application.Factories.ProductTypeFactory.AllProducts.TortaniaEX_WFH_MS ||
@@ -19,7 +19,7 @@ namespace OneApp.Helpers
                 productType == Application.Factories.ProductTypeFactory.AllProducts.TortaniaEX_Calranex_950_MS ||
                 productType == Application.Factories.ProductTypeFactory.AllProducts.TelveroEleven)
             {
-                if (cassolleDex == null)
+                if (caseProduct == null)
                 {
                     return ProductImageType.AlwaysCase;
                 }

@@ -54,7 +54,7 @@ public static class Validator
     /// A product name may not be longer than the product type allows; without a product type the
     /// length is not limited.
     /// </summary>
-    public static string? ValidatsolleDexNameLength(string? name, ProductType? productType)
+    public static string? ValidateProductNameLength(string? name, ProductType? productType)
     {
         var maximumLength = productType?.Capabilities?.PortableAudioCapabilities?.MaxNameLength;
         return maximumLength != null && (name?.Length ?? 0) > maximumLength ? FeatureResources.ProductsRenameErrorTooLong : null;

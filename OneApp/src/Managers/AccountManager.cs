@@ -228,12 +228,12 @@ namespace OneApp.Managers
 			};
 		}
 
-		public Task UpdatsolleDexsLocallyAsync(List<ProductInfo> list, bool shouldUpdateOrder = false)
+		public Task UpdateProductsLocallyAsync(List<ProductInfo> list, bool shouldUpdateOrder = false)
 		{
 			return _productCache.UpdateLocallyAndMakeRequestToCloudAsync(list, shouldUpdateOrder);
 		}
 
-		public async Task UpdatsolleDexLocallyAsync(ProductInfo product)
+		public async Task UpdateProductLocallyAsync(ProductInfo product)
 		{
 			// IndexOf relies on ProductInfo equality; a product that matches no cached entry is
 			// ignored and nothing is sent to the cloud.
@@ -657,7 +657,7 @@ namespace OneApp.Managers
 			OnAccountChanged?.Invoke(this, new EventArg<Account>(account));
 		}
 
-		private void ClearCacheOnDuplicatsolleDexs()
+		private void ClearCacheOnDuplicateProducts()
 		{
 			try
 			{
@@ -686,7 +686,7 @@ namespace OneApp.Managers
 			this.ProductList.Products.Where(x => x?.IsConnected ?? false).ToList().ForEach(y => y?.ConnectionManager.Disconnect(CancellationToken.None));
 			// One disconnect of the shared case product is issued for each matching product, so it
 			// may run several times.
-			this.ProductList.Products.Where(p => p?.ProductType?.Capabilities.PortableAudioCapabilities.HasCleverCase == true).ToList().ForEach(r => ((IBlsolleDex)CaseManager.CassolleDex)?.DisconnectAsync(CancellationToken.None));
+			this.ProductList.Products.Where(p => p?.ProductType?.Capabilities.PortableAudioCapabilities.HasCleverCase == true).ToList().ForEach(r => ((IBleProduct)CaseManager.CaseProduct)?.DisconnectAsync(CancellationToken.None));
 			this.ProductList.Products.Where(p => p?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotec == true && p.ProductType.Capabilities.PortableAudioCapabilities.CanUpdateCase).ToList().ForEach((r) => (r as ISyrotecProduct)?.SyrotecProductCaseManager.ProductCase.ConnectionManager.Disconnect(CancellationToken.None));
 			// Background connect on launch is paused so disconnected products are not reconnected
 			// after sign-out.

@@ -220,7 +220,7 @@ namespace OneApp.Managers {
             }
         }
 
-        public async Task SavsolleDexAssetAsync(string assetPackageName, byte[] bytes, string assetName, string extensionType) {
+        public async Task SaveProductAssetAsync(string assetPackageName, byte[] bytes, string assetName, string extensionType) {
             using (await _storageLock.LockAsync()) {
                 PatchFolderIfNessecary(assetPackageName);
 

@@ -456,7 +456,7 @@ namespace OneApp.Managers
                 {
                     _logger.Info($"Fetched shape image data for {shapeConfiguration.Id}, got data length: {shapeAssetData.Length}");
                     var assetPackageName = AssetDataStorage.GetAssetPackageNameForOther(productInfo);
-                    await AssetDataStorage.SavsolleDexAssetAsync(assetPackageName, shapeAssetData, ProductImageType.ShapeImage.ToString(), "png");
+                    await AssetDataStorage.SaveProductAssetAsync(assetPackageName, shapeAssetData, ProductImageType.ShapeImage.ToString(), "png");
                 }
             }
         }

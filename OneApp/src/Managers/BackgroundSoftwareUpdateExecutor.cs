@@ -157,7 +157,7 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
         }
         else
         {
-            updateCanBeOrAlreadyCanStart = await RunSinglsolleDexOtaAsync(syrotecProduct);
+            updateCanBeOrAlreadyCanStart = await RunSingleProductOtaAsync(syrotecProduct);
         }
 
         return updateCanBeOrAlreadyCanStart;
@@ -265,13 +265,13 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
         // results, which have already completed.
         await Task.WhenAll(productUpdateTask, caseUpdateTask);
 
-        bool hasAvailablsolleDexUpdate = await productUpdateTask;
+        bool hasAvailableProductUpdate = await productUpdateTask;
         bool caseHasAvailableUpdate = await caseUpdateTask;
 
-        if (!hasAvailablsolleDexUpdate || !caseHasAvailableUpdate)
+        if (!hasAvailableProductUpdate || !caseHasAvailableUpdate)
         {
             _logger.Debug(() => $"Background update couldn't start because one of the products doesn't have an update available. " +
-                                $"ProductHasUpdate - {hasAvailablsolleDexUpdate}. CaseHasUpdate - {caseHasAvailableUpdate} ");
+                                $"ProductHasUpdate - {hasAvailableProductUpdate}. CaseHasUpdate - {caseHasAvailableUpdate} ");
             
             return false;
         }
@@ -308,7 +308,7 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
         return true;
     }
 
-    private async Task<bool> RunSinglsolleDexOtaAsync(ISyrotecProduct syrotecProduct)
+    private async Task<bool> RunSingleProductOtaAsync(ISyrotecProduct syrotecProduct)
     {
         // We check the product only if it doesn't support combined OTA
         // Otherwise, both for product and for case
@@ -461,12 +461,12 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
         var productCase = syrotecProduct.SyrotecProductCaseManager.ProductCase;
         
         AppProductSoftwareUpdateInfo appProductSoftwareUpdateInfo =
-            await _updateInfoRetriever.RetreivsolleDexSoftwareUpdateInfoAsync(syrotecProduct);
+            await _updateInfoRetriever.RetreiveProductSoftwareUpdateInfoAsync(syrotecProduct);
 
         // Perform also the check, to get the closer insight if update is available
         if (appProductSoftwareUpdateInfo.UpdateInfo?.NewVersion is null)
         {
-            _logger.Debug(() => $"Background update couldn't start - No update is available for product " + productCase.RalvinexCaseBlsolleDex?.FriendlyName);
+            _logger.Debug(() => $"Background update couldn't start - No update is available for product " + productCase.RalvinexCaseBleProduct?.FriendlyName);
             return string.Empty;
         }
 
@@ -476,7 +476,7 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
             appProductSoftwareUpdateInfo.UpdateInfo.NewVersion.Version, 4);
         if (string.IsNullOrEmpty(availableBinaryVersion))
         {
-            _logger.Debug(() => $"Background update couldn't start - Update is available but version is empty for product " + productCase.RalvinexCaseBlsolleDex?.FriendlyName);
+            _logger.Debug(() => $"Background update couldn't start - Update is available but version is empty for product " + productCase.RalvinexCaseBleProduct?.FriendlyName);
             return string.Empty;
         }
 
@@ -486,9 +486,9 @@ internal class BackgroundSoftwareUpdateExecutor : IBackgroundSoftwareUpdateExecu
         {
             // The comparison is an exact string match. Any formatting difference between the two
             // versions counts as a different version.
-            if (syrotecCaseAppProduct.RalvinexCaseBlsolleDex?.SoftwareVersion == availableBinaryVersion)
+            if (syrotecCaseAppProduct.RalvinexCaseBleProduct?.SoftwareVersion == availableBinaryVersion)
             {
-                _logger.Debug(() => "Background update couldn't start - Available version is the same as current one for product " + syrotecCaseAppProduct.RalvinexCaseBlsolleDex.FriendlyName);
+                _logger.Debug(() => "Background update couldn't start - Available version is the same as current one for product " + syrotecCaseAppProduct.RalvinexCaseBleProduct.FriendlyName);
                 return string.Empty;
             }
         }

@@ -52,8 +52,8 @@ namespace OneApp.Managers
 
             // Subscribing here forces the lazy discovery and product list to resolve at
             // construction, and Dispose must detach the same four handlers.
-            BonjourDiscovery.ProductDiscovered += HandlsolleDexDiscoveredOnBonjour;
-            BonjourDiscovery.ProductChanged += HandlsolleDexChangedOnBonjour;
+            BonjourDiscovery.ProductDiscovered += HandleProductDiscoveredOnBonjour;
+            BonjourDiscovery.ProductChanged += HandleProductChangedOnBonjour;
             BonjourDiscovery.ProductLost += HandleDiscoveredProductLostOnBonjour;
             ProductList.OnAllProductsChanged += HandleAccountProductsChanged;
 
@@ -107,17 +107,17 @@ namespace OneApp.Managers
             {
                 return Task.FromResult(true);
             }
-            return Task.FromResult(BonjourDiscovery.AllReachablsolleDexs.Any(p => p.Matches(product)));
+            return Task.FromResult(BonjourDiscovery.AllReachableProducts.Any(p => p.Matches(product)));
         }
 
         public void Resume()
         {
-            var reachablsolleDexs = BonjourDiscovery.AllReachablsolleDexs;
+            var reachableProducts = BonjourDiscovery.AllReachableProducts;
             // Portable products are skipped, and a product whose connection manager is not
             // bonjour-aware is never touched.
-            foreach (var product in ProductList.Products.Where(x => !x.IsPortablsolleDex))
+            foreach (var product in ProductList.Products.Where(x => !x.IsPortableProduct))
             {
-                bool reachable = reachablsolleDexs.Any(x => x.Serial == product?.ProductInfo?.Serial);
+                bool reachable = reachableProducts.Any(x => x.Serial == product?.ProductInfo?.Serial);
                 if (!(product?.ConnectionManager is IBonjourAware bonjourAware))
                     continue;
 
@@ -173,8 +173,8 @@ namespace OneApp.Managers
 
         public void Dispose()
         {
-            BonjourDiscovery.ProductDiscovered -= HandlsolleDexDiscoveredOnBonjour;
-            BonjourDiscovery.ProductChanged -= HandlsolleDexChangedOnBonjour;
+            BonjourDiscovery.ProductDiscovered -= HandleProductDiscoveredOnBonjour;
+            BonjourDiscovery.ProductChanged -= HandleProductChangedOnBonjour;
             BonjourDiscovery.ProductLost -= HandleDiscoveredProductLostOnBonjour;
             ProductList.OnAllProductsChanged -= HandleAccountProductsChanged;
         }
@@ -234,12 +234,12 @@ namespace OneApp.Managers
 
         #region Event Handlers
 
-        private void HandlsolleDexDiscoveredOnBonjour(object sender, DiscoveredProductEventArgs e)
+        private void HandleProductDiscoveredOnBonjour(object sender, DiscoveredProductEventArgs e)
         {
             AddDiscoveredProduct(e.Data);
         }
 
-        private void HandlsolleDexChangedOnBonjour(object sender, DiscoveredProductEventArgs e)
+        private void HandleProductChangedOnBonjour(object sender, DiscoveredProductEventArgs e)
         {
         }
 
@@ -362,7 +362,7 @@ namespace OneApp.Managers
             {
                 // AddDiscoveredProduct takes the same lock again; this relies on C# lock being
                 // re-entrant on one thread.
-                foreach (var existing in BonjourDiscovery.AllReachablsolleDexs)
+                foreach (var existing in BonjourDiscovery.AllReachableProducts)
                 {
                     if (CanBeDiscovered(existing))
                     {

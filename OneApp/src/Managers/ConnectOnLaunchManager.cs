@@ -80,11 +80,11 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
     /// Async void event handler: any exception escaping here could not be observed by the caller,
     /// so everything is caught and logged.
     /// </summary>
-    private async void OnProductDiscovered(object sender, IBlsolleDex blsolleDex)
+    private async void OnProductDiscovered(object sender, IBleProduct bleProduct)
     {
         try
         {
-            await ConnectToNewlyDiscoveredProductAsync(blsolleDex);
+            await ConnectToNewlyDiscoveredProductAsync(bleProduct);
         }
         catch (Exception e)
         {
@@ -92,7 +92,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
         }
     }
 
-    private async Task ConnectToNewlyDiscoveredProductAsync(IBlsolleDex blsolleDex)
+    private async Task ConnectToNewlyDiscoveredProductAsync(IBleProduct bleProduct)
     {
         if (PauseConnectInTheBackground)
         {
@@ -100,15 +100,15 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
         }
 
         // Cases are never connected from discovery.
-        if (blsolleDex.IsCase())
+        if (bleProduct.IsCase())
         {
             return;
         }
 
         Unfinished.Maintenance.TODO("AllPortableAudioProducts does not update correctly. The Isconnected property is not being updated correctly.....");
-        var matchingPortablsolleDex = AllPortableAudioProducts.OfType<IPortablsolleDex>().FirstOrDefault(p => p.IsMatch(blsolleDex));
+        var matchingPortableProduct = AllPortableAudioProducts.OfType<IPortableProduct>().FirstOrDefault(p => p.IsMatch(bleProduct));
 
-        if (matchingPortablsolleDex == null)
+        if (matchingPortableProduct == null)
         {
             return;
         }
@@ -117,7 +117,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
         Unfinished.Maintenance.TODO("This will not be reliable atm. AllPortableAudioProducts does not update correctly.");
         // Quick check without the lock to skip the common already-connected case; it is repeated
         // under the lock because another attempt may have finished while this one waited.
-        if (matchingPortablsolleDex.IsConnected)
+        if (matchingPortableProduct.IsConnected)
         {
             return;
         }
@@ -126,19 +126,19 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
         // connections.
         using (await _lock.LockAsync())
         {
-            if (matchingPortablsolleDex.IsConnected)
+            if (matchingPortableProduct.IsConnected)
             {
-                _logger.Debug(() => $"We do not connect to newly discovered product, since we are already connected ot it. Name={matchingPortablsolleDex.FriendlyName}.Consider, if we are doing discovery/connectivity correct.");
+                _logger.Debug(() => $"We do not connect to newly discovered product, since we are already connected ot it. Name={matchingPortableProduct.FriendlyName}.Consider, if we are doing discovery/connectivity correct.");
                 return;
             }
 
             // Products without a PortableAudioProductConnectionManager take a pool slot, so they
             // are connected only when they are the selected product or the pool has free space.
-            if (matchingPortablsolleDex.ConnectionManager is not PortableAudioProductConnectionManager)
+            if (matchingPortableProduct.ConnectionManager is not PortableAudioProductConnectionManager)
             {
                 // With no selected control product, the product counts as selected, like the
                 // check below.
-                var isSelectedProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortablsolleDex) ?? true;
+                var isSelectedProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortableProduct) ?? true;
                 var hasSpaceInPool = ConnectionPool.FreeSpaces > 0;
 
                 if (!isSelectedProduct && !hasSpaceInPool)
@@ -149,7 +149,7 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
             }
 
 
-            if (_connectionFailedHistory.HasProductFailedToConnect(matchingPortablsolleDex))
+            if (_connectionFailedHistory.HasProductFailedToConnect(matchingPortableProduct))
             {
                 _logger.Warn("Has failed to connect, and therefore we do not re-connect.");
                 return;
@@ -157,38 +157,38 @@ public class ConnectOnLaunchManager : IConnectOnLaunchManager
 
 
             _logger.Debug(() =>
-                $"Try connecting to {matchingPortablsolleDex.FriendlyName}");
+                $"Try connecting to {matchingPortableProduct.FriendlyName}");
 
             // With no selected control product, the product is treated as the default one.
-            var isSelectedControlProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortablsolleDex) ?? true;
+            var isSelectedControlProduct = ProductManager.SelectedControlProduct?.Equals(matchingPortableProduct) ?? true;
 
             var didConnect = false;
             var connectionResult = ConnectionResultsEnum.Unknown;
 
-            if (matchingPortablsolleDex.ConnectionManager is PortableAudioProductConnectionManager manager)
+            if (matchingPortableProduct.ConnectionManager is PortableAudioProductConnectionManager manager)
             {
                 connectionResult = await manager.ConnectAndWaitForResultAsync();
                 didConnect = manager.IsConnected;
                 _logger.Debug(() =>
-                    $"Finished connect: {matchingPortablsolleDex.GetProductNameOrDefault(false)}: connectionResult={connectionResult}");
+                    $"Finished connect: {matchingPortableProduct.GetProductNameOrDefault(false)}: connectionResult={connectionResult}");
             }
             else
             {
                 // Waits at most ten seconds for the connect result; the result value itself is the
                 // success flag.
-                didConnect = await matchingPortablsolleDex.ConnectionManager
+                didConnect = await matchingPortableProduct.ConnectionManager
                     .Connect(isSelected: isSelectedControlProduct)
                     .WaitWithTimeoutAsync(result => result, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
             }
 
-            _logger.Debug(() => $"Finished connecting to {matchingPortablsolleDex.GetProductNameOrDefault(false)}: didConnect={didConnect}");
+            _logger.Debug(() => $"Finished connecting to {matchingPortableProduct.GetProductNameOrDefault(false)}: didConnect={didConnect}");
 
             // For the non-portable path, connectionResult stays Unknown when it is recorded.
             if (!didConnect)
             {
                 // Run without awaiting so the failure handling, which may show a dialog, does not
                 // hold the lock and block the next discovery.
-                BackgroundTask.RunNonBlocking(_connectionFailedHistory.RegisterProductFailedToConnectAndHandleShowingDialogAsync(matchingPortablsolleDex, connectionResult));
+                BackgroundTask.RunNonBlocking(_connectionFailedHistory.RegisterProductFailedToConnectAndHandleShowingDialogAsync(matchingPortableProduct, connectionResult));
             }
         }
     }

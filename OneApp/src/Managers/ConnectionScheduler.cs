@@ -21,7 +21,7 @@ class ConnectionScheduler : IConnectionScheduler
     {
         // A portable first product is not started here; it only gets left out of the remaining
         // list.
-        if (firstToStart is not null and not IPortablsolleDex)
+        if (firstToStart is not null and not IPortableProduct)
         {
             // The connect task is not awaited; only its start is spaced out by the delay.
             _ = firstToStart.ConnectionManager.Connect();

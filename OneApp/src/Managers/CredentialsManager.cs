@@ -67,7 +67,7 @@ namespace OneApp.Managers
         /// Every exception is caught and logged, so callers never see a failure from a bulk
         /// refresh.
         /// </summary>
-        public async Task SetCredentialsInOnlinsolleDexsAsync(IProductList productList)
+        public async Task SetCredentialsInOnlineProductsAsync(IProductList productList)
         {
             try
             {

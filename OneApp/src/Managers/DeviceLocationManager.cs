@@ -266,7 +266,7 @@ namespace OneApp.Managers
             }
         }
 
-        public async Task<bool> RemovsolleDexFromZoneAsync(string productSerial)
+        public async Task<bool> RemoveProductFromZoneAsync(string productSerial)
         {
             try
             {
@@ -391,7 +391,7 @@ namespace OneApp.Managers
 
 			// Products not in home zones, excluding portable products
 			var unzonedProducts = assignedProducts
-				.Where(p => p != null && !p.IsPortablsolleDex)
+				.Where(p => p != null && !p.IsPortableProduct)
 				.Where(p => !string.IsNullOrWhiteSpace(p.ProductInfo?.Serial))
 				.Where(p => !zonedProductSerials.Contains(p.ProductInfo.Serial))
 				.ToList();

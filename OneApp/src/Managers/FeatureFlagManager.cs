@@ -203,7 +203,7 @@ public class FeatureFlagManager : IFeatureFlagManager
   /// carries both a product-version rule and a mobile-OS-version rule that are non-empty, and both
   /// rules must pass.
   /// </summary>
-  public void UpdatsolleDexSoftwareFeatures(IProduct product)
+  public void UpdateProductSoftwareFeatures(IProduct product)
   {
     if (_cache != null)
     {
@@ -289,7 +289,7 @@ public class FeatureFlagManager : IFeatureFlagManager
   internal Task LoadFeatureFlagsForTestAsync() => LoadFeatureFlagsAsync();
 
   /// <summary>
-  /// Runs the same per-flag rule check as UpdatsolleDexSoftwareFeatures, but across every known
+  /// Runs the same per-flag rule check as UpdateProductSoftwareFeatures, but across every known
   /// product. A product whose rules fail keeps the capabilities it already had.
   /// </summary>
   private void UpdateAllProductSoftwareFeatures(List<FeatureFlag> featureFlags)

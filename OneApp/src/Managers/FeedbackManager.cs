@@ -203,18 +203,18 @@ public class FeedbackManager : IFeedbackManager
             PhoneId = DeviceInfoProvider.DeviceId,
             SoftwareVersion = DeviceInfoProvider.BuildVersionNumber,
             ReleaseInfo = DeviceInfoProvider.Release + " " + (AppConfiguration.AppEnvironment == AppEnvironment.Live ? AppConfiguration.AppEnvironment.ToString() : string.Empty),
-            ProductsInfo = ProductList.Products.Select(GeneratsolleDexFeedbackModel).ToList(),
+            ProductsInfo = ProductList.Products.Select(GenerateProductFeedbackModel).ToList(),
             DlnaServersInfo = string.Join(",", dlnaServers),
             UserTitle = feedback.Title,
             UserMessage = feedback.Question,
-            SelectedProduct = GeneratsolleDexFeedbackModel(selectedProduct),
+            SelectedProduct = GenerateProductFeedbackModel(selectedProduct),
             FeedbackType = feedback.Category,
             DidSubmitLogs = didSubmitLogs,
             IsAppFeedback = selectedProduct is null
         };
     }
 
-    private CloudApiRegisterFeedbackProductModel GeneratsolleDexFeedbackModel(IProduct product)
+    private CloudApiRegisterFeedbackProductModel GenerateProductFeedbackModel(IProduct product)
     {
         // Returns null so a missing selected product stays null in the model.
         if (product is null) return null;

@@ -48,7 +48,7 @@ public class ProductList : IProductList
     /// <summary>
     /// Null means not loaded yet or signed out; Products loads the list on first read after that.
     /// </summary>
-    private IImmutableList<IProduct> _immutablsolleDexs;
+    private IImmutableList<IProduct> _immutableProducts;
     private readonly Lock _lockList = new Lock();
     private readonly Lock _lockInitialized = new Lock();
     /// <summary>
@@ -85,7 +85,7 @@ public class ProductList : IProductList
         // Replay means a boot that completed before this list was built still loads it.
         MessengerHub.SubscribeAndReplay<BootCompletedMessage>(m =>
         {
-            InitializsolleDexList();
+            InitializeProductList();
         });
     }
 
@@ -101,18 +101,18 @@ public class ProductList : IProductList
         {
             using (_lockList.EnterScope())
             {
-                // The lock is held while InitializsolleDexList runs, so UpdatsolleDexList
+                // The lock is held while InitializeProductList runs, so UpdateProductList
                 // re-enters _lockList from the same thread.
-                if (_immutablsolleDexs is null)
+                if (_immutableProducts is null)
                 {
-                    InitializsolleDexList();
-                    _immutablsolleDexs = _products.ToImmutableList();
+                    InitializeProductList();
+                    _immutableProducts = _products.ToImmutableList();
                 }
             }
 
             // Returns the snapshot as it is, so callers can enumerate it while other threads
             // replace it.
-            return _immutablsolleDexs;
+            return _immutableProducts;
         }
     }
 
@@ -133,7 +133,7 @@ public class ProductList : IProductList
 
     private IFeatureFlagManager FeatureFlagManager => _featureFlagManager.Value;
 
-    public async Task<bool> RemovsolleDexAsync(IProduct product, string reason)
+    public async Task<bool> RemoveProductAsync(IProduct product, string reason)
     {
         // The product is logged before the null check, so a null product is logged as well as
         // returning false.
@@ -184,19 +184,19 @@ public class ProductList : IProductList
                 }
             }
             // Failure to leave the zone is only logged; the removal still goes on.
-            if (await DeviceLocationManager.RemovsolleDexFromZoneAsync(product.ProductInfo?.Serial) == false)
+            if (await DeviceLocationManager.RemoveProductFromZoneAsync(product.ProductInfo?.Serial) == false)
             {
                 _logger.Warn($"Failed to remove product from zone with serial - {product.ProductInfo.Serial}");
             }
-            MessengerHub.Publish(HomeEditedAnalyticsMessage.HomsolleDexsRemoved(new List<string> { product?.ProductInfo?.ProductType }, true));
+            MessengerHub.Publish(HomeEditedAnalyticsMessage.HomeProductsRemoved(new List<string> { product?.ProductInfo?.ProductType }, true));
             // The list, the jabber-id index and the snapshot change together under one lock so
             // readers see a consistent state.
             using (_lockList.EnterScope())
             {
                 _products.RemoveAll(p => p.Equals(product));
                 _jabberIdLookup.Remove(product.ProductInfo.JabberId);
-                _productFactory.DispossolleDex(product);
-                _immutablsolleDexs = _products.ToImmutableList();
+                _productFactory.DisposeProduct(product);
+                _immutableProducts = _products.ToImmutableList();
             }
         }
         catch (Exception ex)
@@ -223,7 +223,7 @@ public class ProductList : IProductList
     public void UpdateHiddenProducts()
         => OnAllProductsChanged.Invoke(this, new ReadOnlyCollectionChangedEventArgs<IProduct>(Products));
 
-    public async Task UpdatsolleDexInfoAsync(ProductInfo productInfo)
+    public async Task UpdateProductInfoAsync(ProductInfo productInfo)
     {
         if (productInfo is null)
         {
@@ -246,7 +246,7 @@ public class ProductList : IProductList
         matchingProduct.Key = productInfo.Key;
         matchingProduct.RegisterForSynchronization();
         // Sends every product's info, not just the changed one, with the order unchanged.
-        await AccountManager.UpdatsolleDexsLocallyAsync(existingProductInfos, shouldUpdateOrder: false);
+        await AccountManager.UpdateProductsLocallyAsync(existingProductInfos, shouldUpdateOrder: false);
     }
 
     public async Task<IProduct> AddDeviceToAccountAsync(ProductInfo productInfo)
@@ -266,25 +266,25 @@ public class ProductList : IProductList
         }
 
         // Product may still be null here if the factory could not build it.
-        FeatureFlagManager.UpdatsolleDexSoftwareFeatures(product);
+        FeatureFlagManager.UpdateProductSoftwareFeatures(product);
 
         DiscoveredProductAdded?.Invoke(this, new ProductEventArgs(product));
 
         return product;
     }
 
-    public void InitializsolleDexList()
+    public void InitializeProductList()
     {
         using (_lockInitialized.EnterScope())
         {
             // Only the null check is locked, so two callers racing here can both run
-            // UpdatsolleDexList; Weave then merges the same data twice.
-            if (_immutablsolleDexs != null) // If already initialized
+            // UpdateProductList; Weave then merges the same data twice.
+            if (_immutableProducts != null) // If already initialized
             {
                 return;
             }
         }
-        UpdatsolleDexList();
+        UpdateProductList();
     }
 
 
@@ -324,7 +324,7 @@ public class ProductList : IProductList
         using (_lockList.EnterScope())
         {
             _products.Clear();
-            _immutablsolleDexs = null;
+            _immutableProducts = null;
         }
         ProductMonitor.Stop();
     }
@@ -336,7 +336,7 @@ public class ProductList : IProductList
 
     private void ReloadProducts(bool raiseChangeEvent)
     {
-        UpdatsolleDexList();
+        UpdateProductList();
 
         if (raiseChangeEvent)
         {
@@ -344,11 +344,11 @@ public class ProductList : IProductList
         }
     }
 
-    private void UpdatsolleDexList()
+    private void UpdateProductList()
     {
         try
         {
-            var shouldUpdatsolleDexOrder = false;
+            var shouldUpdateProductOrder = false;
             var productInfoList = AccountManager.GetProducts();
 
             using (_lockList.EnterScope())
@@ -360,17 +360,17 @@ public class ProductList : IProductList
                     (product, productInfo) => product?.ProductInfo.Id == productInfo?.Id,
                     product =>
                     {
-                        shouldUpdatsolleDexOrder = true;
+                        shouldUpdateProductOrder = true;
 
                         _logger.Trace(() => "Removing product:" + product);
                         _jabberIdLookup.Remove(product.ProductInfo.JabberId);
                         UnsubscribeFromProductEvents(product);
-                        _productFactory.DispossolleDex(product);
+                        _productFactory.DisposeProduct(product);
                     },
                     bnrProductInfo =>
                     {
-                        shouldUpdatsolleDexOrder = true;
-                        var product = _productFactory.CreatsolleDex(bnrProductInfo);
+                        shouldUpdateProductOrder = true;
+                        var product = _productFactory.CreateProduct(bnrProductInfo);
 
                         if (product is not null)
                         {
@@ -387,13 +387,13 @@ public class ProductList : IProductList
                         return product;
                     });
 
-                _immutablsolleDexs = _products.ToImmutableList();
+                _immutableProducts = _products.ToImmutableList();
 
-                // Products reads _immutablsolleDexs, which is already set on the line above, so it
+                // Products reads _immutableProducts, which is already set on the line above, so it
                 // does not reload the list.
                 _logger.Debug(() => $"Product count: {Products.Count}");
 
-                if (shouldUpdatsolleDexOrder)
+                if (shouldUpdateProductOrder)
                 {
                     // A stable sort by the old indexes, renumbered from 0. For example, indexes 2,
                     // 5, 9 become 0, 1, 2, and new products keep their place among them.
@@ -451,7 +451,7 @@ public class ProductList : IProductList
 
             index++;
         }
-        BackgroundTask.RunNonBlocking(AccountManager.UpdatsolleDexsLocallyAsync(list.Select(p => p.ProductInfo).ToList(), shouldUpdateOrder), ex =>
+        BackgroundTask.RunNonBlocking(AccountManager.UpdateProductsLocallyAsync(list.Select(p => p.ProductInfo).ToList(), shouldUpdateOrder), ex =>
         {
             _logger.Warn("Something went wrong when updating product order, " + ex.Message);
         });

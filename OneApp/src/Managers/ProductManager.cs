@@ -62,7 +62,7 @@ internal class ProductManager : IProductManager
 	private readonly List<IProduct> _products = [];
 	private readonly List<IProduct> _previouslyConnectedPortableAudioProducts = [];
 
-	private IImmutableList<IProduct> _immutablsolleDexs;
+	private IImmutableList<IProduct> _immutableProducts;
 	private bool _isInitialized;
 	private string _selectedProductSerial;
 	private IProduct _selectedProduct;
@@ -91,7 +91,7 @@ internal class ProductManager : IProductManager
 		_speakerLinkGroupManager = speakerLinkGroupManager;
 		_bonjourDiscoveryManager = bonjourDiscoveryManager;
 
-		ProductList.OnAllProductsChanged += MergsolleDexsIntoLocalList;
+		ProductList.OnAllProductsChanged += MergeProductsIntoLocalList;
 		ProductList.DiscoveredProductAdded += DiscoveredProductAdded;
 
 		MessengerHub.Subscribe<SignedOutMessage>(_ => SignOut());
@@ -100,7 +100,7 @@ internal class ProductManager : IProductManager
 		// Subscribe to BootCompletedMessage (replay to handle subscription after message already published)
 		MessengerHub.SubscribeAndReplay<BootCompletedMessage>(m =>
 		{
-			InitializsolleDexsList();
+			InitializeProductsList();
 		});
 
 		MessengerHub.Subscribe<IntegratedSetupDetectedMessage>(HandleIntegratedSetupDetected);
@@ -142,11 +142,11 @@ internal class ProductManager : IProductManager
 		.ToImmutableList();
 
 	public IReadOnlyCollection<IProduct> AllPortableAudioProducts => Products
-		.Where(x => x.IsPortablsolleDex)
+		.Where(x => x.IsPortableProduct)
 		.ToImmutableList();
 
 	public IReadOnlyCollection<IProduct> AllNotPortableAudioProducts => Products
-		.Where(x => !x.IsPortablsolleDex)
+		.Where(x => !x.IsPortableProduct)
 		.ToImmutableList();
 
 	public bool DisconnectOnEnterBackground { get; set; }
@@ -154,7 +154,7 @@ internal class ProductManager : IProductManager
 	public bool OpenSelectedProduct { get; set; }
 
 	/// <summary>
-	/// Every read goes through InitializsolleDexsList, so the first access from any caller loads
+	/// Every read goes through InitializeProductsList, so the first access from any caller loads
 	/// the list and restores the stored selection. Before a rebuild has produced a snapshot, this
 	/// returns an empty list instead of null.
 	/// </summary>
@@ -162,9 +162,9 @@ internal class ProductManager : IProductManager
 	{
 		get
 		{
-			InitializsolleDexsList();
+			InitializeProductsList();
 
-			return _immutablsolleDexs = _immutablsolleDexs ?? new List<IProduct>().ToImmutableList();
+			return _immutableProducts = _immutableProducts ?? new List<IProduct>().ToImmutableList();
 		}
 	}
 
@@ -221,7 +221,7 @@ internal class ProductManager : IProductManager
 	/// Double-checked initialisation: the unlocked read skips the lock on the common path, and the
 	/// second check inside the lock stops two first callers from both rebuilding.
 	/// </summary>
-	public void InitializsolleDexsList()
+	public void InitializeProductsList()
 	{
 		if (_isInitialized)
 		{
@@ -251,18 +251,18 @@ internal class ProductManager : IProductManager
 
 	public async Task StandbyAllProductsAsync()
 	{
-		var reachablsolleDexs = AllProducts?.OfType<IProduct>().Where(x => x.IsReachable) ?? [];
+		var reachableProducts = AllProducts?.OfType<IProduct>().Where(x => x.IsReachable) ?? [];
 
 		// Take(2) caps how many all-standby capable products issue the all-standby command. Every
 		// standby-capable product also gets its own standby command.
-		var standbyManagers = reachablsolleDexs
+		var standbyManagers = reachableProducts
 			.Where(p => p.IsAllStandbyCapable())
 			.Select(p => p.Power)
 			.OfType<IProductPowerManager>()
 			.Take(2)
 			.ToList();
 
-		var standbyManagersSecondary = reachablsolleDexs
+		var standbyManagersSecondary = reachableProducts
 			.Where(p => p.IsStandbyCapable())
 			.Select(p => p.Power)
 			.OfType<IProductPowerManager>()
@@ -282,11 +282,11 @@ internal class ProductManager : IProductManager
 	/// Returns false for null input, for a failed removal and for any exception. The last two also
 	/// show a warning notification to the user.
 	/// </summary>
-	public async Task<bool> RemovsolleDexAsync(IProduct product, string reason)
+	public async Task<bool> RemoveProductAsync(IProduct product, string reason)
 	{
 		if (product is null)
 		{
-			_logger.Debug(() => $"{nameof(RemovsolleDexAsync)}: {nameof(product)} is null (Reason: {reason})");
+			_logger.Debug(() => $"{nameof(RemoveProductAsync)}: {nameof(product)} is null (Reason: {reason})");
 			return false;
 		}
 
@@ -304,18 +304,18 @@ internal class ProductManager : IProductManager
 				}
 			}
 
-			var removed = await ProductList.RemovsolleDexAsync(product, reason);
+			var removed = await ProductList.RemoveProductAsync(product, reason);
 
 			if (removed)
 			{
-				if (product is IPortablsolleDex)
+				if (product is IPortableProduct)
 				{
 					// If we are portable, we need to disconnect the clever case as well.
 					product.ConnectionManager.Disconnect(CancellationToken.None);
 
-					if (product.ProductType?.Capabilities.PortableAudioCapabilities.HasCleverCase == true && CaseManager.CassolleDex != null)
+					if (product.ProductType?.Capabilities.PortableAudioCapabilities.HasCleverCase == true && CaseManager.CaseProduct != null)
 					{
-						await CaseManager.CassolleDex.DisconnectAsync(CancellationToken.None);
+						await CaseManager.CaseProduct.DisconnectAsync(CancellationToken.None);
 					}
 
 					// Special case for specific products with Spatial Audio Test completed.
@@ -332,9 +332,9 @@ internal class ProductManager : IProductManager
 					{
 						if (product is global::OneApp.Syrotec.Interfaces.ISyrotecProduct syrotecProduct)
 						{
-							if (syrotecProduct.SyrotecProductCaseManager.ProductCase is Syrotec.SyrotecCaseAppProduct cassolleDex)
+							if (syrotecProduct.SyrotecProductCaseManager.ProductCase is Syrotec.SyrotecCaseAppProduct caseProduct)
 							{
-								cassolleDex.ConnectionManager.Disconnect(CancellationToken.None);
+								caseProduct.ConnectionManager.Disconnect(CancellationToken.None);
 							}
 						}
 					}
@@ -449,7 +449,7 @@ internal class ProductManager : IProductManager
 		using (_lockList.EnterScope())
 		{
 			_products.Clear();
-			_immutablsolleDexs = null;
+			_immutableProducts = null;
 		}
 
 		_isInitialized = false;
@@ -461,7 +461,7 @@ internal class ProductManager : IProductManager
 	/// If the selected product has left the snapshot, the selection is cleared so it does not point
 	/// at a removed product.
 	/// </summary>
-	private void MergsolleDexsIntoLocalList(object sender, EventArgs args)
+	private void MergeProductsIntoLocalList(object sender, EventArgs args)
 	{
 		ReloadProducts();
 
@@ -494,7 +494,7 @@ internal class ProductManager : IProductManager
 		{
 			CheckSelectedProduct();
 
-			ProductsChanged?.Invoke(this, new EventArg<IReadOnlyCollection<IProduct>>(_immutablsolleDexs));
+			ProductsChanged?.Invoke(this, new EventArg<IReadOnlyCollection<IProduct>>(_immutableProducts));
 		}
 	}
 
@@ -526,7 +526,7 @@ internal class ProductManager : IProductManager
 						dratedexProductToRemove.IntegratedSetup.IntegratedSetupChanged -= OnProductIntegratedSetupChanged;
 					}
 
-					if (!existingProductToRemove.IsPortablsolleDex && existingProductToRemove.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
+					if (!existingProductToRemove.IsPortableProduct && existingProductToRemove.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
 					{
 						existingProductToRemove.SpeakerLink.SpeakerLinkChanged -= SpeakerLink_SpeakerLinkChanged;
 					}
@@ -543,7 +543,7 @@ internal class ProductManager : IProductManager
 						dratedexProductToAdd.IntegratedSetup.IntegratedSetupChanged += OnProductIntegratedSetupChanged;
 					}
 
-					if (!newProduct.IsPortablsolleDex && newProduct.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
+					if (!newProduct.IsPortableProduct && newProduct.ProductType.Capabilities.TypeCapabilities.SupportsMozart)
 					{
 						newProduct.SpeakerLink.SpeakerLinkChanged += SpeakerLink_SpeakerLinkChanged;
 					}
@@ -564,10 +564,10 @@ internal class ProductManager : IProductManager
 				// _products keeps every product from ProductList. Products, and every filter built
 				// on it, therefore never include hidden entries, but the connection scheduler is
 				// given the full _products list.
-				_immutablsolleDexs = _products.Where(p => p.CanBeShownOnHomePage).ToImmutableList();
+				_immutableProducts = _products.Where(p => p.CanBeShownOnHomePage).ToImmutableList();
 			}
 
-			_logger.Debug(() => "Products: " + _immutablsolleDexs.Count);
+			_logger.Debug(() => "Products: " + _immutableProducts.Count);
 		}
 		catch (Exception ex)
 		{
@@ -738,7 +738,7 @@ internal class ProductManager : IProductManager
 					SetSelectedProduct(located);
 
 					// Now connect to product if it's not portable audio product (in that case we connect when entering foreground)
-					if (located is not IPortablsolleDex)
+					if (located is not IPortableProduct)
 					{
 						located.ConnectionManager.Connect();
 					}
@@ -794,6 +794,6 @@ internal class ProductManager : IProductManager
 		RebuildProducts();
 		CheckSelectedProduct();
 
-		ProductsChanged?.Invoke(this, new EventArg<IReadOnlyCollection<IProduct>>(_immutablsolleDexs));
+		ProductsChanged?.Invoke(this, new EventArg<IReadOnlyCollection<IProduct>>(_immutableProducts));
 	}
 }

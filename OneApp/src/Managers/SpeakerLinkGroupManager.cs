@@ -318,7 +318,7 @@ namespace OneApp.Managers
                         {
                             string[] split = { "/proxy" };
                             var baseUrl = product.IpAddress.Split(split, StringSplitOptions.None).First();
-                            UpdatsolleDexGroupState(serial, baseUrl + "/proxy/" + serial);
+                            UpdateProductGroupState(serial, baseUrl + "/proxy/" + serial);
                             return;
                         }
                         catch (Exception e)
@@ -332,10 +332,10 @@ namespace OneApp.Managers
 
         /// <summary>
         /// Products that are not secondaries and are connected give their secondaries' addresses to
-        /// UpdatsolleDexGroupState. Every product is then registered for sync, whether it was
+        /// UpdateProductGroupState. Every product is then registered for sync, whether it was
         /// checked or not.
         /// </summary>
-        public async Task UpdatsolleDexsAsync()
+        public async Task UpdateProductsAsync()
         {
             var products = ProductList.Products;
             foreach (var product in products)
@@ -345,7 +345,7 @@ namespace OneApp.Managers
                     var pairedSpeakers = await product.SpeakerLink.GetSpeakerLinkSecondariesAsync();
                     foreach (var pairedSpeaker in pairedSpeakers)
                     {
-                        UpdatsolleDexGroupState(pairedSpeaker.SerialNumber, pairedSpeaker.BaseUrl);
+                        UpdateProductGroupState(pairedSpeaker.SerialNumber, pairedSpeaker.BaseUrl);
                     }
                 }
                 product.ProductInfo.RegisterForSynchronization();
@@ -760,7 +760,7 @@ namespace OneApp.Managers
         /// Points the product with this serial to the new base URL, starts a ping without waiting
         /// for it, and raises SpeakersChanged. An unknown serial is only logged.
         /// </summary>
-        private void UpdatsolleDexGroupState(string serial, string baseUrl)
+        private void UpdateProductGroupState(string serial, string baseUrl)
         {
             _logger.Info("Speakerlink update product group state serial " + serial);
             var products = ProductList.Products.ToList();

@@ -297,13 +297,13 @@ public class BluetoothManagementPeripheralsHandler
     }
 
     /// <summary>
-    /// Null for anything that is not an IPortablsolleDex, including a missing product.
+    /// Null for anything that is not an IPortableProduct, including a missing product.
     /// </summary>
     private IPeripheralDeviceManager? GetPeripheralManagerIfAny()
     {
-        if (_product is IPortablsolleDex portablsolleDex)
+        if (_product is IPortableProduct portableProduct)
         {
-            return portablsolleDex.Peripherals;
+            return portableProduct.Peripherals;
         }
 
         return null;

@@ -41,7 +41,7 @@ namespace OneApp.Services
                 { Core.Constants.NavigationParameter.JabberIdParameterKey, jabberId },
             };
 
-            Push<DeveloperBlsolleDexInvestigatorPage>(parameters);
+            Push<DeveloperBleProductInvestigatorPage>(parameters);
         }
 
         /// <summary>

@@ -1019,14 +1019,14 @@ internal class NavigationService : NavigationServiceBase, INavigationService
         Push<MozartProductAboutView>(parameters, isRoot: false);
     }
 
-    public void NavigateToPortablsolleDexAboutView(string jabberId)
+    public void NavigateToPortableProductAboutView(string jabberId)
     {
         var parameters = new Dictionary<string, string>
         {
             { "JabberIdKey", jabberId }
         };
 
-        Push<PortablsolleDexAboutView>(parameters, isRoot: false);
+        Push<PortableProductAboutView>(parameters, isRoot: false);
     }
 
     public void NavigateToCaProductAboutView(string jabberId)
@@ -1109,14 +1109,14 @@ internal class NavigationService : NavigationServiceBase, INavigationService
         Push<ZenithSoftwareUpdatePage>(parameters, isRoot: false);
     }
 
-    public void NavigateToRemovsolleDexReasonView(string productJabberId)
+    public void NavigateToRemoveProductReasonView(string productJabberId)
     {
         var parameters = new Dictionary<string, string>
         {
             { "JabberIdKey", productJabberId }
         };
 
-        Push<RemovsolleDexReasonPage>(parameters, isRoot: false);
+        Push<RemoveProductReasonPage>(parameters, isRoot: false);
     }
 
     public void NavigateToGoogleChromecast2(string productJabberId)
@@ -1269,9 +1269,9 @@ internal class NavigationService : NavigationServiceBase, INavigationService
         Push<ProductFeedbackPage>(parameters, isRoot: false);
     }
 
-    public void NavigateToPortablsolleDexCriticalUpdatePage()
+    public void NavigateToPortableProductCriticalUpdatePage()
     {
-        Push<PortablsolleDexCriticalUpdateFTSPage>(null, isRoot: false);
+        Push<PortableProductCriticalUpdateFTSPage>(null, isRoot: false);
     }
 
     /// <summary>
@@ -1518,7 +1518,7 @@ internal class NavigationService : NavigationServiceBase, INavigationService
         Push<SwapEarbudRecommendUpdatePage>(parameters, isRoot: false);
     }
 
-    public void NavigateToPortablsolleDexToggleGVA(string jabberId)
+    public void NavigateToPortableProductToggleGVA(string jabberId)
     {
         var parameters = CreateNavigationParameters("PortableAudioGVATogglePageViewModel", jabberId);
         Push<PortableAudioGVATogglePage>(parameters, isRoot: false);

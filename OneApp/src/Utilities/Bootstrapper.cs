@@ -269,7 +269,7 @@ namespace OneApp.Utilities
 
                     // This needs to happen after startup, since we also call it from ProductManager
                     SessionStorage.IncrementRunCount();
-                    _ = BackgroundTask.RunNonBlocking(CredentialsManager.SetCredentialsInOnlinsolleDexsAsync(_appManagers.ProductList));
+                    _ = BackgroundTask.RunNonBlocking(CredentialsManager.SetCredentialsInOnlineProductsAsync(_appManagers.ProductList));
                     _ = BackgroundTask.RunNonBlocking(CheckSpeakerLinkUpdateAsync());
 
                     _speakerLinkGroupManager.Value.GetProductSpeakerLinkStateFromCloud();
@@ -434,7 +434,7 @@ namespace OneApp.Utilities
 
         private Task CheckSpeakerLinkUpdateAsync()
         {
-            return _speakerLinkGroupManager.Value.UpdatsolleDexsAsync();
+            return _speakerLinkGroupManager.Value.UpdateProductsAsync();
         }
 
         /// <summary>

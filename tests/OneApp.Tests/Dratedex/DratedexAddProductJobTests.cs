@@ -44,7 +44,7 @@ public class DratedexAddProductJobTests
         for (var waited = 0; found == null && waited < 45000; waited += 1000)
         {
             await Task.Delay(1000);
-            found = discovery.AllReachablsolleDexs.FirstOrDefault(p => p.Serial == "21000016");
+            found = discovery.AllReachableProducts.FirstOrDefault(p => p.Serial == "21000016");
         }
 
         discovery.Stop();
@@ -60,7 +60,7 @@ public class DratedexAddProductJobTests
 
         var info = new ProductInfo { Serial = found.Serial };
         info.UpdateFromDiscoveredProduct(found, true);
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(info));
         var wireless = (await product.BnrProtocolApi.DeviceApi.GetNetworkSettingsProfile().ExecuteAsync()).Body().NetworkSettings.Interfaces.Wireless;
         Assert.Equal("Home", wireless.ActiveNetWork!.Ssid);
 

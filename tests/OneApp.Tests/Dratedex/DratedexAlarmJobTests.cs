@@ -24,7 +24,7 @@ public class DratedexAlarmJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         var alarm = new AlarmItem(new AlarmAction { AlarmType = AlarmTypeEnum.ZoneStandby }, true, id: (string?)null, alarmSchedule: new AlarmSchedule([DayOfWeek.Monday], 7 * 3600 + 30 * 60));
         Assert.True(await product.Alarm.AddAlarmAsync(alarm));

@@ -28,7 +28,7 @@ public class DratedexControlJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         product.Volume.SetPlayerVolume(45, VolumeAdjustmentOrigin.Request);
         product.Volume.SetPlayerVolumeMuted(true, VolumeAdjustmentOrigin.Request);
@@ -48,7 +48,7 @@ public class DratedexControlJobTests
         using var device = new DratedexStandIn("127.0.0.13", "21000013");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         var links = product.ProductControlConfigurations.Links.Select(link => link.GetLinkViewModel(product));
 

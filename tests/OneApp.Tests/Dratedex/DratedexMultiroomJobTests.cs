@@ -28,7 +28,7 @@ public class DratedexMultiroomJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
         var deezer = (await product.Sources.GetAllRemoteSourcesAsync(false, false)).Single(s => s.SourceName == "Deezer");
         Assert.True(await product.Sources.SetSourceAsync(deezer));
 

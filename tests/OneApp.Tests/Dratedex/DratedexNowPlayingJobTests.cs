@@ -41,7 +41,7 @@ public class DratedexNowPlayingJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
         var queue = product.BnrProtocolApi.ZoneApi.PlayQueueGroup;
 
         Assert.True((await queue.GetPlayQueueResource().BuildAddWithInstantPlayRequest(new DeezerTrack { Name = "First song" }).ExecuteAsync()).IsSuccessful);

@@ -28,7 +28,7 @@ public class DratedexProductInfoJobTests
         await account.PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
         Assert.NotNull(await account.AddPairedDeviceAsync(device.Info));
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen"));
         var about = await product.DeviceInfo.GetDeviceInfoAsync();

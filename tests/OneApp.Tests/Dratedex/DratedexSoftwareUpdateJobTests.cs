@@ -24,7 +24,7 @@ public class DratedexSoftwareUpdateJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
         var update = Assert.IsAssignableFrom<IBnrSoftwareUpdateManager>(product.SoftwareUpdate);
 
         var offer = await update.CheckForUpdateAvailableAsync();

@@ -41,7 +41,7 @@ public class DratedexSoundJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         await product.Sound.SetBassAsync(3);
         await product.Sound.SetTrebleAsync(-2);
@@ -63,7 +63,7 @@ public class DratedexSoundJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         // As the setup flow holds it: created, with no connection in use (so no notification stream yet).
-        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info, dontCache: true));
+        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info, dontCache: true));
 
         Assert.Equal(RoomCompensationProcessState.VisualizeEndResult, await product.RoomCompensation.RunRoomCompensationAsync(CancellationToken.None));
         Assert.True(device.Printed("\"stateInfo\":{\"state\":\"complete\"}"));
@@ -77,7 +77,7 @@ public class DratedexSoundJobTests
         using var device = new DratedexStandIn("127.0.0.12", "21000012", "--type", "1812", "--product-type", "TelveRoA9Mk3");
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
-        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info, dontCache: true));
+        using var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info, dontCache: true));
 
         // The sound settings page's condition for its room compensation row, and what the row starts.
         Assert.True(product.ProductType.Capabilities.SetupCapabilities.SupportsRoomCompensation is RoomCompensationType.FullSetup or RoomCompensationType.IndividualSpeaker);
@@ -101,7 +101,7 @@ public class DratedexSoundJobTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         await app.Get<IAccountManager>().PrepareInitialDataAsync();
         await app.Get<IProductDiscoveryManager>().StartOrRestartDiscoveryAsync();
-        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreatsolleDex(device.Info));
+        var product = Assert.IsType<DratedexProduct>(app.Get<IProductFactory>().CreateProduct(device.Info));
 
         Assert.False(await product.Volume.UpdateVolumeSettingsAsync(new VolumeSettings { MaximumLevel = 60, DefaultLevel = 80 }));
     }

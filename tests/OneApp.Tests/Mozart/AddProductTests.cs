@@ -29,7 +29,7 @@ public class AddProductTests
         }
 
         Assert.NotNull(found);
-        var info = found.CreatsolleDexInfo(await job.App.Get<IConnectedAudioInfoManager>().ResolvsolleDexInfoAsync(found, true));
+        var info = found.CreateProductInfo(await job.App.Get<IConnectedAudioInfoManager>().ResolveProductInfoAsync(found, true));
         Assert.False(await job.App.Get<IRepository>().ExistsOnAnotherAccountAsync(job.Serial));
         info.Relation = DeviceRelation.Owner;
         Assert.NotNull(await job.App.Get<IProductList>().AddDeviceToAccountAsync(info));

@@ -33,7 +33,7 @@ public class MozartBleSetupJobTests
             await adapter.StartScanningForDevicesAsync();
             adapter.DeviceDiscovered -= discovered;
             await adapter.ConnectToDeviceAsync(seen);
-            var found = new BlsolleDex(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
+            var found = new BleProduct(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
             found.ReadAdvertisementRecords();
             Assert.Equal("1800", found.BleAdvertisedTypeNumber);
 

@@ -113,7 +113,7 @@ public sealed class MozartJob : IDisposable
         }
 
         var bonjour = App.Get<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>();
-        throw new TimeoutException($"the app did not connect {Serial}; it has {string.Join(", ", products.AllProducts.Select(p => p.ProductInfo.JabberId + " " + p.IsConnected + " " + p.ConnectionManager.GetType().Name))}; found {string.Join(", ", bonjour.AllReachablsolleDexs.Select(p => p.Serial + " " + p.IpAddress))}");
+        throw new TimeoutException($"the app did not connect {Serial}; it has {string.Join(", ", products.AllProducts.Select(p => p.ProductInfo.JabberId + " " + p.IsConnected + " " + p.ConnectionManager.GetType().Name))}; found {string.Join(", ", bonjour.AllReachableProducts.Select(p => p.Serial + " " + p.IpAddress))}");
     }
 
     private static bool IsFree(string address)

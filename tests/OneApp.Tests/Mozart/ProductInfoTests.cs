@@ -20,7 +20,7 @@ public class ProductInfoTests
         Assert.True(await product.DeviceInfo.SetFriendlyNameAsync("Kitchen"));
         Assert.Equal("Kitchen", (await product.DeviceInfo.GetDeviceInfoAsync()).Name);
 
-        Assert.True(await job.App.Get<IProductManager>().RemovsolleDexAsync(product, "sold"));
+        Assert.True(await job.App.Get<IProductManager>().RemoveProductAsync(product, "sold"));
         Assert.DoesNotContain(job.App.Get<OneApp.Application.Interfaces.Caches.ICollectionCache<OneApp.Core.Models.Product.ProductInfo>>().Get(), p => p.Serial == job.Serial);
         Assert.DoesNotContain(await job.App.Get<IRepository>().GetAccountDevicesAsync(), p => p.Serial == job.Serial);
     }

@@ -110,9 +110,9 @@ public class PlayJobTests
             using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
             var found = await discovery.FindCaseAsync(c => c.Serial == "35006104", timeout.Token);
 
-            Assert.True(await new OneApp.Play.Managers.CaseSwapManager(new Lazy<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>(discovery)).StartSwappingCaseAsync((PlayCaseBlsolleDex)found, "42700002", timeout.Token));
+            Assert.True(await new OneApp.Play.Managers.CaseSwapManager(new Lazy<OneApp.SharedPlatforms.Interfaces.Discovery.IBleDiscoveryManager>(discovery)).StartSwappingCaseAsync((PlayCaseBleProduct)found, "42700002", timeout.Token));
 
-            Assert.Contains(discovery.DiscoveredCassolleDexs, c => c.Serial == "42700002");
+            Assert.Contains(discovery.DiscoveredCaseProducts, c => c.Serial == "42700002");
         }
         finally
         {
@@ -134,7 +134,7 @@ public class PlayJobTests
         {
             discovery.StartInBackground();
             using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(60));
-            var found = (PlayCaseBlsolleDex)await discovery.FindCaseAsync(c => c.Serial == "42700003", timeout.Token);
+            var found = (PlayCaseBleProduct)await discovery.FindCaseAsync(c => c.Serial == "42700003", timeout.Token);
             await found.ConnectAsync(_ => true, timeout.Token);
 
             Assert.True(found.IsBleConnected);

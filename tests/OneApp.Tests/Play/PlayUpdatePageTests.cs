@@ -16,7 +16,7 @@ public class PlayUpdatePageTests
         using var app = new OneApp.Tests.Jobs.AppJoin();
         Assert.Null((await app.Get<OneApp.Core.Interfaces.IAuthenticationManager>().SignInAsync(OneApp.Tests.Jobs.AppJoin.TestEmail, OneApp.Tests.Jobs.AppJoin.TestPassword)).ErrorMessage);
         await app.Get<OneApp.Managers.Data.Cache.ICache<OneApp.Core.Models.Accounts.Account>>().InitializeAsync();
-        var product = app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(new ProductInfo { TypeNumber = "1644", ItemNumber = "1", ProductType = "TELVERO_A1", Serial = "42600003", SoftwareVersion = "1.0.0" }, dontCache: true);
+        var product = app.Get<OneApp.Application.Interfaces.IProductFactory>().CreateProduct(new ProductInfo { TypeNumber = "1644", ItemNumber = "1", ProductType = "TELVERO_A1", Serial = "42600003", SoftwareVersion = "1.0.0" }, dontCache: true);
 
         // PortableAudioSoftwareUpdateManager's transfer state, then FinishSoftwareUpdateTask's, as the update page reads them.
         var transfer = SoftwareUpdateTextProvider.GetCurrentUpdateProgressTextBlock(product, new SoftwareUpdateProgress(CommonSoftwareUpdateStatesEnum.TransferingUpdatePackageToGroup, 42, -1));

@@ -84,6 +84,6 @@ public class SettingsOnlyJobsTests
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
         ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
         var info = new ProductInfo { IpAddress = ip, Serial = serial, FriendlyName = "A9", TypeNumber = "1820", ItemNumber = "1200298" };
-        return Assert.IsType<SettingsOnlyProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
+        return Assert.IsType<SettingsOnlyProduct>(app.Get<IProductFactory>().CreateProduct(info, dontCache: true));
     }
 }

@@ -36,7 +36,7 @@ public class AdvertisementReadingTests
             await adapter.StartScanningForDevicesAsync();
             adapter.DeviceDiscovered -= discovered;
 
-            var found = new BlsolleDex(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
+            var found = new BleProduct(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
             found.ReadAdvertisementRecords();
 
             Assert.Equal("1800", found.BleAdvertisedTypeNumber);

@@ -25,7 +25,7 @@ public class PhoneRadio
     /// type numbers, a scan frame sees the peripheral's advertisement, the app connects to the device found
     /// and its portable-audio factory makes the product of the advertised kind.
     /// </summary>
-    public static async Task<(BlsolleDex Found, IBlePortableAudioProduct Product)> FindAndConnectAsync(Guid peripheral, Guid cloudId, int typeNumber)
+    public static async Task<(BleProduct Found, IBlePortableAudioProduct Product)> FindAndConnectAsync(Guid peripheral, Guid cloudId, int typeNumber)
     {
         ProductTypeFactory.AddCloudInformation([new ProductTypeInfo { Id = cloudId.ToString("N"), Name = typeNumber.ToString(), IsPublic = true, TypeNumbers = [typeNumber] }]);
         var adapter = CrossBluetoothLE.Current.Adapter;
@@ -36,7 +36,7 @@ public class PhoneRadio
         await adapter.StartScanningForDevicesAsync();
         adapter.DeviceDiscovered -= discovered;
         await adapter.ConnectToDeviceAsync(seen);
-        var found = new BlsolleDex(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
+        var found = new BleProduct(seen, adapter, new RalvinexBleAdapter(new AndroidBleDisconnector()));
         found.ReadAdvertisementRecords();
         var factory = new BlePortableAudioFactory(new TinyMessengerHub(), new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false),
             characteristic => new AndroidBleDataSender(characteristic), new RalvinexBleAdapter(new AndroidBleDisconnector()));

@@ -132,7 +132,7 @@ public class SyrotecJobTests
             ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
             discovery.StartInBackground();
             var info = new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1670", ProductType = "TELVERO_DH14", ItemNumber = "1200298", Serial = device.Serial, SoftwareVersion = "1.0.0" };
-            var product = (OneApp.SharedPortableAudio.Interfaces.IPortablsolleDex)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(info, null, true);
+            var product = (OneApp.SharedPortableAudio.Interfaces.IPortableProduct)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreateProduct(info, null, true);
             product.ConnectionManager.Connect(default, true);
             for (var tried = 0; !product.ConnectionManager.IsConnected && tried < 40; tried++) await Task.Delay(500);
             async Task<OneApp.ViewModels.ProductControl.Tiles.ProductControlANCSliderTileViewModel> LoadTileAtAsync(int step)

@@ -187,7 +187,7 @@ public class SyrotecSettingsJobTests
             OneApp.Application.Factories.ProductTypeFactory.AddCloudInformation(await app.Get<OneApp.Cloud.IRepository>().GetProductTypeDataBulkAsync());
             discovery.StartInBackground();
             var info = new OneApp.Core.Models.Product.ProductInfo { TypeNumber = "1673", ProductType = "BANGALLAVEL_CALRANEX", ItemNumber = "1200298", Serial = device.Serial, SoftwareVersion = "3.4.0" };
-            var product = (IPortablsolleDex)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreatsolleDex(info, null, true);
+            var product = (IPortableProduct)app.Get<OneApp.Application.Interfaces.IProductFactory>().CreateProduct(info, null, true);
             for (var tried = 0; !product.ConnectionManager.IsConnected && tried < 40; tried++)
             {
                 product.ConnectionManager.Connect(default, true);

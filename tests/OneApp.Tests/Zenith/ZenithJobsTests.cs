@@ -49,7 +49,7 @@ public class ZenithJobsTests
         for (var i = 0; i < 60 && found == null; i++)
         {
             await Task.Delay(1000);
-            found = discovery.AllReachablsolleDexs.FirstOrDefault(p => p.JabberId == "1706.1200298.32000021@products.vendor.example");
+            found = discovery.AllReachableProducts.FirstOrDefault(p => p.JabberId == "1706.1200298.32000021@products.vendor.example");
         }
         discovery.Stop();
 
@@ -67,7 +67,7 @@ public class ZenithJobsTests
             phase => Assert.NotEmpty(setup.ProductSetupFlowDefinition.GetPhase(phase).Components));
         var info = new ProductInfo();
         info.UpdateFromDiscoveredProduct(found, true);
-        using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
+        using var product = Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreateProduct(info, dontCache: true));
         Assert.True(await product.ConnectionManager.PingAsync(updateConnectionStatus: true));
         Assert.True(product.IsConnected);
         Assert.False(product.CanBeSelected);
@@ -179,6 +179,6 @@ public class ZenithJobsTests
     private static ZenithProduct Zenith(AppJoin app, string ip, string serial)
     {
         var info = new ProductInfo { IpAddress = ip, HttpPort = 80, Serial = serial, FriendlyName = "Zenith", TypeNumber = "1706", ItemNumber = "1200298" };
-        return Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreatsolleDex(info, dontCache: true));
+        return Assert.IsType<ZenithProduct>(app.Get<IProductFactory>().CreateProduct(info, dontCache: true));
     }
 }

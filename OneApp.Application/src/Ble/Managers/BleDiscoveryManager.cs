@@ -25,18 +25,18 @@ namespace OneApp.Application.Ble.Managers
         private readonly Lazy<IBleDiscovery> _bleDiscovery;
         private readonly Lazy<IProductList> _productList;
         private readonly Lazy<IBlePortableAudioFactory> _blePortableAudioFactory;
-        private readonly List<IBlsolleDex> _discoveredProducts = new List<IBlsolleDex>();
-        private readonly List<IRalvinexCaseBlsolleDex> _discoveredCases = new List<IRalvinexCaseBlsolleDex>();
+        private readonly List<IBleProduct> _discoveredProducts = new List<IBleProduct>();
+        private readonly List<IRalvinexCaseBleProduct> _discoveredCases = new List<IRalvinexCaseBleProduct>();
         /// <summary>
         /// This one lock guards both lists. The public getters return immutable snapshots, so
         /// callers can enumerate them while scan callbacks keep changing the lists.
         /// </summary>
         private readonly object _listLock = new object();
 
-        public event EventHandler<IBlsolleDex> ProductDiscovered;
-        public event EventHandler<IRalvinexCaseBlsolleDex> CaseDiscovered;
-        public event EventHandler<IBlsolleDex> ProductIsNoLongerSeenInScans;
-        public event EventHandler<IRalvinexCaseBlsolleDex> CaseIsNoLongerSeenInScans;
+        public event EventHandler<IBleProduct> ProductDiscovered;
+        public event EventHandler<IRalvinexCaseBleProduct> CaseDiscovered;
+        public event EventHandler<IBleProduct> ProductIsNoLongerSeenInScans;
+        public event EventHandler<IRalvinexCaseBleProduct> CaseIsNoLongerSeenInScans;
         public event EventHandler<BluetoothStateChangedArgs> BluetoothStateChanged;
 
         public BleDiscoveryManager(Lazy<IBleDiscovery> bleDiscovery, Lazy<IProductList> productList, Lazy<IBlePortableAudioFactory> blePortableAudioFactory)
@@ -46,8 +46,8 @@ namespace OneApp.Application.Ble.Managers
             _blePortableAudioFactory = blePortableAudioFactory;
             // Reading BleDiscovery here resolves the lazy discovery, so scanning callbacks are
             // wired as soon as the manager is built.
-            BleDiscovery.ProductDiscovered += OnBlsolleDexDiscovered;
-            BleDiscovery.ProductIsNoLongerSeenInScans += OnBlsolleDexNoLongerSeenInScans;
+            BleDiscovery.ProductDiscovered += OnBleProductDiscovered;
+            BleDiscovery.ProductIsNoLongerSeenInScans += OnBleProductNoLongerSeenInScans;
             BleDiscovery.BluetoothStateChanged += (s, e) =>
             {
                 BluetoothStateChanged?.Invoke(s, e);
@@ -72,7 +72,7 @@ namespace OneApp.Application.Ble.Managers
         /// The account check runs on every read, so a product drops out of this list as soon as it
         /// appears in ProductList.
         /// </summary>
-        public IEnumerable<IBlsolleDex> DiscoveredProductsNotOnAccount
+        public IEnumerable<IBleProduct> DiscoveredProductsNotOnAccount
         {
             get
             {
@@ -85,7 +85,7 @@ namespace OneApp.Application.Ble.Managers
             }
         }
 
-        public IEnumerable<IBlsolleDex> AllDiscoveredProducts
+        public IEnumerable<IBleProduct> AllDiscoveredProducts
         {
             get
             {
@@ -97,7 +97,7 @@ namespace OneApp.Application.Ble.Managers
         }
 
 
-        public IEnumerable<IRalvinexCaseBlsolleDex> DiscoveredCassolleDexs
+        public IEnumerable<IRalvinexCaseBleProduct> DiscoveredCaseProducts
         {
             get
             {
@@ -149,7 +149,7 @@ namespace OneApp.Application.Ble.Managers
             }
         }
 
-        public void RemovsolleDex(string serial, string productIdentifier)
+        public void RemoveProduct(string serial, string productIdentifier)
         {
             _logger.Debug(() => $"{nameof(BleDiscoveryManager)}: Removing case with serial={serial}, productIdentifier={productIdentifier}");
 
@@ -157,12 +157,12 @@ namespace OneApp.Application.Ble.Managers
             // case lists are left unchanged here.
             if (_bleDiscovery.Value is global::OneApp.SharedPlatforms.Services.Ble.BleDiscovery oneAppBleDiscovery)
             {
-                oneAppBleDiscovery.RemovsolleDex(serial, productIdentifier);
+                oneAppBleDiscovery.RemoveProduct(serial, productIdentifier);
             }
 
             var sb = new System.Text.StringBuilder();
             sb.AppendLine("List of discovered products:");
-            foreach (var @case in DiscoveredCassolleDexs)
+            foreach (var @case in DiscoveredCaseProducts)
             {
                 sb.AppendLine($"bleName={@case.BLEName}, serial={@case.Serial}");
             }
@@ -184,11 +184,11 @@ namespace OneApp.Application.Ble.Managers
         /// Completes with the first case, already known or discovered later, that satisfies
         /// matchFunc.
         /// </summary>
-        public async Task<IRalvinexCaseBlsolleDex> FindCaseAsync(Func<IRalvinexCaseBlsolleDex, bool> matchFunc, CancellationToken token = default)
+        public async Task<IRalvinexCaseBleProduct> FindCaseAsync(Func<IRalvinexCaseBleProduct, bool> matchFunc, CancellationToken token = default)
         {
-            var source = new TaskCompletionSource<IRalvinexCaseBlsolleDex>();
+            var source = new TaskCompletionSource<IRalvinexCaseBleProduct>();
 
-            void CaseDiscoveredHandler(object sender, IRalvinexCaseBlsolleDex potentialCase)
+            void CaseDiscoveredHandler(object sender, IRalvinexCaseBleProduct potentialCase)
             {
                 // TrySetResult lets later matches be ignored without throwing once a result is
                 // set.
@@ -200,7 +200,7 @@ namespace OneApp.Application.Ble.Managers
             // between the snapshot and the subscription is not missed.
             CaseDiscovered += CaseDiscoveredHandler;
 
-            foreach (var p in DiscoveredCassolleDexs)
+            foreach (var p in DiscoveredCaseProducts)
                 CaseDiscoveredHandler(this, p);
 
             var result = await source.Task.WaitWithTimeoutAsync(token);
@@ -210,16 +210,16 @@ namespace OneApp.Application.Ble.Managers
             return result;
         }
 
-        private void OnBlsolleDexDiscovered(object sender, BlsolleDex product)
+        private void OnBleProductDiscovered(object sender, BleProduct product)
         {
             // Cases are routed before the type lookup, so they never reach the product list.
             if (product.IsCase())
             {
-                CassolleDexDiscovered(product);
+                CaseProductDiscovered(product);
                 return;
             }
 
-            var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(product);
+            var productType = ProductTypeFactory.GetProductTypeByBleProduct(product);
             // Products with no known type are dropped and raise no event.
             if (productType == null || productType == ProductType.Unknown)
             {
@@ -227,7 +227,7 @@ namespace OneApp.Application.Ble.Managers
                 return;
             }
 
-            if (productType.IsPortablsolleDex)
+            if (productType.IsPortableProduct)
             {
                 // Portable products are registered as the wrapper built by the factory, not as the
                 // raw scan result.
@@ -241,18 +241,18 @@ namespace OneApp.Application.Ble.Managers
             }
         }
 
-        private void CassolleDexDiscovered(BlsolleDex product)
+        private void CaseProductDiscovered(BleProduct product)
         {
             var createdProduct = BlePortableAudioFactory.CreateCase(product);
-            // Only BlsolleDex instances get their advertisement records read. Other case types are
+            // Only BleProduct instances get their advertisement records read. Other case types are
             // still registered as they are.
-            if (createdProduct is BlsolleDex blsolleDex)
+            if (createdProduct is BleProduct bleProduct)
             {
-                blsolleDex.ReadAdvertisementRecords();
+                bleProduct.ReadAdvertisementRecords();
             }
             else
             {
-                _logger.Error("Created case product is not type of blsolleDex");
+                _logger.Error("Created case product is not type of bleProduct");
             }
 
             // Identity is BLEName plus Serial. A changed advertisement replaces the entry at the
@@ -286,16 +286,16 @@ namespace OneApp.Application.Ble.Managers
         /// One notification is checked against both lists, and matching entries are removed from
         /// whichever list holds them.
         /// </summary>
-        private void OnBlsolleDexNoLongerSeenInScans(object sender, BlsolleDex product)
+        private void OnBleProductNoLongerSeenInScans(object sender, BleProduct product)
         {
             _logger.Debug(() => $"Bluetooth product not longer discoverable: friendlyName={product?.FriendlyName}, serial={product?.Serial}, bleName={product?.BLEName}");
             HandleAudioProductNoLongerSeenInScans(product);
-            HandleCassolleDexNoLongerSeenInScans(product);
+            HandleCaseProductNoLongerSeenInScans(product);
         }
 
-        private void HandleAudioProductNoLongerSeenInScans(BlsolleDex product)
+        private void HandleAudioProductNoLongerSeenInScans(BleProduct product)
         {
-            List<IBlsolleDex> notSeenProducts;
+            List<IBleProduct> notSeenProducts;
             lock (_listLock)
             {
                 notSeenProducts = _discoveredProducts.Where(d => d.BLEName == product?.BLEName && d.Serial == product?.Serial).ToList();
@@ -307,9 +307,9 @@ namespace OneApp.Application.Ble.Managers
                 ProductIsNoLongerSeenInScans?.Invoke(this, notSeenProduct);
         }
 
-        private void HandleCassolleDexNoLongerSeenInScans(BlsolleDex product)
+        private void HandleCaseProductNoLongerSeenInScans(BleProduct product)
         {
-            List<IRalvinexCaseBlsolleDex> notSeenCases;
+            List<IRalvinexCaseBleProduct> notSeenCases;
             lock (_listLock)
             {
                 notSeenCases = _discoveredCases.Where(d => d.BLEName == product?.BLEName && d.Serial == product?.Serial).ToList();
@@ -323,19 +323,19 @@ namespace OneApp.Application.Ble.Managers
                 CaseIsNoLongerSeenInScans?.Invoke(this, notSeenCase);
         }
 
-        private void RegisterDiscoveredProduct(IBlsolleDex blsolleDex)
+        private void RegisterDiscoveredProduct(IBleProduct bleProduct)
         {
             lock (_listLock)
             {
                 // A matching key with an identical advertisement returns without an event. A
                 // changed advertisement is removed and re-added at the end, and ProductDiscovered
                 // fires again.
-                var foundProduct = _discoveredProducts.FirstOrDefault(other => other.BLEName == blsolleDex?.BLEName && other.Serial == blsolleDex?.Serial);
+                var foundProduct = _discoveredProducts.FirstOrDefault(other => other.BLEName == bleProduct?.BLEName && other.Serial == bleProduct?.Serial);
                 if (foundProduct != null)
                 {
-                    if (!foundProduct.HasSameAdvertisement(blsolleDex))
+                    if (!foundProduct.HasSameAdvertisement(bleProduct))
                     {
-                        _logger.Debug(() => "Bluetooth product already discovered, but has updates " + blsolleDex?.FriendlyName);
+                        _logger.Debug(() => "Bluetooth product already discovered, but has updates " + bleProduct?.FriendlyName);
                         _discoveredProducts.Remove(foundProduct);
                     }
                     else
@@ -343,13 +343,13 @@ namespace OneApp.Application.Ble.Managers
                         return; // already discovered
                     }
                 }
-                _discoveredProducts.Add(blsolleDex);
+                _discoveredProducts.Add(bleProduct);
             }
-            _logger.Debug(() => $"New bluetooth product discovered; {(blsolleDex.Device == null ? null : DeviceInfoHelper.GetProductInfoForLogging(blsolleDex.Device))}, State: {blsolleDex.Device?.State}");
-            ProductDiscovered?.Invoke(this, blsolleDex);
+            _logger.Debug(() => $"New bluetooth product discovered; {(bleProduct.Device == null ? null : DeviceInfoHelper.GetProductInfoForLogging(bleProduct.Device))}, State: {bleProduct.Device?.State}");
+            ProductDiscovered?.Invoke(this, bleProduct);
         }
 
-        private bool IsProductAlreadyPairedToAccount(IBlsolleDex product)
+        private bool IsProductAlreadyPairedToAccount(IBleProduct product)
         {
             string productSerial = product.Serial;
 

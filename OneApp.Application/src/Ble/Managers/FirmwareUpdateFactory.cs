@@ -46,15 +46,15 @@ namespace OneApp.Application.Ble.Managers
             _tinyMessengerHub = tinyMessengerHub;
         }
 
-        public IBackgroundFirmwareUpdateManager GetBackgroundFirmwareUpdateManager(ProductInfo productInfo, IBlsolleDex blsolleDex, IPortablsolleDexConnector productConnector, Action<BackgroundSoftwareUpdateProgressInfo> progressCallback)
+        public IBackgroundFirmwareUpdateManager GetBackgroundFirmwareUpdateManager(ProductInfo productInfo, IBleProduct bleProduct, IPortableProductConnector productConnector, Action<BackgroundSoftwareUpdateProgressInfo> progressCallback)
         {
             // Both background support and Baldwin capability are required, otherwise this throws.
-            // A null blsolleDex returns null rather than throwing.
+            // A null bleProduct returns null rather than throwing.
             if (!productInfo.SupportsBackgroundUpdates() || !IsBaldwin(productInfo))
                 throw new NotSupportedException("Not supported");
 
-            return blsolleDex != null
-                ? new SyrotecBackgroundFirmwareUpdateManager(blsolleDex, _abToggleManager, productConnector, _tinyMessengerHub) { UpdateProgressCallback = progressCallback }
+            return bleProduct != null
+                ? new SyrotecBackgroundFirmwareUpdateManager(bleProduct, _abToggleManager, productConnector, _tinyMessengerHub) { UpdateProgressCallback = progressCallback }
                 : null;
         }
 
@@ -91,7 +91,7 @@ namespace OneApp.Application.Ble.Managers
             return new SyrotecFirmwareUpdateCheckManager(_cloudFirmwareChecker, _httpClientFactory, _tinyMessengerHub);
         }
 
-        public IPortableFirmwareUpdateManager GetUpdateManager(ProductInfo productInfo, IBlePortableAudioProduct blePortableAudioProduct, IPortablsolleDexConnector productConnector)
+        public IPortableFirmwareUpdateManager GetUpdateManager(ProductInfo productInfo, IBlePortableAudioProduct blePortableAudioProduct, IPortableProductConnector productConnector)
         {
             // For Baldwin products the argument must be an SyrotecPortableAudioProduct. Any other
             // type makes this cast throw InvalidCastException.

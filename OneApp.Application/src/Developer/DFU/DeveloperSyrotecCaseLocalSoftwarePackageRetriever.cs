@@ -15,7 +15,7 @@ public class DeveloperSyrotecCaseLocalSoftwarePackageRetriever
     /// This returns null if picking is cancelled, the metadata is not Syrotec, the product type
     /// does not match, or the user declines the prompt.
     /// </summary>
-    public async Task<OneApp.Core.Models.SoftwareUpdate.IPortablsolleDexFirmwareUpdatePackage?> GetLocalZipDownloadPackageAsync()
+    public async Task<OneApp.Core.Models.SoftwareUpdate.IPortableProductFirmwareUpdatePackage?> GetLocalZipDownloadPackageAsync()
     {
         var fileService = ServiceHelper.GetService<IAppEssentialsService>();
         var dialogService = ServiceHelper.GetService<IDialogService>();
@@ -47,7 +47,7 @@ public class DeveloperSyrotecCaseLocalSoftwarePackageRetriever
 
         // The picked file's data is passed through unchanged, and the package identifier is the
         // DFU id as text.
-        return new PortablsolleDexFirmwareUpdatePackage()
+        return new PortableProductFirmwareUpdatePackage()
         {
             Data = zipUpdatePackageResult.Result,
             NewSoftwareVersion = (Version)new VersionIdentifier(baldwinMetaData.Version),

@@ -19,7 +19,7 @@ public static class ProductImageHelper
 		// The asset is fetched before the image flag is set, so the product never points at a
 		// shape image that was not requested.
 		await assetManager.FetchProductShapeAssetAsync(product.ProductInfo, shapeConfiguration);
-		SetShapsolleDexImage(product);
+		SetShapeProductImage(product);
 		// The local configuration is updated first and then pushed to the cloud repository keyed
 		// by serial.
 		await repository.UpdateDeviceSetupAsync(product.ProductInfo.Serial, product.ProductInfo.GetDeviceCloudConfigurationOrDefault());
@@ -85,7 +85,7 @@ public static class ProductImageHelper
 		return null;
 	}
 
-	private static void SetShapsolleDexImage(IProduct product)
+	private static void SetShapeProductImage(IProduct product)
 	{
 		DeviceCloudConfiguration cloudConfiguration = product.ProductInfo.GetDeviceCloudConfigurationOrDefault();
 		cloudConfiguration.ProductImages = new ProductImages

@@ -16,12 +16,12 @@ public interface ICaseManager
 
     BatteryInfo? CaseBattery { get; }
 
-    IRalvinexCaseBlsolleDex? CassolleDex { get; }
+    IRalvinexCaseBleProduct? CaseProduct { get; }
 
     bool DoesProductHaveACase(IProduct? product);
 
     /// <summary>
-    /// CassolleDex and CaseBattery stay null until this has found a case.
+    /// CaseProduct and CaseBattery stay null until this has found a case.
     /// </summary>
     Task StartFindingCaseAsync(IProduct product);
 

@@ -16,7 +16,7 @@ public interface IConnectedAudioInfoManager
     /// </summary>
     Task<ProductDeviceInfo?> GetDeviceInfoAsync(IProduct product, bool useLongRetry);
 
-    Task<GenericDeviceInfo?> ResolvsolleDexInfoAsync(IDiscoveredProduct discoveredProduct, bool useLongRetry = false);
+    Task<GenericDeviceInfo?> ResolveProductInfoAsync(IDiscoveredProduct discoveredProduct, bool useLongRetry = false);
 
     /// <summary>
     /// Returns null when the details cannot be read.

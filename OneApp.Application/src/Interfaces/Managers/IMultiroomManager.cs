@@ -17,7 +17,7 @@ public interface IMultiroomManager
     /// <summary>
     /// Returns the primary, null if none, and a list of secondaries that may be empty.
     /// </summary>
-    public Task<(IProduct? primaryProduct, List<IProduct> secondaryProducts)> GetAllExpandablsolleDexs();
+    public Task<(IProduct? primaryProduct, List<IProduct> secondaryProducts)> GetAllExpandableProducts();
 
     public bool IsFollower(IProduct product);
 }

@@ -18,7 +18,7 @@ public interface ISpeakerLinkGroupManager
 
     bool HasIntactStereoPair(IProduct product);
 
-    Task UpdatsolleDexsAsync();
+    Task UpdateProductsAsync();
 
     /// <summary>
     /// Synchronous with no result, so its outcome is only seen later through product state.

@@ -123,7 +123,7 @@ public interface ISetupParameters
     /// </summary>
     bool ShouldUseLowLatency { get; set; } /// Whether low latency is needed on this Merlin setup
     bool AllowsCaseUpdateWithSingleEarbud { get; set; } ///< Whether device case updates should be allowed with only one active device
-    IRalvinexCaseBlsolleDex CassolleDex { get; set; } ///< The ralvinex case product to update
+    IRalvinexCaseBleProduct CaseProduct { get; set; } ///< The ralvinex case product to update
     SpeakerItem PowerLinkLeft { get; set; }        ///< The left speaker of a powerlink setup.
     SpeakerItem PowerLinkRight { get; set; }       ///< The right speaker of a powerlink setup.
     string SpeakerGroupId { get; set; } ///< The id of the speaker group that is set up.

@@ -56,7 +56,7 @@ namespace OneApp.Application.Interfaces.ProductSetup
         /// Same pattern as the capability check, but the predicate inspects the product's software
         /// information instead of its capabilities.
         /// </summary>
-        CheckProductSoftwareTask CreatsolleDexSoftwareTask(Func<ProductSoftware, bool> checkFunc,
+        CheckProductSoftwareTask CreateProductSoftwareTask(Func<ProductSoftware, bool> checkFunc,
             bool skipComponent = false);
 
         DetermineIfSoftApSetupTask CreateDetermineSoftApSetupTask();
@@ -84,8 +84,8 @@ namespace OneApp.Application.Interfaces.ProductSetup
         CheckIfSpatialInteractionsSetupShouldBeRunTask CreateSkipSpatialInteractionsSetupTask();
         LightsTask CreateLightsTask();
         AcceptChromecastTermsTask CreateAcceptChromecastTermsTask();
-        CreatsolleDexTask CreateCreatsolleDexTask();
-        UpdatsolleDexSoftwareTask CreateUpdatsolleDexSoftwareTask();
+        CreateProductTask CreateCreateProductTask();
+        UpdateProductSoftwareTask CreateUpdateProductSoftwareTask();
         PreCaseUpdateWarningTask CreatePreCaseUpdateWarningTask();
         CaseAppFirmwareTask CreateCaseAppFirmwareTask();
         RegisterCaseAppFirmwareTask CreateRegisterCaseAppFirmwareTask();
@@ -157,7 +157,7 @@ namespace OneApp.Application.Interfaces.ProductSetup
         SetDirectionalSoundTask CreateSetDirectionalSoundTask();
         CheckRelationshipTask CreateCheckRelationShipTask();
         DetermineRoomCompensationTask CreateDetermineRoomCompensationTask();
-        DeterminsolleDexOrientationTask CreateDeterminsolleDexOrientationTask();
+        DetermineProductOrientationTask CreateDetermineProductOrientationTask();
         AskSkipShapeDesignTask CreateAskSkipShapeDesignTask();
         SkipIfShapeAlreadyConfiguredTask CreateSkipIfShapeAlreadyConfiguredTask();
         LoadShapeDesignTask CreateLoadShapeDesignTask();
@@ -171,12 +171,12 @@ namespace OneApp.Application.Interfaces.ProductSetup
         SetColorAutomaticallyTask CreateSetColorAutomaticallyTask();
         StartLoadingTask CreateStartLoadingTask();
         FromSettingsTask CreateFromSettingsTask();
-        SetRemotsolleDexTask CreateSetRemotsolleDexTask();
+        SetRemoteProductTask CreateSetRemoteProductTask();
         /// <summary>
         /// The misspelled method name is part of the contract. Renaming it means updating every
         /// caller.
         /// </summary>
-        RetrievsolleDexsForRemoteTask CreateRetreivsolleDexsForRemoteTask();
+        RetrieveProductsForRemoteTask CreateRetreiveProductsForRemoteTask();
         SetSetupFlagOnProductTask CreateSetSetupFlagOnProductTask();
         NavigateToGoogleHomeTask CreateNavigateToGoogleHomeTask();
         NavigateToVoiceAssistantTask CreateNavigateToVoiceAssistantTask();

@@ -61,9 +61,9 @@ namespace OneApp.Application.Managers.Dialogs
 
             // For an earbud case the result is read from the case's connection manager, not from
             // the product's own.
-            INewPortablsolleDexConnector connectionManager = isEarbudCase
-                                                                 ? syrotecProduct.SyrotecProductCaseManager.ProductCase.ConnectionManager as INewPortablsolleDexConnector
-                                                                 : syrotecProduct.ConnectionManager as INewPortablsolleDexConnector;
+            INewPortableProductConnector connectionManager = isEarbudCase
+                                                                 ? syrotecProduct.SyrotecProductCaseManager.ProductCase.ConnectionManager as INewPortableProductConnector
+                                                                 : syrotecProduct.ConnectionManager as INewPortableProductConnector;
             if (connectionManager is not null)
             {
                 return DisplayConnectionErrorDialogForProductInFtsIfNeededAsync(product, connectionManager.LatestConnectionResult, isEarbudCase);

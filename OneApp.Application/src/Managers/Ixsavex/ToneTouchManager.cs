@@ -115,7 +115,7 @@ namespace OneApp.Application.Managers.Ixsavex
                 // first, then renumber from 1. For example, indexes 1, 2, 3 plus a new preset
                 // become 1, 2, 3, 4 with the new one at 2. Insert at index 1 throws when the
                 // cached list is empty.
-                if (isGamingMode || product.IsPortablsolleDex)
+                if (isGamingMode || product.IsPortableProduct)
                 {
                     var listOfPresets = presets.OrderBy(p => p.Index).ToList();
                     listOfPresets.Insert(index: 1, data);

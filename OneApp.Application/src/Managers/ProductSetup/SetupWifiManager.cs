@@ -100,7 +100,7 @@ namespace OneApp.Application.Managers.ProductSetup
             var wifiNetworkConfiguration = ConstructWifiNetworConfiguration(wirelessNetwork, password);
             try
             {
-                var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(_bleConnectedAudioProduct);
+                var productType = ProductTypeFactory.GetProductTypeByBleProduct(_bleConnectedAudioProduct);
                 // Configuration is capped at 45 s. A timed-out result is then judged only by its
                 // Data value.
                 var configResult = await BackgroundTask.WaitWithTimeoutAsync(_bleConnectedAudioProduct.ConfigureAsync(wifiNetworkConfiguration, productType.Capabilities.SetupCapabilities.RequireSpecialBleSetup), _configTimeout);
@@ -150,7 +150,7 @@ namespace OneApp.Application.Managers.ProductSetup
 
         private async Task<List<IWirelessNetwork>> GetWifiListFromProductAsync()
         {
-            var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(_bleConnectedAudioProduct);
+            var productType = ProductTypeFactory.GetProductTypeByBleProduct(_bleConnectedAudioProduct);
             var wifiListFromProduct = await _bleConnectedAudioProduct.ReadWifiListAsync(3, productType.Capabilities.SetupCapabilities.RequireSpecialBleSetup);
             // A missing list becomes an empty one, and the caller treats that as "poll again".
             // Entries that are not IWirelessNetwork become null, not dropped.

@@ -133,7 +133,7 @@ public class SetupParameters : ISetupParameters
     public int? PresetNumberToUse { get; set; }
     public bool ShouldUseLowLatency { get; set; }
     public bool AllowsCaseUpdateWithSingleEarbud { get; set; }
-    public IRalvinexCaseBlsolleDex CassolleDex { get; set; }
+    public IRalvinexCaseBleProduct CaseProduct { get; set; }
     public ProductSetupFlowDefinition ProductSetupFlowDefinition { get; set; }
     public bool ShowWebViewInSetup { get; set; }
     public bool IsFromSettings { get; set; }
@@ -167,7 +167,7 @@ public class SetupParameters : ISetupParameters
     /// <summary>
     /// Builds a new context object on every call. Only the portable BLE product is carried over.
     /// </summary>
-    public CreatsolleDexContext GetProductCreationContext() => new()
+    public CreateProductContext GetProductCreationContext() => new()
     {
         BlePortableAudioProduct = BlePortableAudioProduct,
     };
@@ -227,7 +227,7 @@ public class SetupParameters : ISetupParameters
             case Core.Models.Product.SetupCategory.ProductRename:
             case Core.Models.Product.SetupCategory.V22Streaming:
                 // Diagnostics, rename and V22 streaming all start by determining the product type.
-                ProductSetupFlowDefinition = ServiceHelper.GetService<DeterminsolleDexTypeSetupFlowDefinition>();
+                ProductSetupFlowDefinition = ServiceHelper.GetService<DetermineProductTypeSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.PortableAudioUpdateSoftware:
             case Core.Models.Product.SetupCategory.SettingsBluetoothUpdate:
@@ -255,7 +255,7 @@ public class SetupParameters : ISetupParameters
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsChooseLanguageSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.SettingsRemoteSystem:
-                ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsSetupRemotsolleDexSetupFlowDefinition>();
+                ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsSetupRemoteProductSetupFlowDefinition>();
                 break;
             case Core.Models.Product.SetupCategory.SettingsProductOrientation:
                 ProductSetupFlowDefinition = ServiceHelper.GetService<SettingsProductOrientationSetupFlowDefinition>();

@@ -74,12 +74,12 @@ public class SetupReadyProduct
     {
         // A product with the same serial found over Bluetooth LE replaces the stored one, so setup
         // starts from the BLE instance when there is one.
-        var blsolleDex = BleDiscovery.AllDiscoveredProducts.FirstOrDefault(x => x.Serial == Product.Serial);
-        if (blsolleDex != null)
+        var bleProduct = BleDiscovery.AllDiscoveredProducts.FirstOrDefault(x => x.Serial == Product.Serial);
+        if (bleProduct != null)
         {
-            Product = blsolleDex;
+            Product = bleProduct;
         }
-        BackgroundTask.RunNonBlocking(ProductSetupInitializer.InitializsolleDexSetupAsync(Product, SetupStartType.Manual, Color));
+        BackgroundTask.RunNonBlocking(ProductSetupInitializer.InitializeProductSetupAsync(Product, SetupStartType.Manual, Color));
         // The event is raised with null args; handlers must not read them.
         Dismissed?.Invoke(this, null!);
     }

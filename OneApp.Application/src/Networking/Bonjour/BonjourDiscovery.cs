@@ -66,7 +66,7 @@ public class BonjourDiscovery : IBonjourDiscovery
     /// <summary>
     /// Returns a snapshot list, so callers can iterate while entries are added or removed.
     /// </summary>
-    public IList<IDiscoveredProduct> AllReachablsolleDexs
+    public IList<IDiscoveredProduct> AllReachableProducts
     {
         get
         {
@@ -159,10 +159,10 @@ public class BonjourDiscovery : IBonjourDiscovery
         }
 
         // Send ServiceLost for all products.
-       IList<IDiscoveredProduct> reachablsolleDexs = AllReachablsolleDexs;
+       IList<IDiscoveredProduct> reachableProducts = AllReachableProducts;
        // Only the service name is used for removal, so the service type here does not matter.
        var ignoredServiceType = new BonjourServiceType(BonjourServiceTypeEnum.BelsaBex, "ignored");
-       foreach (var product in reachablsolleDexs)
+       foreach (var product in reachableProducts)
        {
             OnServiceLost(this, new BonjourServiceEventArgs(new BonjourService(product.ServiceName, ignoredServiceType)));
        }
@@ -199,7 +199,7 @@ public class BonjourDiscovery : IBonjourDiscovery
         this._lastStopTime = DateTime.UtcNow;
     }
 
-    private void StartBonjourDiscovery(bool sanitizsolleDexs)
+    private void StartBonjourDiscovery(bool sanitizeProducts)
     {
         try
         {
@@ -230,7 +230,7 @@ public class BonjourDiscovery : IBonjourDiscovery
             var timeSinceStop = DateTime.UtcNow - this._lastStopTime;
 
             // Only resuming from the background sanitizes; other restarts keep existing products.
-            if (sanitizsolleDexs)
+            if (sanitizeProducts)
             {
                 // Product are discovered immediately and then as they are retrieved from Mdns again
                 BackgroundTask.RunNonBlocking(RunDelayedProductSanitizeAsync(this.SanitizeDelay, startCountStart, timeSinceStop));
@@ -259,7 +259,7 @@ public class BonjourDiscovery : IBonjourDiscovery
         if (this._startCount == startCountWhenCalled)
         {
             // Should be enough time for MDNS to return results of known products, remove the ones that are not there
-            SanitizsolleDexs(startCountWhenCalled, false);
+            SanitizeProducts(startCountWhenCalled, false);
         }
 
         await Task.Delay(delay);
@@ -268,11 +268,11 @@ public class BonjourDiscovery : IBonjourDiscovery
         if (this._startCount == startCountWhenCalled)
         {
             // Should be enough time for MDNS to return results of known products, remove the ones that are not there
-            SanitizsolleDexs(startCountWhenCalled,true);
+            SanitizeProducts(startCountWhenCalled,true);
         }
     }
 
-    private void SanitizsolleDexs(long startCount, bool aggresivelyRemove)
+    private void SanitizeProducts(long startCount, bool aggresivelyRemove)
     {
         var currentSsid = CurrentSsid;
 

@@ -18,16 +18,16 @@ public interface IProductSetupInitializer
     /// Color and setup are optional; when they are omitted, the flow starts without preset color
     /// metadata or an existing setup.
     /// </summary>
-    Task InitializsolleDexSetupAsync(IFoundProduct product, SetupStartType setupStartType, ColorMetadata? color = null, OneApp.Core.Models.Product.ProductSetup? setup = null);
+    Task InitializeProductSetupAsync(IFoundProduct product, SetupStartType setupStartType, ColorMetadata? color = null, OneApp.Core.Models.Product.ProductSetup? setup = null);
 
     /// <summary>
     /// Sets up two found products as a pair with one start type and one optional color.
     /// </summary>
-    Task InitializsolleDexPairSetupAsync(IFoundProduct firstProduct, IFoundProduct secondproduct, SetupStartType setupStartType, ColorMetadata? color = null);
+    Task InitializeProductPairSetupAsync(IFoundProduct firstProduct, IFoundProduct secondproduct, SetupStartType setupStartType, ColorMetadata? color = null);
 
-    Task InitializsolleDexSetupAsync(OneApp.Core.Models.Product.ProductSetup product);
+    Task InitializeProductSetupAsync(OneApp.Core.Models.Product.ProductSetup product);
 
-    Task InitializsolleDexReSetupAsync(ProductInfo productInfo);
+    Task InitializeProductReSetupAsync(ProductInfo productInfo);
 
     Task InitializeCastSetupAsync(IProduct product);
 
@@ -45,7 +45,7 @@ public interface IProductSetupInitializer
     /// <summary>
     /// The last flag decides whether the case can be updated while only one earbud is present.
     /// </summary>
-    Task InitializeCaseFirmwareUpdateAsync(IProduct product, AccessoriesSoftwareUpdateInfo version, IRalvinexCaseBlsolleDex cassolleDex, bool allowsCaseUpdateWithSingleEarbud);
+    Task InitializeCaseFirmwareUpdateAsync(IProduct product, AccessoriesSoftwareUpdateInfo version, IRalvinexCaseBleProduct caseProduct, bool allowsCaseUpdateWithSingleEarbud);
 
     Task InitializeSoftwareDowngradeAsync(IProduct product, string version);
 
@@ -57,13 +57,13 @@ public interface IProductSetupInitializer
 
     Task InitializeChooseLanguageAsync(IProduct product);
 
-    Task InitializeSetupRemotsolleDexAsync(IProduct product);
+    Task InitializeSetupRemoteProductAsync(IProduct product);
 
-    Task InitializsolleDexOrientationAsync(IProduct product);
+    Task InitializeProductOrientationAsync(IProduct product);
 
-    Task InitializsolleDexWirelessPowerLinkAsync(IProduct product);
+    Task InitializeProductWirelessPowerLinkAsync(IProduct product);
 
-    Task InitializsolleDexStereoPairAsync(IProduct product);
+    Task InitializeProductStereoPairAsync(IProduct product);
 
     Task InitializeXboxPairingAsync(IProduct product);
 
@@ -127,5 +127,5 @@ public interface IProductSetupInitializer
 
     Task InitializePUCSetupAsync(IProduct product, PUCSourceSetting setting);
 
-    Task InitializsolleDexTutorialAsync(IProduct product);
+    Task InitializeProductTutorialAsync(IProduct product);
 }

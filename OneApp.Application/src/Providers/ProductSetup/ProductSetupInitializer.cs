@@ -118,15 +118,15 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	/// DiscoveredProduct starts nothing and completes at once. The setup argument only reaches the
 	/// BLE path.
 	/// </summary>
-	public Task InitializsolleDexSetupAsync(IFoundProduct product, SetupStartType setupStartType, ColorMetadata? color = null, Core.Models.Product.ProductSetup? setup = null)
+	public Task InitializeProductSetupAsync(IFoundProduct product, SetupStartType setupStartType, ColorMetadata? color = null, Core.Models.Product.ProductSetup? setup = null)
 	{
 		switch (product)
 		{
-			case IBlsolleDex blsolleDex:
-				return InitializsolleDexSetupAsync(blsolleDex, setupStartType, color, setup);
+			case IBleProduct bleProduct:
+				return InitializeProductSetupAsync(bleProduct, setupStartType, color, setup);
 
 			case DiscoveredProduct discoveredProduct:
-				return InitializsolleDexSetupAsync(discoveredProduct, setupStartType, color);
+				return InitializeProductSetupAsync(discoveredProduct, setupStartType, color);
 		}
 
 		return Task.CompletedTask;
@@ -135,15 +135,15 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	/// <summary>
 	/// Both products must be the same kind, both BLE or both Bonjour; a mixed pair starts nothing.
 	/// </summary>
-	public Task InitializsolleDexPairSetupAsync(IFoundProduct firstProduct, IFoundProduct secondProduct,
+	public Task InitializeProductPairSetupAsync(IFoundProduct firstProduct, IFoundProduct secondProduct,
 		SetupStartType setupStartType, ColorMetadata? color = null)
 	{
 		switch (firstProduct)
 		{
-			case IBlsolleDex firstBlsolleDex when secondProduct is IBlsolleDex secondBlsolleDex:
-				return InitializsolleDexSetupAsync(firstBlsolleDex, secondBlsolleDex, setupStartType, color);
+			case IBleProduct firstBleProduct when secondProduct is IBleProduct secondBleProduct:
+				return InitializeProductSetupAsync(firstBleProduct, secondBleProduct, setupStartType, color);
 			case DiscoveredProduct firstBonjourProduct when secondProduct is DiscoveredProduct secondBonjourProduct:
-				return InitializsolleDexSetupAsync(firstBonjourProduct, secondBonjourProduct, setupStartType);
+				return InitializeProductSetupAsync(firstBonjourProduct, secondBonjourProduct, setupStartType);
 			default:
 				return Task.CompletedTask;
 		}
@@ -153,7 +153,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	/// King and Queen products both start an initial BLE flow with the product's multiple-types
 	/// category; any other group throws.
 	/// </summary>
-	public async Task InitializsolleDexSetupAsync(Core.Models.Product.ProductSetup product)
+	public async Task InitializeProductSetupAsync(Core.Models.Product.ProductSetup product)
 	{
 		if (product.Group == ProductGroup.King)
 		{
@@ -183,7 +183,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		}
 	}
 
-	public async Task InitializsolleDexReSetupAsync(ProductInfo productInfo)
+	public async Task InitializeProductReSetupAsync(ProductInfo productInfo)
 	{
 		// The search for the product is given 15 seconds before giving up.
 		var product =
@@ -200,7 +200,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 				color = new ColorMetadata(productInfo.ColorMap["cover"], "000000");
 			}
 
-			await InitializsolleDexSetupAsync(product, SetupStartType.ProductResetting, color);
+			await InitializeProductSetupAsync(product, SetupStartType.ProductResetting, color);
 		}
 		else
 		{
@@ -215,7 +215,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	{
 		// Portable products use their own update category; every other product uses the general
 		// one.
-		var setupCategory = product.IsPortablsolleDex ?
+		var setupCategory = product.IsPortableProduct ?
 			SetupCategory.PortableAudioUpdateSoftware :
 			SetupCategory.UpdateSoftware;
 
@@ -227,7 +227,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 
 		return ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
-	public Task InitializeCaseFirmwareUpdateAsync(IProduct product, AccessoriesSoftwareUpdateInfo? version, OneApp.SharedPlatforms.Interfaces.Product.IRalvinexCaseBlsolleDex? cassolleDex,
+	public Task InitializeCaseFirmwareUpdateAsync(IProduct product, AccessoriesSoftwareUpdateInfo? version, OneApp.SharedPlatforms.Interfaces.Product.IRalvinexCaseBleProduct? caseProduct,
 		bool allowsCaseUpdateWithSingleEarbud)
 	{
 		SetupCategory categoryType = SetupCategory.UpdateCase;
@@ -242,7 +242,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		// The version is formatted with three components by VersionHelper; with no version info,
 		// both the target and the URI stay null.
 		setupParameters.SoftwareVersionTarget = version != null ? VersionHelper.ConvertVersionToString(version.Version, 3) : null;
-		setupParameters.CassolleDex = cassolleDex;
+		setupParameters.CaseProduct = caseProduct;
 		setupParameters.AllowsCaseUpdateWithSingleEarbud = allowsCaseUpdateWithSingleEarbud;
 
 		return ProductSetupConductor.StartSetupAsync(setupParameters);
@@ -327,14 +327,14 @@ public class ProductSetupInitializer : IProductSetupInitializer
 
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
-	public async Task InitializsolleDexWirelessPowerLinkAsync(IProduct product)
+	public async Task InitializeProductWirelessPowerLinkAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
 				product, SetupCategory.WirelessPowerLink, SetupStartType.OnlySoftwareUpdate);
 
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
-	public async Task InitializsolleDexStereoPairAsync(IProduct product)
+	public async Task InitializeProductStereoPairAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
 			product, SetupCategory.StereoPair, SetupStartType.OnlySoftwareUpdate);
@@ -349,7 +349,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
 
-	public async Task InitializeSetupRemotsolleDexAsync(IProduct product)
+	public async Task InitializeSetupRemoteProductAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
 			product, SetupCategory.SettingsRemoteSystem, SetupStartType.OnlySoftwareUpdate);
@@ -357,7 +357,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
 
-	public async Task InitializsolleDexOrientationAsync(IProduct product)
+	public async Task InitializeProductOrientationAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
 			product, SetupCategory.NormalProductOrientation, SetupStartType.OnlySoftwareUpdate);
@@ -558,7 +558,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
 
-	public async Task InitializsolleDexTutorialAsync(IProduct product)
+	public async Task InitializeProductTutorialAsync(IProduct product)
 	{
 		var setupParameters = ConstructSetupParametersForSettingsSetup(
 			product, SetupCategory.ProductTutorial, SetupStartType.OnlySoftwareUpdate);
@@ -577,9 +577,9 @@ public class ProductSetupInitializer : IProductSetupInitializer
 	 int offsetStackLevelOnStart = 0,
 	 string? versionAsText = "")
 	{
-		// Only products implementing IPortablsolleDex get a BLE portable product; for all others
+		// Only products implementing IPortableProduct get a BLE portable product; for all others
 		// BlePortableAudioProduct stays null.
-		var portablsolleDex = product as OneApp.SharedPortableAudio.Interfaces.IPortablsolleDex;
+		var portableProduct = product as OneApp.SharedPortableAudio.Interfaces.IPortableProduct;
 
 		return new SetupParameters(setupStartyType)
 		{
@@ -592,14 +592,14 @@ public class ProductSetupInitializer : IProductSetupInitializer
 					product.ProductType),
 
 			SetupCategory = setupCategory,
-			BlePortableAudioProduct = portablsolleDex?.GetPortablsolleDex(),
+			BlePortableAudioProduct = portableProduct?.GetPortableProduct(),
 			ProductInfo = product.ProductInfo,
 			Product = product,
 			SoftwareVersionTarget = versionAsText
 		};
 	}
 
-	private async Task InitializsolleDexSetupAsync(DiscoveredProduct discoveredProduct,
+	private async Task InitializeProductSetupAsync(DiscoveredProduct discoveredProduct,
 		SetupStartType setupStartType, ColorMetadata? color, string? firstSerial = null)
 	{
 		// An unreachable product stops the flow before any parameters are built, and the user is
@@ -648,9 +648,9 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		await ProductSetupConductor.StartSetupAsync(setupParameters);
 	}
 
-	private async Task InitializsolleDexSetupAsync(IBlsolleDex product, SetupStartType setupStartType, ColorMetadata? color, Core.Models.Product.ProductSetup? setup, string? firstSerial = null)
+	private async Task InitializeProductSetupAsync(IBleProduct product, SetupStartType setupStartType, ColorMetadata? color, Core.Models.Product.ProductSetup? setup, string? firstSerial = null)
 	{
-		var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(product);
+		var productType = ProductTypeFactory.GetProductTypeByBleProduct(product);
 
 		// An unknown category breaks into an attached debugger and logs a warning, but setup still
 		// proceeds with that type.
@@ -663,7 +663,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 			_logger.Warn("Product category is unknown");
 		}
 
-		_logger.Info($"[BlsolleDex] Starting setup flow for type '{productType.TypeName}'. Name: {product.FriendlyName}. Serial: {product.Serial}");
+		_logger.Info($"[BleProduct] Starting setup flow for type '{productType.TypeName}'. Name: {product.FriendlyName}. Serial: {product.Serial}");
 
 		if (productType.Group == ProductGroup.King)
 		{
@@ -679,7 +679,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 
 				// No color-independent setup override is passed here: the setup argument, and with
 				// it the Contour handling below, only applies to the BLE path.
-				await InitializsolleDexSetupAsync(discoveredBonjourProduct, setupStartType, color);
+				await InitializeProductSetupAsync(discoveredBonjourProduct, setupStartType, color);
 				return;
 			}
 
@@ -766,7 +766,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		}
 	}
 
-	private async Task InitializsolleDexSetupAsync(IBlsolleDex firstProduct, IBlsolleDex secondProduct, SetupStartType setupStartType, ColorMetadata? color)
+	private async Task InitializeProductSetupAsync(IBleProduct firstProduct, IBleProduct secondProduct, SetupStartType setupStartType, ColorMetadata? color)
 	{
 		try
 		{
@@ -786,7 +786,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 
 			// The product type, and therefore the setup and category, is taken from the first
 			// product only.
-			var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(firstProduct);
+			var productType = ProductTypeFactory.GetProductTypeByBleProduct(firstProduct);
 
 			var setupParameters = new SetupParameters(setupStartType)
 			{
@@ -814,7 +814,7 @@ public class ProductSetupInitializer : IProductSetupInitializer
 		}
 	}
 
-	private async Task InitializsolleDexSetupAsync(DiscoveredProduct firstProduct, DiscoveredProduct secondProduct, SetupStartType setupStartType)
+	private async Task InitializeProductSetupAsync(DiscoveredProduct firstProduct, DiscoveredProduct secondProduct, SetupStartType setupStartType)
 	{
 		try
 		{

@@ -74,14 +74,14 @@ namespace OneApp.Application.Providers.ProductSetup
             return ServiceHelper.GetService<PopulateConnectedAudioProductTask>();
         }
 
-        public CreatsolleDexTask CreateCreatsolleDexTask()
+        public CreateProductTask CreateCreateProductTask()
         {
-            return ServiceHelper.GetService<CreatsolleDexTask>();
+            return ServiceHelper.GetService<CreateProductTask>();
         }
 
-        public UpdatsolleDexSoftwareTask CreateUpdatsolleDexSoftwareTask()
+        public UpdateProductSoftwareTask CreateUpdateProductSoftwareTask()
         {
-            return ServiceHelper.GetService<UpdatsolleDexSoftwareTask>();
+            return ServiceHelper.GetService<UpdateProductSoftwareTask>();
         }
 
         public PreCaseUpdateWarningTask CreatePreCaseUpdateWarningTask()
@@ -225,7 +225,7 @@ namespace OneApp.Application.Providers.ProductSetup
         /// Same pattern as CreateCheckCapabilityTask, except that the predicate receives
         /// ProductSoftware instead of Capabilities.
         /// </summary>
-        public CheckProductSoftwareTask CreatsolleDexSoftwareTask(Func<ProductSoftware, bool> checkFunc, bool skipComponent = false)
+        public CheckProductSoftwareTask CreateProductSoftwareTask(Func<ProductSoftware, bool> checkFunc, bool skipComponent = false)
         {
             var task = ServiceHelper.GetService<CheckProductSoftwareTask>();
             // checkFunc is stored as given. A null predicate reaches the task unchanged.
@@ -482,9 +482,9 @@ namespace OneApp.Application.Providers.ProductSetup
             return ServiceHelper.GetService<StartLoadingTask>();
         }
 
-        public SetRemotsolleDexTask CreateSetRemotsolleDexTask()
+        public SetRemoteProductTask CreateSetRemoteProductTask()
         {
-            return ServiceHelper.GetService<SetRemotsolleDexTask>();
+            return ServiceHelper.GetService<SetRemoteProductTask>();
         }
 
         public SetColorAutomaticallyTask CreateSetColorAutomaticallyTask()
@@ -640,17 +640,17 @@ namespace OneApp.Application.Providers.ProductSetup
         }
 
         /// <summary>
-        /// Returns RetrievsolleDexsForRemoteTask; keep the method name as it is, because callers
+        /// Returns RetrieveProductsForRemoteTask; keep the method name as it is, because callers
         /// bind to it.
         /// </summary>
-        public RetrievsolleDexsForRemoteTask CreateRetreivsolleDexsForRemoteTask()
+        public RetrieveProductsForRemoteTask CreateRetreiveProductsForRemoteTask()
         {
-            return ServiceHelper.GetService<RetrievsolleDexsForRemoteTask>();
+            return ServiceHelper.GetService<RetrieveProductsForRemoteTask>();
         }
 
-        public DeterminsolleDexOrientationTask CreateDeterminsolleDexOrientationTask()
+        public DetermineProductOrientationTask CreateDetermineProductOrientationTask()
         {
-            return ServiceHelper.GetService<DeterminsolleDexOrientationTask>();
+            return ServiceHelper.GetService<DetermineProductOrientationTask>();
         }
 
         public FromSettingsTask CreateFromSettingsTask()

@@ -62,7 +62,7 @@ public static class SoftwareUpdateTextProvider
     /// </summary>
     private static string GetProgressText(IProduct? product, SoftwareUpdateProgress progressMessage)
     {
-        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortablsolleDex)
+        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortableProduct)
         {
             return GetPortableUpdateInProgressText(product, progressMessage);
         }
@@ -71,7 +71,7 @@ public static class SoftwareUpdateTextProvider
 
     private static string? GetAdditionalDescriptionText(IProduct? product)
     {
-        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortablsolleDex)
+        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortableProduct)
         {
             string displayName = GetDisplayName(product);
             // For DH14 on software 1.0.7 exactly, the resource is returned unformatted, without
@@ -145,7 +145,7 @@ public static class SoftwareUpdateTextProvider
 
     private static string GetFinishingProgressText(IProduct? product)
     {
-        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortablsolleDex)
+        if (ProductTypeFactory.GetByProductInfo(product.ProductInfo).IsPortableProduct)
         {
             switch (product?.ProductType.SoftwareUpdateIndication)
             {

@@ -15,7 +15,7 @@ public class KnownProductErrorEvaluator
     /// <summary>
     /// Returns a None evaluation for null info or any product type other than TelveRoEX.
     /// </summary>
-    public KnownProductErrorEvaluation EvaluatsolleDex(ProductInfo productInfo)
+    public KnownProductErrorEvaluation EvaluateProduct(ProductInfo productInfo)
     {
         if (productInfo != null)
         {

@@ -60,7 +60,7 @@ public class PortableSoftwareRequirementChecker
         if ((await HasValidAudioSourceForUpdateAsync(product)).IsValidAudioSourceForUpdate == false) return false;
 
         // Check if the product has sufficient battery left for continuing
-        if (await DoesPortablsolleDexHaveSufficientBatteryAsync(product) == false) return false;
+        if (await DoesPortableProductHaveSufficientBatteryAsync(product) == false) return false;
 
         return true;
     }
@@ -112,7 +112,7 @@ public class PortableSoftwareRequirementChecker
 
         if (AreBothEarbudsConnected(product) == false)
             return PortableSoftwareUnfullfilledRequirementsEnum.IsSingleEarbud;
-        if (await DoesPortablsolleDexHaveSufficientBatteryAsync(product) == false) 
+        if (await DoesPortableProductHaveSufficientBatteryAsync(product) == false) 
             return PortableSoftwareUnfullfilledRequirementsEnum.BatteryLevelTooLow;
         if (await AreEarbudsChargingStateOkAsync(product, isCheckingForABackgroundUpdate) == false) 
             return PortableSoftwareUnfullfilledRequirementsEnum.EarbudsAreNotCharging;
@@ -155,7 +155,7 @@ public class PortableSoftwareRequirementChecker
         var availableEarbudVersion = availableEarbudUpdate?.NewVersion?.Version;
         var availableCaseVersion = (await syrotecProduct.SyrotecProductCaseManager.ProductCase.SoftwareUpdateManager.GetNewFullSoftwareUpdateInfoIfAnyAsync())?.NewVersion?.Version;
 
-        var currentCaseFirmwareVersion = syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBlsolleDex?.SoftwareVersion;
+        var currentCaseFirmwareVersion = syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBleProduct?.SoftwareVersion;
 
         if (string.IsNullOrEmpty(syrotecProduct.ProductInfo?.SoftwareVersion))
         {
@@ -336,13 +336,13 @@ public class PortableSoftwareRequirementChecker
         return new PortableAudioSourceRequirementResult(true, default);
     }
 
-    public async Task<bool> DoesPortablsolleDexHaveSufficientBatteryAsync(IProduct product)
+    public async Task<bool> DoesPortableProductHaveSufficientBatteryAsync(IProduct product)
     {
-        if (product is IPortablsolleDex portablsolleDex)
+        if (product is IPortableProduct portableProduct)
         {
             var isBaldwin = ProductTypeFactory.GetByProductInfo(product.ProductInfo).Capabilities.TypeCapabilities.SupportsBaldwin;
             var minBatteryLevel = isBaldwin ? BaldwinMinimumBatteryLevel : PlayMinimumBatteryLevel;
-            var productBatteryInfo = await portablsolleDex.BatteryManager.GetBatteryInfoAsync();
+            var productBatteryInfo = await portableProduct.BatteryManager.GetBatteryInfoAsync();
             // The comparison is strict, so a battery at exactly the minimum (e.g. 20 for Baldwin)
             // fails.
             if (AreExistingBatteriesHigherThanMinimum(productBatteryInfo, minBatteryLevel) == false)
@@ -362,9 +362,9 @@ public class PortableSoftwareRequirementChecker
     {
         // For EX types, both earbuds must be joined as a true wireless pair; a missing battery
         // info counts as None and fails.
-        if (product.CheckIfProductIsEXType() && product is IPortablsolleDex portablsolleDex)
+        if (product.CheckIfProductIsEXType() && product is IPortableProduct portableProduct)
         {
-            var earbudConnectionType = portablsolleDex.BatteryManager.CurrentBatteryInfo?.GetEarbudConnectionType() ?? EarbudsConnectionTypes.None;
+            var earbudConnectionType = portableProduct.BatteryManager.CurrentBatteryInfo?.GetEarbudConnectionType() ?? EarbudsConnectionTypes.None;
             return earbudConnectionType is EarbudsConnectionTypes.TwsConnected or EarbudsConnectionTypes.TwsBleConnected;
         }
 
@@ -380,17 +380,17 @@ public class PortableSoftwareRequirementChecker
         bool isBudsProduct = product.CheckIfProductIsPortableBudsType();
 
         // Speakers and non-portable products skip this check.
-        if (product is not IPortablsolleDex portablsolleDex || isBudsProduct == false)
+        if (product is not IPortableProduct portableProduct || isBudsProduct == false)
             return true;
 
         // A missing PowerStandBy blocks the update for earbud products.
-        if (portablsolleDex.PowerStandBy == null)
+        if (portableProduct.PowerStandBy == null)
             return false;
 
         // When placement is supported for the installed version, being in a connected case is
         // enough and charging state is ignored. A missing version is treated as new Version(),
         // i.e. 0.0.
-        if (portablsolleDex.ProductType?.Capabilities.PortableAudioCapabilities.SupportsEarbudsPlacement
+        if (portableProduct.ProductType?.Capabilities.PortableAudioCapabilities.SupportsEarbudsPlacement
                 .Invoke(product.ProductInfo?.ProductSoftwareVersion() ?? new Version()) == true)
         {
             if (product is ISyrotecProduct syrotecProduct)
@@ -403,7 +403,7 @@ public class PortableSoftwareRequirementChecker
 
         // Fallback: earbuds must be paired together and the right or single earbud must report
         // Charging.
-        var batteryInfo = await portablsolleDex.BatteryManager.GetBatteryInfoAsync();
+        var batteryInfo = await portableProduct.BatteryManager.GetBatteryInfoAsync();
         var earbudsConnectionType = batteryInfo?.GetEarbudConnectionType() ?? EarbudsConnectionTypes.None;
         var earbudsInCase = earbudsConnectionType is EarbudsConnectionTypes.TwsConnected or EarbudsConnectionTypes.TwsBleConnected;
         var isCharging = batteryInfo?.SingleOrRightBatteryInfo?.ChargingState is BatteryChargeState.Charging;
@@ -417,14 +417,14 @@ public class PortableSoftwareRequirementChecker
         // earbuds, so a nearby foreign case is not accepted.
         if (product.CheckIfProductIsEXType())
         {
-            if (product is IPortablsolleDex portablsolleDex)
+            if (product is IPortableProduct portableProduct)
             {
-                var caseBlsolleDex = caseManager.CassolleDex;
+                var caseBleProduct = caseManager.CaseProduct;
 
-                if (caseBlsolleDex != null)
+                if (caseBleProduct != null)
                 {
-                    if (caseBlsolleDex.IsBleConnected)
-                        return caseBlsolleDex.Serial?.Equals(portablsolleDex.ProductInfo?.Serial) == true;
+                    if (caseBleProduct.IsBleConnected)
+                        return caseBleProduct.Serial?.Equals(portableProduct.ProductInfo?.Serial) == true;
                     else
                         _logger.Info("Has case, but case is disconnected");
                 }
@@ -452,9 +452,9 @@ public class PortableSoftwareRequirementChecker
         // if this is a non-portable product, we should allow update by returning true
         if (product.CheckIfProductIsEXType() == true)
         {
-            // Only a PlayCaseBlsolleDex with a battery value can pass; any other case blocks EX
+            // Only a PlayCaseBleProduct with a battery value can pass; any other case blocks EX
             // updates.
-            if (caseManager.CassolleDex is PlayCaseBlsolleDex ble)
+            if (caseManager.CaseProduct is PlayCaseBleProduct ble)
             {
                 if (ble.Battery is not null)
                 {
@@ -473,21 +473,21 @@ public class PortableSoftwareRequirementChecker
         {
             if (syrotecProduct.IsEarbudProduct() == true)
             {
-                var casePortablsolleDex = syrotecProduct.SyrotecProductCaseManager.ProductCase;
-                var batteryInfo = casePortablsolleDex.BatteryManager.CurrentBatteryInfo;
+                var casePortableProduct = syrotecProduct.SyrotecProductCaseManager.ProductCase;
+                var batteryInfo = casePortableProduct.BatteryManager.CurrentBatteryInfo;
                 // Uses the cached battery level when present and asks the case only when it is
                 // missing.
                 if (batteryInfo?.SingleOrRightBatteryInfo?.BatteryLevel == null)
                 {
                     _logger.Info("Case battery level is null, doing a get request");
-                    batteryInfo = await casePortablsolleDex.BatteryManager.GetBatteryInfoAsync();
+                    batteryInfo = await casePortableProduct.BatteryManager.GetBatteryInfoAsync();
                 }
 
                 // A level that is still null after the request makes this false and blocks the
                 // update.
                 var hasEnoughBatteryPower = batteryInfo?.SingleOrRightBatteryInfo?.BatteryLevel >=
                                             PlayMinimumBatteryLevel;
-                return casePortablsolleDex.IsConnected && hasEnoughBatteryPower;
+                return casePortableProduct.IsConnected && hasEnoughBatteryPower;
             }
         }
 
@@ -496,8 +496,8 @@ public class PortableSoftwareRequirementChecker
 
     public bool HasPortableAudioProduct(IProduct product)
     {
-        return (product is IPortablsolleDex portablsolleDex) == false ||
-               portablsolleDex.GetPortablsolleDex() != null;
+        return (product is IPortableProduct portableProduct) == false ||
+               portableProduct.GetPortableProduct() != null;
     }
 
     /// <summary>
@@ -507,10 +507,10 @@ public class PortableSoftwareRequirementChecker
     public bool IsStereoPairedStateOk(IProduct product)
     {
         return
-            product is IPortablsolleDex
+            product is IPortableProduct
             {
                 StereoPairing.IsSupported: true,
-                StereoPairing.PortablsolleDex.WirelessRead.TwsStatus:
+                StereoPairing.PortableProduct.WirelessRead.TwsStatus:
                 not TWSStatus.PrimaryWithNoCompanion
                 and not TWSStatus.Unknown22
             };
@@ -518,11 +518,11 @@ public class PortableSoftwareRequirementChecker
 
     public bool HasCurrentSoftwareVersion(IProduct product)
     {
-        if (product is IPortablsolleDex portablsolleDex)
+        if (product is IPortableProduct portableProduct)
         {
             // Non-portable products always pass; portable ones need a non-empty version from
-            // GetPortablsolleDex.
-            return string.IsNullOrEmpty(portablsolleDex?.GetPortablsolleDex()?.SoftwareVersion) == false;
+            // GetPortableProduct.
+            return string.IsNullOrEmpty(portableProduct?.GetPortableProduct()?.SoftwareVersion) == false;
         }
 
         return true;

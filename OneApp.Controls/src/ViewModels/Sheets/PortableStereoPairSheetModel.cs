@@ -10,13 +10,13 @@ namespace OneApp.Controls.ViewModels.Sheets;
 /// </summary>
 public class PortableStereoPairSheetModel : ListSheetModel
 {
-    public PortableStereoPairSheetModel(string title, List<RadioActionCellViewModel> compatiblsolleDexCells,
+    public PortableStereoPairSheetModel(string title, List<RadioActionCellViewModel> compatibleProductCells,
         ProductInfo mainProductInfo, string description = "", string metaDescription = "")
         : base(title, description, null, null, metaDescription)
     {
         // The group is created with an empty name.
         RadioGroupVM = new RadioGroupViewModel("");
-        RadioGroupVM.AddItemRange(compatiblsolleDexCells);
+        RadioGroupVM.AddItemRange(compatibleProductCells);
         MainProductInfo = mainProductInfo;
     }
 

@@ -78,9 +78,9 @@ public interface IAccountManager
     /// <summary>
     /// shouldUpdateOrder defaults to false, so the stored order is only changed when asked.
     /// </summary>
-    Task UpdatsolleDexsLocallyAsync(List<ProductInfo> list, bool shouldUpdateOrder = false);
+    Task UpdateProductsLocallyAsync(List<ProductInfo> list, bool shouldUpdateOrder = false);
 
-    Task UpdatsolleDexLocallyAsync(ProductInfo productInfo);
+    Task UpdateProductLocallyAsync(ProductInfo productInfo);
     Task RunCheckStatusAsync();
 
     /// <summary>

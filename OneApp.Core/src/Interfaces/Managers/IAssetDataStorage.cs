@@ -23,7 +23,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// </summary>
         Task SaveAssetPackageAsync(string assetPackageName, string packageType, ZipArchive assetPackage);
 
-        Task SavsolleDexAssetAsync(string assetPackageName, byte[] bytes, string assetName, string extensionType);
+        Task SaveProductAssetAsync(string assetPackageName, byte[] bytes, string assetName, string extensionType);
         byte[] GetProductAsset(string assetPackageName, string assetName, string extensionType);
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// Applies to online products in the given list only; a single product uses
         /// SetCredentialsOnProductAsync.
         /// </summary>
-        Task SetCredentialsInOnlinsolleDexsAsync(IProductList productList);
+        Task SetCredentialsInOnlineProductsAsync(IProductList productList);
         Task SetCredentialsOnProductAsync(IProduct product);
     }
 }

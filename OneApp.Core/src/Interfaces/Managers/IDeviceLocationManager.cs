@@ -36,7 +36,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// Products are passed as a list of id strings, not IProduct.
         /// </summary>
         Task<bool> UpdateDevicesAsync(string locationId, string zoneId, List<string> products);
-        Task<bool> RemovsolleDexFromZoneAsync(string productSerial);
+        Task<bool> RemoveProductFromZoneAsync(string productSerial);
         Task RefreshDeviceLocationsAsync();
         /// <summary>
         /// Synchronous local check, separate from any feature-flag evaluation.

@@ -39,7 +39,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// <summary>
         /// Pushes the current flag state into the given product's software feature set.
         /// </summary>
-        void UpdatsolleDexSoftwareFeatures(IProduct product);
+        void UpdateProductSoftwareFeatures(IProduct product);
         bool RadioMigrationEnabled(EvaluationContext evaluationContext);
         bool CaseUpdateEnabled(EvaluationContext evaluationContext);
         bool HomeGroupEnabled(EvaluationContext evaluationContext);

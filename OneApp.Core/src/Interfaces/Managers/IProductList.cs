@@ -19,7 +19,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// <summary>
         /// The reason defaults to an empty string.
         /// </summary>
-        Task<bool> RemovsolleDexAsync(IProduct product, string reason = "");
+        Task<bool> RemoveProductAsync(IProduct product, string reason = "");
         /// <summary>
         /// Returns null when the device is not added.
         /// </summary>
@@ -29,7 +29,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// </summary>
         void UpdateOrderedProducts(List<IProduct> list, bool shouldUpdateOrder);
         void UpdateHiddenProducts();
-        Task UpdatsolleDexInfoAsync(ProductInfo productInfo);
+        Task UpdateProductInfoAsync(ProductInfo productInfo);
         IReadOnlyCollection<IProduct> Products { get; }
         /// <summary>
         /// Both resolvers return null when no product matches.

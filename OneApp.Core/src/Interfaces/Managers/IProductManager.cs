@@ -41,7 +41,7 @@ namespace OneApp.Core.Interfaces.Managers
         /// </summary>
         bool SetSelectedProduct(IProduct product);
         Task StandbyAllProductsAsync();
-        Task<bool> RemovsolleDexAsync(IProduct product, string reason);
+        Task<bool> RemoveProductAsync(IProduct product, string reason);
         void ReloadProductsList();
         /// <summary>
         /// Pushes location data in; subscribers get it through OnLocationsChanged.

@@ -7,7 +7,7 @@ namespace OneApp.Core.Interfaces.Product;
 /// <summary>
 /// holds some information about the connection to the product
 /// </summary>
-public interface IProductConnectionManager : IDisposable, IObservablsolleDexConnector
+public interface IProductConnectionManager : IDisposable, IObservableProductConnector
 {
     /// <summary>
     /// true if the connection to the product exists

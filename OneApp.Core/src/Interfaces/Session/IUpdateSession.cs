@@ -20,7 +20,7 @@ public interface IUpdateSession : IDisposable
   /// <summary>
   /// The bool reports whether the product was in the list.
   /// </summary>
-  bool RemovsolleDexFromUpdatableList(ProductInfo product);
+  bool RemoveProductFromUpdatableList(ProductInfo product);
 
   List<IProduct> GetProductsWithUpdates();
 

@@ -13,7 +13,7 @@ public enum DisconnectResultsEnum
   StillConnectedAfterDisconnectionError,
   ErrorOccuredDuringDisconnection,
   AlreadyDonnnecting = AlreadyDisconnecting,
-  MissingCoreBlsolleDex = NoDeviceToDisconnect,
+  MissingCoreBleProduct = NoDeviceToDisconnect,
   ActualDisconnectionOfProductNotPerformed = StillConnectedAfterDisconnectionError,
   DisconnectionHandled = DisconnectedSuccessfully,
   DisconnectionFailed = ErrorOccuredDuringDisconnection

@@ -53,12 +53,12 @@ namespace OneApp.Core.Models.Feature
 	        (
                 new CompositeAndFeature
                 (
-                    new ProductSoftwarsolleDexFeature(ProductSoftware.V300),
+                    new ProductSoftwareProductFeature(ProductSoftware.V300),
                     new VersionedProductFeature(MinimumVersion)
                 ),
                 new CompositeAndFeature
                 (
-                    new ProductSoftwarsolleDexFeature(ProductSoftware.V200),
+                    new ProductSoftwareProductFeature(ProductSoftware.V200),
                     new VersionedProductFeature(MinimumVersionForTouchRemote_V200)
                 )
 	        );
@@ -70,22 +70,22 @@ namespace OneApp.Core.Models.Feature
 
            new CompositeAndFeature
            (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX),
                 new VersionedProductFeature(MinimumVersionForDratedexUiChange)
            ),
            new CompositeAndFeature
            (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_TurnKey),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_TurnKey),
                 new VersionedProductFeature(MinimumVersionForDratedexUiChange)
            ),
            new CompositeAndFeature
            (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II),
                 new VersionedProductFeature(MinimumVersionForDratedexUiChange)
            ),
            new CompositeAndFeature
            (
-               new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II_Stage),
+               new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II_Stage),
                new VersionedProductFeature(ProductFeatures.MinimumVersionForStageRalvinexRadioAndUiChange) // 5.3.5
            )
        );
@@ -106,17 +106,17 @@ namespace OneApp.Core.Models.Feature
         (
 			new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.Mozart),
+                new ProductSoftwareProductFeature(ProductSoftware.Mozart),
                 new VersionedProductFeature(MinimumVersionForMozartWithHalo)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.ZaldeLio50),
+                new ProductSoftwareProductFeature(ProductSoftware.ZaldeLio50),
                 new VersionedProductFeature(MinimumVersionForBL50and90withHalo)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.ZaldeLio90),
+                new ProductSoftwareProductFeature(ProductSoftware.ZaldeLio90),
                 new VersionedProductFeature(MinimumVersionForBL50and90withHalo)
             )
 		);
@@ -128,32 +128,32 @@ namespace OneApp.Core.Models.Feature
 		(
 			new CompositeAndFeature
 			(
-				new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX),
+				new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX),
 				new VersionedProductFeature(MinimumVersionForASEandRalvinexRadio)
 			),
 			new CompositeAndFeature
 			(
-				new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II),
+				new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II),
 				new VersionedProductFeature(MinimumVersionForASEandRalvinexRadio)
 			),
 			new CompositeAndFeature
 			(
-				new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_TurnKey),
+				new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_TurnKey),
 				new VersionedProductFeature(MinimumVersionForASEandRalvinexRadio)
 			),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.V200),
+                new ProductSoftwareProductFeature(ProductSoftware.V200),
                 new VersionedProductFeature(MinimumVersionForV200V300andRalvinexRadio)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.V300),
+                new ProductSoftwareProductFeature(ProductSoftware.V300),
                 new VersionedProductFeature(MinimumVersionForV200V300andRalvinexRadio)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II_Stage),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II_Stage),
                 new VersionedProductFeature(MinimumVersionForStageRalvinexRadioAndUiChange)
             )
 		);
@@ -166,37 +166,37 @@ namespace OneApp.Core.Models.Feature
         (
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX),
                 new VersionedProductFeature(MinimumVersionForDRATEDEXTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II),
                 new VersionedProductFeature(MinimumVersionForDRATEDEXTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_TurnKey),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_TurnKey),
                 new VersionedProductFeature(MinimumVersionForDRATEDEXTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.V200),
+                new ProductSoftwareProductFeature(ProductSoftware.V200),
                 new VersionedProductFeature(MinimumVersionForStageTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.V300),
+                new ProductSoftwareProductFeature(ProductSoftware.V300),
                 new VersionedProductFeature(MinimumVersionForStageTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.DRATEDEX_II_Stage),
+                new ProductSoftwareProductFeature(ProductSoftware.DRATEDEX_II_Stage),
                 new VersionedProductFeature(MinimumVersionForStageTidal)
             ),
             new CompositeAndFeature
             (
-                new ProductSoftwarsolleDexFeature(ProductSoftware.Mozart),
+                new ProductSoftwareProductFeature(ProductSoftware.Mozart),
                 new VersionedProductFeature(MinimumVersionForMozartTidal)
             )
         );
@@ -206,7 +206,7 @@ namespace OneApp.Core.Models.Feature
         /// </summary>
         public static IProductFeature RemoteApiForMozart { get; } = new CompositeAndFeature
         (
-            new ProductSoftwarsolleDexFeature(ProductSoftware.Mozart),
+            new ProductSoftwareProductFeature(ProductSoftware.Mozart),
             new VersionedProductFeature(MinimumVersionForRemoteMozartApi)
         );
 
@@ -215,7 +215,7 @@ namespace OneApp.Core.Models.Feature
         /// </summary>
         public static IProductFeature StereoPairDigitalPowerLinkApi { get; } = new CompositeAndFeature
         (
-            new ProductSoftwarsolleDexFeature(ProductSoftware.Mozart),
+            new ProductSoftwareProductFeature(ProductSoftware.Mozart),
             new VersionedProductFeature(MinimumVersionForDigitalPowerLinkApi)
         );
     }

@@ -63,7 +63,7 @@ namespace OneApp.Core.Models.Location
         /// re-resolved. Serials that resolve to null are dropped, so three serials with one unknown
         /// give two products.
         /// </summary>
-        public void ResolvsolleDexsInZones(IProductList products)
+        public void ResolveProductsInZones(IProductList products)
         {
             if (Zones is { } zones)
             {

@@ -149,7 +149,7 @@ namespace OneApp.Core.Models.Product
         /// </summary>
         /// <param name="deviceInfo"></param>
         /// <returns>The product info.</returns>
-        public ProductInfo CreatsolleDexInfo(GenericDeviceInfo deviceInfo)
+        public ProductInfo CreateProductInfo(GenericDeviceInfo deviceInfo)
         {
             // Serial and software version prefer the values in deviceInfo, then this product's
             // own, then an empty string. deviceInfo may be null.

@@ -2,7 +2,7 @@ namespace OneApp.Core.Models.Product
 {
     /// <summary>
     /// Device details reported by the product itself. They take precedence over discovery data in
-    /// CreatsolleDexInfo.
+    /// CreateProductInfo.
     /// </summary>
     public class GenericDeviceInfo
     {

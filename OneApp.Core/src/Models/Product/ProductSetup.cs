@@ -80,7 +80,7 @@ public class ProductSetup : IEquatable<ProductSetup>
                              && other._productTypes.All(x => _productTypes.Contains(x));
     }
     
-    public bool IsPortablsolleDexSetup => ProductCategory is ProductCategory.PortableBluetooth or ProductCategory.Headphones;
+    public bool IsPortableProductSetup => ProductCategory is ProductCategory.PortableBluetooth or ProductCategory.Headphones;
 
     public override string ToString()
     {

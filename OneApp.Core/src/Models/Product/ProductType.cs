@@ -126,7 +126,7 @@ namespace OneApp.Core.Models.Product
         /// <summary>
         /// Whether the product is headphones or a portable Bluetooth speaker.
         /// </summary>
-        public bool IsPortablsolleDex =>
+        public bool IsPortableProduct =>
             (ProductCategory == ProductCategory.Headphones || ProductCategory == ProductCategory.PortableBluetooth);
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace OneApp.Core.Models.SetupParameters
             _connectedChannels.Add(product.Id!, product);
         }
 
-        public void RemovsolleDex(ConnectedSpeaker product)
+        public void RemoveProduct(ConnectedSpeaker product)
         {
             if (product == null)
             {

@@ -15,7 +15,7 @@ public interface IASESettingsManager
   public bool IsClassicInterfaceEnabled { get; set; }
 
 #region methods
-  Task<bool> UpdatsolleDexAsync(IProduct product);
+  Task<bool> UpdateProductAsync(IProduct product);
   Task<bool> GetClassicInterfaceStatusFromProduct(IProduct product);
 #endregion
 }

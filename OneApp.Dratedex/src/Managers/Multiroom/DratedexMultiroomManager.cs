@@ -267,7 +267,7 @@ namespace OneApp.Dratedex.Managers.Multiroom
                 if (_productSourceInfo == null)
                 {
                     var product = _resolver.ResolveByJabberId(_productInfo?.JabberId);
-                    var sourceId = _dratedexActiveSourceHandler?.ActiveSource?.SourcsolleDexJid;
+                    var sourceId = _dratedexActiveSourceHandler?.ActiveSource?.SourceProductJid;
                     var listenerInfo = _activeSources != null
                                            ? Convert(_activeSources.PrimaryExperience?.Listeners?.GetListeners())
                                            : Convert(_dratedexActiveSourceHandler?.ActiveSource?.Listeners);

@@ -48,12 +48,12 @@ namespace OneApp.Dratedex.Managers.Settings
             set => SetClassicInterfaceEnabled(value);
         }
 
-        public async Task<bool> UpdatsolleDexAsync(IProduct product)
+        public async Task<bool> UpdateProductAsync(IProduct product)
         {
             // Reading the product's state assigns the property, which already schedules a push to
             // all reachable speakers before this product gets its own update.
             await GetClassicInterfaceStatusFromProduct(product);
-            return await UpdatsolleDexBehaviorAsync(product, IsClassicInterfaceEnabled);
+            return await UpdateProductBehaviorAsync(product, IsClassicInterfaceEnabled);
         }
 
         public async Task<bool> GetClassicInterfaceStatusFromProduct(IProduct product)
@@ -87,7 +87,7 @@ namespace OneApp.Dratedex.Managers.Settings
             _storageService.SavePreference(DratedexClassicInterfaceSetting, isEnabled);
             // Runs without awaiting, so the setter returns before any speaker is updated and
             // per-product results are not reported back.
-            BackgroundTask.RunNonBlocking(UpdatsolleDexsUIBehaviorAsync(isEnabled));
+            BackgroundTask.RunNonBlocking(UpdateProductsUIBehaviorAsync(isEnabled));
         }
 
         private bool GetClassicInterfaceState()
@@ -98,21 +98,21 @@ namespace OneApp.Dratedex.Managers.Settings
 
         private BnrProtocolApi GetBnrProduct(IProduct product)
         {
-            return (product as IBnrCapablsolleDex)?.BnrProtocolApi;
+            return (product as IBnrCapableProduct)?.BnrProtocolApi;
         }
 
-        private async Task UpdatsolleDexsUIBehaviorAsync(bool enabled)
+        private async Task UpdateProductsUIBehaviorAsync(bool enabled)
         {
             // Only products with the UI-change feature that are reachable now are updated;
             // speakers offline at this point keep their old behaviour.
             foreach (var product in _appManagers.ProductList.Products.Where(x => ProductFeatures.UiChange.IsEnabled(x.ProductInfo, x.ProductType) && x.IsReachable))
             {
                 // Products are updated one at a time, so one slow speaker delays the rest.
-                await UpdatsolleDexBehaviorAsync(product, enabled);
+                await UpdateProductBehaviorAsync(product, enabled);
             }
         }
 
-        private async Task<bool> UpdatsolleDexBehaviorAsync(IProduct product, bool isClassicUiEnabled)
+        private async Task<bool> UpdateProductBehaviorAsync(IProduct product, bool isClassicUiEnabled)
         {
             if (product is DratedexProduct dratedexProduct)
             {

@@ -66,14 +66,14 @@ namespace OneApp.Dratedex.Managers.Sound
         }
 
 
-        public async Task<ShapsolleDexStatus> GetSoundwallProductStatusAsync()
+        public async Task<ShapeProductStatus> GetSoundwallProductStatusAsync()
         {
             // Two separate setup requests: the speaker count and the status can come from
             // different reads.
             var speakerSetup = await _api.GetSpeakerSetupAsync();
             var soundwallInformation = await this.GetInfoFromProductAsync();
 
-            return new ShapsolleDexStatus(
+            return new ShapeProductStatus(
                 new SoundWallInformation(soundwallInformation.Status),
                 speakerSetup?.Speakers?.Count ?? 0);
         }

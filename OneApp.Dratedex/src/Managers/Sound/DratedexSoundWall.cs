@@ -55,11 +55,11 @@ public class DratedexSoundWall : ISoundWallAdapter
     /// Nodes and info are fetched one after another, so a status may mix readings taken at slightly
     /// different moments.
     /// </summary>
-    public async Task<ShapsolleDexStatus> GetSoundwallProductStatusAsync()
+    public async Task<ShapeProductStatus> GetSoundwallProductStatusAsync()
     {
         var nodesFromApi = await _api.GetNumberOfNodesAsync().ConfigureAwait(false);
         var info = await _api.GetSoundwallInfoAsync();
 
-        return new ShapsolleDexStatus(info, nodesFromApi, null, null);
+        return new ShapeProductStatus(info, nodesFromApi, null, null);
     }
 }

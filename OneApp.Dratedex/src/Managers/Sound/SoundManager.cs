@@ -16,7 +16,7 @@ public class SoundManager : ISoundManager
 {
     /// <summary>
     /// Each getter dereferences the protocol API without a null check, so a product that is not
-    /// IBnrCapablsolleDex fails here with a NullReferenceException.
+    /// IBnrCapableProduct fails here with a NullReferenceException.
     /// </summary>
     public IDigitalPowerlinkSetup GetDigitalPowerlinkSetup(IProduct product)
     {
@@ -48,7 +48,7 @@ public class SoundManager : ISoundManager
     }
 
     /// <summary>
-    /// Yields null for products that do not implement IBnrCapablsolleDex.
+    /// Yields null for products that do not implement IBnrCapableProduct.
     /// </summary>
-    private BnrProtocolApi? GetBnrProduct(IProduct product) => (product as IBnrCapablsolleDex)?.BnrProtocolApi;
+    private BnrProtocolApi? GetBnrProduct(IProduct product) => (product as IBnrCapableProduct)?.BnrProtocolApi;
 }

@@ -677,7 +677,7 @@ public class DratedexSourceManager : IProductSourceManager, IChromeCastManager
 
     private BnrRequest<EmptyBody> BuildBnrActiveSourcesRequest(PlaybackExperienceSource playbackExperience)
     {
-        var product = new OneApp.Dratedex.Api.Zone.Resources.Source.ProductInfo {JId = playbackExperience.SourcsolleDexJid, FriendlyName = playbackExperience.SourcsolleDexName};
+        var product = new OneApp.Dratedex.Api.Zone.Resources.Source.ProductInfo {JId = playbackExperience.SourceProductJid, FriendlyName = playbackExperience.SourceProductName};
 
         return _zoneApi?.ActiveSourcesResource.BuildModifyPrimaryExperience(new BnrSource(playbackExperience.Id, playbackExperience.SourceName, null, null, null, null, null, product));
     }

@@ -60,7 +60,7 @@ internal class MozartDeviceInfoManager : IProductDeviceInfoManager, IDisposable
             // without a null check; only Name is guarded.
             var deviceInfo = getDeviceInfoResponse.Result;
             var macAddresses = deviceInfo.Production.MacAddresses.MacAddresses;
-            var productionTimeStamp = SanitizsolleDexionTimeStamp(deviceInfo);
+            var productionTimeStamp = SanitizeProductionTimeStamp(deviceInfo);
 
             // Devices known to the Apple Home app get a read-only name, presumably because the
             // name is managed there.
@@ -105,7 +105,7 @@ internal class MozartDeviceInfoManager : IProductDeviceInfoManager, IDisposable
     /// <summary>
     /// The raw production timestamp comes from the device, and its format is not guaranteed.
     /// </summary>
-    private DateTime SanitizsolleDexionTimeStamp(MozartProductInformation deviceInfo)
+    private DateTime SanitizeProductionTimeStamp(MozartProductInformation deviceInfo)
     {
         // Stays at DateTime.MinValue only if both parses below fail.
         var adjustedTimeStamp = new DateTime();

@@ -94,7 +94,7 @@ namespace OneApp.Mozart.Managers.Sound
             // These handlers stay attached until Dispose, which is the only place they are
             // removed.
             _notificationEvents.OnVolumeState += HandleVolumeEventNotification;
-            _notificationEvents.OnProductState += HandlsolleDexStateNotification;
+            _notificationEvents.OnProductState += HandleProductStateNotification;
         }
 
         public IObservable<VolumeData> VolumeObservable { get { return _volumeSubject; } }
@@ -274,21 +274,21 @@ namespace OneApp.Mozart.Managers.Sound
 
             if (followersShouldBeAdjustedToo)
             {
-                var solsolleDexManager = _productResolver.ResolveByJabberId(_productInfo?.JabberId);
-                if (solsolleDexManager != null)
+                var soleProductManager = _productResolver.ResolveByJabberId(_productInfo?.JabberId);
+                if (soleProductManager != null)
                 {
                     // Zero is applied to followers as an absolute level, so all of them go silent
                     // instead of stepping down by the difference.
                     if (volume == 0)
                     {
-                        foreach (var follower in solsolleDexManager.Multiroom.Followers)
+                        foreach (var follower in soleProductManager.Multiroom.Followers)
                         {
                             follower?.Volume?.SetPlayerVolume(0, adjustmentOrigin);
                         }
                     }
                     else
                     {
-                        var volumeManagers = solsolleDexManager.Multiroom.Followers.Select(pe => pe?.Volume);
+                        var volumeManagers = soleProductManager.Multiroom.Followers.Select(pe => pe?.Volume);
 
                         foreach (var volumeManager in volumeManagers)
                         {
@@ -311,7 +311,7 @@ namespace OneApp.Mozart.Managers.Sound
         public void Dispose()
         {
             _notificationEvents.OnVolumeState -= HandleVolumeEventNotification;
-            _notificationEvents.OnProductState -= HandlsolleDexStateNotification;
+            _notificationEvents.OnProductState -= HandleProductStateNotification;
         }
 
         // not supported by Mozart product type
@@ -379,7 +379,7 @@ namespace OneApp.Mozart.Managers.Sound
             HandleSpeakerData(e?.Notification, true);
         }
 
-        private void HandlsolleDexStateNotification(object sender, NotificationEventArgs<MozartProductState> e)
+        private void HandleProductStateNotification(object sender, NotificationEventArgs<MozartProductState> e)
         {
             HandleSpeakerData(e?.Notification?.Volume, true);
         }

@@ -23,7 +23,7 @@ public class PlayAudioPromptsManager : PortableAudioProductManagerBase, IProduct
     }
 
     public bool IsSupported => _productType.Capabilities.PortableAudioCapabilities.SupportsPlayPromptsConfiguration;
-    private PlayPortableAudioProduct? PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct? PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
     public async Task<List<AudioIndicatorModel>> GetAudioIndicatorsAsync()
     {

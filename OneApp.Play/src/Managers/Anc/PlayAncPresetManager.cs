@@ -20,7 +20,7 @@ public class PlayAncPresetManager : PortableAudioProductManagerBase, IProductAnc
     public event EventHandler<int>? CurrentDefaultPresetChanged;
     public event EventHandler<int>? CurrentInCallPresetChanged;
 
-    private PlayPortableAudioProduct? Product => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct? Product => PortableProduct as PlayPortableAudioProduct;
 
     /// <summary>
     /// A read error is only logged and gives an empty list, the same as when the property is

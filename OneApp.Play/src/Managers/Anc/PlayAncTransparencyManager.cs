@@ -44,12 +44,12 @@ public class PlayAncTransparencyManager : PortableAudioProductManagerBase, IProd
     /// </summary>
     public Task<bool> IsInCall => _isInCall is not null
         ? Task.FromResult(_isInCall.Value)
-        : PortablsolleDex?.AudioControl?.ValueTask.ContinueWith(r => r.Result.Value?.IsInCall == true) ?? Task.FromResult(false);
+        : PortableProduct?.AudioControl?.ValueTask.ContinueWith(r => r.Result.Value?.IsInCall == true) ?? Task.FromResult(false);
 
     public Task<AncTransparencyValue> AncTransparency => GetPlayAncTransparencyValueAsync();
     public Task<GameChatBalanceValue> ChatMode => DebugTask.ShouldNotBeCalledAsync(new GameChatBalanceValue(0));
 
-    public Task<AncMode> AncMode => PortablsolleDex?.AudioControl?.ValueTask.ContinueWith(r => r.Result.Value?.AdaptiveAncOn == true
+    public Task<AncMode> AncMode => PortableProduct?.AudioControl?.ValueTask.ContinueWith(r => r.Result.Value?.AdaptiveAncOn == true
             ? Core.Models.Product.ANC.AncMode.Adaptive
             : Core.Models.Product.ANC.AncMode.On)
         ?? Task.FromResult(Core.Models.Product.ANC.AncMode.On);
@@ -57,7 +57,7 @@ public class PlayAncTransparencyManager : PortableAudioProductManagerBase, IProd
     public Task<bool> ReduceWindNoise => Product?.VoiceAssistantInfo?.ValueTask.ContinueWith(info => info.Result.Value?.WindNoiseReduction == Core.Models.VoiceAssistant.WindNoiseReduction.Enabled) ??
                                          Task.FromResult(false);
 
-    private PlayPortableAudioProduct? Product => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct? Product => PortableProduct as PlayPortableAudioProduct;
 
     private AncOrTransparencyLevels? _transparencyLevel;
     private AncOrTransparencyLevels? _ancLevel;

@@ -29,7 +29,7 @@ public class PlayAudioAncManager : PortableAudioProductManagerBase, IPortableAud
     public LazyResultBlock<AudioControl>? AudioControlResult => PlayProduct?.AudioControlProperty?.Value ?? new LazyResultBlock<AudioControl>();
     public LazyResultBlock<bool>? ProximitySensorsEnabled => LazyResultBlock<bool>.FromTaskWithNullHandling(PlayProduct?.AudioControlProperty?.Value.ValueTask, audioControl => audioControl.ProximitySensorsEnabled);
 #pragma warning restore SA1011
-    private PlayPortableAudioProduct? PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct? PlayProduct => PortableProduct as PlayPortableAudioProduct;
     public bool AncEnabled { get; private set; }
     public bool TransparencyModeEnabled { get; private set; }
     public bool CanDisableAnc { get; private set; }

@@ -19,7 +19,7 @@ public class PlayBatteryManager : PortableAudioProductManagerBase, IProductBatte
     public event EventHandler<ProductBatteryInfo> BatteryChanged;
     public ProductBatteryInfo CurrentBatteryInfo { get; private set; }
 
-    private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
     /// <summary>
     /// Reads both values again and always raises BatteryChanged once more, even when neither read

@@ -10,9 +10,9 @@ namespace OneApp.Play.Managers.DFU;
 /// </summary>
 public static class FirmwareDowngradeProvider
 {
-    internal static PortablsolleDexFirmwareUpdateInformation GetDownGradeUpdateInformationForA1()
+    internal static PortableProductFirmwareUpdateInformation GetDownGradeUpdateInformationForA1()
     {
-        return new PortablsolleDexFirmwareUpdateInformation
+        return new PortableProductFirmwareUpdateInformation
         {
             ReleaseNotes = "This will down grade the version.",
             HashMd5 = "d12a153665bcc85d085291452341848e",
@@ -23,7 +23,7 @@ public static class FirmwareDowngradeProvider
         };
     }
 
-    internal static Product GetDownGradsolleDexForA1()
+    internal static Product GetDownGradeProductForA1()
     {
         var ota = new OtaUpdate
         {

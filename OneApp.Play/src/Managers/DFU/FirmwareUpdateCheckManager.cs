@@ -47,7 +47,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         _cloudFirmwareChecker = cloudFirmwareChecker;
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo)
+    public async Task<IPortableProductFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo)
     {
         if (productInfo == null)
         {
@@ -68,7 +68,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         var ota = product.OtaUpdates[versionIndex];
         Version.TryParse(ota.Version, out var version);
 
-        return new PortablsolleDexFirmwareUpdateInformation
+        return new PortableProductFirmwareUpdateInformation
         {
             ReleaseNotes = ota.ReleaseNotes,
             HashMd5 = ota.Md5,
@@ -80,7 +80,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         };
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version)
+    public async Task<IPortableProductFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version)
     {
         var caseGuid = GetCaseGuid(productInfo);
         var caseUpdateInfo = await _cloudFirmwareChecker.CheckForAvailableAccessorySoftwareUpdateAsync(caseGuid, productInfo.Serial, version);
@@ -89,7 +89,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             return null;
         }
 
-        return new PortablsolleDexFirmwareUpdateInformation
+        return new PortableProductFirmwareUpdateInformation
         {
             Version = new Version(caseUpdateInfo.Version),
             Name = caseUpdateInfo.Name,
@@ -98,7 +98,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         };
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortablsolleDexFirmwareUpdateInformation update, string languageCode)
+    public async Task<IPortableProductFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortableProductFirmwareUpdateInformation update, string languageCode)
     {
         if (!string.IsNullOrEmpty(languageCode))
         {
@@ -126,7 +126,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             throw new InvalidOperationException($"An error occurred when downloading the firmware. MD5 hash does not match. Expected: {update.HashMd5}, actual: {dataHash}");
         }
 
-        return new PortablsolleDexFirmwareUpdatePackage
+        return new PortableProductFirmwareUpdatePackage
         {
             Data = data,
             NewSoftwareVersion = (Version)new VersionIdentifier(update.Version),
@@ -305,16 +305,16 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         return null;
     }
 
-    public Task<IPortablsolleDexFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion)
+    public Task<IPortableProductFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion)
     {
-        return Task.FromResult<IPortablsolleDexFirmwareUpdateInformation>(
-             new PortablsolleDexFirmwareUpdateInformation()
+        return Task.FromResult<IPortableProductFirmwareUpdateInformation>(
+             new PortableProductFirmwareUpdateInformation()
              {
                  HasUpdate = false
              });
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortablsolleDexFirmwareUpdateInformation update, string languageCode, ProductType productType = null)
+    public async Task<IPortableProductFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortableProductFirmwareUpdateInformation update, string languageCode, ProductType productType = null)
     {
         if (!string.IsNullOrEmpty(languageCode))
         {
@@ -342,7 +342,7 @@ public class FirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             throw new InvalidOperationException($"An error occurred when downloading the firmware. MD5 hash does not match. Expected: {update.HashMd5}, actual: {dataHash}");
         }
 
-        return new PortablsolleDexFirmwareUpdatePackage
+        return new PortableProductFirmwareUpdatePackage
         {
             Data = data,
             NewSoftwareVersion = (Version)new VersionIdentifier(update.Version),

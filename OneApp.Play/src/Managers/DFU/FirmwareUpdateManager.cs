@@ -52,7 +52,7 @@ namespace OneApp.Play.Managers.DFU
         private readonly IBlePortableAudioProduct _blePortableAudioProduct;
         private readonly SoftwareUpdatePerformanceMonitor _performanceMonitor;
         private PortableSoftwareUpdateStatesEnum _previousState = PortableSoftwareUpdateStatesEnum.Ready;
-        private IPortablsolleDexFirmwareUpdatePackage _firmwareUpdateInformation;
+        private IPortableProductFirmwareUpdatePackage _firmwareUpdateInformation;
         private Timer _timer;
         private bool _isReadingToWakeUpProduct;
         private bool _hasStartedUpdate;
@@ -86,7 +86,7 @@ namespace OneApp.Play.Managers.DFU
         /// The cancellationToken and force arguments are not used here. A second call while a start
         /// is still in progress returns false and changes nothing.
         /// </summary>
-        public async Task<bool> TriggerUpdateAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false)
+        public async Task<bool> TriggerUpdateAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false)
         {
             _firmwareUpdateInformation = productFirmwareUpdatePackage.ThrowIfParameterIsNull(nameof(productFirmwareUpdatePackage));
             return await TryStartOrResumeUpdateAsync(true);

@@ -27,7 +27,7 @@ namespace OneApp.Play.Managers.HardwareUI
         /// </summary>
         public bool IsSupported => _productType.Capabilities.PortableAudioCapabilities.SupportsGestureCustomisation;
 
-        private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+        private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
         public async Task<HardwareUIData> GetCurrentGestureAsync(CancellationToken token = default)
         {

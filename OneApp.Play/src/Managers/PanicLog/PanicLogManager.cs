@@ -24,7 +24,7 @@ namespace OneApp.Play.Managers.PanicLog
             _productInfo = productInfo;
         }
 
-        private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+        private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
         /// <summary>
         /// Reads the panic logs from the product, if there are any.

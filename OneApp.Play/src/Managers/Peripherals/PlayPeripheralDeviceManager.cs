@@ -38,7 +38,7 @@ namespace OneApp.Play.Managers.Peripherals
         /// Null when the bound product is not a Play product; every caller checks for that before
         /// touching its properties.
         /// </summary>
-        private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+        private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
         public event EventHandler<PeripheralsData> PlayCurrentPeripheralStatusChanged;
 
 

@@ -75,7 +75,7 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
     /// Builds a new lazy block on every read; the title is empty and only the playback state comes
     /// from the audio control result.
     /// </summary>
-    public LazyResultBlock<PlaybackNowPlaying?> PlaybackNowPlaying => LazyResultBlock<PlaybackNowPlaying>.FromTaskWithNullHandling(PortablsolleDex?.AudioControl?.ValueTask,
+    public LazyResultBlock<PlaybackNowPlaying?> PlaybackNowPlaying => LazyResultBlock<PlaybackNowPlaying>.FromTaskWithNullHandling(PortableProduct?.AudioControl?.ValueTask,
         (acResult) =>
         {
             return new PlaybackNowPlaying(string.Empty, Convert((acResult)), Metadata.Empty);
@@ -85,7 +85,7 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
 
     private IRadioService RadioService => _radioService.Value;
 
-    private bool IsPlaying => PortablsolleDex?.AudioControl?.Result?.Value?.PlaybackStatus == PlaybackStatus.Playing;
+    private bool IsPlaying => PortableProduct?.AudioControl?.Result?.Value?.PlaybackStatus == PlaybackStatus.Playing;
 
     #region Commands
 
@@ -209,13 +209,13 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
 
     public async Task<bool> StartNetRadioStationAsync(NetRadioInfo radioItem)
     {
-        var productType = PortableAudioProductTypeFactory.GetByFoundProduct(PortablsolleDex);
+        var productType = PortableAudioProductTypeFactory.GetByFoundProduct(PortableProduct);
         // The analytics message carries the product type name only while BLE is connected, and
         // null otherwise.
-        _tinyMessengerHub.Publish(new NetRadioPortableAnalyticsMessage(PortablsolleDex?.IsBleConnected == true ? productType?.TypeName : null));
+        _tinyMessengerHub.Publish(new NetRadioPortableAnalyticsMessage(PortableProduct?.IsBleConnected == true ? productType?.TypeName : null));
         // Returns false without calling the radio service when no product is attached; the
         // analytics message is still published.
-        return (PortablsolleDex != null) && await RadioService.PlayAsync(radioItem);
+        return (PortableProduct != null) && await RadioService.PlayAsync(radioItem);
     }
 
     /// <summary>
@@ -227,10 +227,10 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
         RadioService.PlayStateChanged += MediaManager_StateChanged;
         _subscriptions.Add(_tinyMessengerHub.Subscribe<MusicMetadataMessage>(MusicMetadataChanged));
 
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            PortablsolleDex.AudioControlChanged += OnAudioControlChanged;
-            PortablsolleDex.LostConnection += Product_LostConnection;
+            PortableProduct.AudioControlChanged += OnAudioControlChanged;
+            PortableProduct.LostConnection += Product_LostConnection;
         }
     }
 
@@ -246,20 +246,20 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
         }
         _subscriptions.Clear();
 
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            PortablsolleDex.LostConnection -= Product_LostConnection;
-            PortablsolleDex.AudioControlChanged -= OnAudioControlChanged;
+            PortableProduct.LostConnection -= Product_LostConnection;
+            PortableProduct.AudioControlChanged -= OnAudioControlChanged;
         }
     }
 
     protected override async Task InitAsync()
     {
-        if (PortablsolleDex?.AudioControl != null)
+        if (PortableProduct?.AudioControl != null)
         {
             // Awaits the current audio control value so the now-playing and audio source updates
             // fire once at start, without waiting for a change event.
-            var result = await PortablsolleDex.AudioControl.ValueTask;
+            var result = await PortableProduct.AudioControl.ValueTask;
             if (result?.IsSuccess == true)
             {
                 OnAudioControlChanged(this, result.Value);
@@ -272,7 +272,7 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
     {
         // Acts only when BLE is really gone; a null product makes the comparison false, so nothing
         // happens then.
-        if (PortablsolleDex?.IsBleConnected == false)
+        if (PortableProduct?.IsBleConnected == false)
         {
             if (RadioService.IsPlaying)
             {
@@ -285,11 +285,11 @@ public class PlayPlaybackManager : PortableAudioProductManagerBase, IProductPlay
 
     private void InvokeCommand(BlePlayCommand cmd)
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
             // Fire and forget: the write runs in the background and the caller is never told
             // whether the speaker accepted the command.
-            BackgroundTask.RunNonBlocking(PortablsolleDex.WriteAudioControlStatusAsync(ConvertBlePlayCommand(cmd)), true);
+            BackgroundTask.RunNonBlocking(PortableProduct.WriteAudioControlStatusAsync(ConvertBlePlayCommand(cmd)), true);
         }
     }
 

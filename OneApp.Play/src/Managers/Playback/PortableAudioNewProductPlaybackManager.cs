@@ -89,7 +89,7 @@ namespace OneApp.Play.Managers.Playback
     #region Data Access
 
     private bool IsPlaying
-      => PortablsolleDex?.AudioControl?.Result?.Value?.PlaybackStatus == Core.Models.Audio.PlaybackStatus.Playing;
+      => PortableProduct?.AudioControl?.Result?.Value?.PlaybackStatus == Core.Models.Audio.PlaybackStatus.Playing;
     private IRadioService RadioService => _radioService.Value;
     private bool IsSourceOTGRadio => MediaManagerSession.Instance.Type == MediaSessionType.Radio;
     private bool IsSourceOTGMusic => MediaManagerSession.Instance.Type == MediaSessionType.Music;
@@ -132,13 +132,13 @@ namespace OneApp.Play.Managers.Playback
 
     public async Task<bool> StartNetRadioStationAsync(NetRadioInfo radioItem)
     {
-      var productType = PortableAudioProductTypeFactory.GetByFoundProduct(PortablsolleDex);
+      var productType = PortableAudioProductTypeFactory.GetByFoundProduct(PortableProduct);
       // The product type name is only sent while BLE is connected. Otherwise the analytics message
       // carries null.
-      _tinyMessengerHub.Publish(new NetRadioPortableAnalyticsMessage(PortablsolleDex?.IsBleConnected == true ? productType?.TypeName : null));
+      _tinyMessengerHub.Publish(new NetRadioPortableAnalyticsMessage(PortableProduct?.IsBleConnected == true ? productType?.TypeName : null));
       // Without a product the method returns false and the radio is not started, but the analytics
       // message above has already been published.
-      return PortablsolleDex != null &&
+      return PortableProduct != null &&
         await RadioService.PlayAsync(radioItem);
     }
 
@@ -246,12 +246,12 @@ namespace OneApp.Play.Managers.Playback
     {
       // With no product or no audio control there is no starting state to publish, and the
       // subjects keep their initial values.
-      if (PortablsolleDex == null || PortablsolleDex.AudioControl == null)
+      if (PortableProduct == null || PortableProduct.AudioControl == null)
       {
         return;
       }
 
-      var audioControl = await PortablsolleDex.AudioControl.ValueTask;
+      var audioControl = await PortableProduct.AudioControl.ValueTask;
       // The current audio control is pushed through the same handler as later changes, so the
       // first values match what change events would give.
       OnAudioControlChanged(this, audioControl.Value);
@@ -262,12 +262,12 @@ namespace OneApp.Play.Managers.Playback
       RadioService.PlayStateChanged += OnStateChanged;
       _subscriptions.Add(_tinyMessengerHub.Subscribe<MusicMetadataMessage>(MusicMetadataChanged));
 
-      if (PortablsolleDex != null)
+      if (PortableProduct != null)
       {
         // Every handler attached here must be removed in CleanUp, or the product and phone player
         // keep this manager alive.
-        PortablsolleDex.AudioControlChanged += OnAudioControlChanged;
-        PortablsolleDex.LostConnection += Product_LostConnection;
+        PortableProduct.AudioControlChanged += OnAudioControlChanged;
+        PortableProduct.LostConnection += Product_LostConnection;
       }
 
       if (_otgPlayer != null)
@@ -363,7 +363,7 @@ namespace OneApp.Play.Managers.Playback
     {
       // When BLE drops while radio is playing, the toggle stops the radio stream, because neither
       // player reports playing at that point.
-      if (PortablsolleDex?.IsBleConnected is false && RadioService.IsPlaying)
+      if (PortableProduct?.IsBleConnected is false && RadioService.IsPlaying)
       {
         PlayPauseToggle();
       }
@@ -404,10 +404,10 @@ namespace OneApp.Play.Managers.Playback
       // The tokens are cleared after unsubscribing so that a later load starts with an empty list.
       _subscriptions.Clear();
 
-      if (PortablsolleDex != null)
+      if (PortableProduct != null)
       {
-        PortablsolleDex.AudioControlChanged -= OnAudioControlChanged;
-        PortablsolleDex.LostConnection -= Product_LostConnection;
+        PortableProduct.AudioControlChanged -= OnAudioControlChanged;
+        PortableProduct.LostConnection -= Product_LostConnection;
       }
 
       if (_otgPlayer != null)
@@ -425,11 +425,11 @@ namespace OneApp.Play.Managers.Playback
 
     private void InvokeCommand(BlePlayCommand cmd)
     {
-      if (PortablsolleDex != null)
+      if (PortableProduct != null)
       {
         // The write is fire-and-forget, so the caller gets no result and the speaker's reply
         // arrives later through AudioControlChanged.
-        BackgroundTask.RunNonBlocking(PortablsolleDex.WriteAudioControlStatusAsync(ConvertBlePlayCommand(cmd)));
+        BackgroundTask.RunNonBlocking(PortableProduct.WriteAudioControlStatusAsync(ConvertBlePlayCommand(cmd)));
       }
     }
 

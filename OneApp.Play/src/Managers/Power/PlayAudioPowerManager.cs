@@ -52,7 +52,7 @@ namespace OneApp.Play.Managers.Power
             }
         }
 
-        private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+        private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
         public LazyResultBlock<BlePowerState> PowerStatus =>
             PlayProduct?.PowerProperty?.Value ?? new LazyResultBlock<BlePowerState>();

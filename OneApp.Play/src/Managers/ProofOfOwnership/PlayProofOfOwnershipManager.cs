@@ -39,7 +39,7 @@ public class PlayProofOfOwnershipManager : PortableAudioProductManagerBase, IPla
 
     public int ReconfiguringTimeoutInSec => PortableAudioConnectionTimeouts.AwaitPlayPOOAuthenticationTimeOutAsSec;
 
-    private PlayPortableAudioProduct PlayProduct => PortablsolleDex as PlayPortableAudioProduct;
+    private PlayPortableAudioProduct PlayProduct => PortableProduct as PlayPortableAudioProduct;
 
     public PlayProofOfOwnershipManager(ProductInfo productInfo, ITinyMessengerHub tinyMessengerHub, string userId, ProductType productType)
     {

@@ -21,16 +21,16 @@ public class PlayToneTouchManager : PortableAudioProductManagerBase, IProductTon
         _tinyMessengerHub = tinyMessengerHub;
     }
 
-    public LazyResultBlock<ToneTouchModel> ToneTouchModelResult => PortablsolleDex?.ToneTouchResult ?? new();
+    public LazyResultBlock<ToneTouchModel> ToneTouchModelResult => PortableProduct?.ToneTouchResult ?? new();
 
     /// <summary>
     /// Resolves to false without writing when no product is loaded.
     /// </summary>
     public Task<bool> ChangeToneTouchAsync(ToneTouchConfiguration config)
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            return PortablsolleDex.WriteToneTouchAsync(config);
+            return PortableProduct.WriteToneTouchAsync(config);
         }
         return Task.FromResult(false);
     }
@@ -41,9 +41,9 @@ public class PlayToneTouchManager : PortableAudioProductManagerBase, IProductTon
     /// </summary>
     public async Task<ToneTouchConfiguration> GetToneTouchConfigurationAsync()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            var model = PortablsolleDex.ToneTouchResult?.ValueTask;
+            var model = PortableProduct.ToneTouchResult?.ValueTask;
             if (model == null)
             {
                 return null;
@@ -60,9 +60,9 @@ public class PlayToneTouchManager : PortableAudioProductManagerBase, IProductTon
     /// </summary>
     public async Task<bool> SetConnectModeAsync(ConnectMode connectMode)
     {
-        if (PortablsolleDex != null && PortablsolleDex.OneTouchResult != null)
+        if (PortableProduct != null && PortableProduct.OneTouchResult != null)
         {
-            var vr = await PortablsolleDex.OneTouchResult.ValueTask;
+            var vr = await PortableProduct.OneTouchResult.ValueTask;
             if (vr.IsSuccess)
             {
                 var config = new Core.Models.Product.FunctionConfiguration.FunctionConfiguration()
@@ -70,8 +70,8 @@ public class PlayToneTouchManager : PortableAudioProductManagerBase, IProductTon
                     ConnectMode = connectMode,
                     AlwaysOnEnabled = vr.Value.AlwaysOnEnabled,
                 };
-                string productTypeAsString = PortablsolleDex.PlayProductType.ToString();
-                var writeResult = await PortablsolleDex.WriteOneTouchSelectionAsync(config);
+                string productTypeAsString = PortableProduct.PlayProductType.ToString();
+                var writeResult = await PortableProduct.WriteOneTouchSelectionAsync(config);
                 // Analytics records the chosen mode on success and a fixed failure marker
                 // otherwise.
                 string connectModeAsString = writeResult ? connectMode.ToString() : OneTouchAnalyticsMessage.FailedToSetConnectMode;

@@ -17,7 +17,7 @@ namespace OneApp.Play.Managers.VoiceAssistant;
 /// </summary>
 public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPortableAudioVoiceAssistantManager
 {
-    public LazyResultBlock<VoiceAssistantData> VoiceAssistantData => PortablsolleDex?.VoiceAssistantInfo ?? new();
+    public LazyResultBlock<VoiceAssistantData> VoiceAssistantData => PortableProduct?.VoiceAssistantInfo ?? new();
 
     public event EventHandler<VoiceAssistantData> VoiceAssistantDataChanged;
 
@@ -27,10 +27,10 @@ public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPorta
     /// </summary>
     public async Task SetVoiceAssistantStateAsync(VoiceAssistantStatusEnum statusEnum)
     {
-        if (PortablsolleDex?.VoiceAssistantInfo?.Result.IsSuccess == true)
+        if (PortableProduct?.VoiceAssistantInfo?.Result.IsSuccess == true)
         {
-            var newInfo = PortablsolleDex.VoiceAssistantInfo.Result.Value.UpdatedWith(statusEnum);
-            await PortablsolleDex.WriteVoiceAssistantStatusAsync(newInfo);
+            var newInfo = PortableProduct.VoiceAssistantInfo.Result.Value.UpdatedWith(statusEnum);
+            await PortableProduct.WriteVoiceAssistantStatusAsync(newInfo);
         }
     }
 
@@ -40,9 +40,9 @@ public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPorta
     /// </summary>
     public LazyResultBlock<List<VoiceAssistantLocale>> GetSupportedVoiceAssistantLocales()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            var locales = PortablsolleDex.VoiceAssistantSupportedLocales.Result;
+            var locales = PortableProduct.VoiceAssistantSupportedLocales.Result;
             if (locales.IsSuccess)
             {
                 return new(locales.Value.AvailableLanguages.Select(l => new VoiceAssistantLocale(l)).ToList());
@@ -64,26 +64,26 @@ public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPorta
     /// </summary>
     public async Task<BleApiResponse> SetCurrentVoiceAssistantLocaleAsync(VoiceAssistantLocale locale)
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            return await PortablsolleDex.WriteVoiceAssistantLocaleAsync(locale.Locale);
+            return await PortableProduct.WriteVoiceAssistantLocaleAsync(locale.Locale);
         }
         return new();
     }
 
     protected override void OnLoad()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            PortablsolleDex.VoiceAssistantDataChanged += OnVaDataChanged;
+            PortableProduct.VoiceAssistantDataChanged += OnVaDataChanged;
         }
     }
 
     protected override void CleanUp()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            PortablsolleDex.VoiceAssistantDataChanged -= OnVaDataChanged;
+            PortableProduct.VoiceAssistantDataChanged -= OnVaDataChanged;
         }
     }
 
@@ -92,7 +92,7 @@ public class PlayVoiceAssistantManager : PortableAudioProductManagerBase, IPorta
     /// </summary>
     protected override async Task InitAsync()
     {
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
             var data = await VoiceAssistantData!.ValueTask;
             if (data?.IsSuccess == true)

@@ -5,5 +5,5 @@ public interface IBleConnectedAudioFactory
     /// <summary>
     /// Wraps a product found by scanning as a connected audio product that can be set up on Wi-Fi.
     /// </summary>
-    IBleConnectedAudioProduct Create(IBlsolleDex blsolleDex);
+    IBleConnectedAudioProduct Create(IBleProduct bleProduct);
 }

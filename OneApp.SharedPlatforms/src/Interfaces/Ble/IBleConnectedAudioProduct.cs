@@ -11,7 +11,7 @@ namespace OneApp.SharedPlatforms.Interfaces.Ble;
 /// A Bluetooth LE audio product that can be set up on Wi-Fi. It is IDisposable, so whoever owns an
 /// instance must dispose it.
 /// </summary>
-public interface IBleConnectedAudioProduct : IBlsolleDex, IFoundProduct, IDisposable
+public interface IBleConnectedAudioProduct : IBleProduct, IFoundProduct, IDisposable
 {
     Task InitializeAsync(CancellationToken token = default);
     /// <summary>

@@ -9,11 +9,11 @@ namespace OneApp.SharedPlatforms.Interfaces.Ble;
 public interface IBleDiscovery
 {
     public event EventHandler<BluetoothStateChangedArgs> BluetoothStateChanged;
-    public event EventHandler<BlsolleDex> ProductDiscovered;
-    public event EventHandler<BlsolleDex> ProductIsNoLongerSeenInScans;
+    public event EventHandler<BleProduct> ProductDiscovered;
+    public event EventHandler<BleProduct> ProductIsNoLongerSeenInScans;
     public event EventHandler NewScanStarted;
 
-    IList<BlsolleDex> AllReachablsolleDexs { get; }
+    IList<BleProduct> AllReachableProducts { get; }
     bool IsBleTurnedOn { get; }
     bool IsBleAvailable { get; }
 

@@ -14,16 +14,16 @@ namespace OneApp.SharedPlatforms.Interfaces.Discovery;
 /// </summary>
 public interface IBleDiscoveryManager
 {
-    public event EventHandler<IBlsolleDex> ProductDiscovered;
-    public event EventHandler<IRalvinexCaseBlsolleDex> CaseDiscovered;
-    public event EventHandler<IBlsolleDex> ProductIsNoLongerSeenInScans;
-    public event EventHandler<IRalvinexCaseBlsolleDex> CaseIsNoLongerSeenInScans;
+    public event EventHandler<IBleProduct> ProductDiscovered;
+    public event EventHandler<IRalvinexCaseBleProduct> CaseDiscovered;
+    public event EventHandler<IBleProduct> ProductIsNoLongerSeenInScans;
+    public event EventHandler<IRalvinexCaseBleProduct> CaseIsNoLongerSeenInScans;
     public event EventHandler NewBleScanStarted;
     public event EventHandler<BluetoothStateChangedArgs> BluetoothStateChanged;
 
-    IEnumerable<IBlsolleDex> DiscoveredProductsNotOnAccount { get; }
-    IEnumerable<IBlsolleDex> AllDiscoveredProducts { get; }
-    IEnumerable<IRalvinexCaseBlsolleDex> DiscoveredCassolleDexs { get; }
+    IEnumerable<IBleProduct> DiscoveredProductsNotOnAccount { get; }
+    IEnumerable<IBleProduct> AllDiscoveredProducts { get; }
+    IEnumerable<IRalvinexCaseBleProduct> DiscoveredCaseProducts { get; }
 
     bool IsBleAvailable { get; }
     bool IsBleTurnedOn { get; }
@@ -35,9 +35,9 @@ public interface IBleDiscoveryManager
     /// Cases are removed by serial alone, but products need the serial plus the product identifier.
     /// </summary>
     void RemoveCase(string oldSerial);
-    void RemovsolleDex(string serial, string productIdentifier);
+    void RemoveProduct(string serial, string productIdentifier);
     /// <summary>
     /// matchFunc selects the wanted case, and the token cancels the search.
     /// </summary>
-    Task<IRalvinexCaseBlsolleDex> FindCaseAsync(Func<IRalvinexCaseBlsolleDex, bool> matchFunc, CancellationToken token = default);
+    Task<IRalvinexCaseBleProduct> FindCaseAsync(Func<IRalvinexCaseBleProduct, bool> matchFunc, CancellationToken token = default);
 }

@@ -11,7 +11,7 @@ public interface ISyrotecBackgroundSoftwareUpdateManager
     /// </summary>
     event EventHandler<SoftwareUpdateProgress> TransferStateChanged;
 
-    IPortablsolleDexFirmwareUpdateInformation CurrentUpdateInfo { get; }
+    IPortableProductFirmwareUpdateInformation CurrentUpdateInfo { get; }
     CommonSoftwareUpdateStatesEnum CurrentUpdateState { get; }
     bool SupportsCombinedOta { get; }
 

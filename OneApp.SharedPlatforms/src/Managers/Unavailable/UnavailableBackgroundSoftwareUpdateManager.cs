@@ -18,7 +18,7 @@ public class UnavailableBackgroundSoftwareUpdateManager : ISyrotecBackgroundSoft
     public string SoftwareUpdateVersion => string.Empty;
 
     public bool IsBackgroundSoftwareUpdateEnabled => false;
-    public IPortablsolleDexFirmwareUpdateInformation? CurrentUpdateInfo => null;
+    public IPortableProductFirmwareUpdateInformation? CurrentUpdateInfo => null;
 
     public void CancelSoftwareTransferCompletedNotification()
     {
@@ -39,7 +39,7 @@ public class UnavailableBackgroundSoftwareUpdateManager : ISyrotecBackgroundSoft
         return DebugTask.ShouldNotBeCalledAsync();
     }
 
-    public Task StartSoftwareUpdateTransferAsync(IPortablsolleDexFirmwareUpdatePackage? package = null, string? softwareVersionTarget = null, bool withAnalytics = true)
+    public Task StartSoftwareUpdateTransferAsync(IPortableProductFirmwareUpdatePackage? package = null, string? softwareVersionTarget = null, bool withAnalytics = true)
     {
         return DebugTask.ShouldNotBeCalledAsync();
     }

@@ -38,7 +38,7 @@ public class BleDiscovery : IBleDiscovery
     private readonly ICompatibleDeviceManager _compatibleDeviceManager;
     private readonly IProductLocator _productLocator;
     private readonly IRalvinexBleAdapter _ralvinexBleAdapter;
-    private readonly List<DiscoveredBlsolleDex> _discoveredProducts = new();
+    private readonly List<DiscoveredBleProduct> _discoveredProducts = new();
     private readonly object _initLock = new();
     private readonly object _listLock = new();
     /// <summary>
@@ -101,9 +101,9 @@ public class BleDiscovery : IBleDiscovery
 
     public event EventHandler<BluetoothStateChangedArgs> BluetoothStateChanged;
 
-    public event EventHandler<BlsolleDex> ProductDiscovered;
+    public event EventHandler<BleProduct> ProductDiscovered;
 
-    public event EventHandler<BlsolleDex> ProductIsNoLongerSeenInScans;
+    public event EventHandler<BleProduct> ProductIsNoLongerSeenInScans;
 
     public event EventHandler NewScanStarted;
 
@@ -111,9 +111,9 @@ public class BleDiscovery : IBleDiscovery
 
     #region Private classes
 
-    private class DiscoveredBlsolleDex
+    private class DiscoveredBleProduct
     {
-        internal BlsolleDex Product { get; set; }
+        internal BleProduct Product { get; set; }
 
         internal DateTime FirstDiscovered { get; set; }
 
@@ -128,9 +128,9 @@ public class BleDiscovery : IBleDiscovery
         /// Identity is BLE name plus serial only. A changed advertisement under the same identity
         /// is handled in RegisterDiscoveredProduct.
         /// </summary>
-        public bool Match(BlsolleDex blsolleDex)
+        public bool Match(BleProduct bleProduct)
         {
-            return Product.BLEName == blsolleDex?.BLEName && Product.Serial == blsolleDex?.Serial;
+            return Product.BLEName == bleProduct?.BLEName && Product.Serial == bleProduct?.Serial;
         }
     }
 
@@ -184,7 +184,7 @@ public class BleDiscovery : IBleDiscovery
     /// Returns a copy taken under the lock, so callers can enumerate it while scan callbacks change
     /// the list.
     /// </summary>
-    public IList<BlsolleDex> AllReachablsolleDexs
+    public IList<BleProduct> AllReachableProducts
     {
         get
         {
@@ -259,7 +259,7 @@ public class BleDiscovery : IBleDiscovery
     /// Matches on serial plus the manufacturer-data product identifier, not on BLE name. Only the
     /// first match is removed. The event is raised inside _listLock here.
     /// </summary>
-    public void RemovsolleDex(string serial, string productIdentifier)
+    public void RemoveProduct(string serial, string productIdentifier)
     {
         if (string.IsNullOrEmpty(serial)) return;
         if (string.IsNullOrEmpty(productIdentifier)) return;
@@ -291,11 +291,11 @@ public class BleDiscovery : IBleDiscovery
     /// </summary>
     private void Clear()
     {
-        List<DiscoveredBlsolleDex> lostDevices;
+        List<DiscoveredBleProduct> lostDevices;
 
         lock (_listLock)
         {
-            lostDevices = new List<DiscoveredBlsolleDex>(_discoveredProducts);
+            lostDevices = new List<DiscoveredBleProduct>(_discoveredProducts);
             _discoveredProducts.Clear();
         }
 
@@ -339,7 +339,7 @@ public class BleDiscovery : IBleDiscovery
 
                     // Anything not reported in this frame keeps an older number and counts as a
                     // missed frame.
-                    PurgsolleDexsNotSeen(currentScanCount);
+                    PurgeProductsNotSeen(currentScanCount);
                 }
 
                 var isListEmpty = false;
@@ -387,9 +387,9 @@ public class BleDiscovery : IBleDiscovery
     /// <summary>
     /// Remove all Bluetooth nodes that were not seen in the last scans
     /// </summary>
-    private void PurgsolleDexsNotSeen(int currentScanCount)
+    private void PurgeProductsNotSeen(int currentScanCount)
     {
-        List<DiscoveredBlsolleDex> productsLost;
+        List<DiscoveredBleProduct> productsLost;
 
         lock (_listLock)
         {
@@ -438,36 +438,36 @@ public class BleDiscovery : IBleDiscovery
         if (_ble == null) return;
         if (deviceEventArgs?.Device == null) return;
 
-        var blsolleDex = new BlsolleDex(deviceEventArgs.Device, _ble.Adapter, _ralvinexBleAdapter);
-        blsolleDex.ReadAdvertisementRecords();
-        blsolleDex.ProductType = _productLocator.ResolvsolleDexTypeByBlsolleDex(blsolleDex);
+        var bleProduct = new BleProduct(deviceEventArgs.Device, _ble.Adapter, _ralvinexBleAdapter);
+        bleProduct.ReadAdvertisementRecords();
+        bleProduct.ProductType = _productLocator.ResolveProductTypeByBleProduct(bleProduct);
 
-        RegisterDiscoveredProduct(blsolleDex, _scanCount);
+        RegisterDiscoveredProduct(bleProduct, _scanCount);
     }
 
 
     /// <summary>
     /// Register a found BLE node in the list. This also ensures no double entries in the stereoSet list
     /// </summary>
-    private void RegisterDiscoveredProduct(BlsolleDex blsolleDex, int currentScanCount)
+    private void RegisterDiscoveredProduct(BleProduct bleProduct, int currentScanCount)
     {
-        if (blsolleDex == null) return;
+        if (bleProduct == null) return;
         // Earbuds with a replacement serial are never added or refreshed, so they never raise
         // either event.
-        if (ReplacementEarbudChecker.IsEarbudWithReplacementSerial(blsolleDex.Device)) return;
+        if (ReplacementEarbudChecker.IsEarbudWithReplacementSerial(bleProduct.Device)) return;
 
-        _logger.Debug(() => "Bluetooth product discovered; " + (blsolleDex.Device == null ? null : DeviceInfoHelper.GetProductInfoForLogging(blsolleDex.Device)));
+        _logger.Debug(() => "Bluetooth product discovered; " + (bleProduct.Device == null ? null : DeviceInfoHelper.GetProductInfoForLogging(bleProduct.Device)));
 
-        DiscoveredBlsolleDex newProduct;
+        DiscoveredBleProduct newProduct;
 
         lock (_listLock)
         {
-            var discoveredProduct = _discoveredProducts.FirstOrDefault(knownProduct => knownProduct.Match(blsolleDex));
+            var discoveredProduct = _discoveredProducts.FirstOrDefault(knownProduct => knownProduct.Match(bleProduct));
             if (discoveredProduct != null)
             {
                 // Same name and serial but a different advertisement: the old entry is dropped
                 // without a lost event and re-added below as new, with a fresh FirstDiscovered.
-                if (!discoveredProduct.Product.HasSameAdvertisement(blsolleDex))
+                if (!discoveredProduct.Product.HasSameAdvertisement(bleProduct))
                 {
                     _discoveredProducts.Remove(discoveredProduct);
                 }
@@ -477,16 +477,16 @@ public class BleDiscovery : IBleDiscovery
                     // raised while _listLock is held.
                     ProductDiscovered?.Invoke(this, discoveredProduct.Product);
                     discoveredProduct.SeenInLastScan = currentScanCount;
-                    _logger.Debug(() => $"Bluetooth product was already discovered; friendlyName={blsolleDex.FriendlyName}, bleName={blsolleDex.BLEName}, serial={blsolleDex.Serial}");
+                    _logger.Debug(() => $"Bluetooth product was already discovered; friendlyName={bleProduct.FriendlyName}, bleName={bleProduct.BLEName}, serial={bleProduct.Serial}");
                     return;
                 }
             }
 
-            newProduct = new DiscoveredBlsolleDex
+            newProduct = new DiscoveredBleProduct
             {
                 FirstDiscovered = DateTime.UtcNow,
                 SeenInLastScan = currentScanCount,
-                Product = blsolleDex
+                Product = bleProduct
             };
             _discoveredProducts.Add(newProduct);
         }

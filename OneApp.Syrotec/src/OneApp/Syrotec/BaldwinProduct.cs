@@ -42,7 +42,7 @@ using System.Collections.Generic;
 
 namespace OneApp.Syrotec
 {
-    public class BaldwinProduct : SyrotecAndBaldwinProductBase, IBaldwinProduct, IEquatable<BaldwinProduct>, ILegacyPortablsolleDex
+    public class BaldwinProduct : SyrotecAndBaldwinProductBase, IBaldwinProduct, IEquatable<BaldwinProduct>, ILegacyPortableProduct
     {
         private readonly ILogger _logger;
         private readonly ITinyMessengerHub _tinyMessengerHub;
@@ -70,7 +70,7 @@ namespace OneApp.Syrotec
             Lazy<IRepository> repository,
                 Func<Plugin.BLE.Abstractions.Contracts.ICharacteristic, IBleDataSender> dataSenderFactory,
                 IRalvinexBleAdapter ralvinexBleAdapter,
-            IBlePortableAudioProduct blsolleDex = null)
+            IBlePortableAudioProduct bleProduct = null)
             : base(appManagers, tinyMessengerHub, radioService, infoCenterService, netRadioClient, deviceInformation, productInfo, productType, firmwareFactory, bleDiscoveryManager, repository)
         {
             // The serial and creation ticks in the logger name tell apart several instances built
@@ -87,19 +87,19 @@ namespace OneApp.Syrotec
 
             // Only an SyrotecPortableAudioProduct passed in here is wired up at construction;
             // otherwise setup waits for SetupPortableAudioProductAsync with a device.
-            if (blsolleDex is SyrotecPortableAudioProduct syrotecBlsolleDex)
+            if (bleProduct is SyrotecPortableAudioProduct syrotecBleProduct)
             {
-                SyrotecPortablsolleDex = syrotecBlsolleDex;
-                LoadManagers(SyrotecPortablsolleDex);
+                SyrotecPortableProduct = syrotecBleProduct;
+                LoadManagers(SyrotecPortableProduct);
                 _logger.Debug(() => "Setting key on baldwin from constructor");
                 // The key from ProductInfo is applied first; an ownership check during
                 // InitializeAsync may replace it with the cloud key.
-                syrotecBlsolleDex.OwnershipOfProductApi?.InitKey(productInfo.Key);
+                syrotecBleProduct.OwnershipOfProductApi?.InitKey(productInfo.Key);
                 _connectionSubscription = ConnectionManager.ListenForConnectionChanges().GuardedSubscribe(ProductConnectionOnIsReachableChanged);
 
                 // Initiation is started without awaiting, so the constructor returns before the
                 // product has read its characteristics.
-                Task.Run(() => SyrotecPortablsolleDex.InitiateAsync());
+                Task.Run(() => SyrotecPortableProduct.InitiateAsync());
             }
             else
             {
@@ -118,7 +118,7 @@ namespace OneApp.Syrotec
         /// </summary>
         public async Task SetupPortableAudioProductAsync(IDevice device)
         {
-            if (SyrotecPortablsolleDex is null && device is not null)
+            if (SyrotecPortableProduct is null && device is not null)
             {
                 await InitializeAsync(device);
             }
@@ -141,7 +141,7 @@ namespace OneApp.Syrotec
                 // LoadManagers runs.
                 Ownership.SetAuthKeyAsync(ProductInfo.Key);
             }
-            LoadManagers(SyrotecPortablsolleDex);
+            LoadManagers(SyrotecPortableProduct);
         }
 
         private async Task InitializeAsync(IDevice device)
@@ -151,23 +151,23 @@ namespace OneApp.Syrotec
             _connectionSubscription = ConnectionManager.ListenForConnectionChanges().GuardedSubscribe(ProductConnectionOnIsReachableChanged);
             using (await _initLock.LockAsync())
             {
-                if (SyrotecPortablsolleDex is not null)
+                if (SyrotecPortableProduct is not null)
                 {
                     return;
                 }
 
-                SyrotecPortablsolleDex = await CreateBaldwinProductAsync(ProductType, device, ProductInfo.Key);
+                SyrotecPortableProduct = await CreateBaldwinProductAsync(ProductType, device, ProductInfo.Key);
 
                 if (ProductType.Capabilities.SetupCapabilities.RequiresSingleOwner(ProductInfo.ProductSoftwareVersion()))
                 {
-                    await CheckIfBaldwinProductIsMissingOwnershipAsync(SyrotecPortablsolleDex);
+                    await CheckIfBaldwinProductIsMissingOwnershipAsync(SyrotecPortableProduct);
                 }
 
                 // Managers stay unloaded until ownership is proven; ContinueAfterOwnership loads
                 // them later.
                 if (!IsMissingProofOfOwnership)
                 {
-                    LoadManagers(SyrotecPortablsolleDex);
+                    LoadManagers(SyrotecPortableProduct);
                 }
         }
         }
@@ -176,11 +176,11 @@ namespace OneApp.Syrotec
         /// The cloud key is pushed to the product only when the user owns it and the cloud holds a
         /// key; otherwise the key set at construction stays.
         /// </summary>
-        private async Task CheckIfBaldwinProductIsMissingOwnershipAsync(SyrotecPortableAudioProduct portablsolleDex)
+        private async Task CheckIfBaldwinProductIsMissingOwnershipAsync(SyrotecPortableAudioProduct portableProduct)
         {
             if (Ownership is SyrotecOwnershipManager ownershipManager)
             {
-                await ownershipManager.LegacyLoadWithProductAsync(portablsolleDex);
+                await ownershipManager.LegacyLoadWithProductAsync(portableProduct);
                 var amIOwner = await ownershipManager.CheckIfUserHasOwnershipForProductAsync();
                 IsMissingProofOfOwnership = !amIOwner;
 
@@ -189,7 +189,7 @@ namespace OneApp.Syrotec
                     if (ownershipManager.CloudOwnershipKey.HasValue)
                     {
                         var cloudKey = ownershipManager.CloudOwnershipKey.GetValueOrDefault();
-                        portablsolleDex.OwnershipOfProductApi?.InitKey(cloudKey);
+                        portableProduct.OwnershipOfProductApi?.InitKey(cloudKey);
                         _logger.Debug(() => "Setting key on baldwin");
                     }
                 }
@@ -223,9 +223,9 @@ namespace OneApp.Syrotec
         private void ProductConnectionOnIsReachableChanged(bool isConnected)
         {
             RaiseIsReachableChanged(this);
-            if (SyrotecPortablsolleDex is not null && isConnected)
+            if (SyrotecPortableProduct is not null && isConnected)
             {
-                SyrotecPortablsolleDex.VoiceAssistantDataChanged += (s, e) => RaiseVoiceAssistantChanged(e);
+                SyrotecPortableProduct.VoiceAssistantDataChanged += (s, e) => RaiseVoiceAssistantChanged(e);
 
                 if (!IsMissingProofOfOwnership)
                 {
@@ -233,12 +233,12 @@ namespace OneApp.Syrotec
                     BackgroundTask.RunNonBlocking(_baldwinHealthUtil.StartDelayedPanicEventUploadAsync(this), alwaysRun: true);
                 }
             }
-            else if (SyrotecPortablsolleDex is not null && !isConnected)
+            else if (SyrotecPortableProduct is not null && !isConnected)
             {
                 // On disconnect the product is dropped and the subscription ends; a later
                 // SetupPortableAudioProductAsync builds a new product and subscribes again.
-                SyrotecPortablsolleDex.Dispose();
-                SyrotecPortablsolleDex = null;
+                SyrotecPortableProduct.Dispose();
+                SyrotecPortableProduct = null;
                 _connectionSubscription?.Dispose();
             }
         }

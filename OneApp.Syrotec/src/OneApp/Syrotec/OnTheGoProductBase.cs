@@ -60,9 +60,9 @@ public abstract class OnTheGoProductBase
     public IProductMultiroomManager Multiroom => new UnavailableMultiroomManager();
     public IProductSpeakerGroupManager SpeakerGroup => new UnavailableSpeakerGroupManager();
     public IProductAlarmManager Alarm => new UnavailableAlarmManager();
-    public IProductIntegratedSetupManager IntegratedSetup => new UnavailablsolleDexIntegratedSetupManager();
+    public IProductIntegratedSetupManager IntegratedSetup => new UnavailableProductIntegratedSetupManager();
     public IProductSnapshotManager ProductSnapshotManager => new UnavailableSnapshotManager();
-    public IProductInputSignalManager InputSignal => new UnavailablsolleDexInputSignalManager();
+    public IProductInputSignalManager InputSignal => new UnavailableProductInputSignalManager();
 
     public OnTheGoProductBase(ProductInfo productInfo)
     {
@@ -72,7 +72,7 @@ public abstract class OnTheGoProductBase
     /// <summary>
     /// Discovery updates are ignored for these products.
     /// </summary>
-    public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+    public void UpdateProductData(IDiscoveredProduct discoveredProduct)
     {
     }
 }

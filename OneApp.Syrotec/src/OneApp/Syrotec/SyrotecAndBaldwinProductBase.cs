@@ -29,7 +29,7 @@ namespace OneApp.Syrotec;
 /// Two products are equal when their ProductInfo is equal, whatever subclass or connection state
 /// they have.
 /// </summary>
-public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortablsolleDex
+public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortableProduct
 {
     protected SyrotecAndBaldwinProductBase(
         IAppManagers appManagers,
@@ -88,18 +88,18 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
     /// </summary>
     public bool IsPlaying {
         get {
-            IBlePortableAudioProduct? portablsolleDex = GetPortablsolleDex();
+            IBlePortableAudioProduct? portableProduct = GetPortableProduct();
 
-            if (portablsolleDex == null) {
+            if (portableProduct == null) {
                 return false;
             }
 
-            PlaybackStatus? status = portablsolleDex.AudioControl?.Result?.Value?.PlaybackStatus;
+            PlaybackStatus? status = portableProduct.AudioControl?.Result?.Value?.PlaybackStatus;
             return status == PlaybackStatus.Playing;
         }
     }
 
-    public bool IsPortablsolleDex => true;
+    public bool IsPortableProduct => true;
 
     public ProductFeatureCapabilities FeatureCapabilities { get; }
 
@@ -108,11 +108,11 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
     internal SyrotecProductManagers Managers { get; }
 
     /// <summary>
-    /// Subclasses assign this. IsReachable, IsConnected and GetPortablsolleDex all read it.
+    /// Subclasses assign this. IsReachable, IsConnected and GetPortableProduct all read it.
     /// </summary>
     public IProductConnectionManager ConnectionManager { get; protected set; } = default!;
 
-    protected SyrotecPortableAudioProduct? SyrotecPortablsolleDex { get; set; }
+    protected SyrotecPortableAudioProduct? SyrotecPortableProduct { get; set; }
 
     public IProductDeviceInfoManager DeviceInfo => Managers.DeviceInfo;
 
@@ -185,14 +185,14 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
     /// <summary>
     /// A new-style connector takes precedence. If its connected product is not an
     /// IBlePortableAudioProduct, this returns null and does not fall back to
-    /// SyrotecPortablsolleDex.
+    /// SyrotecPortableProduct.
     /// </summary>
-    public IBlePortableAudioProduct? GetPortablsolleDex() {
-        if (ConnectionManager is INewPortablsolleDexConnector connector) {
-            return connector.ConnectedBlsolleDex as IBlePortableAudioProduct;
+    public IBlePortableAudioProduct? GetPortableProduct() {
+        if (ConnectionManager is INewPortableProductConnector connector) {
+            return connector.ConnectedBleProduct as IBlePortableAudioProduct;
         }
 
-        return SyrotecPortablsolleDex;
+        return SyrotecPortableProduct;
     }
 
     protected void RaiseIsReachableChanged(IProduct? product) => IsReachableChanged?.Invoke(this, new ProductEventArgs(product));
@@ -210,7 +210,7 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
         PowerStandBy.Dispose();
         VoiceAssistant.Dispose();
         DeviceInfo.Dispose();
-        SyrotecPortablsolleDex?.Dispose();
+        SyrotecPortableProduct?.Dispose();
         AncTransparency.Dispose();
         BluetoothPairing.Dispose();
     }

@@ -66,7 +66,7 @@ namespace OneApp.Syrotec
                 deviceInformation,
                 CrossBluetoothLE.Current,
                 productWithCaseSerial,
-                SupplyManagersWithConnectedBlsolleDex);
+                SupplyManagersWithConnectedBleProduct);
 
             Managers = new SyrotecProductCaseManagers(
                 repository,
@@ -106,12 +106,12 @@ namespace OneApp.Syrotec
 
         public ISyrotecAuthenticityInfoManager AuthInfoManager => Managers.AuthInfoManager;
 
-        public IRalvinexCaseBlsolleDex RalvinexCaseBlsolleDex => SyrotecRalvinexDevice;
+        public IRalvinexCaseBleProduct RalvinexCaseBleProduct => SyrotecRalvinexDevice;
         /// <summary>
         /// This is null when nothing is connected or when the connected product is not an
-        /// SyrotecCaseBlsolleDex. Callers must handle null.
+        /// SyrotecCaseBleProduct. Callers must handle null.
         /// </summary>
-        public SyrotecCaseBlsolleDex SyrotecRalvinexDevice => SyrotecCaseConnectionManager.ConnectedBlsolleDex as SyrotecCaseBlsolleDex;
+        public SyrotecCaseBleProduct SyrotecRalvinexDevice => SyrotecCaseConnectionManager.ConnectedBleProduct as SyrotecCaseBleProduct;
 
         #region IDisposable
 
@@ -130,12 +130,12 @@ namespace OneApp.Syrotec
 
         #endregion
 
-        private void SupplyManagersWithConnectedBlsolleDex()
+        private void SupplyManagersWithConnectedBleProduct()
         {
             // Each manager receives the current cast product, which may be null.
             foreach (var manager in Managers.Managers)
             {
-                manager.SupplyManagersWithBlsolleDex(SyrotecRalvinexDevice);
+                manager.SupplyManagersWithBleProduct(SyrotecRalvinexDevice);
             }
         }
 
@@ -170,7 +170,7 @@ namespace OneApp.Syrotec
         {
             _logger.Info("Performing post operations after successful case setup");
 
-            await InitializsolleDexManagersAsync();
+            await InitializeProductManagersAsync();
 
             await Managers.Analytics.PerformAnalyticsProcessAsync();
             await RegisterCaseSoftwareToCloudAsync();
@@ -208,7 +208,7 @@ namespace OneApp.Syrotec
             }
         }
 
-        private async Task InitializsolleDexManagersAsync()
+        private async Task InitializeProductManagersAsync()
         {
             // The connection can drop between the event and this task starting. In that case no
             // manager is initialized, and the analytics and cloud registration that follow still

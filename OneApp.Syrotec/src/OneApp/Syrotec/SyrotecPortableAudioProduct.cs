@@ -75,7 +75,7 @@ using OneApp.Syrotec.Api.Owner;
 
 namespace OneApp.Syrotec;
 
-public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct, IBaldwinUpgradeDevice, IInitializationBlsolleDex
+public class SyrotecPortableAudioProduct : BleProduct, IBlePortableAudioProduct, IBaldwinUpgradeDevice, IInitializationBleProduct
 {
     #region Fields
 
@@ -102,13 +102,13 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
 
     #region Constructors
 
-    public SyrotecPortableAudioProduct(IBlsolleDex blsolleDex, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, Func<ICharacteristic, IBleDataSender> dataSenderFactory, IRalvinexBleAdapter ralvinexBleAdapter) : base((BlsolleDex)blsolleDex, ralvinexBleAdapter)
+    public SyrotecPortableAudioProduct(IBleProduct bleProduct, ITinyMessengerHub tinyMessengerHub, CoreDeviceInformation deviceInformation, Func<ICharacteristic, IBleDataSender> dataSenderFactory, IRalvinexBleAdapter ralvinexBleAdapter) : base((BleProduct)bleProduct, ralvinexBleAdapter)
     {
-        _logger = CreateLogger(blsolleDex?.BLEName, blsolleDex?.Serial);
+        _logger = CreateLogger(bleProduct?.BLEName, bleProduct?.Serial);
 
-        ProductType = _productType = blsolleDex.ProductType == ProductType.Unknown || blsolleDex.ProductType == null
-            ? PortableAudioProductTypeFactory.GetByFoundProduct(blsolleDex)
-            : blsolleDex.ProductType;
+        ProductType = _productType = bleProduct.ProductType == ProductType.Unknown || bleProduct.ProductType == null
+            ? PortableAudioProductTypeFactory.GetByFoundProduct(bleProduct)
+            : bleProduct.ProductType;
 
         _productConfiguration = _productType.Capabilities.PortableAudioCapabilities;
         BaldwinProductType = _productConfiguration.BaldwinType;
@@ -607,7 +607,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
     /// </summary>
     internal FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(
         ISyrotecFirmwareMetadata firmwareMetadata,
-        IPortablsolleDexConnector productConnector,
+        IPortableProductConnector productConnector,
         IABToggleManager abToggleManager)
     {
         Unfinished.DE16.REFACTOR("Refactor this so we have the firmware coordinators in the software update managers");
@@ -642,7 +642,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
     /// </summary>
     public BackgroundFirmwareUpgradeCoordinator? CreateBackgroundFirmwareUpgradeCoordinator(
         ISyrotecFirmwareMetadata firmwareMetadata,
-        IPortablsolleDexConnector productConnector,
+        IPortableProductConnector productConnector,
         IABToggleManager abToggleManager)
     {
         Unfinished.DE16.REFACTOR("Refactor this so we have the firmware coordinators in the software update managers");
@@ -1171,7 +1171,7 @@ public class SyrotecPortableAudioProduct : BlsolleDex, IBlePortableAudioProduct,
 
     #endregion
 
-    #region IInitializationBlsolleDex
+    #region IInitializationBleProduct
 
     public bool HasBeenInitiated { get; private set; }
     public bool HasBeenCleanedUp { get; private set; }

@@ -47,7 +47,7 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 			IBackgroundSoftwareUpdateExecutor backgroundSoftwareUpdateExecutor)
 			: base(appManagers, tinyMessengerHub, radioService, infoCenterService, netRadioClient, deviceInformation, productInfo, productType, firmwareFactory, bleDiscoveryManager, repository)
 	{
-		// The connection manager calls SupplyManagersWithConnectedBlsolleDex back when a BLE
+		// The connection manager calls SupplyManagersWithConnectedBleProduct back when a BLE
 		// product connects, so it must exist before any manager is handed a product. An unknown
 		// serial is passed as an empty string.
 		ConnectionManager = PortableAudioProductConnectionManager = new PortableAudioProductConnectionManager(
@@ -55,7 +55,7 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 				DeviceInformation,
 				CrossBluetoothLE.Current,
 				ProductInfo?.Serial ?? string.Empty,
-				SupplyManagersWithConnectedBlsolleDex);
+				SupplyManagersWithConnectedBleProduct);
 
 		// The null-conditional skips the subscription when no observable is returned, and the
 		// product then never sees connection changes.
@@ -119,18 +119,18 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 		base.Dispose();
 	}
 
-	private void SupplyManagersWithConnectedBlsolleDex()
+	private void SupplyManagersWithConnectedBleProduct()
 	{
-		IBlePortableAudioProduct? connectedBlsolleDex = PortableAudioProductConnectionManager.ConnectedBlsolleDex as IBlePortableAudioProduct;
+		IBlePortableAudioProduct? connectedBleProduct = PortableAudioProductConnectionManager.ConnectedBleProduct as IBlePortableAudioProduct;
 		// Without a connected BLE product the managers keep whatever product they were given
 		// before.
-		if (connectedBlsolleDex == null)
+		if (connectedBleProduct == null)
 		{
 			return;
 		}
 		foreach (var manager in Managers.Managers)
 		{
-			(manager as PortableAudioProductManagerBase)?.SupplyManagersWithBlsolleDex(connectedBlsolleDex);
+			(manager as PortableAudioProductManagerBase)?.SupplyManagersWithBleProduct(connectedBleProduct);
 		}
 	}
 
@@ -142,7 +142,7 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 		{
 			// Runs before initialization so managers see the software version reported by the
 			// connected earbuds.
-			UpdatsolleDexInfoOnConnection();
+			UpdateProductInfoOnConnection();
 			// Initialization is not awaited, so this handler returns at once; failures are only
 			// logged and leave later managers uninitialized.
 			BackgroundTask.RunNonBlocking(
@@ -158,14 +158,14 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 		RaiseIsReachableChanged(this);
 	}
 
-	private void UpdatsolleDexInfoOnConnection()
+	private void UpdateProductInfoOnConnection()
 	{
 		if (ProductInfo == null)
 		{
 			return;
 		}
 		
-		var connectedSoftwareVersion = GetPortablsolleDex()?.SoftwareVersion;
+		var connectedSoftwareVersion = GetPortableProduct()?.SoftwareVersion;
 		// A missing or empty version from the device leaves the stored version unchanged.
 		if (!string.IsNullOrEmpty(connectedSoftwareVersion))
 		{

@@ -115,7 +115,7 @@ internal class SyrotecProductManagers
 	/// Only managers added here are supplied with the BLE product, initialized and reset on
 	/// disconnect.
 	/// </summary>
-	internal List<IPortablsolleDexManager> Managers { get; } = new List<IPortablsolleDexManager>();
+	internal List<IPortableProductManager> Managers { get; } = new List<IPortableProductManager>();
 	public SyrotecDiagnosticsManager Diagnostics { get; }
 
 	public SyrotecEarbudPlacementManager EarbudPlacement { get; }

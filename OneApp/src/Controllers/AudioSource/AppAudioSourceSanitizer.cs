@@ -10,15 +10,15 @@ public class AppAudioSourceSanitizer
     /// <summary>
     /// Returns the given audio source if it is not no-source, otherwise returns a more specific audio source if it is known.
     /// </summary>
-    public async Task<AppAudioSource> SanitizePrimaryAudioSourceIfNeededAsync(IPortablsolleDex portablsolleDex, AppAudioSources audioSources, Core.Models.Product.SpatialAudio.SpatialAudioValues.SampleRate? sampleRateInd = null)
+    public async Task<AppAudioSource> SanitizePrimaryAudioSourceIfNeededAsync(IPortableProduct portableProduct, AppAudioSources audioSources, Core.Models.Product.SpatialAudio.SpatialAudioValues.SampleRate? sampleRateInd = null)
     {
         // For these three product types, Bluetooth that is playing or paused is reported as BTApt;
         // any other state, including unknown playback, keeps the reported source.
-        if (portablsolleDex.ProductType.Equals(ProductTypeFactory.AllProducts.DH2) ||
-            portablsolleDex.ProductType.Equals(ProductTypeFactory.AllProducts.DH5) ||
-            portablsolleDex.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoDH3))
+        if (portableProduct.ProductType.Equals(ProductTypeFactory.AllProducts.DH2) ||
+            portableProduct.ProductType.Equals(ProductTypeFactory.AllProducts.DH5) ||
+            portableProduct.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoDH3))
         {
-            var playbackState = portablsolleDex.Playback.PlaybackNowPlaying.Result.Value?.PlaybackState;
+            var playbackState = portableProduct.Playback.PlaybackNowPlaying.Result.Value?.PlaybackState;
             bool isPlaying = playbackState == Core.Models.Playback.PlaybackState.Playing;
             bool isPaused = playbackState == Core.Models.Playback.PlaybackState.Paused;
             return (isPlaying || isPaused) && audioSources.AudioSource == AppAudioSource.Bluetooth
@@ -27,10 +27,10 @@ public class AppAudioSourceSanitizer
         }
         // Hi-res USB is reported only when the DXD sample rate is seen and the product's software
         // version has the zero-day update.
-        if (portablsolleDex is ISyrotecProduct syrotecProduct && portablsolleDex.ProductType.Equals(ProductTypeFactory.AllProducts.DE16))
+        if (portableProduct is ISyrotecProduct syrotecProduct && portableProduct.ProductType.Equals(ProductTypeFactory.AllProducts.DE16))
         {
             // A missing product type or capability result counts as not updated.
-            var hasZeroDayUpdatedBM3 = portablsolleDex.ProductType?.Capabilities.PortableAudioCapabilities.HasZeroDayUpdate(portablsolleDex.ProductInfo?.ProductSoftwareVersion() ?? new()) ?? false;
+            var hasZeroDayUpdatedBM3 = portableProduct.ProductType?.Capabilities.PortableAudioCapabilities.HasZeroDayUpdate(portableProduct.ProductInfo?.ProductSoftwareVersion() ?? new()) ?? false;
 
             // A supplied sample rate decides the answer by itself, returning a USB source even
             // when the reported source is not USB.

@@ -66,7 +66,7 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
         _latestsAudioSource = null;
     }
 
-    protected override void OnLoadOnlinsolleDex()
+    protected override void OnLoadOnlineProduct()
     {
         if (CurrentProduct is not null)
         {
@@ -137,11 +137,11 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
 
     private void OnSampleRateChanged(object? sender, SpatialAudioValues.SampleRate sampleRate)
     {
-        if (CurrentProduct is IPortablsolleDex portablsolleDex)
+        if (CurrentProduct is IPortableProduct portableProduct)
         {
             // Reuses the last known sources with the new sample rate, because a sample-rate change
             // can alter how the primary source is sanitized and shown.
-            SetPortableAudioSourceInfoAsync(portablsolleDex, _latestsAudioSource!, sampleRate);
+            SetPortableAudioSourceInfoAsync(portableProduct, _latestsAudioSource!, sampleRate);
         }
     }
 
@@ -164,11 +164,11 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
         if (CurrentProduct is not null && audioSources is not null)
         {
             _logger.Debug(() => $"Updating audio source: {audioSources?.AudioSource}");
-            if (CurrentProduct is IPortablsolleDex portablsolleDex)
+            if (CurrentProduct is IPortableProduct portableProduct)
             {
                 // Portable products go through the async path because the primary source may need
                 // sanitizing against the product, which is awaited.
-                BackgroundTask.RunNonBlocking(SetPortableAudioSourceInfoAsync(portablsolleDex, audioSources!), true);
+                BackgroundTask.RunNonBlocking(SetPortableAudioSourceInfoAsync(portableProduct, audioSources!), true);
 
             }
             else
@@ -201,14 +201,14 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
         }
     }
 
-    private async Task SetPortableAudioSourceInfoAsync(IPortablsolleDex portablsolleDex, AppAudioSources audioSources, SpatialAudioValues.SampleRate? sampleRate = null)
+    private async Task SetPortableAudioSourceInfoAsync(IPortableProduct portableProduct, AppAudioSources audioSources, SpatialAudioValues.SampleRate? sampleRate = null)
     {
         // When Bluetooth devices were shown, the duo source view is skipped; with dual-source
         // support the primary source is still shown as the active source on top of the device
         // list.
         if (!SetBluetoothDevicesAudioSourceInfoIfAny())
         {
-            var (primaryAudioSourceText, primaryAudioSourceImage, appPrimaryAudioSource) = await GetPrimarySourceAsync(portablsolleDex, audioSources, sampleRate);
+            var (primaryAudioSourceText, primaryAudioSourceImage, appPrimaryAudioSource) = await GetPrimarySourceAsync(portableProduct, audioSources, sampleRate);
 
             var secondaryAudioSourceText = AppAudioSourceConverter.GetAudioSourceTextOrNull(audioSources.SecondaryAudioSource);
             var secondaryAudioSourceImage = AppAudioSourceConverter.GetAudioSourceImageOrNull(audioSources.SecondaryAudioSource);
@@ -217,7 +217,7 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
         }
         else if (SupportsDualSourceDisplay)
         {
-            var (primaryAudioSourceText, primaryAudioSourceImage, appPrimaryAudioSource) = await GetPrimarySourceAsync(portablsolleDex, audioSources, sampleRate);
+            var (primaryAudioSourceText, primaryAudioSourceImage, appPrimaryAudioSource) = await GetPrimarySourceAsync(portableProduct, audioSources, sampleRate);
 
             AudioSourceInfoControlViewModel.SetCurrentActiveSource(
                 primaryAudioSourceText,
@@ -232,12 +232,12 @@ public class AppPageAndProductControlAudioSourceController : PageAndProductRalvi
     /// display text (which also depends on Xbox status) and an optional image.
     /// </summary>
     private async Task<(string primaryAudioSourceText, Core.Models.Images.ImageType? primaryAudioSourceImage, AppAudioSource? appPrimaryAudioSource)> GetPrimarySourceAsync(
-        IPortablsolleDex portablsolleDex, AppAudioSources audioSources, SpatialAudioValues.SampleRate? sampleRate = null)
+        IPortableProduct portableProduct, AppAudioSources audioSources, SpatialAudioValues.SampleRate? sampleRate = null)
     {
         var appPrimaryAudioSource =
-            await _audioSourceSanitizer.SanitizePrimaryAudioSourceIfNeededAsync(portablsolleDex, audioSources, sampleRate);
+            await _audioSourceSanitizer.SanitizePrimaryAudioSourceIfNeededAsync(portableProduct, audioSources, sampleRate);
 
-        var primaryAudioSourceText = AppAudioSourceConverter.GetAudioSourceText(appPrimaryAudioSource, portablsolleDex.Xbox.XboxStatus);
+        var primaryAudioSourceText = AppAudioSourceConverter.GetAudioSourceText(appPrimaryAudioSource, portableProduct.Xbox.XboxStatus);
         var primaryAudioSourceImage = AppAudioSourceConverter.GetAudioSourceImageOrNull(appPrimaryAudioSource);
 
         return (primaryAudioSourceText, primaryAudioSourceImage, appPrimaryAudioSource);

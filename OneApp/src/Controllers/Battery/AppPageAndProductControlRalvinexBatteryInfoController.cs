@@ -78,7 +78,7 @@ namespace OneApp.Controllers.Battery
 
         /// <summary>
         /// The inner controller is supplied first so its product-load hooks have run before the
-        /// base class triggers OnLoadOnlinsolleDex here, which reads its data.
+        /// base class triggers OnLoadOnlineProduct here, which reads its data.
         /// </summary>
         public override void SupplyWithProduct(IProduct product)
         {
@@ -95,7 +95,7 @@ namespace OneApp.Controllers.Battery
         /// The screen is filled from current values before subscribing, so it shows data even if no
         /// change event ever fires.
         /// </summary>
-        protected override void OnLoadOnlinsolleDex()
+        protected override void OnLoadOnlineProduct()
         {
             UpdateBatteriesWithCurrentInformation();
             UpdateBatteriesWithCurrentChargerError();

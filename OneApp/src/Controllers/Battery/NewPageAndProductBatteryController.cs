@@ -92,7 +92,7 @@ namespace OneApp.Controllers.Battery
             }
         }
         
-        public bool HasBatteryInfoForLeftAndRight => CurrentProduct?.IsPortablsolleDex == true 
+        public bool HasBatteryInfoForLeftAndRight => CurrentProduct?.IsPortableProduct == true 
                                                      && CurrentProduct?.ProductType?.Capabilities.PortableAudioCapabilities.SupportsLeftRightBatteryStatus == true;
 
         protected override void PreNewProduct()
@@ -107,7 +107,7 @@ namespace OneApp.Controllers.Battery
             BatteryType = BatterySupportSelector.GetSupportedBatteryType(CurrentProduct?.ProductInfo);
         }
 
-        protected override void OnLoadOnlinsolleDex()
+        protected override void OnLoadOnlineProduct()
         {
             if (BatterySupportSelector.DoesProductSupportBattery(CurrentProduct?.ProductInfo))
             {
@@ -167,9 +167,9 @@ namespace OneApp.Controllers.Battery
                 CurrentProduct.BatteryManager.BatteryChanged += OnProductBatteryInformationChanged;
             }
 
-            if (CurrentProduct is IPortablsolleDex portablsolleDex)
+            if (CurrentProduct is IPortableProduct portableProduct)
             {
-                if (portablsolleDex.GetPortablsolleDex() is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
+                if (portableProduct.GetPortableProduct() is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
                 {
                     syrotecPortableAudioProduct.PowerCableStatusChanged -= OnCableStatusChanged;
                     syrotecPortableAudioProduct.PowerCableStatusChanged += OnCableStatusChanged;
@@ -187,9 +187,9 @@ namespace OneApp.Controllers.Battery
                 CurrentProduct.BatteryManager.BatteryChanged -= OnProductBatteryInformationChanged;
             }
             
-            if (CurrentProduct is IPortablsolleDex portablsolleDex)
+            if (CurrentProduct is IPortableProduct portableProduct)
             {
-                if (portablsolleDex.GetPortablsolleDex() is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
+                if (portableProduct.GetPortableProduct() is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
                 {
                     syrotecPortableAudioProduct.PowerCableStatusChanged -= OnCableStatusChanged;
                 }

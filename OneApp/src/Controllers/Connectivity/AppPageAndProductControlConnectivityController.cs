@@ -60,7 +60,7 @@ namespace OneApp.Controllers.Connectivity
             DetermineDisconnectedState();
         }
 
-        protected override void OnLoadOnlinsolleDex()
+        protected override void OnLoadOnlineProduct()
         {
         }
 
@@ -91,7 +91,7 @@ namespace OneApp.Controllers.Connectivity
             ConnectionInfoControlViewModel.IsVisible = true;
 
             // Portable products are reached over Bluetooth; all others are reached over Wi‑Fi.
-            if (CurrentProduct?.IsPortablsolleDex == true)
+            if (CurrentProduct?.IsPortableProduct == true)
             {
                 if (_appManagers.BluetoothManager.IsBluetoothTurnedOn == true)
                 {
@@ -177,7 +177,7 @@ namespace OneApp.Controllers.Connectivity
         {
             // Needs a product that is not connected and is known to be portable; a null product
             // gives false.
-            if (product?.IsConnected != true && product?.IsPortablsolleDex == true)
+            if (product?.IsConnected != true && product?.IsPortableProduct == true)
             {
                 return _appManagers.BluetoothManager.IsBluetoothTurnedOn == false;
             }
@@ -187,9 +187,9 @@ namespace OneApp.Controllers.Connectivity
 
         private bool HasWifiDialogToShow(IProduct product)
         {
-            // Requires IsPortablsolleDex to be exactly false, so a null product never asks for
+            // Requires IsPortableProduct to be exactly false, so a null product never asks for
             // Wi‑Fi.
-            if (product?.IsConnected != true && product?.IsPortablsolleDex == false)
+            if (product?.IsConnected != true && product?.IsPortableProduct == false)
             {
                 return _networkPlatformAdapter.IsOnWifi == false;
             }

@@ -71,7 +71,7 @@ namespace OneApp.Dratedex.Managers
         /// <inheritdoc />
         public async Task<SoundWallInformation> ObtainSoundWallStatusAsync(IProduct product)
         {
-            var soundwallInterface = product is Api.IBnrCapablsolleDex ? await this.GetSoundwallInterfaceAsync(product) : null;
+            var soundwallInterface = product is Api.IBnrCapableProduct ? await this.GetSoundwallInterfaceAsync(product) : null;
             return soundwallInterface is null ? null : await soundwallInterface.GetInfoFromProductAsync();
         }
 
@@ -91,14 +91,14 @@ namespace OneApp.Dratedex.Managers
         }
 
         /// <inheritdoc />
-        public async Task<ShapsolleDexStatus> GetShapeStatusAsync(IProduct product)
+        public async Task<ShapeProductStatus> GetShapeStatusAsync(IProduct product)
         {
             if (!product.ProductType.Equals(ProductTypeFactory.AllProducts.JalnoRoShape))
             {
                 _logger.Info($"Product is not a JalnoRo Shape. Return empty status");
                 // Non-Shape products get an NA status with zero and null details instead of an
                 // exception.
-                return new ShapsolleDexStatus(new SoundWallInformation(SoundWallStatus.Unknown, null, null), 0, null, null);
+                return new ShapeProductStatus(new SoundWallInformation(SoundWallStatus.Unknown, null, null), 0, null, null);
             }
             var shapeInterface = await this.GetSoundwallInterfaceAsync(product);
 

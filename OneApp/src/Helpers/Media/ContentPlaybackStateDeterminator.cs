@@ -59,7 +59,7 @@ namespace OneApp.Helpers.Media
 			// no change event arrives.
 			DeterminePlayState();
 
-			if(selectedProduct.IsPortablsolleDex)
+			if(selectedProduct.IsPortableProduct)
 			{
 				// Portable products report track changes through the player event rather than the
 				// playback observable; Unload detaches the same handler.
@@ -164,7 +164,7 @@ namespace OneApp.Helpers.Media
 			var isPlaying = playbackNowPlaying.PlaybackState.GetValueOrDefault(PlaybackState.Idle_Inactive).IsPlaying();
 			string? trackId = playbackNowPlaying.Metadata?.SourceId;
 			Unfinished.Tidal.FUTURE("This is a temporary solution until RENLAVIA updates the TelveRoer class. We need to keep the currently playing track id somehow");
-			if (_appManagers.ProductManager?.SelectedProduct?.IsPortablsolleDex == true)
+			if (_appManagers.ProductManager?.SelectedProduct?.IsPortableProduct == true)
 			{
 				// For portable products the player's own current track id replaces the metadata
 				// source id.
@@ -214,10 +214,10 @@ namespace OneApp.Helpers.Media
 		{
 			var selectedProduct = _appManagers.ProductManager.SelectedProduct;
 			bool isProductTidalCompatible = TidalCompatibilityDeterminator.IsProductTidalCompatible(selectedProduct);
-			var isPortablsolleDex = selectedProduct?.IsPortablsolleDex == true;
+			var isPortableProduct = selectedProduct?.IsPortableProduct == true;
 			// Portable products always count as able to play Tidal; other products must be
 			// connected and compatible.
-			return (selectedProduct?.IsConnected == true && isProductTidalCompatible) || isPortablsolleDex;
+			return (selectedProduct?.IsConnected == true && isProductTidalCompatible) || isPortableProduct;
 		}
 
 		private void HandleNowPlayingChanged(PlaybackNowPlayingChangedEvent eventArgs)

@@ -58,7 +58,7 @@ namespace OneApp.Helpers.Media
         {
             // Only a portable selected product shows the Deezer warning; a null product compares
             // as not true and hides it.
-            if (_appManagers.ProductManager.SelectedProduct?.IsPortablsolleDex == true)
+            if (_appManagers.ProductManager.SelectedProduct?.IsPortableProduct == true)
             {
                 UpdateNotification(
                     FeatureResources.GeneralProductNotSupported.SafeFormat(_appManagers.ProductManager.SelectedProduct.ProductInfo.FriendlyName),

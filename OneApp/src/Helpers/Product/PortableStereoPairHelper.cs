@@ -48,9 +48,9 @@ public class PortableStereoPairHelper
     /// </summary>
     public async Task InitiatePairingAsync(PortableStereoProductViewModel toPairProduct)
     {
-        if (_product is IPortablsolleDex first)
+        if (_product is IPortableProduct first)
         {
-            var pairedProduct = await _stereoPairingManager.PairDeluxsolleDexsAsync(first, toPairProduct.Product, toPairProduct.SelectedChannelSetting);
+            var pairedProduct = await _stereoPairingManager.PairDeluxeProductsAsync(first, toPairProduct.Product, toPairProduct.SelectedChannelSetting);
 
             // A null result from the pairing manager is treated as a failed pairing.
             if (pairedProduct != null)
@@ -70,29 +70,29 @@ public class PortableStereoPairHelper
     /// Picks candidates by the family of the current product, then drops the current product itself
     /// by physical address.
     /// </summary>
-    public List<PortableStereoProductViewModel> GetCompatiblsolleDexs()
+    public List<PortableStereoProductViewModel> GetCompatibleProducts()
     {
-        var compatiblsolleDexs = new List<IProduct>();
+        var compatibleProducts = new List<IProduct>();
         
-        var staticPairablsolleDexs = CanProductPairWithOtherA1Gen(_product);
+        var staticPairableProducts = CanProductPairWithOtherA1Gen(_product);
         var ralvinexLitMixed = CanProductPairWithOtherVersionsOfRalvinexLit(_product);
         // DP9 and DP8 may pair with each other, so any product of either type is offered.
-        if (staticPairablsolleDexs)
+        if (staticPairableProducts)
         {
-            compatiblsolleDexs = _appManagers.ProductList.Products.Where(CanProductPairWithOtherA1Gen).ToList();
+            compatibleProducts = _appManagers.ProductList.Products.Where(CanProductPairWithOtherA1Gen).ToList();
         }
         else if (ralvinexLitMixed)
         {
-            compatiblsolleDexs = _appManagers.ProductList.Products.Where(CanProductPairWithOtherVersionsOfRalvinexLit).ToList();
+            compatibleProducts = _appManagers.ProductList.Products.Where(CanProductPairWithOtherVersionsOfRalvinexLit).ToList();
         }
         else
         {
             // Other products pair only with the same product type, and only connected products are
             // offered; the two mixed families above are not filtered by connection.
-            compatiblsolleDexs = _appManagers.ProductList.Products.Where(product => product.ProductType.Equals(_product.ProductType) && product.IsConnected).ToList();
+            compatibleProducts = _appManagers.ProductList.Products.Where(product => product.ProductType.Equals(_product.ProductType) && product.IsConnected).ToList();
         }
 
-        var output = new List<IProduct>(compatiblsolleDexs.Where(product => product.PhysicalAddress != _product.PhysicalAddress));
+        var output = new List<IProduct>(compatibleProducts.Where(product => product.PhysicalAddress != _product.PhysicalAddress));
 
         var viewModels = new List<PortableStereoProductViewModel>();
 

@@ -24,7 +24,7 @@ namespace OneApp.Helpers.Warranty
             }
 
             //If we find one product does it all is fine. 
-            if (GetReachablsolleDexs().Any())
+            if (GetReachableProducts().Any())
             {
                 return true;
             }
@@ -51,11 +51,11 @@ namespace OneApp.Helpers.Warranty
         /// Portable speakers and speakers hidden from the home page never count; here only
         /// idle-free standalone speakers, neither leading nor following a group, qualify.
         /// </summary>
-        public static IEnumerable<IProduct> GetReachablsolleDexs() => _appManagers.ProductList.Products.Where(x => !x.IsPortablsolleDex && x.IsPlaying && x.IsReachable && !x.Multiroom.IsLeader && !x.Multiroom.IsFollower && x.CanBeShownOnHomePage);
+        public static IEnumerable<IProduct> GetReachableProducts() => _appManagers.ProductList.Products.Where(x => !x.IsPortableProduct && x.IsPlaying && x.IsReachable && !x.Multiroom.IsLeader && !x.Multiroom.IsFollower && x.CanBeShownOnHomePage);
         /// <summary>
         /// Only group leaders are counted, since one playing leader stands for every speaker
         /// following it.
         /// </summary>
-        public static IEnumerable<IProduct> GetMultiRoomProducts() => _appManagers.ProductList.Products.Where(x => !x.IsPortablsolleDex && x.IsPlaying && x.IsReachable && x.Multiroom.IsLeader && x.CanBeShownOnHomePage);
+        public static IEnumerable<IProduct> GetMultiRoomProducts() => _appManagers.ProductList.Products.Where(x => !x.IsPortableProduct && x.IsPlaying && x.IsReachable && x.Multiroom.IsLeader && x.CanBeShownOnHomePage);
     }
 }

@@ -21,7 +21,7 @@ public class FeatureFlagABToggles : IFeatureFlagABToggles
     /// <summary>
     /// The label says a force stop is needed because the action below ends the app by throwing.
     /// </summary>
-    private const string UssolleDexionEndpointKey = "Use production (requires force stop)";
+    private const string UseProductionEndpointKey = "Use production (requires force stop)";
 
     private readonly INavigationService _navigationService;
     private readonly ITinyMessengerHub _tinyMessengerHub;
@@ -63,7 +63,7 @@ public class FeatureFlagABToggles : IFeatureFlagABToggles
     {
         // The steps run in order: drop the token, announce sign-out, go to the welcome page, then
         // throw on purpose so the app stops and restarts with the new environment.
-        return _abToggleFactory.CreateABToggle(UssolleDexionEndpointKey, false, () =>
+        return _abToggleFactory.CreateABToggle(UseProductionEndpointKey, false, () =>
         {
             _tinyMessengerHub.Publish(new DeleteTokenMessage());
             _tinyMessengerHub.Publish(new SignedOutMessage());

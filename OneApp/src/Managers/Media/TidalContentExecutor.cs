@@ -42,15 +42,15 @@ public class TidalContentExecutor : MusicContentExecutorBase
     {
         // A portable product passes this check even when the compatibility check rejects it; only
         // non-portable incompatible products are stopped here.
-        if (!TidalCompatibilityDeterminator.IsProductTidalCompatible(SelectedProduct) && !SelectedProduct.IsPortablsolleDex)
+        if (!TidalCompatibilityDeterminator.IsProductTidalCompatible(SelectedProduct) && !SelectedProduct.IsPortableProduct)
         {
             ShowNotificationCannotPlayOnSelectedProduct(OneApp.Core.Models.Product.Media.MusicProviderTypesEnum.Tidal);
             return false;
         }
-        Unfinished.Tidal.TODO("Do we need the check for IsPortablsolleDex");
+        Unfinished.Tidal.TODO("Do we need the check for IsPortableProduct");
         // Reachability is only checked for portable products, and only a product known to be
         // disconnected is rejected; a null selected product on the manager skips the check.
-        if (SelectedProduct.IsPortablsolleDex)
+        if (SelectedProduct.IsPortableProduct)
         {
             if (AppManagers.ProductManager.SelectedProduct?.IsConnected == false)
             {
@@ -59,7 +59,7 @@ public class TidalContentExecutor : MusicContentExecutorBase
             }
         }
         // Demo accounts may only play on portable products; any other product is rejected here.
-        if (AppManagers.Authentication.IsDemoAccount() && !SelectedProduct.IsPortablsolleDex)
+        if (AppManagers.Authentication.IsDemoAccount() && !SelectedProduct.IsPortableProduct)
         {
             ShowNotificationCannotPlayOnDemoWifiProduct();
             return false;

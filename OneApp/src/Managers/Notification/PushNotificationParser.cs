@@ -144,7 +144,7 @@ namespace OneApp.Managers.Notification
                     return;
                 }
 
-                await HandlsolleDexActionsAsync(action, parameters);
+                await HandleProductActionsAsync(action, parameters);
             }
             catch (Exception ex)
             {
@@ -189,7 +189,7 @@ namespace OneApp.Managers.Notification
             return true;
         }
 
-        private static async Task HandlsolleDexActionsAsync(string action, IList<string> parameters)
+        private static async Task HandleProductActionsAsync(string action, IList<string> parameters)
         {
             // A null list passes this check (null == 0 is false) and goes on with a null product
             // id. Only an empty list stops here.

@@ -47,7 +47,7 @@ public class NewProductInHomeManager : INewProductInHomeManager
     /// serial.
     /// </summary>
     private readonly Dictionary<string, bool> _isValidCheckedMap = new();
-    private readonly Dictionary<IBlsolleDex, DateTime> _dualSetupProducts = new();
+    private readonly Dictionary<IBleProduct, DateTime> _dualSetupProducts = new();
     private readonly AsyncLock _isActiveLock = new AsyncLock();
     private bool _isActive;
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(NewProductInHomeManager));
@@ -168,14 +168,14 @@ public class NewProductInHomeManager : INewProductInHomeManager
         return true;
     }
 
-    private void OnProductDiscovered(object? sender, IBlsolleDex blsolleDex)
+    private void OnProductDiscovered(object? sender, IBleProduct bleProduct)
     {
         BackgroundTask.RunNonBlocking(
-            OnProductDiscoveredAsync(blsolleDex),
+            OnProductDiscoveredAsync(bleProduct),
             exc => _logger.Error(exc, $"Failed product discovered: {exc?.Message}"));
     }
 
-    private void OnProductLost(object? sender, IBlsolleDex e)
+    private void OnProductLost(object? sender, IBleProduct e)
     {
         _logger.Debug(() => $"Product lost {e}");
 
@@ -189,37 +189,37 @@ public class NewProductInHomeManager : INewProductInHomeManager
     /// <summary>
     /// Returns true only when a sheet was started. Cases are never offered.
     /// </summary>
-    private async Task<bool> OnProductDiscoveredAsync(IBlsolleDex blsolleDex)
+    private async Task<bool> OnProductDiscoveredAsync(IBleProduct bleProduct)
     {
-        if (blsolleDex.IsCase())
+        if (bleProduct.IsCase())
             return false;
 
-        if (blsolleDex.Serial != null && !string.IsNullOrEmpty(blsolleDex.Serial))
+        if (bleProduct.Serial != null && !string.IsNullOrEmpty(bleProduct.Serial))
         {
-            if (_isValidCheckedMap.ContainsKey(blsolleDex.Serial))
+            if (_isValidCheckedMap.ContainsKey(bleProduct.Serial))
             {
                 // A cached valid result is rechecked inside OnFoundProduct, because account state
                 // may have changed since.
-                if (_isValidCheckedMap[blsolleDex.Serial])
+                if (_isValidCheckedMap[bleProduct.Serial])
                 {
-                    OnFoundProduct(blsolleDex, true);
+                    OnFoundProduct(bleProduct, true);
                     return true;
                 }
                 return false;
             }
 
-            if (await IsValidProductAsync(blsolleDex))
+            if (await IsValidProductAsync(bleProduct))
             {
                 // TryAdd fails if a concurrent call cached this serial first. No sheet is started
                 // then, and the later TryAdd below changes nothing.
-                if (_isValidCheckedMap.TryAdd(blsolleDex.Serial, true))
+                if (_isValidCheckedMap.TryAdd(bleProduct.Serial, true))
                 {
-                    OnFoundProduct(blsolleDex);
+                    OnFoundProduct(bleProduct);
                     return true;
                 }
             }
 
-            _isValidCheckedMap.TryAdd(blsolleDex.Serial, false);
+            _isValidCheckedMap.TryAdd(bleProduct.Serial, false);
         }
 
         return false;

@@ -50,20 +50,20 @@ namespace OneApp.Managers.Product
 			CrossBluetoothLE.Current.StateChanged += OnBluetoothStateChanged;
 		}
 
-		public event EventHandler<IBlsolleDex> BlsolleDexDiscovered;
+		public event EventHandler<IBleProduct> BleProductDiscovered;
 		public event EventHandler<DiscoveredProductEventArgs> BonjourProductDiscovered;
 		public event EventHandler<IFoundProduct> FoundProduct;
 		public event EventHandler<IFoundProduct> LostProduct;
 
 		public IEnumerable<IDiscoveredProduct> DiscoveredBonjourProducts => BonjourDiscoveryManager.DiscoveredProducts;
-		public IEnumerable<IBlsolleDex> DiscoveredBlsolleDexsNotOnAccount => BleDiscoveryManager.DiscoveredProductsNotOnAccount;
-		public IEnumerable<IBlsolleDex> AllDiscoveredBlsolleDexs => BleDiscoveryManager.AllDiscoveredProducts;
+		public IEnumerable<IBleProduct> DiscoveredBleProductsNotOnAccount => BleDiscoveryManager.DiscoveredProductsNotOnAccount;
+		public IEnumerable<IBleProduct> AllDiscoveredBleProducts => BleDiscoveryManager.AllDiscoveredProducts;
 		/// <summary>
 		/// Built again on each enumeration, so every read reflects the current scan results; BLE
 		/// entries come before Bonjour ones.
 		/// </summary>
-		public IEnumerable<IFoundProduct> FoundProductsNotOnAccount => DiscoveredBlsolleDexsNotOnAccount.Cast<IFoundProduct>().Concat(BonjourDiscoveryManager.DiscoveredProducts).Where(x => CanBeSetup(x));
-		public IEnumerable<IFoundProduct> AllFoundProducts => AllDiscoveredBlsolleDexs.Cast<IFoundProduct>().Concat(BonjourDiscoveryManager.DiscoveredProducts).Where(x => CanBeSetup(x));
+		public IEnumerable<IFoundProduct> FoundProductsNotOnAccount => DiscoveredBleProductsNotOnAccount.Cast<IFoundProduct>().Concat(BonjourDiscoveryManager.DiscoveredProducts).Where(x => CanBeSetup(x));
+		public IEnumerable<IFoundProduct> AllFoundProducts => AllDiscoveredBleProducts.Cast<IFoundProduct>().Concat(BonjourDiscoveryManager.DiscoveredProducts).Where(x => CanBeSetup(x));
 
 
 		/// <summary>
@@ -87,10 +87,10 @@ namespace OneApp.Managers.Product
 			// Only the managers a discovery reached were subscribed to; the others are not created here
 			// (the container that would create them is being disposed).
 			if (_bonjourDiscoveryManager.IsValueCreated) _bonjourDiscoveryManager.Value.ProductDiscovered -= OnBonjourProductDiscovered;
-			if (_bleDiscoveryManager.IsValueCreated) _bleDiscoveryManager.Value.ProductDiscovered -= OnBlsolleDexDiscovered;
+			if (_bleDiscoveryManager.IsValueCreated) _bleDiscoveryManager.Value.ProductDiscovered -= OnBleProductDiscovered;
 
 			if (_bonjourDiscoveryManager.IsValueCreated) BonjourDiscoveryManager.ProductLost -= OnBonjourProductLost;
-			if (_bleDiscoveryManager.IsValueCreated) BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBlsolleDexLost;
+			if (_bleDiscoveryManager.IsValueCreated) BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBleProductLost;
 
 			if (_permissionManager.IsValueCreated) PermissionManager.AndroidOnly_BluetoothPermissionsChanged -= OnAndroidPermissionChanged;
 		}
@@ -178,10 +178,10 @@ namespace OneApp.Managers.Product
 				PermissionManager.AndroidOnly_BluetoothPermissionsChanged -= OnAndroidPermissionChanged;
 				PermissionManager.AndroidOnly_BluetoothPermissionsChanged += OnAndroidPermissionChanged;
 
-				BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBlsolleDexLost;
-				BleDiscoveryManager.ProductIsNoLongerSeenInScans += OnBlsolleDexLost;
-				BleDiscoveryManager.ProductDiscovered -= OnBlsolleDexDiscovered;
-				BleDiscoveryManager.ProductDiscovered += OnBlsolleDexDiscovered;
+				BleDiscoveryManager.ProductIsNoLongerSeenInScans -= OnBleProductLost;
+				BleDiscoveryManager.ProductIsNoLongerSeenInScans += OnBleProductLost;
+				BleDiscoveryManager.ProductDiscovered -= OnBleProductDiscovered;
+				BleDiscoveryManager.ProductDiscovered += OnBleProductDiscovered;
 
 				var hasBluetoothPermission = await PermissionManager.GetPermissionStateAsync(PermissionTypesEnum.Bluetooth);
 				// When permission is missing or Bluetooth is off, the flag stays false; the
@@ -297,11 +297,11 @@ namespace OneApp.Managers.Product
 			}
 		}
 
-		private void OnBlsolleDexDiscovered(object sender, IBlsolleDex product)
+		private void OnBleProductDiscovered(object sender, IBleProduct product)
 		{
 			if (CanBeSetup(product))
 			{
-				BlsolleDexDiscovered?.Invoke(this, product);
+				BleProductDiscovered?.Invoke(this, product);
 				FoundProduct?.Invoke(this, product);
 			}
 		}
@@ -328,7 +328,7 @@ namespace OneApp.Managers.Product
 		/// Lost events are passed on without the CanBeSetup filter, so a product may be reported
 		/// lost though it was never reported found.
 		/// </summary>
-		private void OnBlsolleDexLost(object sender, IBlsolleDex product)
+		private void OnBleProductLost(object sender, IBleProduct product)
 		{
 			LostProduct?.Invoke(this, product);
 		}
@@ -344,7 +344,7 @@ namespace OneApp.Managers.Product
 		/// </summary>
 		private bool CanBeSetup(IFoundProduct product)
 		{
-			var isBle = product is IBlsolleDex;
+			var isBle = product is IBleProduct;
 
 			var productType = ProductTypeFactory.GetProductTypeByFoundProduct(product);
 			return productType.IsSupported && (!isBle || productType.Capabilities.SetupCapabilities.AllowBleSetup);

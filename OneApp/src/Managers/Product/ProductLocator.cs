@@ -32,7 +32,7 @@ namespace OneApp.Managers.Product
 		/// Polls every 500 ms until the timeout and returns null if nothing matches. Cancellation
 		/// makes the delay throw instead of returning null.
 		/// </summary>
-		public async Task<IBlsolleDex> FindBlsolleDexAsync(Predicate<IBlsolleDex> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken)
+		public async Task<IBleProduct> FindBleProductAsync(Predicate<IBleProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken)
 		{
 			_discoveryManager.TryRestartDiscoveries();
 
@@ -41,7 +41,7 @@ namespace OneApp.Managers.Product
 			// it; a zero timeout returns null without checking.
 			while (DateTime.UtcNow.Subtract(startTime) < discoveryTimeout)
 			{
-				foreach (var product in _discoveryManager.DiscoveredBlsolleDexsNotOnAccount)
+				foreach (var product in _discoveryManager.DiscoveredBleProductsNotOnAccount)
 				{
 					if (productPredicate(product))
 					{
@@ -133,11 +133,11 @@ namespace OneApp.Managers.Product
 					case DiscoveredProduct discoveredProduct:
 						return productSetup.MatchesOnTypeNumber(discoveredProduct.TypeNumber, discoveredProduct.ProductType.ToString());
 
-					case IBlsolleDex blsolleDex:
+					case IBleProduct bleProduct:
 						return productSetup.MatchesOnBleNameOrNumber(
-							blsolleDex.OptionalAdvertisedProductType,
-							blsolleDex.BleAdvertisedTypeNumber,
-							blsolleDex.BLEName);
+							bleProduct.OptionalAdvertisedProductType,
+							bleProduct.BleAdvertisedTypeNumber,
+							bleProduct.BLEName);
 				}
 
 				return false;
@@ -152,26 +152,26 @@ namespace OneApp.Managers.Product
 			// advertised product type alone.
 			var discoveredProduct = await FindProductAsync(x =>
 			{
-				if (x is IBlsolleDex blsolleDex)
+				if (x is IBleProduct bleProduct)
 				{
 					if (productSetup.Group == ProductGroup.ConnectedAudio)
 					{
-						return productSetup.MatchesOnProductType(blsolleDex.OptionalAdvertisedProductType);
+						return productSetup.MatchesOnProductType(bleProduct.OptionalAdvertisedProductType);
 					}
 
 					if (productSetup.Capabilities.SetupCapabilities.AllowBleSetup)
 					{
 						return productSetup.MatchesOnBleNameOrNumber(
-							blsolleDex.OptionalAdvertisedProductType,
-							blsolleDex.BleAdvertisedTypeNumber,
-							blsolleDex.BLEName);
+							bleProduct.OptionalAdvertisedProductType,
+							bleProduct.BleAdvertisedTypeNumber,
+							bleProduct.BLEName);
 					}
 				}
 
 				return false;
 			}, discoveryTimeout, CancellationToken.None);
 
-			if (discoveredProduct is IBlsolleDex)
+			if (discoveredProduct is IBleProduct)
 			{
 				await DebugTask.ShouldNotBeCalledAsync("Expecting the discovered BLE product to a Portable or Connected Audio product", nameof(FindBleSetupProductsAsync));
 			}
@@ -201,7 +201,7 @@ namespace OneApp.Managers.Product
 				discoveredProduct = _discoveryManager.AllFoundProducts?.FirstOrDefault(foundProduct => foundProduct.Serial != null && foundProduct.Serial.Equals(productInfo.Serial));
 				if (discoveredProduct == null)
 				{
-					discoveredProduct = _discoveryManager.AllFoundProducts?.FirstOrDefault(foundProduct => foundProduct is IBlsolleDex && (foundProduct.FriendlyName?.Contains(productInfo.Serial) ?? false));
+					discoveredProduct = _discoveryManager.AllFoundProducts?.FirstOrDefault(foundProduct => foundProduct is IBleProduct && (foundProduct.FriendlyName?.Contains(productInfo.Serial) ?? false));
 				}
 				if (discoveredProduct == null)
 				{
@@ -230,9 +230,9 @@ namespace OneApp.Managers.Product
 			return productWithAtLeastSameType;
 		}
 
-		public ProductType ResolvsolleDexTypeByBlsolleDex(BlsolleDex blsolleDex)
+		public ProductType ResolveProductTypeByBleProduct(BleProduct bleProduct)
 		{
-			return ProductTypeFactory.GetProductTypeByBlsolleDex(blsolleDex);
+			return ProductTypeFactory.GetProductTypeByBleProduct(bleProduct);
 		}
 	}
 }

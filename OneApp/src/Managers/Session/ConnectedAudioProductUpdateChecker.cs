@@ -107,7 +107,7 @@ public class ConnectedAudioProductUpdateChecker : ProductUpdateCheckerBase
         // The result is stored whether or not there is an update. A negative result then
         // suppresses rechecks until it is stale.
         var productUpdateCheck = new ProductUpdateCheck(product, hasUpdate);
-        _monitor.AddOrReplacsolleDexUpdateCheck(productUpdateCheck);
+        _monitor.AddOrReplaceProductUpdateCheck(productUpdateCheck);
         return productUpdateCheck;
     }
 

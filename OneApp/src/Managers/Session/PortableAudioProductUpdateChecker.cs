@@ -29,7 +29,7 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
     private readonly Lazy<IProductList> _productList;
     private readonly Lazy<ICaseManager> _caseMananger;
 
-    private IRalvinexCaseBlsolleDex? _cassolleDex;
+    private IRalvinexCaseBleProduct? _caseProduct;
     private bool _caseHasUpdate;
     private bool _caseStuckInFotaMode;
 
@@ -86,9 +86,9 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
     {
         try
         {
-            // This must run first. It refreshes _cassolleDex and the stored product and case
+            // This must run first. It refreshes _caseProduct and the stored product and case
             // versions that the steps below read.
-            await UpdatsolleDexInfoSoftwareVersionIfNeededAsync(product, askingAfterUpdate);
+            await UpdateProductInfoSoftwareVersionIfNeededAsync(product, askingAfterUpdate);
 
             _logger.Debug(() => $"{GetProductLogName(product)} productVersion: {product.ProductInfo.SoftwareVersion}");
 
@@ -105,7 +105,7 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
                 {
                     // A connected case whose BLE name carries the FOTA marker is treated as stuck.
                     // A fixed placeholder version is then used for the accessory lookup.
-                    if (_cassolleDex?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true && _cassolleDex.IsBleConnected)
+                    if (_caseProduct?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true && _caseProduct.IsBleConnected)
                     {
                         _logger.Warn($"{GetProductLogName(product)} EX case is stuck in FOTA mode");
                         caseVersionToUse = BleCommonConstants.CaseVersionForCasesStuckInFotaMode;
@@ -115,7 +115,7 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
                     {
                         // The live case version is preferred. The stored one is used when the case
                         // reports none.
-                        caseVersionToUse = string.IsNullOrEmpty(_cassolleDex?.SoftwareVersion) ? product.ProductInfo.CaseSoftwareVersion : _cassolleDex.SoftwareVersion;
+                        caseVersionToUse = string.IsNullOrEmpty(_caseProduct?.SoftwareVersion) ? product.ProductInfo.CaseSoftwareVersion : _caseProduct.SoftwareVersion;
                     }
                 }
 
@@ -150,7 +150,7 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
             // Only the product's own result is cached. Case flags live only in the fields and are
             // replayed on a cached hit.
             var productUpdateCheck = new ProductUpdateCheck(product, hasUpdate);
-            _monitor.AddOrReplacsolleDexUpdateCheck(productUpdateCheck);
+            _monitor.AddOrReplaceProductUpdateCheck(productUpdateCheck);
 
             return new UpdateSessionProductInfo(hasUpdate, _caseHasUpdate, _caseStuckInFotaMode);
         }
@@ -165,15 +165,15 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
     /// Syncs stored software versions from the BLE product. It returns quietly when the product is
     /// not portable or has no BLE counterpart.
     /// </summary>
-    private async Task UpdatsolleDexInfoSoftwareVersionIfNeededAsync(IProduct product, bool askingAfterUpdate = false)
+    private async Task UpdateProductInfoSoftwareVersionIfNeededAsync(IProduct product, bool askingAfterUpdate = false)
     {
-        if (product is not IPortablsolleDex portablsolleDex)
+        if (product is not IPortableProduct portableProduct)
         {
             return;
         }
 
-        var blePortablsolleDex = portablsolleDex?.GetPortablsolleDex();
-        if (blePortablsolleDex == null)
+        var blePortableProduct = portableProduct?.GetPortableProduct();
+        if (blePortableProduct == null)
         {
             return;
         }
@@ -184,19 +184,19 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
             {
                 _logger.Debug(() => $"{GetProductLogName(product)} trying to find case");
                 await CaseManager.StartFindingCaseAsync(product!);
-                _cassolleDex = CaseManager.CassolleDex;
+                _caseProduct = CaseManager.CaseProduct;
 
                 if (product.ProductType.Capabilities.PortableAudioCapabilities.CanUpdateCase)
                 {
-                    if (_cassolleDex is IPlayCaseBlsolleDex bleCase)
+                    if (_caseProduct is IPlayCaseBleProduct bleCase)
                     {
                         await bleCase.ReadCaseFirmwareVersionAsync();
 
                         // After an update the stored case version is kept, so it is not
                         // overwritten by a reading that may be stale.
-                        if (_cassolleDex != null && _cassolleDex.SoftwareVersion != null && !askingAfterUpdate)
+                        if (_caseProduct != null && _caseProduct.SoftwareVersion != null && !askingAfterUpdate)
                         {
-                            product!.ProductInfo.CaseSoftwareVersion = _cassolleDex.SoftwareVersion;
+                            product!.ProductInfo.CaseSoftwareVersion = _caseProduct.SoftwareVersion;
                         }
                     }
                     else
@@ -216,7 +216,7 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
                 if (caseManager != null)
                 {
                     var productCase = caseManager.ProductCase;
-                    if (productCase is SyrotecCaseAppProduct cassolleDex)
+                    if (productCase is SyrotecCaseAppProduct caseProduct)
                     {
                         if (syrotecProduct.SyrotecProductCaseManager.IsCaseDiscovered() &&
                             !syrotecProduct.SyrotecProductCaseManager.ProductCase.IsConnected)
@@ -226,10 +226,10 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
 
                         if (syrotecProduct.IsEarbudProduct())
                         {
-                            _cassolleDex = cassolleDex.RalvinexCaseBlsolleDex;
-                            if (_cassolleDex != null && _cassolleDex.SoftwareVersion != null && !askingAfterUpdate)
+                            _caseProduct = caseProduct.RalvinexCaseBleProduct;
+                            if (_caseProduct != null && _caseProduct.SoftwareVersion != null && !askingAfterUpdate)
                             {
-                                product!.ProductInfo.CaseSoftwareVersion = _cassolleDex.SoftwareVersion;
+                                product!.ProductInfo.CaseSoftwareVersion = _caseProduct.SoftwareVersion;
                             }
                         }
                     }
@@ -238,15 +238,15 @@ public class PortableAudioProductUpdateChecker : ProductUpdateCheckerBase
 
             // The product list is written only when the version actually differs, which avoids
             // needless persistence.
-            if (product.ProductInfo.SoftwareVersion != blePortablsolleDex.SoftwareVersion)
+            if (product.ProductInfo.SoftwareVersion != blePortableProduct.SoftwareVersion)
             {
-                product.ProductInfo.SoftwareVersion = blePortablsolleDex.SoftwareVersion;
-                await ProductList.UpdatsolleDexInfoAsync(product.ProductInfo);
+                product.ProductInfo.SoftwareVersion = blePortableProduct.SoftwareVersion;
+                await ProductList.UpdateProductInfoAsync(product.ProductInfo);
             }
         }
         catch (Exception exc)
         {
-            _logger.Warn($"{GetProductLogName(product)} {nameof(UpdatsolleDexInfoSoftwareVersionIfNeededAsync)} \n something is null here {exc.Message}");
+            _logger.Warn($"{GetProductLogName(product)} {nameof(UpdateProductInfoSoftwareVersionIfNeededAsync)} \n something is null here {exc.Message}");
         }
     }
 

@@ -17,7 +17,7 @@ public class ProductUpdatesMonitor
         return UpdateChecks.RemoveAll(check => check.JabberId == jabberId) > 0;
     }
 
-    public void AddOrReplacsolleDexUpdateCheck(ProductUpdateCheck productUpdateCheck)
+    public void AddOrReplaceProductUpdateCheck(ProductUpdateCheck productUpdateCheck)
     {
         RemoveExistingCheckIfAny(productUpdateCheck.JabberId);
         UpdateChecks.Add(productUpdateCheck);

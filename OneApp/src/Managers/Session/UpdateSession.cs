@@ -43,7 +43,7 @@ public class UpdateSession : IUpdateSession, IDisposable
         // Every handler attached here is detached in Dispose, keeping the account manager and
         // portable checker from holding this session.
         _accountManager.Value.OnProductListUpdated += OnProductListUpdated;
-        _updateCheckerForPAProducts.ProductSoftwareUpdateChanged += OnPortablsolleDexSoftwareUpdateChanged;
+        _updateCheckerForPAProducts.ProductSoftwareUpdateChanged += OnPortableProductSoftwareUpdateChanged;
     }
 
     public event EventHandler? ProductSoftwareUpdateChanged;
@@ -54,7 +54,7 @@ public class UpdateSession : IUpdateSession, IDisposable
     public void Dispose()
     {
         _accountManager.Value.OnProductListUpdated -= OnProductListUpdated;
-        _updateCheckerForPAProducts.ProductSoftwareUpdateChanged -= OnPortablsolleDexSoftwareUpdateChanged;
+        _updateCheckerForPAProducts.ProductSoftwareUpdateChanged -= OnPortableProductSoftwareUpdateChanged;
     }
     /// <summary>
     /// A null product or a non-portable one goes to the connected checker. Any exception is logged
@@ -65,20 +65,20 @@ public class UpdateSession : IUpdateSession, IDisposable
         try
         {
             // Only portable products take askingAfterUpdate; the connected checker ignores it.
-            if (product?.IsPortablsolleDex is true)
+            if (product?.IsPortableProduct is true)
                 return await _updateCheckerForPAProducts.DoesThisPAProductHaveAnUpdateAsync(product, forceUpdateCheck, askingAfterUpdate);
 
             return await _updateCheckerForCAProducts.DoesThisCAProductHaveAnUpdateAsync(product, forceUpdateCheck);
         }
         catch (Exception e)
         {
-            _logger.Warn(e, $"An error has happened check for product updates, isPortable: {product?.IsPortablsolleDex is true}");
+            _logger.Warn(e, $"An error has happened check for product updates, isPortable: {product?.IsPortableProduct is true}");
         }
 
         return new UpdateSessionProductInfo(false, false, false);
     }
 
-    public bool RemovsolleDexFromUpdatableList(ProductInfo productInfo)
+    public bool RemoveProductFromUpdatableList(ProductInfo productInfo)
     {
         // Checks are matched by JabberId. A null productInfo matches only checks whose JabberId is
         // null.
@@ -122,7 +122,7 @@ public class UpdateSession : IUpdateSession, IDisposable
     {
         bool hasBeenUpdated = false;
 
-        if (product.IsPortablsolleDex == false)
+        if (product.IsPortableProduct == false)
             hasBeenUpdated = await _updateCheckerForCAProducts.HasThisProductBeenUpdatedAsync(product);
 
         if (hasBeenUpdated)
@@ -131,7 +131,7 @@ public class UpdateSession : IUpdateSession, IDisposable
             // read the old info.
             ProductSoftwareUpdateChanged?.Invoke(this, EventArgs.Empty);
 
-            await ProductList.UpdatsolleDexInfoAsync(product.ProductInfo);
+            await ProductList.UpdateProductInfoAsync(product.ProductInfo);
         }
     }
 
@@ -139,17 +139,17 @@ public class UpdateSession : IUpdateSession, IDisposable
     {
         // Checks for products that left the account are dropped first, so the background re-check
         // starts from the current list. That re-check is not awaited.
-        RemovsolleDexUpdateChecksIfNoLongerOnAccount();
+        RemoveProductUpdateChecksIfNoLongerOnAccount();
         BackgroundTask.RunNonBlocking(CheckForCAProductsWithSoftwareUpdatesAsync());
     }
 
-    private void RemovsolleDexUpdateChecksIfNoLongerOnAccount()
+    private void RemoveProductUpdateChecksIfNoLongerOnAccount()
     {
         // Matching is by Contains on the product objects, so it depends on IProduct equality.
         _productUpdatesMonitor.UpdateChecks.RemoveAll(check => !ProductManager.AllProducts.Contains(check.Product));
     }
 
-    private void OnPortablsolleDexSoftwareUpdateChanged(object? sender, EventArgs e)
+    private void OnPortableProductSoftwareUpdateChanged(object? sender, EventArgs e)
     {
         ProductSoftwareUpdateChanged?.Invoke(this, e);
     }

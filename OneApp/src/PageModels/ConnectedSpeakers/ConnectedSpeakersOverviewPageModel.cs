@@ -280,7 +280,7 @@ namespace OneApp.PageModels.ConnectedSpeakers
 						// the row Id is null or empty.
 						string idName = string.IsNullOrEmpty(vm.Id) ? vm.ConnectedSpeaker.Id : vm.Id;
 						_logger.Info($"Trying to remove {vm.ConnectedSpeaker.ProductType} with ID {idName}");
-						SetupConductor.Parameters.ConnectedSpeakersParameters.RemovsolleDex(vm.ConnectedSpeaker);
+						SetupConductor.Parameters.ConnectedSpeakersParameters.RemoveProduct(vm.ConnectedSpeaker);
 						OverlayView.Instance.OverlayViewModel.IsLoading = true;
 						// The handler is subscribed before the removal starts so a discovery
 						// completion raised during the removal can still clear the overlay. It

@@ -81,7 +81,7 @@ internal class PlayerViewModel : ViewModelBase
     private bool _supportsStandby;
     private bool _isMultiroom;
     private bool _canMultiroom;
-    private bool? _hasMorsolleDexsOnAccount;
+    private bool? _hasMoreProductsOnAccount;
     private PlayerMultiroomViewModel _multiroomViewModel = new ();
     private ProductInfo _productInfo;
     private bool _hasCDChanger;
@@ -318,10 +318,10 @@ internal class PlayerViewModel : ViewModelBase
         }
     }
 
-    public bool? HasMorsolleDexsOnAccount
+    public bool? HasMoreProductsOnAccount
     {
-        get => _hasMorsolleDexsOnAccount;
-        set => Set(ref _hasMorsolleDexsOnAccount, value);
+        get => _hasMoreProductsOnAccount;
+        set => Set(ref _hasMoreProductsOnAccount, value);
     }
 
     public bool CanMultiroom
@@ -426,7 +426,7 @@ internal class PlayerViewModel : ViewModelBase
 
         SetInitialInformation();
         _ = BackgroundTask.RunNonBlocking(SetHasMoreSourcesAsync());
-        CheckIfHasMorsolleDexs();
+        CheckIfHasMoreProducts();
         _ = BackgroundTask.RunNonBlocking(SetMultiroomFollowersAsync());
         SetSupportsStandby();
         UpdateSource();
@@ -477,7 +477,7 @@ internal class PlayerViewModel : ViewModelBase
 
         // Portable products do not take part in multiroom grouping, so followers are not loaded
         // for them.
-        if (ProductInfo != null && productType?.IsPortablsolleDex == true)
+        if (ProductInfo != null && productType?.IsPortableProduct == true)
         {
             return;
         }
@@ -498,7 +498,7 @@ internal class PlayerViewModel : ViewModelBase
     
     private void SetSupportsStandby()
     {
-        if (_productManager.SelectedProduct.IsPortablsolleDex == false)
+        if (_productManager.SelectedProduct.IsPortableProduct == false)
         {
             SupportsStandby = true;
         }
@@ -510,9 +510,9 @@ internal class PlayerViewModel : ViewModelBase
         HasMoreSources = _sourcesController.HasMoreSources;
     }
 
-    private void CheckIfHasMorsolleDexs()
+    private void CheckIfHasMoreProducts()
     {
-        HasMorsolleDexsOnAccount = _productManager.AllProducts?.Count(x => x.CanBeShownOnHomePage) > 1;
+        HasMoreProductsOnAccount = _productManager.AllProducts?.Count(x => x.CanBeShownOnHomePage) > 1;
     }
 
     /// <summary>
@@ -792,7 +792,7 @@ internal class PlayerViewModel : ViewModelBase
         _progressViewModel.IsLive = SourceType?.IsLive() == true;
         // Seeking is allowed for Deezer, Tidal or DLNA. A portable product is also seekable when
         // its media session is external.
-        _progressViewModel.IsSeekable = (SourceType?.IsDeezerOrTidalOrDlna() == true) || (_productManager.SelectedProduct is IPortablsolleDex && MediaManagerSession.Instance.Type == MediaSessionType.External);
+        _progressViewModel.IsSeekable = (SourceType?.IsDeezerOrTidalOrDlna() == true) || (_productManager.SelectedProduct is IPortableProduct && MediaManagerSession.Instance.Type == MediaSessionType.External);
         _progressViewModel.HasTags = SourceType?.IsTidal() == true;
         HasCDChanger = SourceType == Core.Models.Playback.SourceType.CDQueue;
         UpdateQueueSupport();
@@ -830,7 +830,7 @@ internal class PlayerViewModel : ViewModelBase
         // Portable products with Tidal support a queue whenever a real play queue manager is
         // present. Other products need Deezer, Tidal or DLNA plus either a queue id or BNR
         // support.
-        if (_productManager.SelectedProduct.IsPortablsolleDex && SourceType?.IsTidal() == true && _productManager.SelectedProduct.PlayQueue is not UnavailablePlayQueueManager)
+        if (_productManager.SelectedProduct.IsPortableProduct && SourceType?.IsTidal() == true && _productManager.SelectedProduct.PlayQueue is not UnavailablePlayQueueManager)
         {
             SupportsQueue = true;
         }
@@ -960,7 +960,7 @@ internal class PlayerViewModel : ViewModelBase
     {
         // Portable products never show multiroom. For others, CanMultiroom is set only when
         // capabilities allow it and is never reset to false here.
-        if (_productManager.SelectedProduct?.ProductType?.IsPortablsolleDex == true)
+        if (_productManager.SelectedProduct?.ProductType?.IsPortableProduct == true)
         {
             CanMultiroom = false;
             IsMultiroom = false;

@@ -509,14 +509,14 @@ public class ProductControlPageModel : PageViewModelBase
 
     private async Task CheckIfAllGesturesAreLocked()
     {
-        if (Product is IPortablsolleDex portablsolleDex)
+        if (Product is IPortableProduct portableProduct)
         {
-            var minRequiredVersionPresent = portablsolleDex.ProductInfo.ProductSoftwareVersion();
+            var minRequiredVersionPresent = portableProduct.ProductInfo.ProductSoftwareVersion();
 
             // The gesture lock state is asked for only when the product's software version
             // supports locking gestures. Otherwise AreAllGesturesDisabled keeps its last value.
-            if (portablsolleDex.ProductType.Capabilities.PortableAudioCapabilities.CanLockGestures(minRequiredVersionPresent))
-                AreAllGesturesDisabled = await portablsolleDex.GesturesLock.AreAllGesturesDisabledAsync();
+            if (portableProduct.ProductType.Capabilities.PortableAudioCapabilities.CanLockGestures(minRequiredVersionPresent))
+                AreAllGesturesDisabled = await portableProduct.GesturesLock.AreAllGesturesDisabledAsync();
         }
     }
 

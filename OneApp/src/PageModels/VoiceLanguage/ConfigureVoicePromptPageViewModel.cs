@@ -118,10 +118,10 @@ public class ConfigureVoicePromptPageViewModel : ListArchetypeViewModel
   /// </summary>
   private async Task GetAudioIndicatorsAsync()
   {
-    if (_product is IPortablsolleDex portablsolleDex)
+    if (_product is IPortableProduct portableProduct)
     {
       using var _ = PageLoader.CreateLoadingScope();
-      var indicators = await portablsolleDex.VoicePrompt.GetAudioIndicatorsAsync();
+      var indicators = await portableProduct.VoicePrompt.GetAudioIndicatorsAsync();
 
       // An empty result is treated as failure: the user is told and sent back a page rather than
       // left with rows showing no current setting.
@@ -173,10 +173,10 @@ public class ConfigureVoicePromptPageViewModel : ListArchetypeViewModel
   /// </summary>
   private async Task<bool> UpdateAudioIndicatorsAsync(AudioIndicatorModel indicator)
   {
-    if (_product is IPortablsolleDex portablsolleDex)
+    if (_product is IPortableProduct portableProduct)
     {
       var toSet = new List<AudioIndicatorModel> { indicator };
-      var wasIndicatorUpdated = await portablsolleDex.VoicePrompt.SetAudioIndicatorsAsync(toSet);
+      var wasIndicatorUpdated = await portableProduct.VoicePrompt.SetAudioIndicatorsAsync(toSet);
 
       if (!wasIndicatorUpdated)
       {

@@ -145,7 +145,7 @@ public class LanguageUpdateSoftwarePageViewModel : UpdatingImageContentArchetype
 
                 // For this product type, success is assumed after reconnecting. The update result
                 // and the reported language are not checked here.
-                if (_product is IPortablsolleDex pp && pp.ProductType.Equals(ProductTypeFactory.AllProducts.TortaniaEX_Calranex_950_MS))
+                if (_product is IPortableProduct pp && pp.ProductType.Equals(ProductTypeFactory.AllProducts.TortaniaEX_Calranex_950_MS))
                 {
                     await EnsurePlayProductLanguageInitialisationAsync(pp);
                     _logger.Warn("Couldn't reconnect after the language change, assuming installation of language was successful");
@@ -191,18 +191,18 @@ public class LanguageUpdateSoftwarePageViewModel : UpdatingImageContentArchetype
     /// Polls once a second, for up to 20 attempts, until the device reports a voice language. While
     /// disconnected, it tries to reconnect with a 10-second timeout.
     /// </summary>
-    private async Task EnsurePlayProductLanguageInitialisationAsync(IPortablsolleDex portablsolleDex)
+    private async Task EnsurePlayProductLanguageInitialisationAsync(IPortableProduct portableProduct)
     {
         Unfinished.Maintenance.TODO("Remove this when the IsReachableChanged event is fixed for play products!");
 
         var attempt = 0;
-        var portableDevice = portablsolleDex.GetPortablsolleDex();
+        var portableDevice = portableProduct.GetPortableProduct();
 
         do
         {
-            if (!portablsolleDex.IsConnected)
+            if (!portableProduct.IsConnected)
             {
-                var hasConnected = await portablsolleDex.ConnectionManager
+                var hasConnected = await portableProduct.ConnectionManager
                     .Connect()
                     .WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds);
 
@@ -210,19 +210,19 @@ public class LanguageUpdateSoftwarePageViewModel : UpdatingImageContentArchetype
                 {
                     // A failed connect is torn down so that the next loop pass starts a fresh
                     // attempt.
-                    portablsolleDex.ConnectionManager.Disconnect();
+                    portableProduct.ConnectionManager.Disconnect();
                 }
             }
             else if (string.IsNullOrEmpty(portableDevice?.VoiceLanguageCode))
             {
-                portableDevice = portablsolleDex.GetPortablsolleDex();
+                portableDevice = portableProduct.GetPortableProduct();
             }
             else
             {
                 break;
             }
 
-            _logger.Debug(() => $"Waiting, attempt {attempt}. product connected: {portablsolleDex.IsConnected}, portable device is {portableDevice}");
+            _logger.Debug(() => $"Waiting, attempt {attempt}. product connected: {portableProduct.IsConnected}, portable device is {portableDevice}");
             attempt++;
             await Task.Delay(1000);
         }

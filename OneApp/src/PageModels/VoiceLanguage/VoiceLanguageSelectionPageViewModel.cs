@@ -85,9 +85,9 @@ public class VoiceLanguageSelectionPageViewModel : ListArchetypeViewModel
         _product = _productList.ResolveByJabberId(jabberId);
         ReachabilityMonitor.SupplyWithProduct(_product);
 
-        if (_product is IPortablsolleDex portablsolleDex)
+        if (_product is IPortableProduct portableProduct)
         {
-            GoToConfigureVoicePromptsCommandViewModel.IsVisible = portablsolleDex.VoicePrompt.IsSupported;
+            GoToConfigureVoicePromptsCommandViewModel.IsVisible = portableProduct.VoicePrompt.IsSupported;
         }
 
         return base.OnViewInitializedAsync(parameters);
@@ -117,7 +117,7 @@ public class VoiceLanguageSelectionPageViewModel : ListArchetypeViewModel
 
     private async Task GetLanguageItemsAsync()
     {
-        if (_product is IPortablsolleDex portablsolleDex)
+        if (_product is IPortableProduct portableProduct)
         {
             using (PageLoader.CreateLoadingScope())
             {
@@ -125,7 +125,7 @@ public class VoiceLanguageSelectionPageViewModel : ListArchetypeViewModel
 
                 if (fullSoftwareUpdateInfo is { } info)
                 {
-                    var currentVoiceLanguage = portablsolleDex.GetPortablsolleDex()?.VoiceLanguageCode;
+                    var currentVoiceLanguage = portableProduct.GetPortableProduct()?.VoiceLanguageCode;
                     // The product's current language starts checked, so the initial selection
                     // alone cannot enable Next.
                     RadioList = ConvertLanguageCodesToRadioGroup(info.LanguageCodes, currentVoiceLanguage);

@@ -77,7 +77,7 @@ internal class PlayerTabletView : ContentView, IPlayerView
         _progressBar = new PlayerProgressView(model.ProgressViewModel);
         // Binding to the view model's value triggers OnCanMultiroomChanged, which places the
         // volume controls for the current product count.
-        this.SetBinding(HasMorsolleDexsOnAccountProperty, nameof(HasMorsolleDexsOnAccount));
+        this.SetBinding(HasMoreProductsOnAccountProperty, nameof(HasMoreProductsOnAccount));
 
         SetupContainer();
         SetupSourceBarLayout();
@@ -102,7 +102,7 @@ internal class PlayerTabletView : ContentView, IPlayerView
         _artCover.GestureRecognizers.OfType<PanGestureRecognizer>().ForEach(gr => gr.PanUpdated += OnPlayerPanned);
     }
 
-    public static readonly BindableProperty HasMorsolleDexsOnAccountProperty = BindableProperty.Create(nameof(HasMorsolleDexsOnAccount),
+    public static readonly BindableProperty HasMoreProductsOnAccountProperty = BindableProperty.Create(nameof(HasMoreProductsOnAccount),
         typeof(bool), typeof(PlayerTabletView), true, BindingMode.OneWay, null, OnCanMultiroomChanged);
 
     public bool IsSwipeEnabled
@@ -125,10 +125,10 @@ internal class PlayerTabletView : ContentView, IPlayerView
         }
     }
 
-    public bool HasMorsolleDexsOnAccount
+    public bool HasMoreProductsOnAccount
     {
-        get => (bool)GetValue(HasMorsolleDexsOnAccountProperty);
-        set => SetValue(HasMorsolleDexsOnAccountProperty, value);
+        get => (bool)GetValue(HasMoreProductsOnAccountProperty);
+        set => SetValue(HasMoreProductsOnAccountProperty, value);
     }
 
     private bool IsLandscape => Width > Height;
@@ -268,7 +268,7 @@ internal class PlayerTabletView : ContentView, IPlayerView
 
     private static void OnCanMultiroomChanged(BindableObject bindable, object oldValue, object newValue)
     {
-        if (bindable is not PlayerTabletView playerView || newValue is not bool hasMorsolleDexs)
+        if (bindable is not PlayerTabletView playerView || newValue is not bool hasMoreProducts)
             return;
 
         // The grid is changed on the main thread because this callback can run from a binding
@@ -279,9 +279,9 @@ internal class PlayerTabletView : ContentView, IPlayerView
             // the multiroom column to the multiroom button. Without them it spans from column 2
             // and takes a wider left margin. Both volume views share the cell, and their
             // visibility bindings decide which one shows.
-            playerView._container.Add(playerView._volumeSlider!, hasMorsolleDexs ? 3 : 2, 5, 10, 11);
-            playerView._container.Add(playerView._legacyVolumeView, hasMorsolleDexs ? 3 : 2, 5, 10, 11);
-            if (hasMorsolleDexs)
+            playerView._container.Add(playerView._volumeSlider!, hasMoreProducts ? 3 : 2, 5, 10, 11);
+            playerView._container.Add(playerView._legacyVolumeView, hasMoreProducts ? 3 : 2, 5, 10, 11);
+            if (hasMoreProducts)
                 playerView._volumeSlider!.Margin = new Thickness(4, 4, 16, 4);
             else
                 playerView._volumeSlider!.Margin = new Thickness(16, 4, 16, 4);
@@ -479,7 +479,7 @@ internal class PlayerTabletView : ContentView, IPlayerView
     private void SetupMultiroomIcon()
     {
         _multiroomButton.SetBinding(PlayerMultiroomButton.CanMultiroomProperty, nameof(PlayerViewModel.CanMultiroom));
-        _multiroomButton.SetBinding(IsVisibleProperty, nameof(PlayerViewModel.HasMorsolleDexsOnAccount));
+        _multiroomButton.SetBinding(IsVisibleProperty, nameof(PlayerViewModel.HasMoreProductsOnAccount));
         _multiroomButton.SetBinding(PlayerMultiroomButton.ProductInfoProperty, nameof(PlayerViewModel.ProductInfo));
         _multiroomButton.SetBinding(PlayerMultiroomButton.IsMultiroomProperty, nameof(PlayerViewModel.IsMultiroom));
         _multiroomButton.ClickCommand = _viewModel!.MultiRoomCommand;

@@ -28,9 +28,9 @@ namespace OneApp.Pages.Player
         
         private Grid _container = new();
 
-        public static readonly BindableProperty HasMorsolleDexsOnAccountProperty = BindableProperty.Create(
-            nameof(HasMorsolleDexsOnAccount), typeof(bool?), typeof(PlayerView), null, BindingMode.OneWay,
-            propertyChanged: OnHasMorsolleDexsOnAccountChanged);
+        public static readonly BindableProperty HasMoreProductsOnAccountProperty = BindableProperty.Create(
+            nameof(HasMoreProductsOnAccount), typeof(bool?), typeof(PlayerView), null, BindingMode.OneWay,
+            propertyChanged: OnHasMoreProductsOnAccountChanged);
 
         private PlayerSourceView _sourceBar = new();
         private PlayerArtCoverView _artCover = new();
@@ -72,7 +72,7 @@ namespace OneApp.Pages.Player
             _volumeSlider = new PlayerVolumeSlider(model.VolumeViewModel);
             _progressBar = new PlayerProgressView(model.ProgressViewModel);
             
-            this.SetBinding(HasMorsolleDexsOnAccountProperty, nameof(PlayerViewModel.HasMorsolleDexsOnAccount));
+            this.SetBinding(HasMoreProductsOnAccountProperty, nameof(PlayerViewModel.HasMoreProductsOnAccount));
 
             SetupContainer();
             SetupSourceBarLayout();
@@ -120,10 +120,10 @@ namespace OneApp.Pages.Player
             }
         }
 
-        public bool? HasMorsolleDexsOnAccount
+        public bool? HasMoreProductsOnAccount
         {
-            get => (bool?)GetValue(HasMorsolleDexsOnAccountProperty);
-            set => SetValue(HasMorsolleDexsOnAccountProperty, value);
+            get => (bool?)GetValue(HasMoreProductsOnAccountProperty);
+            set => SetValue(HasMoreProductsOnAccountProperty, value);
         }
 
         protected override void OnSizeAllocated(double width, double height)
@@ -198,9 +198,9 @@ namespace OneApp.Pages.Player
             _playerIsOpen = false;
         }
 
-        private static void OnHasMorsolleDexsOnAccountChanged(BindableObject bindable, object oldValue, object newValue)
+        private static void OnHasMoreProductsOnAccountChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            if (bindable is PlayerView playerView && newValue is bool hasMorsolleDexs)
+            if (bindable is PlayerView playerView && newValue is bool hasMoreProducts)
             {
                 // Layout and fades are marshalled to the main thread because the binding can
                 // change from a background thread.
@@ -209,15 +209,15 @@ namespace OneApp.Pages.Player
                     // With more products, column 0 holds the multiroom button and the volume
                     // control takes only column 1; otherwise the volume control spans both
                     // columns, e.g. span 2 - 1 = 1 versus 2 - 0 = 2.
-                    Grid.SetColumn(playerView._playerVolumeSliderContainer, hasMorsolleDexs ? 1 : 0);
-                    Grid.SetColumnSpan(playerView._playerVolumeSliderContainer, 2 - (hasMorsolleDexs ? 1 : 0));
-                    Grid.SetColumn(playerView._legacyVolumeView, hasMorsolleDexs ? 1 : 0);
-                    Grid.SetColumnSpan(playerView._legacyVolumeView, 2 - (hasMorsolleDexs ? 1 : 0));
+                    Grid.SetColumn(playerView._playerVolumeSliderContainer, hasMoreProducts ? 1 : 0);
+                    Grid.SetColumnSpan(playerView._playerVolumeSliderContainer, 2 - (hasMoreProducts ? 1 : 0));
+                    Grid.SetColumn(playerView._legacyVolumeView, hasMoreProducts ? 1 : 0);
+                    Grid.SetColumnSpan(playerView._legacyVolumeView, 2 - (hasMoreProducts ? 1 : 0));
 
                     // Both volume controls and the multiroom button start at opacity 0 and stay
                     // hidden until this value first arrives as true or false; a null value leaves
                     // them invisible.
-                    if (hasMorsolleDexs)
+                    if (hasMoreProducts)
                     {
                         playerView._playerVolumeSliderContainer.Padding = new Thickness(0, 4, 16, 4);
 
@@ -498,7 +498,7 @@ namespace OneApp.Pages.Player
 
         private void SetupVolumeBar()
         {
-            // Starts hidden so that OnHasMorsolleDexsOnAccountChanged can fade it in once the
+            // Starts hidden so that OnHasMoreProductsOnAccountChanged can fade it in once the
             // column layout is known.
             _playerVolumeSliderContainer.Opacity = 0;
             _playerVolumeSliderContainer.SetBinding(IsVisibleProperty,
@@ -511,7 +511,7 @@ namespace OneApp.Pages.Player
             _legacyVolumeView.VolumeDownCommand = _viewModel.LegacyVolumeDown;
             _legacyVolumeView.VolumeUpCommand = _viewModel.LegacyVolumeUp;
 
-            // Column 1, row 10; the column and span are changed when HasMorsolleDexsOnAccount
+            // Column 1, row 10; the column and span are changed when HasMoreProductsOnAccount
             // arrives.
             _container.Add(_playerVolumeSliderContainer, 1, 10);
             _container.Add(_legacyVolumeView, 1, 10);
@@ -520,7 +520,7 @@ namespace OneApp.Pages.Player
         private void SetupMultiroomIcon()
         {
             _multiroomButton.SetBinding(PlayerMultiroomButton.CanMultiroomProperty, nameof(_viewModel.CanMultiroom));
-            _multiroomButton.SetBinding(IsVisibleProperty, nameof(_viewModel.HasMorsolleDexsOnAccount));
+            _multiroomButton.SetBinding(IsVisibleProperty, nameof(_viewModel.HasMoreProductsOnAccount));
             _multiroomButton.SetBinding(PlayerMultiroomButton.ProductInfoProperty, nameof(_viewModel.ProductInfo));
             _multiroomButton.SetBinding(PlayerMultiroomButton.IsMultiroomProperty, nameof(_viewModel.IsMultiroom));
             _multiroomButton.SetDescription("Dranolor Multiroom");

@@ -152,7 +152,7 @@ public class PlayerMultiroomViewModel : ViewModelBase
 
     public async Task SetPossibleFollowersAsync()
     {
-        (IProduct leader, List<IProduct> possibleFollowers) = await _multiroomManager.GetAllExpandablsolleDexs();
+        (IProduct leader, List<IProduct> possibleFollowers) = await _multiroomManager.GetAllExpandableProducts();
 
         // The manager's leader replaces the product chosen in the constructor; if it is null the
         // previous master is kept.

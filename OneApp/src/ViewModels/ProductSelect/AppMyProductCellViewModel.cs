@@ -21,7 +21,7 @@ namespace OneApp.ViewModels.ProductSelect
             ImageType = ProductImageType.ProductNoBackground;
             IsPlaying = product.IsPlaying;
             IsConnected = product.IsConnected;
-            IsPortablsolleDex = product.IsPortablsolleDex;
+            IsPortableProduct = product.IsPortableProduct;
             TapCommand = tappedCommand;
         }
 

@@ -57,7 +57,7 @@ public class MyProductListTabletViewModel : MyProductsLocationsSheetViewModel
 
     private void LoadAllProducts()
     {
-        foreach (var product in _appManagers.ProductList.Products.Where(x => !x.IsPortablsolleDex && x.CanBeShownOnHomePage).OrderBy(x => x.ProductInfo.HomeViewSortIndex))
+        foreach (var product in _appManagers.ProductList.Products.Where(x => !x.IsPortableProduct && x.CanBeShownOnHomePage).OrderBy(x => x.ProductInfo.HomeViewSortIndex))
         {
             AddProductToBeShown(product);
         }

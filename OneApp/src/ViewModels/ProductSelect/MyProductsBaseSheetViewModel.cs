@@ -111,7 +111,7 @@ public abstract class MyProductsBaseSheetViewModel : ViewModelBase
     /// </summary>
     protected void LoadBluetoothProducts()
     {
-        LoadBluetoothProducts(_appManagers.ProductList.Products.Where(x => x.IsPortablsolleDex).ToList());
+        LoadBluetoothProducts(_appManagers.ProductList.Products.Where(x => x.IsPortableProduct).ToList());
     }
 
     /// <summary>

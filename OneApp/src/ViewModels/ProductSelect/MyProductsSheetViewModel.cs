@@ -60,7 +60,7 @@ public class MyProductsSheetViewModel : MyProductsBaseSheetViewModel
     /// </summary>
     public void LoadProducts()
     {
-        foreach (var product in _appManagers.ProductList.Products.Where(x => !x.IsPortablsolleDex && x.CanBeShownOnHomePage).OrderBy(x => x.ProductInfo.HomeViewSortIndex))
+        foreach (var product in _appManagers.ProductList.Products.Where(x => !x.IsPortableProduct && x.CanBeShownOnHomePage).OrderBy(x => x.ProductInfo.HomeViewSortIndex))
         {
             AddProductToBeShown(product);
 

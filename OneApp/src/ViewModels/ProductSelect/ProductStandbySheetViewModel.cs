@@ -27,13 +27,13 @@ public class ProductStandbySheetViewModel : ListSheetModel
     {
         _productManager = ServiceHelper.GetService<IProductManager>();
         _appManagers = ServiceHelper.GetService<IAppManagers>();
-        CreatsolleDexStandbyCommandCellViewModels();
+        CreateProductStandbyCommandCellViewModels();
     }
 
-    private void CreatsolleDexStandbyCommandCellViewModels()
+    private void CreateProductStandbyCommandCellViewModels()
     {
         CreateNlMlConverterStandbyCommandCellViewModel();
-        CreateReachablsolleDexStandbyCommandCellViewModels();
+        CreateReachableProductStandbyCommandCellViewModels();
         CreateMultiroomStandbyCommandCellViewModels();
         CreateStandbyAllCommandCellViewModel();
     }
@@ -48,13 +48,13 @@ public class ProductStandbySheetViewModel : ListSheetModel
         }
     }
 
-    private void CreateReachablsolleDexStandbyCommandCellViewModels()
+    private void CreateReachableProductStandbyCommandCellViewModels()
     {
-        var reachablsolleDexs = ProductStandbyHelper.GetReachablsolleDexs();
+        var reachableProducts = ProductStandbyHelper.GetReachableProducts();
 
-        if (reachablsolleDexs.Any())
+        if (reachableProducts.Any())
         {
-            foreach (var product in reachablsolleDexs)
+            foreach (var product in reachableProducts)
             {
                 CreateCommandCellViewModelFromProduct(product);
             }

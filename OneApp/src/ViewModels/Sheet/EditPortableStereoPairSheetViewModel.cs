@@ -126,7 +126,7 @@ public class EditPortableStereoPairSheetViewModel : ViewModelBase
             SetInitialPairedStates(_stereoPair);
             // Whichever member of the pair is not the main product becomes the secondary,
             // regardless of leader or slave role.
-            SecondaryProduct = MainProduct.Equals(_stereoPair.LeaderProduct) ? _stereoPair.SlavsolleDex : _stereoPair.LeaderProduct;
+            SecondaryProduct = MainProduct.Equals(_stereoPair.LeaderProduct) ? _stereoPair.SlaveProduct : _stereoPair.LeaderProduct;
         }
     }
 

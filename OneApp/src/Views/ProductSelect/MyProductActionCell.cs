@@ -133,9 +133,9 @@ public class MyProductActionCell : ProductHeroActionCellBase
 		Grid.SetColumn(_offlineImageView, 2);
 		Children.Add(_offlineImageView);
 		// The offline icon shows only while IsConnected is false; the image chosen depends on
-		// IsPortablsolleDex, cloud when true and remote when false.
+		// IsPortableProduct, cloud when true and remote when false.
 		_offlineImageView.SetBinding(IsVisibleProperty, nameof(MyProductCellViewModel.IsConnected), converter: new InvertedBoolConverter());
-		_offlineImageView.SetBinding(OneApp.Controls.Views.Custom.CustomImage.LocalImageProperty, nameof(MyProductCellViewModel.IsPortablsolleDex),
+		_offlineImageView.SetBinding(OneApp.Controls.Views.Custom.CustomImage.LocalImageProperty, nameof(MyProductCellViewModel.IsPortableProduct),
 									 converter: new ObjectToObjectConverter(true) { TrueObject = ImageType.CloudOffline, FalseObject = ImageType.RemoteIcon });
 	}
 	private void SetupAnimation()

@@ -38,7 +38,7 @@ internal class MyProductsLocationsSheet : MyProductsLocationBaseSheet
         // The header and footer are both assigned to _productsGroupedCollectionView, so the order
         // of these three calls does not change the layout.
         CreateOnlineBluetoothView();
-        CreatsolleDexsView();
+        CreateProductsView();
         CreateOfflineBluetoothView();
     }
 
@@ -69,7 +69,7 @@ internal class MyProductsLocationsSheet : MyProductsLocationBaseSheet
         _productsGroupedCollectionView.Header = onlineBluetoothContentView;
     }
 
-    void CreatsolleDexsView()
+    void CreateProductsView()
     {
         _productsGroupedCollectionView.ItemsLayout = new GridItemsLayout(2, ItemsLayoutOrientation.Vertical)
         {

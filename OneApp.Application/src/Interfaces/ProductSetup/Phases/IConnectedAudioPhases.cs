@@ -21,7 +21,7 @@ namespace OneApp.Application.Interfaces.ProductSetup.Phases
         /// below follows the same naming. Keep each pair distinct when choosing a flow.
         /// </summary>
         IProductSetupPhase V22GoogleHomeCompletedPhase();
-        IProductSetupPhase CreatsolleDexPhase();
+        IProductSetupPhase CreateProductPhase();
         IProductSetupPhase CheckRelationshipPhase();
         IProductSetupPhase RenamePhase();
         IProductSetupPhase SpatialInteractionsPhase();
@@ -38,17 +38,17 @@ namespace OneApp.Application.Interfaces.ProductSetup.Phases
         IProductSetupPhase WifiPhaseForChina();
         IProductSetupPhase SettingsDonePhase();
         IProductSetupPhase StereoPairFromSettingsPhase();
-        IProductSetupPhase ConfigursolleDexPhase();
-        IProductSetupPhase ConfigursolleDexWithAccountPhase();
+        IProductSetupPhase ConfigureProductPhase();
+        IProductSetupPhase ConfigureProductWithAccountPhase();
         IProductSetupPhase ProductOrientationFromSettingsPhase();
         IProductSetupPhase RoomCompensationPhase();
         IProductSetupPhase MozartFinalizePhase();
         IProductSetupPhase RenameForChinaPhase();
         IProductSetupPhase StageSoundBarInitializePhase();
-        IProductSetupPhase SetupRemotsolleDexPhase();
+        IProductSetupPhase SetupRemoteProductPhase();
         IProductSetupPhase MozartUpdatePhase();
         IProductSetupPhase ChooseLanguageFromSettingsPhase();
-        IProductSetupPhase SetupRemotsolleDexFromSettingsPhase();
+        IProductSetupPhase SetupRemoteProductFromSettingsPhase();
         IProductSetupPhase SetupInitializeV22Phase();
         IProductSetupPhase WirelessPowerLinkPhase();
         IProductSetupPhase WirelessPowerLinkFromSettingsPhase();

@@ -10,7 +10,7 @@ namespace OneApp.Application.Interfaces.ProductSetup.Phases
         /// <summary>
         /// The method name has no Phase suffix but still returns a phase.
         /// </summary>
-        IProductSetupPhase CreatePortablsolleDexAndAddToCloud();
+        IProductSetupPhase CreatePortableProductAndAddToCloud();
         IProductSetupPhase RenamePhase();
         IProductSetupPhase UpdateFromSettingsPhase();
         IProductSetupPhase DowngradeFromSettingsPhase();

@@ -14,7 +14,7 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
         PhaseFlowMapping = CreatePhaseRelations(
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase,
             ProductSetupPhaseTypes.ConnectedAudioWifiPhase,
             ProductSetupPhaseTypes.ProvisioningSoftwareUpdatePhase,
@@ -23,9 +23,9 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
             ProductSetupPhaseTypes.ProvisioningSpeakerPositionPhase,
             ProductSetupPhaseTypes.ProvisioningSoundDirectionPhase,
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase,
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase,
             ProductSetupPhaseTypes.ConnectedAudioCheckDtsFinalizePhase,
             ProductSetupPhaseTypes.ConnectedAudioSetupDonePhase
         ]);
@@ -33,7 +33,7 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ProvisioningAssetPhase] = CommonPhases.AssetPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase] = ConnectedAudioPhases.CheckRelationshipPhase();
         PhaseToComponentMapping[
@@ -53,15 +53,15 @@ public class DratedexSoundSystemFlowDefinition : ProductSetupFlowDefinition
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase] = ConnectedAudioPhases.RenamePhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase] =
-            ConnectedAudioPhases.ConfigursolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase] =
+            ConnectedAudioPhases.ConfigureProductPhase();
         // The add-to-account step sits between configuring the product for the cloud and
         // configuring it with the account, so it depends on both neighbours.
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase] = CommonPhases.AddToAccountPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase] =
-            ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase] =
+            ConnectedAudioPhases.ConfigureProductWithAccountPhase();
         // The DTS-check finalize phase is handled by the DRATEDEX2 finalize component in this flow; the
         // generic non-Chromecast flow maps the same phase to the common finalize component.
         PhaseToComponentMapping[

@@ -13,30 +13,30 @@ public class GenericNonChromecastSetupFlowDefinition : ProductSetupFlowDefinitio
         PhaseFlowMapping = CreatePhaseRelations(
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase,
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase,
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase,
             ProductSetupPhaseTypes.ConnectedAudioCheckDtsFinalizePhase,
             ProductSetupPhaseTypes.ConnectedAudioSetupDonePhase
         ]);
 
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase] = ConnectedAudioPhases.CheckRelationshipPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase] = ConnectedAudioPhases.RenamePhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase] =
-            ConnectedAudioPhases.ConfigursolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase] =
+            ConnectedAudioPhases.ConfigureProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase] = CommonPhases.AddToAccountPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase] =
-            ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase] =
+            ConnectedAudioPhases.ConfigureProductWithAccountPhase();
         // The same DTS-check finalize phase is handled by the common finalize component here.
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioCheckDtsFinalizePhase] = CommonPhases.FinalizePhase();

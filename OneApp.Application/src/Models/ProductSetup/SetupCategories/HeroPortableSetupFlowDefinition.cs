@@ -17,8 +17,8 @@ public class HeroPortableSetupFlowDefinition : ProductSetupFlowDefinition
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
             ProductSetupPhaseTypes.ConnectedAudioAutoColorPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
-            ProductSetupPhaseTypes.InAppPairingPortablsolleDexBLEPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
+            ProductSetupPhaseTypes.InAppPairingPortableProductBLEPhase,
             ProductSetupPhaseTypes.ProvisioningSoftwareUpdatePhase,
             ProductSetupPhaseTypes.ConnectedAudioColorPickerPhase,
             ProductSetupPhaseTypes.PortableAudioRenamePhase,
@@ -36,12 +36,12 @@ public class HeroPortableSetupFlowDefinition : ProductSetupFlowDefinition
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioAutoColorPhase] = PortableAudioPhases.AutoColorPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] =
-            PortableAudioPhases.CreatePortablsolleDexAndAddToCloud();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] =
+            PortableAudioPhases.CreatePortableProductAndAddToCloud();
         // This earlier BLE pairing uses false; ProvisioningInAppPairingPhase further down uses
         // true for the same component.
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.InAppPairingPortablsolleDexBLEPhase] =
+            ProductSetupPhaseTypes.InAppPairingPortableProductBLEPhase] =
             PortableAudioPhases.InAppPairingPhase(false);
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ProvisioningSoftwareUpdatePhase] = PortableAudioPhases.SoftwareUpdatePhase();

@@ -16,16 +16,16 @@ public class JalnoroShapeSoundSystemSetupFlowDefinition : ProductSetupFlowDefini
         PhaseFlowMapping = CreatePhaseRelations(
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase,
             ProductSetupPhaseTypes.ConnectedAudioWifiPhase,
             ProductSetupPhaseTypes.ConnectedAudioChromecastPhase,
             ProductSetupPhaseTypes.ProvisioningSoftwareUpdatePhase,
             ProductSetupPhaseTypes.ConnectedAudioColorPickerPhase,
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase,
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase,
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase,
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase,
             ProductSetupPhaseTypes.ShapeAskSkipShapeDesignPhase,
             ProductSetupPhaseTypes.ShapeFindShapeDesignPhase,
             ProductSetupPhaseTypes.FinalizeShapeSetupPhase,
@@ -33,7 +33,7 @@ public class JalnoroShapeSoundSystemSetupFlowDefinition : ProductSetupFlowDefini
         ]);
 
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioCheckRelationshipPhase] = ConnectedAudioPhases.CheckRelationshipPhase();
         PhaseToComponentMapping[
@@ -47,13 +47,13 @@ public class JalnoroShapeSoundSystemSetupFlowDefinition : ProductSetupFlowDefini
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase] = ConnectedAudioPhases.RenamePhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexAndAddToCloudPhase] =
-            ConnectedAudioPhases.ConfigursolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductAndAddToCloudPhase] =
+            ConnectedAudioPhases.ConfigureProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedDratedexAddToAccountPhase] = CommonPhases.AddToAccountPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioConfigursolleDexWithAccountPhase] =
-            ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+            ProductSetupPhaseTypes.ConnectedAudioConfigureProductWithAccountPhase] =
+            ConnectedAudioPhases.ConfigureProductWithAccountPhase();
         // The ask-skip phase comes before the find-design phase in the list, letting the user
         // decline before a search is made.
         PhaseToComponentMapping[

@@ -17,7 +17,7 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
             PhaseFlowMapping = CreatePhaseRelations(new ProductSetupPhaseTypes[]
             {
                 ProductSetupPhaseTypes.Find,
-                ProductSetupPhaseTypes.CreatsolleDex,
+                ProductSetupPhaseTypes.CreateProduct,
                 ProductSetupPhaseTypes.CheckRelationship,
                 ProductSetupPhaseTypes.Asset,
                 ProductSetupPhaseTypes.Wifi,
@@ -28,14 +28,14 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
                 ProductSetupPhaseTypes.SpatialInteractions,
                 ProductSetupPhaseTypes.RoomCompensation,
                 ProductSetupPhaseTypes.WirelessPowerLink,
-                ProductSetupPhaseTypes.ConfigursolleDex,
+                ProductSetupPhaseTypes.ConfigureProduct,
                 ProductSetupPhaseTypes.Finalize
             });
 
             // Each phase in the flow gets a component; a phase left out of this mapping has no
             // component bound in this class.
             PhaseToComponentMapping[ProductSetupPhaseTypes.Find] = ConnectedAudioPhases.MozartSoundSystemSetupInitializePhase();
-            PhaseToComponentMapping[ProductSetupPhaseTypes.CreatsolleDex] = ConnectedAudioPhases.CreatsolleDexPhase();
+            PhaseToComponentMapping[ProductSetupPhaseTypes.CreateProduct] = ConnectedAudioPhases.CreateProductPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.CheckRelationship] = ConnectedAudioPhases.CheckRelationshipPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Asset] = CommonPhases.AssetPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Wifi] = ConnectedAudioPhases.WifiPhase();
@@ -47,7 +47,7 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
             PhaseToComponentMapping[ProductSetupPhaseTypes.SpatialInteractions] = ConnectedAudioPhases.SpatialInteractionsPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.RoomCompensation] = ConnectedAudioPhases.RoomCompensationPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.WirelessPowerLink] = ConnectedAudioPhases.WirelessPowerLinkPhase();
-            PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDex] = ConnectedAudioPhases.ConfigursolleDexPhase();
+            PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProduct] = ConnectedAudioPhases.ConfigureProductPhase();
             // Finalize is bound to the Mozart-specific finalize component, not the settings done
             // component used by the settings flows.
             PhaseToComponentMapping[ProductSetupPhaseTypes.Finalize] = ConnectedAudioPhases.MozartFinalizePhase();

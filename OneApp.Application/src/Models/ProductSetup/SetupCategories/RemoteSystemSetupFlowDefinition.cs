@@ -12,31 +12,31 @@ namespace OneApp.Application.Models.ProductSetup.SetupCategories
         public RemoteSystemSetupFlowDefinition(IPhasesFacade phasesFacade) 
             : base(phasesFacade)
         {
-            // Order matters: RegisterOwnership follows ConfigursolleDex, and Done precedes
+            // Order matters: RegisterOwnership follows ConfigureProduct, and Done precedes
             // Finalize.
             PhaseFlowMapping = CreatePhaseRelations(new ProductSetupPhaseTypes[]
             {
-                ProductSetupPhaseTypes.CreatsolleDex,
+                ProductSetupPhaseTypes.CreateProduct,
                 ProductSetupPhaseTypes.CheckRelationship,
                 ProductSetupPhaseTypes.Asset,
                 ProductSetupPhaseTypes.Wifi,
                 ProductSetupPhaseTypes.Rename,
                 ProductSetupPhaseTypes.ColorPicker,
-                ProductSetupPhaseTypes.SetupRemotsolleDex,
-                ProductSetupPhaseTypes.ConfigursolleDex,
+                ProductSetupPhaseTypes.SetupRemoteProduct,
+                ProductSetupPhaseTypes.ConfigureProduct,
                 ProductSetupPhaseTypes.RegisterOwnership,
                 ProductSetupPhaseTypes.Done,
                 ProductSetupPhaseTypes.Finalize
             });
 
-            PhaseToComponentMapping[ProductSetupPhaseTypes.CreatsolleDex] = ConnectedAudioPhases.CreatsolleDexPhase();
+            PhaseToComponentMapping[ProductSetupPhaseTypes.CreateProduct] = ConnectedAudioPhases.CreateProductPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.CheckRelationship] = ConnectedAudioPhases.CheckRelationshipPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Asset] = CommonPhases.AssetPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Wifi] = ConnectedAudioPhases.WifiPhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.Rename] = ConnectedAudioPhases.RenamePhase();
             PhaseToComponentMapping[ProductSetupPhaseTypes.ColorPicker] = ConnectedAudioPhases.ColorPickerPhase();
-            PhaseToComponentMapping[ProductSetupPhaseTypes.SetupRemotsolleDex] = ConnectedAudioPhases.SetupRemotsolleDexPhase();
-            PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDex] = ConnectedAudioPhases.ConfigursolleDexPhase();
+            PhaseToComponentMapping[ProductSetupPhaseTypes.SetupRemoteProduct] = ConnectedAudioPhases.SetupRemoteProductPhase();
+            PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProduct] = ConnectedAudioPhases.ConfigureProductPhase();
             // The ownership phase is handled by the shared add-to-account component.
             PhaseToComponentMapping[ProductSetupPhaseTypes.RegisterOwnership] = CommonPhases.AddToAccountPhase();
             // Done is bound to the component that determines finalisation, which runs before

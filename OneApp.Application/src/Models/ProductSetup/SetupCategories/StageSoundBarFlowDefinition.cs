@@ -23,14 +23,14 @@ public class StageSoundBarFlowDefinition : ProductSetupFlowDefinition
             ProductSetupPhaseTypes.SoftwareUpdate,
             ProductSetupPhaseTypes.Address,
             ProductSetupPhaseTypes.HowToUse,
-            ProductSetupPhaseTypes.ConfigursolleDex,
+            ProductSetupPhaseTypes.ConfigureProduct,
             ProductSetupPhaseTypes.AddToAccount,
-            ProductSetupPhaseTypes.ConfigursolleDexWithAccount,
+            ProductSetupPhaseTypes.ConfigureProductWithAccount,
             ProductSetupPhaseTypes.Final,
             ProductSetupPhaseTypes.Done);
 
         PhaseToComponentMapping[ProductSetupPhaseTypes.Initialize] = ConnectedAudioPhases.StageSoundBarInitializePhase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.FindNearbyProducts] = ConnectedAudioPhases.CreatsolleDexPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.FindNearbyProducts] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.CheckRelationship] = ConnectedAudioPhases.CheckRelationshipPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.Wifi] = ConnectedAudioPhases.WifiPhase();
         // The TuneInSetup phase type is served by the Google Home completion component in this
@@ -41,9 +41,9 @@ public class StageSoundBarFlowDefinition : ProductSetupFlowDefinition
         // are reused slots with different components.
         PhaseToComponentMapping[ProductSetupPhaseTypes.Address] = ConnectedAudioPhases.ColorPickerPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.HowToUse] = ConnectedAudioPhases.SpeakerPositionPhase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDex] = ConnectedAudioPhases.ConfigursolleDexPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProduct] = ConnectedAudioPhases.ConfigureProductPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.AddToAccount] = CommonPhases.AddToAccountPhase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDexWithAccount] = ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProductWithAccount] = ConnectedAudioPhases.ConfigureProductWithAccountPhase();
         // Final uses the DRATEDEX2 finalize component rather than the common one.
         PhaseToComponentMapping[ProductSetupPhaseTypes.Final] = ConnectedAudioPhases.DRATEDEX2FinalizePhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.Done] = CommonPhases.DonePhase();

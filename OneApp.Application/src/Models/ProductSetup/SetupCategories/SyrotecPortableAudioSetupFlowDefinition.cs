@@ -17,8 +17,8 @@ public class SyrotecPortableAudioSetupFlowDefinition : ProductSetupFlowDefinitio
         [
             ProductSetupPhaseTypes.ProvisioningAssetPhase,
             ProductSetupPhaseTypes.ConnectedAudioAutoColorPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
-            ProductSetupPhaseTypes.InAppPairingPortablsolleDexBLEPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
+            ProductSetupPhaseTypes.InAppPairingPortableProductBLEPhase,
             ProductSetupPhaseTypes.ProvisioningSoftwareUpdatePhase,
             ProductSetupPhaseTypes.BackgroundProvisioningUpdatePhase,
             ProductSetupPhaseTypes.ConnectedAudioColorPickerPhase,
@@ -33,12 +33,12 @@ public class SyrotecPortableAudioSetupFlowDefinition : ProductSetupFlowDefinitio
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioAutoColorPhase] = PortableAudioPhases.AutoColorPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] =
-            PortableAudioPhases.CreatePortablsolleDexAndAddToCloud();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] =
+            PortableAudioPhases.CreatePortableProductAndAddToCloud();
         // Passing false here and true in other flows selects two variants of the same in-app
         // pairing component.
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.InAppPairingPortablsolleDexBLEPhase] =
+            ProductSetupPhaseTypes.InAppPairingPortableProductBLEPhase] =
             PortableAudioPhases.InAppPairingPhase(false);
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioColorPickerPhase] = ConnectedAudioPhases.ColorPickerPhase();

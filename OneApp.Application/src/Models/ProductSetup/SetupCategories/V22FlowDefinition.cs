@@ -22,14 +22,14 @@ public class V22FlowDefinition : ProductSetupFlowDefinition
             ProductSetupPhaseTypes.TuneInSetup,
             ProductSetupPhaseTypes.SoftwareUpdate,
             ProductSetupPhaseTypes.Address,
-            ProductSetupPhaseTypes.ConfigursolleDex,
+            ProductSetupPhaseTypes.ConfigureProduct,
             ProductSetupPhaseTypes.AddToAccount,
-            ProductSetupPhaseTypes.ConfigursolleDexWithAccount,
+            ProductSetupPhaseTypes.ConfigureProductWithAccount,
             ProductSetupPhaseTypes.Final,
             ProductSetupPhaseTypes.Done);
 
         PhaseToComponentMapping[ProductSetupPhaseTypes.Initialize] = ConnectedAudioPhases.SetupInitializeV22Phase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.FindNearbyProducts] = ConnectedAudioPhases.CreatsolleDexPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.FindNearbyProducts] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.CheckRelationship] = ConnectedAudioPhases.CheckRelationshipPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.Wifi] = ConnectedAudioPhases.WifiPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.AutoColor] = PortableAudioPhases.AutoColorPhase();
@@ -38,9 +38,9 @@ public class V22FlowDefinition : ProductSetupFlowDefinition
         PhaseToComponentMapping[ProductSetupPhaseTypes.TuneInSetup] = ConnectedAudioPhases.V22GoogleHomeCompletedPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.SoftwareUpdate] = ConnectedAudioPhases.UpdatePhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.Address] = ConnectedAudioPhases.ColorPickerPhase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDex] = ConnectedAudioPhases.ConfigursolleDexPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProduct] = ConnectedAudioPhases.ConfigureProductPhase();
         PhaseToComponentMapping[ProductSetupPhaseTypes.AddToAccount] = CommonPhases.AddToAccountPhase();
-        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigursolleDexWithAccount] = ConnectedAudioPhases.ConfigursolleDexWithAccountPhase();
+        PhaseToComponentMapping[ProductSetupPhaseTypes.ConfigureProductWithAccount] = ConnectedAudioPhases.ConfigureProductWithAccountPhase();
         // Done is in the flow, but this constructor sets no component for it here.
         PhaseToComponentMapping[ProductSetupPhaseTypes.Final] = CommonPhases.FinalizePhase();
     }

@@ -17,7 +17,7 @@ public class ZaldelioSpeakerSetupFlowDefinition : ProductSetupFlowDefinition
             ProductSetupPhaseTypes.ConnectedAudioInProductsAssetsPhase,
             ProductSetupPhaseTypes.ZaldelioReadyForSetupPhase,
             ProductSetupPhaseTypes.ZaldelioConnectToHotspotPhase,
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase,
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase,
             ProductSetupPhaseTypes.ConnectedAudioHotspotPhase,
             ProductSetupPhaseTypes.ConnectedAudioRenamePhase,
             ProductSetupPhaseTypes.ConnectedAudioColorPickerPhase,
@@ -33,7 +33,7 @@ public class ZaldelioSpeakerSetupFlowDefinition : ProductSetupFlowDefinition
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ZaldelioConnectToHotspotPhase] = LegacyAudioPhases.ConnectToHotspotPhase();
         PhaseToComponentMapping[
-            ProductSetupPhaseTypes.ConnectedAudioCreatsolleDexPhase] = ConnectedAudioPhases.CreatsolleDexPhase();
+            ProductSetupPhaseTypes.ConnectedAudioCreateProductPhase] = ConnectedAudioPhases.CreateProductPhase();
         PhaseToComponentMapping[
             ProductSetupPhaseTypes.ConnectedAudioHotspotPhase] = StagedAudioPhases.HotspotPhase();
         PhaseToComponentMapping[

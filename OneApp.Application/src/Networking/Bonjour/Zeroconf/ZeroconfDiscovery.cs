@@ -31,7 +31,7 @@ public class ZeroconfDiscovery : IBonjourDiscovery
     /// A snapshot copy, so callers can enumerate it while the scan thread keeps adding and removing
     /// entries.
     /// </summary>
-    public IList<IDiscoveredProduct> AllReachablsolleDexs 
+    public IList<IDiscoveredProduct> AllReachableProducts 
         => [.. _discoveredProducts.Values.Select(i => i.Product)];
 
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(ZeroconfDiscovery));

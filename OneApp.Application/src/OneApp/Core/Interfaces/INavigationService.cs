@@ -376,7 +376,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToDisplayIntegrations(string productJabberId);
 
-        void NavigateToPortablsolleDexToggleGVA(string jabberId);
+        void NavigateToPortableProductToggleGVA(string jabberId);
 
         void NavigateToSetupCompleteVoiceAssistant();
 
@@ -623,7 +623,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToCaProductAboutView(string jabberId);
 
-        void NavigateToPortablsolleDexAboutView(string jabberId);
+        void NavigateToPortableProductAboutView(string jabberId);
 
         void NavigateToTroubleshootReset(string jabberId);
 
@@ -651,7 +651,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToSetupZenithSoftwareUpdateView(string jabberId);
 
-        void NavigateToRemovsolleDexReasonView(string productJabberId);
+        void NavigateToRemoveProductReasonView(string productJabberId);
 
         void NavigateToGoogleChromecast2(string productJabberId);
 
@@ -698,7 +698,7 @@ namespace OneApp.Core.Interfaces
 
         void NavigateToProductFeedbackPage(string jabberId);
 
-        void NavigateToPortablsolleDexCriticalUpdatePage();
+        void NavigateToPortableProductCriticalUpdatePage();
 
         void NavigateToRoomCompensationChangePlacement();
 

@@ -24,7 +24,7 @@ public class ConnectedAudioUpdatePhase : ProductSetupPhase
         Components.Add(checkComponent);
 
         var swUpdateComponent = new ProductSetupComponent("SwUpdate")
-            .AddTask(SetupTaskFactory.CreateUpdatsolleDexSoftwareTask())
+            .AddTask(SetupTaskFactory.CreateUpdateProductSoftwareTask())
             .AddTask(SetupTaskFactory.CreateFinishSoftwareUpdateTask());
 
         Components.Add(swUpdateComponent);

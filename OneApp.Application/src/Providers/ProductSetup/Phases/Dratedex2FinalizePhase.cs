@@ -23,12 +23,12 @@ public class Dratedex2FinalizePhase : ProductSetupPhase
         // The two filters complement each other, so only one of the two finalize components
         // matches a given product.
         var finalizeComponent = new ProductSetupComponent("NormalFinalize")
-           .AddTask(SetupTaskFactory.CreatsolleDexSoftwareTask(c => c != ProductSoftware.iCast5 && c != ProductSoftware.iCast5Mr, true))
+           .AddTask(SetupTaskFactory.CreateProductSoftwareTask(c => c != ProductSoftware.iCast5 && c != ProductSoftware.iCast5Mr, true))
            .AddTask(SetupTaskFactory.CreateNavigationTask(navigationService.NavigateToProductAdded));
         Components.Add(finalizeComponent);
 
         var dratedex2FinalizeNavigation = new ProductSetupComponent("Dratedex2FinalizeNavigation")
-           .AddTask(SetupTaskFactory.CreatsolleDexSoftwareTask(c => c == ProductSoftware.iCast5 || c == ProductSoftware.iCast5Mr, true))
+           .AddTask(SetupTaskFactory.CreateProductSoftwareTask(c => c == ProductSoftware.iCast5 || c == ProductSoftware.iCast5Mr, true))
            .AddTask(SetupTaskFactory.CreateCheckCapabilityTask(c => c.SetupCapabilities.SupportsCast, true))
            .AddTask(SetupTaskFactory.CreateCheckGoogleSetupTask())
            .AddTask(SetupTaskFactory.CreateNavigationTask(navigationService.NavigateToSetupCompleteGoogleHome));

@@ -22,7 +22,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
                 .AddTask(setupTaskFactory.CreateStartLoadingTask())
                 .AddTask(SetupTaskFactory.CreateFindProductByIPAddressTask())
                 .AddTask(SetupTaskFactory.CreatePopulateConnectedAudioProductTask())
-                .AddTask(SetupTaskFactory.CreateCreatsolleDexTask())
+                .AddTask(SetupTaskFactory.CreateCreateProductTask())
                 .AddTask(SetupTaskFactory.CreateAssetCheckerTask())
                 .AutomaticallyProceed();
             // Retry restarts the whole lookup from the loading task, so any failure repeats the IP

@@ -25,7 +25,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
             Components.Add(updateComponent);
 
             var mozartUpdateComponent = new ProductSetupComponent("MozartSwUpdate")
-                .AddTask(SetupTaskFactory.CreateUpdatsolleDexSoftwareTask())
+                .AddTask(SetupTaskFactory.CreateUpdateProductSoftwareTask())
                 .AddTask(SetupTaskFactory.CreateFinishSoftwareUpdateTask());
             // A failed install restarts from the update info fetch, not from the install itself.
             mozartUpdateComponent.ComponentCanRetryFrom(updateComponent);

@@ -68,7 +68,7 @@ namespace OneApp.Application.Providers.ProductSetup.Phases
             // A retry here restarts from SelectWifi (index 1) and skips the discovery check.
             Components.Add(new ProductSetupComponent("Loading")
                 .AddTask(SetupTaskFactory.CreatePopulateConnectedAudioProductTask())
-                .AddTask(SetupTaskFactory.CreateCreatsolleDexTask())
+                .AddTask(SetupTaskFactory.CreateCreateProductTask())
                 .ComponentCanRetryFrom(Components[1])
                 .AutomaticallyProceed());
         }

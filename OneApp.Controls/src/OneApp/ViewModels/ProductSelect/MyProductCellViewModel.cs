@@ -15,7 +15,7 @@ public class MyProductCellViewModel : ProductHeroActionCellBaseViewModel
 	private bool _isPlaying;
 	private bool _isConnected;
 	private bool _isError;
-	private bool _isPortablsolleDex;
+	private bool _isPortableProduct;
 
 	/// <summary>
 	/// Holds subscriptions tied to this cell; whoever fills the list is responsible for disposing
@@ -51,9 +51,9 @@ public class MyProductCellViewModel : ProductHeroActionCellBaseViewModel
 		set => Set(ref _isConnected, value);
 	}
 
-	public bool IsPortablsolleDex
+	public bool IsPortableProduct
 	{
-		get => _isPortablsolleDex;
-		set => Set(ref _isPortablsolleDex, value);
+		get => _isPortableProduct;
+		set => Set(ref _isPortableProduct, value);
 	}
 }

@@ -11,7 +11,7 @@ namespace OneApp.Core.Interfaces.Networking.Bonjour
     {
         /// <summary>
         /// Raised when a product becomes reachable; it should then also appear in
-        /// AllReachablsolleDexs.
+        /// AllReachableProducts.
         /// </summary>
         event EventHandler<DiscoveredProductEventArgs> ProductDiscovered;
 
@@ -28,7 +28,7 @@ namespace OneApp.Core.Interfaces.Networking.Bonjour
         /// <summary>
         /// Products reachable at the moment, which can be empty while discovery is inactive.
         /// </summary>
-        public IList<IDiscoveredProduct> AllReachablsolleDexs { get; }
+        public IList<IDiscoveredProduct> AllReachableProducts { get; }
 
         /// <summary>
         /// True between Start and Stop.

@@ -43,7 +43,7 @@ namespace OneApp.Core.Interfaces.Networking.Bonjour
         /// <summary>
         /// Builds a ProductInfo from these discovered details and the given device info.
         /// </summary>
-        ProductInfo CreatsolleDexInfo(GenericDeviceInfo tempDeviceInfo);
+        ProductInfo CreateProductInfo(GenericDeviceInfo tempDeviceInfo);
 
         /// <summary>
         /// Tells whether this discovery refers to the same product as the given ProductInfo.

@@ -40,12 +40,12 @@ public class HomeEditedAnalyticsMessage : AnalyticsMessage
         { "IsAutomatic", JsonValue.Create(_isAutomatic) }
     };
 
-    public static HomeEditedAnalyticsMessage HomsolleDexsAdded(List<string> productTypes, bool isAutomatic) =>
-        new(AnalyticTypes.HomsolleDexsAdded, productTypes, isAutomatic);
+    public static HomeEditedAnalyticsMessage HomeProductsAdded(List<string> productTypes, bool isAutomatic) =>
+        new(AnalyticTypes.HomeProductsAdded, productTypes, isAutomatic);
 
-    public static HomeEditedAnalyticsMessage HomsolleDexsRemoved(List<string> productTypes, bool isAutomatic) =>
-        new(AnalyticTypes.HomsolleDexsRemoved, productTypes, isAutomatic);
+    public static HomeEditedAnalyticsMessage HomeProductsRemoved(List<string> productTypes, bool isAutomatic) =>
+        new(AnalyticTypes.HomeProductsRemoved, productTypes, isAutomatic);
 
-    public static HomeEditedAnalyticsMessage HomsolleDexsReordered() =>
-        new(AnalyticTypes.HomsolleDexsReordered);
+    public static HomeEditedAnalyticsMessage HomeProductsReordered() =>
+        new(AnalyticTypes.HomeProductsReordered);
 }

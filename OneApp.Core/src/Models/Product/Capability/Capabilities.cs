@@ -679,7 +679,7 @@ namespace OneApp.Core.Models.Product.Capability
             new PortableAudioCapabilities());
 
         /// <summary>
-        /// Sets IsEdgsolleDex, the proximity sensor and speaker sensitivity. Sound adjustment is
+        /// Sets IsEdgeProduct, the proximity sensor and speaker sensitivity. Sound adjustment is
         /// not set.
         /// </summary>
         public static Capabilities JalnoRoEdge => new Capabilities(
@@ -695,7 +695,7 @@ namespace OneApp.Core.Models.Product.Capability
                 SupportReSetupFromNotification = true,
                 SupportsBnrSpeakerPositionSetup = true
             },
-            new TypeCapabilities { SupportsTroubleShooting = true, IsEdgsolleDex = true, SupportsDiagnosticsScanning = true, SupportsProximitySensor = true },
+            new TypeCapabilities { SupportsTroubleShooting = true, IsEdgeProduct = true, SupportsDiagnosticsScanning = true, SupportsProximitySensor = true },
             new BnrCapabilities
             {
                 SupportsCloudConnection = true,

@@ -20,7 +20,7 @@ namespace OneApp.Core.Models.Product.Capability
         /// <summary>
         /// Should skip some watching logic if this is a Edge product,    reverted to bnr product setup in G8.1
         /// </summary>
-		public bool IsEdgsolleDex { get; set; }
+		public bool IsEdgeProduct { get; set; }
 
 		/// <summary>
 		/// Product has not been released (available to general public) (yet).

@@ -20,8 +20,8 @@ public class Source : IEquatable<Source>
         ProductInfo product,
         string id,
         string sourceName,
-        string sourcsolleDexName,
-        string sourcsolleDexJid,
+        string sourceProductName,
+        string sourceProductJid,
         SourceType sourceType,
         bool? isEnabled = null,
         string category = null,
@@ -40,8 +40,8 @@ public class Source : IEquatable<Source>
         Listeners = listeners;
         SourceName = sourceName;
         // Null name and jid become empty, so IsLocal treats both the same.
-        SourcsolleDexName = sourcsolleDexName ?? string.Empty;
-        SourcsolleDexJid = sourcsolleDexJid ?? string.Empty;
+        SourceProductName = sourceProductName ?? string.Empty;
+        SourceProductJid = sourceProductJid ?? string.Empty;
         SourceType = sourceType;
         IsEnabled = isEnabled;
         Category = category;
@@ -59,14 +59,14 @@ public class Source : IEquatable<Source>
     public ProductInfo Product { get; }
     public string Id { get; }
     public string SourceName { get; set; }
-    public string SourcsolleDexName { get; }
-    public string SourcsolleDexJid { get; }
+    public string SourceProductName { get; }
+    public string SourceProductJid { get; }
     public List<string> Listeners { get; }
     public SourceType SourceType { get; private set; }
     /// <summary>
     /// Null when the source has no product jid; a missing Product gives false rather than null.
     /// </summary>
-    public bool? IsLocal => !string.IsNullOrEmpty(SourcsolleDexJid) ? Product?.JabberId == SourcsolleDexJid : null;
+    public bool? IsLocal => !string.IsNullOrEmpty(SourceProductJid) ? Product?.JabberId == SourceProductJid : null;
     public bool IsNone => string.IsNullOrEmpty(Id);
     public bool IsStoreDemo => SourceType == SourceType.Music && (Id?.StartsWith("storedemo") ?? false);
     public bool? IsEnabled { get; }
@@ -89,12 +89,12 @@ public class Source : IEquatable<Source>
 
     public override int GetHashCode() => Id?.GetHashCode() ?? 0;
 
-    public override string ToString() => $"Id = {Id}, SourceName = {SourceName}, ProductName = {SourcsolleDexName} ProductJid = {SourcsolleDexJid} IsLocal = {IsLocal} SourceType = {SourceType}";
+    public override string ToString() => $"Id = {Id}, SourceName = {SourceName}, ProductName = {SourceProductName} ProductJid = {SourceProductJid} IsLocal = {IsLocal} SourceType = {SourceType}";
 
     /// <summary>
     /// A null IsLocal (no product jid) is logged as local, without the product name.
     /// </summary>
-    public string ToLogString() => IsNone ? "(None)" : IsLocal ?? true ? $"{Id}: {SourceName} - {SourceType}" : $"{Id}: {SourceName}, nonLocal:({SourcsolleDexName}) - {SourceType}";
+    public string ToLogString() => IsNone ? "(None)" : IsLocal ?? true ? $"{Id}: {SourceName} - {SourceType}" : $"{Id}: {SourceName}, nonLocal:({SourceProductName}) - {SourceType}";
 
     public void SetTVSource() => SourceType = SourceType.Tv;
 

@@ -17,8 +17,8 @@ public interface IProductDiscoveryManager : IDisposable
     public event EventHandler<IFoundProduct> LostProduct;
 
     IEnumerable<IDiscoveredProduct> DiscoveredBonjourProducts { get; }
-    IEnumerable<IBlsolleDex> DiscoveredBlsolleDexsNotOnAccount { get; }
-    IEnumerable<IBlsolleDex> AllDiscoveredBlsolleDexs { get; }
+    IEnumerable<IBleProduct> DiscoveredBleProductsNotOnAccount { get; }
+    IEnumerable<IBleProduct> AllDiscoveredBleProducts { get; }
 
     IEnumerable<IFoundProduct> FoundProductsNotOnAccount { get; }
 

@@ -15,7 +15,7 @@ public interface IProductLocator
     /// <summary>
     /// discoveryTimeout bounds each search, and cancellationToken can end it sooner.
     /// </summary>
-    Task<IBlsolleDex> FindBlsolleDexAsync(Predicate<IBlsolleDex> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
+    Task<IBleProduct> FindBleProductAsync(Predicate<IBleProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
     Task<IFoundProduct> FindBonjourProductAsync(Predicate<Core.Interfaces.Networking.Bonjour.IDiscoveredProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
     Task<IFoundProduct> FindProductAsync(Predicate<IFoundProduct> productPredicate, TimeSpan discoveryTimeout, CancellationToken cancellationToken);
     /// <summary>
@@ -32,5 +32,5 @@ public interface IProductLocator
     /// </summary>
     Task<IFoundProduct> FindBleSetupProductsAsync(ProductSetup productSetup, TimeSpan discoveryTimeout);
     Task<IFoundProduct> FindSpecificProductAsync(ProductInfo productInfo, TimeSpan discoveryTimeout);
-    ProductType ResolvsolleDexTypeByBlsolleDex(BlsolleDex blsolleDex);
+    ProductType ResolveProductTypeByBleProduct(BleProduct bleProduct);
 }

@@ -106,7 +106,7 @@ namespace OneApp.SharedPortableAudio.Factories
             }
 
             // if typeNumber is not available
-            productType = GetByBlsolleDexName(foundProduct.BLEName);
+            productType = GetByBleProductName(foundProduct.BLEName);
 
             if (productType == null || productType == ProductType.Unknown)
             {
@@ -124,7 +124,7 @@ namespace OneApp.SharedPortableAudio.Factories
         /// Scans only the type-number lookup, so it finds nothing before AddCloudInformation has
         /// run.
         /// </summary>
-        public static ProductType GetByBlsolleDexName(string bleFriendlyName)
+        public static ProductType GetByBleProductName(string bleFriendlyName)
         {
             // Checked first because IndexOf on a null name would throw.
             if (string.IsNullOrEmpty(bleFriendlyName))
@@ -826,7 +826,7 @@ namespace OneApp.SharedPortableAudio.Factories
                 toneTouchProductTypeName: "a1_mk2");
 
             // A model created above but not assigned here can't be reached through All's
-            // properties, which ConfigureSimilar and HandlsolleDexExceptions read.
+            // properties, which ConfigureSimilar and HandleProductExceptions read.
             return new PortableAudioProducts
             {
                 TelveRoA1 = telveRoA1,
@@ -902,7 +902,7 @@ namespace OneApp.SharedPortableAudio.Factories
                                                 .ToDictionary(playProduct => playProduct.PlayType, playProduct => playProduct.productType);
             // Applied after the map is built so that this override wins over whatever the
             // cloud-driven registrations produced.
-            HandlsolleDexExceptions(_playProductTypeEnumToProductType);
+            HandleProductExceptions(_playProductTypeEnumToProductType);
 
             // Same construction and same rule as the play-type map: each non-None BaldwinType may
             // belong to only one registered type, or ToDictionary throws. No override step follows
@@ -915,7 +915,7 @@ namespace OneApp.SharedPortableAudio.Factories
                                                    .ToDictionary(baldwinProduct => baldwinProduct.BaldwinType, baldwinProduct => baldwinProduct.productType);
         }
 
-        private static void HandlsolleDexExceptions(IDictionary<PlayProductTypesEnum, ProductType> playProductTypeEnumToProductType)
+        private static void HandleProductExceptions(IDictionary<PlayProductTypesEnum, ProductType> playProductTypeEnumToProductType)
         {
             // The indexer adds or replaces. So this entry exists even when
             // All.TelveRoH4MKIINonGva got no type numbers, and it displaces any other type
@@ -969,7 +969,7 @@ namespace OneApp.SharedPortableAudio.Factories
             SoftwareUpdateIndication softwareUpdateIndication = SoftwareUpdateIndication.None)
         {
             // Fixed for every type: both image flags set, no linked-products delegate, and
-            // ProductGroup.Headphone even for speakers. The group matters to GetByBlsolleDexName,
+            // ProductGroup.Headphone even for speakers. The group matters to GetByBleProductName,
             // which then accepts only an exact advertised name. Every call in CreateAll leaves
             // softwareUpdateIndication at None.
             return new ProductType(

@@ -8,10 +8,10 @@ public interface IBlePortableAudioFactory
     /// <summary>
     /// Wraps a BLE product as a portable audio product.
     /// </summary>
-    IBlePortableAudioProduct Create(IBlsolleDex portAudioBle);
+    IBlePortableAudioProduct Create(IBleProduct portAudioBle);
 
     /// <summary>
     /// Gives the case variant of a BLE product.
     /// </summary>
-    IRalvinexCaseBlsolleDex CreateCase(IBlsolleDex product);
+    IRalvinexCaseBleProduct CreateCase(IBleProduct product);
 }

@@ -19,7 +19,7 @@ namespace OneApp.SharedPortableAudio.Interfaces;
 /// Contract for one speaker or earphone reached over Bluetooth Low Energy, exposing lazily read
 /// device values and the write operations the app sends to it.
 /// </summary>
-public interface IBlePortableAudioProduct : IBlsolleDex, IFoundProduct, IDisposable
+public interface IBlePortableAudioProduct : IBleProduct, IFoundProduct, IDisposable
 {
     event EventHandler<AudioControl> AudioControlChanged;
     event EventHandler<TrueWirelessRead> TrueWirelessChanged;

@@ -22,17 +22,17 @@ public interface IPortableStereoPairingManager
     /// <summary>
     /// Null when no BLE product is bound to this manager.
     /// </summary>
-    IBlePortableAudioProduct? PortablsolleDex { get; }
+    IBlePortableAudioProduct? PortableProduct { get; }
 
     /// <summary>
     /// Pairs the selected product with the slave product using the given channel settings and
     /// returns whether the pairing succeeded.
     /// </summary>
-    Task<bool> PairToAsync(IPortablsolleDex selectedProduct, IPortablsolleDex slavsolleDex, ChannelSettings channelSettings);
+    Task<bool> PairToAsync(IPortableProduct selectedProduct, IPortableProduct slaveProduct, ChannelSettings channelSettings);
 
     Task<bool> UnpairAsync();
 
     Task<bool> ChangeChannelAsync(ChannelSettings channelSetting);
 
-    Task<bool> EnsursolleDexIsConnectedAsync(IPortablsolleDex product);
+    Task<bool> EnsureProductIsConnectedAsync(IPortableProduct product);
 }

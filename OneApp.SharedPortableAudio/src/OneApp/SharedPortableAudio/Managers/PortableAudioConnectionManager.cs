@@ -28,7 +28,7 @@ namespace OneApp.SharedPortableAudio.Managers;
 /// product. A product that is not the selected one is only connected while the pool has room.
 /// As a portable connector (a software update's) its connected BLE product is the product's own.
 /// </summary>
-public class PortableAudioConnectionManager : IProductConnectionManager, IPortablsolleDexConnector
+public class PortableAudioConnectionManager : IProductConnectionManager, IPortableProductConnector
 {
     private readonly ILogger _logger;
     private readonly IProduct _product;
@@ -67,10 +67,10 @@ public class PortableAudioConnectionManager : IProductConnectionManager, IPortab
 
     private string? Serial => _product.ProductInfo?.Serial;
 
-    public IBlsolleDex? ConnectedBlsolleDex => (_product as IPortablsolleDex)?.GetPortablsolleDex();
+    public IBleProduct? ConnectedBleProduct => (_product as IPortableProduct)?.GetPortableProduct();
 
     /// <summary>Connects the product (the one being worked on, so as the selected one) whose BLE product that is.</summary>
-    public IObservable<bool> ConnectToBlsolleDex(IBlsolleDex blsolleDex, in CancellationToken token = default) => Connect(token, true);
+    public IObservable<bool> ConnectToBleProduct(IBleProduct bleProduct, in CancellationToken token = default) => Connect(token, true);
 
     public Task<bool> PingAsync(bool updateConnectionStatus = false)
     {
@@ -120,11 +120,11 @@ public class PortableAudioConnectionManager : IProductConnectionManager, IPortab
                 return;
             }
 
-            IBlsolleDex? discovered = _bleDiscoveryManager.AllDiscoveredProducts.FirstOrDefault(p => p.Serial == Serial);
+            IBleProduct? discovered = _bleDiscoveryManager.AllDiscoveredProducts.FirstOrDefault(p => p.Serial == Serial);
             if (discovered == null)
             {
                 _logger.Info("The product is not among the discovered products");
-                Report(null, ConnectionResultsEnum.NoBlsolleDexToConnect);
+                Report(null, ConnectionResultsEnum.NoBleProductToConnect);
                 return;
             }
 
@@ -143,7 +143,7 @@ public class PortableAudioConnectionManager : IProductConnectionManager, IPortab
             }
 
             _connection = _connectionPool.AddToPool(new BleConnection(device));
-            if (_product is ILegacyPortablsolleDex legacyProduct)
+            if (_product is ILegacyPortableProduct legacyProduct)
             {
                 await legacyProduct.SetupPortableAudioProductAsync(device);
             }
@@ -166,7 +166,7 @@ public class PortableAudioConnectionManager : IProductConnectionManager, IPortab
         LoseConnection();
     }
 
-    private void Report(IBlsolleDex? discovered, ConnectionResultsEnum result)
+    private void Report(IBleProduct? discovered, ConnectionResultsEnum result)
     {
         _tinyMessengerHub.Publish(new BleConnectionProcessResultMessage(discovered?.BLEName, Serial, false, result));
         _isConnectedSubject.OnNext(result == ConnectionResultsEnum.Success);

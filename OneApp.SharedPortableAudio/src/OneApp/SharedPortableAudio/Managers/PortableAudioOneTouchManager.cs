@@ -25,18 +25,18 @@ public class PortableAudioOneTouchManager : PortableAudioProductManagerBase, IPo
     /// The connect mode of the product's one-touch read; a failed block when no product is attached.
     /// </summary>
     public LazyResultBlock<ConnectMode> CurrentConnectModeResult =>
-        PortablsolleDex?.OneTouchResult is { } oneTouchResult
+        PortableProduct?.OneTouchResult is { } oneTouchResult
             ? LazyResultBlock<ConnectMode>.FromTaskWithNullHandling(oneTouchResult.ValueTask, configuration => configuration.ConnectMode)
             : new LazyResultBlock<ConnectMode>();
 
     public async Task<bool> SetConnectModeAsync(ConnectMode connectMode)
     {
-        if (PortablsolleDex?.OneTouchResult is null)
+        if (PortableProduct?.OneTouchResult is null)
         {
             return false;
         }
 
-        var oneTouchResult = await PortablsolleDex.OneTouchResult.ValueTask;
+        var oneTouchResult = await PortableProduct.OneTouchResult.ValueTask;
         if (!oneTouchResult.IsSuccess)
         {
             return false;
@@ -49,8 +49,8 @@ public class PortableAudioOneTouchManager : PortableAudioProductManagerBase, IPo
             AlwaysOnEnabled = oneTouchResult.Value?.AlwaysOnEnabled ?? false,
         };
 
-        var productType = PortablsolleDex.BaldwinProductType.ToString();
-        var success = await PortablsolleDex.WriteOneTouchSelectionAsync(functionConfiguration);
+        var productType = PortableProduct.BaldwinProductType.ToString();
+        var success = await PortableProduct.WriteOneTouchSelectionAsync(functionConfiguration);
 
         var connectModeResult = success ? connectMode.ToString() : OneTouchAnalyticsMessage.FailedToSetConnectMode;
         _tinyMessengerHub.Publish(new OneTouchAnalyticsMessage(productType, connectModeResult));

@@ -12,7 +12,7 @@ namespace OneApp.SharedPortableAudio.Managers
     /// <summary>
     /// Base class for BLE portable managers.
     /// </summary>
-    public abstract class PortableAudioProductManagerBase : PortablsolleDexManagerBase<IBlePortableAudioProduct>, IPortablsolleDexManager, IDisposable
+    public abstract class PortableAudioProductManagerBase : PortableProductManagerBase<IBlePortableAudioProduct>, IPortableProductManager, IDisposable
     {
         private readonly ILogger _logger;
 
@@ -29,12 +29,12 @@ namespace OneApp.SharedPortableAudio.Managers
         /// <summary>
         /// Returns true, if the manager has been initialized.
         /// </summary>
-        public bool IsLoaded => PortablsolleDex != null;
+        public bool IsLoaded => PortableProduct != null;
 
         /// <summary>
         /// Gets the legacy base product, if loaded.
         /// </summary>
-        protected IBlePortableAudioProduct PortablsolleDex => RalvinexBlsolleDex;
+        protected IBlePortableAudioProduct PortableProduct => RalvinexBleProduct;
 
         /// <summary>
         /// This is called when the manager is initializing.
@@ -63,7 +63,7 @@ namespace OneApp.SharedPortableAudio.Managers
             CleanUp();
             // The product is stored even when it is null or disconnected, so IsLoaded reflects
             // whatever was passed in last.
-            RalvinexBlsolleDex = product;
+            RalvinexBleProduct = product;
             // The first connection check gates both InitAsync and the InitializationCompleted
             // event; a product that is null or disconnected here gets neither.
             if (product?.IsBleConnected == true)

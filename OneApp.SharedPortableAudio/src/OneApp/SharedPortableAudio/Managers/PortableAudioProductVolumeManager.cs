@@ -29,7 +29,7 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 	/// <summary>
 	/// Without a product, a block holding 0 is returned.
 	/// </summary>
-	public LazyResultBlock<int> Volume => PortablsolleDex?.Volume ?? new LazyResultBlock<int>(0);
+	public LazyResultBlock<int> Volume => PortableProduct?.Volume ?? new LazyResultBlock<int>(0);
 
 	public int CurrentMaxVolume => VolumeDefaultMaximum;
 
@@ -73,14 +73,14 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 
 	public void SetPlayerVolume(int desiredVolume, VolumeAdjustmentOrigin adjustmentOrigin)
 	{
-		if (PortablsolleDex != null)
+		if (PortableProduct != null)
 		{
 			// The debouncer is extended before the write starts, so the extension is in place
 			// before any change notice the write triggers.
 			_volumeDebouncer.Extend();
 			// The write runs in the background, so this returns before the device applies it;
 			// failures are logged, never thrown.
-			BackgroundTask.RunNonBlocking(PortablsolleDex.WriteVolumeAsync(desiredVolume), delegate(Exception exc)
+			BackgroundTask.RunNonBlocking(PortableProduct.WriteVolumeAsync(desiredVolume), delegate(Exception exc)
 			{
 				_logger.Error(exc, $"Could not adjust volume to {desiredVolume}");
 			});
@@ -94,9 +94,9 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 
 	public void AdjustPlayerVolumeDown(VolumeAdjustmentOrigin adjustmentOrigin)
 	{
-		if (PortablsolleDex != null)
+		if (PortableProduct != null)
 		{
-			ResultBlockWithException<int>? result = PortablsolleDex.Volume?.Result;
+			ResultBlockWithException<int>? result = PortableProduct.Volume?.Result;
 			// Steps only when the last read succeeded; otherwise the call does nothing.
 			if (result?.IsSuccess == true)
 			{
@@ -109,9 +109,9 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 
 	public void AdjustPlayerVolumeUp(VolumeAdjustmentOrigin adjustmentOrigin)
 	{
-		if (PortablsolleDex?.Volume != null)
+		if (PortableProduct?.Volume != null)
 		{
-			ResultBlockWithException<int> result = PortablsolleDex.Volume.Result;
+			ResultBlockWithException<int> result = PortableProduct.Volume.Result;
 			if (result.IsSuccess)
 			{
 				// A step from level 127 gives 128, which is clamped back to 127.
@@ -171,36 +171,36 @@ public class PortableAudioProductVolumeManager : PortableAudioProductManagerBase
 
 	protected override void OnLoad()
 	{
-		if (PortablsolleDex != null)
+		if (PortableProduct != null)
 		{
-			PortablsolleDex.VolumeChanged += HandlsolleDexVolumeChanged;
+			PortableProduct.VolumeChanged += HandleProductVolumeChanged;
 		}
 	}
 
 	protected override void CleanUp()
 	{
-		if (PortablsolleDex != null)
+		if (PortableProduct != null)
 		{
 			// Removes the same method group added in OnLoad, so the handler is actually detached.
-			PortablsolleDex.VolumeChanged -= HandlsolleDexVolumeChanged;
+			PortableProduct.VolumeChanged -= HandleProductVolumeChanged;
 		}
 	}
 
 	protected override async Task InitAsync()
 	{
-		if (PortablsolleDex?.Volume != null)
+		if (PortableProduct?.Volume != null)
 		{
 			// The first reading goes through the same handler, so it is debounced like a device
 			// notice.
-			ResultBlockWithException<int> result = await PortablsolleDex.Volume.ValueTask;
+			ResultBlockWithException<int> result = await PortableProduct.Volume.ValueTask;
 			if (result?.IsSuccess == true)
 			{
-				HandlsolleDexVolumeChanged(this, result.Value);
+				HandleProductVolumeChanged(this, result.Value);
 			}
 		}
 	}
 
-	private void HandlsolleDexVolumeChanged(object? sender, int volumeLevel)
+	private void HandleProductVolumeChanged(object? sender, int volumeLevel)
 	{
 		_volumeDebouncer.Notify(volumeLevel);
 	}

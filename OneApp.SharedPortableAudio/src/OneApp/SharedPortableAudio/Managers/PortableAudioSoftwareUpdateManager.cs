@@ -35,7 +35,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
     private static readonly ILogger _logger = LoggerFactory.CreateLogger($"{nameof(PortableAudioSoftwareUpdateManager)}");
 
 
-    private readonly IPortablsolleDex _product;
+    private readonly IPortableProduct _product;
     private readonly ProductInfo _productInfo;
     private readonly ProductType _productType;
     private readonly IFirmwareUpdateFactory _firmwareUpdateFactory;
@@ -68,7 +68,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         "TelveRo A1"
     };
 
-    public PortableAudioSoftwareUpdateManager(IPortablsolleDex product, ProductInfo productInfo, IFirmwareUpdateFactory firmwareUpdateFactory, ITinyMessengerHub tinyMessengerHub, IAccountManager accountManager, ProductType productType) 
+    public PortableAudioSoftwareUpdateManager(IPortableProduct product, ProductInfo productInfo, IFirmwareUpdateFactory firmwareUpdateFactory, ITinyMessengerHub tinyMessengerHub, IAccountManager accountManager, ProductType productType) 
     {
         _product = product;
         _productInfo = productInfo;
@@ -143,7 +143,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
 
     private async Task<FullSoftwareUpdateInfo> GetSoftwareInfoUpdateAsync(bool isLookingForSpecificPatch)
     {
-        var ssw = this.PortablsolleDex?.SoftwareVersion;
+        var ssw = this.PortableProduct?.SoftwareVersion;
         if (ssw != null)
         {
             // The device's reported version takes precedence. When it differs from the stored
@@ -153,7 +153,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
             {
                 _productInfo.SoftwareVersion = ssw;
                 _productInfo.RegisterForSynchronization();
-                await _accountManager.UpdatsolleDexLocallyAsync(_productInfo);
+                await _accountManager.UpdateProductLocallyAsync(_productInfo);
             }
 
             // Nightly and debug builds parse the full four-part version. Other builds drop the
@@ -200,7 +200,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
 
         // A language code or a target version selects the target-version patch lookup, even when
         // the target version is null. Only when both are empty does the newest-update check run.
-        IPortablsolleDexFirmwareUpdateInformation? updateInfo = await (!string.IsNullOrEmpty(languageCode) || !string.IsNullOrEmpty(targetVersion)
+        IPortableProductFirmwareUpdateInformation? updateInfo = await (!string.IsNullOrEmpty(languageCode) || !string.IsNullOrEmpty(targetVersion)
             ? firmwareUpdateChecker.GetProductTargetVersionFirmwarePatchInfoAsync(_productInfo, targetVersion)
             : firmwareUpdateChecker.GetNewProductFirmwareUpdateInfoIfAnyAsync(_productInfo));
 
@@ -217,12 +217,12 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         // Has to be specifically checked for these PA products
         if (_productsRequiringExtraCheck.Contains(updateInfo.Name))
         {
-            var blsolleDex = _product.GetPortablsolleDex();
-            if (blsolleDex != null)
+            var bleProduct = _product.GetPortableProduct();
+            if (bleProduct != null)
             {
-                var isCorrectProductModel = string.Equals(blsolleDex.ModelNumber, updateInfo.Name, StringComparison.CurrentCultureIgnoreCase);
+                var isCorrectProductModel = string.Equals(bleProduct.ModelNumber, updateInfo.Name, StringComparison.CurrentCultureIgnoreCase);
                 
-                _logger.Info($"blsolleDexModel number = {blsolleDex.ModelNumber},\n updateInfo.Name = ${updateInfo.Name} \n correctProductType = {isCorrectProductModel}");
+                _logger.Info($"blsolleDexModel number = {bleProduct.ModelNumber},\n updateInfo.Name = ${updateInfo.Name} \n correctProductType = {isCorrectProductModel}");
                 if (!isCorrectProductModel)
                 {
                     return SoftwareUpdateResult.UpdateTargetingAnotherProduct;
@@ -245,10 +245,10 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         // and the update is still reported as successful.
         if (_productType.Capabilities.PortableAudioCapabilities.WaitForLostConnectionAfterSoftwareUpdate)
         {
-            var connectionLost = await WaitForLostConnectionAsync(PortablsolleDex);
+            var connectionLost = await WaitForLostConnectionAsync(PortableProduct);
             if (!connectionLost)
             {
-                await ForceDisconnectProductAsync(PortablsolleDex);
+                await ForceDisconnectProductAsync(PortableProduct);
             }
 
             // The poller is reused across updates, so it must be reset before each poll. Otherwise
@@ -268,11 +268,11 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
     }
 
     private async Task StartBluetoothUpdateAsync(Action<SoftwareUpdateProgress> progressCallback,
-        IPortablsolleDexFirmwareUpdateInformation updateInfo, 
+        IPortableProductFirmwareUpdateInformation updateInfo, 
         IFirmwareUpdateCheckManager firmwareUpdateChecker,
         bool withAnalytics = true, string? languageCode = null, CancellationToken token = default)
     {
-        if (PortablsolleDex == null)
+        if (PortableProduct == null)
         {
             _logger.Error("No product, no StartBluetoothUpdateAsync");
             return;
@@ -296,10 +296,10 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         // update manager is created.
         if (!_product.ProductType.Capabilities.TypeCapabilities.SupportsBaldwin)
         {
-            await PortablsolleDex.FirmwareUpdateInfo.ValueTask;
+            await PortableProduct.FirmwareUpdateInfo.ValueTask;
         }
 
-        using var manager = _firmwareUpdateFactory.GetUpdateManager(_productInfo, PortablsolleDex,_product.ConnectionManager as IPortablsolleDexConnector);
+        using var manager = _firmwareUpdateFactory.GetUpdateManager(_productInfo, PortableProduct,_product.ConnectionManager as IPortableProductConnector);
         // A missing update manager ends the method with an exception, so the caller does not go on
         // as if the transfer had happened.
         if (manager == null)
@@ -359,7 +359,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
     {
         if (string.IsNullOrWhiteSpace(toLanguageCode))
         {
-            toLanguageCode = _product?.GetPortablsolleDex()?.VoiceLanguageCode;
+            toLanguageCode = _product?.GetPortableProduct()?.VoiceLanguageCode;
         }
         return toLanguageCode ?? "en-US";
     }
@@ -413,7 +413,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
 
     private async Task<bool> IsGVAUpdateInProgressAsync()
     {
-        if (PortablsolleDex == null)
+        if (PortableProduct == null)
         {
             _logger.Error("No product, no IsGVAUpdateInProgressAsync");
             return false;
@@ -423,7 +423,7 @@ public class PortableAudioSoftwareUpdateManager : PortableAudioProductManagerBas
         {
             // The info is assumed to be loaded once awaited. Any OTA status other than None counts
             // as an update in progress.
-            var gvaInfo = await PortablsolleDex!.VoiceAssistantInfo.ValueTask;
+            var gvaInfo = await PortableProduct!.VoiceAssistantInfo.ValueTask;
             if (gvaInfo!.Value.GVAOTAStatus != GVAOTAStatus.None)
             {
                 return true;

@@ -27,10 +27,10 @@ namespace OneApp.SharedPortableAudio.Managers
         /// </summary>
         public async Task<bool> StartPairingAsync()
         {
-            if (PortablsolleDex != null)
+            if (PortableProduct != null)
             {
                 // modify the bluetooth characteristics
-                await PortablsolleDex.WritePairingModeAsync(AudioConnectActionCommand.Pairing);
+                await PortableProduct.WritePairingModeAsync(AudioConnectActionCommand.Pairing);
                 return true;
             }
 
@@ -39,7 +39,7 @@ namespace OneApp.SharedPortableAudio.Managers
 
         protected override Task InitAsync()
         {
-            if (PortablsolleDex != null)
+            if (PortableProduct != null)
             {
                 // Listeners get one notice per initialization, and only when a product is present.
                 BluetoothPairingsChanged?.Invoke(this, new EventArgs());

@@ -42,7 +42,7 @@ namespace OneApp.SharedPortableAudio.Models
         public IProductWearDetectionManager WearDetection => _leader.WearDetection;
         public IProductAncTransparencyManager AncTransparency => _leader.AncTransparency;
         public IProductAncPresetManager AncPresets => _leader.AncPresets;
-        public bool IsPortablsolleDex => _leader.IsPortablsolleDex;
+        public bool IsPortableProduct => _leader.IsPortableProduct;
         public bool IsReachable => _leader.IsReachable;
         public bool IsConnected => _leader.IsConnected;
         public bool IsPlaying => _leader.IsPlaying;
@@ -75,12 +75,12 @@ namespace OneApp.SharedPortableAudio.Models
         public IProductGestureManager GesturesLock => _leader.GesturesLock;
         public IPeripheralDeviceManager Peripherals => _leader.Peripherals;
 
-        public IBlePortableAudioProduct GetPortablsolleDex() => _leader.GetPortablsolleDex();
+        public IBlePortableAudioProduct GetPortableProduct() => _leader.GetPortableProduct();
 
         /// <summary>
         /// Discovery data belongs to the leader, which receives it itself.
         /// </summary>
-        public void UpdatsolleDexData(IDiscoveredProduct discoveredProduct)
+        public void UpdateProductData(IDiscoveredProduct discoveredProduct)
         {
         }
 

@@ -15,7 +15,7 @@ using OneApp.Strings;
 
 namespace OneApp.SharedPortableAudio.Models
 {
-    public partial class ShadowStereoPairedProduct : IPortablsolleDex
+    public partial class ShadowStereoPairedProduct : IPortableProduct
     {
         /// <summary>
         /// Nothing subscribes before the constructor runs, so the invocations there never reach a
@@ -27,7 +27,7 @@ namespace OneApp.SharedPortableAudio.Models
         /// The real speaker of the pair. Product info and stereo pairing are read from it, so this
         /// object follows the leader's state and keeps none of its own.
         /// </summary>
-        private readonly IPortablsolleDex _leader;
+        private readonly IPortableProduct _leader;
 
         /// <summary>
         /// These managers are created once per instance. The expression-bodied managers below
@@ -41,7 +41,7 @@ namespace OneApp.SharedPortableAudio.Models
         public IProductLightManager LightManager { get; } = new UnavailableLightManager();
         public IProductUwbManager Uwb { get; } = new UnavailableUwbManager();
 
-        public ShadowStereoPairedProduct(IPortablsolleDex leader)
+        public ShadowStereoPairedProduct(IPortableProduct leader)
         {
             _leader = leader;
             VaDataChanged?.Invoke(this, null);
@@ -77,11 +77,11 @@ namespace OneApp.SharedPortableAudio.Models
 
         public IProductProjectorManager Projector => new UnavailableProjectorManager();
 
-        public IProductIntegratedSetupManager IntegratedSetup => new UnavailablsolleDexIntegratedSetupManager();
+        public IProductIntegratedSetupManager IntegratedSetup => new UnavailableProductIntegratedSetupManager();
 
         public IProductSnapshotManager ProductSnapshotManager => new UnavailableSnapshotManager();
 
-        public IProductInputSignalManager InputSignal => new UnavailablsolleDexInputSignalManager();
+        public IProductInputSignalManager InputSignal => new UnavailableProductInputSignalManager();
 
         /// <summary>
         /// Intentionally empty. The leader is not owned here and is not disposed with this object.

@@ -221,7 +221,7 @@ namespace OneApp.Syrotec.Api
                 token: token);
         }
 
-        private Task<BaldwinResponse<authReadoutProductionDataRspt>> GetDevicsolleDexionDataAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
+        private Task<BaldwinResponse<authReadoutProductionDataRspt>> GetDeviceProductionDataAsync(BaldwinControlCharacteristic controlCharacteristic, CancellationToken token)
         {
             return controlCharacteristic.PerformRequestResponseAsync(
                 msg => msg.authReadProdDataReq = new authReadoutProductionDataReqt(),
@@ -243,7 +243,7 @@ namespace OneApp.Syrotec.Api
 
         private async Task<string> GetProductionDataByChunksAsync(CancellationToken token)
         {
-            var devicsolleDexionData = string.Empty;
+            var deviceProductionData = string.Empty;
 
             var currentChunk = 0;
 
@@ -257,7 +257,7 @@ namespace OneApp.Syrotec.Api
                 {
                     // This captures currentChunk. Each retry therefore asks for the same chunk,
                     // because the counter only advances after the pipeline returns.
-                    return await  GetDevicsolleDexionDataChunkAsync(currentChunk, cancellationToken);
+                    return await  GetDeviceProductionDataChunkAsync(currentChunk, cancellationToken);
                 }
 
                 // A fresh pipeline is built for every chunk, so each chunk gets its own 4 retries
@@ -272,7 +272,7 @@ namespace OneApp.Syrotec.Api
                 if (productionDataChunk == null)
                 {
                     _logger.Error("Chunk is null");
-                    devicsolleDexionData = string.Empty;
+                    deviceProductionData = string.Empty;
                     break;
                 }
 
@@ -282,7 +282,7 @@ namespace OneApp.Syrotec.Api
                 if (productionDataChunk.Status != cmdStatust.CmdOk) //Do not retry in case we have errors
                 {
                     _logger.Error("Chunk is not a success");
-                    devicsolleDexionData = string.Empty;
+                    deviceProductionData = string.Empty;
                     break;
                 }
 
@@ -299,11 +299,11 @@ namespace OneApp.Syrotec.Api
                     }
                 }
 
-                devicsolleDexionData += productionDataChunk.DataChunk;
+                deviceProductionData += productionDataChunk.DataChunk;
                 currentChunk++;
             } while (productionDataChunk?.ChunkNumber < productionDataChunk?.NumberOfChunks - 1);
 
-            return devicsolleDexionData;
+            return deviceProductionData;
         }
         #endregion Baldwin BLE Services Response
 
@@ -329,13 +329,13 @@ namespace OneApp.Syrotec.Api
             return null;
         }
 
-        public async Task<DevicsolleDexionData?> GetProductionDataAsync(CancellationToken token = default)
+        public async Task<DeviceProductionData?> GetProductionDataAsync(CancellationToken token = default)
         {
             var result = string.Empty;
 
             // The single-shot readout is tried first. The chunked transfer is used only when that
             // request does not succeed.
-            var productionData = await GetDevicsolleDexionDataAsync(_controlCharacteristic, token);
+            var productionData = await GetDeviceProductionDataAsync(_controlCharacteristic, token);
 
             if (productionData.IsSuccess)
             {
@@ -347,8 +347,8 @@ namespace OneApp.Syrotec.Api
             }
 
             // An empty string from either path, including a failed chunk transfer, is reported as
-            // null rather than as an empty DevicsolleDexionData.
-            return string.IsNullOrEmpty(result) ? null : new DevicsolleDexionData
+            // null rather than as an empty DeviceProductionData.
+            return string.IsNullOrEmpty(result) ? null : new DeviceProductionData
             {
                 ProductionData = result
             };
@@ -493,7 +493,7 @@ namespace OneApp.Syrotec.Api
             return macaddress.Split(':').Select(x => System.Convert.ToByte(x, 16)).ToArray();
         }
 
-        private async Task<authDeviceGetProductionDataRspt> GetDevicsolleDexionDataChunkAsync(int chunkNumber, CancellationToken token)
+        private async Task<authDeviceGetProductionDataRspt> GetDeviceProductionDataChunkAsync(int chunkNumber, CancellationToken token)
         {
             var request = new authDeviceGetProductionDataReqt
             {

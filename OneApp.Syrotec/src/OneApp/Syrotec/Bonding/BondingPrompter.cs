@@ -27,7 +27,7 @@ internal class BondingPrompter
     /// </summary>
     private readonly List<SharedPortableAudio.Models.AppBleBondStatus> _developerLatestBondStatusPollResults = new();
 
-    private IBlsolleDex _blsolleDex;
+    private IBleProduct _bleProduct;
 
     public BondingPrompter(CoreDeviceInformation deviceInformation)
     {
@@ -43,19 +43,19 @@ internal class BondingPrompter
     /// </summary>
     /// <remarks>Reading an encrypted characteristic requires bonding to be established and
     /// is only valid on iOS. On Android we need to check the CCC descriptor value.</remarks>
-    internal async Task<bool> IsBondingValidAsync(IBlsolleDex blsolleDex)
+    internal async Task<bool> IsBondingValidAsync(IBleProduct bleProduct)
     {
         try
         {
-            if (blsolleDex == null)
+            if (bleProduct == null)
             {
                 _logger.Info("Product is null");
                 return false;
             }
 
-            if (blsolleDex is not IInitializationBlsolleDex iniProduct)
+            if (bleProduct is not IInitializationBleProduct iniProduct)
             {
-                _logger.Info("Not an IInitializationBlsolleDex blsolleDex");
+                _logger.Info("Not an IInitializationBleProduct bleProduct");
                 return false;
             }
 
@@ -104,12 +104,12 @@ internal class BondingPrompter
     /// First time will show the pairing with pin code dialog, while the second time [while the other device has saved paired information]
     /// will omit the pairing pin code dialog.
     /// </summary>
-    internal async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffBondingPromptAsync(IBlsolleDex blsolleDex)
+    internal async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffBondingPromptAsync(IBleProduct bleProduct)
     {
-        _blsolleDex = blsolleDex;
-        // _blsolleDex is stored before this type check, so the poller callback sees the product
+        _bleProduct = bleProduct;
+        // _bleProduct is stored before this type check, so the poller callback sees the product
         // even when the check fails.
-        if (blsolleDex is not IInitializationBlsolleDex iniProduct)
+        if (bleProduct is not IInitializationBleProduct iniProduct)
         {
             return ResultBlockWithError<bool, BondingPromptErrorsEnum>.Failed(BondingPromptErrorsEnum.General);
         }
@@ -122,11 +122,11 @@ internal class BondingPrompter
         return await KickOffPromptForAndroidAsync(iniProduct);
     }
 
-    private async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffPromptForIosAsync(IInitializationBlsolleDex blsolleDex)
+    private async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffPromptForIosAsync(IInitializationBleProduct bleProduct)
     {
         // On iOS the encrypted read itself triggers the system pairing dialog, and there is no
         // bond state to poll, so the read result is the only signal.
-        var readBlock = await blsolleDex.ReadCccDescriptorForBondingAsync();
+        var readBlock = await bleProduct.ReadCccDescriptorForBondingAsync();
         if (readBlock.IsSuccess)
         {
             return ResultBlockWithError<bool, BondingPromptErrorsEnum>.Success(true);
@@ -147,13 +147,13 @@ internal class BondingPrompter
         return ResultBlockWithError<bool, BondingPromptErrorsEnum>.Failed(BondingPromptErrorsEnum.General);
     }
 
-    private async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffPromptForAndroidAsync(IInitializationBlsolleDex blsolleDex)
+    private async Task<ResultBlockWithError<bool, BondingPromptErrorsEnum>> KickOffPromptForAndroidAsync(IInitializationBleProduct bleProduct)
     {
         try
         {
             // This read only triggers pairing; its outcome is logged and ignored, because the bond
             // state is decided by polling afterwards.
-            var readBlock = await blsolleDex.ReadCccDescriptorForBondingAsync()
+            var readBlock = await bleProduct.ReadCccDescriptorForBondingAsync()
                                             .WaitWithTimeoutAsync(TimeSpan.FromSeconds(10));
             if (!readBlock.IsSuccess)
             {
@@ -216,14 +216,14 @@ internal class BondingPrompter
     {
         // Ends the poll at once with false when no product has been set, instead of ticking for
         // the full 30 seconds.
-        if (_blsolleDex is not IBlsolleDex blsolleDex)
+        if (_bleProduct is not IBleProduct bleProduct)
         {
-            _logger.Warn("Product is not IBlsolleDex; type=" + _blsolleDex?.GetType().Name);
+            _logger.Warn("Product is not IBleProduct; type=" + _bleProduct?.GetType().Name);
             _bondingCheckerResultPoller.SetResult(false);
             return;
         }
 
-        var currentState = BondingChecker.GetDeviceBondStatus(blsolleDex);
+        var currentState = BondingChecker.GetDeviceBondStatus(bleProduct);
         _developerLatestBondStatusPollResults.Add(currentState);
         // Statuses other than NoneButBondable and Bonded leave the poll running until a later tick
         // or the tick limit.

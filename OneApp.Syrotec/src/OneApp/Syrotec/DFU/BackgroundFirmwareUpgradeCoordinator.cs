@@ -32,13 +32,13 @@ namespace OneApp.Syrotec.DFU;
 public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBase, IDisposable
 {
     private const int MaxSyrotecOTAMtuValue = 247;
-    private const int ApolloPrototypsolleDexType = 28672;
+    private const int ApolloPrototypeProductType = 28672;
 
     protected readonly TimeSpan _defaultResponseWaitTimeOta = TimeSpan.FromSeconds(30);
 
     private readonly ILogger _log;
 
-    protected readonly IPortablsolleDexConnector _productConnector;
+    protected readonly IPortableProductConnector _productConnector;
     protected readonly IABToggleManager _abToggleManager;
     protected readonly int _mtuSize;
 
@@ -63,7 +63,7 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
 
     internal BackgroundFirmwareUpgradeCoordinator(
         IBaldwinUpgradeDevice upgradeDevice,
-        IPortablsolleDexConnector productConnector,
+        IPortableProductConnector productConnector,
         ISyrotecFirmwareMetadata firmwareMetadata,
         IABToggleManager abToggleManager,
         ITinyMessengerHub tinyMessengerHub,
@@ -91,7 +91,7 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
 
         // The API is given a live connectivity check rather than a fixed device, so it keeps
         // working after the reconnect that follows the reboot.
-        _firmwareUpdateApi = new FirmwareUpdateApi(tinyMessengerHub, () => _productConnector.ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected);
+        _firmwareUpdateApi = new FirmwareUpdateApi(tinyMessengerHub, () => _productConnector.ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected);
         _executor = new CoordinatorExecutor(_firmwareUpdateApi);
 
         // The handler below must detach from the old device before it replaces _currentDevice.
@@ -110,7 +110,7 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
                     // The new device is found by casting the connected product. If that product is
                     // not an IBaldwinUpgradeDevice, _currentDevice stays null and
                     // HasConnectedDevice reports false.
-                    _currentDevice = _productConnector.ConnectedBlsolleDex as IBaldwinUpgradeDevice;
+                    _currentDevice = _productConnector.ConnectedBleProduct as IBaldwinUpgradeDevice;
                     _log.Info($"Product Connection change to connected, new current product is: {_currentDevice}");
                     if (_currentDevice != null)
                     {
@@ -478,7 +478,7 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
         // factory.
         IBleDataSender dataSender = _dataSenderFactory(dataCharacteristic?.GetCharacteristic()!);
 
-        Func<bool> isConnected = () => _productConnector.ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected;
+        Func<bool> isConnected = () => _productConnector.ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected;
 
         if (dataCharacteristic == null || control == null)
         {
@@ -638,10 +638,10 @@ public class BackgroundFirmwareUpgradeCoordinator : FirmwareUpgradeCoordinatorBa
 
         _productConnector.Disconnect(ref cancellationToken, force: true);
         _log.Info("Disconnect called");
-        await Task.Delay((int)_baldwinProductType == ApolloPrototypsolleDexType ? TimeSpan.FromSeconds(35) : TimeSpan.FromSeconds(15), cancellationToken);
+        await Task.Delay((int)_baldwinProductType == ApolloPrototypeProductType ? TimeSpan.FromSeconds(35) : TimeSpan.FromSeconds(15), cancellationToken);
 
         _log.Info("Attempting to reconnect after reboot");
-        var timeOut = (int)_baldwinProductType == ApolloPrototypsolleDexType ? PortableAudioConnectionTimeouts.ConnectionTimeOut35Seconds : PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds;
+        var timeOut = (int)_baldwinProductType == ApolloPrototypeProductType ? PortableAudioConnectionTimeouts.ConnectionTimeOut35Seconds : PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds;
         var connectionRetries = 2;
         var connected = false;
         do

@@ -37,7 +37,7 @@ namespace OneApp.Syrotec.DFU
         private readonly TimeSpan _defaultResponseWaitTimeOta = TimeSpan.FromSeconds(30);
         private readonly string _ownerName;
         private readonly ILogger _log;
-        private readonly IPortablsolleDexConnector _productConnector;
+        private readonly IPortableProductConnector _productConnector;
         private readonly ISyrotecFirmwareMetadata _firmwareMetadata;
         private readonly IABToggleManager _abToggleManager;
         private readonly ErrorCoordinator _errorCoordinator = new ErrorCoordinator();
@@ -56,7 +56,7 @@ namespace OneApp.Syrotec.DFU
 
         internal FirmwareUpgradeCoordinator(
             IBaldwinUpgradeDevice upgradeDevice,
-            IPortablsolleDexConnector productConnector,
+            IPortableProductConnector productConnector,
             ISyrotecFirmwareMetadata firmwareMetadata,
             IABToggleManager abToggleManager,
             int mtuSize,
@@ -73,7 +73,7 @@ namespace OneApp.Syrotec.DFU
 
             // The API sees the connection state live through this check, not a snapshot from
             // construction.
-            _firmwareUpdateApi = new Api.FirmwareUpdateApi(_messengerHub, () => _productConnector.ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected);
+            _firmwareUpdateApi = new Api.FirmwareUpdateApi(_messengerHub, () => _productConnector.ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected);
             
             _executor = new CoordinatorExecutor(_firmwareUpdateApi, ownerName);
             
@@ -100,7 +100,7 @@ namespace OneApp.Syrotec.DFU
                         {
                             _currentDevice.UpgradeError -= _errorCoordinator.HandleUpgradeError;
                         }
-                        _currentDevice = _productConnector.ConnectedBlsolleDex as IBaldwinUpgradeDevice;
+                        _currentDevice = _productConnector.ConnectedBleProduct as IBaldwinUpgradeDevice;
                         _log.Info($"Product Connection change to connected, new current product is: {_currentDevice}");
                         if (_currentDevice != null)
                         {
@@ -129,7 +129,7 @@ namespace OneApp.Syrotec.DFU
 
         public PortableSoftwareUpdateStatesEnum State { get; private set; }
 
-        private bool HasConnectedDevice => _productConnector.ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected;
+        private bool HasConnectedDevice => _productConnector.ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected;
 
         private BaldwinControlCharacteristic ControlCharacteristic
         {
@@ -348,7 +348,7 @@ namespace OneApp.Syrotec.DFU
 
                     // Only the newer connector type gets the finished state. The other keeps
                     // reporting Downloading after a successful commit.
-                    if (_productConnector is INewPortablsolleDexConnector)
+                    if (_productConnector is INewPortableProductConnector)
                     {
                         SetProgress(PortableSoftwareUpdateStatesEnum.UpdateFinishedSuccessfully);
                     }
@@ -504,7 +504,7 @@ namespace OneApp.Syrotec.DFU
                 {
                     // Checked before each cluster so a lost link fails fast instead of waiting for
                     // write timeouts.
-                    if (_productConnector.ConnectedBlsolleDex?.DeviceState != DeviceConnectionState.Connected)
+                    if (_productConnector.ConnectedBleProduct?.DeviceState != DeviceConnectionState.Connected)
                     {
                         throw new BaldwinFirmwareUpgradeException("No longer connected before cluster sending");
                     }
@@ -519,7 +519,7 @@ namespace OneApp.Syrotec.DFU
                         // Each write waits on backpressure and stops when the connection check
                         // fails. The writes are run through the UI context.
                         await UiContext.InvokeOnMainThreadAsync(() => dataSender.WriteWithBackpressureAsync(p.PackagePayload, cancellationToken,
-                                 () => _productConnector.ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected)).ConfigureAwait(false);
+                                 () => _productConnector.ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected)).ConfigureAwait(false);
                     }
 
                     // Can fail the run based on the connection state after a cluster has been
@@ -611,9 +611,9 @@ namespace OneApp.Syrotec.DFU
 
         private void ProcessUpdatedMessage()
         {
-            if (_currentDevice is SyrotecCaseBlsolleDex)
+            if (_currentDevice is SyrotecCaseBleProduct)
             {
-                _messengerHub.Publish(new SyrotecCassolleDexValidationCompletedMessage(this, true));
+                _messengerHub.Publish(new SyrotecCaseProductValidationCompletedMessage(this, true));
             }
             else
             {
@@ -647,10 +647,10 @@ namespace OneApp.Syrotec.DFU
             var control = ControlCharacteristic;
             
             SetProgress(PortableSoftwareUpdateStatesEnum.Rebooting);
-            var productType = PortableAudioProductTypeFactory.GetByFoundProduct(_productConnector.ConnectedBlsolleDex);
+            var productType = PortableAudioProductTypeFactory.GetByFoundProduct(_productConnector.ConnectedBleProduct);
             // Syrotec-capable products and Syrotec cases get the 120-second reconnect window
             // instead of 25 seconds.
-            var isExtendedRebootRequired = productType?.Capabilities.TypeCapabilities.SupportsSyrotec == true || _productConnector.ConnectedBlsolleDex?.IsSyrotecCase() == true;
+            var isExtendedRebootRequired = productType?.Capabilities.TypeCapabilities.SupportsSyrotec == true || _productConnector.ConnectedBleProduct?.IsSyrotecCase() == true;
 
             _log.Info($"{_currentDevice}: Rebooting device...");
             await _firmwareUpdateApi.UpgradeApplyAndRebootAsync(control, cancellationToken);
@@ -678,7 +678,7 @@ namespace OneApp.Syrotec.DFU
             {
                 _log.Debug(() => $"{_currentDevice}: Bumping timeout since it is syrotec" );
                 connectionTimeout = PortableAudioConnectionTimeouts.ConnectionTimeOut120Seconds;
-                if(_productConnector is INewPortablsolleDexConnector newConnector)
+                if(_productConnector is INewPortableProductConnector newConnector)
                     newConnector.ExtendNextDiscoverAndConnectionTimeout();
             }
 
@@ -709,7 +709,7 @@ namespace OneApp.Syrotec.DFU
         {
             // Only products supporting combined OTA wait for an external proceed signal. All
             // others reboot right away.
-            if (_productConnector.ConnectedBlsolleDex?.SupportsCombinedOTA() != true)
+            if (_productConnector.ConnectedBleProduct?.SupportsCombinedOTA() != true)
             {
                 return; // No need to wait for confirmation
             }

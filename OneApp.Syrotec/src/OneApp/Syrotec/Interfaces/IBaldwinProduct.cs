@@ -7,7 +7,7 @@ namespace OneApp.Syrotec.Interfaces
     /// <summary>
     /// Ownership has to be settled before setup goes on. ContinueAfterOwnership resumes it.
     /// </summary>
-    public interface IBaldwinProduct : IPortablsolleDex
+    public interface IBaldwinProduct : IPortableProduct
     {
         IBaldwinProductOwnershipManager Ownership { get; }
 

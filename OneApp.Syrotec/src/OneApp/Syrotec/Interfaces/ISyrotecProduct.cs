@@ -14,7 +14,7 @@ namespace OneApp.Syrotec.Interfaces
     /// This combines the Baldwin ownership flow with the portable product contract. Each property
     /// exposes one feature manager of the connected product.
     /// </summary>
-    public interface ISyrotecProduct : IBaldwinProduct, IPortablsolleDex
+    public interface ISyrotecProduct : IBaldwinProduct, IPortableProduct
     {
         ISyrotecBackgroundSoftwareUpdateManager SyrotecBackgroundSoftwareUpdate { get; }
         ISyrotecKeepAliveManager SyrotecKeepAliveManager { get; }

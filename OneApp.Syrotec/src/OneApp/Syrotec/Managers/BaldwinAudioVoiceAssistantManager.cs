@@ -43,7 +43,7 @@ namespace OneApp.Syrotec.Managers
         /// </summary>
         public LazyResultBlock<VoiceAssistantData> VoiceAssistantData => Product is null ? new LazyResultBlock<VoiceAssistantData>() : Product.VoiceAssistantInfo;
 
-        private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
         /// <summary>
         /// Failures while writing are logged and swallowed, so callers never see an exception from

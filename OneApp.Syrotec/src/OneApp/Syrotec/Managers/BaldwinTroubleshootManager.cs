@@ -16,7 +16,7 @@ namespace OneApp.Syrotec.Managers
     /// </summary>
     public class BaldwinTroubleshootManager : PortableAudioProductManagerBase, IProductTroubleShootingManager
     {
-        private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
         
         /// <summary>
         /// Returns false without calling the device when there is no product or DeviceInfoApi.

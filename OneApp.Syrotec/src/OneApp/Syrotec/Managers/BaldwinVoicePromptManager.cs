@@ -31,10 +31,10 @@ namespace OneApp.Syrotec.Managers
         /// Support depends on the installed software version, so it is re-evaluated on every
         /// access; an unknown product type counts as unsupported.
         /// </summary>
-        public bool IsSupported => PortableAudioProductTypeFactory.GetByFoundProduct(PortablsolleDex)?.
+        public bool IsSupported => PortableAudioProductTypeFactory.GetByFoundProduct(PortableProduct)?.
                                        Capabilities.PortableAudioCapabilities?.SupportsAmountOfVoicePrompt(_productInfo.ProductSoftwareVersion()) ?? false;
 
-        private SyrotecPortableAudioProduct? BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct? BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
         
         /// <summary>
         /// Unsupported or missing API gives an empty list, never null.

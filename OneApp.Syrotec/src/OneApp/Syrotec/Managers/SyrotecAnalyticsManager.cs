@@ -19,7 +19,7 @@ public class SyrotecAnalyticsManager : PortableAudioProductManagerBase, IProduct
     private readonly ProductInfo _productInfo;
     private readonly SyrotecSharedAnalyticsManager _sharedAnalyticsManager;
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Captures the product info once. Serial, software version and type number are taken from it

@@ -24,7 +24,7 @@ public class SyrotecDualModeManager : PortableAudioProductManagerBase, IProductD
     public ProductProperty<bool> AutoMute { get; }
     public ProductProperty<bool> AutoConnectDongle { get; }
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Without a dual-mode API this returns default options rather than throwing.

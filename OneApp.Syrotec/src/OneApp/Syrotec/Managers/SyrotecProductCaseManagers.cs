@@ -37,7 +37,7 @@ namespace OneApp.Syrotec.Managers
             ICloudFirmwareChecker cloudFirmwareChecker,
             IFirmwareUpdateFactory firmwareUpdateFactory,
             IABToggleManager abToggleManager,
-            IPortablsolleDexConnector productCaseConnector,
+            IPortableProductConnector productCaseConnector,
             ProductInfo productInfo,
             IAppManagers appManagers)
         {

@@ -45,7 +45,7 @@ public class SyrotecSpatialAudioManager : PortableAudioProductManagerBase, ISyro
     /// Null when no product is attached or it is not a Syrotec product. Every guarded call then
     /// takes its fallback path.
     /// </summary>
-    private SyrotecPortableAudioProduct? BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
 
     public async Task<StereoVirtualizerMode?> GetStereoVirtualizerAsync()
     {

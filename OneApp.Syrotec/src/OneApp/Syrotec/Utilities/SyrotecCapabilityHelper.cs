@@ -10,14 +10,14 @@ namespace OneApp.Syrotec.Utilities
         /// Case products always count as supporting combined OTA; any other product needs the
         /// capability flag, and a null ProductType gives false.
         /// </summary>
-        public static bool SupportsCombinedOTA(this IBlsolleDex blsolleDex)
+        public static bool SupportsCombinedOTA(this IBleProduct bleProduct)
         {
-            if (blsolleDex.IsSyrotecCase())
+            if (bleProduct.IsSyrotecCase())
             {
                 return true;
             }
 
-            return blsolleDex.ProductType is { Capabilities.PortableAudioCapabilities.SupportsCombinedOTA: true };
+            return bleProduct.ProductType is { Capabilities.PortableAudioCapabilities.SupportsCombinedOTA: true };
         }
     }
 }

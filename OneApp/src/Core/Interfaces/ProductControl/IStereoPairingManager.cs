@@ -17,25 +17,25 @@ public interface IStereoPairingManager
 
     StereoPair GetStoredSessionPair(string jabberId);
 
-    Task<bool> EnsursolleDexIsConnectedAsync(SharedPortableAudio.Interfaces.IPortablsolleDex product);
+    Task<bool> EnsureProductIsConnectedAsync(SharedPortableAudio.Interfaces.IPortableProduct product);
 
     /// <summary>
     /// Returns the resulting pair, unlike PairProductsAsync, which reports only whether pairing
     /// succeeded.
     /// </summary>
-    Task<StereoPair> PairDeluxsolleDexsAsync(SharedPortableAudio.Interfaces.IPortablsolleDex leaderProduct, SharedPortableAudio.Interfaces.IPortablsolleDex slavsolleDex, ChannelSettings channelSettings);
+    Task<StereoPair> PairDeluxeProductsAsync(SharedPortableAudio.Interfaces.IPortableProduct leaderProduct, SharedPortableAudio.Interfaces.IPortableProduct slaveProduct, ChannelSettings channelSettings);
 
-    Task<bool> PairProductsAsync(SharedPortableAudio.Interfaces.IPortablsolleDex leaderProduct, SharedPortableAudio.Interfaces.IPortablsolleDex slavsolleDex, ChannelSettings channelSettings);
+    Task<bool> PairProductsAsync(SharedPortableAudio.Interfaces.IPortableProduct leaderProduct, SharedPortableAudio.Interfaces.IPortableProduct slaveProduct, ChannelSettings channelSettings);
 
     Task UnpairProductsAsync();
 
-    Task<bool> ChangeChannelSettingsAsync(SharedPortableAudio.Interfaces.IPortablsolleDex leaderProduct, ChannelSettings channelSetting);
+    Task<bool> ChangeChannelSettingsAsync(SharedPortableAudio.Interfaces.IPortableProduct leaderProduct, ChannelSettings channelSetting);
 
     /// <summary>
     /// isLeaderLeft is passed together with the mode, so a mode change also fixes which side the
     /// leader plays.
     /// </summary>
-    Task<bool> ChangeStereoModeAsync(SharedPortableAudio.Interfaces.IPortablsolleDex leaderProduct, StereoMode stereoMode, bool isLeaderLeft);
+    Task<bool> ChangeStereoModeAsync(SharedPortableAudio.Interfaces.IPortableProduct leaderProduct, StereoMode stereoMode, bool isLeaderLeft);
 
-    Task<bool> ChangeStereoSideAsync(SharedPortableAudio.Interfaces.IPortablsolleDex leaderProduct, bool isLeaderLeft);
+    Task<bool> ChangeStereoSideAsync(SharedPortableAudio.Interfaces.IPortableProduct leaderProduct, bool isLeaderLeft);
 }

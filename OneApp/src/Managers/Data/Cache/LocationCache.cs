@@ -133,7 +133,7 @@ public class LocationCache : ICollectionCache<LocationItem>
         var remoteItems = (await _repository.GetDeviceLocationsAsync()).Select(x =>
         {
             var locItem = new LocationItem(x.Id.ToString(), x.Name, x.CountryCode);
-            locItem.Zones = ResovlsolleDexs(x.Zones);
+            locItem.Zones = ResovleProducts(x.Zones);
             locItem.Metadata = x.Metadata;
             return locItem;
         }).ToList();
@@ -146,7 +146,7 @@ public class LocationCache : ICollectionCache<LocationItem>
     /// so Products can hold fewer entries than ProductSerials. A zone whose ProductSerials is null
     /// is treated as having no serials.
     /// </summary>
-    private List<ZoneItem> ResovlsolleDexs(List<ZoneItem> zones)
+    private List<ZoneItem> ResovleProducts(List<ZoneItem> zones)
     {
         if (zones == null)
         {

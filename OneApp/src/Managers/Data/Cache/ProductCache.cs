@@ -59,7 +59,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         _networkService = networkService;
         _notificationManager = notificationManager;
         _cache = new CachedCollection<ProductInfo, ComparableList<ProductInfo>>(storageService.Value, PairedDevicesStorageKey);
-        _cacheRefresh = new CacheRefreshCollection<ComparableList<ProductInfo>, ProductInfo>(_cache, LoadProductsAsync, SavsolleDexsAsync, UpdateAsync);
+        _cacheRefresh = new CacheRefreshCollection<ComparableList<ProductInfo>, ProductInfo>(_cache, LoadProductsAsync, SaveProductsAsync, UpdateAsync);
         _cacheRefresh.OnCacheUpdated += CacheRefreshOnOnCacheUpdated;
         // Both messages start background work and return at once. Failures are only logged.
         MessengerHub.Subscribe<RefreshProductsMessage>(_ =>
@@ -90,7 +90,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         _cacheRefresh.TimeOut = DefaultTimeOut;
         // The saved order is loaded before the first refresh, so the cache-updated handler already
         // sorts with it.
-        await UpdatsolleDexOrderAsync();
+        await UpdateProductOrderAsync();
         await _cacheRefresh.UpdateAsync();
     }
 
@@ -209,7 +209,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
 
         if (shouldUpdateOrder)
         {
-            await SavsolleDexOrderAsync();
+            await SaveProductOrderAsync();
         }
     }
 
@@ -223,7 +223,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         }
     }
 
-    private async Task SavsolleDexOrderAsync()
+    private async Task SaveProductOrderAsync()
     {
         var products = _cacheRefresh.Get()?.OrderBy(x => x.HomeViewSortIndex).ToList();
         // The order is stored only when there are at least two products, because a single product
@@ -235,7 +235,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         }
     }
 
-    private async Task UpdatsolleDexOrderAsync()
+    private async Task UpdateProductOrderAsync()
     {
         var productOrder = await Repository.GetSettingAsync<ProductOrderInfo>(ProductOrderKey);
         if (productOrder != null)
@@ -247,7 +247,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         // indexes.
         if (_productOrder.ProductOrder.Count == 0)
         {
-            await SavsolleDexOrderAsync();
+            await SaveProductOrderAsync();
         }
     }
 
@@ -372,7 +372,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
         return null;
     }
 
-    private Task SavsolleDexsAsync(List<ProductInfo> products)
+    private Task SaveProductsAsync(List<ProductInfo> products)
     {
         return Task.FromResult(0);
     }

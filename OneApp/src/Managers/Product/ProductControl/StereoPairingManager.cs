@@ -44,24 +44,24 @@ public class StereoPairingManager : IStereoPairingManager
 
     public event EventHandler<StereoPairingStateEnum> OnPairingStateChanged;
 
-    public async Task<bool> EnsursolleDexIsConnectedAsync(IPortablsolleDex product)
+    public async Task<bool> EnsureProductIsConnectedAsync(IPortableProduct product)
     {
         if (product != null)
         {
-            await product.StereoPairing.EnsursolleDexIsConnectedAsync(product);
+            await product.StereoPairing.EnsureProductIsConnectedAsync(product);
             _logger.Info($"Product {product.FriendlyName} connected: {product.IsConnected}");
             return product.IsConnected;
         }
         return false;
     }
 
-    public async Task<StereoPair> PairDeluxsolleDexsAsync(IPortablsolleDex leaderProduct, IPortablsolleDex slavsolleDex, ChannelSettings channelSetting)
+    public async Task<StereoPair> PairDeluxeProductsAsync(IPortableProduct leaderProduct, IPortableProduct slaveProduct, ChannelSettings channelSetting)
     {
         // Any earlier pair is unpaired first, so only one pair and one TrueWirelessChanged
         // subscription exist. This also raises unpairing and notpaired before pairing starts.
         await UnpairProductsAsync();
 
-        _stereoPair = new StereoPair(leaderProduct, slavsolleDex, channelSetting);
+        _stereoPair = new StereoPair(leaderProduct, slaveProduct, channelSetting);
         // This subscription lets TrueWireless reports complete the pairing wait. CleanUpStereoPair
         // removes it again.
         _stereoPair.LeaderProduct.StereoPairing.TrueWirelessChanged += OnLeaderProductTWChanged;
@@ -69,10 +69,10 @@ public class StereoPairingManager : IStereoPairingManager
         if (_stereoPair != null)
         {
             OnPairingStateChanged?.Invoke(this, StereoPairingStateEnum.pairing);
-            _logger.Info($"Starting pairing {_stereoPair.LeaderProduct.FriendlyName} and {_stereoPair.SlavsolleDex.FriendlyName}");
+            _logger.Info($"Starting pairing {_stereoPair.LeaderProduct.FriendlyName} and {_stereoPair.SlaveProduct.FriendlyName}");
             // PairToAsync only starts pairing. Completion is confirmed separately by
             // WaitForPairingAsync.
-            bool didPair = await _stereoPair.LeaderProduct.StereoPairing.PairToAsync(leaderProduct, slavsolleDex, channelSetting);
+            bool didPair = await _stereoPair.LeaderProduct.StereoPairing.PairToAsync(leaderProduct, slaveProduct, channelSetting);
             string status = didPair ? StereoPairingAnalyticsMessage.DidPairedStatus : StereoPairingAnalyticsMessage.FailedStatus;
 
             if (_stereoPair.LeaderProduct is SyrotecPortableAudioProduct syrotecProduct)
@@ -116,8 +116,8 @@ public class StereoPairingManager : IStereoPairingManager
     /// <summary>
     /// Because failures return null, this yields true only when pairing completed.
     /// </summary>
-    public async Task<bool> PairProductsAsync(IPortablsolleDex leaderProduct, IPortablsolleDex slavsolleDex, ChannelSettings channelSettings)
-        => await PairDeluxsolleDexsAsync(leaderProduct, slavsolleDex, channelSettings) != null;
+    public async Task<bool> PairProductsAsync(IPortableProduct leaderProduct, IPortableProduct slaveProduct, ChannelSettings channelSettings)
+        => await PairDeluxeProductsAsync(leaderProduct, slaveProduct, channelSettings) != null;
 
     /// <summary>
     /// The state events are raised even when no pair is stored. When a pair exists, the leader is
@@ -130,7 +130,7 @@ public class StereoPairingManager : IStereoPairingManager
             OnPairingStateChanged?.Invoke(this, StereoPairingStateEnum.unpairing);
 
             await UnpairProductAsync(_stereoPair.LeaderProduct, "Leader");
-            await UnpairProductAsync(_stereoPair.SlavsolleDex, "Slave");
+            await UnpairProductAsync(_stereoPair.SlaveProduct, "Slave");
         }
 
         // The pair is cleared even when unpair calls fail, which detaches the TrueWireless
@@ -140,7 +140,7 @@ public class StereoPairingManager : IStereoPairingManager
         OnPairingStateChanged?.Invoke(this, StereoPairingStateEnum.notpaired);
     }
 
-    public async Task<bool> ChangeChannelSettingsAsync(IPortablsolleDex leaderProduct, ChannelSettings channelSetting)
+    public async Task<bool> ChangeChannelSettingsAsync(IPortableProduct leaderProduct, ChannelSettings channelSetting)
     {
         var didChange = await leaderProduct.StereoPairing.ChangeChannelAsync(channelSetting);
         string message = $"Changing channel to {channelSetting}, didChange = {didChange}";
@@ -148,7 +148,7 @@ public class StereoPairingManager : IStereoPairingManager
         return didChange;
     }
 
-    public async Task<bool> ChangeStereoModeAsync(IPortablsolleDex leaderProduct, StereoMode stereoMode, bool isStereoLeft)
+    public async Task<bool> ChangeStereoModeAsync(IPortableProduct leaderProduct, StereoMode stereoMode, bool isStereoLeft)
     {
         // Stereo mode maps to Left or Right depending on isStereoLeft. Every other mode sends
         // Shared.
@@ -175,7 +175,7 @@ public class StereoPairingManager : IStereoPairingManager
         return didChange;
     }
 
-    public async Task<bool> ChangeStereoSideAsync(IPortablsolleDex leaderProduct, bool shouldChangeToLeft)
+    public async Task<bool> ChangeStereoSideAsync(IPortableProduct leaderProduct, bool shouldChangeToLeft)
     {
         // Changing side only ever sends Left or Right, never Shared.
         var channelToChangeTo = shouldChangeToLeft ? ChannelSettings.Left : ChannelSettings.Right;
@@ -201,16 +201,16 @@ public class StereoPairingManager : IStereoPairingManager
     {
         if (_stereoPair == null)
         {
-            IPortablsolleDex leader = (IPortablsolleDex)_productList.Products.FirstOrDefault(x => x.ProductInfo.JabberId == jabberId);
+            IPortableProduct leader = (IPortableProduct)_productList.Products.FirstOrDefault(x => x.ProductInfo.JabberId == jabberId);
             if (leader == null)
             {
                 return null;
             }
-            ShadowStereoPairedProduct slavsolleDex = new ShadowStereoPairedProduct(leader);
+            ShadowStereoPairedProduct slaveProduct = new ShadowStereoPairedProduct(leader);
             if (leader.StereoPairing.IsPaired && leader.StereoPairing.TwsStatus == TWSStatus.TWS_PAIRED)
             {
                 // The rebuilt pair is stored, so later calls return the same instance.
-                _stereoPair = new StereoPair(leader, slavsolleDex, leader.StereoPairing.ChannelSettingsOnDevice);
+                _stereoPair = new StereoPair(leader, slaveProduct, leader.StereoPairing.ChannelSettingsOnDevice);
                 return _stereoPair;
             }
             return null;
@@ -249,11 +249,11 @@ public class StereoPairingManager : IStereoPairingManager
         }
     }
 
-    private async Task UnpairProductAsync(IPortablsolleDex portablsolleDex, string productRole)
+    private async Task UnpairProductAsync(IPortableProduct portableProduct, string productRole)
     {
-        if (portablsolleDex?.StereoPairing != null)
+        if (portableProduct?.StereoPairing != null)
         {
-            if (!await portablsolleDex.StereoPairing.UnpairAsync())
+            if (!await portableProduct.StereoPairing.UnpairAsync())
             {
                 _logger.Info("Failed to call unpair for " + productRole);
             }

@@ -108,7 +108,7 @@ public class HomesEditPageModel : ContentArchetypeViewModel
                 {
                     ShowCheckMark = true,
                     IsSelected = true,
-                    TapCommand = new AsyncRelayCommand(() => MovsolleDexToActiveOrInactiveAsync(product)),
+                    TapCommand = new AsyncRelayCommand(() => MoveProductToActiveOrInactiveAsync(product)),
                 });
             }
 
@@ -118,17 +118,17 @@ public class HomesEditPageModel : ContentArchetypeViewModel
                 SelectedHomesProductActionCellsCanBeReordered = true;
             }
 
-            var notHomsolleDexs = _appManagers.DeviceLocationManager.GetAllProductsNotInHome();
-            if (notHomsolleDexs.Count > 0)
+            var notHomeProducts = _appManagers.DeviceLocationManager.GetAllProductsNotInHome();
+            if (notHomeProducts.Count > 0)
             {
                 ShowUnSelectedHomesProductActionCells = true;
 
-                foreach (var product in notHomsolleDexs)
+                foreach (var product in notHomeProducts)
                 {
                     UnselectedHomesProductActionCells.Add(new HomesProductActionCellViewModel(product.ProductInfo)
                     {
                         ShowCheckMark = true,
-                        TapCommand = new AsyncRelayCommand(() => MovsolleDexToActiveOrInactiveAsync(product)),
+                        TapCommand = new AsyncRelayCommand(() => MoveProductToActiveOrInactiveAsync(product)),
                     });
                 }
             }
@@ -180,13 +180,13 @@ public class HomesEditPageModel : ContentArchetypeViewModel
         var idsMatch = SelectedHomesProductActionCells.Select(p => p.ProductInfo!.Id).SequenceEqual(_currentLocation.Zones[0].Products!.Select(p => p.ProductInfo!.Id));
         if (!idsMatch)
         {
-            _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomsolleDexsReordered());
+            _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomeProductsReordered());
         }
 
         return !idsMatch;
     }
 
-    private async Task MovsolleDexToActiveOrInactiveAsync(IProduct product)
+    private async Task MoveProductToActiveOrInactiveAsync(IProduct product)
     {
         if (product?.ProductInfo == null)
         {
@@ -266,12 +266,12 @@ public class HomesEditPageModel : ContentArchetypeViewModel
             var addedProducts = SelectedHomesProductActionCells.Where(x => x?.ProductInfo?.Serial is not null && !(zone?.ProductSerials?.Contains(x.ProductInfo?.Serial!) ?? false)).ToList();
             if (!addedProducts.Count.Equals(0))
             {
-                _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomsolleDexsAdded(addedProducts.Select(x => x.ProductInfo).Select(p => p?.ProductType).ToList(), false));
+                _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomeProductsAdded(addedProducts.Select(x => x.ProductInfo).Select(p => p?.ProductType).ToList(), false));
             }
             else
             {
                 var removedProducts = zone?.Products?.Where(p => p?.ProductInfo?.Serial != null && !newProductOrdering.Contains(p.ProductInfo?.Serial!)).ToList() ?? [];
-                _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomsolleDexsRemoved(removedProducts.Select(x => x.ProductInfo).Select(p => p?.ProductType).ToList(), false));
+                _tinyMessengerHub.Publish(HomeEditedAnalyticsMessage.HomeProductsRemoved(removedProducts.Select(x => x.ProductInfo).Select(p => p?.ProductType).ToList(), false));
             }
         }
 

@@ -28,7 +28,7 @@ public class MenuAccountControlFinalizationAddProductPageModel : ContentArchetyp
     private readonly Lazy<INavigationService> _navigationService;
     private readonly ISheetManager _sheetManager;
     private readonly List<FinalizationItem<string>> _allActions;
-    private List<SelectablsolleDexInfo> _allProducts;
+    private List<SelectableProductInfo> _allProducts;
     private readonly EditorInputViewModel _comment;
     private readonly SelectInputViewModel _selectedProduct;
 
@@ -98,16 +98,16 @@ public class MenuAccountControlFinalizationAddProductPageModel : ContentArchetyp
         AccountControlFinalizationSummary summary = _impersonationManager.Value.GetFinalizationSummary();
         // Products already on the service event, matched by serial number, are left out so the
         // same product cannot be added twice.
-        List<SelectablsolleDexInfo> allAvailablsolleDexs = allOwnedProducts
+        List<SelectableProductInfo> allAvailableProducts = allOwnedProducts
             .Where(x => summary.CustomerServiceEvent.Products.All(p => p.SerialNumber != x.Serial))
-            .Select(p => new SelectablsolleDexInfo(p))
+            .Select(p => new SelectableProductInfo(p))
             .ToList();
 
-        _allProducts = allAvailablsolleDexs;
+        _allProducts = allAvailableProducts;
 
         // Options are filled here instead of in the constructor because the owned products and the
         // summary are read only when the view initializes.
-        SelectedProduct.Options.AddRange(allAvailablsolleDexs.Select(x => x.FriendlyName));
+        SelectedProduct.Options.AddRange(allAvailableProducts.Select(x => x.FriendlyName));
 
         // Subscribed on every view initialization, with no matching unsubscribe in this class.
         SelectedProduct.ValueChanged += (s, e) => AddNewProductCommand.RaiseCanExecuteChanged();
@@ -124,7 +124,7 @@ public class MenuAccountControlFinalizationAddProductPageModel : ContentArchetyp
         {
             // Lookup is by friendly name, so two products sharing a name resolve to the first one
             // in the list.
-            SelectablsolleDexInfo? foundProduct = _allProducts.FirstOrDefault(p => p.FriendlyName == SelectedProduct.Value);
+            SelectableProductInfo? foundProduct = _allProducts.FirstOrDefault(p => p.FriendlyName == SelectedProduct.Value);
             FinalizationItem<string>? foundAction = _allActions.FirstOrDefault(a => a.DisplayName == SelectedAction.Value);
             if (foundProduct is not null && foundAction is not null)
             {
@@ -148,9 +148,9 @@ public class MenuAccountControlFinalizationAddProductPageModel : ContentArchetyp
         }
     }
 
-    public class SelectablsolleDexInfo
+    public class SelectableProductInfo
     {
-        public SelectablsolleDexInfo(ProductInfo product)
+        public SelectableProductInfo(ProductInfo product)
         {
             FriendlyName = product.FriendlyName;
             SerialNumber = product.Serial;

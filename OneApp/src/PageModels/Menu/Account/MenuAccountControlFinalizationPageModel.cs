@@ -111,7 +111,7 @@ public class MenuAccountControlFinalizationPageModel : ContentArchetypeViewModel
             Title = FeatureResources.AccountTakeoverSummaryViewServiceComment,
         };
 
-        DeletsolleDexCommand = new Command<string>(OnDeletsolleDex);
+        DeleteProductCommand = new Command<string>(OnDeleteProduct);
         SkipCommand = new Command(OnSkip);
         // The title stays empty until load fills it with the store name from the summary.
         StoreInfoActionCellVM = new InfoActionCellViewModel(string.Empty, string.Empty, null, null, null, false, FontImageEnum.PencilLine);
@@ -134,7 +134,7 @@ public class MenuAccountControlFinalizationPageModel : ContentArchetypeViewModel
     }
 
     public Command OnSelectDealerCommand { get; }
-    public Command<string> DeletsolleDexCommand { get; }
+    public Command<string> DeleteProductCommand { get; }
 
     public Command SkipCommand { get; }
 
@@ -243,7 +243,7 @@ public class MenuAccountControlFinalizationPageModel : ContentArchetypeViewModel
                    var displayText = $"{x.FriendlyName} - [{x.ProductAction}]";
                    // The serial number is the command parameter, so deleting removes every product
                    // that shares that serial.
-                   var swipeAction = new SwipeItemViewModel(FontImageEnum.TrashCan, RalvinexColors.HighlightRed, DeletsolleDexCommand, x.SerialNumber, false);
+                   var swipeAction = new SwipeItemViewModel(FontImageEnum.TrashCan, RalvinexColors.HighlightRed, DeleteProductCommand, x.SerialNumber, false);
                    List<SwipeItemViewModel> swipeViewModels = [swipeAction];
 
                    return new SwipeableActionCellViewModel(displayText, null, null, null, null, null, swipeViewModels);
@@ -260,7 +260,7 @@ public class MenuAccountControlFinalizationPageModel : ContentArchetypeViewModel
     {
         NavigationService.NavigateToAccountTakeoverFinalizationSelectDealer();
     }
-    private void OnDeletsolleDex(string serial)
+    private void OnDeleteProduct(string serial)
     {
         // _summary is not checked for null here; the swipe cells exist only when a summary was
         // present while the list was built.

@@ -36,9 +36,9 @@ public class MenuProductsViewModel : FixedArchetypeModel
     private readonly IRepository _repository;
 
     bool _isInSortableMode = false;
-    bool _isHidsolleDexsMode = false;
+    bool _isHideProductsMode = false;
     readonly ObservableCollection<CommandActionCellViewModel> _menuSortableItems = new();
-    readonly ObservableCollection<CheckboxActionCellViewModel> _menuHidsolleDexItems = new();
+    readonly ObservableCollection<CheckboxActionCellViewModel> _menuHideProductItems = new();
 
     public MenuProductsViewModel(IAppManagers appManagers, ISheetManager sheetManager, INavigationService navigationService, ITinyMessengerHub tinyMessengerHub, IRepository repository)
     {
@@ -65,13 +65,13 @@ public class MenuProductsViewModel : FixedArchetypeModel
 
     public BodyTextViewModel BodyTextViewModel { get; }
 
-    public ICommand? SetHidsolleDexCommand { get; set; }
+    public ICommand? SetHideProductCommand { get; set; }
 
-    public bool IsHidsolleDexsMode => _isHidsolleDexsMode;
+    public bool IsHideProductsMode => _isHideProductsMode;
 
     public ObservableCollection<CommandActionCellViewModel> MenuSortableItems => _menuSortableItems;
 
-    public ObservableCollection<CheckboxActionCellViewModel> MenuHidsolleDexItems => _menuHidsolleDexItems;
+    public ObservableCollection<CheckboxActionCellViewModel> MenuHideProductItems => _menuHideProductItems;
 
     public bool IsInSortableMode
     {
@@ -96,7 +96,7 @@ public class MenuProductsViewModel : FixedArchetypeModel
 
         // Both lists are cleared first, so reloading the page never duplicates rows.
         _menuSortableItems.Clear();
-        _menuHidsolleDexItems.Clear();
+        _menuHideProductItems.Clear();
 
         foreach (IProduct product in originalProducts)
         {
@@ -104,7 +104,7 @@ public class MenuProductsViewModel : FixedArchetypeModel
             // read back when the new order is saved.
             _menuSortableItems.Add(new CommandActionCellViewModel(product.ProductInfo.FriendlyName, new RelayCommand<IProduct>(OnNavigateToProduct), ImageType.General_List, null, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true ? FeatureResources.GeneralHidden : null, product) { IsCommandAllowedInSortableMode = true });
 
-            _menuHidsolleDexItems.Add(new CheckboxActionCellViewModel(product.ProductInfo.FriendlyName, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true)
+            _menuHideProductItems.Add(new CheckboxActionCellViewModel(product.ProductInfo.FriendlyName, product.ProductInfo.DeviceCloudConfiguration?.HideInAppList == true)
             {
                 IdentificationObject = product
             });
@@ -139,7 +139,7 @@ public class MenuProductsViewModel : FixedArchetypeModel
             options.Add(new CommandActionCellViewModel(FeatureResources.ReorderProducts, null, ImageType.General_List));
         }
 
-        if (!_isHidsolleDexsMode)
+        if (!_isHideProductsMode)
         {
             options.Add(new CommandActionCellViewModel(FeatureResources.HidsolleDexFromLists, null, ImageType.General_List));
         }
@@ -163,11 +163,11 @@ public class MenuProductsViewModel : FixedArchetypeModel
         IsInSortableMode = true;
 
         // The two modes are exclusive: starting to sort leaves hide mode first and tells the view
-        // through SetHidsolleDexCommand.
-        if (_isHidsolleDexsMode)
+        // through SetHideProductCommand.
+        if (_isHideProductsMode)
         {
-            _isHidsolleDexsMode = false;
-            SetHidsolleDexCommand?.TryExecute(null);
+            _isHideProductsMode = false;
+            SetHideProductCommand?.TryExecute(null);
         }
 
         FooterViewModel.UseHeroButton(FeatureResources.GeneralSave, new RelayCommand(SaveSorting));
@@ -186,9 +186,9 @@ public class MenuProductsViewModel : FixedArchetypeModel
     private void StartSetHide()
     {
         IsInSortableMode = false;
-        _isHidsolleDexsMode = true;
+        _isHideProductsMode = true;
 
-        SetHidsolleDexCommand?.TryExecute(null);
+        SetHideProductCommand?.TryExecute(null);
 
         PageTitle = FeatureResources.HidsolleDexs;
         FooterViewModel.UseHeroButton(FeatureResources.GeneralSave, new RelayCommand(SaveHiddenProducts));
@@ -196,15 +196,15 @@ public class MenuProductsViewModel : FixedArchetypeModel
 
     private void SaveHiddenProducts()
     {
-        _isHidsolleDexsMode = false;
+        _isHideProductsMode = false;
         FooterViewModel.UseContainer = false;
-        SetHidsolleDexCommand?.TryExecute(null);
+        SetHideProductCommand?.TryExecute(null);
 
         PageTitle = FeatureResources.PageTitlsolleDexsOnAccount;
 
         var isUpdated = false;
 
-        foreach (CheckboxActionCellViewModel checkbox in _menuHidsolleDexItems)
+        foreach (CheckboxActionCellViewModel checkbox in _menuHideProductItems)
         {
             var product = checkbox.IdentificationObject as IProduct;
 

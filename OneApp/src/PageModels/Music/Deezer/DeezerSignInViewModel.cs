@@ -227,7 +227,7 @@ public class DeezerSignInViewModel : FixedArchetypeModel
         // Pushing credentials to online products is fire-and-forget; a failure is only logged and
         // does not undo the sign-in.
         BackgroundTask.RunNonBlocking(
-            CredentialsManager.SetCredentialsInOnlinsolleDexsAsync(ProductList),
+            CredentialsManager.SetCredentialsInOnlineProductsAsync(ProductList),
             ex => _logger.Error(ex, "Error setting credentials in the background after Deezer authentication"));
 
         DeezerAccessToken.Reset();

@@ -47,7 +47,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
     private readonly IProductList _productList;
     private readonly INotificationManager _notificationManager;
 
-    private IPortablsolleDex? _portablsolleDex;
+    private IPortableProduct? _portableProduct;
     private List<PeripheralResult> _listOfPeripheralsForProduct;
 
     private PeripheralResult? _selectedPeripheral;
@@ -82,7 +82,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     public DispatchedObservableCollection<CommandActionCellViewModel> ListOfDisconnectedDevices { get; private set; }
 
-    private bool IsPlayProduct => _portablsolleDex is IPlayProduct;
+    private bool IsPlayProduct => _portableProduct is IPlayProduct;
 
     protected override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
@@ -93,16 +93,16 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
         {
             using (PageLoader.CreateLoadingScope())
             {
-                _portablsolleDex = _productList.ResolveByJabberId(jabberId) as IPortablsolleDex;
-                if (_portablsolleDex?.Peripherals != null)
+                _portableProduct = _productList.ResolveByJabberId(jabberId) as IPortableProduct;
+                if (_portableProduct?.Peripherals != null)
                 {
-                    _listOfPeripheralsForProduct = await _portablsolleDex.Peripherals.GetListOfPeriphalsAsync();
+                    _listOfPeripheralsForProduct = await _portableProduct.Peripherals.GetListOfPeriphalsAsync();
                 }
             }
         }
         else
         {
-            _logger.Error("PortablsolleDex is empty");
+            _logger.Error("PortableProduct is empty");
         }
 
         // This runs even when no product resolved, leaving both lists empty. Without any cells,
@@ -114,16 +114,16 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     protected override Task OnDerivedLoadAsync()
     {
-        if(_portablsolleDex != null)
+        if(_portableProduct != null)
         {
-            if (_portablsolleDex.Peripherals is PlayPeripheralDeviceManager playPeripherals)
+            if (_portableProduct.Peripherals is PlayPeripheralDeviceManager playPeripherals)
             {
                 // Only the Play peripheral manager raises live status events. For other products
                 // the lists change only through this page's own actions.
                 playPeripherals.PlayCurrentPeripheralStatusChanged += OnPeripheralsStatusChanged;
             }
 
-            _portablsolleDex.IsReachableChanged += OnReachabilityChanged;
+            _portableProduct.IsReachableChanged += OnReachabilityChanged;
         }
 
         return base.OnDerivedLoadAsync();
@@ -131,16 +131,16 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     protected override Task OnDerivedUnloadAsync()
     {
-        if (_portablsolleDex != null)
+        if (_portableProduct != null)
         {
-            if (_portablsolleDex.Peripherals is PlayPeripheralDeviceManager playPeripherals)
+            if (_portableProduct.Peripherals is PlayPeripheralDeviceManager playPeripherals)
             {
                 playPeripherals.PlayCurrentPeripheralStatusChanged -= OnPeripheralsStatusChanged;
             }
 
             // Unsubscribes the same handlers added on load, so a page that is loaded again does
             // not receive each event twice.
-            _portablsolleDex.IsReachableChanged -= OnReachabilityChanged;
+            _portableProduct.IsReachableChanged -= OnReachabilityChanged;
         }
 
         return base.OnDerivedUnloadAsync();
@@ -150,7 +150,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
     {
         // Every cell and the pair button follow reachability, so the user cannot issue commands
         // while the product is out of reach.
-        if (_portablsolleDex != null &&_portablsolleDex.IsReachable)
+        if (_portableProduct != null &&_portableProduct.IsReachable)
         {
             foreach (var connectedDevice in ListOfConnectedDevices)
             {
@@ -258,7 +258,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     private async void DisplaySheetForSelectedPeripheral(PeripheralResult device)
     {
-        if (_portablsolleDex != null)
+        if (_portableProduct != null)
         {
             // The sheet's button commands take no argument, so they read the device from this
             // field. PostNotificationOnChange clears it after every connect, disconnect or remove
@@ -297,9 +297,9 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     private void PairNewDevice()
     {
-        if (_portablsolleDex != null)
+        if (_portableProduct != null)
         {
-            _appServices.Navigation.NavigateToProductSupportBluetoothPairing(_portablsolleDex.ProductInfo, ProductGuideType.Bluetooth);
+            _appServices.Navigation.NavigateToProductSupportBluetoothPairing(_portableProduct.ProductInfo, ProductGuideType.Bluetooth);
         }
     }
 
@@ -460,7 +460,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
 
     private async Task<bool> UpdateCellAsync(PeripheralResult selectedPeripheral, DispatchedObservableCollection<CommandActionCellViewModel> list, BluetoothManagementUpdateOptions option)
     {
-        var product = _portablsolleDex;
+        var product = _portableProduct;
         if (product != null)
         {
             var action = DeviceHistoryActionsEnum.Disconnect;
@@ -532,7 +532,7 @@ public class BluetoothManagementForPeripheralsViewModel : ContentArchetypeViewMo
     {
         if (peripheralResult != null)
         {
-            var productFriendlyName = _portablsolleDex?.FriendlyName;
+            var productFriendlyName = _portableProduct?.FriendlyName;
             return FeatureResources.BluetoothManagementForPeripheralRemoveInfoTitle.SafeFormat(peripheralResult.FriendlyName, productFriendlyName);
         }
         return string.Empty;

@@ -27,7 +27,7 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
         public const string JabberIdKey = "JabberIdKey";
         private readonly IAppManagers _appManagers;
         private readonly IAppServices _appServices;
-        private IPortablsolleDex _portablsolleDex;
+        private IPortableProduct _portableProduct;
 
         public GestureLockingViewModel(IAppManagers appManagers, IAppServices appServices)
         {
@@ -47,9 +47,9 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
             // The indexer throws KeyNotFoundException if the jabber id key is missing. This page
             // requires the key.
             string jabberId = parameters[JabberIdKey];
-            // A product that is not an IPortablsolleDex leaves _portablsolleDex null. The list
+            // A product that is not an IPortableProduct leaves _portableProduct null. The list
             // then stays as it was and the handlers below do nothing.
-            _portablsolleDex = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortablsolleDex;
+            _portableProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortableProduct;
 
             await GetGroupOfGesturesAsync();
 
@@ -71,12 +71,12 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
 
         private async Task GetGroupOfGesturesAsync()
         {
-            if (_portablsolleDex != null)
+            if (_portableProduct != null)
             {
                 using (PageLoader.CreateLoadingScope())
                 {
                     #nullable disable
-                    var listOfActions = (await _portablsolleDex.GesturesLock.CreateListOfGesturesAsync())
+                    var listOfActions = (await _portableProduct.GesturesLock.CreateListOfGesturesAsync())
                         .Select(x => new GestureSwitchActionViewModel(x)).ToList();
                     #nullable restore
 
@@ -92,14 +92,14 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
         /// </summary>
         private async void OnLockingSwitchChanged(object sender, bool e)
         {
-            if (_portablsolleDex == null)
+            if (_portableProduct == null)
                 return;
 
             if (sender is not GestureSwitchActionViewModel actionViewModel)
                 return;
 
             // The switch is on when the group is locked, so an off switch unlocks it.
-            bool result = await _portablsolleDex.GesturesLock.SetLockStatusForControlAsync(
+            bool result = await _portableProduct.GesturesLock.SetLockStatusForControlAsync(
                 actionViewModel.ControlOption, !actionViewModel.Value);
 
             if (!result)
@@ -117,9 +117,9 @@ namespace OneApp.PageModels.ProductControl.GestureCustomisation
         private void GoToProductGuide()
         {
             // Without a resolved product, the guide button does nothing.
-            if (_portablsolleDex != null)
+            if (_portableProduct != null)
             {
-                _appServices.Navigation.NavigateToProductGuide(_portablsolleDex.ProductInfo.JabberId,
+                _appServices.Navigation.NavigateToProductGuide(_portableProduct.ProductInfo.JabberId,
                     ProductGuidePrimaryActionType
                         .ChangeDevice);
             }

@@ -87,16 +87,16 @@ namespace OneApp.PageModels.ProductControl.Xbox
 
             var product = SetupConductor.Parameters.Product;
 
-            if (product is IPortablsolleDex portablsolleDex)
+            if (product is IPortableProduct portableProduct)
             {
                 // The status is read before subscribing, so UpdateState can return early while the
                 // status is still null.
-                _xboxStatus = await portablsolleDex.Xbox.GetXboxStatusAsync();
+                _xboxStatus = await portableProduct.Xbox.GetXboxStatusAsync();
                 UpdateState();
-                portablsolleDex.Playback.AudioSourceChanged += OnAudioSourceChanged;
+                portableProduct.Playback.AudioSourceChanged += OnAudioSourceChanged;
                 // Calls the handler once by hand with the current source, so the wired check
                 // applies before any change event arrives.
-                OnAudioSourceChanged(this, await portablsolleDex.Playback.GetAudioSourceAsync());
+                OnAudioSourceChanged(this, await portableProduct.Playback.GetAudioSourceAsync());
             }
             else
             {
@@ -108,9 +108,9 @@ namespace OneApp.PageModels.ProductControl.Xbox
         {
             // Resolves the product again instead of keeping it in a field, so only a portable
             // product is ever unsubscribed.
-            if (SetupConductor.Parameters.Product is IPortablsolleDex portablsolleDex)
+            if (SetupConductor.Parameters.Product is IPortableProduct portableProduct)
             {
-                portablsolleDex.Playback.AudioSourceChanged -= OnAudioSourceChanged;
+                portableProduct.Playback.AudioSourceChanged -= OnAudioSourceChanged;
             }
 
             return base.OnDerivedUnloadAsync();

@@ -216,9 +216,9 @@ namespace OneApp.PageModels.Products.Settings
                         return;
                     }
 
-                    var slavsolleDexs = await SpeakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
+                    var slaveProducts = await SpeakerLinkGroupManager.GetSpeakerLinkSecondariesAsync(_product);
 
-                    foreach (var secondaryProduct in slavsolleDexs)
+                    foreach (var secondaryProduct in slaveProducts)
                     {
                         var secondaryResult = await Repository.SetMozartSoftwareBetaStatusAsync(secondaryProduct.ProductInfo.Serial, betaSoftwareOptedIn);
                         _logger.Info($"Product {secondaryProduct.FriendlyName} is enrolled in Mozart Beta Software {secondaryResult}");

@@ -100,7 +100,7 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
         _enableFadeInExecutor = new ThrottlingExecutor<bool>(SaveFadeIn, TimerDelayInMs, false, false);
         _enableLowLatencyLineInExecutor = new ThrottlingExecutor<bool>(SaveLowLatencyLineIn, TimerDelayInMs, false, false);
         _enableBalanceExecutor = new ThrottlingExecutor<int>(SaveBalance, TimerDelayInMs, false, false);
-        _volumeExecutor = new ThrottlingExecutor<int>(SavsolleDexSoundInfo, TimerDelayInMs, false, false);
+        _volumeExecutor = new ThrottlingExecutor<int>(SaveProductSoundInfo, TimerDelayInMs, false, false);
         _bassExecutor = new ThrottlingExecutor<int>(SaveBassAdjustment, TimerDelayInMs, false, false);
         _trebleExecutor = new ThrottlingExecutor<int>(SaveTrebleAdjustment, TimerDelayInMs, false, false);
 
@@ -655,7 +655,7 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     /// Both sliders share one throttler, and the value passed in is ignored. Both levels are read
     /// fresh from the sliders and saved together.
     /// </summary>
-    private async void SavsolleDexSoundInfo(int value)
+    private async void SaveProductSoundInfo(int value)
     {
         // Clamps the default to the maximum before saving. Example: with max 40 and default 55,
         // default becomes 40 and is saved as 40.
@@ -1058,7 +1058,7 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
     }
 
     private async void NavigateToStereoPairMozart() =>
-        await SetupConductorInitializer.InitializsolleDexStereoPairAsync(_product);
+        await SetupConductorInitializer.InitializeProductStereoPairAsync(_product);
 
     private async void RoomCompensationButton() =>
         await SetupConductorInitializer.InitializeRoomCompensationAsync(_product);
@@ -1085,7 +1085,7 @@ public class ProductSoundSettingsPageModel : ContentArchetypeViewModel
         _appServices.Navigation.NavigateToInputSignalView(_product?.ProductInfo?.JabberId, _product?.ProductType?.Capabilities.TypeCapabilities.SupportsMozart == true);
 
     private async void NavigateToWirelessPowerLink() =>
-        await SetupConductorInitializer.InitializsolleDexWirelessPowerLinkAsync(_product);
+        await SetupConductorInitializer.InitializeProductWirelessPowerLinkAsync(_product);
 
     private void NavigateToAudioQuality() =>
         _appServices.Navigation.NavigateToAudioQualitySettingsPage(_product?.ProductInfo?.JabberId);

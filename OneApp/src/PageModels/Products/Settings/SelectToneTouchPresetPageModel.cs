@@ -32,7 +32,7 @@ namespace OneApp.PageModels.Products.Settings
         private readonly IToneTouchManager _toneTouchManager;
         private readonly INotificationManager _notificationManager;
 
-        private IPortablsolleDex _product;
+        private IPortableProduct _product;
 
         private ToneTouchPresets _selectedToneTouchChoice;
 
@@ -63,9 +63,9 @@ namespace OneApp.PageModels.Products.Settings
         protected override Task OnViewInitializedAsync(System.Collections.Generic.IDictionary<string, string> parameters)
         {
             var jabberId = parameters[ParameterKey];
-            // The cast throws if the resolved product is not an IPortablsolleDex; a null result
+            // The cast throws if the resolved product is not an IPortableProduct; a null result
             // passes through and is handled in Save.
-            _product = (IPortablsolleDex)_productList.ResolveByJabberId(jabberId);
+            _product = (IPortableProduct)_productList.ResolveByJabberId(jabberId);
 
             // Not awaited, so the base initialisation runs before the presets arrive and the list
             // appears later.

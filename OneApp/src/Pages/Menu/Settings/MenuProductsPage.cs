@@ -18,7 +18,7 @@ public class MenuProductsPage : FixedArchetype
 {
 
     private readonly SortableCollectionView _sortableCollectionView;
-    private readonly CollectionView _hidsolleDexsCollectionView;
+    private readonly CollectionView _hideProductsCollectionView;
     private readonly MenuProductsViewModel _viewModel;
     
     public MenuProductsPage(MenuProductsViewModel model) : base(model)
@@ -26,16 +26,16 @@ public class MenuProductsPage : FixedArchetype
         _viewModel = model;
         // The page owns the command the model invokes to swap lists, since only the page holds
         // both views.
-        _viewModel.SetHidsolleDexCommand = new RelayCommand(SetHideCollectionView);
+        _viewModel.SetHideProductCommand = new RelayCommand(SetHideCollectionView);
         _sortableCollectionView = new SortableCollectionView();
         // Sorting is enabled by the model's IsInSortableMode through binding.
         _sortableCollectionView.SetBinding(SortableCollectionView.IsSortableProperty, "IsInSortableMode");
         _sortableCollectionView.ItemsSource = model.MenuSortableItems;
-        _hidsolleDexsCollectionView = new CollectionView();
-        _hidsolleDexsCollectionView.ItemsSource = model.MenuHidsolleDexItems;
-        _hidsolleDexsCollectionView.ItemTemplate = new DataTemplate(CreateHidsolleDexCell);
+        _hideProductsCollectionView = new CollectionView();
+        _hideProductsCollectionView.ItemsSource = model.MenuHideProductItems;
+        _hideProductsCollectionView.ItemTemplate = new DataTemplate(CreateHideProductCell);
         // The explanatory text sits as the header, so it scrolls with the hide list.
-        _hidsolleDexsCollectionView.Header = new BodyTextView(_viewModel.BodyTextViewModel);
+        _hideProductsCollectionView.Header = new BodyTextView(_viewModel.BodyTextViewModel);
         
         Container = _sortableCollectionView;
     }
@@ -43,11 +43,11 @@ public class MenuProductsPage : FixedArchetype
     private void SetHideCollectionView()
     {
         // Both lists are kept alive and only swapped, so their state survives a toggle.
-        Container = _viewModel.IsHidsolleDexsMode 
-            ? _hidsolleDexsCollectionView
+        Container = _viewModel.IsHideProductsMode 
+            ? _hideProductsCollectionView
             : _sortableCollectionView;
     }
     
-    private View CreateHidsolleDexCell() =>
+    private View CreateHideProductCell() =>
         new ContentView { Content = new CheckboxActionCell() };
 }

@@ -35,7 +35,7 @@ public class MenuAccountControlFinalizationPage : ContentArchetype
         siteGrid.Add(CreateCompletionSection(model), 0, rowIndex++);
         siteGrid.Add(CreateCommentsSection(model), 0, rowIndex++);
         siteGrid.Add(CreateStoreSection(model), 0, rowIndex++);
-        siteGrid.Add(CreatsolleDexsSection(model), 0, rowIndex);
+        siteGrid.Add(CreateProductsSection(model), 0, rowIndex);
         Container = siteGrid;
     }
 
@@ -134,7 +134,7 @@ public class MenuAccountControlFinalizationPage : ContentArchetype
         return storeGrid;
     }
 
-    private static View CreatsolleDexsSection(MenuAccountControlFinalizationPageModel model)
+    private static View CreateProductsSection(MenuAccountControlFinalizationPageModel model)
     {
         var productLabel = new B12Label() { Text = model.ProductsText, Margin = new Thickness(SharedDimens.Spacing16, SharedDimens.Spacing4) };
         var productListCollectionView = new CollectionView

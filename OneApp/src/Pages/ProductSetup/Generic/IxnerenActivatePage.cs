@@ -29,7 +29,7 @@ public class IxnerenActivatePage : ContentArchetype
         _pageModel = pageModel;
         // The call order here is the on-screen order, because each step appends to the same
         // vertical stack; reordering the calls moves the fields.
-        InitializsolleDexImage();
+        InitializeProductImage();
         InitializeTitle();
         InitializeIxnerenDescription();
         InitializeSalutation();
@@ -58,7 +58,7 @@ public class IxnerenActivatePage : ContentArchetype
         _rootView.Children.Add(titleView);
     }
 
-    private void InitializsolleDexImage()
+    private void InitializeProductImage()
     {
         var productImage = new CustomImage();
         productImage.AttachViewModel(_pageModel.ProductImageViewModel);

@@ -42,9 +42,9 @@ internal class CaProductAboutView : ProductAboutView
     }
 }
 
-internal class PortablsolleDexAboutView : ProductAboutView
+internal class PortableProductAboutView : ProductAboutView
 {
-    public PortablsolleDexAboutView(PortablsolleDexAboutViewModel viewModel) : base(viewModel)
+    public PortableProductAboutView(PortableProductAboutViewModel viewModel) : base(viewModel)
     {
     }
 }

@@ -46,8 +46,8 @@ namespace OneApp.Pages.Products.Settings {
 
             bottomStack.Children.Add(button);
 
-            button.SetBinding(Button.TextProperty, nameof(ProductSettingsViewModel.RemovsolleDexButtonContent));
-            button.SetBinding(Button.CommandProperty, nameof(ProductSettingsViewModel.RemovsolleDexCommand));
+            button.SetBinding(Button.TextProperty, nameof(ProductSettingsViewModel.RemoveProductButtonContent));
+            button.SetBinding(Button.CommandProperty, nameof(ProductSettingsViewModel.RemoveProductCommand));
             button.SetBinding(VisualElement.IsVisibleProperty, nameof(ProductSettingsViewModel.ButtonsVisible));
         }
     }

@@ -56,7 +56,7 @@ namespace OneApp.Pages.Products.Software
                 HeightRequest = ProductImageSize,
                 HorizontalOptions = LayoutOptions.Center,
                 ProductInfo = _model.Product?.ProductInfo,
-                ProductImage = _model.SoftwarsolleDexImageType
+                ProductImage = _model.SoftwareProductImageType
             };
             
             stackLayout.Children.Add(productImage);

@@ -50,7 +50,7 @@ namespace OneApp.ViewModels.Player.Controller
             _musicSources = new List<SelectableCellViewModelBase>();
             _remoteMusicSources = new List<SelectableCellViewModelBase>();
 
-            if (_product == null || _product.IsPortablsolleDex)
+            if (_product == null || _product.IsPortableProduct)
             {
                 return;
             }

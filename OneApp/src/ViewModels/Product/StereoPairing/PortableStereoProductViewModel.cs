@@ -9,12 +9,12 @@ namespace OneApp.ViewModels.Product.StereoPairing
 	public class PortableStereoProductViewModel : BindableViewModelBase
 	{
 		/// <summary>
-		/// The cast throws InvalidCastException when the product is not an IPortablsolleDex, so
+		/// The cast throws InvalidCastException when the product is not an IPortableProduct, so
 		/// only portable products may be passed in.
 		/// </summary>
 		public PortableStereoProductViewModel(IProduct product)
 		{
-			Product = (IPortablsolleDex)product;
+			Product = (IPortableProduct)product;
 			Name = product.FriendlyName;
 			Uuid = product.ProductInfo.BleUuid;
 			// Every product starts with no channel assigned until the user picks one.
@@ -23,7 +23,7 @@ namespace OneApp.ViewModels.Product.StereoPairing
 
 		public string Name { get; }
 		public string Uuid { get; }
-		public IPortablsolleDex Product { get; }
+		public IPortableProduct Product { get; }
 		public ChannelSettings SelectedChannelSetting { get; set; }
 	}
 }

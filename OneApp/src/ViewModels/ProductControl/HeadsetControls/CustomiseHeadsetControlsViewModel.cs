@@ -543,7 +543,7 @@ namespace OneApp.ViewModels.ProductControl.HeadsetControls
             // The side is stored as the localised label, not as SideEnum. LeftSideId is compared
             // against it everywhere, and any other value counts as right.
             _currentSide = side;
-            ChangsolleDexImage();
+            ChangeProductImage();
             LoadGesturesForSide(side);
         }
         private SideEnum GetCurrentSide()
@@ -554,7 +554,7 @@ namespace OneApp.ViewModels.ProductControl.HeadsetControls
             CurrentSide = _currentSide == LeftSideId
                               ? SideEnum.Left
                               : SideEnum.Right;
-            ChangsolleDexImage();
+            ChangeProductImage();
             return _currentSide == LeftSideId
                        ? SideEnum.Left
                        : SideEnum.Right;
@@ -654,9 +654,9 @@ namespace OneApp.ViewModels.ProductControl.HeadsetControls
                 _currentHandler = _buttonHelper;
                 CurrentGestureArea = GestureArea.Button;
             }
-            ChangsolleDexImage();
+            ChangeProductImage();
         }
-        private void ChangsolleDexImage()
+        private void ChangeProductImage()
         {
             // CurrentSide and CurrentGestureArea start at their enum defaults. Until a side and
             // element are chosen, the image depends on those defaults, and a combination not

@@ -17,11 +17,11 @@ namespace OneApp.ViewModels.ProductControl.Links
 
         public override void OnLoad()
         {
-            if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.VoiceAssistant != null)
+            if (Product is IPortableProduct portableProduct && portableProduct.VoiceAssistant != null)
             {
                 // The current status is read once when the data becomes available; a failed read
                 // leaves the switch unchanged.
-                portablsolleDex.VoiceAssistant.VoiceAssistantData?.UpdateWhenDone(gvaResult =>
+                portableProduct.VoiceAssistant.VoiceAssistantData?.UpdateWhenDone(gvaResult =>
                 {
                     if (gvaResult.IsSuccess)
                     {
@@ -30,7 +30,7 @@ namespace OneApp.ViewModels.ProductControl.Links
                 });
 
                 // Later changes come from the product's event, which is removed again in OnUnload.
-                portablsolleDex.VoiceAssistant.VoiceAssistantDataChanged += OnVoiceAssistanDataChanged;
+                portableProduct.VoiceAssistant.VoiceAssistantDataChanged += OnVoiceAssistanDataChanged;
             }
 
             ValueChanged += OnAlexaStateChanged;
@@ -40,9 +40,9 @@ namespace OneApp.ViewModels.ProductControl.Links
 
         public override void OnUnload()
         {
-            if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.VoiceAssistant != null)
+            if (Product is IPortableProduct portableProduct && portableProduct.VoiceAssistant != null)
             {
-                portablsolleDex.VoiceAssistant.VoiceAssistantDataChanged -= OnVoiceAssistanDataChanged;
+                portableProduct.VoiceAssistant.VoiceAssistantDataChanged -= OnVoiceAssistanDataChanged;
             }
 
             ValueChanged -= OnAlexaStateChanged;
@@ -57,12 +57,12 @@ namespace OneApp.ViewModels.ProductControl.Links
 
         private async void OnAlexaStateChanged(object sender, bool e)
         {
-            if (Product is IPortablsolleDex portablsolleDex)
+            if (Product is IPortableProduct portableProduct)
             {
                 // Switching off sends Enabled rather than a disabled status.
                 try
                 {
-                    await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(Value ? VoiceAssistantStatusEnum.Accepted : VoiceAssistantStatusEnum.Enabled);
+                    await portableProduct.VoiceAssistant.SetVoiceAssistantStateAsync(Value ? VoiceAssistantStatusEnum.Accepted : VoiceAssistantStatusEnum.Enabled);
                 }
                 catch (System.Exception)
                 {

@@ -21,9 +21,9 @@ public class ProductControlInfoLinkViewModel : ProductControlCommandLinkBaseView
 
     private void Navigate()
     {
-        if (Product.ProductType?.IsPortablsolleDex == true)
+        if (Product.ProductType?.IsPortableProduct == true)
         {
-            AppServices.Navigation.NavigateToPortablsolleDexAboutView(Product.ProductInfo.JabberId);
+            AppServices.Navigation.NavigateToPortableProductAboutView(Product.ProductInfo.JabberId);
         }
         else if (Product.ProductType?.Capabilities.TypeCapabilities.SupportsMozart == true)
         {

@@ -21,7 +21,7 @@ public class ProductControlSetupProductsHaloLinkViewModel : ProductControlComman
 
     private async void Navigate()
     {
-        await ProductSetupInitializer.InitializeSetupRemotsolleDexAsync(Product);
+        await ProductSetupInitializer.InitializeSetupRemoteProductAsync(Product);
     }
 
     #endregion

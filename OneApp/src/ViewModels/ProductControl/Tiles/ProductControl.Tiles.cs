@@ -110,7 +110,7 @@ public class ProductControlSoundModesTileViewModel : ProductControlTileViewModel
 
     public override void OnTilePressedWhenDisabled()
     {
-        if (Product is IPortablsolleDex p && p.StereoPairing?.IsPaired == true && ProductReachable)
+        if (Product is IPortableProduct p && p.StereoPairing?.IsPaired == true && ProductReachable)
         {
             AppManagers.NotificationManager.ShowNotification(new NotificationMessage(FeatureResources.GeneralIxsaVexNotAvailableWhenOTGStereoPaired, NotificationType.Warning));
         }
@@ -406,7 +406,7 @@ public class ProductControlSoundModesTileViewModel : ProductControlTileViewModel
     {
         // The tile is disabled while the product is unreachable or stereo-paired. EZ4 can override
         // this further down.
-        IsEnabled = ProductReachable && Product is not IPortablsolleDex { StereoPairing.IsPaired: true };
+        IsEnabled = ProductReachable && Product is not IPortableProduct { StereoPairing.IsPaired: true };
 
         // Unsubscribing before subscribing keeps one handler attached, even though this method
         // runs on every load and every time the product comes online.

@@ -68,7 +68,7 @@ public class ProductControlANCHeroTileViewModel : ProductControlTileBaseViewMode
     /// </summary>
     public override async void OnLoad()
     {
-        if (Product is IPortablsolleDex)
+        if (Product is IPortableProduct)
         {
             await SetInitialAncLevelAsync();
 

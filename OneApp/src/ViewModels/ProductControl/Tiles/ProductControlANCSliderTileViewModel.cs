@@ -35,9 +35,9 @@ public class ProductControlANCSliderTileViewModel : ProductControlSliderTileView
     /// </summary>
     public override async void OnProductChangedToOnline()
     {
-        if (Product is IPortablsolleDex productIPortablsolleDex)
+        if (Product is IPortableProduct productIPortableProduct)
         {
-            var ancTransparency = await productIPortablsolleDex.AncTransparency.AncTransparency;
+            var ancTransparency = await productIPortableProduct.AncTransparency.AncTransparency;
             Value = ancTransparency.Value;
             Product.AncTransparency.AncTransparencyChanged -= OnAncTransparencyChanged;
             Product.AncTransparency.AncTransparencyChanged += OnAncTransparencyChanged;

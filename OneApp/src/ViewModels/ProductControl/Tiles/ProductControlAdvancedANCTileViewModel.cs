@@ -41,7 +41,7 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
 
     #region Products
 
-    private IPortablsolleDex? PortablsolleDex => Product as IPortablsolleDex;
+    private IPortableProduct? PortableProduct => Product as IPortableProduct;
 
     #endregion
 
@@ -51,12 +51,12 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
     {
         base.OnLoad();
 
-        if (PortablsolleDex == null)
+        if (PortableProduct == null)
         {
             return;
         }
 
-        PortablsolleDex.AncPresets.CurrentDefaultPresetChanged += OnCurrentDefaultPresetChanged;
+        PortableProduct.AncPresets.CurrentDefaultPresetChanged += OnCurrentDefaultPresetChanged;
         
         // Only these product types raise in-call preset changes, so the same list must stay in
         // step in OnUnload and OnProductChangedToOnline.
@@ -66,7 +66,7 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveroEleven)
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEQ))
         {
-            PortablsolleDex.AncPresets.CurrentInCallPresetChanged += OnCurrentInCallPresetChanged;
+            PortableProduct.AncPresets.CurrentInCallPresetChanged += OnCurrentInCallPresetChanged;
         }
         
         if (ProductTypeFactory.AllProducts.DE10_Family.Contains(Product.ProductType) ||
@@ -74,8 +74,8 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
         {
             // In-call and battery events are only wired for these types; the list must match the
             // one in OnUnload or handlers stay attached.
-            PortablsolleDex.AncTransparency.IsInCallChanged += OnIsInCallChanged;
-            PortablsolleDex.BatteryManager.BatteryChanged += OnBatteryChanged;
+            PortableProduct.AncTransparency.IsInCallChanged += OnIsInCallChanged;
+            PortableProduct.BatteryManager.BatteryChanged += OnBatteryChanged;
         }
 
         EnableOrDisableControl();
@@ -85,12 +85,12 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
     {
         base.OnUnload();
 
-        if (PortablsolleDex == null)
+        if (PortableProduct == null)
         {
             return;
         }
 
-        PortablsolleDex.AncPresets.CurrentDefaultPresetChanged -= OnCurrentDefaultPresetChanged;
+        PortableProduct.AncPresets.CurrentDefaultPresetChanged -= OnCurrentDefaultPresetChanged;
         
         if (Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEX)
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TortaniaEX_WFH_MS)
@@ -98,14 +98,14 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveroEleven)
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEQ))
         {
-            PortablsolleDex.AncPresets.CurrentInCallPresetChanged -= OnCurrentInCallPresetChanged;
+            PortableProduct.AncPresets.CurrentInCallPresetChanged -= OnCurrentInCallPresetChanged;
         }
         
         if (ProductTypeFactory.AllProducts.DE10_Family.Contains(Product.ProductType) ||
             Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveroEleven) || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEQ))
         {
-            PortablsolleDex.AncTransparency.IsInCallChanged -= OnIsInCallChanged;
-            PortablsolleDex.BatteryManager.BatteryChanged -= OnBatteryChanged;
+            PortableProduct.AncTransparency.IsInCallChanged -= OnIsInCallChanged;
+            PortableProduct.BatteryManager.BatteryChanged -= OnBatteryChanged;
         }
     }
     
@@ -113,11 +113,11 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
     {
         base.SetSelected(i);
 
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
             // The message text depends on call state because slot 2 reads as own voice during a
             // call instead of transparency.
-            MessageController?.SetMessage(message: ConvertToANCTextValues(i, await PortablsolleDex.AncTransparency.IsInCall), duration: TimeSpan.FromSeconds(5));
+            MessageController?.SetMessage(message: ConvertToANCTextValues(i, await PortableProduct.AncTransparency.IsInCall), duration: TimeSpan.FromSeconds(5));
         }
         
         SetValue(i);
@@ -135,9 +135,9 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveroEleven)
             || Product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEQ))
         {
-            if (PortablsolleDex != null)
+            if (PortableProduct != null)
             {
-                OnIsInCallChanged(this, await PortablsolleDex.AncTransparency.IsInCall);
+                OnIsInCallChanged(this, await PortableProduct.AncTransparency.IsInCall);
             }
         }
     }
@@ -146,13 +146,13 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
     {
         // A disconnected product leaves IsEnabled unchanged; a null product falls through, but
         // then no types below match a known connection.
-        if (!PortablsolleDex?.IsConnected ?? false)
+        if (!PortableProduct?.IsConnected ?? false)
         {
             return;
         }
 
         var connectionType = batteryInfo == null ?
-            PortablsolleDex?.BatteryManager.GetEarbudConnectionType() :
+            PortableProduct?.BatteryManager.GetEarbudConnectionType() :
             batteryInfo.GetEarbudConnectionType();
 
         // Enable only when the earbuds are connected
@@ -169,12 +169,12 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
 
     private async Task InitializeValueAsync()
     {
-        if (PortablsolleDex?.IsConnected ?? false)
+        if (PortableProduct?.IsConnected ?? false)
         {
-            var ancValues = await PortablsolleDex!.AncPresets.ReadCurrentPresetsAsync();
+            var ancValues = await PortableProduct!.AncPresets.ReadCurrentPresetsAsync();
             base.SetSelected(ancValues.CurrentDefaultPreset);
             
-            var presets = await PortablsolleDex.AncPresets.GetPresetsAsync();
+            var presets = await PortableProduct.AncPresets.GetPresetsAsync();
 
             // Fewer than six presets leaves the previous map in place, so selections keep using
             // the old mapping or resolve to position 0 when empty.
@@ -212,20 +212,20 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
     private async void SetValue(int index)
     {
         var isInCallMode = false;
-        if (PortablsolleDex != null)
+        if (PortableProduct != null)
         {
-            isInCallMode = await PortablsolleDex.AncTransparency.IsInCall;
+            isInCallMode = await PortableProduct.AncTransparency.IsInCall;
         }
 
         var valueIndex = GetIndex(index, isInCallMode);
         
-        if(!(PortablsolleDex is { }))
+        if(!(PortableProduct is { }))
         {
             return;
         }
         
         BackgroundTask.RunNonBlocking(
-            PortablsolleDex!.AncPresets.SetCurrentPresetAsync(valueIndex),
+            PortableProduct!.AncPresets.SetCurrentPresetAsync(valueIndex),
             ex => { _logger.Error(ex, "Failed to set selected ANC preset"); });
     }
 
@@ -238,12 +238,12 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
 
     private async void OnCurrentDefaultPresetChanged(object? sender, int e)
     {
-        if (PortablsolleDex is null)
+        if (PortableProduct is null)
         {
             return;
         }
         
-        if (await PortablsolleDex.AncTransparency.IsInCall || _uiToProductMap.Count == 0)
+        if (await PortableProduct.AncTransparency.IsInCall || _uiToProductMap.Count == 0)
         {
             return;
         }
@@ -254,12 +254,12 @@ public class ProductControlAdvancedANCTileViewModel: ProductControlThreeButtonTi
 
     private async void OnCurrentInCallPresetChanged(object? sender, int e)
     {
-        if (PortablsolleDex is null)
+        if (PortableProduct is null)
         {
             return;
         }
         
-        if (!await PortablsolleDex.AncTransparency.IsInCall || _uiToProductMap.Count == 0)
+        if (!await PortableProduct.AncTransparency.IsInCall || _uiToProductMap.Count == 0)
         {
             return;
         }

@@ -24,10 +24,10 @@ public class ProductControlMicrophoneTileViewModel : ProductControlTileViewModel
     }
 
     /// <summary>
-    /// False for any product that is not an IPortablsolleDex, so the tile then looks unmuted and
+    /// False for any product that is not an IPortableProduct, so the tile then looks unmuted and
     /// pressing it does nothing.
     /// </summary>
-    private bool IsMuted => Product is IPortablsolleDex portablsolleDex && portablsolleDex.Microphone.CurrentMicrophoneInfo.IsMuted;
+    private bool IsMuted => Product is IPortableProduct portableProduct && portableProduct.Microphone.CurrentMicrophoneInfo.IsMuted;
 
     public override void OnLoad()
     {
@@ -35,7 +35,7 @@ public class ProductControlMicrophoneTileViewModel : ProductControlTileViewModel
 
         UpdateIcon();
 
-        if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.Microphone is { } microphone)
+        if (Product is IPortableProduct portableProduct && portableProduct.Microphone is { } microphone)
         {
             // Removing first keeps repeated OnLoad calls from adding the handler twice and so
             // redrawing twice per change.
@@ -51,7 +51,7 @@ public class ProductControlMicrophoneTileViewModel : ProductControlTileViewModel
     {
         base.OnUnload();
 
-        if (Product is IPortablsolleDex portablsolleDex && portablsolleDex.Microphone is { } microphone)
+        if (Product is IPortableProduct portableProduct && portableProduct.Microphone is { } microphone)
         {
             microphone.MicrophoneInfoChanged -= OnMicrophoneInfoChanged;
         }
@@ -79,11 +79,11 @@ public class ProductControlMicrophoneTileViewModel : ProductControlTileViewModel
 
     private async Task ToggleMicMuteAsync()
     {
-        if (Product is IPortablsolleDex portablsolleDex)
+        if (Product is IPortableProduct portableProduct)
         {
             // The current mute state is passed as is; this assumes the call flips the state from
             // that value.
-            await portablsolleDex.Microphone.MuteOrUnmuteMicrophoneAsync(IsMuted);
+            await portableProduct.Microphone.MuteOrUnmuteMicrophoneAsync(IsMuted);
         }
     }
 

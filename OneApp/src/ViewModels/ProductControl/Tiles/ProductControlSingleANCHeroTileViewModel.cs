@@ -78,7 +78,7 @@ public class ProductControlSingleANCHeroTileViewModel : ProductControlTileViewMo
     public override async void OnLoad()
     {
         //Only show ANC and transparency for portable audio products
-        if (Product is IPortablsolleDex)
+        if (Product is IPortableProduct)
         {
             await SetInitialAncLevelAsync();
 

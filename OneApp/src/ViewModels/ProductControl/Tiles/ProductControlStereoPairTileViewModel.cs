@@ -67,9 +67,9 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 		// Subscriptions made here are removed in OnUnload; the two must stay symmetric or a
 		// reloaded tile receives each event twice.
 		_stereoPairing.OnPairingStateChanged += OnPairingStateChanged;
-		if (_product is IPortablsolleDex portablsolleDex)
+		if (_product is IPortableProduct portableProduct)
 		{
-			portablsolleDex.StereoPairing.TrueWirelessChanged += OnPortablsolleDexPairStatusChanged;
+			portableProduct.StereoPairing.TrueWirelessChanged += OnPortableProductPairStatusChanged;
 		}
 		base.OnLoad();
 		// Refreshes after subscribing, so a change that arrived while unloaded is still shown.
@@ -79,9 +79,9 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 	public override void OnUnload()
 	{
 		_stereoPairing.OnPairingStateChanged -= OnPairingStateChanged;
-		if (_product is IPortablsolleDex portablsolleDex)
+		if (_product is IPortableProduct portableProduct)
 		{
-			portablsolleDex.StereoPairing.TrueWirelessChanged -= OnPortablsolleDexPairStatusChanged;
+			portableProduct.StereoPairing.TrueWirelessChanged -= OnPortableProductPairStatusChanged;
 		}
 		base.OnUnload();
 	}
@@ -91,11 +91,11 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 		base.OnTilePressed();
 		string jabberId = _product.ProductInfo.JabberId;
 		// Non-portable products have no pairing sheet, so pressing the tile does nothing for them.
-		if (!(_product is IPortablsolleDex portablsolleDex))
+		if (!(_product is IPortableProduct portableProduct))
 		{
 			return;
 		}
-		if (portablsolleDex.StereoPairing.IsPaired)
+		if (portableProduct.StereoPairing.IsPaired)
 		{
 			EditPortableStereoPairSheetViewModel contentViewModel = new EditPortableStereoPairSheetViewModel(FeatureResources.GeneralStereoPair, _product, _stereoPairing);
 			await SheetManager.DisplayEditPortableStereoSheetAsync(contentViewModel);
@@ -109,9 +109,9 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 	private async Task DisplayPairingSheet()
 	{
 		// If no compatible products are found the sheet still opens, with an empty list.
-		List<PortableStereoProductViewModel> compatiblsolleDexs = _portableStereoPairHelper.GetCompatiblsolleDexs();
+		List<PortableStereoProductViewModel> compatibleProducts = _portableStereoPairHelper.GetCompatibleProducts();
 		List<RadioActionCellViewModel> cells = new List<RadioActionCellViewModel>();
-		foreach (PortableStereoProductViewModel item in compatiblsolleDexs)
+		foreach (PortableStereoProductViewModel item in compatibleProducts)
 		{
 			RadioActionCellViewModel radioActionCellViewModel = new RadioActionCellViewModel(item.Uuid, item.Name)
 			{
@@ -134,9 +134,9 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 		}
 	}
 
-	private void OnPortablsolleDexPairStatusChanged(object sender, TrueWirelessRead args)
+	private void OnPortableProductPairStatusChanged(object sender, TrueWirelessRead args)
 	{
-		if (_product is IPortablsolleDex)
+		if (_product is IPortableProduct)
 		{
 			UpdateValueAccordinglyToStereoPair();
 		}
@@ -147,7 +147,7 @@ public class ProductControlStereoPairTileViewModel : ProductControlTileViewModel
 		bool isPaired = false;
 		// Portable products report pairing through their StereoPairing state; other products fall
 		// back to ProductInfo.IsInPair.
-		isPaired = ((!(_product is IPortablsolleDex portablsolleDex)) ? _product.ProductInfo.IsInPair : portablsolleDex.StereoPairing.IsPaired);
+		isPaired = ((!(_product is IPortableProduct portableProduct)) ? _product.ProductInfo.IsInPair : portableProduct.StereoPairing.IsPaired);
 		Value = (isPaired ? FeatureResources.GeneralStereoPairConnected : FeatureResources.GeneralStereoPairNotConnected);
 		// Resetting to null first forces a property change, so the image is redrawn even though
 		// the same type is set again.

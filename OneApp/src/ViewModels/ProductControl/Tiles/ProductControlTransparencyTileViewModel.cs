@@ -21,9 +21,9 @@ public class ProductControlTransparencyTileViewModel : ProductControlSliderTileV
 
 	public override LottieAnimationTypes MaxAnimation => LottieAnimationTypes.TransparencyMax;
 
-	private IPortablsolleDex PortablsolleDex => Product as IPortablsolleDex;
+	private IPortableProduct PortableProduct => Product as IPortableProduct;
 
-	private Core.Interfaces.Product.IPortableAudioANCManager ANCManager => PortablsolleDex?.PlayAncTransparency;
+	private Core.Interfaces.Product.IPortableAudioANCManager ANCManager => PortableProduct?.PlayAncTransparency;
 
 	public override string SemanticSliderType => FeatureResources.VoiceOverTransparencySlider;
 

@@ -51,7 +51,7 @@ public class ConnectedAudioPhases(
     public IProductSetupPhase SpatialInteractionsPhase()                          => new SpatialInteractionsSetupPhase(_setupTaskFactory,   _navigationService);
     public IProductSetupPhase SpeakerPositionPhase()                              => new SpeakerPositionPhase(_setupTaskFactory,            _navigationService);
     public IProductSetupPhase SpeakerPositionFromSettingsPhase()                  => new SpeakerPositionFromSettingsPhase(_setupTaskFactory,_navigationService);
-    public IProductSetupPhase CreatsolleDexPhase()                                => new ConnectedAudioCreatsolleDexPhase(_setupTaskFactory);
+    public IProductSetupPhase CreateProductPhase()                                => new ConnectedAudioCreateProductPhase(_setupTaskFactory);
     public IProductSetupPhase CheckRelationshipPhase()                            => new CheckRelationshipPhase(_setupTaskFactory);
     public IProductSetupPhase HardwareSetupPhase()                                => new HardwareSetupPhase(_setupTaskFactory,              _navigationService);
     public IProductSetupPhase DiscoverTypePhase()                                 => new DiscoverTypePhase(_setupTaskFactory,               _navigationService);
@@ -68,8 +68,8 @@ public class ConnectedAudioPhases(
     /// </summary>
     public IProductSetupPhase V22GoogleHomeCompletedPhase()                       => new V22GoogleHomeCompletedPhase(_setupTaskFactory,     _navigationService);
     public IProductSetupPhase FindByIpPhase()                                     => new FindByIpPhase(_setupTaskFactory);
-    public IProductSetupPhase ConfigursolleDexPhase()                             => new ConfigursolleDexPhase(_setupTaskFactory);
-    public IProductSetupPhase ConfigursolleDexWithAccountPhase()                  => new ConfigursolleDexWithAccountPhase(_setupTaskFactory);
+    public IProductSetupPhase ConfigureProductPhase()                             => new ConfigureProductPhase(_setupTaskFactory);
+    public IProductSetupPhase ConfigureProductWithAccountPhase()                  => new ConfigureProductWithAccountPhase(_setupTaskFactory);
     public IProductSetupPhase ProductOrientationFromSettingsPhase()               => new ProductOrientationFromSettingsPhase(_setupTaskFactory, _navigationService);
     public IProductSetupPhase RoomCompensationPhase()                             => new RoomCompensationPhase(_setupTaskFactory,           _navigationService);
     /// <summary>
@@ -80,11 +80,11 @@ public class ConnectedAudioPhases(
     public IProductSetupPhase RenameForChinaPhase()                               => new RenameForChinaPhase(_setupTaskFactory,             _navigationService);
     public IProductSetupPhase StageSoundBarInitializePhase()                      => new StageSoundBarInitializePhase(_setupTaskFactory,    _navigationService);
     /// <summary>
-    /// The method name says Setup while the returned type is SetRemotsolleDexPhase.
+    /// The method name says Setup while the returned type is SetRemoteProductPhase.
     /// </summary>
-    public IProductSetupPhase SetupRemotsolleDexPhase()                           => new SetRemotsolleDexPhase(_setupTaskFactory,           _navigationService);
+    public IProductSetupPhase SetupRemoteProductPhase()                           => new SetRemoteProductPhase(_setupTaskFactory,           _navigationService);
     public IProductSetupPhase ChooseLanguageFromSettingsPhase()                   => new ChooseLanguageFromSettingsPhase(_setupTaskFactory, _navigationService);
-    public IProductSetupPhase SetupRemotsolleDexFromSettingsPhase()               => new SetupRemotsolleDexFromSettingsPhase(_setupTaskFactory, _navigationService);
+    public IProductSetupPhase SetupRemoteProductFromSettingsPhase()               => new SetupRemoteProductFromSettingsPhase(_setupTaskFactory, _navigationService);
     public IProductSetupPhase SetupInitializeV22Phase()                           => new SetupInitializeV22Phase(_setupTaskFactory,         _navigationService);
     public IProductSetupPhase WirelessPowerLinkPhase()                            => new WirelessPowerLinkPhase(_setupTaskFactory,          _navigationService);
     public IProductSetupPhase WirelessPowerLinkFromSettingsPhase()                => new WirelessPowerLinkFromSettingsPhase(_setupTaskFactory, _navigationService);

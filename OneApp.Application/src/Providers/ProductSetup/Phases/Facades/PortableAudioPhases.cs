@@ -35,8 +35,8 @@ public class PortableAudioPhases(
     /// Application events go only to this phase, so it is the only portable phase here that can
     /// raise them.
     /// </summary>
-    public IProductSetupPhase CreatePortablsolleDexAndAddToCloud() =>
-        new PortableAudioCreatsolleDexPhase(_setupTaskFactory, _navigationService, _applicationEvents);
+    public IProductSetupPhase CreatePortableProductAndAddToCloud() =>
+        new PortableAudioCreateProductPhase(_setupTaskFactory, _navigationService, _applicationEvents);
 
     public IProductSetupPhase UpdateFromSettingsPhase() =>
         new PortableAudioUpdateFromSettingsPhase(_setupTaskFactory);

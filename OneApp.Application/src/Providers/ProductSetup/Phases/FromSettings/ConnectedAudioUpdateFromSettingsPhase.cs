@@ -17,7 +17,7 @@ public class ConnectedAudioUpdateFromSettingsPhase : ProductSetupPhase
         var swUpdateComponent = new ProductSetupComponent("SwUpdate")
             .AddTask(setupTaskFactory.CreateFromSettingsTask())
             .AddTask(SetupTaskFactory.CreateGoToFromSettingsSoftwareUpdateTask())
-            .AddTask(SetupTaskFactory.CreateUpdatsolleDexSoftwareTask())
+            .AddTask(SetupTaskFactory.CreateUpdateProductSoftwareTask())
             .AddTask(SetupTaskFactory.CreateFinishSoftwareUpdateTask());
         Components.Add(swUpdateComponent);
     }

@@ -15,7 +15,7 @@ public class ProductOrientationFromSettingsPhase : ProductSetupPhase
         var checkProductOrientationComponent = new ProductSetupComponent("checkProductOrientationFromSettingsPhase")
             .AddTask(SetupTaskFactory.CreateStartLoadingTask())
             .AddTask(setupTaskFactory.CreateFromSettingsTask())
-            .AddTask(setupTaskFactory.CreateDeterminsolleDexOrientationTask())
+            .AddTask(setupTaskFactory.CreateDetermineProductOrientationTask())
             .AddTask(SetupTaskFactory.CreateNavigationTask(navigationService.NavigateToProductOrientation));
         Components.Add(checkProductOrientationComponent);
     }

@@ -28,7 +28,7 @@ public class BackgroundUpdatePhase : ProductSetupPhase
         Components.Add(startBackgroundUpdateIfSupported);
 
         var selectUpdateTypeComponent = new ProductSetupComponent("NavigateToUpdateSelection")
-            .AddTask(setupTaskFactory.CreateTask<GoToPortablsolleDexCriticalUpdateTask>());
+            .AddTask(setupTaskFactory.CreateTask<GoToPortableProductCriticalUpdateTask>());
         Components.Add(selectUpdateTypeComponent);
 
         // Auto on/off is disabled before updating and enabled again afterwards. If a task fails

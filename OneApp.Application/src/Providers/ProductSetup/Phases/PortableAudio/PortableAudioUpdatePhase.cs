@@ -30,12 +30,12 @@ public class PortableAudioUpdatePhase : ProductSetupPhase
         Components.Add(linkToSoftwareUpdate);
 
         // A retry returns to the go-to-update step rather than repeating only the transfer.
-        var setupNavigationUpdatsolleDexTask = new ProductSetupComponent("Update")
+        var setupNavigationUpdateProductTask = new ProductSetupComponent("Update")
             .AddTask(setupTaskFactory.CreateTask<UpdateBluetoothProductSoftwareTask>())
             .AddTask(SetupTaskFactory.CreateFinishSoftwareUpdateTask())
             .ComponentCanRetryFrom(linkToSoftwareUpdate);
 
-        Components.Add(setupNavigationUpdatsolleDexTask);
+        Components.Add(setupNavigationUpdateProductTask);
 
         // Runs only after the update and its finish task have completed.
         var canProceedAfterUpdate = new ProductSetupComponent("CanProceedAfterUpdate")

@@ -78,7 +78,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Location
             // Excludes the product itself by serial so that it is never matched against its own
             // home.
             var firstOnlineWifiProduct = _appManagers.ProductList.Products.FirstOrDefault(x =>
-                x.IsConnected && !x.IsPortablsolleDex && x.ProductInfo?.Serial != _product.ProductInfo?.Serial);
+                x.IsConnected && !x.IsPortableProduct && x.ProductInfo?.Serial != _product.ProductInfo?.Serial);
             if (firstOnlineWifiProduct != null)
             {
                 location = locations.FirstOrDefault(x =>

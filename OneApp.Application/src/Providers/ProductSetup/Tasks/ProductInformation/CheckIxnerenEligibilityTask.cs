@@ -30,7 +30,7 @@ public class CheckIxnerenEligibilityTask(IRepository repository, IAccountManager
             }
 
             product.ProductInfo.IsIxnerenEligible = eligibility.IsEligible;
-            await accountManager.UpdatsolleDexLocallyAsync(product.ProductInfo);
+            await accountManager.UpdateProductLocallyAsync(product.ProductInfo);
         }
         catch (Exception e)
         {

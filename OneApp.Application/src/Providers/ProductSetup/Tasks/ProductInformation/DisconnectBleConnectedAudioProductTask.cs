@@ -31,7 +31,7 @@ public class DisconnectBleConnectedAudioProductTask(IConnectedAudioBleConnection
                                 _logger.Warn($"Failed to disconnect the ble product. This could potentially cause connection issue if trying to reconnect later"); });
             // Runs only when a connected-audio product was set; a null parameters object or
             // product makes the task a no-op.
-            _productFactory.DispossolleDex(parameters.BleConnectedAudioProduct);
+            _productFactory.DisposeProduct(parameters.BleConnectedAudioProduct);
         }
     }
 }

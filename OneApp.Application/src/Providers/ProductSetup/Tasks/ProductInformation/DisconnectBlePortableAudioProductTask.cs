@@ -64,8 +64,8 @@ public class DisconnectBlePortableAudioProductTask(IConnectedAudioBleConnectionH
 
         // The disconnect is awaited before disposal so the product is not torn down while its link
         // is still open.
-        await PortablsolleDexConnectionExecutor.DisconnectProductAsync(parameters.Product);
-        _productFactory.DispossolleDex(parameters.BlePortableAudioProduct);
+        await PortableProductConnectionExecutor.DisconnectProductAsync(parameters.Product);
+        _productFactory.DisposeProduct(parameters.BlePortableAudioProduct);
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ public class DisconnectBlePortableAudioProductTask(IConnectedAudioBleConnectionH
     {
         // The sweep runs only when setup involved a case product, though it then touches every
         // discovered case, not just that one.
-        if(parameters?.CassolleDex == null)
+        if(parameters?.CaseProduct == null)
         {
             return;
         }
@@ -114,9 +114,9 @@ public class DisconnectBlePortableAudioProductTask(IConnectedAudioBleConnectionH
         // One 25-second token is shared by all case disconnects, so together they get one
         // deadline, not 25 seconds each.
         CancellationTokenSource cancellation = new(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
-        var cassolleDexs = _bleDiscoveryManager.DiscoveredCassolleDexs;
+        var caseProducts = _bleDiscoveryManager.DiscoveredCaseProducts;
 
-        foreach(var product in cassolleDexs)
+        foreach(var product in caseProducts)
         {
             if (product.IsBleConnected)
             {

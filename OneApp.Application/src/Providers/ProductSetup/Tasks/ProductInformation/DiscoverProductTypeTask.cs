@@ -56,8 +56,8 @@ public class DiscoverProductTypeTask(IProductLocator productLocator, IBlePortabl
 
             // Charging cases are excluded so a case advertising nearby is never taken for the
             // product itself.
-            var blePredicate = new Predicate<IBlsolleDex>(d => !d.IsCase() && productSetup.MatchesOnBleNameOrNumber(d.OptionalAdvertisedProductType, d.BleAdvertisedTypeNumber, d.BLEName));
-            var foundProduct = await _productLocator.FindBlsolleDexAsync(blePredicate, _discoveryTimeout, cancellationToken);
+            var blePredicate = new Predicate<IBleProduct>(d => !d.IsCase() && productSetup.MatchesOnBleNameOrNumber(d.OptionalAdvertisedProductType, d.BleAdvertisedTypeNumber, d.BLEName));
+            var foundProduct = await _productLocator.FindBleProductAsync(blePredicate, _discoveryTimeout, cancellationToken);
 
             if (foundProduct != null)
             {
@@ -85,7 +85,7 @@ public class DiscoverProductTypeTask(IProductLocator productLocator, IBlePortabl
 
                 Logger.Info($"Finding product type from name {foundProduct.FriendlyName} or typenumber {foundProduct.BleAdvertisedTypeNumber}");
                 
-                var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(foundProduct);
+                var productType = ProductTypeFactory.GetProductTypeByBleProduct(foundProduct);
 
                 // A BLE match that maps to no known category stops setup rather than guessing a
                 // path.

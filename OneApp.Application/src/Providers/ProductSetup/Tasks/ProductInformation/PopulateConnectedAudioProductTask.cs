@@ -60,7 +60,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
 
         private async Task<ProductInfo> GetProductInformationAsync(IDiscoveredProduct discoveredProduct)
         {
-            var genericDeviceInfo = await _connectedAudioInfoManager.ResolvsolleDexInfoAsync(discoveredProduct, true);
+            var genericDeviceInfo = await _connectedAudioInfoManager.ResolveProductInfoAsync(discoveredProduct, true);
 
             // A null result and a result that is not valid are treated the same way. The user is
             // notified, a connection-failed message is set, and the step throws.
@@ -84,7 +84,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.ProductInformation
                     discoveredProduct.JabberId = genericDeviceInfo.JabberId;
                 }
 
-                var productInfo = discoveredProduct.CreatsolleDexInfo(genericDeviceInfo);
+                var productInfo = discoveredProduct.CreateProductInfo(genericDeviceInfo);
                 _logger.Info($"Connected Audio product created {productInfo.ProductType} name {productInfo.FriendlyName} serial {productInfo.Serial}");
                 return productInfo;
             }

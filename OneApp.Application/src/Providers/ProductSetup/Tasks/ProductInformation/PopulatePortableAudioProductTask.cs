@@ -63,7 +63,7 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
         Unfinished.Maintenance.TODO("For DE16 and H100 we store the product, to avoid recreating it again... We might want to do this for other Portable Products in the future");
         // Syrotec-capable types are stored in the factory's cache; all other types are created
         // uncached, so the product creation step builds them anew.
-        var product = blePortableAudioProduct?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotec == true ? _productFactory.CreatsolleDex(initialProductInfo) : _productFactory.CreatsolleDex(initialProductInfo, dontCache: true);
+        var product = blePortableAudioProduct?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotec == true ? _productFactory.CreateProduct(initialProductInfo) : _productFactory.CreateProduct(initialProductInfo, dontCache: true);
 
         if (product is ISyrotecProduct)
         {
@@ -91,7 +91,7 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
                     Logger.Info($"Attempt {attempt} to connect to BLE product: {blePortableAudioProduct?.FriendlyName}");
                     
                     // This connection is the point where BLE is really used. On failures there may be OperationCanceled Exception in these methods
-                    var connectionResult = await PortablsolleDexConnectionExecutor.ConnectToProductAsync(product, blePortableAudioProduct!, cancellationToken);
+                    var connectionResult = await PortableProductConnectionExecutor.ConnectToProductAsync(product, blePortableAudioProduct!, cancellationToken);
 
                     // Update flag as the extension method tries to connect up to 3 times as well
                     isConnected = connectionResult.IsConnected;
@@ -134,7 +134,7 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
                     if (product?.ConnectionManager != null)
                     {
                         Logger.Warn($"Trying to disconnect {blePortableAudioProduct?.FriendlyName} isConnected:{blePortableAudioProduct?.IsBleConnected}, Serial:{blePortableAudioProduct?.Serial}, State:{blePortableAudioProduct?.Device?.State}");
-                        await PortablsolleDexConnectionExecutor.DisconnectProductAsync(product, cancellationToken);
+                        await PortableProductConnectionExecutor.DisconnectProductAsync(product, cancellationToken);
                     }
                 }
                 catch (Exception ex)
@@ -160,11 +160,11 @@ public class PopulatePortableAudioProductTask : SetupTask<ProductInfo>
                 ThrowCouldNotConnectException(parameters?.ProductSetup, didntConnect2DE16_2ndGen);
             }
 
-            if (product is IPortablsolleDex pProduct)
+            if (product is IPortableProduct pProduct)
             {
                 // Replaces the BLE product with the one the connected product holds, so later
                 // steps use the connected instance.
-                parameters.BlePortableAudioProduct = pProduct.GetPortablsolleDex();
+                parameters.BlePortableAudioProduct = pProduct.GetPortableProduct();
                 parameters.Product = product;
 
             }

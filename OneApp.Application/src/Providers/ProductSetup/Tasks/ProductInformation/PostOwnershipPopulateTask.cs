@@ -39,25 +39,25 @@ public class PostOwnershipPopulateTask : SetupTask<ProductInfo>
         Unfinished.Maintenance.REFACTOR("Why can't we just use the one from connection manager always?");
         // Falls back to the BLE product held by the connected product when the parameter was never
         // set.
-        var blsolleDex = parameters.BlePortableAudioProduct;
-        if (blsolleDex is null && parameters.Product is IPortablsolleDex pProduct)
+        var bleProduct = parameters.BlePortableAudioProduct;
+        if (bleProduct is null && parameters.Product is IPortableProduct pProduct)
         {
-            blsolleDex = pProduct.GetPortablsolleDex();
+            bleProduct = pProduct.GetPortableProduct();
         }
 
-        if (blsolleDex is null)
+        if (bleProduct is null)
         {
-            throw new ArgumentNullException(nameof(blsolleDex));
+            throw new ArgumentNullException(nameof(bleProduct));
         }
 
         // Force read of MAC address to ensure it's available for persistence
-        var macAddressOp = await blsolleDex.MACAddress.ValueTask;
+        var macAddressOp = await bleProduct.MACAddress.ValueTask;
         if (!macAddressOp.IsSuccess)
         {
             _logger.Error("Failed reading the mac address task");
         }
 
-        var productInfo = PortableAudioInfoHelper.GetProductInformation(blsolleDex);
+        var productInfo = PortableAudioInfoHelper.GetProductInformation(bleProduct);
 
         // Baldwin products keep the key from the earlier info, because the info read from the
         // product replaces the whole object.

@@ -57,7 +57,7 @@ public class SetColorAutomaticallyTask : SetupTask<Boolean>
             else if (parameters.BlePortableAudioProduct is not null)
             {
                 var portableAudioProduct = parameters.BlePortableAudioProduct;
-                var productTypeId = ProductTypeFactory.GetProductTypeByBlsolleDex(portableAudioProduct).CloudId;
+                var productTypeId = ProductTypeFactory.GetProductTypeByBleProduct(portableAudioProduct).CloudId;
                 var serial = portableAudioProduct.Serial;
                 // The lookup needs a known cloud type id and a serial; without them the asset
                 // manager is asked with no material information.

@@ -33,7 +33,7 @@ public class DetermineShouldSeePushMarketingPermissionsTask : SetupTask<bool>
         var marketingPermissionsInfo = await _repository.GetMarketingPermissionsAsync();
         // Having any product already in the list counts as an existing cloud user, which is
         // another reason to show the step.
-        var isOnsolleDexAppWithExistingDevicesInDeviceCloud = _productList.Products.Count > 0;
+        var isOneProductAppWithExistingDevicesInDeviceCloud = _productList.Products.Count > 0;
 
         // We need to make sure that the user has always something in markpermissions in deviceCloud
         // and that they only see it once, because after they have seen it for the first time, we will update their 
@@ -42,7 +42,7 @@ public class DetermineShouldSeePushMarketingPermissionsTask : SetupTask<bool>
         if (!_marketingPermissionsManager.HasSeenPushMarketingPermissions &&
             (marketingPermissionsInfo == null || 
              marketingPermissionsInfo.PushMarketing?.IsOptIn == true ||
-             isOnsolleDexAppWithExistingDevicesInDeviceCloud))
+             isOneProductAppWithExistingDevicesInDeviceCloud))
         {
             // We update their setting and sets them as they have seen it
             _marketingPermissionsManager.HasSeenPushMarketingPermissions = true;

@@ -83,6 +83,6 @@ public class CheckIfRalvinexConnectShapeTask : SetupTask<bool>
         product.ProductInfo.UpdateDeviceCloudConfiguration(config);
         
         await _repository.Value.UpdateDeviceSetupAsync(product.ProductInfo.Serial,config);
-        await _accountManager.Value.UpdatsolleDexLocallyAsync(product.ProductInfo);
+        await _accountManager.Value.UpdateProductLocallyAsync(product.ProductInfo);
     }
 }

@@ -88,7 +88,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Sound
             // only the in-memory placement changes.
             if (isInSetup)
             {
-                await ProductList.UpdatsolleDexInfoAsync(parameters.Product.ProductInfo);
+                await ProductList.UpdateProductInfoAsync(parameters.Product.ProductInfo);
             }
         }
     }

@@ -42,12 +42,12 @@ public class PlaySoundAsStereoPairTask : SetupTask<bool>
         {
             return;
         }
-        await ActivatsolleDexsAsync(products, cancellationToken);
+        await ActivateProductsAsync(products, cancellationToken);
         await PlaySoundOnProductsAsync(primary);
     }
 
 
-    private async Task ActivatsolleDexsAsync(List<MozartProduct> products, CancellationToken cancellationToken)
+    private async Task ActivateProductsAsync(List<MozartProduct> products, CancellationToken cancellationToken)
     {
         ProgressMessage = new MessageBlock(FeatureResources.StereoPairingSuccess);
 

@@ -26,7 +26,7 @@ public class CanProceedAfterUpdateTask : SoftwareUpdateSetupTaskBase
 
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken = new CancellationToken())
     {
-        var knownStatus = _knownProductErrorEvaluator.EvaluatsolleDex(parameters.ProductInfo);
+        var knownStatus = _knownProductErrorEvaluator.EvaluateProduct(parameters.ProductInfo);
 
         switch (knownStatus.KnownProductError)
         {

@@ -42,7 +42,7 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 
 	private TaskCompletionSource<bool> _completionSource;
 
-	private IRalvinexCaseBlsolleDex _cassolleDex;
+	private IRalvinexCaseBleProduct _caseProduct;
 
 	private SetupParameters _parameters;
 
@@ -76,22 +76,22 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		_logger.Info("Preparing software update 2/2");
 		_logger.Info("Starting update");
 		_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Started(_parameters.Product.ProductInfo.Serial));
-		_cassolleDex = _caseManager.CassolleDex;
+		_caseProduct = _caseManager.CaseProduct;
 		await Task.Delay(5000, cancellationToken);
 		try
 		{
 			// Not connected means the case must be found again in FOTA mode. If it is connected
 			// but its name lacks the FOTA marker, it is disconnected so the case can come back in
 			// FOTA mode.
-			if (_cassolleDex?.IsBleConnected != true)
+			if (_caseProduct?.IsBleConnected != true)
 			{
 				_logger.Info("connecting to case in fota mode");
 				await GetFotaCaseAsync(parameters);
 			}
-			else if (_cassolleDex?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == false)
+			else if (_caseProduct?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == false)
 			{
 				_logger.Info("case is not in fota mode - somewhere it did not disconnect");
-				await _cassolleDex.DisconnectAsync(cancellationToken);
+				await _caseProduct.DisconnectAsync(cancellationToken);
 			}
 		}
 		catch (SetupTaskException setupTaskException)
@@ -106,22 +106,22 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		{
 			try
 			{
-				// Only PlayCaseBlsolleDex can be updated. A null case, or any other type, takes
+				// Only PlayCaseBleProduct can be updated. A null case, or any other type, takes
 				// the else branch and reports a failed update.
-				if (_cassolleDex is PlayCaseBlsolleDex playCassolleDex)
+				if (_caseProduct is PlayCaseBleProduct playCaseProduct)
 				{
 					try
 					{
 						// Polls every 500 ms and gives each connect attempt its own 25 second
 						// timeout. Only cancellation or a connect exception ends the loop early.
-						while (!_cassolleDex.IsBleConnected && !cancellationToken.IsCancellationRequested)
+						while (!_caseProduct.IsBleConnected && !cancellationToken.IsCancellationRequested)
 						{
 							await Task.Delay(500, cancellationToken);
-							if (!_cassolleDex.IsBleConnected)
+							if (!_caseProduct.IsBleConnected)
 							{
 								// The filter accepts any device, because the case object itself
 								// was already chosen by serial and FOTA name.
-								await _cassolleDex.ConnectAsync((IDevice d) => true, new CancellationTokenSource(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds).Token);
+								await _caseProduct.ConnectAsync((IDevice d) => true, new CancellationTokenSource(PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds).Token);
 							}
 						}
 					}
@@ -132,7 +132,7 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 						ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
 						SetErrorMessage(errorMessage, $"something went wrong connecting to case in FOTA mode {ex} {ex.StackTrace}");
 					}
-					OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl fotaControl = new OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl(playCassolleDex, _bleDiscoveryManager);
+					OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl fotaControl = new OneApp.SharedPortableAudio.Extensions.FOTA.FotaControl(playCaseProduct, _bleDiscoveryManager);
 					bool initialized = await fotaControl.InitializeAsync();
 					try
 					{
@@ -175,7 +175,7 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 				{
 					_tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.Failed(_parameters.Product.ProductInfo.Serial));
 					ErrorMessageBlock errorMessage = OTAErrorMessagesFactory.ConstructCaseOTAUpdateFailedMessage(OneApp.Strings.FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName));
-					SetErrorMessage(errorMessage, $"Failed to update case - case was {_cassolleDex} ");
+					SetErrorMessage(errorMessage, $"Failed to update case - case was {_caseProduct} ");
 				}
 			}
 			catch (Exception ex)
@@ -251,10 +251,10 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		{
 			using CancellationTokenSource fotaCaseToken = new CancellationTokenSource(TimeSpan.FromSeconds(10.0));
 			_logger.Info("GetFotaCaseAsync trying to find case");
-			_cassolleDex = await _bleDiscoveryManager.FindCaseAsync((IRalvinexCaseBlsolleDex x) => IsFotaCaseFound(x, parameters), fotaCaseToken.Token);
-			if (_cassolleDex == null && IsFotaCaseFound(_caseManager.CassolleDex, parameters))
+			_caseProduct = await _bleDiscoveryManager.FindCaseAsync((IRalvinexCaseBleProduct x) => IsFotaCaseFound(x, parameters), fotaCaseToken.Token);
+			if (_caseProduct == null && IsFotaCaseFound(_caseManager.CaseProduct, parameters))
 			{
-				_cassolleDex = _caseManager.CassolleDex;
+				_caseProduct = _caseManager.CaseProduct;
 			}
 		}
 		catch (Exception ex)
@@ -271,19 +271,19 @@ public class CaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 		}
 	}
 
-	private bool IsFotaCaseFound(IRalvinexCaseBlsolleDex blsolleDex, SetupParameters parameters)
+	private bool IsFotaCaseFound(IRalvinexCaseBleProduct bleProduct, SetupParameters parameters)
 	{
 		try
 		{
-			if (blsolleDex != null)
+			if (bleProduct != null)
 			{
-				_logger.Info("IsFotaCaseFound trying to match serials between earbuds and blsolleDex - hopefully it is a FOTA case");
-				string serial = blsolleDex.Serial ?? blsolleDex.Device.GetSerial();
+				_logger.Info("IsFotaCaseFound trying to match serials between earbuds and bleProduct - hopefully it is a FOTA case");
+				string serial = bleProduct.Serial ?? bleProduct.Device.GetSerial();
 				// A case matches only when its serial equals the setup product's serial and either
 				// its device name or its friendly name carries the FOTA marker. A missing serial
 				// never matches.
 				bool serialMatches = serial != null && serial == parameters.Product.ProductInfo.Serial;
-				bool hasFotaMarker = (blsolleDex.Device.Name?.Contains(BleCommonConstants.FotaMode) ?? false) || (blsolleDex.FriendlyName?.Contains(BleCommonConstants.FotaMode) ?? false);
+				bool hasFotaMarker = (bleProduct.Device.Name?.Contains(BleCommonConstants.FotaMode) ?? false) || (bleProduct.FriendlyName?.Contains(BleCommonConstants.FotaMode) ?? false);
 				return serialMatches && hasFotaMarker;
 			}
 			return false;

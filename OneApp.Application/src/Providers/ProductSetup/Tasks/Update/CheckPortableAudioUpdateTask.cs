@@ -62,7 +62,7 @@ public abstract class CheckPortableAudioUpdateTask : SoftwareUpdateSetupTaskBase
 		else
 		{
 			SetTaskLoadingState(enabled: true);
-			KnownProductErrorEvaluation evaluation = _knownProductErrorEvaluator.EvaluatsolleDex(parameters.ProductInfo);
+			KnownProductErrorEvaluation evaluation = _knownProductErrorEvaluator.EvaluateProduct(parameters.ProductInfo);
 			// Without a known product error, the normal requirement check decides whether to go
 			// on. With a known error, the special check can throw, which stops setup with an
 			// explanatory message instead of skipping.
@@ -95,7 +95,7 @@ public abstract class CheckPortableAudioUpdateTask : SoftwareUpdateSetupTaskBase
 		// formatted with 4 parts. It becomes null when no new version is offered.
 		if (!StaticBuildTypeManager.IsLiveAnyWhere && parameters.Product is ISyrotecProduct syrotecProduct)
 		{
-			AppProductSoftwareUpdateInfo appProductSoftwareUpdateInfo = await _updateInfoRetriever.RetreivsolleDexSoftwareUpdateInfoAsync(syrotecProduct);
+			AppProductSoftwareUpdateInfo appProductSoftwareUpdateInfo = await _updateInfoRetriever.RetreiveProductSoftwareUpdateInfoAsync(syrotecProduct);
 			parameters.SoftwareVersionTarget = appProductSoftwareUpdateInfo.UpdateInfo?.NewVersion is { } newVersion ? VersionHelper.ConvertVersionToString(newVersion.Version, 4) : null;
 		}
 		if (parameters.Product?.SoftwareUpdate != null)
@@ -124,7 +124,7 @@ public abstract class CheckPortableAudioUpdateTask : SoftwareUpdateSetupTaskBase
 					ErrorMessage = new ErrorMessageBlock(FeatureResources.GeneralNoUpdateDetected, FeatureResources.UpdateRequiredToFixCriticalIssue)
 				};
 			}
-			if (!(await _softwareUpdateRequirementChecker.DoesPortablsolleDexHaveSufficientBatteryAsync(product)))
+			if (!(await _softwareUpdateRequirementChecker.DoesPortableProductHaveSufficientBatteryAsync(product)))
 			{
 				throw new SetupTaskException("The product has insufficient power for update")
 				{

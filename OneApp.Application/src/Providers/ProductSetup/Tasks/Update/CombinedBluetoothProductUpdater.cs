@@ -246,7 +246,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
             // Only sets a flag for callers to read; the update itself is not cancelled here.
             _tinyMessengerHub.Subscribe<AbortSoftwareUpdateMessage_TestersOnly>(OnAbortRequestedTestersOnly);
             
-            _tinyMessengerHub.Subscribe<SyrotecCassolleDexValidationCompletedMessage>(message =>
+            _tinyMessengerHub.Subscribe<SyrotecCaseProductValidationCompletedMessage>(message =>
             {
                 _logger.Info($"Received case validation completed message. IsSuccessful: {message.IsSuccessful}");
                 if (message.IsSuccessful)

@@ -66,7 +66,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
         {
             // Missing support or an empty target skips the downgrade without error; the log
             // message names only one of the three causes.
-            if (parameters.Product is IPortablsolleDex product &&
+            if (parameters.Product is IPortableProduct product &&
                 product.SoftwareUpdate != null &&
                 !string.IsNullOrEmpty(parameters.SoftwareVersionTarget))
             {
@@ -74,7 +74,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
             }
             else
             {
-                _logger.Debug(() => "Failed during setup - Product is not IPortablsolleDex");
+                _logger.Debug(() => "Failed during setup - Product is not IPortableProduct");
             }
         }
     }

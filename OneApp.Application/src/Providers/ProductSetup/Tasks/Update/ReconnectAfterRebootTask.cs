@@ -45,10 +45,10 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
     /// </summary>
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
     {
-        var blePortablsolleDex = parameters.BlePortableAudioProduct;
+        var blePortableProduct = parameters.BlePortableAudioProduct;
         // The product's BLE product of the present connection: a product may build a new one for each connection.
-        IBlePortableAudioProduct Connected() => (parameters.Product as IPortablsolleDex)?.GetPortablsolleDex() ?? blePortablsolleDex;
-        Logger.Info($"Product version before reconnected: {blePortablsolleDex.SoftwareVersion}");
+        IBlePortableAudioProduct Connected() => (parameters.Product as IPortableProduct)?.GetPortableProduct() ?? blePortableProduct;
+        Logger.Info($"Product version before reconnected: {blePortableProduct.SoftwareVersion}");
         if (parameters.Product.ConnectionManager.IsConnected)
         {
             Logger.Info($"Is already connected, current version: {Connected().SoftwareVersion}");
@@ -60,28 +60,28 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
         ProgressMessage = new MessageBlock(progressMessage);
         
         // Captured before the reconnect, only to log the old version next to the new one.
-        var oldVersion = blePortablsolleDex.SoftwareVersion;
+        var oldVersion = blePortableProduct.SoftwareVersion;
         // Gives the product two seconds after its reboot before the first connect attempt.
         await Task.Delay(2000);
 
         await TryToConnectAsync(parameters.Product);
-        blePortablsolleDex = Connected();
+        blePortableProduct = Connected();
 
         if (!parameters.Product.ConnectionManager.IsConnected)
         {
-            Logger.Warn($"Did not reconnect, current version: {blePortablsolleDex.SoftwareVersion}, oldVersion: {oldVersion}");
+            Logger.Warn($"Did not reconnect, current version: {blePortableProduct.SoftwareVersion}, oldVersion: {oldVersion}");
             return;
         }
 
-        if (string.IsNullOrEmpty(blePortablsolleDex.SoftwareVersion))
+        if (string.IsNullOrEmpty(blePortableProduct.SoftwareVersion))
         {
             Logger.Warn($"Did reconnect, but no new software version available, oldVersion: {oldVersion}");
             return;
         }
 
-        Logger.Info($"Did reconnect, current version: {blePortablsolleDex.SoftwareVersion}, oldVersion: {oldVersion}");
+        Logger.Info($"Did reconnect, current version: {blePortableProduct.SoftwareVersion}, oldVersion: {oldVersion}");
 
-        await UpdateSoftwareVersionAsync(parameters.Product, parameters.ProductInfo, blePortablsolleDex.SoftwareVersion);
+        await UpdateSoftwareVersionAsync(parameters.Product, parameters.ProductInfo, blePortableProduct.SoftwareVersion);
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class ReconnectAfterRebootTask : SoftwareUpdateSetupTaskBase
         if (productInfo is not null)
         {
             productInfo.SoftwareVersion = newVersion;
-            await _productList.UpdatsolleDexInfoAsync(productInfo);
+            await _productList.UpdateProductInfoAsync(productInfo);
 
             // Re-evaluates update availability now that the stored version has changed.
             await _sessionManager.UpdateSession.DoesThisProductHaveAnUpdateAsync(product, false, false);

@@ -58,7 +58,7 @@ public class RegisterCaseAppFirmwareTask : SoftwareUpdateSetupTaskBase
 
         //lets update the case version right away so that the UX drops its update note
         productInfo.CaseSoftwareVersion = parameters.SoftwareVersionTarget;
-        await _productList.UpdatsolleDexInfoAsync(productInfo);
+        await _productList.UpdateProductInfoAsync(productInfo);
 
         //lets also already refresh the session manager with this fact, so we dont need to wait with the synching of the update to have completed
         _logger.Info("let's refresh UpdateSession and also try to connect to the case");

@@ -40,7 +40,7 @@ public class SetCaseDFUModeTask : SoftwareUpdateSetupTaskBase
     }
 
     /// <summary>
-    /// When the case manager has no IPlayCaseBlsolleDex, the task ends without error and without
+    /// When the case manager has no IPlayCaseBleProduct, the task ends without error and without
     /// entering DFU mode.
     /// </summary>
     protected override async Task OnExecuteAsync(SetupParameters parameters, SetupExecutionContext executionContext,CancellationToken cancellationToken = default(CancellationToken))
@@ -48,13 +48,13 @@ public class SetCaseDFUModeTask : SoftwareUpdateSetupTaskBase
         UpdateMonitorWithStateOnly(CommonSoftwareUpdateStatesEnum.FindingDevice);
 
         _logger.Info("Preparing software update 1/2");
-        var cassolleDex = _caseManager.CassolleDex as IPlayCaseBlsolleDex;
+        var caseProduct = _caseManager.CaseProduct as IPlayCaseBleProduct;
 
         //sanity check
-        if (cassolleDex != null)
+        if (caseProduct != null)
         {
             //in case it was restored after a reboot, we should already be in fota mode, so lets confirm this
-            if ((cassolleDex.FriendlyName?.Contains(SharedPlatforms.Models.BleCommonConstants.FotaMode) == true) || (cassolleDex.BLEName?.Contains(SharedPlatforms.Models.BleCommonConstants.FotaMode) == true))
+            if ((caseProduct.FriendlyName?.Contains(SharedPlatforms.Models.BleCommonConstants.FotaMode) == true) || (caseProduct.BLEName?.Contains(SharedPlatforms.Models.BleCommonConstants.FotaMode) == true))
             {
                 _logger.Info("case is already in FOTA mode, no need to find it again");
                 _tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.CaseWasAlreadyInDFUMode(parameters.Product.ProductInfo.Serial));
@@ -66,11 +66,11 @@ public class SetCaseDFUModeTask : SoftwareUpdateSetupTaskBase
 
             try
             {
-                if (!cassolleDex.IsBleConnected)
+                if (!caseProduct.IsBleConnected)
                 {
                    
                     //try to connect to the case ble product
-                    await cassolleDex.ConnectAsync((d) => true, _cancellationTokenSource.Token);
+                    await caseProduct.ConnectAsync((d) => true, _cancellationTokenSource.Token);
                 }
             }
             catch (Exception ex)
@@ -81,13 +81,13 @@ public class SetCaseDFUModeTask : SoftwareUpdateSetupTaskBase
                 ShowError(FeatureResources.GeneralChargingCase.SafeFormat(parameters.Product.ProductType.DisplayName), parameters.Product.ProductInfo.Serial);
             }
 
-            if (cassolleDex.IsBleConnected)
+            if (caseProduct.IsBleConnected)
             {
                 try
                 {
-                    if (await cassolleDex.EnterDFUModeAsync(_cancellationTokenSource.Token))
+                    if (await caseProduct.EnterDFUModeAsync(_cancellationTokenSource.Token))
                     {
-                        _tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.EnteringDFUMode(cassolleDex.Serial ?? "Unknown"));
+                        _tinyMessengerHub.Publish(ChargingCaseSoftwareUpdateAnalyticsMessage.EnteringDFUMode(caseProduct.Serial ?? "Unknown"));
                         // Gives the case a second to switch into DFU mode before the next task
                         // looks for it.
                         await Task.Delay(1000);

@@ -80,24 +80,24 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
         protected override async Task OnExecuteAsync(SetupParameters parameters,
             SetupExecutionContext executionContext, CancellationToken cancellationToken = default)
         {
-            if (parameters.Product is IPortablsolleDex portablsolleDex && portablsolleDex.SoftwareUpdate != null)
+            if (parameters.Product is IPortableProduct portableProduct && portableProduct.SoftwareUpdate != null)
             {
                 if (string.IsNullOrEmpty(parameters.SoftwareVersionTarget))
                 {
-                    await RunUpdateWithRetryAsync(portablsolleDex, null, cancellationToken);
+                    await RunUpdateWithRetryAsync(portableProduct, null, cancellationToken);
                 }
                 else
                 {
-                    await RunUpdateWithRetryAsync(portablsolleDex, parameters.SoftwareVersionTarget, cancellationToken);
+                    await RunUpdateWithRetryAsync(portableProduct, parameters.SoftwareVersionTarget, cancellationToken);
                 }
             }
             else
             {
-                _logger.Warn("Failed during setup - Product is not IPortablsolleDex");
+                _logger.Warn("Failed during setup - Product is not IPortableProduct");
             }
         }
 
-        protected async Task RunUpdateWithRetryAsync(IPortablsolleDex product, string? softwareVersionTarget = null,
+        protected async Task RunUpdateWithRetryAsync(IPortableProduct product, string? softwareVersionTarget = null,
             CancellationToken cancellationToken = default)
         {
             CurrentProduct = product;
@@ -217,7 +217,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
         {
             var displayName = ProductTypeFactory.GetByProductInfo(productInfo).DisplayName;
 
-            if (product is not IPortablsolleDex portablsolleDex)
+            if (product is not IPortableProduct portableProduct)
                 return;
             
             try
@@ -238,13 +238,13 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                     // throws, this method does not reset it.
                     ChangeKeepAliveStatusIfPossible(product, true);
 
-                    var blePortablsolleDex = portablsolleDex.GetPortablsolleDex();
+                    var blePortableProduct = portableProduct.GetPortableProduct();
 
                     // Combined updating is used only for Syrotec products whose BLE product
                     // reports combined OTA support; all others use the product's own update
                     // process.
                     if (product is ISyrotecProduct syrotecProduct &&
-                        blePortablsolleDex?.SupportsCombinedOTA() == true)
+                        blePortableProduct?.SupportsCombinedOTA() == true)
                     {
                         result = await _combinedBluetoothProductUpdater.HandleCombinedSyrotecUpdate(softwareVersionTarget,
                             cancellationToken, syrotecProduct, enableBatteryLowCheck);
@@ -270,8 +270,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
 
                         case SoftwareUpdateResult.SuccessfullyUpdated:
                             _logger.Info("Successfully updated bluetooth product");
-                            await _productList.UpdatsolleDexInfoAsync(productInfo);
-                            _sessionManager.UpdateSession.RemovsolleDexFromUpdatableList(productInfo);
+                            await _productList.UpdateProductInfoAsync(productInfo);
+                            _sessionManager.UpdateSession.RemoveProductFromUpdatableList(productInfo);
                             break;
 
                         case SoftwareUpdateResult.NoUpdateAvailable:

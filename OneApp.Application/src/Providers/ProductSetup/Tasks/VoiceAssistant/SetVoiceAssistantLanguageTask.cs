@@ -35,15 +35,15 @@ public class SetVoiceAssistantLanguageTask : SetupTask<bool>
         }
 
 
-        if (parameters.Product is IPortablsolleDex portablsolleDex && portablsolleDex.VoiceAssistant is not null && skip.ChosenLanguage is not null)
+        if (parameters.Product is IPortableProduct portableProduct && portableProduct.VoiceAssistant is not null && skip.ChosenLanguage is not null)
         {
            
                 ProgressMessage = new MessageBlock(FeatureResources.ProductSetupLanguageOnProduct);
                
                 // The assistant is enabled before the locale is set, and the result of enabling is
                 // not checked.
-                await portablsolleDex.VoiceAssistant.SetVoiceAssistantStateAsync(VoiceAssistantStatusEnum.Enabled);
-                var result = await portablsolleDex.VoiceAssistant.SetCurrentVoiceAssistantLocaleAsync(new VoiceAssistantLocale(skip.ChosenLanguage));
+                await portableProduct.VoiceAssistant.SetVoiceAssistantStateAsync(VoiceAssistantStatusEnum.Enabled);
+                var result = await portableProduct.VoiceAssistant.SetCurrentVoiceAssistantLocaleAsync(new VoiceAssistantLocale(skip.ChosenLanguage));
                 // Only a busy response records an error. Any other status continues.
                 if (result.Status == BleApiResponseStatus.Busy)
                 {

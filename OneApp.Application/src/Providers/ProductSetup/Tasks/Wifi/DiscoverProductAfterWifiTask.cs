@@ -92,7 +92,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
             }
             else
             {
-                return FindSinglsolleDexAsync(parameters, executionContext);
+                return FindSingleProductAsync(parameters, executionContext);
             }
         }
 
@@ -140,7 +140,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
             _logger.Info("Wifi task completed");
         }
 
-        private async Task FindSinglsolleDexAsync(SetupParameters parameters, SetupExecutionContext executionContext)
+        private async Task FindSingleProductAsync(SetupParameters parameters, SetupExecutionContext executionContext)
         {
             var serial = parameters.BleConnectedAudioProduct?.Serial;
             var name = parameters.BleConnectedAudioProduct?.FriendlyName;
@@ -173,7 +173,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                 // known from BLE or, for non-BLE discovery, from ProductInfo.
                 if (!string.IsNullOrEmpty(serial))
                 {
-                    var discovered = await ResolvsolleDexWithSerialAsync(parameters, serial, timeout, cancelSource);
+                    var discovered = await ResolveProductWithSerialAsync(parameters, serial, timeout, cancelSource);
                     if (discovered != null)
                     {
                         _logger.Info($"Found product. {discovered.FriendlyName} (SN: {discovered.Serial})");
@@ -189,7 +189,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                             _logger.Info($"Wrong password. To be handled in next component...");
                             return;
                         }
-                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachablsolleDexs)
+                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachableProducts)
                         {
                             _logger.Debug(() => $"Visible on bonjour after failure {discoveredProduct.FriendlyName}");
                         }
@@ -216,7 +216,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                             _logger.Info($"Wrong password. To be handled in next component...");
                             return;
                         }
-                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachablsolleDexs)
+                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachableProducts)
                         {
                             _logger.Debug(() => $"Visible on bonjour after failure {discoveredProduct.FriendlyName}");
                         }
@@ -251,19 +251,19 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
             }
             _logger.Info("Wifi task completed");
         }
-        private async Task<IDiscoveredProduct> GetStatusAsync(IBleConnectedAudioProduct blsolleDex, SetupParameters parameters, string serial,
+        private async Task<IDiscoveredProduct> GetStatusAsync(IBleConnectedAudioProduct bleProduct, SetupParameters parameters, string serial,
             string productName, TimeSpan timeout, bool isSecondProduct=false)
         {
-            if (blsolleDex == null)
+            if (bleProduct == null)
             {
                 return null;
             }
             var cancelSource = new CancellationTokenSource();
-            using ((blsolleDex?.GetWifiStatusObservable()).HandleWifiStatus(this, parameters, UpdateProgress, cancelSource))
+            using ((bleProduct?.GetWifiStatusObservable()).HandleWifiStatus(this, parameters, UpdateProgress, cancelSource))
             {
                 if (!string.IsNullOrEmpty(serial))
                 {
-                    var discovered = await ResolvsolleDexWithSerialAsync(parameters, serial, timeout, cancelSource,isSecondProduct).ConfigureAwait(false);
+                    var discovered = await ResolveProductWithSerialAsync(parameters, serial, timeout, cancelSource,isSecondProduct).ConfigureAwait(false);
                     if (discovered != null)
                     {
                         _logger.Info($"Found product. {discovered.FriendlyName} (SN: {discovered.Serial})");                        
@@ -276,7 +276,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                             _logger.Info($"Wrong password. To be handled in next component...");
                             return null;
                         }
-                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachablsolleDexs)
+                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachableProducts)
                         {
                             _logger.Debug(() => $"Visible on bonjour after failure {discoveredProduct.FriendlyName}");
                         }
@@ -303,7 +303,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                             _logger.Info($"Wrong password. To be handled in next component...");
                             return null;
                         }
-                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachablsolleDexs)
+                        foreach (DiscoveredProduct discoveredProduct in _bonjourDiscovery.AllReachableProducts)
                         {
                             _logger.Debug(() => $"Visible on bonjour after failure {discoveredProduct.FriendlyName}");
                         }
@@ -317,7 +317,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
         /// Lookup by IP is tried only for ExtensionAdapter setups and only when an IP is known. If
         /// it returns null, the method falls back to polling Bonjour by serial.
         /// </summary>
-        private async Task<IDiscoveredProduct> ResolvsolleDexWithSerialAsync(SetupParameters parameters, string serial, TimeSpan timeout, CancellationTokenSource cancelSource, bool isSecondProduct= false)
+        private async Task<IDiscoveredProduct> ResolveProductWithSerialAsync(SetupParameters parameters, string serial, TimeSpan timeout, CancellationTokenSource cancelSource, bool isSecondProduct= false)
         {
             // For the second product only its own IP is tried. If that fails, Bonjour is polled
             // by serial.
@@ -358,7 +358,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
         private Task<IDiscoveredProduct> FindProductByIpAsync(string ip)
         {
                 _logger.Info("Find product by ip address");
-                return _mozartProductByIpResolver.ResolvsolleDexByIpAsync(ip);
+                return _mozartProductByIpResolver.ResolveProductByIpAsync(ip);
            
         }
 
@@ -392,7 +392,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Wifi
                 // just past maxTimeSpent.
                 while (!token.IsCancellationRequested && DateTime.UtcNow.Subtract(startTime) < maxTimeSpent)
                 {
-                    var product = _bonjourDiscovery.AllReachablsolleDexs.FirstOrDefault(determineMatch);
+                    var product = _bonjourDiscovery.AllReachableProducts.FirstOrDefault(determineMatch);
                     if (product != null)
                     {
                         _logger.Info($"Found product {product.ToLongString()}");

@@ -49,7 +49,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
         }
         else
         {
-            await RetrieveListFromSinglsolleDexAsync(parameters, executionContext, cancellationToken);
+            await RetrieveListFromSingleProductAsync(parameters, executionContext, cancellationToken);
         }
     }
 
@@ -170,8 +170,8 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     return;
                 }
 
-                var firstProductType = ProductTypeFactory.GetProductTypeByBlsolleDex(parameters.BleConnectedAudioProduct);
-                var secondProductType = ProductTypeFactory.GetProductTypeByBlsolleDex(parameters.SecondBleConncedAudioProduct);
+                var firstProductType = ProductTypeFactory.GetProductTypeByBleProduct(parameters.BleConnectedAudioProduct);
+                var secondProductType = ProductTypeFactory.GetProductTypeByBleProduct(parameters.SecondBleConncedAudioProduct);
 
                 _logger.Warn($"Retrieved {firstProductNetworks?.Count()} networks from product {firstProductType} and {secondProductNetworks?.Count()} networks from product {secondProductType}");
                 // The error message is set before throwing, so it is already in place if this was
@@ -194,7 +194,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
         executionContext.SkipCurrentComponent = true;
     }
 
-    private async Task RetrieveListFromSinglsolleDexAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
+    private async Task RetrieveListFromSingleProductAsync(SetupParameters parameters, SetupExecutionContext executionContext, CancellationToken cancellationToken)
     {
         // Same three-attempt scheme as the paired path. An empty list also uses up an attempt.
         for (var attempt = 1; attempt < 4; attempt++)
@@ -275,7 +275,7 @@ public class GetWifiListTask(Lazy<IConnectedAudioBleConnectionHelper> connection
                     return;
                 }
 
-                var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(parameters.BleConnectedAudioProduct);
+                var productType = ProductTypeFactory.GetProductTypeByBleProduct(parameters.BleConnectedAudioProduct);
                 _logger.Warn($"No wifi networks found for product type {productType}");
             }
             catch (Exception ex)

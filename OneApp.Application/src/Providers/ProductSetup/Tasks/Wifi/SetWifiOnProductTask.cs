@@ -63,13 +63,13 @@ public class SetWifiOnProductTask : SetupTask<bool>
         // pick a single path.
         if (parameters.SetupProductPair != null)
         {
-            return SetWifiOnMultiplsolleDexsAsync(parameters, network, password);
+            return SetWifiOnMultipleProductsAsync(parameters, network, password);
         }
        
-        return SetWifiOnSinglsolleDexAsync(parameters, network, password);
+        return SetWifiOnSingleProductAsync(parameters, network, password);
     }
 
-    private async Task SetWifiOnMultiplsolleDexsAsync(SetupParameters parameters, IWirelessNetwork network, string password)
+    private async Task SetWifiOnMultipleProductsAsync(SetupParameters parameters, IWirelessNetwork network, string password)
     {
         try
         {
@@ -118,7 +118,7 @@ public class SetWifiOnProductTask : SetupTask<bool>
         }
     }
     
-    private async Task SetWifiOnSinglsolleDexAsync(SetupParameters parameters, IWirelessNetwork network, string password)
+    private async Task SetWifiOnSingleProductAsync(SetupParameters parameters, IWirelessNetwork network, string password)
     {
         try
         {

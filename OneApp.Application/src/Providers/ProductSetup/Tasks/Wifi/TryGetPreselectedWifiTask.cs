@@ -38,7 +38,7 @@ public class TryGetPreselectedWifiTask : SetupTask<bool>
         // find nothing and no parameter is added.
         if (parameters.WifiNetworks?.Any() != true)
         {
-            var productType = ProductTypeFactory.GetProductTypeByBlsolleDex(parameters.BleConnectedAudioProduct);
+            var productType = ProductTypeFactory.GetProductTypeByBleProduct(parameters.BleConnectedAudioProduct);
             _logger.Warn($"No wifi networks found for product type {productType}");
 
             SetErrorMessage(WifiErrorMessagesFactory.ConstructWifiListNotRetrievedMessage(),

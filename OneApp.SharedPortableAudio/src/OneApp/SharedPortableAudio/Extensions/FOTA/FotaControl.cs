@@ -21,14 +21,14 @@ namespace OneApp.SharedPortableAudio.Extensions.FOTA
     {
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(FotaControl));
         private readonly IBleDiscoveryManager _bleDiscoveryManager;
-        private IFotaBlsolleDex _fotaProduct;
+        private IFotaBleProduct _fotaProduct;
         private ICharacteristic _dataCharacteristic;
         private HdlcControl _hdlc = new HdlcControl();
         private CobsFraming _cobs = new CobsFraming();
         private CancellationTokenSource _cancellationToken = new CancellationTokenSource();
         private int _maxSendSize = 60;
 
-        public FotaControl(IFotaBlsolleDex fotaProduct, IBleDiscoveryManager bleDiscoveryManager)
+        public FotaControl(IFotaBleProduct fotaProduct, IBleDiscoveryManager bleDiscoveryManager)
         {
             _bleDiscoveryManager = bleDiscoveryManager;
 

@@ -10,15 +10,15 @@ namespace OneApp.SharedPortableAudio.Interfaces.DFU;
 /// </summary>
 public interface IBackgroundFirmwareUpdateManager : IDisposable
 {
-    Task InstallUpdateAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token = default);
+    Task InstallUpdateAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token = default);
     /// <summary>
     /// The token has no default here, unlike the other methods. Set force to true to start the
     /// transfer regardless of checks.
     /// </summary>
-    Task StartSoftwareUpdateTransferAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token, bool force = false);
+    Task StartSoftwareUpdateTransferAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token, bool force = false);
     Task AbortSoftwareUpdateAsync(CancellationToken token = default);
     /// <summary>
     /// Returns null when the product's state cannot be read.
     /// </summary>
-    Task<PortableSoftwareUpdateStatesEnum?> GetSoftwareUpdateStateFromProductAsync(IPortablsolleDexFirmwareUpdatePackage updateInfo, CancellationToken token = default);
+    Task<PortableSoftwareUpdateStatesEnum?> GetSoftwareUpdateStateFromProductAsync(IPortableProductFirmwareUpdatePackage updateInfo, CancellationToken token = default);
 }

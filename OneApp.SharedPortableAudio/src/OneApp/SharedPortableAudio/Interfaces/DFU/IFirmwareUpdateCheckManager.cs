@@ -9,12 +9,12 @@ namespace OneApp.SharedPortableAudio.Interfaces.DFU;
 /// </summary>
 public interface IFirmwareUpdateCheckManager
 {
-    Task<IPortablsolleDexFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo);
-    Task<IPortablsolleDexFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version);
-    Task<IPortablsolleDexFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion);
+    Task<IPortableProductFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo);
+    Task<IPortableProductFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version);
+    Task<IPortableProductFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion);
     /// <summary>
     /// Defaults to an empty language code and a null product type, so callers that pass neither get
     /// the package for the product as given.
     /// </summary>
-    Task<IPortablsolleDexFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortablsolleDexFirmwareUpdateInformation update, string languageCode = "", ProductType productType = null);
+    Task<IPortableProductFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortableProductFirmwareUpdateInformation update, string languageCode = "", ProductType productType = null);
 }

@@ -13,10 +13,10 @@ public interface IFirmwareUpdateFactory
 
     IFirmwareUpdateCheckManager GetSyrotecCaseFirmwareUpdateCheckManager();
 
-    IPortableFirmwareUpdateManager GetUpdateManager(ProductInfo productInfo, IBlePortableAudioProduct blePortableAudioProduct, IPortablsolleDexConnector productConnector);
+    IPortableFirmwareUpdateManager GetUpdateManager(ProductInfo productInfo, IBlePortableAudioProduct blePortableAudioProduct, IPortableProductConnector productConnector);
 
     /// <summary>
     /// The progress callback receives transfer progress while the update runs in the background.
     /// </summary>
-    IBackgroundFirmwareUpdateManager GetBackgroundFirmwareUpdateManager(ProductInfo productInfo, IBlsolleDex blsolleDex, IPortablsolleDexConnector productConnector, Action<BackgroundSoftwareUpdateProgressInfo> progressCallback);
+    IBackgroundFirmwareUpdateManager GetBackgroundFirmwareUpdateManager(ProductInfo productInfo, IBleProduct bleProduct, IPortableProductConnector productConnector, Action<BackgroundSoftwareUpdateProgressInfo> progressCallback);
 }

@@ -31,5 +31,5 @@ public interface IPortableFirmwareUpdateManager : IDisposable
     /// Returns whether the update could be started. Set force to true to start the update
     /// regardless of the usual checks.
     /// </summary>
-    Task<bool> TriggerUpdateAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false);
+    Task<bool> TriggerUpdateAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false);
 }

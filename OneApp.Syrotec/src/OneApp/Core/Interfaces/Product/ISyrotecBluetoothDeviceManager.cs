@@ -6,7 +6,7 @@ using OneApp.SharedPortableAudio.Interfaces;
 
 namespace OneApp.Core.Interfaces.Product
 {
-    public interface ISyrotecBluetoothDeviceManager : IPortablsolleDexManager
+    public interface ISyrotecBluetoothDeviceManager : IPortableProductManager
     {
         event EventHandler DevicesStatusChanged;
 

@@ -12,5 +12,5 @@ internal interface IBaldwinUpgradeDevice
     event EventHandler<upgradeErrorIndt>? UpgradeError;
     BaldwinControlCharacteristic GetControlCharacteristic();
     BaldwinDataCharacteristic GetDataCharacteristic();
-    BackgroundFirmwareUpgradeCoordinator CreateBackgroundFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager);
+    BackgroundFirmwareUpgradeCoordinator CreateBackgroundFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortableProductConnector productConnector, IABToggleManager abToggleManager);
 }

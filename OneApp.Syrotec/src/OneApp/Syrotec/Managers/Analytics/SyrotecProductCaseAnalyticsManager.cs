@@ -29,7 +29,7 @@ public class SyrotecProductCaseAnalyticsManager : ProductCaseManagerBase, IProdu
         _appContentClient = appContentClient;
     }
 
-    private SyrotecCaseBlsolleDex? ProductCase => RalvinexCaseBlsolleDex as SyrotecCaseBlsolleDex;
+    private SyrotecCaseBleProduct? ProductCase => RalvinexCaseBleProduct as SyrotecCaseBleProduct;
 
     public Task<bool> TriggerDeleteAnalyticsDataSetAsync()
         => _sharedAnalyticsManager.DeleteAnalyticsDataSetAsync(ProductCase?.AnalyticsApi);

@@ -31,7 +31,7 @@ public class SyrotecBluetoothDeviceManager : PortableAudioProductManagerBase, IS
 
     public bool NeedsListUpdate { get; private set; } = true;
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     public async Task UpdateDeviceListAsync()
     {

@@ -15,7 +15,7 @@ public class SyrotecButtonConfigManager : PortableAudioProductManagerBase, IProd
 {
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(SyrotecButtonConfigManager));
 
-    private Api.GestureMappingApi? GestureApi => (PortablsolleDex as SyrotecPortableAudioProduct)?.GestureMappingApi;
+    private Api.GestureMappingApi? GestureApi => (PortableProduct as SyrotecPortableAudioProduct)?.GestureMappingApi;
 
     public async Task<List<GestureAction>> GetAvailableActionsAsync(CancellationToken token = default)
         => GestureApi is { } api ? await api.GetAvailableActionsAsync(token) : [];
@@ -47,7 +47,7 @@ public class SyrotecButtonConfigManager : PortableAudioProductManagerBase, IProd
         => GestureApi is { } api ? await api.GetSliderActionAsync(token) : GestureAction.NotUsed;
 
     public async Task<bool> SetSliderActionAsync(GestureAction? action, CancellationToken token = default)
-        => GestureApi is { } api && await api.SetSliderActionAsync(action, PortablsolleDex?.IsBleConnected == true, token);
+        => GestureApi is { } api && await api.SetSliderActionAsync(action, PortableProduct?.IsBleConnected == true, token);
 
     public async Task<bool> ResetMappingsAsync(CancellationToken token = default)
         => GestureApi is { } api && await api.ResetMappingsAsync(token);

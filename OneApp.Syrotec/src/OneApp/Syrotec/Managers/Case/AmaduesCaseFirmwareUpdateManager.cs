@@ -7,14 +7,14 @@ namespace OneApp.Syrotec.Managers.Case;
 
 public class AmaduesCaseFirmwareUpdateManager : SyrotecFirmwareUpdateManagerBase
 {
-    private readonly SyrotecCaseBlsolleDex _blsolleDex;
+    private readonly SyrotecCaseBleProduct _bleProduct;
 
     public AmaduesCaseFirmwareUpdateManager(
-        SyrotecCaseBlsolleDex blsolleDex,
-        IPortablsolleDexConnector connector,
-        IABToggleManager abToggleManager) : base(connector, abToggleManager, blsolleDex, "case")
+        SyrotecCaseBleProduct bleProduct,
+        IPortableProductConnector connector,
+        IABToggleManager abToggleManager) : base(connector, abToggleManager, bleProduct, "case")
     {
-        _blsolleDex = blsolleDex;
+        _bleProduct = bleProduct;
     }
 
 
@@ -26,8 +26,8 @@ public class AmaduesCaseFirmwareUpdateManager : SyrotecFirmwareUpdateManagerBase
         return Task.FromResult(true);
     }
 
-	protected override FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager)
+	protected override FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortableProductConnector productConnector, IABToggleManager abToggleManager)
 	{
-		return _blsolleDex.GetFirmwareUpgradeCoordinator(firmwareMetadata, productConnector, abToggleManager);
+		return _bleProduct.GetFirmwareUpgradeCoordinator(firmwareMetadata, productConnector, abToggleManager);
 	}
 }

@@ -7,9 +7,9 @@ namespace OneApp.Syrotec.Managers.Case;
 
 public static class BondingChecker
 {
-    public static AppBleBondStatus GetDeviceBondStatus(IBlsolleDex? blsolleDex)
+    public static AppBleBondStatus GetDeviceBondStatus(IBleProduct? bleProduct)
     {
-        return GetDeviceBondStatus(blsolleDex?.Device);
+        return GetDeviceBondStatus(bleProduct?.Device);
     }
 
 	public static AppBleBondStatus GetDeviceBondStatus(IDevice? device)

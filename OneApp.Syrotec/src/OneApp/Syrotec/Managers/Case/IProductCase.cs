@@ -14,7 +14,7 @@ namespace OneApp.Syrotec.Managers.Case
     public interface IProductCase : IDisposable
     {
         bool IsConnected { get; }
-        IRalvinexCaseBlsolleDex RalvinexCaseBlsolleDex { get; }
+        IRalvinexCaseBleProduct RalvinexCaseBleProduct { get; }
         IProductConnectionManager ConnectionManager { get; }
         IProductBatteryManager BatteryManager { get; }
         IProductAnalyticsManager AnalyticsManager { get; }

@@ -38,7 +38,7 @@ namespace OneApp.Syrotec.Managers.Case;
 public interface ISyrotecProductCaseManager : IDisposable
 {
 	/// <summary>
-	/// Interface to interact with case, like checking product information, and connection status, all BLE interaction should use the underlying SyrotecBleCassolleDex
+	/// Interface to interact with case, like checking product information, and connection status, all BLE interaction should use the underlying SyrotecBleCaseProduct
 	/// </summary>
 	IProductCase ProductCase { get; }
 
@@ -56,7 +56,7 @@ public interface ISyrotecProductCaseManager : IDisposable
 
 	bool IsTryingToFindAndConnectToCase { get; }
 
-	IRalvinexCaseBlsolleDex? DiscoveredCase { get; }
+	IRalvinexCaseBleProduct? DiscoveredCase { get; }
 }
 
 /// <summary>
@@ -115,7 +115,7 @@ public class SyrotecProductCaseManager : ISyrotecProductCaseManager
 	/// <summary>
 	/// Matches on the product serial, the same rule ProductCaseConnectionManager uses.
 	/// </summary>
-	public IRalvinexCaseBlsolleDex? DiscoveredCase => _bleDiscoveryManager.DiscoveredCassolleDexs.FirstOrDefault(x => x.Serial == _productWithCaseSerial);
+	public IRalvinexCaseBleProduct? DiscoveredCase => _bleDiscoveryManager.DiscoveredCaseProducts.FirstOrDefault(x => x.Serial == _productWithCaseSerial);
 
 	public void Dispose()
 	{
@@ -127,7 +127,7 @@ public class SyrotecProductCaseManager : ISyrotecProductCaseManager
 
 	public bool IsCaseDiscovered()
 	{
-		return _bleDiscoveryManager.DiscoveredCassolleDexs.Any(x => x.Serial == _productWithCaseSerial);
+		return _bleDiscoveryManager.DiscoveredCaseProducts.Any(x => x.Serial == _productWithCaseSerial);
 	}
 
 	public string GetCaseDebuggingInformation()
@@ -144,7 +144,7 @@ public class SyrotecProductCaseManager : ISyrotecProductCaseManager
 		await SetupProductCaseIfAnyAsync();
 	}
 
-	private void OnCaseDiscovered(object? sender, IRalvinexCaseBlsolleDex caseBlsolleDex)
+	private void OnCaseDiscovered(object? sender, IRalvinexCaseBleProduct caseBleProduct)
 	{
 		try
 		{
@@ -155,7 +155,7 @@ public class SyrotecProductCaseManager : ISyrotecProductCaseManager
 				return;
 			}
 
-			_logger.Info($"Case discovered {caseBlsolleDex.BLEName}, isConnected={caseBlsolleDex.IsBleConnected}");
+			_logger.Info($"Case discovered {caseBleProduct.BLEName}, isConnected={caseBleProduct.IsBleConnected}");
 		}
 		catch (Exception ex)
 		{

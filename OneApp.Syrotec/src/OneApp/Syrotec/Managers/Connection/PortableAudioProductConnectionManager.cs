@@ -38,8 +38,8 @@ public class PortableAudioProductConnectionManager : PortableConnectionManagerBa
         CoreDeviceInformation deviceInformation,
         IBluetoothLE ble,
         string productSerial,
-        Action supplyManagersWithBlsolleDexCallback
-    ) : base(bleDiscoveryManager, deviceInformation, ble, supplyManagersWithBlsolleDexCallback,
+        Action supplyManagersWithBleProductCallback
+    ) : base(bleDiscoveryManager, deviceInformation, ble, supplyManagersWithBleProductCallback,
         $"product={productSerial}")
     {
         _productSerial = productSerial;
@@ -53,18 +53,18 @@ public class PortableAudioProductConnectionManager : PortableConnectionManagerBa
     /// <summary>
     /// Matches by serial only; returns null when the product has not been discovered.
     /// </summary>
-    protected override IBlsolleDex GetDiscoveredProductIfAny()
+    protected override IBleProduct GetDiscoveredProductIfAny()
     {
-        IBlsolleDex blsolleDex = BleDiscoveryManager.AllDiscoveredProducts
+        IBleProduct bleProduct = BleDiscoveryManager.AllDiscoveredProducts
             .FirstOrDefault(x => x.Serial == _productSerial);
 
-        return blsolleDex;
+        return bleProduct;
     }
 
     protected override void OnDeviceDisconnected(IDevice device, bool isIntentionally)
     {
         // Drops the product from discovery on every disconnect, intended or not, so it must be
         // rediscovered before reconnecting.
-        BleDiscoveryManager.RemovsolleDex(device.GetSerial(), device.GetManufactorData().ProductIdentifier);
+        BleDiscoveryManager.RemoveProduct(device.GetSerial(), device.GetManufactorData().ProductIdentifier);
     }
 }

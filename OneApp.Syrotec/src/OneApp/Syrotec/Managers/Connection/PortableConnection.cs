@@ -47,7 +47,7 @@ public class PortableConnection
 
     private readonly CoreDeviceInformation _deviceInformation;
     private readonly IBluetoothLE _ble;
-    private readonly Action _supplyManagersWithBlsolleDexCallback;
+    private readonly Action _supplyManagersWithBleProductCallback;
     private readonly BondingPrompter _bondingPrompter;
     private readonly ExtendedLogger _extendedLogger;
 
@@ -61,7 +61,7 @@ public class PortableConnection
 
         CoreDeviceInformation deviceInformation,
         IBluetoothLE ble,
-        Action supplyManagersWithBlsolleDexCallback,
+        Action supplyManagersWithBleProductCallback,
         string ownerName = ""
     )
 
@@ -71,7 +71,7 @@ public class PortableConnection
 
         _deviceInformation = deviceInformation;
         _ble = ble;
-        _supplyManagersWithBlsolleDexCallback = supplyManagersWithBlsolleDexCallback;
+        _supplyManagersWithBleProductCallback = supplyManagersWithBleProductCallback;
         _bondingPrompter = new BondingPrompter(deviceInformation);
         // Marker call recording planned work; it has no effect on the connection flow.
         Unfinished.DE16.REFACTOR("Use IInitializeBlsolleDex with the two func<task> instead of parsing it as a parameter");
@@ -87,7 +87,7 @@ public class PortableConnection
     #region PROPERTIES
 
     public BehaviorSubject<bool> IsConnectedAndReadySubject { get; }
-    public IBlsolleDex ConnectedBlsolleDex { get; private set; }
+    public IBleProduct ConnectedBleProduct { get; private set; }
 
     #endregion PROPERTIES
 
@@ -97,9 +97,9 @@ public class PortableConnection
     /// Computed live from the product state, so it can differ from the subject's last value between
     /// updates.
     /// </summary>
-    public bool IsConnectedAndReady => PortableConnectionHelper.IsConnectedAndBondedAndSetup(ConnectedBlsolleDex).IsConnectedAndReady;
+    public bool IsConnectedAndReady => PortableConnectionHelper.IsConnectedAndBondedAndSetup(ConnectedBleProduct).IsConnectedAndReady;
 
-    public AppBleBondStatus BondStatus => PortableConnectionHelper.GetBondStatus(ConnectedBlsolleDex);
+    public AppBleBondStatus BondStatus => PortableConnectionHelper.GetBondStatus(ConnectedBleProduct);
 
     public ConnectionResultsEnum LatestConnectionResult { get; private set; }
 
@@ -117,7 +117,7 @@ public class PortableConnection
     public void HandleLostConnection()
     {
         _extendedLogger.Info(
-            $"Handling lost connection; name={ConnectedBlsolleDex?.BLEName}, serial={ConnectedBlsolleDex?.Serial}");
+            $"Handling lost connection; name={ConnectedBleProduct?.BLEName}, serial={ConnectedBleProduct?.Serial}");
 
         if (IsInProgressOfConnecting)
         {
@@ -133,7 +133,7 @@ public class PortableConnection
     {
         _extendedLogger.Info("Disconnect requested");
 
-        if (ConnectedBlsolleDex == null)
+        if (ConnectedBleProduct == null)
         {
             _extendedLogger.Info("No case to disconnect");
             // The returned subject emits the readiness changes; callers observe it rather than
@@ -161,11 +161,11 @@ public class PortableConnection
         return result;
     }
 
-    public async Task<ConnectionResultsEnum> PerformConnectionAsync(IBlsolleDex blsolleDex, bool isBondingRequired = false, CancellationToken token = default)
+    public async Task<ConnectionResultsEnum> PerformConnectionAsync(IBleProduct bleProduct, bool isBondingRequired = false, CancellationToken token = default)
     {
         _extendedLogger.Info("Connection started!");
 
-        ConnectionResultsEnum result = await PerformConnectionProcessesAsync(blsolleDex, isBondingRequired, token);
+        ConnectionResultsEnum result = await PerformConnectionProcessesAsync(bleProduct, isBondingRequired, token);
 
         _extendedLogger.Info($"Connection ended! Result={result} (currentProgress={_extendedLogger.StateInfo})");
 
@@ -190,11 +190,11 @@ public class PortableConnection
 
     private async Task CleanUpAfterFailAsync()
     {
-        _extendedLogger.Info($"Cleaning up after failed connection attempt; reason={LatestConnectionResult}, currentDeviceState={ConnectedBlsolleDex?.DeviceState}");
+        _extendedLogger.Info($"Cleaning up after failed connection attempt; reason={LatestConnectionResult}, currentDeviceState={ConnectedBleProduct?.DeviceState}");
 
-        if (ConnectedBlsolleDex?.DeviceState == DeviceConnectionState.Connected)
+        if (ConnectedBleProduct?.DeviceState == DeviceConnectionState.Connected)
         {
-            await ConnectedBlsolleDex.DisconnectAsync();
+            await ConnectedBleProduct.DisconnectAsync();
         }
     }
 
@@ -217,16 +217,16 @@ public class PortableConnection
             return DisconnectResultsEnum.AlreadyDonnnecting;
         }
 
-        if (ConnectedBlsolleDex == null)
+        if (ConnectedBleProduct == null)
         {
             _extendedLogger.Info("No ble product to disconnect");
             UpdateSubjectFromDisconnectionFlow();
 
-            return DisconnectResultsEnum.MissingCoreBlsolleDex;
+            return DisconnectResultsEnum.MissingCoreBleProduct;
         }
 
         // Returns without touching the flag or the subject, since no disconnect was started.
-        if (ConnectedBlsolleDex.DeviceState == DeviceConnectionState.Disconnected)
+        if (ConnectedBleProduct.DeviceState == DeviceConnectionState.Disconnected)
         {
             _extendedLogger.Info("Ble product is already disconnected");
 
@@ -237,13 +237,13 @@ public class PortableConnection
         {
             IsInProgressOfDisconnecting = true;
 
-            await ConnectedBlsolleDex.DisconnectAsync(token);
+            await ConnectedBleProduct.DisconnectAsync(token);
 
             // The product may still report a non-disconnected state after the call; it is kept
             // rather than disposed so the state stays inspectable.
-            if (ConnectedBlsolleDex != null && ConnectedBlsolleDex.DeviceState != DeviceConnectionState.Disconnected)
+            if (ConnectedBleProduct != null && ConnectedBleProduct.DeviceState != DeviceConnectionState.Disconnected)
             {
-                _extendedLogger.Warn($"Product is not actually disconnected; deviceState={ConnectedBlsolleDex.DeviceState}");
+                _extendedLogger.Warn($"Product is not actually disconnected; deviceState={ConnectedBleProduct.DeviceState}");
 
                 UpdateSubjectFromDisconnectionFlow();
 
@@ -270,10 +270,10 @@ public class PortableConnection
         }
     }
 
-    private async Task<ConnectionResultsEnum> PerformConnectionProcessesAsync(IBlsolleDex blsolleDex, bool isBondingRequired, CancellationToken token)
+    private async Task<ConnectionResultsEnum> PerformConnectionProcessesAsync(IBleProduct bleProduct, bool isBondingRequired, CancellationToken token)
     {
         // GENERAL CHECK RESPECTIVELY CONNECTION STATUS
-        if (blsolleDex.DeviceState == DeviceConnectionState.Limited)
+        if (bleProduct.DeviceState == DeviceConnectionState.Limited)
         {
             _extendedLogger.Warn($"Connectivity is limited, and there we might see issues connecting");
         }
@@ -283,7 +283,7 @@ public class PortableConnection
         // still goes through the steps.
         if (IsConnectedAndReady)
         {
-            _extendedLogger.Debug($"Already connected and ready; {blsolleDex.DeviceState}");
+            _extendedLogger.Debug($"Already connected and ready; {bleProduct.DeviceState}");
 
             return ConnectionResultsEnum.AlreadyConnected;
         }
@@ -307,8 +307,8 @@ public class PortableConnection
         // CONNECT
         _extendedLogger.ResetState();
         // Steps run in order: connect, initialize, optional bonding, supply managers, initial
-        // reads; each needs ConnectedBlsolleDex set by the connect step.
-        var result = await ConnectToDeviceAsync(blsolleDex, token);
+        // reads; each needs ConnectedBleProduct set by the connect step.
+        var result = await ConnectToDeviceAsync(bleProduct, token);
         if (!result.IsSuccess)
         {
             UpdateSubjectFromConnectionFlow();
@@ -317,7 +317,7 @@ public class PortableConnection
         }
 
         // EXTENSIONS - AUDIO FOR INSTANCE MISSING
-        var initiationResult = await InitializeBlsolleDexAsync();
+        var initiationResult = await InitializeBleProductAsync();
         if (!initiationResult.IsSuccess)
         {
             UpdateSubjectFromConnectionFlow();
@@ -343,7 +343,7 @@ public class PortableConnection
         }
 
         // SUPPLY MANAGERS
-        _supplyManagersWithBlsolleDexCallback();
+        _supplyManagersWithBleProductCallback();
 
 
         // PERFORM INITIAL READS
@@ -367,7 +367,7 @@ public class PortableConnection
 
 
 
-    private async Task<ResultBlockWithError<bool, ConnectionResultsEnum>> ConnectToDeviceAsync(IBlsolleDex blsolleDex, CancellationToken token = default)
+    private async Task<ResultBlockWithError<bool, ConnectionResultsEnum>> ConnectToDeviceAsync(IBleProduct bleProduct, CancellationToken token = default)
     {
         _extendedLogger.UpdateState("Connecting to device");
 
@@ -387,19 +387,19 @@ public class PortableConnection
             var combinedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(token, timeoutCts.Token);
 
             // IF ALREADY CONNECTED
-            if (blsolleDex.Device?.State == DeviceState.Connected)
+            if (bleProduct.Device?.State == DeviceState.Connected)
             {
                 _extendedLogger.Info("The device is already connected - consider if we are doing something wrong.");
             }
 
             // Passed through unchanged to Plugin.BLE's ConnectParameters.
-            await _ble.Adapter.ConnectToDeviceAsync(blsolleDex.Device, new ConnectParameters(false, true), combinedTokenSource.Token);
+            await _ble.Adapter.ConnectToDeviceAsync(bleProduct.Device, new ConnectParameters(false, true), combinedTokenSource.Token);
 
-            _extendedLogger.Info($"Connect to device ended; {blsolleDex.Device?.GetProductInfoForLogging()}");
+            _extendedLogger.Info($"Connect to device ended; {bleProduct.Device?.GetProductInfoForLogging()}");
 
             // The adapter call can return without the product reaching Connected, so the product
             // state is checked here.
-            if (blsolleDex.DeviceState != DeviceConnectionState.Connected)
+            if (bleProduct.DeviceState != DeviceConnectionState.Connected)
             {
                 return ResultBlockWithError<bool, ConnectionResultsEnum>.Failed(ConnectionResultsEnum.CouldNotConnectDevice);
             }
@@ -407,7 +407,7 @@ public class PortableConnection
             // CONNECT SUCCESS - WIHH OR WITHOUT TIMEOUT
 
 
-            this.ConnectedBlsolleDex = blsolleDex;
+            this.ConnectedBleProduct = bleProduct;
 
             return ResultBlockWithError<bool, ConnectionResultsEnum>.Success(true);
         }
@@ -419,7 +419,7 @@ public class PortableConnection
 
             // A bonded device that cannot connect is reported as an unknown error, not as a
             // connect failure.
-            if (bleError == BleErrorsEnum.CouldNotConnectToDevice && blsolleDex.Device?.BondState == DeviceBondState.Bonded)
+            if (bleError == BleErrorsEnum.CouldNotConnectToDevice && bleProduct.Device?.BondState == DeviceBondState.Bonded)
             {// REFER TO BT113
                 return ResultBlockWithError<bool, ConnectionResultsEnum>.Failed(ConnectionResultsEnum.UnknownError);
             }
@@ -443,28 +443,28 @@ public class PortableConnection
         }
     }
 
-    private async Task<ResultBlockWithException<bool>> InitializeBlsolleDexAsync()
+    private async Task<ResultBlockWithException<bool>> InitializeBleProductAsync()
     {
         _extendedLogger.UpdateState("Initializing ble product");
 
         try
         {
-            if (ConnectedBlsolleDex == null)
+            if (ConnectedBleProduct == null)
             {
                 _extendedLogger.Info("Product is null for initialize ble product");
                 return ResultBlockWithException<bool>.Failed();
             }
 
-            var blsolleDex = ConnectedBlsolleDex as IInitializationBlsolleDex;
-            if (blsolleDex == null)
+            var bleProduct = ConnectedBleProduct as IInitializationBleProduct;
+            if (bleProduct == null)
             {
-                _extendedLogger.Info("Not a IInitializationBlsolleDex blsolleDex for initialize ble product");
+                _extendedLogger.Info("Not a IInitializationBleProduct bleProduct for initialize ble product");
                 return ResultBlockWithException<bool>.Failed();
             }
 
             _extendedLogger.Info("Perform initial product setup task");
 
-            await blsolleDex.PerformInitiationAsync();
+            await bleProduct.PerformInitiationAsync();
 
             _extendedLogger.Info("Finished initial product setup task");
 
@@ -490,7 +490,7 @@ public class PortableConnection
         _extendedLogger.UpdateState("Kick off bonding");
 
 
-        var result = await _bondingPrompter.KickOffBondingPromptAsync(ConnectedBlsolleDex);
+        var result = await _bondingPrompter.KickOffBondingPromptAsync(ConnectedBleProduct);
 
         _extendedLogger.Info("Kick off bonding ended");
 
@@ -513,7 +513,7 @@ public class PortableConnection
         _extendedLogger.UpdateState("Validating bonding");
         // A successful prompt alone is not enough; the bond is checked again before the attempt
         // counts as bonded.
-        var isBondingValid = await _bondingPrompter.IsBondingValidAsync(ConnectedBlsolleDex);
+        var isBondingValid = await _bondingPrompter.IsBondingValidAsync(ConnectedBleProduct);
 
         _extendedLogger.Info("Validate bonding ended");
 
@@ -532,29 +532,29 @@ public class PortableConnection
     {
         _extendedLogger.UpdateState("Initial reads");
 
-        if (ConnectedBlsolleDex == null)
+        if (ConnectedBleProduct == null)
         {
             _extendedLogger.Info("Product is null for initials reads");
             return false;
         }
 
-        var connectedProduct = ConnectedBlsolleDex;
-        IInitializationBlsolleDex blsolleDex = connectedProduct as IInitializationBlsolleDex;
-        if (blsolleDex == null)
+        var connectedProduct = ConnectedBleProduct;
+        IInitializationBleProduct bleProduct = connectedProduct as IInitializationBleProduct;
+        if (bleProduct == null)
         {
-            _extendedLogger.Info("Not a IInitializationBlsolleDex blsolleDex for initial reads");
+            _extendedLogger.Info("Not a IInitializationBleProduct bleProduct for initial reads");
             return false;
         }
 
         _extendedLogger.Info("Perform initial reads");
 
         // perform initial reads
-        await blsolleDex.PerformInitialCharacteristicReadsAsync();
+        await bleProduct.PerformInitialCharacteristicReadsAsync();
 
         _extendedLogger.Info("Perform initial reads ended");
 
         // Success comes from the product's own flag, not from the awaited call completing.
-        return blsolleDex.HasInitialReadsBeenPerformedSuccessfully;
+        return bleProduct.HasInitialReadsBeenPerformedSuccessfully;
     }
 
     #endregion PROCESSES
@@ -566,10 +566,10 @@ public class PortableConnection
         _extendedLogger.Info("Clean up");
 
         // DISPOSE
-        (ConnectedBlsolleDex as IDisposable)?.Dispose();
+        (ConnectedBleProduct as IDisposable)?.Dispose();
 
         // NULL
-        ConnectedBlsolleDex = null;
+        ConnectedBleProduct = null;
     }
 
     private void UpdateSubjectFromConnectionFlow()
@@ -586,7 +586,7 @@ public class PortableConnection
 
     private void UpdateSubject()
     {
-        var info = PortableConnectionHelper.IsConnectedAndBondedAndSetup(ConnectedBlsolleDex);
+        var info = PortableConnectionHelper.IsConnectedAndBondedAndSetup(ConnectedBleProduct);
 
         // Emits only on change, so subscribers never see the same value twice in a row.
         if (IsConnectedAndReadySubject.Value != info.IsConnectedAndReady)
@@ -607,9 +607,9 @@ public static class PortableConnectionHelper
     /// <summary>
     /// This is the only place that should maintain the logic responsible for the following output.
     /// </summary>
-    public static PortableConnectionInfo IsConnectedAndBondedAndSetup(IBlsolleDex blsolleDex)
+    public static PortableConnectionInfo IsConnectedAndBondedAndSetup(IBleProduct bleProduct)
     {
-        if (blsolleDex == null)
+        if (bleProduct == null)
         {
             return new PortableConnectionInfo(
                                    isDeviceConnected: false,
@@ -619,11 +619,11 @@ public static class PortableConnectionHelper
                                );
         }
 
-        var isDeviceConnected = blsolleDex.DeviceState == DeviceConnectionState.Connected;
-        var isInitialized = IsInitialized(blsolleDex);
+        var isDeviceConnected = bleProduct.DeviceState == DeviceConnectionState.Connected;
+        var isInitialized = IsInitialized(bleProduct);
         Unfinished.DE16.FUTURE("No all product might required valid BondStatus - so have a check here, to determine if Bonding is required.");
-        var bondStatus = GetBondStatus(blsolleDex);
-        var hasPerformedInitialReads = HasPerformedInitialReads(blsolleDex);
+        var bondStatus = GetBondStatus(bleProduct);
+        var hasPerformedInitialReads = HasPerformedInitialReads(bleProduct);
 
         return new PortableConnectionInfo(
             isDeviceConnected: isDeviceConnected,
@@ -633,10 +633,10 @@ public static class PortableConnectionHelper
             );
     }
 
-    public static AppBleBondStatus GetBondStatus(IBlsolleDex blsolleDex)
+    public static AppBleBondStatus GetBondStatus(IBleProduct bleProduct)
     {
 
-        if (blsolleDex == null)
+        if (bleProduct == null)
         {
             // UNKNOWN IS IGNORED
             return AppBleBondStatus.Unknown;
@@ -644,12 +644,12 @@ public static class PortableConnectionHelper
 
         // A null product gives Unknown, which never counts as a valid bond, so readiness stays
         // false.
-        return BondingChecker.GetDeviceBondStatus(blsolleDex.Device);
+        return BondingChecker.GetDeviceBondStatus(bleProduct.Device);
     }
 
 
-    static bool IsInitialized(IBlsolleDex blsolleDex) => (blsolleDex as IInitializationBlsolleDex)?.HasBeenInitiated ?? false;
-    static bool HasPerformedInitialReads(IBlsolleDex blsolleDex) => (blsolleDex as IInitializationBlsolleDex)?.HasInitialReadsBeenPerformedSuccessfully ?? false;
+    static bool IsInitialized(IBleProduct bleProduct) => (bleProduct as IInitializationBleProduct)?.HasBeenInitiated ?? false;
+    static bool HasPerformedInitialReads(IBleProduct bleProduct) => (bleProduct as IInitializationBleProduct)?.HasInitialReadsBeenPerformedSuccessfully ?? false;
 }
 
 public class PortableConnectionInfo

@@ -26,19 +26,19 @@ namespace OneApp.Syrotec.Managers.Connection;
 /// reacts to adapter disconnects and Bluetooth turning off. Subclasses choose which discovered
 /// product counts as theirs.
 /// </summary>
-public abstract class PortableConnectionManagerBase : IProductConnectionManager, IDisposable, IObservablsolleDexConnector, INewPortablsolleDexConnector, IPortablsolleDexConnector
+public abstract class PortableConnectionManagerBase : IProductConnectionManager, IDisposable, IObservableProductConnector, INewPortableProductConnector, IPortableProductConnector
 {
 	private readonly ILogger _logger;
 	private readonly IBluetoothLE _ble;
 
 	protected IBleDiscoveryManager BleDiscoveryManager { get; }
-	protected ResultPoller<IBlsolleDex> LookForDiscoveredProductResultPoller { get; }
+	protected ResultPoller<IBleProduct> LookForDiscoveredProductResultPoller { get; }
 
 	private readonly PortableConnection _currentPortableConnection;
 
 	public bool IsExtendingDiscoverAndConnectionTimeout { get; private set; }
 
-	public IBlsolleDex? ConnectedBlsolleDex => _currentPortableConnection.ConnectedBlsolleDex;
+	public IBleProduct? ConnectedBleProduct => _currentPortableConnection.ConnectedBleProduct;
 
 	public bool IsConnected => _currentPortableConnection.IsConnectedAndReady;
 
@@ -53,18 +53,18 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 		IBleDiscoveryManager bleDiscoveryManager,
 		CoreDeviceInformation deviceInformation,
 		IBluetoothLE ble,
-		Action supplyManagersWithBlsolleDexCallback,
+		Action supplyManagersWithBleProductCallback,
 		string ownerName = "")
 	{
 		BleDiscoveryManager = bleDiscoveryManager;
 		_ble = ble;
 		_logger = LoggerFactory.CreateLogger($"{nameof(PortableConnectionManagerBase)}+{ownerName}");
 
-		_currentPortableConnection = new PortableConnection(deviceInformation, ble, supplyManagersWithBlsolleDexCallback, ownerName);
+		_currentPortableConnection = new PortableConnection(deviceInformation, ble, supplyManagersWithBleProductCallback, ownerName);
 
 		// Default poll checks discovery every 1000 ms, 10 times, so a plain Connect gives up after
 		// about 10 seconds if nothing matching is discovered.
-		LookForDiscoveredProductResultPoller = new ResultPoller<IBlsolleDex>(1000, 10, DoGetDiscoveredProductPoll);
+		LookForDiscoveredProductResultPoller = new ResultPoller<IBleProduct>(1000, 10, DoGetDiscoveredProductPoll);
 
 		// These handlers stay attached until Dispose, so every manager instance receives every
 		// adapter disconnect; DeviceDisconnected filters them down to the connected product.
@@ -76,7 +76,7 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 	/// <summary>
 	/// Called on each poll tick; returning null means keep polling until the poll runs out.
 	/// </summary>
-	protected abstract IBlsolleDex? GetDiscoveredProductIfAny();
+	protected abstract IBleProduct? GetDiscoveredProductIfAny();
 
 	/// <summary>
 	/// Runs before the connection is marked lost, only for the device this manager is connected to.
@@ -142,9 +142,9 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 		return _currentPortableConnection.IsConnectedAndReadySubject;
 	}
 
-	public IObservable<bool> ConnectToBlsolleDex(IBlsolleDex blsolleDex, in CancellationToken token = default)
+	public IObservable<bool> ConnectToBleProduct(IBleProduct bleProduct, in CancellationToken token = default)
 	{
-		return ConnectToBlsolleDexUsingObservable(blsolleDex, in token);
+		return ConnectToBleProductUsingObservable(bleProduct, in token);
 	}
 
 	/// <summary>
@@ -179,11 +179,11 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 		}
 	}
 
-	public async Task<ConnectionResultsEnum> ConnectAndWaitForResultAsync(IBlsolleDex blsolleDex, CancellationToken cancellationToken = default)
+	public async Task<ConnectionResultsEnum> ConnectAndWaitForResultAsync(IBleProduct bleProduct, CancellationToken cancellationToken = default)
 	{
 		using (await _connectionAsyncLock.LockAsync(TimeSpan.FromSeconds(10)))
 		{
-			return await _currentPortableConnection.PerformConnectionAsync(blsolleDex, true, cancellationToken);
+			return await _currentPortableConnection.PerformConnectionAsync(bleProduct, true, cancellationToken);
 		}
 	}
 
@@ -196,7 +196,7 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 			_logger.Info("Is already polling for discovered products. Will restart.");
 		}
 
-		IBlsolleDex? discoveredProduct;
+		IBleProduct? discoveredProduct;
 
 		if (IsExtendingDiscoverAndConnectionTimeout)
 		{
@@ -235,9 +235,9 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 		}
 	}
 
-	private IObservable<bool> ConnectToBlsolleDexUsingObservable(IBlsolleDex blsolleDex, in CancellationToken token = default)
+	private IObservable<bool> ConnectToBleProductUsingObservable(IBleProduct bleProduct, in CancellationToken token = default)
 	{
-		BackgroundTask.RunNonBlocking(_currentPortableConnection.PerformConnectionAsync(blsolleDex, true, token), (Exception ex) =>
+		BackgroundTask.RunNonBlocking(_currentPortableConnection.PerformConnectionAsync(bleProduct, true, token), (Exception ex) =>
 		{
 			_logger.Error(ex, "Failed performing connection");
 		});
@@ -262,7 +262,7 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 			return;
 		}
 
-		var deviceWhichDidDisconnect = ConnectedBlsolleDex?.Device;
+		var deviceWhichDidDisconnect = ConnectedBleProduct?.Device;
 		if (deviceWhichDidDisconnect == null)
 		{
 			return;
@@ -275,8 +275,8 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 	private void DeviceDisconnected(IDevice device, bool isIntentionally)
 	{
 		// Events for other devices, or arriving while nothing is connected, are dropped.
-		bool isSameAsConnectedBlsolleDex = ConnectedBlsolleDex?.Device?.Equals(device) ?? false;
-		if (!isSameAsConnectedBlsolleDex)
+		bool isSameAsConnectedBleProduct = ConnectedBleProduct?.Device?.Equals(device) ?? false;
+		if (!isSameAsConnectedBleProduct)
 		{
 			return;
 		}
@@ -292,17 +292,17 @@ public abstract class PortableConnectionManagerBase : IProductConnectionManager,
 	/// The explicit interface implementations below forward to the public members so all entry
 	/// points behave the same.
 	/// </summary>
-	IObservable<bool> IPortablsolleDexConnector.ConnectToBlsolleDex(IBlsolleDex blsolleDex, in CancellationToken token)
+	IObservable<bool> IPortableProductConnector.ConnectToBleProduct(IBleProduct bleProduct, in CancellationToken token)
 	{
-		return ConnectToBlsolleDex(blsolleDex, in token);
+		return ConnectToBleProduct(bleProduct, in token);
 	}
 
-	IObservable<bool> IObservablsolleDexConnector.Connect(in CancellationToken token, bool isSelected)
+	IObservable<bool> IObservableProductConnector.Connect(in CancellationToken token, bool isSelected)
 	{
 		return Connect(in token, isSelected);
 	}
 
-	IObservable<bool> IObservablsolleDexConnector.Disconnect(in CancellationToken token, bool force)
+	IObservable<bool> IObservableProductConnector.Disconnect(in CancellationToken token, bool force)
 	{
 		return Disconnect(in token, force);
 	}

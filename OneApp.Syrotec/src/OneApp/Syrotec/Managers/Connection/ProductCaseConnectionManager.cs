@@ -18,23 +18,23 @@ public class ProductCaseConnectionManager : PortableConnectionManagerBase
 		CoreDeviceInformation deviceInformation,
 		IBluetoothLE ble,
 		string productForCaseSerial,
-		Action supplyManagersWithBlsolleDexCallback) : base(bleDiscoveryManager, deviceInformation, ble, supplyManagersWithBlsolleDexCallback, $"case: {productForCaseSerial}")
+		Action supplyManagersWithBleProductCallback) : base(bleDiscoveryManager, deviceInformation, ble, supplyManagersWithBleProductCallback, $"case: {productForCaseSerial}")
 	{
 		_productForCaseSerial = productForCaseSerial;
 	}
 
-	protected override IBlsolleDex? GetDiscoveredProductIfAny()
+	protected override IBleProduct? GetDiscoveredProductIfAny()
 	{
 		// Picks the first discovered case whose serial equals the product serial passed in, not a
 		// serial of the case itself.
-		return BleDiscoveryManager.DiscoveredCassolleDexs.FirstOrDefault(x => x.Serial == _productForCaseSerial);
+		return BleDiscoveryManager.DiscoveredCaseProducts.FirstOrDefault(x => x.Serial == _productForCaseSerial);
 	}
 
 	protected override void OnDeviceDisconnected(IDevice device, bool isIntentionally)
 	{
 		// Drops the device from discovery after any disconnect, so a reconnect waits until it is
 		// discovered again.
-		BleDiscoveryManager.RemovsolleDex(device.GetSerial(), device.GetManufactorData().ProductIdentifier);
+		BleDiscoveryManager.RemoveProduct(device.GetSerial(), device.GetManufactorData().ProductIdentifier);
 	}
 
 	private readonly string _productForCaseSerial;

@@ -9,7 +9,7 @@ class SyrotecCasePairingManager : PortableAudioProductManagerBase, ISyrotecCaseP
 {
     public CaseSecureConnectionStatusEnum? CaseSecureConnectionStatus { get; private set; }
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
     private DeviceInfoApi? Api => Product?.DeviceInfoApi;
 
     /// <summary>

@@ -14,7 +14,7 @@ public class LanguagePackExtractor
 {
     private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(LanguagePackExtractor));
 
-    public bool IsUpdateUrlLanguagePack(IPortablsolleDexFirmwareUpdateInformation update)
+    public bool IsUpdateUrlLanguagePack(IPortableProductFirmwareUpdateInformation update)
     {
         return update != null && update.Url?.EndsWith(".langpack") == true;
     }
@@ -24,7 +24,7 @@ public class LanguagePackExtractor
     /// the first ".dfu" entry is returned. Any error, or an archive with no matching language,
     /// gives Failed.
     /// </summary>
-    public ResultBlock<byte[]> GetLanguagePackForPlayProducts(IPortablsolleDexFirmwareUpdateInformation updateInfo, byte[] languagePackBytes, string languageCode)
+    public ResultBlock<byte[]> GetLanguagePackForPlayProducts(IPortableProductFirmwareUpdateInformation updateInfo, byte[] languagePackBytes, string languageCode)
     {
         try
         {
@@ -81,7 +81,7 @@ public class LanguagePackExtractor
     /// Picks a supported language before extracting. Throws when the chosen language is absent from
     /// the pack, and returns Failed only when the URL is not a language pack.
     /// </summary>
-    public ResultBlock<byte[]> GetLanguagePackIfAny(IPortablsolleDexFirmwareUpdateInformation update, byte[] languagePackBytes, string languageCode)
+    public ResultBlock<byte[]> GetLanguagePackIfAny(IPortableProductFirmwareUpdateInformation update, byte[] languagePackBytes, string languageCode)
     {
         if (IsUpdateUrlLanguagePack(update))
         {
@@ -103,7 +103,7 @@ public class LanguagePackExtractor
     /// Fallback order: the requested code, then an entry containing "en-us", then any entry
     /// starting with "en", then the first entry. Returns null when the list is empty.
     /// </summary>
-    private string GetLanguageCodeOrDefault(IPortablsolleDexFirmwareUpdateInformation update, string languageCode)
+    private string GetLanguageCodeOrDefault(IPortableProductFirmwareUpdateInformation update, string languageCode)
     {
         var supportedLanguages = update?.CustomParameters?.ListOfSupportedLanguages ?? new List<string>();
         if (supportedLanguages.Any(x => x.ToLower() == languageCode?.ToLower()))

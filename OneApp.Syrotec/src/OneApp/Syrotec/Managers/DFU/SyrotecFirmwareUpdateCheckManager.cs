@@ -44,17 +44,17 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         _languagePackExtractor = new LanguagePackExtractor();
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo)
+    public async Task<IPortableProductFirmwareUpdateInformation> GetNewProductFirmwareUpdateInfoIfAnyAsync(ProductInfo productInfo)
     {
         return await GetFirmwarePatchInfoAsync(productInfo);
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion)
+    public async Task<IPortableProductFirmwareUpdateInformation> GetProductTargetVersionFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion)
     {
         return await GetFirmwarePatchInfoAsync(productInfo, targetVersion);
     }
 
-    public async Task<IPortablsolleDexFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version)
+    public async Task<IPortableProductFirmwareUpdateInformation> GetProductAccessoryFirmwareUpdateInfoAsync(ProductInfo productInfo, string version)
     {
         // Accessory updates are looked up by the accessory type id derived from the product type,
         // not by the product's cloud id.
@@ -66,7 +66,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             return null;
         }
 
-        return new PortablsolleDexFirmwareUpdateInformation
+        return new PortableProductFirmwareUpdateInformation
         {
             Version = new Version(updateInfo.Version ?? string.Empty),
             Name = updateInfo.Name,
@@ -79,7 +79,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
     /// Returns null when the information says there is no update. Throws when the downloaded bytes
     /// do not match the expected MD5.
     /// </summary>
-    public async Task<IPortablsolleDexFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortablsolleDexFirmwareUpdateInformation update, string languageCode, ProductType productType = null)
+    public async Task<IPortableProductFirmwareUpdatePackage> DownloadUpdatePackageAsync(IPortableProductFirmwareUpdateInformation update, string languageCode, ProductType productType = null)
     {
         if (!update.HasUpdate)
         {
@@ -149,7 +149,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             }
         }
 
-        return new PortablsolleDexFirmwareUpdatePackage
+        return new PortableProductFirmwareUpdatePackage
         {
             Data = bytes,
             NewSoftwareVersion = new VersionIdentifier(update.Version),
@@ -167,7 +167,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
     /// requested. Any failure, including a bad version string, is logged and reported as HasUpdate
     /// = false.
     /// </summary>
-    private async Task<IPortablsolleDexFirmwareUpdateInformation> GetFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion = null)
+    private async Task<IPortableProductFirmwareUpdateInformation> GetFirmwarePatchInfoAsync(ProductInfo productInfo, string targetVersion = null)
     {
         try
         {
@@ -187,7 +187,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             {
                 _logger.Info("No available software found for '" + productInfo.Serial + "'");
 
-                return new PortablsolleDexFirmwareUpdateInformation { HasUpdate = false };
+                return new PortableProductFirmwareUpdateInformation { HasUpdate = false };
             }
 
             var changelog = await _cloudFirmwareChecker.GetReleaseNotesForSpecificSoftwareUpdateAsync(PortableAudioProductTypeFactory.GetByProductInfo(productInfo).CloudId, availableSoftware.Version);
@@ -195,7 +195,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
             // Missing release notes become an empty string, so consumers never receive null notes.
             var releaseNotes = changelog?.ReleaseNotes ?? string.Empty;
 
-            return new PortablsolleDexFirmwareUpdateInformation
+            return new PortableProductFirmwareUpdateInformation
             {
                 HasUpdate = true,
                 HashMd5 = availableSoftware.Md5Hash,
@@ -212,7 +212,7 @@ public class SyrotecFirmwareUpdateCheckManager : IFirmwareUpdateCheckManager
         {
             _logger.Warn(exc, "Failed while determining potential firmware update. Error is: " + exc.Message);
 
-            return new PortablsolleDexFirmwareUpdateInformation { HasUpdate = false };
+            return new PortableProductFirmwareUpdateInformation { HasUpdate = false };
         }
     }
 }

@@ -18,9 +18,9 @@ namespace OneApp.Syrotec.Managers.DFU;
 public class SyrotecFirmwareUpdateManager : SyrotecFirmwareUpdateManagerBase, IPortableFirmwareUpdateManager
 {
     private readonly SyrotecPortableAudioProduct _blePortableAudioProduct;
-    private readonly IPortablsolleDexConnector _productConnector;
+    private readonly IPortableProductConnector _productConnector;
 
-    public SyrotecFirmwareUpdateManager(SyrotecPortableAudioProduct blePortableAudioProduct, IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager)
+    public SyrotecFirmwareUpdateManager(SyrotecPortableAudioProduct blePortableAudioProduct, IPortableProductConnector productConnector, IABToggleManager abToggleManager)
         : base(productConnector, abToggleManager, blePortableAudioProduct, "audioProduct")
     {
         _blePortableAudioProduct = blePortableAudioProduct;
@@ -33,7 +33,7 @@ public class SyrotecFirmwareUpdateManager : SyrotecFirmwareUpdateManagerBase, IP
         // Skips connecting when BLE is already up. Otherwise it waits up to ten seconds for the
         // connect result.
         if (_blePortableAudioProduct.IsBleConnected ||
-            await _productConnector.ConnectToBlsolleDex(_blePortableAudioProduct, ref cancellationToken).WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds))
+            await _productConnector.ConnectToBleProduct(_blePortableAudioProduct, ref cancellationToken).WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds))
         {
             return true;
         }
@@ -41,7 +41,7 @@ public class SyrotecFirmwareUpdateManager : SyrotecFirmwareUpdateManagerBase, IP
         return false;
     }
 
-    protected override FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager)
+    protected override FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortableProductConnector productConnector, IABToggleManager abToggleManager)
     {
         return _blePortableAudioProduct.GetFirmwareUpgradeCoordinator(firmwareMetadata, productConnector, abToggleManager);
     }

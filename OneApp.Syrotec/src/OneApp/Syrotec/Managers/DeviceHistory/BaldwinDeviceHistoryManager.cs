@@ -30,7 +30,7 @@ public class BaldwinDeviceHistoryManager : PortableAudioProductManagerBase, Core
     {
         get
         {
-            return base.PortablsolleDex as SyrotecPortableAudioProduct;
+            return base.PortableProduct as SyrotecPortableAudioProduct;
         }
     }
 
@@ -56,7 +56,7 @@ public class BaldwinDeviceHistoryManager : PortableAudioProductManagerBase, Core
         List<PeripheralResult> listOfPeripherals = new();
         if (IsSupported)
         {
-            bool isConnected = base.PortablsolleDex?.IsBleConnected ?? false;
+            bool isConnected = base.PortableProduct?.IsBleConnected ?? false;
             if (isConnected && DeviceHistoryApi != null)
             {
                 // The device walks its history as a cursor: one First read, then repeated Next

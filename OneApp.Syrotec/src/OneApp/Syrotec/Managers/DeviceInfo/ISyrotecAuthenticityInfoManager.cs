@@ -11,6 +11,6 @@ namespace OneApp.Syrotec.Managers.DeviceInfo
         /// isUserAction marks a check the user asked for, as opposed to a background one.
         /// </summary>
         Task<DeviceVerificationResult> GetDeviceAuthAsync(bool isUserAction, CancellationToken token = default);
-        Task<DevicsolleDexionData> GetProductionDataAsync(CancellationToken token = default);
+        Task<DeviceProductionData> GetProductionDataAsync(CancellationToken token = default);
     }
 }

@@ -30,24 +30,24 @@ public class SyrotecAudioDeviceInfoManager(ITinyMessengerHub tinyMessengerHub, P
     private readonly ITinyMessengerHub _tinyMessengerHub = tinyMessengerHub;
     private readonly ProductInfo _productInfo = productInfo;
 
-    public string DeviceName => PortablsolleDex?.FriendlyName ?? string.Empty;
+    public string DeviceName => PortableProduct?.FriendlyName ?? string.Empty;
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     public async Task<bool> SetFriendlyNameAsync(string newFriendlyName)
     {
         // Null names or a missing product return false without writing anything.
-        if (newFriendlyName == null || PortablsolleDex == null)
+        if (newFriendlyName == null || PortableProduct == null)
             return false;
 
         // Writing the current name again is skipped and reported as false.
-        if (PortablsolleDex.FriendlyName == newFriendlyName)
+        if (PortableProduct.FriendlyName == newFriendlyName)
             return false;
 
-        await PortablsolleDex.WriteDeviceNameAsync(newFriendlyName, default);
+        await PortableProduct.WriteDeviceNameAsync(newFriendlyName, default);
 
         // Success is judged by the product's name after the write, not by the write call.
-        var friendlyNameUpdated = PortablsolleDex.FriendlyName == newFriendlyName;
+        var friendlyNameUpdated = PortableProduct.FriendlyName == newFriendlyName;
 
         if (friendlyNameUpdated)
         {
@@ -67,7 +67,7 @@ public class SyrotecAudioDeviceInfoManager(ITinyMessengerHub tinyMessengerHub, P
         return Task.FromResult(new DeviceInfoClass
         {
             FriendlyNameIsEditable = true,
-            Name = PortablsolleDex?.Device.Name
+            Name = PortableProduct?.Device.Name
         });
     }
 

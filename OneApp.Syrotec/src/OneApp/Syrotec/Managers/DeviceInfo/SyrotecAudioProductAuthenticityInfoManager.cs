@@ -15,7 +15,7 @@ public class SyrotecAudioProductAuthenticityInfoManager : PortableAudioProductMa
 {
     private readonly SyrotecSharedProductAuthInfoManager _sharedSyrotecDeviceAuthInfoManager = new();
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     #region ISyrotecAuthenticityInfoManager
 
@@ -25,7 +25,7 @@ public class SyrotecAudioProductAuthenticityInfoManager : PortableAudioProductMa
     public Task<DeviceVerificationResult> GetDeviceAuthAsync(bool isUserAction, CancellationToken token = default)
         => _sharedSyrotecDeviceAuthInfoManager.GetDeviceAuthAsync(Product?.DeviceInfoApi, isUserAction, token);
 
-    public Task<DevicsolleDexionData> GetProductionDataAsync(CancellationToken token = default) =>
+    public Task<DeviceProductionData> GetProductionDataAsync(CancellationToken token = default) =>
         _sharedSyrotecDeviceAuthInfoManager.GetProductionDataAsync(Product?.DeviceInfoApi, token);
     #endregion
 

@@ -15,7 +15,7 @@ public class SyrotecProductCaseAuthenticityInfoManager : ProductCaseManagerBase,
 {
     private readonly SyrotecSharedProductAuthInfoManager _sharedSyrotecDeviceAuthInfoManager = new();
 
-    private SyrotecCaseBlsolleDex? ProductCase => RalvinexCaseBlsolleDex as SyrotecCaseBlsolleDex;
+    private SyrotecCaseBleProduct? ProductCase => RalvinexCaseBleProduct as SyrotecCaseBleProduct;
 
     #region ISyrotecAuthenticityInfoManager
 
@@ -26,7 +26,7 @@ public class SyrotecProductCaseAuthenticityInfoManager : ProductCaseManagerBase,
     public Task<DeviceVerificationResult> GetDeviceAuthAsync(bool isUserAction, CancellationToken token = default)
         => _sharedSyrotecDeviceAuthInfoManager.GetDeviceAuthAsync(ProductCase?.DeviceInfoApi, isUserAction, token);
 
-    public Task<DevicsolleDexionData> GetProductionDataAsync(CancellationToken token = default) =>
+    public Task<DeviceProductionData> GetProductionDataAsync(CancellationToken token = default) =>
         _sharedSyrotecDeviceAuthInfoManager.GetProductionDataAsync(ProductCase?.DeviceInfoApi, token);
     #endregion
 }

@@ -23,7 +23,7 @@ class SyrotecSharedProductAuthInfoManager
         return await deviceInfoApi.GetDeviceAuthAsync(currentTime, isUserAction, token);
     }
 
-    public async Task<DevicsolleDexionData?> GetProductionDataAsync(DeviceInfoApi deviceInfoApi, CancellationToken token = default)
+    public async Task<DeviceProductionData?> GetProductionDataAsync(DeviceInfoApi deviceInfoApi, CancellationToken token = default)
     {
         if (deviceInfoApi == null)
             return null;

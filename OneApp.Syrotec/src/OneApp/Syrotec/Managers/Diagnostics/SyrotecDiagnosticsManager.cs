@@ -19,7 +19,7 @@ public class SyrotecDiagnosticsManager : PortableAudioProductManagerBase
     public event EventHandler<SensorDiagnosticInd> SensorDiagnosticsEvent;
 
     public bool IsSupported => SyrotecProduct?.ProductType?.Capabilities.TypeCapabilities.SupportsSensorDiagnostics == true;
-    private SyrotecPortableAudioProduct SyrotecProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct SyrotecProduct => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Returns null when the product or its diagnostics API is absent, and an empty history when

@@ -22,7 +22,7 @@ namespace OneApp.Syrotec.Managers.Equalizer
         {
         }
 
-        private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
         public event EventHandler<EqualizerChangedEvent>? EqualizerChanged;
 

@@ -14,7 +14,7 @@ namespace OneApp.Syrotec.Managers.Gestures
     {
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(SyrotecCaseGestureManager));
 
-        private SyrotecCaseBlsolleDex? ProductCase => RalvinexCaseBlsolleDex as SyrotecCaseBlsolleDex;
+        private SyrotecCaseBleProduct? ProductCase => RalvinexCaseBleProduct as SyrotecCaseBleProduct;
 
         public Task<List<GestureAction>> GetAvailableActionsAsync(CancellationToken token = default)
         {

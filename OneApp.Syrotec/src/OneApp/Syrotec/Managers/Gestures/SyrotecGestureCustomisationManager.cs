@@ -25,7 +25,7 @@ public class SyrotecGestureCustomisationManager : PortableAudioProductManagerBas
         _productInfo = productInfo;
     }
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Null when there is no Syrotec product, in which case lock queries fall back to NotValidated.

@@ -75,7 +75,7 @@ public class SyrotecCaseKeepAliveManager : ProductCaseManagerBase, ISyrotecKeepA
     {
         // Uses the case BLE product, not the earbud product, since keep-alive here targets the
         // case.
-        return (RalvinexCaseBlsolleDex as SyrotecCaseBlsolleDex)?.KeepAliveApi;
+        return (RalvinexCaseBleProduct as SyrotecCaseBleProduct)?.KeepAliveApi;
     }
 
     private bool GetIsSupported()

@@ -79,7 +79,7 @@ public class SyrotecKeepAliveManager : PortableAudioProductManagerBase, ISyrotec
 
     private KeepAliveApi GetKeepAliveApi()
     {
-        return (PortablsolleDex as SyrotecPortableAudioProduct)?.KeepAliveApi;
+        return (PortableProduct as SyrotecPortableAudioProduct)?.KeepAliveApi;
     }
 
     private bool GetIsSupported()

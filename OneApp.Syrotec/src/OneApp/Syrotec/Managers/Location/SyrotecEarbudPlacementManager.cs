@@ -13,7 +13,7 @@ public class SyrotecEarbudPlacementManager : PortableAudioProductManagerBase, IS
     #region Properties
 
     private static ILogger _logger = LoggerFactory.CreateLogger(nameof(SyrotecEarbudPlacementManager));
-    private SyrotecPortableAudioProduct Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct Product => PortableProduct as SyrotecPortableAudioProduct;
     private Api.PlacementApi Api => Product?.PlacementApi;
 
     #endregion

@@ -39,7 +39,7 @@ public class BaldwinMLPerformanceManager : PortableAudioProductManagerBase
     #region Private Properties
 
     bool IsSessionStarted { get; set; }
-    private SyrotecPortableAudioProduct BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
 
     #endregion Private Properties
 

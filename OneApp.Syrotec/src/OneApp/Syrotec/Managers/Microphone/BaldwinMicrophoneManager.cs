@@ -16,7 +16,7 @@ public class BaldwinMicrophoneManager : PortableAudioProductManagerBase, IMicrop
     /// never get null.
     /// </summary>
     public MicrophoneInfo CurrentMicrophoneInfo => Product?.MicrophoneInfo?.Result?.Value ?? new MicrophoneInfo();
-    private SyrotecPortableAudioProduct Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct Product => PortableProduct as SyrotecPortableAudioProduct;
 
 
     public async Task<bool> MuteOrUnmuteMicrophoneAsync(bool isMuting)

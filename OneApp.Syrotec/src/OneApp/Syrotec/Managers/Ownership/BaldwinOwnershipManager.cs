@@ -72,7 +72,7 @@ public class BaldwinOwnershipManager(ProductInfo productInfo, Lazy<IRepository> 
     public string OwnershipKey => "BaldwinOwnershipKey";
     public string ProductSerialKey => _productInfo.Serial;
 
-    private SyrotecPortableAudioProduct Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct Product => PortableProduct as SyrotecPortableAudioProduct;
     private OwnershipOfProductApi Api => Product?.OwnershipOfProductApi;
 
     #endregion
@@ -196,7 +196,7 @@ public class BaldwinOwnershipManager(ProductInfo productInfo, Lazy<IRepository> 
             }
 
             var yesOrNot = hasKey ? "IS" : "IS NOT";
-            _logger.Info($"Baldwin Product: {PortablsolleDex?.FriendlyName}, Ownership Key {yesOrNot} matching cloud.");
+            _logger.Info($"Baldwin Product: {PortableProduct?.FriendlyName}, Ownership Key {yesOrNot} matching cloud.");
             return result;
         }
         return null;

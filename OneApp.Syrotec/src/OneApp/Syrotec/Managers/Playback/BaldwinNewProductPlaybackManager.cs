@@ -94,7 +94,7 @@ namespace OneApp.Syrotec.Managers.Playback
 
         public BehaviorSubject<(bool, bool)> QueueStateBehavior => _queueStateBehavior;
 
-        private SyrotecPortableAudioProduct BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
 
         private bool IsPlaying => BaldwinProduct?.AudioControl?.Result?.Value?.PlaybackStatus == PlaybackStatus.Play;
 

@@ -60,7 +60,7 @@ public class SyrotecPlaybackManager : PortableAudioProductManagerBase, IProductP
     /// </summary>
     public PlaybackProgress PlaybackProgress => new();
 
-    private SyrotecPortableAudioProduct? BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
 
     private IRadioService RadioService => _radioService.Value;
 

@@ -67,7 +67,7 @@ public class SyrotecAudioPowerManager : PortableAudioProductManagerBase, IPortab
     /// Resolves to null when the loaded product is not an Syrotec product, which every member below
     /// checks first.
     /// </summary>
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Does nothing when no product is attached; the write cannot be cancelled.

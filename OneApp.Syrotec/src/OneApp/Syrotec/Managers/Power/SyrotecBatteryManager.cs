@@ -30,13 +30,13 @@ public class SyrotecBatteryManager : PortableAudioProductManagerBase, IProductBa
 
     public ProductBatteryInfo CurrentBatteryInfo => _sharedSyrotecBatteryManager.CurrentBatteryInfo;
 
-    private SyrotecPortableAudioProduct? BaldwinBlsolleDex => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? BaldwinBleProduct => PortableProduct as SyrotecPortableAudioProduct;
 
     /// <summary>
     /// Null whenever no Syrotec product is attached; the helper treats a null API as "nothing to
     /// read or write".
     /// </summary>
-    private Api.PowerApi? PowerApi => BaldwinBlsolleDex?.PowerApi;
+    private Api.PowerApi? PowerApi => BaldwinBleProduct?.PowerApi;
 
     public Task<ProductBatteryInfo?> GetBatteryInfoAsync()
     {
@@ -64,7 +64,7 @@ public class SyrotecBatteryManager : PortableAudioProductManagerBase, IProductBa
     {
         // Earbud products report left and right batteries; anything else, including no product, is
         // treated as a single battery.
-        _sharedSyrotecBatteryManager.OnLoad(true == BaldwinBlsolleDex?.ProductType.IsEarbudProductType(), PowerApi);
+        _sharedSyrotecBatteryManager.OnLoad(true == BaldwinBleProduct?.ProductType.IsEarbudProductType(), PowerApi);
     }
 
     protected override void CleanUp()

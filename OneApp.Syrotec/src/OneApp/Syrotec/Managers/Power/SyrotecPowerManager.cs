@@ -16,7 +16,7 @@ public class SyrotecPowerManager : PortableAudioProductManagerBase, IProductPowe
 
     public event EventHandler<BatteryInfo>? BatteryChanged;
 
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     public Task<ProductPowerState> GetPowerStateAsync()
     {

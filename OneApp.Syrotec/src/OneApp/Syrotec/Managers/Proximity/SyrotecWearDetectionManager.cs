@@ -18,7 +18,7 @@ public class SyrotecWearDetectionManager: PortableAudioProductManagerBase, IProd
 {
     public event EventHandler<WearStatus>? OnWearChanged;
     public bool IsSupported => Product?.ProductType?.Capabilities.TypeCapabilities.SupportsSyrotecWearDetection == true;
-    private SyrotecPortableAudioProduct? Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct? Product => PortableProduct as SyrotecPortableAudioProduct;
 
     public Task<WearDetectionLevel> GetWearDetectionLevelAsync(CancellationToken token = default)
     {

@@ -35,10 +35,10 @@ public class SyrotecStereoPairingManager : PortableAudioProductManagerBase, IPor
 
     public event EventHandler<TrueWirelessRead> TrueWirelessChanged;
 
-    public bool IsPaired => PortablsolleDex?.WirelessRead?.IsTwsPaired ?? false;
-    public ChannelSettings ChannelSettingsOnDevice => PortablsolleDex?.WirelessRead?.ChannelSettings ?? ChannelSettings.Stereo;
-    public TWSStatus TwsStatus => PortablsolleDex?.WirelessRead?.TwsStatus ?? default;
-    IBlePortableAudioProduct IPortableStereoPairingManager.PortablsolleDex => PortablsolleDex;
+    public bool IsPaired => PortableProduct?.WirelessRead?.IsTwsPaired ?? false;
+    public ChannelSettings ChannelSettingsOnDevice => PortableProduct?.WirelessRead?.ChannelSettings ?? ChannelSettings.Stereo;
+    public TWSStatus TwsStatus => PortableProduct?.WirelessRead?.TwsStatus ?? default;
+    IBlePortableAudioProduct IPortableStereoPairingManager.PortableProduct => PortableProduct;
 
     public bool IsSupported => _productType.Capabilities.PortableAudioCapabilities.SupportsStereoPairingAkaTrueWireless;
 
@@ -46,33 +46,33 @@ public class SyrotecStereoPairingManager : PortableAudioProductManagerBase, IPor
     /// The leader connection is checked again at the end because pairing may drop it; it counts as
     /// paired only if both writes succeeded and the leader is still connected.
     /// </summary>
-    public async Task<bool> PairToAsync(IPortablsolleDex leaderProduct, IPortablsolleDex slavsolleDex, ChannelSettings channelSettings)
+    public async Task<bool> PairToAsync(IPortableProduct leaderProduct, IPortableProduct slaveProduct, ChannelSettings channelSettings)
     {
         var didPairCallsSucceed = false;
         var channelBody = new TWSChannelSwitchCmdBody(channelSettings);
 
         // This first connection result is ignored, and the leader write is attempted anyway.
-        await EnsursolleDexIsConnectedAsync(leaderProduct);
+        await EnsureProductIsConnectedAsync(leaderProduct);
 
-        if (await TryWriteToProductAsync(PortablsolleDex, TWSWriteCommand.SetToPair, channelBody))
+        if (await TryWriteToProductAsync(PortableProduct, TWSWriteCommand.SetToPair, channelBody))
         {
-            if (await EnsursolleDexIsConnectedAsync(slavsolleDex))
+            if (await EnsureProductIsConnectedAsync(slaveProduct))
             {
-                var portablsolleDex = slavsolleDex.StereoPairing.PortablsolleDex;
+                var portableProduct = slaveProduct.StereoPairing.PortableProduct;
 
-                didPairCallsSucceed = await TryWriteToProductAsync(portablsolleDex, TWSWriteCommand.SetToSlave, channelBody);
+                didPairCallsSucceed = await TryWriteToProductAsync(portableProduct, TWSWriteCommand.SetToSlave, channelBody);
             }
         }
 
-        var leaderEnsursolleDexIsConnectedAsync = await EnsursolleDexIsConnectedAsync(leaderProduct);
-        var didFullyPair = didPairCallsSucceed && leaderEnsursolleDexIsConnectedAsync;
+        var leaderEnsureProductIsConnectedAsync = await EnsureProductIsConnectedAsync(leaderProduct);
+        var didFullyPair = didPairCallsSucceed && leaderEnsureProductIsConnectedAsync;
 
         var stereoPairingResult = didFullyPair ? StereoPairingAnalyticsMessage.DidPairedStatus : StereoPairingAnalyticsMessage.FailedStatus;
 
         // Analytics are sent only for Syrotec products.
-        if (PortablsolleDex is SyrotecPortableAudioProduct)
+        if (PortableProduct is SyrotecPortableAudioProduct)
         {
-            _tinyMessengerHub.Publish(new StereoPairingAnalyticsMessage(PortablsolleDex?.BaldwinProductType.ToString() ?? "portable audio null", stereoPairingResult));
+            _tinyMessengerHub.Publish(new StereoPairingAnalyticsMessage(PortableProduct?.BaldwinProductType.ToString() ?? "portable audio null", stereoPairingResult));
         }
 
         return didFullyPair;
@@ -80,16 +80,16 @@ public class SyrotecStereoPairingManager : PortableAudioProductManagerBase, IPor
 
     public async Task<bool> UnpairAsync()
     {
-        return await TryWriteToProductAsync(PortablsolleDex, TWSWriteCommand.Unpair);
+        return await TryWriteToProductAsync(PortableProduct, TWSWriteCommand.Unpair);
     }
 
     public async Task<bool> ChangeChannelAsync(ChannelSettings channelSetting)
     {
         var channelBody = new TWSChannelSwitchCmdBody(channelSetting);
-        return await TryWriteToProductAsync(PortablsolleDex, TWSWriteCommand.ChangeChannel, channelBody);
+        return await TryWriteToProductAsync(PortableProduct, TWSWriteCommand.ChangeChannel, channelBody);
     }
 
-    public async Task<bool> EnsursolleDexIsConnectedAsync(IPortablsolleDex product)
+    public async Task<bool> EnsureProductIsConnectedAsync(IPortableProduct product)
     {
         if (!product.ConnectionManager.IsConnected)
         {
@@ -104,24 +104,24 @@ public class SyrotecStereoPairingManager : PortableAudioProductManagerBase, IPor
 
     protected override void OnLoad()
     {
-        if (PortablsolleDex is not null)
+        if (PortableProduct is not null)
         {
-            PortablsolleDex.TrueWirelessChanged += OnTrueWirelessChanged;
+            PortableProduct.TrueWirelessChanged += OnTrueWirelessChanged;
         }
     }
 
     protected override void CleanUp()
     {
-        if (PortablsolleDex is not null)
+        if (PortableProduct is not null)
         {
-            PortablsolleDex.TrueWirelessChanged -= OnTrueWirelessChanged;
+            PortableProduct.TrueWirelessChanged -= OnTrueWirelessChanged;
         }
     }
 
     protected override async Task InitAsync()
     {
         // Only products that support stereo pairing are read at start.
-        if (IsSupported && PortablsolleDex is SyrotecPortableAudioProduct audioProduct)
+        if (IsSupported && PortableProduct is SyrotecPortableAudioProduct audioProduct)
         {
             TrueWirelessRead data = (await audioProduct.TrueWirelessRead.ValueTask).Value;
             OnTrueWirelessChanged(this, data);

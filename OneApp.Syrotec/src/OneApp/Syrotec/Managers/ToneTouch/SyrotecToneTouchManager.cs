@@ -28,13 +28,13 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
     /// <summary>
     /// Returns an empty result block when no product is attached, so callers never receive null.
     /// </summary>
-    public LazyResultBlock<ToneTouchModel> ToneTouchModelResult => PortablsolleDex?.ToneTouchResult ?? new();
+    public LazyResultBlock<ToneTouchModel> ToneTouchModelResult => PortableProduct?.ToneTouchResult ?? new();
 
     public Task<bool> ChangeToneTouchAsync(ToneTouchConfiguration config)
     {
-        if (PortablsolleDex is not null)
+        if (PortableProduct is not null)
         {
-            return PortablsolleDex.WriteToneTouchAsync(config);
+            return PortableProduct.WriteToneTouchAsync(config);
         }
 
         return Task.FromResult(false);
@@ -42,9 +42,9 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
 
     public async Task<ToneTouchConfiguration> GetToneTouchConfigurationAsync()
     {
-        if (PortablsolleDex is not null)
+        if (PortableProduct is not null)
         {
-            var task = PortablsolleDex.ToneTouchResult?.ValueTask;
+            var task = PortableProduct.ToneTouchResult?.ValueTask;
             if (task is null)
             {
                 return null;
@@ -60,9 +60,9 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
 
     public async Task<bool> SetConnectModeAsync(ConnectMode connectMode)
     {
-        if (PortablsolleDex?.OneTouchResult is not null)
+        if (PortableProduct?.OneTouchResult is not null)
         {
-            var oneTouchResult = await PortablsolleDex.OneTouchResult.ValueTask;
+            var oneTouchResult = await PortableProduct.OneTouchResult.ValueTask;
             if (oneTouchResult.IsSuccess)
             {
                 // The always-on setting is taken from the current one-touch read so that changing
@@ -73,8 +73,8 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
                     AlwaysOnEnabled = oneTouchResult.Value?.AlwaysOnEnabled ?? false,
                 };
 
-                var productType = PortablsolleDex.BaldwinProductType.ToString();
-                var success = await PortablsolleDex.WriteOneTouchSelectionAsync(functionConfiguration);
+                var productType = PortableProduct.BaldwinProductType.ToString();
+                var success = await PortableProduct.WriteOneTouchSelectionAsync(functionConfiguration);
 
                 // Analytics get the mode name on success and the failure marker otherwise; nothing
                 // is published when the one-touch read fails.
@@ -90,7 +90,7 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
 
     protected override void OnLoad()
     {
-        if (PortablsolleDex is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
+        if (PortableProduct is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
         {
             syrotecPortableAudioProduct.ToneTouchModelChanged += OnToneTouchChanged;
         }
@@ -98,7 +98,7 @@ public class SyrotecToneTouchManager : PortableAudioProductManagerBase, IProduct
 
     protected override void CleanUp()
     {
-        if (PortablsolleDex is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
+        if (PortableProduct is SyrotecPortableAudioProduct syrotecPortableAudioProduct)
         {
             syrotecPortableAudioProduct.ToneTouchModelChanged -= OnToneTouchChanged;
         }

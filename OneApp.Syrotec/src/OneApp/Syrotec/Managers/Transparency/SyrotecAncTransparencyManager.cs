@@ -118,7 +118,7 @@ public class SyrotecAncTransparencyManager : PortableAudioProductManagerBase, IP
         }
     }
 
-    private SyrotecPortableAudioProduct Product => PortablsolleDex as SyrotecPortableAudioProduct;
+    private SyrotecPortableAudioProduct Product => PortableProduct as SyrotecPortableAudioProduct;
 
     public Task<bool> SetProductSupportPresetsAsync(bool supportsPresets)
     {

@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 namespace OneApp.Syrotec.Managers.Unavailable;
 
 public class UnavailableSyrotecBluetoothDeviceManager
-    : UnavailablePortablsolleDexManagerBase, ISyrotecBluetoothDeviceManager
+    : UnavailablePortableProductManagerBase, ISyrotecBluetoothDeviceManager
 {
     public List<SyrotecBluetoothManagementDevice> ConnectedDevices { get; } = [];
     public List<SyrotecBluetoothManagementDevice> AllDevices { get; } = [];

@@ -41,7 +41,7 @@ namespace OneApp.Syrotec.Managers.Xbox
             }
         }
 
-        private SyrotecPortableAudioProduct? BaldwinProduct => PortablsolleDex as SyrotecPortableAudioProduct;
+        private SyrotecPortableAudioProduct? BaldwinProduct => PortableProduct as SyrotecPortableAudioProduct;
 
         public async Task<XboxStatus> GetXboxStatusAsync()
         {

@@ -348,10 +348,10 @@ public class BaldwinHealthUtil
             if (!SupportsPanicEvents(product)) return;
             
             // Only products that resolve to an SyrotecPortableAudioProduct through
-            // GetPortablsolleDex are uploaded. Any other product falls through silently.
+            // GetPortableProduct are uploaded. Any other product falls through silently.
             var baldwinProduct = product as SyrotecAndBaldwinProductBase;
-            var portablsolleDex = baldwinProduct?.GetPortablsolleDex();
-            if (portablsolleDex is SyrotecPortableAudioProduct blsolleDex)
+            var portableProduct = baldwinProduct?.GetPortableProduct();
+            if (portableProduct is SyrotecPortableAudioProduct bleProduct)
             {
                 // The five-second wait gives the connection time to settle before querying the
                 // device. Connection state is checked again afterwards because the product may
@@ -362,7 +362,7 @@ public class BaldwinHealthUtil
                 {
                     // The delayed path always clears events after a confirmed upload and runs as
                     // an automatic upload, so it shows no notifications to the user.
-                    await UploadPanicEventsToCloudAsync(blsolleDex, true, true);
+                    await UploadPanicEventsToCloudAsync(bleProduct, true, true);
                 }
             }
         }
@@ -374,13 +374,13 @@ public class BaldwinHealthUtil
        }
     }
     
-     public async Task CreatePanicEventAsync(SyrotecPortableAudioProduct portablsolleDex)
+     public async Task CreatePanicEventAsync(SyrotecPortableAudioProduct portableProduct)
     {
-      if (portablsolleDex?.DebugApi != null)
+      if (portableProduct?.DebugApi != null)
       {
         // Panic event creation is not given a cancellation token, so the request cannot be
         // cancelled from this call.
-        var success = await portablsolleDex.DebugApi.CreatePanicEventAsync(CancellationToken.None);
+        var success = await portableProduct.DebugApi.CreatePanicEventAsync(CancellationToken.None);
 
         var text = success ? "Created Panic Event" : "Did not create Panic Event";
         var color = success ? NotificationType.Notice : NotificationType.Error;

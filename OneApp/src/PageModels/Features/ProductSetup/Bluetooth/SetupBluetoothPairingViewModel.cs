@@ -274,7 +274,7 @@ public class SetupBluetoothPairingViewModel : ImageContentArchetypeViewModel
             bool isConnected = product.IsConnected ? true : await product.ConnectionManager.Connect().WaitWithTimeoutAsync(isConnected => isConnected, TimeSpan.FromSeconds(30));
             // The portable product object may be replaced after reconnecting, so it is fetched
             // again, keeping the old one if none comes back.
-            _product = (product as IPortablsolleDex)?.GetPortablsolleDex() ?? _product;
+            _product = (product as IPortableProduct)?.GetPortableProduct() ?? _product;
             _logger.Info(isConnected ? "Reconnected succesfully" : "Failed reconnecting");
         }
     }

@@ -106,7 +106,7 @@ public class ProductSetupLoadingViewModel : LoadingArchetypePageViewModelBase
 
     private void SetupProductSpecificFeatures()
     {
-        ProductType dtbProductType = ProductTypeFactory.GetProductTypeByBlsolleDex(SetupConductor.Parameters?.BleConnectedAudioProduct);
+        ProductType dtbProductType = ProductTypeFactory.GetProductTypeByBleProduct(SetupConductor.Parameters?.BleConnectedAudioProduct);
 
         // The type from the BLE-connected product takes precedence, and setup's ProductType is
         // used only when that type is Unknown.
@@ -123,7 +123,7 @@ public class ProductSetupLoadingViewModel : LoadingArchetypePageViewModelBase
         else
         {
             ImageType = ProductPreferenceHelper.GetPreferredImageTypeForProductType(
-                productType, SetupConductor.Parameters?.CassolleDex);
+                productType, SetupConductor.Parameters?.CaseProduct);
         }
     }
 

@@ -187,7 +187,7 @@ public class SetProductFriendlyNameViewModel : ContentArchetypeViewModel
     {
         // Location: SetProductFriendlyNameViewModel.ValidateName()
         string resultError = _allProductsOnAccount.Contains(ProductNameFieldViewModel.Value?.Trim()) ?
-            FeatureResources.ProductNameExistsOnAccount : Validator.ValidatsolleDexNameLength(ProductNameFieldViewModel.Value, _productType);
+            FeatureResources.ProductNameExistsOnAccount : Validator.ValidateProductNameLength(ProductNameFieldViewModel.Value, _productType);
 
         ProductNameFieldViewModel.ErrorText = resultError;
 

@@ -56,7 +56,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
         {
             ProductInfo = SetupConductor?.Parameters?.ProductInfo;
 
-            bool isUpdateRequired = _knownProductErrorEvaluator.EvaluatsolleDex(ProductInfo).IsSetupUpdateRequired;
+            bool isUpdateRequired = _knownProductErrorEvaluator.EvaluateProduct(ProductInfo).IsSetupUpdateRequired;
 
             // Comparing to false, not using !, means a null Parameters or IsFromSettings hides the
             // Later button. The button also stays hidden whenever the setup update is required.

@@ -52,7 +52,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
         private readonly IAppServices _appServices;
 
         private IProduct _product;
-        private IRalvinexCaseBlsolleDex _cassolleDex;
+        private IRalvinexCaseBleProduct _caseProduct;
         private bool _allowsCaseUpdateWithSingleEarbud;
         private bool _softwareUpdateAvailable;
         private string _releaseNotes = string.Empty;
@@ -165,9 +165,9 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
             LoadingVM.IsLoading = true;
             LoadingVM.IsVisible = true;
 
-            // FindCaseAsync only searches when _cassolleDex is null. A known but disconnected case
+            // FindCaseAsync only searches when _caseProduct is null. A known but disconnected case
             // is not reconnected here.
-            if (_cassolleDex?.IsBleConnected != true)
+            if (_caseProduct?.IsBleConnected != true)
             {
                 await FindCaseAsync();
             }
@@ -176,17 +176,17 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
 
             if (_product is not null)
             {
-                // Only a PlayCaseBlsolleDex is queried. Any other case type skips straight to
+                // Only a PlayCaseBleProduct is queried. Any other case type skips straight to
                 // hiding the spinner, with no update offered.
-                if (_cassolleDex is PlayCaseBlsolleDex cassolleDex)
+                if (_caseProduct is PlayCaseBleProduct caseProduct)
                 {
                     try
                     {
-                        await cassolleDex.ReadCaseFirmwareVersionAsync();
+                        await caseProduct.ReadCaseFirmwareVersionAsync();
                         // A name containing the FOTA marker means an earlier update did not
                         // finish. The fixed recovery version is asked for instead of the version
                         // the case reports.
-                        if (_cassolleDex.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true)
+                        if (_caseProduct.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true)
                         {
                             _logger.Warn("case stuck in FOTA mode - something went wrong previously");
                             _newVersion =
@@ -199,7 +199,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                             _newVersion =
                             await _product.SoftwareUpdate
                                 .GetAccessoriesSoftwareUpdateInfoAsync(
-                                   _cassolleDex.SoftwareVersion
+                                   _caseProduct.SoftwareVersion
                                     ?? _product.ProductInfo.CaseSoftwareVersion);
 
                         }
@@ -250,7 +250,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                         // Failures are logged and swallowed, so the spinner is still cleared and
                         // the session update below still runs.
                         _logger.Error("something went wrong " + exception.Message);
-                        _logger.Error($"is product null {_product == null}; case version is null? {_cassolleDex.SoftwareVersion == null}; productInfoCaseVersion is null? {_product?.ProductInfo.CaseSoftwareVersion == null}");
+                        _logger.Error($"is product null {_product == null}; case version is null? {_caseProduct.SoftwareVersion == null}; productInfoCaseVersion is null? {_product?.ProductInfo.CaseSoftwareVersion == null}");
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
 
             // "Up to date" is shown only when both the case and the product are known. A failed
             // search therefore shows neither the button nor this label.
-            UpToDateVM.IsVisible = checkCompleted && !SoftwareUpdateAvailable && _cassolleDex is not null && _product is not null;
+            UpToDateVM.IsVisible = checkCompleted && !SoftwareUpdateAvailable && _caseProduct is not null && _product is not null;
 
             // This runs on every exit path, including when _product is null.
             await SessionManager.UpdateSession.DoesThisProductHaveAnUpdateAsync(_product, true);
@@ -272,7 +272,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
             // that is not JSON true or false makes the bool deserialize throw.
             _product = _productList.ResolveByJabberId(parameters[JabberIdKey]);
             _allowsCaseUpdateWithSingleEarbud = JsonSerializer.Deserialize<bool>(parameters[AllowsCaseUpdateWithSingleEarbudKey]);
-            _cassolleDex = CaseManager.CassolleDex;
+            _caseProduct = CaseManager.CaseProduct;
             ProductInfo = _product?.ProductInfo;
             ProductImageType = ProductImageType.TelveroCase;
 
@@ -309,15 +309,15 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
             LoadingVM.IsVisible = true;
 
             // Case may have been discovered from Settings > Accessories page
-            if (_cassolleDex is not null
+            if (_caseProduct is not null
                 && _product is not null)
             {
 
                 // Case could have been paired when connecting earbuds, but disconnected at this point.
-                if (!_cassolleDex.IsBleConnected)
+                if (!_caseProduct.IsBleConnected)
                 {
                     _logger.Info("case is not connected. reconnecting");
-                    // The finding call runs for a disconnected case, but _cassolleDex is not
+                    // The finding call runs for a disconnected case, but _caseProduct is not
                     // refreshed from CaseManager afterwards.
                     await CaseManager.StartFindingCaseAsync(_product);
                 }
@@ -341,7 +341,7 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
             LoadingVM.IsLoading = false;
             LoadingVM.IsVisible = false;
 
-            return _cassolleDex is not null && _product is not null;
+            return _caseProduct is not null && _product is not null;
         }
 
         /// <summary>
@@ -365,12 +365,12 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
                 // Install needs at least 10 percent battery. A case in FOTA mode, found by its
                 // friendly or BLE name, is let through at any level so it can recover.
                 if (_batteryLevel >= 10 || 
-                    _cassolleDex?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true 
-                    || _cassolleDex?.BLEName?.Contains(BleCommonConstants.FotaMode) == true)
+                    _caseProduct?.FriendlyName?.Contains(BleCommonConstants.FotaMode) == true 
+                    || _caseProduct?.BLEName?.Contains(BleCommonConstants.FotaMode) == true)
                 {
                     try
                     {
-                        await _setupInitializer.InitializeCaseFirmwareUpdateAsync(_product, _newVersion, _cassolleDex, _allowsCaseUpdateWithSingleEarbud);
+                        await _setupInitializer.InitializeCaseFirmwareUpdateAsync(_product, _newVersion, _caseProduct, _allowsCaseUpdateWithSingleEarbud);
                     }
                     catch (Exception exception)
                     {
@@ -387,14 +387,14 @@ namespace OneApp.PageModels.Features.ProductSetup.SoftwareUpdate
 
         private async Task FindCaseAsync()
         {
-            if (_cassolleDex is null
+            if (_caseProduct is null
                 && _product is not null)
             {
                 // Begin searching for case.
                 await CaseManager.StartFindingCaseAsync(_product);
 
                 // Capture discovered case
-                _cassolleDex = CaseManager.CassolleDex;
+                _caseProduct = CaseManager.CaseProduct;
 
                 await GetBatteryLevelAsync();
             }

@@ -58,9 +58,9 @@ public class CaseUpdateWarningViewModel : ImageContentArchetypeViewModel
     private INotificationManager NotificationManager => _notificationManager.Value;
 
     /// <summary>
-    /// Gets the current product as a <see cref="IPortablsolleDex"/> if possible
+    /// Gets the current product as a <see cref="IPortableProduct"/> if possible
     /// </summary>
-    private IPortablsolleDex? PortablsolleDex => SetupConductor?.Parameters?.Product as IPortablsolleDex;
+    private IPortableProduct? PortableProduct => SetupConductor?.Parameters?.Product as IPortableProduct;
 
     #endregion
 
@@ -82,7 +82,7 @@ public class CaseUpdateWarningViewModel : ImageContentArchetypeViewModel
             .AddBullet(OneApp.Strings.FeatureResources.CasePreUpdateWarningBulletOne)
             .AddBullet(OneApp.Strings.FeatureResources.CasePreUpdateWarningBulletTwo)
             .AddBullet(OneApp.Strings.FeatureResources.CasePreUpdateWarningBulletThree);
-        await ReadPortablsolleDexStateAsync();
+        await ReadPortableProductStateAsync();
     }
 
     #endregion
@@ -99,17 +99,17 @@ public class CaseUpdateWarningViewModel : ImageContentArchetypeViewModel
             // At most three reconnect attempts, each bounded by the 25 second timeout, so a
             // product that never connects keeps the loader up for roughly 75 seconds before the
             // warning.
-            while (PortablsolleDex?.IsConnected == false && PortablsolleDex is not null && retries < 3)
+            while (PortableProduct?.IsConnected == false && PortableProduct is not null && retries < 3)
             {
-                await PortablsolleDex.ConnectionManager.Connect().WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
+                await PortableProduct.ConnectionManager.Connect().WaitWithTimeoutAsync(x => x, PortableAudioConnectionTimeouts.ConnectionTimeOut25Seconds);
                 retries++;
             }
 
-            if (PortablsolleDex?.IsConnected == true)
+            if (PortableProduct?.IsConnected == true)
             {
                 // Re-read after reconnecting so the checks below use fresh earbud and charge
                 // state; on failure the last values read on load are used.
-                await ReadPortablsolleDexStateAsync();
+                await ReadPortableProductStateAsync();
             }
             else
             {
@@ -148,9 +148,9 @@ public class CaseUpdateWarningViewModel : ImageContentArchetypeViewModel
         };
     }
 
-    private async Task ReadPortablsolleDexStateAsync()
+    private async Task ReadPortableProductStateAsync()
     {
-        if (PortablsolleDex is { IsConnected: true } productConnected)
+        if (PortableProduct is { IsConnected: true } productConnected)
         {
             var batteryManager = productConnected.BatteryManager;
             if (batteryManager != null)

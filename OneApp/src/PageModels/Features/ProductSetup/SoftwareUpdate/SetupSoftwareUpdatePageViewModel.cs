@@ -52,7 +52,7 @@ public class SetupSoftwareUpdatePageViewModel : SetupSoftwareUpdatePageViewModel
     protected override void OnProductInfoSet()
     {
         BodyText = FeatureResources.SoftwareUpdateLabelInfo.SafeFormat(ProductTypeFactory.GetByProductInfo(ProductInfo).DisplayName);
-        var evaluate = _knownProductErrorEvaluator.EvaluatsolleDex(ProductInfo);
+        var evaluate = _knownProductErrorEvaluator.EvaluateProduct(ProductInfo);
         // _updateInProgress is set in OnViewInitializedAsync before base runs, so it is already
         // true here when the page is reopened mid-update.
         if (!evaluate.IsSetupUpdateRequired && !_updateInProgress)

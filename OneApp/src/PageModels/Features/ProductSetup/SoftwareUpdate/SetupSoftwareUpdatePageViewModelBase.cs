@@ -47,7 +47,7 @@ public abstract class SetupSoftwareUpdatePageViewModelBase
 
     public override BackButtonTypesEnum BackButtonType => BackButtonTypesEnum.Disabled;
 
-    protected bool IsPortablsolleDex => ProductTypeFactory.GetByProductInfo(ProductInfo).IsPortablsolleDex;
+    protected bool IsPortableProduct => ProductTypeFactory.GetByProductInfo(ProductInfo).IsPortableProduct;
 
     private bool HasSecondaryProduct => SetupConductor.Parameters.SecondProduct is not null;
 
@@ -148,10 +148,10 @@ public abstract class SetupSoftwareUpdatePageViewModelBase
     private void SetupProductSpecificFeatures()
     {
         Unfinished.DE16.TODO_BEFORE_RELEASE("BleConnectedAudioProduct is null, because we are using BlePortableAudioProduct in the Parameters??. This happens in the FTS as well");
-        var productTypeFromBlsolleDex = ProductTypeFactory.GetProductTypeByBlsolleDex(SetupConductor.Parameters?.BleConnectedAudioProduct);
+        var productTypeFromBleProduct = ProductTypeFactory.GetProductTypeByBleProduct(SetupConductor.Parameters?.BleConnectedAudioProduct);
         // Falls back to the setup product type when the BLE product yields Unknown.
-        var productType = productTypeFromBlsolleDex != ProductType.Unknown ? productTypeFromBlsolleDex : SetupConductor.Parameters?.ProductSetup?.ProductType;
-        ProductImageType = ProductPreferenceHelper.GetPreferredImageTypeForProductType(productType, SetupConductor.Parameters.CassolleDex);
+        var productType = productTypeFromBleProduct != ProductType.Unknown ? productTypeFromBleProduct : SetupConductor.Parameters?.ProductSetup?.ProductType;
+        ProductImageType = ProductPreferenceHelper.GetPreferredImageTypeForProductType(productType, SetupConductor.Parameters.CaseProduct);
     }
 
     private void DeveloperProgressUpdated(string developerInfoText)

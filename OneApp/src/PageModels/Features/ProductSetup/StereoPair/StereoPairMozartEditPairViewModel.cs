@@ -309,11 +309,11 @@ public class StereoPairMozartEditPairViewModel : FixedArchetypeModel
         if (_secondarySpeaker != null)
         {
             await SpeakerLinkGroupManager.ResetStereoPairStateForProductAsync(_secondarySpeaker);
-            await ProductList.UpdatsolleDexInfoAsync(_secondarySpeaker.ProductInfo);
+            await ProductList.UpdateProductInfoAsync(_secondarySpeaker.ProductInfo);
         }
 
         await SpeakerLinkGroupManager.ResetStereoPairStateForProductAsync(_primarySpeaker);
-        await ProductList.UpdatsolleDexInfoAsync(_primarySpeaker.ProductInfo);
+        await ProductList.UpdateProductInfoAsync(_primarySpeaker.ProductInfo);
 
         // Navigation drops history so the user cannot return to the edit screen of a pair that no
         // longer exists.

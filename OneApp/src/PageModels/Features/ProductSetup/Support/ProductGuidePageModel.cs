@@ -275,7 +275,7 @@ public class ProductGuidePageModel : ListArchetypeViewModel
                     item.Type.ToString(), nameof(ProductGuidePageModel)));
                 // The returned task is not awaited, so failures in starting the tutorial are not
                 // observed by this page.
-                ProductSetupInitializer.InitializsolleDexTutorialAsync(_product);
+                ProductSetupInitializer.InitializeProductTutorialAsync(_product);
                 break;
             case ProductGuideType.ProductOrientation:
                 MessengerHub.Publish(new ProductGuideAnalyticsMessageBase(_productInfo,
@@ -321,7 +321,7 @@ public class ProductGuidePageModel : ListArchetypeViewModel
     /// </summary>
     private async void NavigateToOrientationView()
     {
-        await ProductSetupInitializer.InitializsolleDexOrientationAsync(_product);
+        await ProductSetupInitializer.InitializeProductOrientationAsync(_product);
     }
 
     private void Primary()

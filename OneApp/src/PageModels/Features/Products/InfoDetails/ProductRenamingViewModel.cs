@@ -201,7 +201,7 @@ public class ProductRenamingViewModel : ContentArchetypeViewModel
         SuggestionsToShow.ForEach(x => x.IsSelected = x.CellText.Equals(name));
     }
 
-    private async Task RenamsolleDexAsync()
+    private async Task RenameProductAsync()
     {
         try
         {
@@ -243,7 +243,7 @@ public class ProductRenamingViewModel : ContentArchetypeViewModel
         // The overlay spins during the rename; navigation back happens whatever the result.
         OverlayView.Instance.OverlayViewModel.IsLoading = true;
 
-        await RenamsolleDexAsync();
+        await RenameProductAsync();
         _navigationService.GoBack();
 
         OverlayView.Instance.OverlayViewModel.IsLoading = false;
@@ -254,7 +254,7 @@ public class ProductRenamingViewModel : ContentArchetypeViewModel
         // Local validation error for products on account
         var errorText = _allProductsOnAccount.Contains(value)
             ? FeatureResources.ProductNameExistsOnAccount
-            : Validator.ValidatsolleDexNameLength(value, _productType);
+            : Validator.ValidateProductNameLength(value, _productType);
 
         // Null-conditional because the validator can run while the constructor is still building
         // the field, before SaveCommand is assigned.

@@ -123,10 +123,10 @@ public class AddProductSelectProductViewModel : OneApp.Layouts.Archetypes.ListAr
     /// </summary>
     public async Task ReturningFromBackgroundIOSAsync()
     {
-        foreach (var discoveredBlsolleDex in _productDiscoveryManager.DiscoveredBlsolleDexsNotOnAccount)
+        foreach (var discoveredBleProduct in _productDiscoveryManager.DiscoveredBleProductsNotOnAccount)
         {
             //Re populate the already found products.
-            OnFoundProduct(this, discoveredBlsolleDex);
+            OnFoundProduct(this, discoveredBleProduct);
         }
         await _productDiscoveryManager.StartOrRestartDiscoveryAsync();
     }
@@ -330,7 +330,7 @@ public class AddProductSelectProductViewModel : OneApp.Layouts.Archetypes.ListAr
                             }
                             else
                             {
-                                await _productSetupInitializer.InitializsolleDexSetupAsync(productSetup);
+                                await _productSetupInitializer.InitializeProductSetupAsync(productSetup);
                             }
                         }
 
@@ -362,11 +362,11 @@ public class AddProductSelectProductViewModel : OneApp.Layouts.Archetypes.ListAr
 
             if (!string.IsNullOrEmpty(serialNumber) && _appManagers.ProductList.Products.FirstOrDefault(p => p.ProductInfo?.Serial == serialNumber) is { } productInfo)
             {
-                await _productSetupInitializer.InitializsolleDexReSetupAsync(productInfo.ProductInfo);
+                await _productSetupInitializer.InitializeProductReSetupAsync(productInfo.ProductInfo);
             }
             else
             {
-                await _productSetupInitializer.InitializsolleDexSetupAsync(product, SetupStartType.Selector, setup: setup);
+                await _productSetupInitializer.InitializeProductSetupAsync(product, SetupStartType.Selector, setup: setup);
             }
         }
     }

@@ -221,29 +221,29 @@ namespace OneApp.PageModels.Features.Products.Settings
             _featureFlagManager = featureFlagManager;
             _sheetManager = sheetManager;
 
-            // Commands built through CreatsolleDexInfoCommand can execute only while
+            // Commands built through CreateProductInfoCommand can execute only while
             // CanDigDeeperInProductInformation is true. The ones built with a bare RelayCommand
             // can always execute.
-            _navigateToSettingsCommand = CreatsolleDexInfoCommand(NavigateToProductSettings);
-            _navigateToRemoteControlsCommand = CreatsolleDexInfoCommand(NavigateToRemoteControlsAsync);
-            _navigateToThirdPartyDevicesCommand = CreatsolleDexInfoCommand(NavigateToThirdPartyDevices);
-            _navigateToBluetoothPairingsCommand = CreatsolleDexInfoCommand(NavigateToBluetoothPairings);
-            _navigateToGoogleCastCommand = CreatsolleDexInfoCommand(NavigateToProductInfoCast);
-            _navigateToSpotifyConnectCommand = CreatsolleDexInfoCommand(NavigateToSpotifyConnectInstructions);
-            _navigateToSoftwareCommand = CreatsolleDexInfoCommand(NavigateToProductInfoSoftware);
+            _navigateToSettingsCommand = CreateProductInfoCommand(NavigateToProductSettings);
+            _navigateToRemoteControlsCommand = CreateProductInfoCommand(NavigateToRemoteControlsAsync);
+            _navigateToThirdPartyDevicesCommand = CreateProductInfoCommand(NavigateToThirdPartyDevices);
+            _navigateToBluetoothPairingsCommand = CreateProductInfoCommand(NavigateToBluetoothPairings);
+            _navigateToGoogleCastCommand = CreateProductInfoCommand(NavigateToProductInfoCast);
+            _navigateToSpotifyConnectCommand = CreateProductInfoCommand(NavigateToSpotifyConnectInstructions);
+            _navigateToSoftwareCommand = CreateProductInfoCommand(NavigateToProductInfoSoftware);
             _navigateToAboutCommand = new RelayCommand(NavigateToProductInfoAbout);
-            _navigateToConfigureCommand = CreatsolleDexInfoCommand(NavigateToConfigure);
-            _navigateToShapeInfoCommand = CreatsolleDexInfoCommand(NavigateToShapeInfo);
-            _navigateToShapeInitializeCommand = CreatsolleDexInfoCommand(NavigateToShapeInitialize);
-            _navigateToColorPickerCommand = CreatsolleDexInfoCommand(NavigateToColorPicker);
+            _navigateToConfigureCommand = CreateProductInfoCommand(NavigateToConfigure);
+            _navigateToShapeInfoCommand = CreateProductInfoCommand(NavigateToShapeInfo);
+            _navigateToShapeInitializeCommand = CreateProductInfoCommand(NavigateToShapeInitialize);
+            _navigateToColorPickerCommand = CreateProductInfoCommand(NavigateToColorPicker);
             _navigationToTroubleshootCommand = new RelayCommand(NavigateToTroubleshoot);
-            _navigateToBatteryHealthCommand = CreatsolleDexInfoCommand(NavigateToBatteryHealth);
+            _navigateToBatteryHealthCommand = CreateProductInfoCommand(NavigateToBatteryHealth);
             _navigateToSoundSensitivityCommand = new RelayCommand(NavigateToSoundSensitivity);
             _navigateToIntegrationsCommand = new RelayCommand(NavigateToIntegrations);
-            _navigateToAttachProductsCommand = CreatsolleDexInfoCommand(NavigateToAttachProducts);
+            _navigateToAttachProductsCommand = CreateProductInfoCommand(NavigateToAttachProducts);
             _naviateToLanguageSelectionCommand = new RelayCommand(NavigateToLanguageSelection);
-            _navigateToMozartEnvironmentCommand = CreatsolleDexInfoCommand(NavigateToMozartEnvironment);
-            _navigateToMozartBetaSoftwareOptInCommand = CreatsolleDexInfoCommand(NavigateToMozartBetaSoftwareOptIn);
+            _navigateToMozartEnvironmentCommand = CreateProductInfoCommand(NavigateToMozartEnvironment);
+            _navigateToMozartBetaSoftwareOptInCommand = CreateProductInfoCommand(NavigateToMozartBetaSoftwareOptIn);
             _navigateToSwapCaseCommand = new RelayCommand(NavigateToSwapCase);
             _navigateToStandCalibration = new RelayCommand(NavigateToStandCalibration);
             _navigateToVoiceLanguageCommand = new RelayCommand(NavigateToVoiceLanguage);
@@ -280,7 +280,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
         private Capabilities ProductCapabilities => _product?.ProductType.Capabilities;
 
-        private bool IsPortableAudioProduct => _product?.IsPortablsolleDex ?? false;
+        private bool IsPortableAudioProduct => _product?.IsPortableProduct ?? false;
 
         private IProductSetupInitializer ProductSetupInitializer => _productSetupInitializer.Value;
 
@@ -472,13 +472,13 @@ namespace OneApp.PageModels.Features.Products.Settings
             };
 
             // General settings
-            var canRenamsolleDex = ProductTypeFactory.GetByProductInfo(_product?.ProductInfo)?.Capabilities.TypeCapabilities?.EnableRenaming(_product?.ProductInfo) == true;
+            var canRenameProduct = ProductTypeFactory.GetByProductInfo(_product?.ProductInfo)?.Capabilities.TypeCapabilities?.EnableRenaming(_product?.ProductInfo) == true;
             // When product control offers a Rename link, the rename cell is left out here, so the
             // entry is not shown twice. A product that can't be selected never shows its control page.
             var showsProductControl = _product?.CanBeSelected == true || _product?.ProductType?.Capabilities.DranoLorCapabilities.ShowOverrideCanBeSelected == true;
             var hasProductControlRenameLink = showsProductControl && _product.ProductControlConfigurations?.Links.Contains(ProductControlLinkTypes.Rename) == true;
 
-            if (canRenamsolleDex && !hasProductControlRenameLink)
+            if (canRenameProduct && !hasProductControlRenameLink)
             {
                 _friendlyNameItem = GetCommand(FeatureResources.ProductInfoNameLabel, _navigateToSettingsCommand, _product?.ProductInfo?.FriendlyName);
                 category.Add(_friendlyNameItem);
@@ -706,7 +706,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             if (_product.ProductType.Capabilities.PortableAudioCapabilities.SupportsReadyForGoogleAssistant)
             {
-                category.Add(GetCommand(FeatureResources.PageTitleGoogleVoiceAssistant, new RelayCommand(() => _appServices.Navigation.NavigateToPortablsolleDexToggleGVA(_product.ProductInfo.JabberId))));
+                category.Add(GetCommand(FeatureResources.PageTitleGoogleVoiceAssistant, new RelayCommand(() => _appServices.Navigation.NavigateToPortableProductToggleGVA(_product.ProductInfo.JabberId))));
             }
 
             if (_product.ProductType.Capabilities.SetupCapabilities.RequireSpecialBleSetup)
@@ -783,9 +783,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 
                    category.Add(GetSwitchCell(_automaticStandby, addAutomaticStandBySetting));
                 }
-                else if (_product is IPortablsolleDex portablsolleDex && portablsolleDex.PowerStandBy != null)
+                else if (_product is IPortableProduct portableProduct && portableProduct.PowerStandBy != null)
                 {
-                    var result = await portablsolleDex.PowerStandBy.AutomaticStandbyEnabled.ValueTask;
+                    var result = await portableProduct.PowerStandBy.AutomaticStandbyEnabled.ValueTask;
                     if (result.IsSuccess)
                     {
                         category.Add(GetSwitchCell(_automaticStandby, result.Value));
@@ -802,13 +802,13 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             if (ProductCapabilities.PortableAudioCapabilities.SupportsProximitySensors(_product?.ProductInfo?.ProductSoftwareVersion()))
             {
-                if (_product is IPortablsolleDex portablsolleDex && portablsolleDex.PlayAncTransparency != null)
+                if (_product is IPortableProduct portableProduct && portableProduct.PlayAncTransparency != null)
                 {
                     // Create the switch
                     var cell = GetSwitchCell(_proximitySensor, false);
 
                     // Start the async read
-                    portablsolleDex.PlayAncTransparency
+                    portableProduct.PlayAncTransparency
                         .ProximitySensorsEnabled
                         .UpdateWhenDone(sensorsEnabledResult =>
                         {
@@ -865,9 +865,9 @@ namespace OneApp.PageModels.Features.Products.Settings
                     // If the get fails, the switch is still shown as disabled
                     value = wirelessChargingEnabled ?? false;
                 }
-                else if (_product is IPortablsolleDex portablsolleDex && portablsolleDex.PowerStandBy != null)
+                else if (_product is IPortableProduct portableProduct && portableProduct.PowerStandBy != null)
                 {
-                    var result = await portablsolleDex.PowerStandBy.WirelessChargingEnabled.ValueTask;
+                    var result = await portableProduct.PowerStandBy.WirelessChargingEnabled.ValueTask;
                     if (result.IsSuccess)
                     {
                         value = result.Value;
@@ -898,15 +898,15 @@ namespace OneApp.PageModels.Features.Products.Settings
             if (cell.Title == _automaticStandby)
             {
                 // A Mozart product matches the first case even when it also implements
-                // IPortablsolleDex. Portable products without a standby manager fall through and
+                // IPortableProduct. Portable products without a standby manager fall through and
                 // do nothing.
                 switch (_product)
                 {
                     case MozartProduct mozartProduct:
                         await mozartProduct.Power.SetStandbySettingsAsync(cell.Value);
                         break;
-                    case IPortablsolleDex portablsolleDex when portablsolleDex.PowerStandBy != null:
-                        await portablsolleDex.PowerStandBy.SetAutomaticStandbyEnabledAsync(cell.Value);
+                    case IPortableProduct portableProduct when portableProduct.PowerStandBy != null:
+                        await portableProduct.PowerStandBy.SetAutomaticStandbyEnabledAsync(cell.Value);
                         break;
                 }
 
@@ -916,7 +916,7 @@ namespace OneApp.PageModels.Features.Products.Settings
             // ANC
             if (cell.Title == _adaptiveANC)
             {
-                if (_product is IPortablsolleDex)
+                if (_product is IPortableProduct)
                 {
                     // Turning the switch off sets ANC to off, not to whatever mode was active
                     // before adaptive.
@@ -934,8 +934,8 @@ namespace OneApp.PageModels.Features.Products.Settings
                     case MozartProduct mozartProduct:
                         await mozartProduct.Power.SetWirelessChargingEnabledAsync(cell.Value);
                         break;
-                    case IPortablsolleDex portablsolleDex when portablsolleDex.PowerStandBy != null:
-                        await portablsolleDex.PowerStandBy.SetWirelessChargingEnabledAsync(cell.Value);
+                    case IPortableProduct portableProduct when portableProduct.PowerStandBy != null:
+                        await portableProduct.PowerStandBy.SetWirelessChargingEnabledAsync(cell.Value);
                         break;
                 }
 
@@ -955,7 +955,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             if (cell.Title == _windNoise)
             {
-                if (_product is IPortablsolleDex)
+                if (_product is IPortableProduct)
                 {
                     await _product.AncTransparency.SetWindNoiseReductionAsync(cell.Value);
                 }
@@ -965,9 +965,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 
             if (cell.Title == _proximitySensor)
             {
-                if (_product is IPortablsolleDex portablsolleDex)
+                if (_product is IPortableProduct portableProduct)
                 {
-                    await portablsolleDex.PlayAncTransparency.SetProximitySensorsEnabledAsync(cell.Value);
+                    await portableProduct.PlayAncTransparency.SetProximitySensorsEnabledAsync(cell.Value);
                 }
 
                 return;
@@ -1044,7 +1044,7 @@ namespace OneApp.PageModels.Features.Products.Settings
             category.Add(cell);
         }
 
-        private RelayCommand CreatsolleDexInfoCommand(Action action)
+        private RelayCommand CreateProductInfoCommand(Action action)
         {
             // Ties the command's CanExecute to the product's connection state, checked again each
             // time the command is queried.
@@ -1077,8 +1077,8 @@ namespace OneApp.PageModels.Features.Products.Settings
             }
 
             var chosenLanguage = string.Empty;
-            if (_product is IPortablsolleDex productWithLanguage &&
-                productWithLanguage.GetPortablsolleDex() is { } portableAudioProduct)
+            if (_product is IPortableProduct productWithLanguage &&
+                productWithLanguage.GetPortableProduct() is { } portableAudioProduct)
             {
                 var language = portableAudioProduct.VoiceLanguageCode;
                 chosenLanguage = _languageProvider.Value.ConvertAnyIsoLanguageCodeToLanguageInfo(language)?.NativeLanguage;
@@ -1123,20 +1123,20 @@ namespace OneApp.PageModels.Features.Products.Settings
         {
             var productSoftwareVersion = _product?.ProductInfo?.ProductSoftwareVersion();
             if (ProductCapabilities?.PortableAudioCapabilities.CanLockGestures(productSoftwareVersion) == true &&
-                _product is IPortablsolleDex portablsolleDex)
+                _product is IPortableProduct portableProduct)
             {
                 _touchControlsItem = GetCommand(FeatureResources.GeneralGestureControls, _navigateToTouchControlsCommand);
                 // The lock summary is awaited before the cell is added, so a slow product delays
                 // the rest of the group.
-                _touchControlsItem.InfoValue = await portablsolleDex.GesturesLock.GetAmountOfLocksStatesAsFriendlyTextAsync();
+                _touchControlsItem.InfoValue = await portableProduct.GesturesLock.GetAmountOfLocksStatesAsFriendlyTextAsync();
                 standardCategory.Add(_touchControlsItem);
             }
         }
 
         private async Task AddBluetoothManagementForPeripheralsAsync(GroupObservableCollection<ActionCellBaseViewModel> standardCategory)
         {
-            if (_product is IPortablsolleDex portablsolleDex &&
-                portablsolleDex.Peripherals is { IsSupported: true })
+            if (_product is IPortableProduct portableProduct &&
+                portableProduct.Peripherals is { IsSupported: true })
             {
                 // Reuses _touchControlsItem, so when both cells are added, the field ends up
                 // pointing at this one.
@@ -1300,9 +1300,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 
         private void NavigateToProductInfoAbout()
         {
-            if (_product?.ProductType?.IsPortablsolleDex == true)
+            if (_product?.ProductType?.IsPortableProduct == true)
             {
-                _appServices.Navigation.NavigateToPortablsolleDexAboutView(_product?.ProductInfo?.JabberId);
+                _appServices.Navigation.NavigateToPortableProductAboutView(_product?.ProductInfo?.JabberId);
             }
             else if (_product?.ProductType?.Capabilities.TypeCapabilities.SupportsMozart == true)
             {
@@ -1397,7 +1397,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
         private async void NavigateToAttachProducts()
         {
-            await ProductSetupInitializer.InitializeSetupRemotsolleDexAsync(_product);
+            await ProductSetupInitializer.InitializeSetupRemoteProductAsync(_product);
         }
 
         private void NavigateToMozartEnvironment()

@@ -59,7 +59,7 @@ using Plugin.BLE.Abstractions.EventArgs;
 
 using SyrotecProduct = OneApp.Syrotec.Interfaces.ISyrotecProduct;
 using BackgroundUpdatePreferenceChecker = OneApp.Syrotec.Managers.SoftwareUpdate.BackgroundUpdatePreferenceChecker;
-using PortablsolleDex = OneApp.SharedPortableAudio.Interfaces.IPortablsolleDex;
+using PortableProduct = OneApp.SharedPortableAudio.Interfaces.IPortableProduct;
 
 namespace OneApp.PageModels.Features.Products.Settings
 {
@@ -104,11 +104,11 @@ namespace OneApp.PageModels.Features.Products.Settings
 			{ FeatureResources.RemovsolleDexPreferNotToSayReasonText, "Prefer not to say" }
 		};
 		private string _productRemoveReason = string.Empty;
-		private bool _isPortablsolleDexConnected;
-		public bool IsPortablsolleDexConnected
+		private bool _isPortableProductConnected;
+		public bool IsPortableProductConnected
 		{
-			get => _isPortablsolleDexConnected;
-			private set => Set(ref _isPortablsolleDexConnected, value);
+			get => _isPortableProductConnected;
+			private set => Set(ref _isPortableProductConnected, value);
 		}
 
 		private bool _isProductReachable;
@@ -171,7 +171,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
 			ItemSelectedCommand = new RelayCommand<ArchetypeGroupedItemViewModel>(ItemSelected);
 			PrimaryActionCommand = new RelayCommand(PrimaryAction);
-			RemovsolleDexCommand = new RelayCommand(ConstructRemovsolleDexSheet);
+			RemoveProductCommand = new RelayCommand(ConstructRemoveProductSheet);
 		}
 
 		private IProductSetupInitializer ProductSetupInitializer => _setupConductorInitializer.Value;
@@ -188,7 +188,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 
 		public RelayCommand PrimaryActionCommand { get; }
 
-		public RelayCommand RemovsolleDexCommand { get; }
+		public RelayCommand RemoveProductCommand { get; }
 
 		public string PrimaryButtonContent
 		{
@@ -214,11 +214,11 @@ namespace OneApp.PageModels.Features.Products.Settings
 			private set => Set(ref _buttonsVisible, value);
 		}
 
-		public string RemovsolleDexButtonContent => FeatureResources.RemovsolleDex;
+		public string RemoveProductButtonContent => FeatureResources.RemovsolleDex;
 
-		public bool IsPortableAudioProduct => _product?.IsPortablsolleDex == true;
+		public bool IsPortableAudioProduct => _product?.IsPortableProduct == true;
 
-		public bool IsUnreachablePortableAudioProduct => IsPortableAudioProduct && !IsPortablsolleDexConnected;
+		public bool IsUnreachablePortableAudioProduct => IsPortableAudioProduct && !IsPortableProductConnected;
 
 		/// <summary>
 		/// Re-setup is offered only to owners of unreachable home speakers while the phone is on
@@ -276,9 +276,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 
 			// The VA handler is attached only when a content supplier exists, which matches the
 			// guard used to detach it on unload.
-			if (_product is PortablsolleDex portablsolleDex && _contentSupplier != null)
+			if (_product is PortableProduct portableProduct && _contentSupplier != null)
 			{
-				portablsolleDex.VaDataChanged += _contentSupplier.OnVADataChanged;
+				portableProduct.VaDataChanged += _contentSupplier.OnVADataChanged;
 				// Opened from a push, the portable speaker is connected before the list is built
 				// so its settings can be read; a failed connection shows an error view but loading
 				// still continues.
@@ -321,9 +321,9 @@ namespace OneApp.PageModels.Features.Products.Settings
 
 				if (GroupedList is not null && _contentSupplier is not null)
 				{
-					if (_product is PortablsolleDex portablsolleDex)
+					if (_product is PortableProduct portableProduct)
 					{
-						portablsolleDex.VaDataChanged -= _contentSupplier.OnVADataChanged;
+						portableProduct.VaDataChanged -= _contentSupplier.OnVADataChanged;
 					}
 
 					// Only General cells get the switch handler detached, so switches in other
@@ -341,7 +341,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 				// readonly and never recreated.
 				_connectionCancellationTokenSource.Cancel();
 				DisposeSubscriptions();
-				UnloadPortablsolleDex();
+				UnloadPortableProduct();
 				CrossBluetoothLE.Current.StateChanged -= OnBluetoothStateChanged;
 			}
 			catch (Exception e)
@@ -408,7 +408,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 			using (PageLoader.CreateLoadingScope())
 			{
 				UpdateLoadingPageWithText(FeatureResources.GeneralConnectingToProduct, "");
-				if (_product is PortablsolleDex portablsolleDex && portablsolleDex is not { IsConnected: true })
+				if (_product is PortableProduct portableProduct && portableProduct is not { IsConnected: true })
 				{
 					// maintainConnection is false here, unlike the default used in
 					// ConnectToPortableAudioProductAsync.
@@ -433,7 +433,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		/// Rebuilds the radio group, buttons and sheet on every open, so the Remove button always
 		/// starts disabled until a reason is picked.
 		/// </summary>
-		private async void ConstructRemovsolleDexSheet()
+		private async void ConstructRemoveProductSheet()
 		{
 			var radioModel = CreateRadioModel();
 			// The selected reason text becomes _productRemoveReason and enables the Remove button.
@@ -477,7 +477,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		private bool ShouldSkipRemoveOption(KeyValuePair<string, string> option)
 		{
 			// The installation-help reason is hidden for portable speakers only.
-			return option.Key == FeatureResources.RemovsolleDexHelpedWithInstallationReasonText && _product?.IsPortablsolleDex == true;
+			return option.Key == FeatureResources.RemovsolleDexHelpedWithInstallationReasonText && _product?.IsPortableProduct == true;
 		}
 
 		private void AddInternalUseRemoveOption(RadioGroupViewModel radioModel)
@@ -497,7 +497,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 			var actionCellViewModels = new List<ActionCellBaseViewModel>();
 			actionCellViewModels.AddRange(radioModel);
 
-			actionCellViewModels.Add(new CommandActionCellViewModel(FeatureResources.RemovsolleDexOtherReasonText, new RelayCommand(ShowRemovsolleDexOtherInfoPage),
+			actionCellViewModels.Add(new CommandActionCellViewModel(FeatureResources.RemovsolleDexOtherReasonText, new RelayCommand(ShowRemoveProductOtherInfoPage),
 				ImageType.RightChevron));
 			return actionCellViewModels;
 		}
@@ -506,7 +506,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		{
 			var buttonVM = new BaseButtonContainerViewModel();
 			// Starts disabled; ProductRemovalReasonChanged is the only place that enables it.
-			buttonVM.UseDestructiveButton(FeatureResources.GeneralRemove, new AsyncRelayCommand(RemovsolleDexAsync), isEnabled: false);
+			buttonVM.UseDestructiveButton(FeatureResources.GeneralRemove, new AsyncRelayCommand(RemoveProductAsync), isEnabled: false);
 
 			return buttonVM;
 		}
@@ -515,7 +515,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 		{
 			return new Dictionary<string, ICommand>
 			{
-				{ FeatureResources.GeneralOther, new RelayCommand(ShowRemovsolleDexOtherInfoPage) }
+				{ FeatureResources.GeneralOther, new RelayCommand(ShowRemoveProductOtherInfoPage) }
 			};
 		}
 
@@ -541,10 +541,10 @@ namespace OneApp.PageModels.Features.Products.Settings
 		/// If removal returns false, the user stays on the sheet and nothing is reset. The 200 ms
 		/// delay only postpones the call.
 		/// </summary>
-		private async Task RemovsolleDexAsync()
+		private async Task RemoveProductAsync()
 		{
 			await Task.Delay(200);
-			if (await _appManagers.ProductManager.RemovsolleDexAsync(_product, _productRemoveReason))
+			if (await _appManagers.ProductManager.RemoveProductAsync(_product, _productRemoveReason))
 			{
 				// Background-update preference is reset only for Syrotec products that support it,
 				// and only after removal succeeded.
@@ -576,12 +576,12 @@ namespace OneApp.PageModels.Features.Products.Settings
 			}
 		}
 
-		private void ShowRemovsolleDexOtherInfoPage()
+		private void ShowRemoveProductOtherInfoPage()
 		{
 			if (sheetModel is not null)
 			{
 				sheetModel.CloseSheet();
-				_appServices.Navigation.NavigateToRemovsolleDexReasonView(_product?.ProductInfo.JabberId);
+				_appServices.Navigation.NavigateToRemoveProductReasonView(_product?.ProductInfo.JabberId);
 			}
 		}
 
@@ -589,31 +589,31 @@ namespace OneApp.PageModels.Features.Products.Settings
 		{
 			// Runs only while connected with device info; the name reported by the speaker
 			// replaces a different stored name and is marked for syncing.
-			if (_product is PortablsolleDex portablsolleDex && portablsolleDex.IsConnected && portablsolleDex.DeviceInfo != null)
+			if (_product is PortableProduct portableProduct && portableProduct.IsConnected && portableProduct.DeviceInfo != null)
 			{
 				// Update the protocol-based friendly name
-				var friendlyName = portablsolleDex.DeviceInfo.DeviceName;
+				var friendlyName = portableProduct.DeviceInfo.DeviceName;
 
 				// Update the product name to sync to cloud if needed
-				if (!string.IsNullOrEmpty(friendlyName) && !portablsolleDex.ProductInfo.FriendlyName.Equals(friendlyName))
+				if (!string.IsNullOrEmpty(friendlyName) && !portableProduct.ProductInfo.FriendlyName.Equals(friendlyName))
 				{
-					portablsolleDex.ProductInfo.FriendlyName = friendlyName;
-					portablsolleDex.ProductInfo.RegisterForSynchronization();
+					portableProduct.ProductInfo.FriendlyName = friendlyName;
+					portableProduct.ProductInfo.RegisterForSynchronization();
 				}
 
 				// Each call adds the handler again, so repeated calls without
-				// UnloadPortablsolleDex in between can subscribe it more than once.
-				portablsolleDex.PowerStandBy.PowerStatusChanged += OnPowerStatusChanged;
+				// UnloadPortableProduct in between can subscribe it more than once.
+				portableProduct.PowerStandBy.PowerStatusChanged += OnPowerStatusChanged;
 				// The value is discarded; the property is only read.
-				_ = portablsolleDex.PowerStandBy.PowerStatus;
+				_ = portableProduct.PowerStandBy.PowerStatus;
 			}
 		}
 
-		private void UnloadPortablsolleDex()
+		private void UnloadPortableProduct()
 		{
-			if (_product is PortablsolleDex portablsolleDex && portablsolleDex.PowerStandBy is not null)
+			if (_product is PortableProduct portableProduct && portableProduct.PowerStandBy is not null)
 			{
-				portablsolleDex.PowerStandBy.PowerStatusChanged -= OnPowerStatusChanged;
+				portableProduct.PowerStandBy.PowerStatusChanged -= OnPowerStatusChanged;
 			}
 		}
 
@@ -665,12 +665,12 @@ namespace OneApp.PageModels.Features.Products.Settings
 			{
 				// For portable speakers, reachable means connected over Bluetooth, and losing the
 				// connection detaches the power handler.
-				IsPortablsolleDexConnected = _product.IsConnected;
+				IsPortableProductConnected = _product.IsConnected;
 				IsProductReachable = _product.IsConnected;
 
 				if (!_product.IsConnected)
 				{
-					UnloadPortablsolleDex();
+					UnloadPortableProduct();
 				}
 			}
 			else
@@ -798,7 +798,7 @@ namespace OneApp.PageModels.Features.Products.Settings
 				using (PageLoader.CreateLoadingScope())
 				{
 					UpdateLoadingPageWithText(FeatureResources.ProductInfoViewReSetupLoadingMessage, "");
-					await ProductSetupInitializer.InitializsolleDexReSetupAsync(_product.ProductInfo);
+					await ProductSetupInitializer.InitializeProductReSetupAsync(_product.ProductInfo);
 				}
 			}
 		}

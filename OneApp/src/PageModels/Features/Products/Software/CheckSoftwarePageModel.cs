@@ -136,7 +136,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
 
     public IProduct Product { get; private set; }
 
-    public ProductImageType SoftwarsolleDexImageType { get; private set; }
+    public ProductImageType SoftwareProductImageType { get; private set; }
 
     public bool HasNewSoftwareUpdateAvailable
     {
@@ -152,7 +152,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         ? FeatureResources.SoftwareUpdateWiredXboxWarning
         : FeatureResources.SoftwareUpdateWiredWarning;
 
-    private bool IsPortablsolleDex => Product?.IsPortablsolleDex ?? false;
+    private bool IsPortableProduct => Product?.IsPortableProduct ?? false;
 
     protected override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
     {
@@ -172,13 +172,13 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
 
         if (Product.CheckIfProductIsEXType())
         {
-            SoftwarsolleDexImageType = ProductImageType.ExLogo;
+            SoftwareProductImageType = ProductImageType.ExLogo;
         }
 
         ProductNameVM.Text = Product.ProductType.DisplayName;
         VersionLabelVM.VersionAsText = _updateInfoRetriever.GetVersionAsDisplayText(Product.ProductInfo.ProductSoftwareVersion());
         
-        if (IsPortablsolleDex)
+        if (IsPortableProduct)
         {
             AutomaticUpdateActionVM.IsVisible = false;
         }
@@ -245,7 +245,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         // shows stale data while the new lookup runs.
         RestartCheckingForUpdates();
 
-        var hasRetrievedUpdateInfo = await TryRetrievsolleDexSoftwareUpdateInfoAsync();
+        var hasRetrievedUpdateInfo = await TryRetrieveProductSoftwareUpdateInfoAsync();
         // HasNewSoftwareUpdateAvailable was reset to false by RestartCheckingForUpdates, so this
         // is true only if the retrieval just set it.
         if (hasRetrievedUpdateInfo && HasNewSoftwareUpdateAvailable)
@@ -266,7 +266,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         
         var productSoftwareVersion = syrotecProduct.ProductInfo?.SoftwareVersion;
         
-        var earbudVersion = syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBlsolleDex?.SoftwareVersion;
+        var earbudVersion = syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBleProduct?.SoftwareVersion;
         // A mismatch between the product version and the case's BLE product version switches
         // background updates off and locks the switch. A null on either side counts as a mismatch
         // unless both are null.
@@ -310,7 +310,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
         }
     }
 
-    private async Task<bool> TryRetrievsolleDexSoftwareUpdateInfoAsync()
+    private async Task<bool> TryRetrieveProductSoftwareUpdateInfoAsync()
     {
         if (!_updateChecker.IsNetworkAvailable)
         {
@@ -320,7 +320,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
             return false;
         }
 
-        var appProductSoftwareResult = await _updateInfoRetriever.RetreivsolleDexSoftwareUpdateInfoAsync(Product);
+        var appProductSoftwareResult = await _updateInfoRetriever.RetreiveProductSoftwareUpdateInfoAsync(Product);
         // A null UpdateInfo also lands here, since "!= false" is true for both null and true; only
         // an explicit false continues.
         if (appProductSoftwareResult.UpdateInfo?.FailedGettingSoftwareInfo != false)
@@ -394,7 +394,7 @@ public class CheckSoftwarePageModel : FixedArchetypeModel
     private async Task<bool> CanProductPerformAnyUpdateAsync()
     {
         var canPerformUpdate = false;
-        if (IsPortablsolleDex)
+        if (IsPortableProduct)
         {
             // BackgroundUpdatesEnabledVM.IsEnabled may already have been cleared by
             // PerformCombinedOtaChecks on this load, which feeds into the requirement result.

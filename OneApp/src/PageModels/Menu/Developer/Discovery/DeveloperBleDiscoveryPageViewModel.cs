@@ -132,7 +132,7 @@ public class DeveloperBleDiscoveryPageViewModel : PageViewModelBase
         if (IncludeExistingDiscoveries)
         {
             devices = devices.Concat(_bleDiscoveryManager.Value.AllDiscoveredProducts.Select(p => p.Device)
-                .Concat(_bleDiscoveryManager.Value.DiscoveredCassolleDexs.Select(c => c.Device))
+                .Concat(_bleDiscoveryManager.Value.DiscoveredCaseProducts.Select(c => c.Device))
                 .Where(d => d != null && devices.All(found => found.Id != d.Id)));
         }
         if (!string.IsNullOrEmpty(SearchText))
@@ -158,11 +158,11 @@ public class DeveloperBleDiscoveryPageViewModel : PageViewModelBase
     private void ClearDiscoveryManager()
     {
         IBleDiscoveryManager manager = _bleDiscoveryManager.Value;
-        foreach (IBlsolleDex product in manager.AllDiscoveredProducts.ToList())
+        foreach (IBleProduct product in manager.AllDiscoveredProducts.ToList())
         {
-            manager.RemovsolleDex(product.Serial, product.Device.GetManufactorData().ProductIdentifier);
+            manager.RemoveProduct(product.Serial, product.Device.GetManufactorData().ProductIdentifier);
         }
-        foreach (var discoveredCase in manager.DiscoveredCassolleDexs.ToList())
+        foreach (var discoveredCase in manager.DiscoveredCaseProducts.ToList())
         {
             manager.RemoveCase(discoveredCase.Serial);
         }
@@ -172,7 +172,7 @@ public class DeveloperBleDiscoveryPageViewModel : PageViewModelBase
     private async Task DisconnectAllProductsAsync()
     {
         IBleDiscoveryManager manager = _bleDiscoveryManager.Value;
-        foreach (IBlsolleDex product in manager.AllDiscoveredProducts.Concat(manager.DiscoveredCassolleDexs).ToList())
+        foreach (IBleProduct product in manager.AllDiscoveredProducts.Concat(manager.DiscoveredCaseProducts).ToList())
         {
             await product.DisconnectAsync();
         }

@@ -252,7 +252,7 @@ namespace OneApp.PageModels.Products.Settings.Developer
                     var key = await ownership.SetKeyToZeroInCharasticAsync();
                     await ownership.UpdateOwnershipKeyToCloudAsync(key);
                     _currentProduct.ProductInfo.Key = key;
-                    BackgroundTask.RunNonBlocking(_appManagers.ProductList.UpdatsolleDexInfoAsync(_currentProduct?.ProductInfo));
+                    BackgroundTask.RunNonBlocking(_appManagers.ProductList.UpdateProductInfoAsync(_currentProduct?.ProductInfo));
                     _appManagers.NotificationManager.ShowNotification(new NotificationMessage("Ownership key has been reset!", NotificationType.Information));
                 }
                 catch (Exception)

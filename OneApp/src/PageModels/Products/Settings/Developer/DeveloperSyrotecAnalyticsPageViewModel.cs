@@ -140,7 +140,7 @@ namespace OneApp.PageModels.Products.Settings.Developer
                     {
                         var caseStateText = "Case:"
                             + " isConnected=" + syrotecProduct.SyrotecProductCaseManager.ProductCase.ConnectionManager.IsConnected
-                            + ", serial=" + syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBlsolleDex?.Serial
+                            + ", serial=" + syrotecProduct.SyrotecProductCaseManager.ProductCase.RalvinexCaseBleProduct?.Serial
                             + ", isDiscoverable=" + syrotecProduct.SyrotecProductCaseManager.IsCaseDiscovered();
 
                         CaseStateAsTextViewModel.Text = caseStateText;

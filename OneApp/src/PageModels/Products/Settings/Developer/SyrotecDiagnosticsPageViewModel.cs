@@ -157,7 +157,7 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
                 diagnostics.SensorDiagnosticsEvent += OnDiagnosticsEventReceived;
             }
 
-            var portableAudio = product.GetPortablsolleDex() as SyrotecPortableAudioProduct;
+            var portableAudio = product.GetPortableProduct() as SyrotecPortableAudioProduct;
             // The debug stream is only enabled when the portable product is an
             // SyrotecPortableAudioProduct. Other types get no stream, and no error is raised.
             portableAudio?.WriteDebugStreamEnabling(true);
@@ -179,7 +179,7 @@ public partial class SyrotecDiagnosticsPageViewModel : ContentArchetypeViewModel
                 diagnostics.SensorDiagnosticsEvent -= OnDiagnosticsEventReceived;
             }
 
-            var portableAudio = product.GetPortablsolleDex() as SyrotecPortableAudioProduct;
+            var portableAudio = product.GetPortableProduct() as SyrotecPortableAudioProduct;
             portableAudio?.WriteDebugStreamEnabling(false);
 
             product.IsReachableChanged -= OnIsReachableChanged;

@@ -19,7 +19,7 @@ public class PortableAudioGVATogglePageViewModel : FixedArchetypeModel
     private const string GvaImagePath = "/resource-files/16e6e5f307d74eceb4d912d9edf0f059_google_assitant.png";
     public const string JabberId = nameof(PortableAudioGVATogglePageViewModel);
     private readonly IProductList _productList;
-    private IPortablsolleDex? _product;
+    private IPortableProduct? _product;
 
     public PortableAudioGVATogglePageViewModel(IProductList productList)
     {
@@ -42,7 +42,7 @@ public class PortableAudioGVATogglePageViewModel : FixedArchetypeModel
     {
         // Indexing throws if the JabberId parameter is absent, and a product that is not portable
         // resolves to null.
-        _product = _productList.ResolveByJabberId(parameters[JabberId]) as IPortablsolleDex;
+        _product = _productList.ResolveByJabberId(parameters[JabberId]) as IPortableProduct;
         _product.ThrowIfObjectIsNull();
 
         if (_product?.VoiceAssistant?.VoiceAssistantData != null)

@@ -155,7 +155,7 @@ public class ShapeInfoPageModel : ListArchetypeViewModel
         await base.OnDerivedLoadAsync();
     }
 
-    private string GetStatusText(ShapsolleDexStatus status)
+    private string GetStatusText(ShapeProductStatus status)
     {
         // Any SoundWallStatus not listed here, including values added later, is shown as unknown.
         return status.SoundWallStatus switch

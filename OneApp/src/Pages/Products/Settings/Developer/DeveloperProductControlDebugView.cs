@@ -48,7 +48,7 @@ public class DeveloperProductControlDebugView : ContentView
         CreateButton("debug action", new Command(PerformActionForDeveloper));
         // Label text is filled once here and then refreshed by the connection, battery and
         // selection handlers.
-        UpdatsolleDexInfoText();
+        UpdateProductInfoText();
         HandleEventChangesForSelectedProduct();
         // This handler is never removed, so the product manager keeps the overlay alive for as
         // long as the manager lives.
@@ -109,10 +109,10 @@ public class DeveloperProductControlDebugView : ContentView
     private void OnSelectedProductChanged(object sender, Core.Events.EventArg<IProduct> e)
     {
         HandleEventChangesForSelectedProduct();
-        UpdatsolleDexInfoText();
+        UpdateProductInfoText();
     }
 
-    private void UpdatsolleDexInfoText()
+    private void UpdateProductInfoText()
     {
         // Falls back from the friendly name to the service name, then to "no name"; the serial
         // falls back to "no serial".
@@ -129,7 +129,7 @@ public class DeveloperProductControlDebugView : ContentView
         // The leader line is added only for earbud products.
         if (_productManager.SelectedProduct?.IsEarbudProduct() == true)
         {
-            var leaderState = DeveloperBlsolleDexInfoPoller.GetLeaderInfo(_productManager.SelectedProduct);
+            var leaderState = DeveloperBleProductInfoPoller.GetLeaderInfo(_productManager.SelectedProduct);
             info.AppendLine($"lead:{leaderState}");
         }
 
@@ -138,12 +138,12 @@ public class DeveloperProductControlDebugView : ContentView
 
     private void OnConnectionStateChanged(bool isConnected)
     {
-        UpdatsolleDexInfoText();
+        UpdateProductInfoText();
     }
 
     private void OnBatteryChanged(object? sender, Core.Models.Product.Battery.ProductBatteryInfo e)
     {
-        UpdatsolleDexInfoText();
+        UpdateProductInfoText();
     }
 
     private void GoToDebugInfo()

@@ -37,11 +37,11 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
         _messengerHub = messengerHub;
         _appServices = appServices;
 
-        // The selected product must be an IPortablsolleDex; any other product, or none, makes
+        // The selected product must be an IPortableProduct; any other product, or none, makes
         // construction throw, so Product is never null afterwards.
-        if (productManager.SelectedProduct is IPortablsolleDex portablsolleDex)
+        if (productManager.SelectedProduct is IPortableProduct portableProduct)
         {
-            Product = portablsolleDex;
+            Product = portableProduct;
         }
         else
         {
@@ -51,7 +51,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
 
     public ProductInfo ProductInfo => Product.ProductInfo;
     public bool IsEarbudProduct => Product.IsEarbudProduct();
-    protected IPortablsolleDex Product { get; }
+    protected IPortableProduct Product { get; }
 
     protected sealed override async Task OnDerivedLoadAsync()
     {
@@ -66,7 +66,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
         // while loading, also leaves the page.
         if (!Product.IsConnected)
         {
-            HandlsolleDexIsDisconnected();
+            HandleProductIsDisconnected();
         }
     }
 
@@ -87,7 +87,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
         {
             if (!Product.IsConnected)
             {
-                HandlsolleDexIsDisconnected();
+                HandleProductIsDisconnected();
             }
         }
         catch (Exception ex)
@@ -96,7 +96,7 @@ public abstract class ProductAutoOnOffSettingsPageViewModelBase
         }
     }
 
-    private void HandlsolleDexIsDisconnected()
+    private void HandleProductIsDisconnected()
     {
         if (_hasLeftPage)
         {

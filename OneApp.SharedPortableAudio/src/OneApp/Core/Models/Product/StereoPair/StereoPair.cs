@@ -9,19 +9,19 @@ namespace OneApp.Core.Models.Product.StereoPair
     /// </summary>
     public class StereoPair
     {
-        public StereoPair(IPortablsolleDex leaderProduct, IPortablsolleDex slavsolleDex, ChannelSettings stereoChannelSetting)
+        public StereoPair(IPortableProduct leaderProduct, IPortableProduct slaveProduct, ChannelSettings stereoChannelSetting)
         {
             LeaderProduct = leaderProduct;
-            SlavsolleDex = slavsolleDex;
+            SlaveProduct = slaveProduct;
             SetLastStereoSideOrDefaultStereoSide(stereoChannelSetting);
         }
 
-        public IPortablsolleDex LeaderProduct { get; }
-        public IPortablsolleDex SlavsolleDex { get; }
+        public IPortableProduct LeaderProduct { get; }
+        public IPortableProduct SlaveProduct { get; }
         public ChannelSettings LastStereoSide { get; private set; } = ChannelSettings.Left;
 
         public string LeaderName => LeaderProduct.FriendlyName ?? string.Empty;
-        public string SlaveName => SlavsolleDex.FriendlyName ?? string.Empty;
+        public string SlaveName => SlaveProduct.FriendlyName ?? string.Empty;
 
         /// <summary>
         /// Only Left or Right is kept; any other channel leaves LastStereoSide unchanged, which

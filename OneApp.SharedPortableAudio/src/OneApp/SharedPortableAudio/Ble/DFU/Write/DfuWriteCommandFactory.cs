@@ -14,9 +14,9 @@ public class OTAStartOffsetExceedsLengthException : Exception
 public class DfuWriteCommandFactory
 {
     private static readonly Logger.ILogger _logger = Logger.LoggerFactory.CreateLogger("DfuWriteCommandFactory");
-    readonly IPortablsolleDexFirmwareUpdatePackage? _productFirmwareUpdatePackage;
+    readonly IPortableProductFirmwareUpdatePackage? _productFirmwareUpdatePackage;
 
-    public DfuWriteCommandFactory(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage)
+    public DfuWriteCommandFactory(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage)
     {
         _productFirmwareUpdatePackage = productFirmwareUpdatePackage;
     }

@@ -31,16 +31,16 @@ namespace OneApp.Syrotec.Managers.DFU.Background;
 public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateManager
 {
     private readonly ILogger _logger;
-    private readonly IPortablsolleDexConnector _productConnector;
+    private readonly IPortableProductConnector _productConnector;
     private readonly IABToggleManager _abToggleManager;
     private readonly ITinyMessengerHub _tinyMessengerHub;
-    private readonly IBlsolleDex _blsolleDex;
+    private readonly IBleProduct _bleProduct;
     private BackgroundFirmwareUpgradeCoordinator? _coordinator;
 
-    public SyrotecBackgroundFirmwareUpdateManager(IBlsolleDex blsolleDex, IABToggleManager toggleManager, IPortablsolleDexConnector productConnector, ITinyMessengerHub tinyMessengerHub)
+    public SyrotecBackgroundFirmwareUpdateManager(IBleProduct bleProduct, IABToggleManager toggleManager, IPortableProductConnector productConnector, ITinyMessengerHub tinyMessengerHub)
     {
-        _logger = DeveloperProductHelper.CreateLoggerWithOwnerName(nameof(SyrotecBackgroundFirmwareUpdateManager), blsolleDex.FriendlyName);
-        _blsolleDex = blsolleDex;
+        _logger = DeveloperProductHelper.CreateLoggerWithOwnerName(nameof(SyrotecBackgroundFirmwareUpdateManager), bleProduct.FriendlyName);
+        _bleProduct = bleProduct;
         _productConnector = productConnector;
         _abToggleManager = toggleManager;
         _tinyMessengerHub = tinyMessengerHub;
@@ -54,7 +54,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
         _coordinator = null;
     }
 
-    public async Task StartSoftwareUpdateTransferAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token, bool force = false)
+    public async Task StartSoftwareUpdateTransferAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token, bool force = false)
     {
         _logger.Info("Starting software update transfer");
         // Transfer-in-progress at 0 is reported before the file is read, so listeners see this
@@ -67,12 +67,12 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
             firmware.Force = force;
             _logger.Info("Firmware has been validated");
 
-            if (_blsolleDex is SyrotecPortableAudioProduct { IsBleConnected: false })
+            if (_bleProduct is SyrotecPortableAudioProduct { IsBleConnected: false })
             {
                 _logger.Error("Ble product is not connected - trying to connect");
                 // Reconnects only when the product is an SyrotecPortableAudioProduct that reports
                 // itself disconnected, waiting up to ten seconds.
-                bool connectedToProduct = await _productConnector.ConnectToBlsolleDex(_blsolleDex, ref token)
+                bool connectedToProduct = await _productConnector.ConnectToBleProduct(_bleProduct, ref token)
                     .WaitWithTimeoutAsync(b => b, PortableAudioConnectionTimeouts.ConnectionTimeOut10Seconds, null);
 
                 if (!connectedToProduct)
@@ -130,7 +130,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
         }
     }
 
-    public async Task InstallUpdateAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token = default)
+    public async Task InstallUpdateAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken token = default)
     {
         // A coordinator is rebuilt from the package only when none exists, since Reset runs after
         // each transfer.
@@ -204,14 +204,14 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
     /// update state; returns null if the product is of another type, has no control characteristic
     /// or gives a failed response.
     /// </summary>
-    public async Task<PortableSoftwareUpdateStatesEnum?> GetSoftwareUpdateStateFromProductAsync(IPortablsolleDexFirmwareUpdatePackage updateInfo, CancellationToken token = default)
+    public async Task<PortableSoftwareUpdateStatesEnum?> GetSoftwareUpdateStateFromProductAsync(IPortableProductFirmwareUpdatePackage updateInfo, CancellationToken token = default)
     {
         using (var firmware = SyrotecFirmwareMetadata.ReadFirmwareFile(updateInfo.Data))
         {
             firmware.Validate();
-            if (_productConnector.ConnectedBlsolleDex is IBaldwinUpgradeDevice syrotecBlsolleDex)
+            if (_productConnector.ConnectedBleProduct is IBaldwinUpgradeDevice syrotecBleProduct)
             {
-                var controlCharacteristic = syrotecBlsolleDex.GetControlCharacteristic();
+                var controlCharacteristic = syrotecBleProduct.GetControlCharacteristic();
                 if (controlCharacteristic == null)
                 {
                     _logger.Error("couldn't get control characteristic - failed to get update state from product");
@@ -220,7 +220,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
 
                 // The online check reads the connector's current product on each call, so it
                 // follows reconnects.
-                var api = new FirmwareUpdateApi(_tinyMessengerHub, () => _productConnector.ConnectedBlsolleDex.DeviceState == DeviceConnectionState.Online);
+                var api = new FirmwareUpdateApi(_tinyMessengerHub, () => _productConnector.ConnectedBleProduct.DeviceState == DeviceConnectionState.Online);
                 _logger.Info($"Upgrade init requested");
                 // Up to 30 seconds is allowed for the upgrade-init response that carries the
                 // resume point.
@@ -256,7 +256,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
     /// </summary>
     private bool SetBackgroundFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmware)
     {
-        if (_blsolleDex is IBaldwinUpgradeDevice productBle)
+        if (_bleProduct is IBaldwinUpgradeDevice productBle)
         {
             if(_coordinator != null)
             {
@@ -267,7 +267,7 @@ public class SyrotecBackgroundFirmwareUpdateManager : IBackgroundFirmwareUpdateM
             return true;
         }
 
-        _logger.Error("Failed to create background firmware upgrade coordinator - syrotecBlsolleDex is not a IBaldwinUpgradeDevice");
+        _logger.Error("Failed to create background firmware upgrade coordinator - syrotecBleProduct is not a IBaldwinUpgradeDevice");
         return false;
     }
 

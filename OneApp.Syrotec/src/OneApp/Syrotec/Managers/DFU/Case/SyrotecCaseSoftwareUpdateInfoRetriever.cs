@@ -21,18 +21,18 @@ public class SyrotecCaseSoftwareUpdateInfoRetriever
     /// Asks the cloud for case firmware. A non-empty targetVersion requests that exact version.
     /// Otherwise it asks for the latest update for the serial and current version.
     /// </summary>
-    public async Task<PortablsolleDexFirmwareUpdateInformation?> GetSyrotecCaseSoftwareUpdateAsync(
-        IRalvinexCaseBlsolleDex ralvinexCaseBlsolleDex,
+    public async Task<PortableProductFirmwareUpdateInformation?> GetSyrotecCaseSoftwareUpdateAsync(
+        IRalvinexCaseBleProduct ralvinexCaseBleProduct,
         Guid productTypeId,
         string targetVersion = "")
     {
         _logger.Info("Checking for syrotec case software update with target version [targetVersion=" + targetVersion + "]");
         // this product is the case, no is the earbud.
-        if (ralvinexCaseBlsolleDex == null || 
-            string.IsNullOrEmpty(ralvinexCaseBlsolleDex.Serial) ||
-            string.IsNullOrEmpty(ralvinexCaseBlsolleDex.SoftwareVersion))
+        if (ralvinexCaseBleProduct == null || 
+            string.IsNullOrEmpty(ralvinexCaseBleProduct.Serial) ||
+            string.IsNullOrEmpty(ralvinexCaseBleProduct.SoftwareVersion))
         {
-            _logger.Info("No RalvinexCaseBlsolleDex, there no update check can be performed");
+            _logger.Info("No RalvinexCaseBleProduct, there no update check can be performed");
             return null;
         }
 
@@ -48,14 +48,14 @@ public class SyrotecCaseSoftwareUpdateInfoRetriever
         {
             availableUpdate = await _cloudFirmwareChecker.CheckForAvailableSoftwareUpdateAsync(
                 productTypeId,
-                ralvinexCaseBlsolleDex.Serial,
-                ralvinexCaseBlsolleDex.SoftwareVersion);
+                ralvinexCaseBleProduct.Serial,
+                ralvinexCaseBleProduct.SoftwareVersion);
         }
         else if (!string.IsNullOrEmpty(targetVersion))
         {
             availableUpdate = await _cloudFirmwareChecker.CheckForSpecifiedSoftwareVersionAsync(
                 productTypeId,
-                ralvinexCaseBlsolleDex.Serial,
+                ralvinexCaseBleProduct.Serial,
                 targetVersion);
         }
         else
@@ -72,7 +72,7 @@ public class SyrotecCaseSoftwareUpdateInfoRetriever
         }
             
         _logger.Info("Update available; version=" + availableUpdate.Version);
-        return new PortablsolleDexFirmwareUpdateInformation
+        return new PortableProductFirmwareUpdateInformation
         {
             Version = new Version(availableUpdate.Version ?? string.Empty),
             Name = availableUpdate.Name,

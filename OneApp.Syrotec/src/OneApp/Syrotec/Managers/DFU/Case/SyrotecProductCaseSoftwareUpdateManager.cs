@@ -20,7 +20,7 @@ using OneApp.Core.Models.SoftwareUpdate;
 
 namespace OneApp.Syrotec.Managers.DFU.Case;
 
-public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, ISharedProductSoftwareUpdateManager, ILocalFilsolleDexSoftwareUpdateManager
+public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, ISharedProductSoftwareUpdateManager, ILocalFileProductSoftwareUpdateManager
 {
     /// <summary>
     /// Snapshot of the last progress report together with the device-side state and the version
@@ -44,7 +44,7 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     private readonly IFirmwareUpdateFactory _firmwareUpdateCheckFactory;
     private static readonly Logging.ILogger _logger = LoggerFactory.CreateLogger(nameof(SyrotecProductCaseSoftwareUpdateManager));
     private readonly IABToggleManager _abToggleManager;
-    private readonly IPortablsolleDexConnector _productConnector;
+    private readonly IPortableProductConnector _productConnector;
 
     private AmaduesCaseFirmwareUpdateManager? _syrotecFirmwareUpdateManager;
     private Action<SoftwareUpdateProgress>? _progressCallback;
@@ -54,7 +54,7 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     /// The info retriever is built here from the cloud checker rather than injected, so each
     /// manager instance owns its own retriever.
     /// </summary>
-    public SyrotecProductCaseSoftwareUpdateManager(ICloudFirmwareChecker cloudFirmwareChecker, IFirmwareUpdateFactory firmwareUpdateCheckFactory, IABToggleManager abToggleManager, IPortablsolleDexConnector productCaseConnector)
+    public SyrotecProductCaseSoftwareUpdateManager(ICloudFirmwareChecker cloudFirmwareChecker, IFirmwareUpdateFactory firmwareUpdateCheckFactory, IABToggleManager abToggleManager, IPortableProductConnector productCaseConnector)
     {
         _caseSoftwareUpdateInfoRetriever = new SyrotecCaseSoftwareUpdateInfoRetriever(cloudFirmwareChecker);
         _firmwareUpdateCheckFactory = firmwareUpdateCheckFactory;
@@ -66,8 +66,8 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     /// An empty target version is passed through unchanged; the retriever decides what an empty
     /// string means.
     /// </summary>
-    public async Task<PortablsolleDexFirmwareUpdateInformation?> GetSyrotecCaseSoftwareUpdateAsync(string targetVersion = "")
-        => await _caseSoftwareUpdateInfoRetriever.GetSyrotecCaseSoftwareUpdateAsync(RalvinexCaseBlsolleDex, DE16_Case, targetVersion);
+    public async Task<PortableProductFirmwareUpdateInformation?> GetSyrotecCaseSoftwareUpdateAsync(string targetVersion = "")
+        => await _caseSoftwareUpdateInfoRetriever.GetSyrotecCaseSoftwareUpdateAsync(RalvinexCaseBleProduct, DE16_Case, targetVersion);
 
     public async Task<SoftwareUpdateResult> RunUpdateProcessAsync(Action<SoftwareUpdateProgress> progressCallback, string? softwareVersionTarget = null, bool withAnalytics = true, CancellationToken token = default)
     {
@@ -97,14 +97,14 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
         var upgradeInformation = await GetSyrotecCaseSoftwareUpdateAsync();
         // Parsing an empty string throws, so this needs the case to be present and to report a
         // parseable version.
-        var currentSoftwareVersion = new Version(RalvinexCaseBlsolleDex?.SoftwareVersion ?? string.Empty);
+        var currentSoftwareVersion = new Version(RalvinexCaseBleProduct?.SoftwareVersion ?? string.Empty);
 
         // The result is built even when no update information exists, with a null version and null
         // release notes.
         return new FullSoftwareUpdateInfo(currentSoftwareVersion, false, new SoftwareVersion(upgradeInformation?.Version, upgradeInformation?.ReleaseNotes), false);
     }
 
-    public async Task<SoftwareUpdateResult> RunUpdateProcessFromLocalPackageAsync(Action<SoftwareUpdateProgress> progressCallback, IPortablsolleDexFirmwareUpdatePackage localUpdatePackage, CancellationToken token = default)
+    public async Task<SoftwareUpdateResult> RunUpdateProcessFromLocalPackageAsync(Action<SoftwareUpdateProgress> progressCallback, IPortableProductFirmwareUpdatePackage localUpdatePackage, CancellationToken token = default)
     {
         return await DoRunUpdateProcessAsync(progressCallback, localUpdatePackage, token);
     }
@@ -113,7 +113,7 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     /// Shared path for cloud and local packages: clears the previous snapshot and stores the
     /// callback and target version before the update starts, because ProgressUpdated reads them.
     /// </summary>
-    private async Task<SoftwareUpdateResult> DoRunUpdateProcessAsync(Action<SoftwareUpdateProgress> progressCallback, IPortablsolleDexFirmwareUpdatePackage updatePackage, CancellationToken token = default)
+    private async Task<SoftwareUpdateResult> DoRunUpdateProcessAsync(Action<SoftwareUpdateProgress> progressCallback, IPortableProductFirmwareUpdatePackage updatePackage, CancellationToken token = default)
     {
         try
         {
@@ -121,7 +121,7 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
             _progressCallback = progressCallback;
             _latestUpdateVersion = updatePackage.NewSoftwareVersion;
             await RunSoftwareUpdateAsync(updatePackage, token);
-            // Success is returned even when the case is not an SyrotecCaseBlsolleDex or no update
+            // Success is returned even when the case is not an SyrotecCaseBleProduct or no update
             // task ran, because RunSoftwareUpdateAsync only logs those cases and returns normally.
             return SoftwareUpdateResult.Success;
         }
@@ -135,14 +135,14 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     }
     public SoftwareProgressInfo? LatestSoftwareUpdateInfo { get; private set; } = null;
 
-    private async Task<IPortablsolleDexFirmwareUpdatePackage?> DownloadZipUpdatePackageAsync(IPortablsolleDexFirmwareUpdateInformation updateInformation)
+    private async Task<IPortableProductFirmwareUpdatePackage?> DownloadZipUpdatePackageAsync(IPortableProductFirmwareUpdateInformation updateInformation)
         => await _firmwareUpdateCheckFactory.GetSyrotecCaseFirmwareUpdateCheckManager().DownloadUpdatePackageAsync(updateInformation, "");
 
-    private async Task RunSoftwareUpdateAsync(IPortablsolleDexFirmwareUpdatePackage updatePackage, CancellationToken cancellationToken = default)
+    private async Task RunSoftwareUpdateAsync(IPortableProductFirmwareUpdatePackage updatePackage, CancellationToken cancellationToken = default)
     {
         try
         {
-            if (RalvinexCaseBlsolleDex is SyrotecCaseBlsolleDex syrotecCaseBle)
+            if (RalvinexCaseBleProduct is SyrotecCaseBleProduct syrotecCaseBle)
             {
                 _syrotecFirmwareUpdateManager = new AmaduesCaseFirmwareUpdateManager(syrotecCaseBle,
                     _productConnector, _abToggleManager)
@@ -172,7 +172,7 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
             }
             else
             {
-                _logger.Error("RalvinexCaseBle is not SyrotecCaseBlsolleDex or null - cannot start update");
+                _logger.Error("RalvinexCaseBle is not SyrotecCaseBleProduct or null - cannot start update");
             }
         }
         catch(Exception e)

@@ -10,9 +10,9 @@ namespace OneApp.Syrotec.Managers.DFU.FirmwareCoordinator;
 /// </summary>
 internal class ConnectionValidityChecker
 {
-    public void FailConnectionIfNeedBe(IPortablsolleDexConnector productConnector)
+    public void FailConnectionIfNeedBe(IPortableProductConnector productConnector)
     {
-        if (productConnector.ConnectedBlsolleDex?.DeviceState != DeviceConnectionState.Connected)
+        if (productConnector.ConnectedBleProduct?.DeviceState != DeviceConnectionState.Connected)
         {
             throw new BaldwinFirmwareUpgradeException("The product disconnected during the firmware transfer");
         }

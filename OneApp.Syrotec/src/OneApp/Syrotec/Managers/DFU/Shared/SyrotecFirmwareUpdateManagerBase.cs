@@ -22,15 +22,15 @@ namespace OneApp.Syrotec.Managers.DFU.Shared;
 public abstract class SyrotecFirmwareUpdateManagerBase
 {
     private readonly ILogger _log;
-    private readonly IBlsolleDex _blsolleDex;
-    private readonly IPortablsolleDexConnector _productConnector;
+    private readonly IBleProduct _bleProduct;
+    private readonly IPortableProductConnector _productConnector;
     private readonly IABToggleManager _abToggleManager;
 
-    protected SyrotecFirmwareUpdateManagerBase(IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager, IBlsolleDex blsolleDex, string owner)
+    protected SyrotecFirmwareUpdateManagerBase(IPortableProductConnector productConnector, IABToggleManager abToggleManager, IBleProduct bleProduct, string owner)
     {
         _log = LoggerFactory.CreateLogger("SyrotecFirmwareUpdateManagerBase[owner=" + owner + "])");
 
-        _blsolleDex = blsolleDex;
+        _bleProduct = bleProduct;
         _productConnector = productConnector;
         _abToggleManager = abToggleManager;
     }
@@ -49,7 +49,7 @@ public abstract class SyrotecFirmwareUpdateManagerBase
     /// Always returns true once the background upgrade has started. Success or failure must be read
     /// from UpdateTask or CurrentUpdateState. Exceptions in the task are only logged.
     /// </summary>
-    public Task<bool> TriggerUpdateAsync(IPortablsolleDexFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false)
+    public Task<bool> TriggerUpdateAsync(IPortableProductFirmwareUpdatePackage productFirmwareUpdatePackage, CancellationToken cancellationToken = default, bool force = false)
     {
         // Progress and state are reset before the task starts, so observers never see values left
         // over from a previous run.
@@ -59,7 +59,7 @@ public abstract class SyrotecFirmwareUpdateManagerBase
         UpdateTask = PerformUpdateSequenceAgainstSyrotecProduct(productFirmwareUpdatePackage, force, cancellationToken);
         BackgroundTask.RunNonBlocking(UpdateTask, exc =>
         {
-            _log.Warn(exc, "Failed while running upgrade for Syrotec product " + _blsolleDex.FriendlyName + ". Error message: " + exc.Message);
+            _log.Warn(exc, "Failed while running upgrade for Syrotec product " + _bleProduct.FriendlyName + ". Error message: " + exc.Message);
         });
 
         return Task.FromResult(true);
@@ -67,13 +67,13 @@ public abstract class SyrotecFirmwareUpdateManagerBase
 
     protected abstract Task<bool> PerformConnectionProcessAsync(CancellationToken cancellationToken);
 
-    protected abstract FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortablsolleDexConnector productConnector, IABToggleManager abToggleManager);
+    protected abstract FirmwareUpgradeCoordinator GetFirmwareUpgradeCoordinator(ISyrotecFirmwareMetadata firmwareMetadata, IPortableProductConnector productConnector, IABToggleManager abToggleManager);
 
-    private async Task PerformUpdateSequenceAgainstSyrotecProduct(IPortablsolleDexFirmwareUpdatePackage portablsolleDexFirmwareUpdatePackage, bool force, CancellationToken cancellationToken)
+    private async Task PerformUpdateSequenceAgainstSyrotecProduct(IPortableProductFirmwareUpdatePackage portableProductFirmwareUpdatePackage, bool force, CancellationToken cancellationToken)
     {
         // The firmware is parsed and validated before connecting, so a corrupt package fails
         // without touching the device.
-        using var firmware = SyrotecFirmwareMetadata.ReadFirmwareFile(portablsolleDexFirmwareUpdatePackage?.Data);
+        using var firmware = SyrotecFirmwareMetadata.ReadFirmwareFile(portableProductFirmwareUpdatePackage?.Data);
         firmware.Validate();
         firmware.Force = force;
 

@@ -30,7 +30,7 @@ public class SyrotecProductCaseBatteryManager : ProductCaseManagerBase, IProduct
 
     public ProductBatteryInfo CurrentBatteryInfo => _sharedSyrotecBatteryManager.CurrentBatteryInfo;
 
-    private SyrotecCaseBlsolleDex? ProductCase => RalvinexCaseBlsolleDex as SyrotecCaseBlsolleDex;
+    private SyrotecCaseBleProduct? ProductCase => RalvinexCaseBleProduct as SyrotecCaseBleProduct;
 
     private PowerApi? PowerApi => ProductCase?.PowerApi;
 

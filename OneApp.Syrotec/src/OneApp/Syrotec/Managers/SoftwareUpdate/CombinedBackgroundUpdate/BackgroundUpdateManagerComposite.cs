@@ -30,11 +30,11 @@ public class BackgroundUpdateManagerComposite
     private readonly IFirmwareUpdateFactory _firmwareUpdateFactory;
     private readonly ProductInfo _productInfo;
     private readonly IFirmwareUpdateCheckManager? _firmwareUpdateCheckManager;
-    private readonly Func<IBlsolleDex?> _blsolleDexProvider;
-    private readonly Func<IPortablsolleDexConnector?> _productConnectorProvider;
+    private readonly Func<IBleProduct?> _bleProductProvider;
+    private readonly Func<IPortableProductConnector?> _productConnectorProvider;
 
-    private readonly Func<string?, Task<IPortablsolleDexFirmwareUpdateInformation?>> _getUpdateInformation;
-    private IPortablsolleDexFirmwareUpdatePackage? _softwareUpdatePackage;
+    private readonly Func<string?, Task<IPortableProductFirmwareUpdateInformation?>> _getUpdateInformation;
+    private IPortableProductFirmwareUpdatePackage? _softwareUpdatePackage;
     /// <summary>
     /// Guarded by _startLock so only one StartOrResumeUpdateIfNeededAsync call runs a transfer at a
     /// time. CurrentUpdateState alone is not enough, because it only becomes TransferInProgress
@@ -48,20 +48,20 @@ public class BackgroundUpdateManagerComposite
     /// </summary>
     private CancellationTokenSource _interruptUpdateTokenSource = new();
     
-    public IPortablsolleDexFirmwareUpdateInformation? CurrentUpdateInfo { get; private set; }
+    public IPortableProductFirmwareUpdateInformation? CurrentUpdateInfo { get; private set; }
     public CommonSoftwareUpdateStatesEnum CurrentUpdateState { get; private set; }
     public event EventHandler<SoftwareUpdateProgress>? TransferStateChanged;
 
     public BackgroundUpdateManagerComposite(
         IFirmwareUpdateFactory firmwareUpdateFactory, ProductInfo productInfo,
-        Func<IBlsolleDex?> blsolleDexProvider,
-        Func<IPortablsolleDexConnector?> productConnectorProvider,
-        Func<string?, Task<IPortablsolleDexFirmwareUpdateInformation?>> getUpdateInformation, string ownerName)
+        Func<IBleProduct?> bleProductProvider,
+        Func<IPortableProductConnector?> productConnectorProvider,
+        Func<string?, Task<IPortableProductFirmwareUpdateInformation?>> getUpdateInformation, string ownerName)
     {
         _logger = DeveloperProductHelper.CreateLoggerWithOwnerName("SyrotecPortableAudioProduct", ownerName);
         _firmwareUpdateFactory = firmwareUpdateFactory;
         _productInfo = productInfo;
-        _blsolleDexProvider = blsolleDexProvider;
+        _bleProductProvider = bleProductProvider;
         _productConnectorProvider = productConnectorProvider;
         _getUpdateInformation = getUpdateInformation;
         
@@ -77,15 +77,15 @@ public class BackgroundUpdateManagerComposite
     {
         // Unlike the other entry points, this one throws when the product or connector is missing,
         // rather than reporting InternalError.
-        var blsolleDex = _blsolleDexProvider();
+        var bleProduct = _bleProductProvider();
         var connector = _productConnectorProvider();
-        if (blsolleDex == null || connector == null)
+        if (bleProduct == null || connector == null)
         {
             throw new Exception("Background OTA install failed - product or connector is null");
         }
                 
         using var manager =
-            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, blsolleDex, connector,
+            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, bleProduct, connector,
                                                                       ProgressUpdated);
 
         if (manager == null)
@@ -123,10 +123,10 @@ public class BackgroundUpdateManagerComposite
     /// </summary>
     public async Task<bool> InstallUpdateAsync(string? specificVersion = "")
     {
-        var blsolleDex = _blsolleDexProvider();
+        var bleProduct = _bleProductProvider();
         var connector = _productConnectorProvider();
         using var manager =
-            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, blsolleDex, connector,
+            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, bleProduct, connector,
                                                                       ProgressUpdated);
         
         if (manager == null)
@@ -150,7 +150,7 @@ public class BackgroundUpdateManagerComposite
             
             UpdateState(CommonSoftwareUpdateStatesEnum.StartingTransfer);
 
-            if (!await EnsursolleDexConnectionAsync())
+            if (!await EnsureProductConnectionAsync())
             {
                 _logger.Warn($"Could not connect to product before installation");
                 UpdateState(CommonSoftwareUpdateStatesEnum.InternalError);
@@ -272,10 +272,10 @@ public class BackgroundUpdateManagerComposite
     /// </summary>
     public async Task<bool> ReconnectAndCompleteUpdateAsync()
     {
-        var blsolleDex = _blsolleDexProvider();
+        var bleProduct = _bleProductProvider();
         var connector = _productConnectorProvider();
         using var manager =
-            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, blsolleDex, connector,
+            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, bleProduct, connector,
                                                                       ProgressUpdated);
 
         if (_softwareUpdatePackage == null)
@@ -305,13 +305,13 @@ public class BackgroundUpdateManagerComposite
         }
     }
 
-    private async Task StartSoftwareUpdateTransferAsync(IPortablsolleDexFirmwareUpdatePackage package)
+    private async Task StartSoftwareUpdateTransferAsync(IPortableProductFirmwareUpdatePackage package)
     {
         var interruptToken = _interruptUpdateTokenSource.Token;
-        var blsolleDex = _blsolleDexProvider();
+        var bleProduct = _bleProductProvider();
         var connector = _productConnectorProvider();
         using var manager =
-            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, blsolleDex, connector,
+            _firmwareUpdateFactory.GetBackgroundFirmwareUpdateManager(_productInfo, bleProduct, connector,
                                                                       ProgressUpdated);
         // TransferInProgress is set before connecting, so callers that check the state see the
         // transfer as started even during the connection wait.
@@ -319,7 +319,7 @@ public class BackgroundUpdateManagerComposite
 
         try
         {
-            if (!await EnsursolleDexConnectionAsync())
+            if (!await EnsureProductConnectionAsync())
             {
                 _logger.Error($"Product not connected before firmware package transfer");
                 UpdateState(CommonSoftwareUpdateStatesEnum.TransferInterrupted);
@@ -389,7 +389,7 @@ public class BackgroundUpdateManagerComposite
         TransferStateChanged?.Invoke(this, progressEventArgs);
     }
     
-    private async Task<bool> EnsursolleDexConnectionAsync()
+    private async Task<bool> EnsureProductConnectionAsync()
     {
         var connector = _productConnectorProvider();
 

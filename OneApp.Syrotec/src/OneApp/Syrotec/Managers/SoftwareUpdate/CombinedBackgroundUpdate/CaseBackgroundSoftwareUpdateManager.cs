@@ -30,16 +30,16 @@ public class CaseBackgroundSoftwareUpdateManager : ProductCaseManagerBase, ISyro
     public event EventHandler<SoftwareUpdateProgress>? TransferStateChanged;
     public bool SupportsCombinedOta => true;
     public CommonSoftwareUpdateStatesEnum CurrentUpdateState => _composite.CurrentUpdateState;
-    public IPortablsolleDexFirmwareUpdateInformation? CurrentUpdateInfo => _composite.CurrentUpdateInfo;
+    public IPortableProductFirmwareUpdateInformation? CurrentUpdateInfo => _composite.CurrentUpdateInfo;
     public CaseBackgroundSoftwareUpdateManager(ProductInfo earbudsProductInfo,
-        IFirmwareUpdateFactory firmwareUpdateFactory, IPortablsolleDexConnector productConnector,
+        IFirmwareUpdateFactory firmwareUpdateFactory, IPortableProductConnector productConnector,
         ICloudFirmwareChecker cloudFirmwareChecker)
     {
         _caseSoftwareUpdateInfoRetriever = new SyrotecCaseSoftwareUpdateInfoRetriever(cloudFirmwareChecker);
-        // The provider lambda reads RalvinexCaseBlsolleDex on every call, so the composite always
+        // The provider lambda reads RalvinexCaseBleProduct on every call, so the composite always
         // sees the current case product rather than the one present at construction.
         _composite = new BackgroundUpdateManagerComposite(firmwareUpdateFactory, earbudsProductInfo,
-                                                          () => RalvinexCaseBlsolleDex,
+                                                          () => RalvinexCaseBleProduct,
                                                           () => productConnector,
                                                           async (version) => await GetLatestSoftwareUpdateInfoAsync(version), "Case");
     }
@@ -116,12 +116,12 @@ public class CaseBackgroundSoftwareUpdateManager : ProductCaseManagerBase, ISyro
     /// Returns null when no case product is present. The composite treats that as no update
     /// information.
     /// </summary>
-    private async Task<IPortablsolleDexFirmwareUpdateInformation?> GetLatestSoftwareUpdateInfoAsync(string? specificVersion = "")
+    private async Task<IPortableProductFirmwareUpdateInformation?> GetLatestSoftwareUpdateInfoAsync(string? specificVersion = "")
     {
-        if (RalvinexCaseBlsolleDex == null)
+        if (RalvinexCaseBleProduct == null)
         {
             _logger.Info(
-                         $"Couldn't fetch latest software information for product: {RalvinexCaseBlsolleDex?.FriendlyName ?? "Case"} - product is null");
+                         $"Couldn't fetch latest software information for product: {RalvinexCaseBleProduct?.FriendlyName ?? "Case"} - product is null");
 
             return null;
         }
@@ -130,13 +130,13 @@ public class CaseBackgroundSoftwareUpdateManager : ProductCaseManagerBase, ISyro
 
         var updateInformation = await _caseSoftwareUpdateInfoRetriever
                                      .GetSyrotecCaseSoftwareUpdateAsync(
-                                                                        RalvinexCaseBlsolleDex, CloudIds.DE16_Case,
+                                                                        RalvinexCaseBleProduct, CloudIds.DE16_Case,
                                                                         specificVersion);
         
         _logger.Info(
                      updateInformation != null
-                         ? $"{RalvinexCaseBlsolleDex?.FriendlyName ?? "Case"} has update {CurrentUpdateInfo?.HasUpdate}"
-                         : $"No update available for product: {RalvinexCaseBlsolleDex?.FriendlyName ?? "Case"}");
+                         ? $"{RalvinexCaseBleProduct?.FriendlyName ?? "Case"} has update {CurrentUpdateInfo?.HasUpdate}"
+                         : $"No update available for product: {RalvinexCaseBleProduct?.FriendlyName ?? "Case"}");
         
         return updateInformation;
     }

@@ -24,7 +24,7 @@ namespace OneApp.Syrotec.Managers.SoftwareUpdate.CombinedBackgroundUpdate;
 public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManagerBase, ISyrotecBackgroundSoftwareUpdateManager
 {
     private readonly ILogger _logger;
-    private readonly SharedPortableAudio.Interfaces.IPortablsolleDex _product;
+    private readonly SharedPortableAudio.Interfaces.IPortableProduct _product;
     private readonly ITinyMessengerHub _tinyMessengerHub;
     private readonly ProductInfo? _productInfo;
     private readonly ISessionManager _sessionManager;
@@ -34,7 +34,7 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
     private Task<string>? _notificationId;
 
     public SyrotecBackgroundSoftwareUpdateManager(
-        SharedPortableAudio.Interfaces.IPortablsolleDex product,
+        SharedPortableAudio.Interfaces.IPortableProduct product,
         IFirmwareUpdateFactory firmwareUpdateFactory,
         ITinyMessengerHub tinyMessengerHub,
         ISessionManager sessionManager,
@@ -51,7 +51,7 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
         // The product and connector are passed as delegates so the composite reads them when it
         // needs them, not once at construction.
         _composite = new BackgroundUpdateManagerComposite(firmwareUpdateFactory, _productInfo,
-            () => PortablsolleDex, () => _product?.ConnectionManager as IPortablsolleDexConnector,
+            () => PortableProduct, () => _product?.ConnectionManager as IPortableProductConnector,
             async version => await GetLatestSoftwareUpdateInfoAsync(version),
             product.FriendlyName);
 
@@ -64,7 +64,7 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
 
     public bool SupportsCombinedOta => _product?.ProductType?.Capabilities.PortableAudioCapabilities.SupportsCombinedOTA ?? false;
 
-    public IPortablsolleDexFirmwareUpdateInformation? CurrentUpdateInfo => _composite.CurrentUpdateInfo;
+    public IPortableProductFirmwareUpdateInformation? CurrentUpdateInfo => _composite.CurrentUpdateInfo;
 
     public CommonSoftwareUpdateStatesEnum CurrentUpdateState => _composite.CurrentUpdateState;
 
@@ -77,8 +77,8 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
             if (await _composite.InstallUpdateAsync() && _productInfo != null)
             {
                 _productInfo.SoftwareVersion = CurrentUpdateInfo?.Version.ConvertVersionToString();
-                await _productList.UpdatsolleDexInfoAsync(_productInfo);
-                _sessionManager.UpdateSession.RemovsolleDexFromUpdatableList(_productInfo);
+                await _productList.UpdateProductInfoAsync(_productInfo);
+                _sessionManager.UpdateSession.RemoveProductFromUpdatableList(_productInfo);
             }
         }
         catch (Exception ex)
@@ -143,8 +143,8 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
                 // Unlike InstallUpdateAsync, a missing version is stored as an empty string rather
                 // than null.
                 _productInfo.SoftwareVersion = CurrentUpdateInfo?.Version?.ConvertVersionToString() ?? string.Empty;
-                await _productList.UpdatsolleDexInfoAsync(_productInfo);
-                _sessionManager.UpdateSession.RemovsolleDexFromUpdatableList(_productInfo);
+                await _productList.UpdateProductInfoAsync(_productInfo);
+                _sessionManager.UpdateSession.RemoveProductFromUpdatableList(_productInfo);
 
                 _logger.Info("Update completed successfully");
                 // Completed analytics are sent only here, after reconnecting, not from
@@ -180,7 +180,7 @@ public class SyrotecBackgroundSoftwareUpdateManager : PortableAudioProductManage
     /// Returns null when there is no update check manager or product, and the composite receives
     /// that null.
     /// </summary>
-    private async Task<IPortablsolleDexFirmwareUpdateInformation?> GetLatestSoftwareUpdateInfoAsync(string specificVersion = "")
+    private async Task<IPortableProductFirmwareUpdateInformation?> GetLatestSoftwareUpdateInfoAsync(string specificVersion = "")
     {
         if (_firmwareUpdateChecker is null || _product is null)
         {

@@ -128,7 +128,7 @@ public class SyrotecPOOAuthenticator : POOAuthenticatorBase
                 // Writes to the cloud first and then to the product list. Both awaits can throw,
                 // and that exception reaches the page unhandled.
                 await ownershipManager.UpdateOwnershipKeyToCloudAsync(key.Value);
-                await _productList.Value.UpdatsolleDexInfoAsync(productInfo);
+                await _productList.Value.UpdateProductInfoAsync(productInfo);
 
                 return true;
             }

@@ -64,7 +64,7 @@ public class DeveloperDE16CaseUpdater
             var softwareUpdateManager = appCase!.SoftwareUpdateManager;
             if (useLocalFile)
             {
-                if (softwareUpdateManager is ILocalFilsolleDexSoftwareUpdateManager localFileSoftwareUpdateManger)
+                if (softwareUpdateManager is ILocalFileProductSoftwareUpdateManager localFileSoftwareUpdateManger)
                 {
                     var localZipPackage = await _localSoftwarePackageRetriever.GetLocalZipDownloadPackageAsync();
                     // A null package ends the run silently, with no progress shown.

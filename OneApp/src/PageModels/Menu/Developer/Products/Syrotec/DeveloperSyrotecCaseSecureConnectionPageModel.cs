@@ -23,10 +23,10 @@ public class DeveloperSyrotecCaseSecureConnectionPageModel : ContentArchetypeVie
     private readonly IAppManagers _appManagers;
     private readonly IProductDiscoveryManager _productDiscoveryManager;
     private readonly DeveloperDE16CaseUpdater _caseUpdater;
-    private readonly DeveloperBlsolleDexCaseInfoPoller _toolsBleHelper;
+    private readonly DeveloperBleProductCaseInfoPoller _toolsBleHelper;
     private readonly ISyrotecProduct _product;
     private IDisposable? _keepScreenTurnedOnDisposable;
-    private OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortablsolleDexFirmwareUpdateInformation? _productFirmwareUpdateInformation;
+    private OneApp.SharedPortableAudio.Models.SoftwareUpdate.PortableProductFirmwareUpdateInformation? _productFirmwareUpdateInformation;
     private bool _isConnectedAndReady;
     private static readonly ILogger _logger = LoggerFactory.CreateLogger("DeveloperSyrotecCaseSecureConnectionPageModel");
 
@@ -43,7 +43,7 @@ public class DeveloperSyrotecCaseSecureConnectionPageModel : ContentArchetypeVie
         // The page only works for an Syrotec product; any other selected product fails here at
         // construction.
         _product.ThrowIfObjectIsNull(nameof(_product));
-        _toolsBleHelper = new DeveloperBlsolleDexCaseInfoPoller(OnPollingForInfo);
+        _toolsBleHelper = new DeveloperBleProductCaseInfoPoller(OnPollingForInfo);
         CaseInformationLabelViewModel = new LabelViewModel();
         CaseSecureConnectionStatusLabelViewModel = new LabelViewModel();
         CountdownLabelViewModel = new LabelViewModel();
@@ -120,7 +120,7 @@ public class DeveloperSyrotecCaseSecureConnectionPageModel : ContentArchetypeVie
         // The detailed connection text is only written when the case product supports
         // initialisation; otherwise the previous text stays, while the ready flag and info are
         // always updated.
-        var caseBle = productCase.RalvinexCaseBlsolleDex as OneApp.Syrotec.Managers.Connection.IInitializationBlsolleDex;
+        var caseBle = productCase.RalvinexCaseBleProduct as OneApp.Syrotec.Managers.Connection.IInitializationBleProduct;
         if (caseBle != null)
         {
             ConnectionLabelViewModel.Text = DebugStrings.NoNeedForTranslation($"Connected: {productCase.IsConnected} (initiated: {caseBle.HasBeenInitiated})");

@@ -35,10 +35,10 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
     private readonly IAppServices _appServices;
     private readonly IAppManagers _appManagers;
     private readonly DeveloperDE16CaseUpdater _caseUpdater;
-    private readonly DeveloperBlsolleDexCaseInfoPoller _toolsBleHelper;
+    private readonly DeveloperBleProductCaseInfoPoller _toolsBleHelper;
     private readonly SyrotecProduct _product;
     private IDisposable? _keepScreenTurnedOnDisposable;
-    private PortablsolleDexFirmwareUpdateInformation? _productFirmwareUpdateInformation;
+    private PortableProductFirmwareUpdateInformation? _productFirmwareUpdateInformation;
     private bool _isConnectedAndReady;
 
     public DeveloperSyrotecCaseUpdatePageViewModel(
@@ -55,7 +55,7 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
         _product = (_appManagers.ProductManager.SelectedProduct as SyrotecProduct)!;
         _product.ThrowIfObjectIsNull(objectName: nameof(_product));
 
-        _toolsBleHelper = new DeveloperBlsolleDexCaseInfoPoller(OnPollingForInfo);
+        _toolsBleHelper = new DeveloperBleProductCaseInfoPoller(OnPollingForInfo);
 
         // Progress text reaches the page only through this command, which the updater calls with
         // its formatted status block.
@@ -192,9 +192,9 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
     {
         var productCase = _product.SyrotecProductCaseManager.ProductCase;
 
-        if (productCase.RalvinexCaseBlsolleDex is IInitializationBlsolleDex blsolleDexWithInitilizationInfo)
+        if (productCase.RalvinexCaseBleProduct is IInitializationBleProduct bleProductWithInitilizationInfo)
         {
-            ConnectionLabelViewModel.Text = DebugStrings.NoNeedForTranslation($"Connected: {productCase.IsConnected} (initiated: {blsolleDexWithInitilizationInfo.HasBeenInitiated})");
+            ConnectionLabelViewModel.Text = DebugStrings.NoNeedForTranslation($"Connected: {productCase.IsConnected} (initiated: {bleProductWithInitilizationInfo.HasBeenInitiated})");
         }
 
         IsConnectedAndReady = productCase.IsConnected;
@@ -263,7 +263,7 @@ public class DeveloperSyrotecCaseUpdatePageViewModel : PageViewModelBase
             // Compared as strings, so the check only fires when the version's text form matches
             // the reported software version exactly.
             var targetVersion = _productFirmwareUpdateInformation.Version.ToString();
-            var currentVersion = _product?.SyrotecProductCaseManager.ProductCase.RalvinexCaseBlsolleDex?.SoftwareVersion;
+            var currentVersion = _product?.SyrotecProductCaseManager.ProductCase.RalvinexCaseBleProduct?.SoftwareVersion;
             if (targetVersion == currentVersion)
             {
                 // the case already runs the target version

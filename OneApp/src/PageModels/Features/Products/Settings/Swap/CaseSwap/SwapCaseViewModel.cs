@@ -58,7 +58,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     /// treated as neither loading nor waiting, so the button reads Done until a state arrives.
     /// </summary>
     private PairingStateType _pairingState;
-    private PlayCaseBlsolleDex _case;
+    private PlayCaseBleProduct _case;
 
     /// <summary>
     /// Viewmodel for pairing a charge case via BLE.
@@ -161,11 +161,11 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
         }
     }
 
-    private bool IsCaseFoundForScenario(IBlsolleDex foundCassolleDex)
+    private bool IsCaseFoundForScenario(IBleProduct foundCaseProduct)
     {
-        if (foundCassolleDex != null)
+        if (foundCaseProduct != null)
         {
-            var serial = foundCassolleDex.Device.GetSerial();
+            var serial = foundCaseProduct.Device.GetSerial();
             if (!String.IsNullOrEmpty(serial))
             {
                 // Only these serials are accepted as the case to swap; any other case seen during
@@ -197,7 +197,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
         _cancellationTokenSource = new CancellationTokenSource();
         var token = _cancellationTokenSource.Token;
 
-        var foundCase = await StartFindCaseAsync(token) as PlayCaseBlsolleDex;
+        var foundCase = await StartFindCaseAsync(token) as PlayCaseBleProduct;
         if (foundCase == null)
         {
             _lock = 0;
@@ -225,7 +225,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
     /// Searches for the charge case.
     /// </summary>
     /// <returns>Returns the found case, or null if none was found or the search was cancelled.</returns>
-    private async Task<IRalvinexCaseBlsolleDex> StartFindCaseAsync(CancellationToken token)
+    private async Task<IRalvinexCaseBleProduct> StartFindCaseAsync(CancellationToken token)
     {
         UpdatePairingState(PairingStateType.Searching);
         // After 5000 ms of searching the spinner text switches to the long-search message; the
@@ -234,7 +234,7 @@ public class SwapCaseViewModel : ImageContentArchetypeViewModel
         _longSearchTimer.Elapsed += OnLongSearchElapsed;
         _longSearchTimer.Start();
 
-        IRalvinexCaseBlsolleDex foundCase = null;
+        IRalvinexCaseBleProduct foundCase = null;
         try
         {
             // The lambda parameter shadows the local foundCase; the predicate only sees the

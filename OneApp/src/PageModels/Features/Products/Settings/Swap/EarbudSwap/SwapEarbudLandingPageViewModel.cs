@@ -55,7 +55,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
 
         #region Private Properties
 
-        private IPortablsolleDex _playProduct;
+        private IPortableProduct _playProduct;
 
         #endregion
 
@@ -108,7 +108,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
             // must tolerate that.
             parameters.TryGetValue(JabberIdKey, out string jabberId);
 
-            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortablsolleDex;
+            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortableProduct;
 
             // Chooses the product image from the earbud connection type; a null product falls back
             // to the non-PlayEX image.
@@ -133,7 +133,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         /// <summary>
         /// Checks run in a fixed order and stop at the first ValidationException, so only the
         /// earliest problem is shown. Finding the case must come first because the later checks
-        /// read _caseManager.CassolleDex.
+        /// read _caseManager.CaseProduct.
         /// </summary>
         private async Task PerformPreliminaryActionsAsync()
         {
@@ -201,12 +201,12 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         {
             // The case counts as found only when its serial equals the earbuds' serial, so a case
             // belonging to another product is ignored.
-            return _playProduct != null && _caseManager.CassolleDex?.Serial == _playProduct.ProductInfo.Serial;
+            return _playProduct != null && _caseManager.CaseProduct?.Serial == _playProduct.ProductInfo.Serial;
         }
 
         private void ValidateCaseIsConnected()
         {
-            bool caseIsConnected = _caseManager.CassolleDex?.IsBleConnected ?? false;
+            bool caseIsConnected = _caseManager.CaseProduct?.IsBleConnected ?? false;
 
             if (!caseIsConnected)
             {
@@ -250,7 +250,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         }
 
         /// <summary>
-        /// A null product or a case that is not a PlayCaseBlsolleDex leaves the flag false and
+        /// A null product or a case that is not a PlayCaseBleProduct leaves the flag false and
         /// throws CaseNeedSoftwareUpdate. Unlisted product types return early and leave Continue
         /// disabled from the reset.
         /// </summary>
@@ -259,9 +259,9 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
             var caseSupportsPeerPairing = false;
             if (_playProduct != null)
             {
-                if (_caseManager.CassolleDex is PlayCaseBlsolleDex cassolleDex)
+                if (_caseManager.CaseProduct is PlayCaseBleProduct caseProduct)
                 {
-                    var caseSoftwareVersion = await cassolleDex.GetVersionAsync();
+                    var caseSoftwareVersion = await caseProduct.GetVersionAsync();
                     if (_playProduct.ProductType.Equals(ProductTypeFactory.AllProducts.TelveRoEX))
                     {
                         caseSupportsPeerPairing = caseSoftwareVersion >= EarbudAccessorySerialNumber.CaseMinimumVersion;

@@ -39,7 +39,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
 
         #region Private Properties
 
-        private IPortablsolleDex _playProduct;
+        private IPortableProduct _playProduct;
         private bool _isUpdateRequired;
 
         #endregion
@@ -78,7 +78,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         protected override async Task OnViewInitializedAsync(IDictionary<string, string> parameters)
         {
             parameters.TryGetValue(JabberIdKey, out string jabberId);
-            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortablsolleDex;
+            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortableProduct;
 
             ProductImageType = ProductImageType.Product_BeomeStationary;
             ProductType = _playProduct?.ProductType;
@@ -124,7 +124,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         /// TelveroEleven asks the update service whether an update is available. All other products
         /// compare the installed version with the minimum version for automatic peer pairing.
         /// </summary>
-        private async Task<bool> IsUpdateRequiredAsync(IPortablsolleDex product)
+        private async Task<bool> IsUpdateRequiredAsync(IPortableProduct product)
         {
             if (product.ProductType.Equals(ProductTypeFactory.AllProducts.TelveroEleven))
             {

@@ -34,7 +34,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
 
         #region Private Properties
 
-        private IPortablsolleDex _playProduct;
+        private IPortableProduct _playProduct;
 
         #endregion
 
@@ -65,7 +65,7 @@ namespace OneApp.PageModels.Features.Products.Settings.Swap.EarbudSwap
         protected override Task OnViewInitializedAsync(IDictionary<string, string> parameters)
         {
             parameters.TryGetValue(JabberIdKey, out string jabberId);
-            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortablsolleDex;
+            _playProduct = _appManagers.ProductList.ResolveByJabberId(jabberId) as IPortableProduct;
 
             if (_playProduct != null)
             {

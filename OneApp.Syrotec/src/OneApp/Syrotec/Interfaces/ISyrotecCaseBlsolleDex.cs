@@ -1,9 +1,0 @@
-namespace OneApp.Syrotec.Interfaces
-{
-    /// <summary>
-    /// Marks the BLE product of a Syrotec charging case.
-    /// </summary>
-    public interface ISyrotecCaseBlsolleDex
-    {
-    }
-}
