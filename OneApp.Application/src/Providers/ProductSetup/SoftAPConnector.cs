@@ -117,7 +117,7 @@ namespace OneApp.Application.Providers.ProductSetup
             var hasCurrentBssid = !string.IsNullOrWhiteSpace(currentBSSID);
             var isBssidDifferent = !Equals(currentBSSID, initialPhoneConnectedWifiNetworkInfo.Bssid);
             var checkIfBSSIDisNewer = hasCurrentBssid && isBssidDifferent;
-            if (!(hasCurrentBssid && isBssidDifferent))
+            if (!checkIfBSSIDisNewer)
             {
                 _logger.Warn("Did not detect Wi-Fi change after configuration");
             }
