@@ -5,7 +5,7 @@ using Xunit;
 namespace OneApp.Tests.Jobs;
 
 /// <summary>
-/// Homes (HomesPageModel still pending): a signed-in user makes a home with a room and the joined
+/// Homes: a signed-in user makes a home with a room and the joined
 /// Wi-Fi, which the cloud keeps (the start empties the local copy and reads it back), then deletes it.
 /// </summary>
 [Collection(AppJoin.Globals)]
