@@ -14,6 +14,7 @@ using OneApp.Sources.Tidal;
 using OneApp.Sources.Tidal.Api;
 using OneApp.Sources.Tidal.Constants;
 using OneApp.Sources.Tidal.Models;
+using OneApp.Sources.Tidal.Utilities;
 using OneApp.Tests.Jobs;
 using Xunit;
 
@@ -33,11 +34,19 @@ public class TidalTests
         using var app = new AppJoin();
         Assert.Null((await app.Get<IAuthenticationManager>().SignInAsync(AppJoin.TestEmail, AppJoin.TestPassword)).ErrorMessage);
 
-        // The browser: the login page, signed in, redirects to the app's link with a code.
+        await app.Get<IAccountManager>().InitializeCachesFromCloud();
+
+        // Each sign-in attempt has its own code challenge; the code is exchanged with the latest attempt's verifier.
+        var signIn = new TidalSignInProvider(app.Get<IAccountManager>());
+        var earlierChallenge = CodeChallenge(signIn.SignInUrl);
+        var challenge = CodeChallenge(signIn.SignInUrl);
+        Assert.NotEqual(earlierChallenge, challenge);
+
+        // The browser: the login page, with the challenge of the app's sign-in URL, signed in, redirects to the app's link with a code.
         using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
         var signedIn = await browser.PostAsync(TidalApiUrls.LoginBaseUrl, new FormUrlEncodedContent(new Dictionary<string, string>
         {
-            ["client_id"] = TidalConstants.TidalClientId, ["code_challenge"] = "pvfjBn274q90gtO1iM5sUCMDmKS6EaBWwHOuLeWnxH8",
+            ["client_id"] = TidalConstants.TidalClientId, ["code_challenge"] = challenge,
             ["code_challenge_method"] = "S256", ["redirect_uri"] = UniversalLinkIdentifiers.TidalRedirectUrl, ["response_type"] = "code",
             ["username"] = "tidal.user@oneapp.test", ["password"] = "Passw0rd!",
         }));
@@ -63,6 +72,8 @@ public class TidalTests
         Assert.True(await favourites.RemoveItemFromFavouritesAsync(track));
         Assert.Empty(await retriever.GetItemsFromApiAsync(MediaDataTypesEnum.FavouriteTracks, null, true));
     }
+
+    private static string CodeChallenge(string signInUrl) => Regex.Match(signInUrl, "code_challenge=([^&]+)").Groups[1].Value;
 
     [Fact]
     public void TheLoginPagesRedirectIsTakenAsTheSignedInAppLink()

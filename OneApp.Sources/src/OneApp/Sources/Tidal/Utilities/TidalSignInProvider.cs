@@ -1,3 +1,6 @@
+using System.Buffers.Text;
+using System.Security.Cryptography;
+using System.Text;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Sources.Tidal.Constants;
 
@@ -9,10 +12,11 @@ namespace OneApp.Sources.Tidal.Utilities;
 public class TidalSignInProvider
 {
     /// <summary>
-    /// A fixed PKCE challenge, so the matching code verifier must be the one used when exchanging
-    /// the code.
+    /// The PKCE code verifier of the latest sign-in URL, new with each one; the code that sign-in
+    /// returns is exchanged with it.
     /// </summary>
-    private const string CodeChallenge = "pvfjBn274q90gtO1iM5sUCMDmKS6EaBWwHOuLeWnxH8";
+    internal static string CodeVerifier { get; private set; }
+
     private const string CodeChallengeMethod = "S256";
     private const string Geo = "DL";
     private const string CampaignId = "default";
@@ -28,8 +32,15 @@ public class TidalSignInProvider
     }
 
     /// <summary>
-    /// Values are inserted without URL encoding, so they must already be URL-safe.
+    /// Values are inserted without URL encoding, so they must already be URL-safe. Each read starts
+    /// a new sign-in attempt with a new code verifier.
     /// </summary>
     public string SignInUrl => $"{TidalApiUrls.LoginBaseUrl}" + 
-                               $"?client_id={TidalConstants.TidalClientId}&code_challenge={CodeChallenge}&code_challenge_method={CodeChallengeMethod}&lang={_languageCode}&redirect_uri={UniversalLinkIdentifiers.TidalRedirectUrl}&geo={Geo}&campaignId={CampaignId}&response_type={ResponseType}";
+                               $"?client_id={TidalConstants.TidalClientId}&code_challenge={NewCodeChallenge()}&code_challenge_method={CodeChallengeMethod}&lang={_languageCode}&redirect_uri={UniversalLinkIdentifiers.TidalRedirectUrl}&geo={Geo}&campaignId={CampaignId}&response_type={ResponseType}";
+
+    private static string NewCodeChallenge()
+    {
+        CodeVerifier = Base64Url.EncodeToString(RandomNumberGenerator.GetBytes(32));
+        return Base64Url.EncodeToString(SHA256.HashData(Encoding.ASCII.GetBytes(CodeVerifier)));
+    }
 }

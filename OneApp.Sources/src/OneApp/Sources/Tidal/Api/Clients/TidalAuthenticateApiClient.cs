@@ -12,6 +12,7 @@ using OneApp.Sources.Shared.Models;
 using OneApp.Sources.Tidal.Access;
 using OneApp.Sources.Tidal.Constants;
 using OneApp.Sources.Tidal.Entities.Authentication;
+using OneApp.Sources.Tidal.Utilities;
 
 namespace OneApp.Sources.Tidal.Api.Clients;
 
@@ -57,7 +58,7 @@ public class TidalAuthenticateApiClient (IHttpRequestExecutor httpRequestExecuto
             new KeyValuePair<string, string>("redirect_uri", "https://cloud.vendor.example/applinks/tidal/signedin"),
             new KeyValuePair<string, string>("restrictSignup", "true"),
             new KeyValuePair<string, string>("code_challenge_method", "S256"),
-            new KeyValuePair<string, string>("code_verifier", "stringstringstringstringstring22"),
+            new KeyValuePair<string, string>("code_verifier", TidalSignInProvider.CodeVerifier),
             new KeyValuePair<string, string>("code", tidalCode)
         ]);
 
