@@ -256,7 +256,7 @@ namespace OneApp.PageModels.Products.Settings
             // The access token goes in the query string of the callback, and returnUrl sends the
             // user on to the issue form after the callback.
             var url = "https://test.example/callback?" +
-                      "access_token=" + accessToken +
+                      "access_token=" + Uri.EscapeDataString(accessToken ?? string.Empty) +
                       "&returnUrl=/issue_form";
 
             await BrowserService.OpenUrlInBrowserAsync(url, AppBrowserLaunchMode.AppBrowser);
