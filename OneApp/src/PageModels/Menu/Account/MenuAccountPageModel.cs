@@ -202,7 +202,7 @@ public class MenuAccountPageModel : PageViewModelBase
 
     private async void NavigateToAccountInBrowser()
     {
-        var accountPageURL = $"{CloudConfiguration.BaseUrl}?bearertoken={Repository.AccessToken}";
+        var accountPageURL = $"{CloudConfiguration.BaseUrl}?bearertoken={Uri.EscapeDataString(Repository.AccessToken ?? string.Empty)}";
         await Browser.OpenUrlInBrowserAsync(accountPageURL, AppBrowserLaunchMode.PreferredPackages);
     }
 
