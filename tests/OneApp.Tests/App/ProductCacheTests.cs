@@ -5,6 +5,7 @@ using OneApp.Cloud.Models.Base;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Interfaces.Storage;
+using OneApp.Core.Models;
 using OneApp.Core.Models.Product;
 using OneApp.Managers.Data.Cache;
 using OneApp.Services;
@@ -46,6 +47,39 @@ public class ProductCacheTests
         Assert.False(await cache.RemoveAsync(stored[2]));
 
         Assert.Equal(["12345678", "87654321"], deleted);
+    }
+
+    [Fact]
+    public async Task AddingAProductWhoseLinkedProductWasDeletedStillSyncsTheLinkedProductsAfterIt()
+    {
+        var added = new List<string>();
+        var repository = SpeakerFavoriteAssignerTests.Fake.Of<IRepository>((m, a) =>
+        {
+            if (m.Name == nameof(IRepository.RemoveLinkedProductAsync))
+            {
+                return Task.FromResult(true);
+            }
+
+            if (m.Name == nameof(IRepository.AddLinkedProductAsync))
+            {
+                added.Add(((LinkedProductInfo)a[1]).TypeNumber);
+                return Task.FromResult<LinkedProductInfo>(null);
+            }
+
+            return CompletedDefault(m.ReturnType);
+        });
+        var cache = new ProductCache(new Lazy<ITinyMessengerHub>(new TinyMessengerHub()), new Lazy<IRepository>(repository),
+            new Lazy<IStorageService>(new FileStore()),
+            new Lazy<INetworkService>(SpeakerFavoriteAssignerTests.Fake.Of<INetworkService>((m, _) => CompletedDefault(m.ReturnType))),
+            new Lazy<INotificationManager>(SpeakerFavoriteAssignerTests.Fake.Of<INotificationManager>((m, _) => CompletedDefault(m.ReturnType))));
+        var gone = new LinkedProductInfo { Id = "1", TypeNumber = "1000" };
+        gone.SetAsDeleted();
+        var product = new ProductInfo { Serial = "12345678", Relation = DeviceRelation.User, LinkedProducts = [gone, new LinkedProductInfo { TypeNumber = "2000" }] };
+
+        await cache.AddAsync(product);
+
+        Assert.Equal(["2000"], added);
+        Assert.DoesNotContain(gone, product.LinkedProducts);
     }
 
     private static object CompletedDefault(Type returnType)

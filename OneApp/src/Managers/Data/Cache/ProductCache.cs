@@ -419,7 +419,7 @@ public class ProductCache : ICollectionCache<ProductInfo>
 
     private async Task HandleLinkedProductSynchronizationAsync(ProductInfo item)
     {
-        foreach (var lp in item.LinkedProducts)
+        foreach (var lp in item.LinkedProducts.ToList())
         {
             // Only linked products flagged for sync are sent. The cloud copy is merged back so
             // values the server assigned are kept.
