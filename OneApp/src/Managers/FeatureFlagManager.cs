@@ -247,17 +247,17 @@ public class FeatureFlagManager : IFeatureFlagManager
         FeatureFlags = [.. featureFlagsFromCloud],
       };
 
-      // Product capabilities are recalculated from the fresh cloud list before the cache is
-      // swapped, yet SetProductFeatureFlags reads the flag values through IsFeatureFlagEnabled,
-      // which still sees the previous cache at this point.
-      UpdateAllProductSoftwareFeatures(featureFlagsFromCloud);
-
       lock (_lock)
       {
         // The cache is swapped as a whole under the lock, so readers see either the old list or
         // the new one, never a list that is half built.
         _cache = featureFlagsCache;
       }
+
+      // Product capabilities are recalculated from the fresh cloud list after the cache is
+      // swapped, because SetProductFeatureFlags reads the flag values through
+      // IsFeatureFlagEnabled, which reads the current cache.
+      UpdateAllProductSoftwareFeatures(featureFlagsFromCloud);
 
       // The copy saved on the phone is what LoadFlagsFromStorage reads back on the next start.
       StorageService.SerializeAndSavePreference(FeatureFlagsKey, featureFlagsCache);
