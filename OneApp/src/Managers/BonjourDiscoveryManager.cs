@@ -338,15 +338,22 @@ namespace OneApp.Managers
         }
 
         /// <summary>
-        /// Any change to the account list rebuilds the discovered list from scratch, so newly
-        /// paired products drop out and unpaired ones come back; a newly paired product found
+        /// Any change to the account list drops newly paired products from the discovered list,
+        /// raising ProductLost for each, and adds unpaired ones back; a newly paired product found
         /// before it was on the account is marked reachable (discovery raises no second find).
         /// </summary>
         private void HandleAccountProductsChanged(object sender, ReadOnlyCollectionChangedEventArgs<IProduct> e)
         {
+            List<IDiscoveredProduct> pairedProducts;
             lock (_listLock)
             {
-                _discoveredProducts.Clear();
+                pairedProducts = _discoveredProducts.Where(IsProductAlreadyPairedToAccount).ToList();
+                _discoveredProducts.RemoveAll(pairedProducts.Contains);
+            }
+
+            foreach (var pairedProduct in pairedProducts)
+            {
+                OnProductRemoved(pairedProduct);
             }
 
             InitializeList();
