@@ -38,10 +38,6 @@ namespace OneApp.Controllers.Battery
         private static readonly ILogger _logger = LoggerFactory.CreateLogger(nameof(AppPageAndProductControlRalvinexBatteryInfoController));
 
         private readonly NewPageAndProductBatteryController _pageAndProductBatteryListener;
-        /// <summary>
-        /// This field is never assigned in the shown constructor, so AlertAction relies on its
-        /// catch block when the alert command runs.
-        /// </summary>
         private readonly ChargerErrorSheetHandler _chargerErrorSheetHandler;
 
         public AppPageAndProductControlRalvinexBatteryInfoController(
@@ -52,6 +48,7 @@ namespace OneApp.Controllers.Battery
             // The inner controller is created here and owned by this class, so its page and
             // product lifecycle only advances through the overrides below.
             _pageAndProductBatteryListener = new NewPageAndProductBatteryController(caseManager, syrotecDialogManager);
+            _chargerErrorSheetHandler = new ChargerErrorSheetHandler(sheetManager);
 
             UiBatteryInfoVm = new RalvinexControlProductBatteryInfoViewModel()
             {
