@@ -32,9 +32,8 @@ public class AppAudioSourceSanitizer
             // A missing product type or capability result counts as not updated.
             var hasZeroDayUpdatedBM3 = portableProduct.ProductType?.Capabilities.PortableAudioCapabilities.HasZeroDayUpdate(portableProduct.ProductInfo?.ProductSoftwareVersion() ?? new()) ?? false;
 
-            // A supplied sample rate decides the answer by itself, returning a USB source even
-            // when the reported source is not USB.
-            if (sampleRateInd != null)
+            // When the reported source is USB-C, a supplied sample rate decides the answer by itself.
+            if (sampleRateInd != null && audioSources.AudioSource == AppAudioSource.USBC)
             {
                 return sampleRateInd == Core.Models.Product.SpatialAudio.SpatialAudioValues.SampleRate.DXDRate && hasZeroDayUpdatedBM3
                     ? AppAudioSource.USBHiRes
