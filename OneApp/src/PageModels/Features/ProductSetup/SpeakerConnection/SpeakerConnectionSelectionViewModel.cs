@@ -242,13 +242,16 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 	}
 
 	/// <summary>
-	/// This is async void, so exceptions are not seen by the caller. The wireless and wired writes
-	/// are started without waiting, so navigation can happen before the speakers have answered.
+	/// This is async void, so exceptions are not seen by the caller. Setup moves on only after the
+	/// wireless or wired writes have succeeded; a write that fails or throws shows an error and
+	/// leaves the page open.
 	/// </summary>
 	private async void SetConnectionOption(TVSettings option)
 	{
 		if (_product != null && _powerlinkSettings != null && _wisaSettings != null)
 		{
+			var write = Task.FromResult(true);
+
 			if (option == TVSettings.Wireless)
 			{
 				var newWisaSettings = new WisaSettings(
@@ -256,7 +259,7 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 					false
 					);
 
-				SetWirelessPowerLinkOption(newWisaSettings);
+				write = SetWirelessPowerLinkOption(newWisaSettings);
 			}
 			else if (option == TVSettings.PowerLinkLeft || option == TVSettings.PowerLinkRight)
 			{
@@ -289,40 +292,62 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 					false
 					);
 
-				SetPowerLinkOption(newPrimaryPowerlinkSettings, newSecondaryPowerlinkSettings);
+				write = SetPowerLinkOption(newPrimaryPowerlinkSettings, newSecondaryPowerlinkSettings);
+			}
+
+			var saved = false;
+			try
+			{
+				saved = await write;
+			}
+			catch (Exception e)
+			{
+				_logger.Error(e, "Failed to set the speaker connection option");
+			}
+
+			if (!saved)
+			{
+				_appManagers.NotificationManager.ShowNotification(new NotificationMessage(FeatureResources.WirelessPowerLinkErrorText, NotificationType.Error));
+				return;
 			}
 
 			await SetupConductor.NextComponentAsync();
 		}
 	}
 
-	private async void SetWirelessPowerLinkOption(WisaSettings wisaSettings)
+	private async Task<bool> SetWirelessPowerLinkOption(WisaSettings wisaSettings)
 	{
 		if (_product != null)
 		{
 			var resultFromPrimary = await _product.Wisa.SetWisaSettingAsync(wisaSettings);
 			_logger.Info($"Set wisa on primary with result: {resultFromPrimary}");
+			var resultFromSecondary = true;
 
 			// The secondary is written only if the primary write succeeded. The same rule applies
 			// to the wired settings and to the reset.
 			if (resultFromPrimary && IsPair && _secondarySpeaker != null)
 			{
-				var resultFromSecondary = await _secondarySpeaker.Wisa.SetWisaSettingAsync(wisaSettings);
+				resultFromSecondary = await _secondarySpeaker.Wisa.SetWisaSettingAsync(wisaSettings);
 				_logger.Info($"Set wisa on secondary with result: {resultFromSecondary}");
 			}
+
+			return resultFromPrimary && resultFromSecondary;
 		}
+
+		return false;
 	}
 
-	private async void SetPowerLinkOption(PowerlinkSettings primaryPowerLinkSettings, PowerlinkSettings secondaryPowerLinkSettings)
+	private async Task<bool> SetPowerLinkOption(PowerlinkSettings primaryPowerLinkSettings, PowerlinkSettings secondaryPowerLinkSettings)
 	{
 		if (_product != null)
 		{
 			var resultFromPrimary = await _product.Powerlink.SetPowerLinkSettingsAsync(primaryPowerLinkSettings);
 			_logger.Info($"Primary powerlink settings set: {resultFromPrimary}, to role: {primaryPowerLinkSettings.ChannelSelect}");
+			var resultFromSecondary = true;
 
 			if (resultFromPrimary && IsPair && _secondarySpeaker != null)
 			{
-				var resultFromSecondary = await _secondarySpeaker.Powerlink.SetPowerLinkSettingsAsync(secondaryPowerLinkSettings);
+				resultFromSecondary = await _secondarySpeaker.Powerlink.SetPowerLinkSettingsAsync(secondaryPowerLinkSettings);
 				_logger.Info($"Secondary powerlink settings set: {resultFromSecondary}, to role: {secondaryPowerLinkSettings.ChannelSelect}");
 			}
 
@@ -337,14 +362,21 @@ public class SpeakerConnectionSelectionViewModel : ContentArchetypeViewModel
 
 				var resultFromPrimaryDisableWisa = await _product.Wisa.SetWisaSettingAsync(wisaSettings);
 				_logger.Info($"Primary wisa disable result: {resultFromPrimaryDisableWisa}");
+				var resultFromSecondaryDisableWisa = true;
 
 				if (resultFromPrimaryDisableWisa && IsPair && _secondarySpeaker != null)
 				{
-					var resultFromSecondaryDisableWisa = await _secondarySpeaker.Wisa.SetWisaSettingAsync(wisaSettings);
+					resultFromSecondaryDisableWisa = await _secondarySpeaker.Wisa.SetWisaSettingAsync(wisaSettings);
 					_logger.Info($"Secondary wisa disable result: {resultFromSecondaryDisableWisa}");
 				}
+
+				return resultFromPrimary && resultFromSecondary && resultFromPrimaryDisableWisa && resultFromSecondaryDisableWisa;
 			}
+
+			return resultFromPrimary && resultFromSecondary;
 		}
+
+		return false;
 	}
 
 	private async void ResetPowerLink()
