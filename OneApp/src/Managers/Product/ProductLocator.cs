@@ -7,6 +7,7 @@ using OneApp.Logging;
 using OneApp.SharedPlatforms.Interfaces.Ble;
 using OneApp.SharedPlatforms.Interfaces.Product.ProductDiscovery;
 using OneApp.SharedPlatforms.Models;
+using OneApp.SharedPortableAudio.Interfaces;
 using OneApp.Utilities;
 using OneApp.Utilities.Extensions;
 using System;
@@ -171,12 +172,18 @@ namespace OneApp.Managers.Product
 				return false;
 			}, discoveryTimeout, CancellationToken.None);
 
+			if (discoveredProduct is IBlePortableAudioProduct or IBleConnectedAudioProduct)
+			{
+				return discoveredProduct;
+			}
+
 			if (discoveredProduct is IBleProduct)
 			{
 				await DebugTask.ShouldNotBeCalledAsync("Expecting the discovered BLE product to a Portable or Connected Audio product", nameof(FindBleSetupProductsAsync));
 			}
 
-			// Always returns null, even when a product was found.
+			// Null when nothing matched within the timeout, or when the match is a BLE product of
+			// another kind.
 			return null;
 		}
 
