@@ -36,9 +36,10 @@ public class NewProductInHomeManager : INewProductInHomeManager
     private readonly Lazy<IRepository> _repository;
     private readonly Lazy<IProductSetupInitializer> _productSetupInitializer;
     private readonly Lazy<ISheetManager> _sheetManager;
+    private readonly Lazy<IStorageService> _storageService;
     /// <summary>
-    /// Maps serial to the number of times the sheet was shown. It is loaded from preferences, and a
-    /// null load falls back to an empty map.
+    /// Maps serial to the number of times the sheet was shown. It is loaded from preferences and
+    /// saved back on each change, and a null load falls back to an empty map.
     /// </summary>
     private readonly Dictionary<string, int> _previouslySeenProducts;
     private readonly Dictionary<string, bool> _notificationsFiredMap = new();
@@ -66,7 +67,8 @@ public class NewProductInHomeManager : INewProductInHomeManager
         _repository = repository;
         _productSetupInitializer = productSetupInitializer;
         _sheetManager = sheetManager;
-        _previouslySeenProducts = storageService.Value.LoadPreference<Dictionary<string, int>>("PreviouslySeenNewProductInHomeKey", new Dictionary<string, int>()) ?? new Dictionary<string, int>();
+        _storageService = storageService;
+        _previouslySeenProducts = storageService.Value.LoadAndDeserializePreference<Dictionary<string, int>>("PreviouslySeenNewProductInHomeKey", new Dictionary<string, int>()) ?? new Dictionary<string, int>();
     }
 
     /// <summary>
@@ -285,5 +287,7 @@ public class NewProductInHomeManager : INewProductInHomeManager
         }
         else
             _previouslySeenProducts[serial] = 1;
+
+        _storageService.Value.SerializeAndSavePreference("PreviouslySeenNewProductInHomeKey", _previouslySeenProducts);
     }
 }
