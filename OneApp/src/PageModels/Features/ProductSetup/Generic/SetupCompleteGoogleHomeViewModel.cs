@@ -66,11 +66,10 @@ public class SetupCompleteGoogleHomeViewModel : ImageTextArchetypeViewModel
         _product = SetupConductor.Parameters?.Product;
         ProductType = _product?.ProductType;
         ProductAssetColorId = SetupConductor.Parameters?.Color?.Id;
-        // A second product selects the twin image; a single product gets the SecondProduct image
-        // type.
+        // A second product selects the twin image; a single product gets the front image.
         ProductImageType = SetupConductor.Parameters?.SecondProduct != null
             ? ProductImageType.TwinProduct
-            : ProductImageType.SecondProduct;
+            : ProductImageType.Front;
 
         FooterViewModel.UseContainer = true;
         await EvaluateSetupCompleteTypeAsync();
