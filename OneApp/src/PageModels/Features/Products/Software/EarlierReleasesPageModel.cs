@@ -65,11 +65,9 @@ public class EarlierReleasesPageModel : PageViewModelBase
                         .Select(release => new SoftwareUpdateReleaseInfo(release))
                         .ToList();
                 }
-        
-                // Called only for products with a first type number, so the base initialization
-                // does not run otherwise.
-                await base.OnViewInitializedAsync(parameters);
             }
+
+            await base.OnViewInitializedAsync(parameters);
         }
     }
 }
