@@ -1,8 +1,19 @@
+using System.Reactive.Linq;
+using System.Reflection;
+using OneApp.Application.Interfaces.Services;
 using OneApp.Cloud;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Http;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Interfaces.Storage;
+using OneApp.Core.Models.Lazy;
+using OneApp.Core.Models.Product.Playback;
+using OneApp.PageModels.Media.Deezer;
+using OneApp.Services;
 using OneApp.Sources.Deezer.Access;
+using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Tests.Jobs;
 using Xunit;
 
@@ -52,5 +63,40 @@ public class DeezerTests
 
         Assert.Equal("908622995", playlist.Id);
         Assert.False(playlist.IsCreatedByCurrentUser);
+    }
+    /// <summary>The app's services and managers with a selected product whose now playing stream counts who listens to it.</summary>
+    public class Shown : DispatchProxy
+    {
+        public static int Listening { get; set; }
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => targetMethod!.Name switch
+        {
+            "get_ProductManager" => DispatchProxy.Create<IProductManager, Shown>(),
+            "get_SelectedProduct" => DispatchProxy.Create<IProduct, Shown>(),
+            "get_IsPortableProduct" => false,
+            "get_Playback" => DispatchProxy.Create<IProductPlaybackManager, Shown>(),
+            "get_PlaybackNowPlaying" => new LazyResultBlock<PlaybackNowPlaying>((PlaybackNowPlaying)null!),
+            "get_PlaybackNowPlayingObservable" => Observable.Create<PlaybackNowPlayingChangedEvent>(_ =>
+            {
+                Listening++;
+                return () => Listening--;
+            }),
+            "get_Storage" => DispatchProxy.Create<IStorageService, Shown>(),
+            _ => null,
+        };
+    }
+
+    [Fact]
+    public async Task TheSearchPageFollowsWhatPlaysAgainWhenItIsShownAgain()
+    {
+        var page = new DeezerSearchPageModel(null!, null!, DispatchProxy.Create<IAppManagers, Shown>(), DispatchProxy.Create<IAppServices, Shown>(),
+            new TinyMessengerHub(), DispatchProxy.Create<INewMusicManager, Shown>(), null!);
+
+        await page.LoadAsync();
+        // An album opened from the results, then back to the search page.
+        await page.UnloadAsync();
+        await page.LoadAsync();
+
+        Assert.Equal(1, Shown.Listening);
     }
 }

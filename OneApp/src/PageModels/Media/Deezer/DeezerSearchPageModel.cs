@@ -67,7 +67,6 @@ namespace OneApp.PageModels.Media.Deezer
             // The determinator starts with the empty initial results list; FilterResults later
             // replaces it through SetItems.
             _contentPlaybackStateDeterminator = new ContentPlaybackStateDeterminator(appManagers, newMusicManager, new MediaDetailsCollectionViewModel { Items = SearchResultsViewModel.Items });
-            _contentPlaybackStateDeterminator.Load();
             // Publishes the analytics message once, when the page model is built, not on every
             // load.
             tinyMessengerHub.Publish(TidalAnalyticsMessage.UserNavigatedToSearchPage());
@@ -93,6 +92,7 @@ namespace OneApp.PageModels.Media.Deezer
         /// </summary>
         protected override Task OnLoadAsync()
         {
+            _contentPlaybackStateDeterminator.Load();
             _searchManager.SearchCompleted += OnSearchCompleted;
             SearchHistoryViewModel.Items = new System.Collections.ObjectModel.ObservableCollection<string>(_searchManager.LoadSearchHistory());
             SearchBarViewModel.OnLoad();
