@@ -119,9 +119,19 @@ public abstract class MediaSeeMoreSearchPageViewModelBase : PageViewModelBase
 
         List<MediaItemViewModelBase> mediaItems = await GetItemsAsync();
 
-        // The filter holds the originally loaded list, so filtering always starts from the full
-        // set; items removed from MediaItems later can reappear after the next search change.
+        // The filter holds the loaded list, so filtering always starts from the full set; an item
+        // removed from MediaItems later (unfavourited, say) leaves that list too and stays gone.
         _filter = new TidalMediaItemViewModelFilter(mediaItems);
+        MediaItems.CollectionChanged += (_, e) =>
+        {
+            if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove)
+            {
+                foreach (MediaItemViewModelBase item in e.OldItems!)
+                {
+                    mediaItems.Remove(item);
+                }
+            }
+        };
 
         MediaItems.Clear();
 
