@@ -89,6 +89,7 @@ public class DeezerTests
     [Fact]
     public async Task TheSearchPageFollowsWhatPlaysAgainWhenItIsShownAgain()
     {
+        Shown.Listening = 0;
         var page = new DeezerSearchPageModel(null!, null!, DispatchProxy.Create<IAppManagers, Shown>(), DispatchProxy.Create<IAppServices, Shown>(),
             new TinyMessengerHub(), DispatchProxy.Create<INewMusicManager, Shown>(), null!);
 

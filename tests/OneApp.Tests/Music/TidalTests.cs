@@ -1,11 +1,14 @@
 using System.Diagnostics;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Microsoft.Extensions.DependencyInjection;
+using OneApp.Application.Interfaces.Services;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Authentication;
 using OneApp.Helpers;
+using OneApp.PageModels.Music;
 using OneApp.Services;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Sources.Shared.Models;
@@ -74,6 +77,21 @@ public class TidalTests
     }
 
     private static string CodeChallenge(string signInUrl) => Regex.Match(signInUrl, "code_challenge=([^&]+)").Groups[1].Value;
+
+    [Fact]
+    public async Task TheSearchPageFollowsWhatPlaysAgainWhenItIsShownAgain()
+    {
+        DeezerTests.Shown.Listening = 0;
+        var page = new TidalSearchPageViewModel(null!, null!, DispatchProxy.Create<IAppManagers, DeezerTests.Shown>(), DispatchProxy.Create<IAppServices, DeezerTests.Shown>(),
+            null!, DispatchProxy.Create<INewMusicManager, DeezerTests.Shown>(), new TinyMessengerHub());
+
+        await page.LoadAsync();
+        // An album opened from the results, then back to the search page.
+        await page.UnloadAsync();
+        await page.LoadAsync();
+
+        Assert.Equal(1, DeezerTests.Shown.Listening);
+    }
 
     [Fact]
     public void TheLoginPagesRedirectIsTakenAsTheSignedInAppLink()

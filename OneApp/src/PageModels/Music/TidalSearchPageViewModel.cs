@@ -66,8 +66,8 @@ namespace OneApp.PageModels.Music
             _mediaSheetManager = mediaSheetManager;
             _appManagers = appManagers;
             _sheetManager = sheetManager;
-            // The page owns this search manager and disposes it on unload, so the page cannot be
-            // loaded again after unloading.
+            // The page owns this search manager and disposes it on unload; Dispose holds nothing
+            // to release yet, so the manager still serves the page when it is loaded again.
             _searchManager = new TidalSearchManager(tidalApi, appServices.Storage);
             _mediaNavigator = new MediaContentTypeNavigator(appServices);
             _mediaItemSelector = new MediaItemSelector(appServices, appManagers, musicManager);
@@ -98,8 +98,6 @@ namespace OneApp.PageModels.Music
                 appManagers,
                 musicManager,
                 new MediaDetailsCollectionViewModel { Items = SearchResultsViewModel.Items });
-
-            _contentPlaybackStateDeterminator.Load();
 
             // Notify about viewing search page
             tinyMessengerHub.Publish(TidalAnalyticsMessage.UserNavigatedToSearchPage());
@@ -137,6 +135,7 @@ namespace OneApp.PageModels.Music
                 /// <inheritdoc/>
         protected override Task OnLoadAsync()
         {
+            _contentPlaybackStateDeterminator.Load();
             // Subscribed on load and removed on unload, so the manager's event does not keep this
             // page alive between visits.
             _searchManager.SearchCompleted += OnSearchCompleted;
