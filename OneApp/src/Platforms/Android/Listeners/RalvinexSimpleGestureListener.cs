@@ -82,14 +82,14 @@ public class RalvinexSimpleGestureListener : GestureDetector.SimpleOnGestureList
 		if (Math.Abs(diffY) <= SwipeThreshold || Math.Abs(velocityY) <= SwipeVelocityThreshold)
 			return;
 
-		// diffY above zero is downward finger movement but runs SwipeUpCommand.
+		// diffY above zero is downward finger movement.
 		if (diffY > 0)
 		{
-			SwipeUpCommand?.TryExecute();
+			SwipeDownCommand?.TryExecute();
 		}
 		else
 		{
-			SwipeDownCommand?.TryExecute();
+			SwipeUpCommand?.TryExecute();
 		}
 	}
 }
