@@ -1,8 +1,19 @@
+using OneApp.Application.Interfaces.Services;
+using OneApp.Controls.Common;
+using OneApp.Core.Data.Radio;
 using OneApp.Core.Interfaces;
+using OneApp.Core.Interfaces.Managers;
+using OneApp.Helpers.Media;
 using OneApp.Interfaces;
 using OneApp.Sources.Dlna.Api;
 using OneApp.Sources.Dlna.Models;
+using OneApp.Sources.Dlna.Models.Interfaces;
+using OneApp.Sources.Shared.Interfaces.Managers;
+using OneApp.Sources.Shared.Models.Media;
 using OneApp.Tests.Jobs;
+using OneApp.ViewModels.Media;
+using OneApp.ViewModels.Media.Cells;
+using OneApp.ViewModels.Media.HomeMedia;
 using Xunit;
 
 namespace OneApp.Tests.Music;
@@ -45,5 +56,40 @@ public class HomeMediaTests
         var albums = await browse.BrowseItemsAsync(contentUri, top.OfType<MediaContainer>().Single().ContentId);
         var album = await browse.BrowseItemsAsync(contentUri, Assert.IsType<MediaContainer>(Assert.Single(albums)).ContentId);
         Assert.Equal("01 Frost Field", Assert.IsType<MediaItem>(Assert.Single(album)).Title);
+    }
+    [Fact]
+    public void TheMusicPageCategoryOfAServerFollowsItsItemsAndReachability()
+    {
+        using var app = new AppJoin();
+        var server = new MediaListData<DlnaViewModel> { DisplayName = "Test Media", Items = [Item("Welcome")] };
+        var servers = new Servers { DlnaServerMediaLists = [server] };
+        var configurator = new MusicPageHomeMediaConfigurator(servers, app.Get<IAppServices>(), app.Get<IAppManagers>(), app.Get<INewMusicManager>(), app.Get<IMediaActionSheetManager>());
+        var categories = new DispatchedObservableCollection<MediaCategoryViewModelBase>();
+        Assert.True(configurator.Load());
+        configurator.UpdateHomeMediaCategories(categories);
+        var category = Assert.IsType<MediaCategoryHomeMediaCellViewModel>(Assert.Single(categories));
+
+        // The server's content is read again: one more item, and the server has gone off the network.
+        server.Update(new MediaListData<DlnaViewModel> { DisplayName = "Test Media", IsReachable = false, Items = [Item("Welcome"), Item("North Window")] }, x => x);
+
+        Assert.Equal(["Welcome", "North Window"], category.Items.Select(x => x.TitleVM.Text));
+        Assert.False(category.IsReachable);
+        Assert.False(category.CategoryHeaderViewModel.SeeAllButtonVM.IsEnabled);
+    }
+
+    private static DlnaViewModel Item(string title) => new(new MediaItem { Title = title }, HomeContentCategory.DlnaTrack, null, null);
+
+    private sealed class Servers : IDlnaServerManager
+    {
+        public IList<MediaListData<DlnaViewModel>> DlnaServerMediaLists { get; set; } = [];
+        public List<IDlnaServer> KnownDlnaServers { get; } = [];
+        public event EventHandler DlnaServersUpdated { add { } remove { } }
+        public event EventHandler DlnaServerPinsUpdated { add { } remove { } }
+        public void LoadServers(bool skipCache) { }
+        public Task<IEnumerable<IDlnaServer>> GetAllServersAsync() => Task.FromResult(KnownDlnaServers.AsEnumerable());
+        public Task<bool> AddDlnaServerAsync(DlnaServer server) => Task.FromResult(false);
+        public Task<bool> RemoveDlnaServerAsync(IDlnaServer server) => Task.FromResult(false);
+        public void ClearCaches() { }
+        public Task InitializeCachesAsync() => Task.CompletedTask;
     }
 }

@@ -68,6 +68,11 @@ namespace OneApp.Helpers.Media
         {
             _logger.Info("Unload HomeMediaServers");
             _dlnaServerManager.DlnaServersUpdated -= OnListOfServersUpdated;
+            foreach (var serverList in _dlnaServerManager.DlnaServerMediaLists)
+            {
+                serverList.ItemsUpdated -= OnServerMediaListItemsUpdated;
+                serverList.IsReachableChanged -= OnServerMediaListReachabilityChanged;
+            }
         }
 
         private void UpdateHomeMedia(
@@ -197,6 +202,11 @@ namespace OneApp.Helpers.Media
             foreach (var serverList in _dlnaServerManager.DlnaServerMediaLists)
             {
                 var mediaList = serverList.Items.Select(x => x.Item).ToList();
+                // Removed before adding, so rebuilding the list never subscribes a server twice.
+                serverList.ItemsUpdated -= OnServerMediaListItemsUpdated;
+                serverList.ItemsUpdated += OnServerMediaListItemsUpdated;
+                serverList.IsReachableChanged -= OnServerMediaListReachabilityChanged;
+                serverList.IsReachableChanged += OnServerMediaListReachabilityChanged;
                 // The display name serves as both id and title, which is what the item and
                 // reachability handlers match on.
                 var cell = MediaCategoryFactories.HomeMediaFactory.CreateCategory(serverList.DisplayName, serverList.DisplayName, mediaList, serverList.IsReachable);
