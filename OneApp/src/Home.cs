@@ -157,14 +157,15 @@ namespace OneApp
             {
                 g.set_rescan_devices(false);
                 data_display_tb.Text = "Re-Scan!";
+                // With no handle, every device button returns at once and the tick skips reading.
+                // Cleared before the box, whose message loop keeps running the ticks.
+                rtgom_c = null;
                 MessageBox.Show("No Devices Detected." +
                                 "\r\n\r\n" +
                          "Ensure other programs (other copies of\r\nOneApp, Flash, etc.) are not accessing all\r\n" +
                          "available devices.\r\n\r\n" +
                          "Also verify Discovery Type within Settings\r\nand, for wireless configurations, that this\r\n" +
                          "computer is connected to the same wireless\r\nnetwork as the devices.");
-                // With no handle, every device button returns at once and the tick skips reading.
-                rtgom_c = null;
             }
             else
             {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using OneApp;
 using Resco.UIElements;
 using Xunit;
@@ -143,6 +145,58 @@ namespace Norrador.Tests
             string[] captured = File.ReadAllLines(capture);
             Assert.Equal(before + 1, captured.Length);
             Assert.Equal(g.get_last_display_value(), number(captured.Last().Split(',')[2]), 6);
+        }
+
+        [Fact]
+        public void Rescan_that_finds_no_device_reads_nothing_while_its_warning_is_open()
+        {
+            // Home as its first scan left it: the meter active and the other forms made.
+            Home home = new Home();
+            settings settings_form = new settings();
+            info info_form = new info();
+            chart chart_form = new chart();
+            cli cli_form = new cli();
+            Set(home, "g", g);
+            Set(home, "md", md);
+            Set(home, "rtgom_c", rtgom);
+            Set(home, "settings_form", settings_form);
+            Set(home, "info_form", info_form);
+            Set(home, "chart_form", chart_form);
+            Set(home, "cli_form", cli_form);
+            Set(home, "initial_scan", false);
+            UITextBox display = MeterFixture.Field<UITextBox>(home, "data_display_tb");
+
+            // The rescan asked for in Settings finds no address list, so no device.
+            g.set_home_directory(MeterFixture.HOME_DIRECTORY + "-empty");
+            g.set_rescan_devices(true);
+            string shown_while_warning_open = null;
+            System.Windows.Forms.Timer warning_open = new System.Windows.Forms.Timer { Interval = 500 };
+            warning_open.Tick += (sender, e) =>
+            {
+                warning_open.Stop();
+                // A sample tick comes while the "No Devices Detected" box is open.
+                MeterFixture.Click(home, "timer_RTGOM_Sample_Tick", EventArgs.Empty);
+                shown_while_warning_open = display.Text;
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                {
+                    form.Close();
+                }
+            };
+            warning_open.Start();
+            MeterFixture.Click(home, "timer_RTGOM_Sample_Tick", EventArgs.Empty);
+
+            Assert.Equal("Re-Scan!", shown_while_warning_open);
+            Assert.Equal("Re-Scan!", display.Text);
+            settings_form.Close();
+            info_form.Close();
+            chart_form.Close();
+            cli_form.Close();
+            home.Dispose();
+        }
+
+        static void Set(object form, string name, object value)
+        {
+            form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, value);
         }
     }
 }
