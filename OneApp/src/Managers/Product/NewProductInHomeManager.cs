@@ -29,6 +29,7 @@ public class NewProductInHomeManager : INewProductInHomeManager
     /// again.
     /// </summary>
     private const int MaxNumberOfTimesToShowProduct = 3;
+    private const string PreviouslySeenProductsKey = "PreviouslySeenNewProductInHomeKey";
 
     private readonly IAppManagers _appManagers;
     private readonly Lazy<IAccountManager> _accountManager;
@@ -68,7 +69,7 @@ public class NewProductInHomeManager : INewProductInHomeManager
         _productSetupInitializer = productSetupInitializer;
         _sheetManager = sheetManager;
         _storageService = storageService;
-        _previouslySeenProducts = storageService.Value.LoadAndDeserializePreference<Dictionary<string, int>>("PreviouslySeenNewProductInHomeKey", new Dictionary<string, int>()) ?? new Dictionary<string, int>();
+        _previouslySeenProducts = storageService.Value.LoadAndDeserializePreference<Dictionary<string, int>>(PreviouslySeenProductsKey, new Dictionary<string, int>()) ?? new Dictionary<string, int>();
     }
 
     /// <summary>
@@ -288,6 +289,6 @@ public class NewProductInHomeManager : INewProductInHomeManager
         else
             _previouslySeenProducts[serial] = 1;
 
-        _storageService.Value.SerializeAndSavePreference("PreviouslySeenNewProductInHomeKey", _previouslySeenProducts);
+        _storageService.Value.SerializeAndSavePreference(PreviouslySeenProductsKey, _previouslySeenProducts);
     }
 }
