@@ -18,8 +18,10 @@ namespace OneApp.Core.Models.Lazy
         /// </summary>
         public LazyResult(Task<TValue> task, TValue defaultValue)
         {
-            ValueTask = HandleTaskAsync(task);
+            // The default is set first: a task that has already completed is handled at once
+            // and its value must not be overwritten.
             Value = defaultValue;
+            ValueTask = HandleTaskAsync(task);
         }
 
         public LazyResult(Task<TValue> task)
