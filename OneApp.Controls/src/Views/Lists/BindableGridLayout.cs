@@ -160,16 +160,16 @@ public class BindableGridLayout : ContentView
 
     private void AddItemViews()
     {
-        // An empty or null list returns before clearing, so the old tiles stay on screen.
-        if (Items == null || Items.Count == 0)
-        {
-            return;
-        }
-
         _gridLayout.Children.Clear();
         _gridLayout.RowDefinitions.Clear();
         _gridLayout.ColumnDefinitions.Clear();
         _views.Clear();
+
+        // An empty or null list leaves the grid empty.
+        if (Items == null || Items.Count == 0)
+        {
+            return;
+        }
 
         // Define the grid structure
         var rows = (int)Math.Ceiling(Items.Count / (double)Span);
