@@ -36,6 +36,7 @@ public class AppServices : IAppServices
         Lazy<CoreDeviceInformation> deviceInformation,
         Lazy<IExternalAppService> externalAppService,
         Lazy<IAppEssentialsService> appEssentials,
+        Lazy<IProductLocator> productLocator,
         Lazy<IDeviceService> deviceService,
         Lazy<INetworkService> networkService)
     {
@@ -48,6 +49,7 @@ public class AppServices : IAppServices
         _deviceInformation = deviceInformation;
         _externalAppService = externalAppService;
         _appEssentials = appEssentials;
+        _productLocator = productLocator;
         _deviceService = deviceService;
         _networkService = networkService;
     }
