@@ -64,7 +64,7 @@ namespace OneApp.Views.ProductControl.Remote
             DeviceDisplay.MainDisplayInfoChanged += OnOrientationChanged;
         }
 
-        public void OnUnload()
+        public virtual void OnUnload()
         {
             // Each long-press control gets its own unload along with the display listener.
             _upPressControl?.OnUnload();

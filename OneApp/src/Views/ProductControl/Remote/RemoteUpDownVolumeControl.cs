@@ -19,11 +19,19 @@ namespace OneApp.Views.ProductControl.Remote
             : base(viewModel)
         {
             // Observed on a dedicated event loop thread, so the handler moves UI changes to the
-            // main thread. The subscription is only added to the list here and not disposed in the
-            // shown code.
+            // main thread. The subscription and that thread are disposed in OnUnload.
+            var scheduler = new System.Reactive.Concurrency.EventLoopScheduler();
             _subscriptionDisposables.Add(viewModel.SelectedProduct.Volume.VolumeObservable
-                .ObserveOn(new System.Reactive.Concurrency.EventLoopScheduler())
+                .ObserveOn(scheduler)
                 .GuardedSubscribe(RaiseVolumeChanged));
+            _subscriptionDisposables.Add(scheduler);
+        }
+
+        public override void OnUnload()
+        {
+            base.OnUnload();
+            _subscriptionDisposables.ForEach(d => d.Dispose());
+            _subscriptionDisposables.Clear();
         }
 
         private void RaiseVolumeChanged(VolumeData eArgs)
