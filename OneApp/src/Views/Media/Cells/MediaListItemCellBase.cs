@@ -62,14 +62,15 @@ public class MediaListItemCellBase : ContentView
         // The root grid is hidden from the accessibility tree; mediaTileGrid carries the
         // description instead.
         AccessibilityHelper.SetIsInAccessibleTree(rootGrid, false);
-        rootGrid.Add(mediaTileGrid);
 
-        mediaTileGrid.SetBinding(AccessibilityBehaviour.DescriptionProperty, "TitleVM.Text");
-
-        // Added after the tile grid, so in this Grid it is layered over the tile; it spans both
+        // Added before the tile grid, so in this Grid it is layered under the tile; it spans both
         // columns to cover the more button area too.
         var nowPlayingView = CreateNowPlayingBackground();
         rootGrid.AddWithSpan(nowPlayingView, 0, 0, columnSpan: 2);
+
+        rootGrid.Add(mediaTileGrid);
+
+        mediaTileGrid.SetBinding(AccessibilityBehaviour.DescriptionProperty, "TitleVM.Text");
 
         _leftMediaContentGrid = CreateLeftImageViewGrid();
         mediaTileGrid.Add(_leftMediaContentGrid, 0, 0);
