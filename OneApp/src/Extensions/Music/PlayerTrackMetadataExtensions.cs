@@ -29,7 +29,7 @@ public static class PlayerTrackMetadataExtensions
     /// Removes the playback node asynchronously.
     /// </summary>
     /// <param name="metadata">The metadata.</param>
-    public static async void RemoveFromQueueAsync(this PlayerTrackMetadata metadata)
+    public static async Task RemoveFromQueueAsync(this PlayerTrackMetadata metadata)
     {
         // The playback node is preferred; the queue item id is used only when no node is present.
         if (metadata.CurrentPlaybackNode != null)

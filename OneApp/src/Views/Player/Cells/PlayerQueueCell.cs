@@ -7,6 +7,7 @@ using OneApp.Core.Models.Product.Playback;
 using OneApp.Extensions.Music;
 using OneApp.Pages.Player;
 using OneApp.Styles;
+using OneApp.Utilities.Threading;
 using Shapes = Microsoft.Maui.Controls.Shapes;
 
 namespace OneApp.Views.Player.Cells;
@@ -53,8 +54,8 @@ public class PlayerQueueCell : SwipeView
         if (BindingContext is PlayerTrackMetadata songData)
         {
             // The removal is started without awaiting it, so the swipe closes straight away
-            // instead of waiting for the queue to update.
-            songData.RemoveFromQueueAsync();
+            // instead of waiting for the queue to update; a failure is logged.
+            BackgroundTask.RunNonBlocking(songData.RemoveFromQueueAsync());
             Close();
         }
     }
