@@ -7,6 +7,7 @@ using OneApp.Core.Models.Product;
 using OneApp.Dratedex.Api;
 using OneApp.Dratedex.Api.Content.Models;
 using OneApp.Dratedex.Api.Content.Models.Tracks;
+using OneApp.Dratedex.Api.Content.Models.Stations;
 using OneApp.Dratedex.Api.Zone.Resources.Playqueue;
 using OneApp.Dratedex.Managers.Playback;
 using OneApp.Dratedex.Models;
@@ -101,6 +102,19 @@ public class DratedexNowPlayingJobTests
     [Fact]
     public void AProductWithNoSourceGivesThePlayerDefaultCapabilities() =>
         Assert.IsType<DefaultCapabilities>(DratedexCapabilityProvider.CreateSourceCapabilities(null, DratedexProductTypeFactory.All.JalnoRoMoment));
+
+    // A station from a favourite list is put into the queue as that favourite.
+    [Fact]
+    public async Task AFavouriteListStationCanBePutInTheQueue()
+    {
+        var http = new FakeProductHttp(new());
+        var queue = new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi.PlayQueueGroup.GetPlayQueueResource();
+
+        await queue.BuildAddRequest(new FavoriteListStation { Name = "Jazz FM" }).ExecuteAsync();
+
+        Assert.NotEmpty(http.Requests);
+        Assert.All(http.Requests, request => Assert.Contains("\"Jazz FM\"", request.Body));
+    }
 
     // A track whose artist was read from the product keeps that artist when it is put into the queue.
     [Fact]

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Text.Json.Serialization;
 using OneApp.Dratedex.Api.Common;
 using OneApp.Dratedex.Api.Content.Models;
+using OneApp.Dratedex.Api.Content.Models.Channels;
 using OneApp.Dratedex.Api.Content.Models.MoodWheel;
+using OneApp.Dratedex.Api.Content.Models.Stations;
 using OneApp.Dratedex.Api.Core;
 
 namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
@@ -96,6 +98,10 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
                     return new PlayQueueItemStation(station, behaviour, playNowOffset);
                 case FavoriteList favoriteList:
                     return new PlayQueueItemFavoriteList(favoriteList, behaviour, playNowOffset);
+                case FavoriteListStation favoriteListStation:
+                    return new PlayQueueItemFavoriteListStation(favoriteListStation, behaviour, playNowOffset);
+                case FavoriteListChannel favoriteListChannel:
+                    return new PlayQueueItemFavoriteListChannel(favoriteListChannel, behaviour, playNowOffset);
                 default:
                     // Any other content type, or null, throws ArgumentException.
                     throw new ArgumentException("Should not reach this!");
