@@ -103,6 +103,19 @@ public class DratedexNowPlayingJobTests
     public void AProductWithNoSourceGivesThePlayerDefaultCapabilities() =>
         Assert.IsType<DefaultCapabilities>(DratedexCapabilityProvider.CreateSourceCapabilities(null, DratedexProductTypeFactory.All.JalnoRoMoment));
 
+    // A queue page from the product that allows local rendering keeps that option.
+    [Fact]
+    public async Task AQueuePageKeepsItsLocalRenderingOption()
+    {
+        var http = new FakeProductHttp(new()
+        {
+            ["/RalvinexZone/Zone/PlayQueue/"] = "{\"playQueue\":{\"id\":\"pq-1\",\"total\":0,\"playQueueItem\":[],\"playQueueOptions\":{\"allowLocalRendering\":true}}}"
+        });
+        var queue = new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi.PlayQueueGroup.GetPlayQueueResource();
+
+        Assert.True((await queue.BuildGetRequest(0, 10).ExecuteAsync()).Body().PlayQueueOptions.AllowLocalRendering);
+    }
+
     // A station from a favourite list is put into the queue as that favourite.
     [Fact]
     public async Task AFavouriteListStationCanBePutInTheQueue()

@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
 {
     /// <summary>
-    /// Queue options; AllowLocalRendering has no setter, so on deserialization it stays false.
+    /// Queue options; AllowLocalRendering is read from the device's payload and sent as given.
     /// </summary>
     public class PlayQueueOptionsInfo
     {
@@ -17,6 +17,6 @@ namespace OneApp.Dratedex.Api.Zone.Resources.Playqueue
             AllowLocalRendering = allowLocalRendering;
         }
 
-        public bool AllowLocalRendering { get; }
+        public bool AllowLocalRendering { get; set; }
     }
 }
