@@ -12,9 +12,9 @@ public static class DratedexCapabilityProvider
     /// <param name="productType">The associated <see cref="ProductType"/>; in case the <see cref="Source.Product"/> should not be present.</param>
     public static SourceCapabilitiesBase CreateSourceCapabilities(Core.Models.Product.Source.Source activeSource, ProductType productType)
     {
-        // Default capabilities when there is no source, no productType (the class below is chosen
-        // from it alone) or the source type is None.
-        if (activeSource == null || productType == null || activeSource.SourceType == SourceType.None)
+        // Default capabilities when there is no source, neither a productType nor a source product,
+        // or the source type is None.
+        if (activeSource == null || productType == null && activeSource.Product == null || activeSource.SourceType == SourceType.None)
         {
             // The fallback is always set up as SourceType.None, whatever type the source reports.
             var defaultCapabilities = new DefaultCapabilities(handleAdd: false);
@@ -22,9 +22,9 @@ public static class DratedexCapabilityProvider
             return defaultCapabilities;
         }
 
-        // The class is chosen from the productType argument only. Source.Product is never
-        // consulted here.
-        var capabilities = CreateCapabilities(productType);
+        // The class is chosen from the productType argument, or from the source's product when no
+        // productType is given.
+        var capabilities = CreateCapabilities(productType ?? DratedexProductTypeFactory.GetByProductInfo(activeSource.Product));
         capabilities.SetupCapabilities(activeSource, activeSource.SourceType);
 
         return capabilities;

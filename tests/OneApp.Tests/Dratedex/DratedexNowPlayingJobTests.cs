@@ -21,6 +21,7 @@ using OneApp.Dratedex.Factories;
 using OneApp.Dratedex.Providers;
 using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
 using OneApp.Core.Models.Product;
+using OneApp.Core.Models.Product.Source;
 using OneApp.Dratedex.Api;
 using Xunit;
 
@@ -128,6 +129,13 @@ public class DratedexNowPlayingJobTests
         Assert.NotEmpty(http.Requests);
         Assert.All(http.Requests, request => Assert.Contains("\"Jazz FM\"", request.Body));
     }
+
+    // Without a product type, a source with its product still gets that product's capabilities
+    // rather than the defaults.
+    [Fact]
+    public void ASourceWithItsProductButNoProductTypeGetsThatProductsCapabilities() =>
+        Assert.IsType<StandardCapabilities>(DratedexCapabilityProvider.CreateSourceCapabilities(
+            new Source(new ProductInfo(), "s1", "Radio", "Kitchen", "jid", SourceType.NetRadio), null));
 
     // A track whose artist was read from the product keeps that artist when it is put into the queue.
     [Fact]
