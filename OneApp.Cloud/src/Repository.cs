@@ -703,9 +703,7 @@ namespace OneApp.Cloud
 
         public async Task<(bool IsSuccess, bool NewEmailInUse)> ChangeAccountEmailAsync(string newEmail)
         {
-            // newEmail goes into the query unescaped, so a "+" or "&" in the address changes how
-            // the server reads it.
-            string url = $"/api/v1/user/account/emailchange?newEmail={newEmail}";
+            string url = $"/api/v1/user/account/emailchange?newEmail={Uri.EscapeDataString(newEmail)}";
             Request request = CreateRequest(url, "ChangeEmail");
             RalvinexCloudRepositoryResponse<ResultDto> result = await ExecutePutRequestAsync<ResultDto>(request, $"Something went wrong trying to change email");
             // The first value reports transport success. The second is the server's Result flag,

@@ -52,6 +52,22 @@ public class CloudAccountProductsTests
         Assert.Empty(await repository.GetAccountDevicesAsync());
     }
 
+    [Fact]
+    public async Task AnEmailChangeKeepsAPlusSignInTheNewAddress()
+    {
+        using var cloud = StartCloud(out string baseUrl);
+        var configuration = new Configuration(baseUrl);
+        var files = new Storage();
+        var tokens = new AccessTokenStorage(new Lazy<IStorageService>(files), new Lazy<ISecuredDataProvider>(new SecureStorage()));
+        await new OAuthTokenRequester(configuration, tokens).AuthenticateByUserNameAndPasswordAsync(TestEmail, TestPassword);
+        var repository = new Repository(configuration, new HttpRequestExecutor(new Clients()), tokens,
+            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
+            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
+
+        Assert.True((await repository.ChangeAccountEmailAsync("test.user+home@oneapp.test")).IsSuccess);
+        Assert.Equal("test.user+home@oneapp.test", (await repository.GetUserAsync()).UnconfirmedEmail);
+    }
+
     /// <summary>
     /// Runs the stand-in built beside this test (stubs/OneAppCloud/bin/&lt;configuration&gt;/&lt;framework&gt;)
     /// on a free port of 127.0.0.1; it prints its address once it listens.
