@@ -50,31 +50,24 @@ namespace OneApp.Core.Models.VoiceAssistant
                 VoiceAssistantStatus = gvaStatus,
             };
 
-        /// <summary>
-        /// This copy does not carry WindNoiseReduction over, so it resets to its default.
-        /// </summary>
         public VoiceAssistantData UpdatedWith(VoiceAssistantStatusEnum gvaStatus)
             => new()
             {
                 VoiceAssistantStatus = gvaStatus,
                 AutomaticStandbyStatus = AutomaticStandbyStatus,
                 GVAOTAStatus = GVAOTAStatus,
+                WindNoiseReduction = WindNoiseReduction
             };
 
-        /// <summary>
-        /// This copy also drops WindNoiseReduction and resets it to its default.
-        /// </summary>
         public VoiceAssistantData UpdatedWith(AutomaticStandbyStatus automaticStandby)
             => new()
             {
                 VoiceAssistantStatus = VoiceAssistantStatus,
                 AutomaticStandbyStatus = automaticStandby,
                 GVAOTAStatus = GVAOTAStatus,
+                WindNoiseReduction = WindNoiseReduction
             };
 
-        /// <summary>
-        /// This is the only UpdatedWith overload that keeps all four values.
-        /// </summary>
         public VoiceAssistantData UpdatedWith(WindNoiseReduction windNoiseReduction)
             => new()
             {
