@@ -1,4 +1,8 @@
+using OneApp.Core.Models.Content;
 using OneApp.Core.Models.Product.Media;
+using OneApp.Logging;
+using OneApp.Mozart;
+using OneApp.Mozart.Models.Playback;
 using Xunit;
 
 namespace OneApp.Tests.Mozart;
@@ -26,5 +30,13 @@ public class NowPlayingTests
         Assert.Equal((true, true), await product.PlayQueue.GetPlayQueueSettingsAsync());
         await product.PlayQueue.ClearQueueAsync();
         Assert.Equal(string.Empty, (await product.Playback.GetPlaybackStateAsync()).Uri);
+    }
+
+    [Fact]
+    public void ARadioTrackWithAnEmptyArtworkEntryStillGetsItsMetadata()
+    {
+        var content = new MozartPlaybackContentMetadata { Title = "News", Source = "netRadio", Art = [null] };
+
+        Assert.Equal("News", new MozartPlaybackMetadata(content, ContentSource.NetRadio, LoggerFactory.CreateLogger("test")).Name);
     }
 }

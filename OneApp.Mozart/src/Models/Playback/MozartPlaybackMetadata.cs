@@ -31,10 +31,8 @@ namespace OneApp.Mozart.Models.Playback
             ArtistName = metadata.ArtistName;
             Organization = metadata.Organization;
 
-            // Image lookup runs before _logger is set, so a warning logged from its catch block
-            // would see a null _logger.
-            GetImageUrls(metadata);
             _logger = logger;
+            GetImageUrls(metadata);
             // An empty Guid means there is no queue item; it becomes an empty string instead of
             // the all-zero Guid text.
             PlayQueueItemId = metadata.QueueId == Guid.Empty ? string.Empty : metadata.QueueId.ToString();
