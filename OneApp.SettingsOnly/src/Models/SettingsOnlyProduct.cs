@@ -74,6 +74,7 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapableProduct
         DeviceInfo = new SettingsOnlyDeviceInfoManager(settingsOnlyProductApi, productInfo);
         
         SettingsOnlyProductApi = settingsOnlyProductApi;
+        ProductType = DratedexProductTypeFactory.GetByProductInfo(ProductInfo);
         FeatureCapabilities = new ProductFeatureCapabilities(ProductType?.Capabilities);
 
 
@@ -88,8 +89,6 @@ public class SettingsOnlyProduct : IProduct,  ISettingsOnlyCapableProduct
         AttachEventHandlers();
 
         ProductControlConfigurations = ProductControlConfiguration.Empty;
-
-        ProductType = DratedexProductTypeFactory.GetByProductInfo(ProductInfo);
     }
 
     #region Properties

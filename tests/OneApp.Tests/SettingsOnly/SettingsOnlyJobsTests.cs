@@ -78,6 +78,17 @@ public class SettingsOnlyJobsTests
         Assert.Contains("HEAD /", legacy.Calls);
     }
 
+    [Fact]
+    public async Task ItsFeatureCapabilitiesComeFromItsProductType()
+    {
+        using var app = new AppJoin();
+        var product = await LegacyAsync(app, "127.0.0.35", "33000035");
+        var type = product.ProductType!.Capabilities;
+
+        Assert.Equal((!type.TypeCapabilities.IsEssenceMarkOne, type.BnrCapabilities.SupportsStandby, type.DranoLorCapabilities.SupportsTuneIn),
+            (product.FeatureCapabilities.SupportsMultiRoom, product.FeatureCapabilities.SupportsStandby, product.FeatureCapabilities.SupportsTuneIn));
+    }
+
     /// <summary>The product the app's ProductFactory makes for a legacy A9 on the account (signed in, with the cloud's types).</summary>
     private static async Task<SettingsOnlyProduct> LegacyAsync(AppJoin app, string ip, string serial)
     {
