@@ -478,9 +478,7 @@ namespace OneApp.Cloud
             {
                 string url = $"api/v1/user/account/options";
                 RequestWithContent<AccountOptionsDto> request = CreateRequest(accountOptions.ToDto(), url, "AccountOptions");
-                // Tests only that the response wrapper is not null, so server-side failures may
-                // still report true.
-                return await ExecutePutRequestAsync<AccountOptionsDto>(request, $"Failed to update account options") != null;
+                return (await ExecutePutRequestAsync<AccountOptionsDto>(request, $"Failed to update account options")).IsSuccess;
             }
 
             return false;
@@ -571,7 +569,7 @@ namespace OneApp.Cloud
         {
             string url = "api/v1/user/marketing/permissions";
             RequestWithContent<Dictionary<string, bool>> request = CreateRequest(updatedMarketingPermssion, url, "Marketing");
-            return (await ExecutePutRequestAsync<MarketingPermissionsDto>(request, $"Failed to update marketing permission")) != null;
+            return (await ExecutePutRequestAsync<MarketingPermissionsDto>(request, $"Failed to update marketing permission")).IsSuccess;
         }
 
         public async Task<TermsAndPrivacy> GetTermsAndPrivacyAsync()

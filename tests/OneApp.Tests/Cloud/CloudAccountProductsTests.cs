@@ -9,6 +9,7 @@ using OneApp.Core.Interfaces.Providers;
 using OneApp.Core.Interfaces.Storage;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models;
+using OneApp.Core.Models.Accounts;
 using OneApp.Core.Models.DeviceInfo;
 using OneApp.Core.Models.Http;
 using DeviceInfo = OneApp.Core.Models.Product.Device.DeviceInfo;
@@ -66,6 +67,24 @@ public class CloudAccountProductsTests
 
         Assert.True((await repository.ChangeAccountEmailAsync("test.user+home@oneapp.test")).IsSuccess);
         Assert.Equal("test.user+home@oneapp.test", (await repository.GetUserAsync()).UnconfirmedEmail);
+    }
+
+    [Fact]
+    public async Task SavingOptionsAndMarketingPermissionsReportsWhetherTheCloudTookThem()
+    {
+        using var cloud = StartCloud(out string baseUrl);
+        var files = new Storage();
+        var tokens = new AccessTokenStorage(new Lazy<IStorageService>(files), new Lazy<ISecuredDataProvider>(new SecureStorage()));
+        await new OAuthTokenRequester(new Configuration(baseUrl), tokens).AuthenticateByUserNameAndPasswordAsync(TestEmail, TestPassword);
+        Repository RepositoryAt(string url) => new(new Configuration(url), new HttpRequestExecutor(new Clients()), tokens,
+            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
+            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
+        var unreachable = RepositoryAt("http://127.0.0.1:1");
+
+        Assert.True(await RepositoryAt(baseUrl).UpdateAccountOptionsAsync(new AccountOptions { AnalyticsEnabled = true }));
+        Assert.True(await RepositoryAt(baseUrl).UpdateMarketingPermissionsAsync(new() { ["surveys"] = true }));
+        Assert.False(await unreachable.UpdateAccountOptionsAsync(new AccountOptions { AnalyticsEnabled = true }));
+        Assert.False(await unreachable.UpdateMarketingPermissionsAsync(new() { ["surveys"] = true }));
     }
 
     /// <summary>
