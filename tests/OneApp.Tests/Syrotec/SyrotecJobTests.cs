@@ -260,4 +260,27 @@ public class SyrotecJobTests
             Leave(device);
         }
     }
+
+    /// <summary>A connection whose managers callback throws fails that attempt only: the next attempt connects.</summary>
+    [Fact]
+    public async Task AConnectionAttemptThatThrowsLeavesTheNextAttemptFreeToConnect()
+    {
+        SyrotecDevice.Register(["type=DE16", "serial=32830001", "name=Test_DE16", "version=1.0.0"]);
+        var device = SyrotecDevice.Devices.First(d => d.Serial == "32830001");
+        try
+        {
+            var (_, found) = await PhoneRadio.FindAndConnectAsync(device.Peripheral.Id, OneApp.Core.Models.CloudIds.DE16, 1650);
+            var throws = true;
+            var connection = new OneApp.Syrotec.Managers.Connection.PortableConnection(new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false),
+                CrossBluetoothLE.Current, () => { if (throws) throw new InvalidOperationException("managers not ready"); });
+
+            await Assert.ThrowsAsync<InvalidOperationException>(() => connection.PerformConnectionAsync(found));
+            throws = false;
+            Assert.Equal(OneApp.Core.Models.Ble.ConnectionResultsEnum.Success, await connection.PerformConnectionAsync(found));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
 }

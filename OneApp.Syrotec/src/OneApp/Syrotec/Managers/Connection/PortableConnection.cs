@@ -304,64 +304,75 @@ public class PortableConnection
 
         IsInProgressOfConnecting = true;
 
-        // CONNECT
-        _extendedLogger.ResetState();
-        // Steps run in order: connect, initialize, optional bonding, supply managers, initial
-        // reads; each needs ConnectedBleProduct set by the connect step.
-        var result = await ConnectToDeviceAsync(bleProduct, token);
-        if (!result.IsSuccess)
+        try
         {
-            UpdateSubjectFromConnectionFlow();
-
-            return result.Error;
-        }
-
-        // EXTENSIONS - AUDIO FOR INSTANCE MISSING
-        var initiationResult = await InitializeBleProductAsync();
-        if (!initiationResult.IsSuccess)
-        {
-            UpdateSubjectFromConnectionFlow();
-
-            // A missing control service gets its own result so callers can tell it from other
-            // setup failures.
-            if (initiationResult.Exception is MissingControlServiceException)
-                return ConnectionResultsEnum.SyrotecMissingControlService;
-            else
-                return ConnectionResultsEnum.SyrotecCouldNotBeSetUp;
-        }
-
-        // BONDING
-        if (isBondingRequired)
-        {
-            var bondingResult = await KickOffBondingAsync();
-            if (!bondingResult.IsSuccess)
+            // CONNECT
+            _extendedLogger.ResetState();
+            // Steps run in order: connect, initialize, optional bonding, supply managers, initial
+            // reads; each needs ConnectedBleProduct set by the connect step.
+            var result = await ConnectToDeviceAsync(bleProduct, token);
+            if (!result.IsSuccess)
             {
                 UpdateSubjectFromConnectionFlow();
 
-                return bondingResult.Error;
+                return result.Error;
             }
-        }
 
-        // SUPPLY MANAGERS
-        _supplyManagersWithBleProductCallback();
+            // EXTENSIONS - AUDIO FOR INSTANCE MISSING
+            var initiationResult = await InitializeBleProductAsync();
+            if (!initiationResult.IsSuccess)
+            {
+                UpdateSubjectFromConnectionFlow();
+
+                // A missing control service gets its own result so callers can tell it from other
+                // setup failures.
+                if (initiationResult.Exception is MissingControlServiceException)
+                    return ConnectionResultsEnum.SyrotecMissingControlService;
+                else
+                    return ConnectionResultsEnum.SyrotecCouldNotBeSetUp;
+            }
+
+            // BONDING
+            if (isBondingRequired)
+            {
+                var bondingResult = await KickOffBondingAsync();
+                if (!bondingResult.IsSuccess)
+                {
+                    UpdateSubjectFromConnectionFlow();
+
+                    return bondingResult.Error;
+                }
+            }
+
+            // SUPPLY MANAGERS
+            _supplyManagersWithBleProductCallback();
 
 
-        // PERFORM INITIAL READS
-        bool hasReadsBeenPerformed = await PerformInitialReadsAsync();
-        if (!hasReadsBeenPerformed)
-        {
+            // PERFORM INITIAL READS
+            bool hasReadsBeenPerformed = await PerformInitialReadsAsync();
+            if (!hasReadsBeenPerformed)
+            {
+                UpdateSubjectFromConnectionFlow();
+
+                return ConnectionResultsEnum.CouldNotReadInitialCharacteristics;
+            }
+
+
+            // RESULT: SUCCESS
+            _extendedLogger.UpdateState("Connection success!");
+
             UpdateSubjectFromConnectionFlow();
 
-            return ConnectionResultsEnum.CouldNotReadInitialCharacteristics;
+            return ConnectionResultsEnum.Success;
         }
+        catch
+        {
+            // A step that throws (initial reads, bonding, the managers callback) must still
+            // clear the flag, or every later attempt returns AlreadyInProcess.
+            UpdateSubjectFromConnectionFlow();
 
-
-        // RESULT: SUCCESS
-        _extendedLogger.UpdateState("Connection success!");
-
-        UpdateSubjectFromConnectionFlow();
-
-        return ConnectionResultsEnum.Success;
+            throw;
+        }
     }
 
 
