@@ -283,4 +283,23 @@ public class SyrotecJobTests
             Leave(device);
         }
     }
+
+    /// <summary>An ANC mode set while the earbuds' link is lost is not taken: the manager reports it failed.</summary>
+    [Fact]
+    public async Task AnAncModeTheEarbudsNeverTookIsReportedFailed()
+    {
+        var (device, product) = await ConnectAsync("32840001");
+        try
+        {
+            var anc = new OneApp.Syrotec.Managers.Transparency.SyrotecAncTransparencyManager();
+            await anc.LegacyLoadWithProductAsync(product);
+            await product.DisconnectAsync();
+
+            Assert.False(await anc.SetAncModeAsync(OneApp.Core.Models.Product.ANC.AncMode.Off));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
 }

@@ -382,7 +382,7 @@ public class SyrotecPortableAudioProduct : BleProduct, IBlePortableAudioProduct,
         return Task.FromResult(false);
     }
 
-    public Task WriteAncMode(AncMode ancMode, CancellationToken token = default)
+    public Task<bool> WriteAncMode(AncMode ancMode, CancellationToken token = default)
     {
         if (_ancApi is not null)
         {

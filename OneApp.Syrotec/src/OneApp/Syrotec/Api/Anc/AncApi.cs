@@ -5,6 +5,7 @@ using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Lazy;
 using OneApp.Core.Models.Product.ANC;
 using OneApp.Logging;
+using OneApp.SharedPortableAudio.Models.Api;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -141,14 +142,16 @@ namespace OneApp.Syrotec.Api.Anc
                 });
         }
 
-        internal Task WriteAncModeAsync(AncMode ancMode, CancellationToken token)
+        internal async Task<bool> WriteAncModeAsync(AncMode ancMode, CancellationToken token)
         {
-            return PerformWriteSafelyAsync(
+            var result = await PerformWriteSafelyAsync(
                 () => SetAncModeAsync(ancMode, _controlCharacteristic, token),
                 onSuccess: () =>
                 {
                     _ancModeTask = Task.FromResult(ancMode);
                 });
+
+            return result.Status == BleApiResponseStatus.Success;
         }
 
         /// <summary>

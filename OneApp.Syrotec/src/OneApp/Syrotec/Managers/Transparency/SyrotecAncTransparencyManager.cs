@@ -169,10 +169,14 @@ public class SyrotecAncTransparencyManager : PortableAudioProductManagerBase, IP
 
         // The mode is cached only after the write task finishes, because SetAncTransparencyAsync
         // reads it to choose between Anc and AdaptiveAnc.
-        return Product.WriteAncMode(ancMode).ContinueWith(_ =>
+        return Product.WriteAncMode(ancMode).ContinueWith(t =>
         {
-            // This runs even if the write faulted, since the continuation does not check the
-            // task's status.
+            // A faulted or rejected write leaves the cached mode as the device still has it.
+            if (!t.IsCompletedSuccessfully || !t.Result)
+            {
+                return false;
+            }
+
             _ancMode = ancMode;
             return true;
         });
