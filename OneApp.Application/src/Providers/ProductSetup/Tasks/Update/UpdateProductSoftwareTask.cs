@@ -7,6 +7,7 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Loading;
 using OneApp.Core.Interfaces.Product;
 using OneApp.Core.Interfaces.Services;
+using OneApp.Core.Models.Exceptions;
 using OneApp.Core.Models.Messaging;
 using OneApp.Core.Models.Product.Software;
 using OneApp.Logging;
@@ -91,7 +92,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
             {
                 _logger.Info("Cancelled SWupdate flow in UI");
             }
-            catch (Exception ex)
+            catch (Exception ex) when (ex is not SetupTaskException)
             {
                 _logger.Error(ex, "Faulted during SWUpdate");
             }
@@ -132,7 +133,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                         break;
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (ex is not SetupTaskException)
             {
                 _logger.Error(ex, "Failed while processing update result");
             }
@@ -156,9 +157,8 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
         }
 
         /// <summary>
-        /// After a successful update, a sound wall in Error state sets a retry message and throws;
-        /// the caller's catch logs that exception, so the setup still carries on. A null status is
-        /// skipped.
+        /// After a successful update, a sound wall in Error state sets a retry message and throws,
+        /// which fails the setup with that message. A null status is skipped.
         /// </summary>
         private async Task<bool> CheckForJalnoRoShapeUpdateFailedAsync(IProduct product)
         {
@@ -175,7 +175,7 @@ namespace OneApp.Application.Providers.ProductSetup.Tasks.Update
                     // format.
                     var errorMessage = string.Format(FeatureResources.ProductSetupErrorJalnoRoShapeError, soundWallInformation.ErrorMessage);
                     ErrorMessage = new ErrorMessageBlock(errorMessage, FeatureResources.ProductSetupErrorJalnoRoShapeErrorRetry);
-                    throw new Exception("JalnoRo Shape setup failed");
+                    throw new SetupTaskException("JalnoRo Shape setup failed");
                 }
             }
 
