@@ -302,4 +302,23 @@ public class SyrotecJobTests
             Leave(device);
         }
     }
+
+    /// <summary>Wind noise reduction set while the earbuds' link is lost is not taken: the manager reports it failed.</summary>
+    [Fact]
+    public async Task AWindNoiseSettingTheEarbudsNeverTookIsReportedFailed()
+    {
+        var (device, product) = await ConnectAsync("32840002");
+        try
+        {
+            var anc = new OneApp.Syrotec.Managers.Transparency.SyrotecAncTransparencyManager();
+            await anc.LegacyLoadWithProductAsync(product);
+            await product.DisconnectAsync();
+
+            Assert.False(await anc.SetWindNoiseReductionAsync(true));
+        }
+        finally
+        {
+            Leave(device);
+        }
+    }
 }

@@ -362,7 +362,7 @@ public class SyrotecPortableAudioProduct : BleProduct, IBlePortableAudioProduct,
         return Task.FromResult(false);
     }
 
-    public Task WriteAncTransparency(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, CancellationToken token = default)
+    public Task<bool> WriteAncTransparency(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, CancellationToken token = default)
     {
         if (_ancApi is not null)
         {

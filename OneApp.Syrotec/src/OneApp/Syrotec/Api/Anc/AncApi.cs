@@ -130,9 +130,9 @@ namespace OneApp.Syrotec.Api.Anc
             return Task.FromResult(true);
         }
 
-        internal Task WriteAncTransparencyAsync(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, CancellationToken token = default)
+        internal async Task<bool> WriteAncTransparencyAsync(int level, BaldwinAncTransparencyMode mode, List<AncTransparencyFeature> features, CancellationToken token = default)
         {
-            return PerformWriteSafelyAsync(
+            var result = await PerformWriteSafelyAsync(
                 () => SetAncTransparencyAsync(level, mode, features, _controlCharacteristic, token),
                 onSuccess: () =>
                 {
@@ -140,6 +140,8 @@ namespace OneApp.Syrotec.Api.Anc
                     // handed to this method becomes the one exposed through AncTransparencyInfo.
                     _ancTransparencyTask = Task.FromResult(new AncTransparencyInfo(level, mode, features));
                 });
+
+            return result.Status == BleApiResponseStatus.Success;
         }
 
         internal async Task<bool> WriteAncModeAsync(AncMode ancMode, CancellationToken token)

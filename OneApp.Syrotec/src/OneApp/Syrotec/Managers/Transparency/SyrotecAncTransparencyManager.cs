@@ -206,10 +206,7 @@ public class SyrotecAncTransparencyManager : PortableAudioProductManagerBase, IP
                     new(AncTransparencyFeatureType.WindSuppression, useWindNoiseReduction),
                 }
             );
-            return task.ContinueWith(t =>
-            {
-                return true;
-            });
+            return task.ContinueWith(t => t.IsCompletedSuccessfully && t.Result);
         }
 
         return Task.FromResult(false);
