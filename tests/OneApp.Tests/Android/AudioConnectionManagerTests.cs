@@ -4,6 +4,9 @@ using Xunit;
 
 namespace OneApp.Tests.Android;
 
+/// <summary>Runs alone: a test that starts the app replaces Android's application context, and with it the adapter.</summary>
+[CollectionDefinition(nameof(AudioConnectionManagerTests), DisableParallelization = true)]
+[Collection(nameof(AudioConnectionManagerTests))]
 public class AudioConnectionManagerTests
 {
     [Fact]
