@@ -38,9 +38,7 @@ public class CloudAccountProductsTests
         var tokens = new AccessTokenStorage(new Lazy<IStorageService>(files), new Lazy<ISecuredDataProvider>(new SecureStorage()));
 
         var signIn = await new OAuthTokenRequester(configuration, tokens).AuthenticateByUserNameAndPasswordAsync(TestEmail, TestPassword);
-        var repository = new Repository(configuration, new HttpRequestExecutor(new Clients()), tokens,
-            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
-            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
+        var repository = RepositoryAt(baseUrl, tokens, files);
 
         Assert.Null(signIn.ErrorMessage);
         Assert.Equal(TestEmail, (await repository.GetUserAsync()).Email);
@@ -61,9 +59,7 @@ public class CloudAccountProductsTests
         var files = new Storage();
         var tokens = new AccessTokenStorage(new Lazy<IStorageService>(files), new Lazy<ISecuredDataProvider>(new SecureStorage()));
         await new OAuthTokenRequester(configuration, tokens).AuthenticateByUserNameAndPasswordAsync(TestEmail, TestPassword);
-        var repository = new Repository(configuration, new HttpRequestExecutor(new Clients()), tokens,
-            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
-            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
+        var repository = RepositoryAt(baseUrl, tokens, files);
 
         Assert.True((await repository.ChangeAccountEmailAsync("test.user+home@oneapp.test")).IsSuccess);
         Assert.Equal("test.user+home@oneapp.test", (await repository.GetUserAsync()).UnconfirmedEmail);
@@ -76,16 +72,19 @@ public class CloudAccountProductsTests
         var files = new Storage();
         var tokens = new AccessTokenStorage(new Lazy<IStorageService>(files), new Lazy<ISecuredDataProvider>(new SecureStorage()));
         await new OAuthTokenRequester(new Configuration(baseUrl), tokens).AuthenticateByUserNameAndPasswordAsync(TestEmail, TestPassword);
-        Repository RepositoryAt(string url) => new(new Configuration(url), new HttpRequestExecutor(new Clients()), tokens,
-            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
-            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
-        var unreachable = RepositoryAt("http://127.0.0.1:1");
+        var unreachable = RepositoryAt("http://127.0.0.1:1", tokens, files);
 
-        Assert.True(await RepositoryAt(baseUrl).UpdateAccountOptionsAsync(new AccountOptions { AnalyticsEnabled = true }));
-        Assert.True(await RepositoryAt(baseUrl).UpdateMarketingPermissionsAsync(new() { ["surveys"] = true }));
+        Assert.True(await RepositoryAt(baseUrl, tokens, files).UpdateAccountOptionsAsync(new AccountOptions { AnalyticsEnabled = true }));
+        Assert.True(await RepositoryAt(baseUrl, tokens, files).UpdateMarketingPermissionsAsync(new() { ["surveys"] = true }));
         Assert.False(await unreachable.UpdateAccountOptionsAsync(new AccountOptions { AnalyticsEnabled = true }));
         Assert.False(await unreachable.UpdateMarketingPermissionsAsync(new() { ["surveys"] = true }));
     }
+
+    /// <summary>The app's repository for the cloud at the address, with the signed-in tokens and the phone's files.</summary>
+    private static Repository RepositoryAt(string url, AccessTokenStorage tokens, Storage files) =>
+        new(new Configuration(url), new HttpRequestExecutor(new Clients()), tokens,
+            new CoreDeviceInformation(PlatformType.Android, AppDeviceType.Phone, new Version(14, 0), false), null,
+            new ETagCache(files), new Lazy<ITinyMessengerHub>(new TinyMessengerHub()));
 
     /// <summary>
     /// Runs the stand-in built beside this test (stubs/OneAppCloud/bin/&lt;configuration&gt;/&lt;framework&gt;)
