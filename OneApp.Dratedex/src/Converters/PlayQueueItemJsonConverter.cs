@@ -95,6 +95,9 @@ internal class PlayQueueItemJsonConverter : JsonConverter<PlayQueueItem>
                     case "track":
                         track = BnrJsonParser.DeserializeObject<Track>(jProperty.Value.GetRawText());
                         break;
+                    case "moodWheelItem":
+                        moodWheelItem = BnrJsonParser.DeserializeObject<MoodWheelItem>(jProperty.Value.GetRawText());
+                        break;
                     case "station":
                         // A station entry is always read as a net radio station, using the
                         // caller's options.
@@ -103,9 +106,8 @@ internal class PlayQueueItemJsonConverter : JsonConverter<PlayQueueItem>
                 }
             }
 
-            // Order decides the type when several payloads are present: station wins over track.
-            // The mood wheel branch is reached only if moodWheelItem is set, and nothing in the
-            // loop sets it.
+            // Order decides the type when several payloads are present: station wins over track,
+            // and track over mood wheel item.
             if (station is not null)
             {
                 return new PlayQueueItemStation(id, behavior, links, station);

@@ -117,6 +117,20 @@ public class DratedexNowPlayingJobTests
         Assert.True((await queue.BuildGetRequest(0, 10).ExecuteAsync()).Body().PlayQueueOptions.AllowLocalRendering);
     }
 
+    // A mood wheel entry in a queue page from the product is read as that mood wheel item.
+    [Fact]
+    public async Task AMoodWheelEntryInAQueuePageIsRead()
+    {
+        var http = new FakeProductHttp(new()
+        {
+            ["/RalvinexZone/Zone/PlayQueue/"] = "{\"playQueue\":{\"id\":\"pq-1\",\"total\":1,\"playQueueItem\":[{\"id\":\"i1\",\"moodWheelItem\":{\"ring\":\"inner\"}}]}}"
+        });
+        var queue = new BnrProtocolApi(new ProductInfo { IpAddress = "127.0.0.1" }, http).ZoneApi.PlayQueueGroup.GetPlayQueueResource();
+
+        var item = Assert.IsType<PlayQueueMoodWheelItem>(Assert.Single((await queue.BuildGetRequest(0, 10).ExecuteAsync()).Body().PlayQueueItems));
+        Assert.Equal("inner", item.MoodWheelItem.Ring);
+    }
+
     // A station from a favourite list is put into the queue as that favourite.
     [Fact]
     public async Task AFavouriteListStationCanBePutInTheQueue()
