@@ -23,6 +23,11 @@ using OneApp.SharedPlatforms.Capabilities.SourceCapabilities;
 using OneApp.Core.Models.Product;
 using OneApp.Core.Models.Product.Source;
 using OneApp.Dratedex.Api;
+using OneApp.Dratedex.Api.Notification;
+using OneApp.Dratedex.Api.Notification.Notifications;
+using OneApp.Logging;
+using OneApp.Services;
+using System.Reactive.Concurrency;
 using Xunit;
 
 namespace OneApp.Tests.Dratedex;
@@ -129,6 +134,23 @@ public class DratedexNowPlayingJobTests
 
         var item = Assert.IsType<PlayQueueMoodWheelItem>(Assert.Single((await queue.BuildGetRequest(0, 10).ExecuteAsync()).Body().PlayQueueItems));
         Assert.Equal("inner", item.MoodWheelItem.Ring);
+    }
+
+    // A product switching from no source to music has its queue synced.
+    [Fact]
+    public async Task ASwitchToMusicSyncsTheQueue()
+    {
+        var http = new FakeProductHttp(new());
+        var productInfo = new ProductInfo { IpAddress = "127.0.0.1" };
+        var notify = new FakeNotifyClient();
+        var queueInfo = new PlayQueueInfoHandler(productInfo, new PlayQueueSyncManager(new BnrProtocolApi(productInfo, http).ZoneApi, productInfo), notify, new TinyMessengerHub(), Scheduler.Immediate);
+        _ = new BnrActiveSourceHandler(null, productInfo, notify, queueInfo, null);
+
+        notify.OnSourceChanged(new SourceChangedNotification(new RawNotification { DataString = "{\"primaryExperience\":{\"source\":{\"id\":\"music:1\",\"sourceType\":{\"type\":\"MUSIC\"}}}}" },
+            new NotificationParser(LoggerFactory.CreateLogger("test"), productInfo)));
+        for (var i = 0; i < 20 && http.Requests.Count == 0; i++) await Task.Delay(100);
+
+        Assert.Contains(http.Requests, r => r.Path == "/RalvinexZone/Zone/PlayQueue/");
     }
 
     // A station from a favourite list is put into the queue as that favourite.

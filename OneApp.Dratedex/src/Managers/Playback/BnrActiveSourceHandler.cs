@@ -197,22 +197,18 @@ public class BnrActiveSourceHandler : IDratedexActiveSourceHandler
             return;
         }
 
-        // Capabilities are worked out from the previous ActiveSource, because the new source is
-        // stored only after this block. GetExpectedPlayQueueId reads the previous source for the
-        // same reason.
+        // Stored first, so the capabilities and GetExpectedPlayQueueId below read the new source.
+        SetActiveSource(source, EmissionOrigin.Notification);
         var productType = DratedexProductTypeFactory.GetByProductInfo(ActiveSource.Product);
         var capabilities = DratedexCapabilityProvider.CreateSourceCapabilities(ActiveSource, productType);
         if (capabilities.SupportsPlayQueue)
         {
             var playQueueId = GetExpectedPlayQueueId();
             _logger.Info($"Starting playqueue sync, expected playqueue id '{playQueueId}'");
-            // Runs in the background, so the new source is published without waiting for sync to
-            // start. Sync failures are only logged.
+            // Runs in the background; sync failures are only logged.
             BackgroundTask.RunNonBlocking(_playQueueInfoHandler.StartSyncAsync(playQueueId),
                                           ex => _logger.Warn(ex, "Failed to start playqueue sync"));
         }
-
-        SetActiveSource(source, EmissionOrigin.Notification);
     }
         
     private Source? HandleSourceChangedData(SourceChangedNotification notification)
