@@ -1,5 +1,6 @@
 using System.Reflection;
 using OneApp.Application.Interfaces.Services;
+using OneApp.Core.Events;
 using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Models.NetRadio;
@@ -65,5 +66,27 @@ public class RadioBrowseTests
         jazz.Command.Execute(jazz.CommandParameter);
 
         Assert.Equal([(BrowseType.Genre, "g-jazz")], Recording.SubviewsOpened);
+    }
+
+    /// <summary>The app's managers with no speaker selected; records the handler that follows a later selection.</summary>
+    public class NoSpeaker : DispatchProxy
+    {
+        public static EventHandler<EventArg<IProduct>>? SelectionFollowed { get; set; }
+
+        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => targetMethod!.Name switch
+        {
+            "get_ProductManager" => DispatchProxy.Create<IProductManager, NoSpeaker>(),
+            "add_SelectedProductChanged" => SelectionFollowed = (EventHandler<EventArg<IProduct>>)args![0]!,
+            _ => null,
+        };
+    }
+
+    [Fact]
+    public void MyRadioFollowsASpeakerSelectedAfterItWasBuilt()
+    {
+        NoSpeaker.SelectionFollowed = null;
+        _ = new RadioOverviewContentPlaybackStateDeterminator(DispatchProxy.Create<IAppManagers, NoSpeaker>(), []);
+
+        Assert.NotNull(NoSpeaker.SelectionFollowed);
     }
 }

@@ -35,8 +35,8 @@ public class RadioOverviewContentPlaybackStateDeterminator
 
 
     /// <summary>
-    /// Subscribes only when a speaker is selected; if none is, no product-change handler is
-    /// attached either, so the list will not follow a later selection.
+    /// Subscribes to the playback streams only when a speaker is selected; the product-change
+    /// handler is attached either way, so the list follows a later selection.
     /// </summary>
     public void Load()
     {
@@ -52,8 +52,9 @@ public class RadioOverviewContentPlaybackStateDeterminator
             _subscriptionDisposables.Add(product.NewPlayback.PlaybackStateBehavior
                 .ObserveOn(UiContext.MainContext)
                 .GuardedSubscribe(PlaybackStateChanged));
-            _appManagers.ProductManager.SelectedProductChanged += ProductManager_SelectedProductChanged;
         }
+
+        _appManagers.ProductManager.SelectedProductChanged += ProductManager_SelectedProductChanged;
     }
 
     /// <summary>
