@@ -175,7 +175,8 @@ public class ProductInfoCastViewModel : ContentArchetypeViewModel
 
     /// <summary>
     /// Sends the switch's current value rather than the event argument, and fetches fresh setup
-    /// info each time because the setter needs it.
+    /// info each time because the setter needs it. A value the product did not take turns the
+    /// switch back without sending it again.
     /// </summary>
     private async void ShareUsageChangedAsync(object? sender, bool e)
     {
@@ -188,9 +189,9 @@ public class ProductInfoCastViewModel : ContentArchetypeViewModel
 
         var info = await chromeCastManager.GetChromeCastSetupInfoAsync();
 
-        if (info is not null)
+        if (info is null || !await chromeCastManager.SetShareUsageDataAsync(info, _usageSwitchCellViewModel.Value))
         {
-            await chromeCastManager.SetShareUsageDataAsync(info, _usageSwitchCellViewModel.Value);
+            _usageSwitchCellViewModel.RevertValueIfFailedWithoutInvokingChanges();
         }
     }
 
