@@ -6,6 +6,7 @@ using CommunityToolkit.Mvvm.Input;
 using OneApp.Application.Factories;
 using OneApp.Application.Interfaces.Services;
 using OneApp.Application.Models;
+using OneApp.Controls.Common;
 using OneApp.Controls.ViewModels.Buttons.Containers;
 using OneApp.Controls.ViewModels.ListItems.ActionCell;
 using OneApp.Controls.ViewModels.Sheets;
@@ -40,7 +41,7 @@ public class BluetoothManagementPeripheralsHandler
     private readonly IAppServices _appServices;
     private readonly ISheetManager _sheetManager;
     private IProduct? _product;
-    private List<ActionCellBaseViewModel> _sheetItems = [];
+    private DispatchedObservableCollection<ActionCellBaseViewModel> _sheetItems = [];
     private List<PeripheralResult> _deviceList = [];
     public List<PeripheralResult> CurrentlyConnectedDevices { get; private set; } = [];
 
@@ -118,17 +119,17 @@ public class BluetoothManagementPeripheralsHandler
             // for it.
             if (!(_deviceList.Count == 1 && _deviceList[0].Index == -1))
             {
-                _sheetItems = GenerateViewModelForEachPeripheral(_deviceList);
+                _sheetItems = new DispatchedObservableCollection<ActionCellBaseViewModel>(GenerateViewModelForEachPeripheral(_deviceList));
 
                 var buttonContainerViewModel = new BaseButtonContainerViewModel();
                 buttonContainerViewModel.UseSecondaryButton(FeatureResources.GeneralMoreSettings, new RelayCommand(NavigateToBluetoothManagementForPeripherals));
 
-                var listSheetModel = new ListSheetModel(FeatureResources.DeviceHistoryTitle,
+                var listSheetModel = new UpdatableListSheetModel(FeatureResources.DeviceHistoryTitle,
                     FeatureResources.GeneralConnectSlashDisconnectDevices,
                     _sheetItems,
                     baseButtonContainerViewModel: buttonContainerViewModel);
 
-                await _sheetManager.DisplayListSheetAsync(listSheetModel, isLongList: false);
+                await _sheetManager.DisplayUpdatableListSheetAsync(listSheetModel);
             }
         }
     }
@@ -178,12 +179,14 @@ public class BluetoothManagementPeripheralsHandler
         try
         {
             // A count mismatch means devices were added or removed, so the list and rows are
-            // rebuilt before the per-index update.
+            // rebuilt before the per-index update; the rows are refilled in place so a sheet on
+            // screen shows them.
             if (data.NumberOfDevices != _deviceList.Count)
             {
                 _logger.Info($"Device list has changing, we refresh it (current devices count: {_deviceList.Count}, new count: {data.NumberOfDevices})");
                 _deviceList = await GetListOfPeripheralsAsync();
-                _sheetItems = GenerateViewModelForEachPeripheral(_deviceList);
+                _sheetItems.ClearOnUI();
+                _sheetItems.AddRangeOnUI(GenerateViewModelForEachPeripheral(_deviceList));
             }
 
             IEnumerable<SwitchActionCellViewModel?> models = _sheetItems.Select(x => x as SwitchActionCellViewModel);
