@@ -321,4 +321,13 @@ public class SyrotecJobTests
             Leave(device);
         }
     }
+
+    /// <summary>The case's update check with no case connected finds no update rather than failing.</summary>
+    [Fact]
+    public async Task TheCaseUpdateCheckWithNoCaseConnectedFindsNoUpdate()
+    {
+        var update = new OneApp.Syrotec.Managers.DFU.Case.SyrotecProductCaseSoftwareUpdateManager(null!, null!, null!, null!);
+
+        Assert.Null((await update.GetNewFullSoftwareUpdateInfoIfAnyAsync())?.NewVersion?.Version);
+    }
 }

@@ -95,9 +95,8 @@ public class SyrotecProductCaseSoftwareUpdateManager : ProductCaseManagerBase, I
     public async Task<FullSoftwareUpdateInfo?> GetNewFullSoftwareUpdateInfoIfAnyAsync()
     {
         var upgradeInformation = await GetSyrotecCaseSoftwareUpdateAsync();
-        // Parsing an empty string throws, so this needs the case to be present and to report a
-        // parseable version.
-        var currentSoftwareVersion = new Version(RalvinexCaseBleProduct?.SoftwareVersion ?? string.Empty);
+        // Without a case, or a version it reports, the current version is null.
+        var currentSoftwareVersion = Version.TryParse(RalvinexCaseBleProduct?.SoftwareVersion, out var version) ? version : null;
 
         // The result is built even when no update information exists, with a null version and null
         // release notes.
