@@ -7,9 +7,12 @@ using OneApp.Core.Interfaces;
 using OneApp.Core.Interfaces.Managers;
 using OneApp.Core.Interfaces.Services;
 using OneApp.Core.Models.Authentication;
+using OneApp.Core.Models.DeviceInfo;
 using OneApp.Helpers;
 using OneApp.PageModels.Music;
 using OneApp.Services;
+using OneApp.SharedPlatforms.Services.RalvinexMediaManager;
+using OneApp.Sources.Radio.Interfaces;
 using OneApp.Sources.Shared.Interfaces.Managers;
 using OneApp.Sources.Shared.Models;
 using OneApp.Sources.Shared.Retrievers;
@@ -99,6 +102,22 @@ public class TidalTests
         var handler = new TidalDeepLinkHandler(null!, new TinyMessengerHub(), null!, null!);
 
         Assert.True(handler.IsValidAppLink(UniversalLinkIdentifiers.TidalRedirectUrl + "?code=abc"));
+    }
+
+    /// <summary>A track played next on the phone after its queue was cleared is queued, as the only track.</summary>
+    [Fact]
+    public async Task ATrackPlayedNextAfterTheQueueWasClearedIsQueued()
+    {
+        using var app = new AppJoin();
+        TelveRoer.InitResources(app.Get<ITidalApi>(), app.Get<IAppServices>().Notification, PlatformType.Mobile, app.Get<INewMusicManager>(), app.Get<IRadioService>(), app.Get<CoreDeviceInformation>());
+        // As after playing on the phone: its player started, in a music session.
+        await TelveRoer.Player.PlayAsync([]);
+        MediaManagerSession.Instance.SwitchToMusicSession();
+        TelveRoer.Player.ClearQueue();
+
+        await TelveRoer.Player.InsertTrackAsNextAsync(new TelveRoerTrackInfo(TelveRoerContentSupplierTypesEnum.Tidal, null));
+
+        Assert.Single(TelveRoer.Player.GetPlayQueue());
     }
 }
 

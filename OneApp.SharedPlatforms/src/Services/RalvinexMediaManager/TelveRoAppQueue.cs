@@ -270,9 +270,9 @@ namespace OneApp.SharedPlatforms.Services.RalvinexMediaManager
         /// </summary>
         public void InsertTrackAsNext(TelveRoerTrackInfo nextTrack)
         {
-            // Inserting after the current position leaves CurrentIndex on the same track.
-            // CurrentIndex + 1 must not exceed Count.
-            var targetIndex = CurrentIndex + 1;
+            // Inserting after the current position leaves CurrentIndex on the same track. In an
+            // empty queue the track goes first and becomes the current track.
+            var targetIndex = Math.Min(CurrentIndex + 1, Tracks.Count);
             Tracks.Insert(targetIndex, nextTrack);
 
             if (IsShuffled)

@@ -684,7 +684,8 @@ public class TelveRoer
 
     private async Task InsertTrackAsNextInMediaQueueAsync(TelveRoerTrackInfo track)
     {
-        var indexToInsert = _currentAppPlayQueue.NextIndex;
+        // In an empty queue the track goes first, as it does in the app queue.
+        var indexToInsert = Math.Min(_currentAppPlayQueue.NextIndex, _mediaManager.Queue.Count);
 
         await UpdateItemPlaybackUrlIfNeededAsync(track);
 
