@@ -206,7 +206,7 @@ public abstract class SyrotecAndBaldwinProductBase : OnTheGoProductBase, IPortab
     /// Only these managers and the portable product are released here. Other managers exposed by
     /// this class are left as they are.
     /// </summary>
-    public void Dispose() {
+    public virtual void Dispose() {
         PowerStandBy.Dispose();
         VoiceAssistant.Dispose();
         DeviceInfo.Dispose();

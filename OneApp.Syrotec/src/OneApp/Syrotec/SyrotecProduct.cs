@@ -109,7 +109,7 @@ public class SyrotecProduct : SyrotecAndBaldwinProductBase, IEquatable<SyrotecPr
 
 	public void ContinueAfterOwnership() { }
 
-	public new void Dispose()
+	public override void Dispose()
 	{
 		// Connectivity listening stops before the case manager and base are disposed, so no update
 		// is started on a product being torn down.
