@@ -71,7 +71,9 @@ public class StereoPairingManager : IStereoPairingManager
             OnPairingStateChanged?.Invoke(this, StereoPairingStateEnum.pairing);
             _logger.Info($"Starting pairing {_stereoPair.LeaderProduct.FriendlyName} and {_stereoPair.SlaveProduct.FriendlyName}");
             // PairToAsync only starts pairing. Completion is confirmed separately by
-            // WaitForPairingAsync.
+            // WaitForPairingAsync. The wait's source is made first, so a report that arrives while
+            // PairToAsync runs completes this pairing's wait.
+            _waitingForPairingCompletionSource = new TaskCompletionSource<bool>();
             bool didPair = await _stereoPair.LeaderProduct.StereoPairing.PairToAsync(leaderProduct, slaveProduct, channelSetting);
             string status = didPair ? StereoPairingAnalyticsMessage.DidPairedStatus : StereoPairingAnalyticsMessage.FailedStatus;
 
@@ -223,9 +225,9 @@ public class StereoPairingManager : IStereoPairingManager
     {
         _logger.Info("Started to wait for pairing");
 
-        // Each wait gets a fresh source. Both the timer and the TrueWireless handler use
-        // TrySetResult, so whichever fires first decides the result and the other call is ignored.
-        _waitingForPairingCompletionSource = new TaskCompletionSource<bool>();
+        // Each pairing gets a fresh source before PairToAsync. Both the timer and the TrueWireless
+        // handler use TrySetResult, so whichever fires first decides the result and the other call
+        // is ignored.
 
         // The timer runs without being awaited. Its failures are only logged.
         BackgroundTask.RunNonBlocking(InitiatePairingTimerAsync(), exception =>
