@@ -42,4 +42,20 @@ public class StereoPairingManagerTests
 
         Assert.NotNull(pair);
     }
+
+    [Fact]
+    public async Task APairingStartedSoonAfterACompletedOneIsNotEndedByTheEarlierOnesTimer()
+    {
+        Assert.NotNull(await _manager.PairDeluxeProductsAsync(Speaker(), Speaker(), ChannelSettings.Left));
+        await Task.Delay(TimeSpan.FromSeconds(4));
+        _paired = false;
+        var second = _manager.PairDeluxeProductsAsync(Speaker(), Speaker(), ChannelSettings.Left);
+
+        // The leader reports paired 32 seconds after the first pairing started, 28 into the second's 30-second wait.
+        await Task.Delay(TimeSpan.FromSeconds(28));
+        _paired = true;
+        Report();
+
+        Assert.NotNull(await second);
+    }
 }

@@ -229,8 +229,9 @@ public class StereoPairingManager : IStereoPairingManager
         // handler use TrySetResult, so whichever fires first decides the result and the other call
         // is ignored.
 
-        // The timer runs without being awaited. Its failures are only logged.
-        BackgroundTask.RunNonBlocking(InitiatePairingTimerAsync(), exception =>
+        // The timer runs without being awaited. Its failures are only logged. It is given this
+        // pairing's source, so it never ends a later pairing's wait.
+        BackgroundTask.RunNonBlocking(InitiatePairingTimerAsync(_waitingForPairingCompletionSource), exception =>
         {
             _logger.Warn(exception, "Pairing timer failed");
         });
@@ -239,15 +240,15 @@ public class StereoPairingManager : IStereoPairingManager
         return _waitingForPairingCompletionSource.Task;
     }
 
-    private async Task InitiatePairingTimerAsync()
+    private async Task InitiatePairingTimerAsync(TaskCompletionSource<bool> completionSource)
     {
         // For example, with MaxWaitForPairingInSec = 30, a pairing with no qualifying TrueWireless
         // report resolves false after 30 seconds.
         await Task.Delay(TimeSpan.FromSeconds(MaxWaitForPairingInSec));
-        if (_waitingForPairingCompletionSource != null)
+        if (completionSource != null)
         {
             _logger.Warn("Waiting for pairing timed out");
-            _waitingForPairingCompletionSource.TrySetResult(false);
+            completionSource.TrySetResult(false);
         }
     }
 
