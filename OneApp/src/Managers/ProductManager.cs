@@ -700,17 +700,17 @@ internal class ProductManager : IProductManager
 			}
 		}
 
-		SelectedProduct = product;
-		SelectedControlProduct = product;
-
-		// Only a product that is in the home-page snapshot raises the change events. Null always
-		// passes this check, which clears the selection.
+		// Only a product that is in the home-page snapshot is selected and raises the change events.
+		// Null always passes this check, which clears the selection.
 		if (product != null && !Products.Contains(product))
 		{
 			_logger.Warn($"Attempted to select a product ({product}) but the product was not part of the product list");
 
 			return new ResultBlockWithException<IProduct>(false);
 		}
+
+		SelectedProduct = product;
+		SelectedControlProduct = product;
 
 		_logger.Info($"New product selected. Name={SelectedProduct?.FriendlyName}, Id={SelectedProduct?.ProductInfo.Serial} Reachable={SelectedProduct?.IsReachable}");
 		SelectedProductChanged?.Invoke(this, new EventArg<IProduct>(product));
