@@ -68,6 +68,24 @@ public class MozartRequestExecutorTests
     }
 
     [Fact]
+    public async Task ARoomCompensationIsJudgedByTheRunItStartedNotTheOneBefore()
+    {
+        // Reads 1 (before the start) and 2 still show the earlier run that failed; then the new run runs and succeeds.
+        var reads = 0;
+        string Info(string state, string error, int second) =>
+            $"{{\"lastRun\":{{\"state\":\"{state}\",\"error\":\"{error}\",\"timeStamp\":\"2024-01-01T00:00:0{second}Z\"}},\"lastResult\":{{\"timeStamp\":\"2024-01-01T00:00:00Z\"}},\"type\":{{\"value\":\"advanced\"}}}}";
+        var api = Api(new Handler(request => Json(HttpStatusCode.OK,
+            request.Method == HttpMethod.Get && request.RequestUri!.AbsolutePath.EndsWith("room/compensation")
+                ? ++reads switch { <= 2 => Info("error", "internalError", 1), 3 => Info("running", "noError", 2), _ => Info("done", "noError", 3) }
+                : "{\"microphoneState\":{\"value\":\"on\"},\"microphoneSwitchState\":{\"value\":\"on\"}}")));
+        var manager = new OneApp.Mozart.Managers.Sound.MozartRoomCompensationManager(new ProductInfo(), api.RoomCompensationApi, api.PowerApi,
+            new OneApp.Mozart.Notifications.MozartNotificationHandler(new ProductInfo(), null!, null!));
+
+        Assert.Equal(OneApp.Core.Models.Product.RoomCompensation.RoomCompensationProcessState.VisualizeEndResult,
+            await manager.RunRoomCompensationAsync(CancellationToken.None));
+    }
+
+    [Fact]
     public async Task AFailedConnectionRaisesTimeoutHappened()
     {
         var executor = new MozartRequestExecutor(new DiscoveredProduct { IpAddress = "127.0.0.1" },

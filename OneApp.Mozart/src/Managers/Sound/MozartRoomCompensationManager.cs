@@ -400,10 +400,10 @@ namespace OneApp.Mozart.Managers.Sound
                 return false;
             }
 
-            return await PollRoomCompensationInfoAsync(cancellationToken);
+            return await PollRoomCompensationInfoAsync(startComparableRCInfo.Result.LastRun?.TimeStamp, cancellationToken);
         }
 
-        private async Task<bool> PollRoomCompensationInfoAsync(CancellationToken cancellationToken)
+        private async Task<bool> PollRoomCompensationInfoAsync(DateTimeOffset? startRunTimeStamp, CancellationToken cancellationToken)
         {
             bool overallSuccess = false;
             RoomCompensationErrorState? errorState = null;
@@ -430,9 +430,11 @@ namespace OneApp.Mozart.Managers.Sound
                     continue;
                 }
 
-                // Until the device reports a result, the run is not judged. If no result ever
-                // appears, the loop runs out the timeout and returns false.
-                if (updatedRoomCompensationInfo.Result.LastResult is null)
+                // Until the device reports a result and a run other than the one read before the
+                // start, the run is not judged. If neither ever appears, the loop runs out the
+                // timeout and returns false.
+                if (updatedRoomCompensationInfo.Result.LastResult is null
+                    || updatedRoomCompensationInfo.Result.LastRun.TimeStamp == startRunTimeStamp)
                 {
                     continue;
                 }
