@@ -109,11 +109,17 @@ public class StorageService : IStorageService {
 
         try {
             if (KeyExists(key)) {
-                // A null result falls back to reading the stored value as a JSON string, which is
-                // how SerializeAndSavePreference stores it.
-                defaultValue = _preferences.Get<T?>(key, defaultValue, DictionaryName);
+                // A null result, or a type the store cannot read directly (a list, for one), falls
+                // back to reading the stored value as a JSON string, which is how
+                // SerializeAndSavePreference stores it.
+                var readDirectly = true;
+                try {
+                    defaultValue = _preferences.Get<T?>(key, defaultValue, DictionaryName);
+                } catch (Exception) {
+                    readDirectly = false;
+                }
 
-                if (defaultValue == null) {
+                if (!readDirectly || defaultValue == null) {
                     var json = _preferences.Get(key, string.Empty, DictionaryName);
                     return JsonSerializer.Deserialize<T>(json, _options);
                 }

@@ -80,4 +80,16 @@ public class PhoneServicesTests
 
         Assert.Equal("Czech", languages.ConvertSupportedIsoLanguageCodeToNativeLanguageName(code));
     }
+
+    [Fact]
+    public void AListKeptInThePhonesPreferencesAsJsonIsReadBack()
+    {
+        using var app = new AppJoin();
+        // The app's own store over the phone's preferences (AppJoin gives the app an in-memory one instead).
+        var storage = new OneApp.Services.StorageService();
+
+        storage.SerializeAndSavePreference("PhoneServicesTests.Recent", new List<string> { "jazz", "blues" });
+
+        Assert.Equal(["jazz", "blues"], storage.LoadPreference<List<string>>("PhoneServicesTests.Recent"));
+    }
 }
