@@ -103,7 +103,13 @@ public class TidalTests
 
         Assert.True(handler.IsValidAppLink(UniversalLinkIdentifiers.TidalRedirectUrl + "?code=abc"));
     }
+}
 
+/// <summary>Runs alone: the phone has one media session, and a portable product's playback switches it meanwhile.</summary>
+[CollectionDefinition(nameof(PhonePlayerTests), DisableParallelization = true)]
+[Collection(nameof(PhonePlayerTests))]
+public class PhonePlayerTests
+{
     /// <summary>A track played next on the phone after its queue was cleared is queued, as the only track.</summary>
     [Fact]
     public async Task ATrackPlayedNextAfterTheQueueWasClearedIsQueued()
@@ -115,7 +121,8 @@ public class TidalTests
         MediaManagerSession.Instance.SwitchToMusicSession();
         TelveRoer.Player.ClearQueue();
 
-        await TelveRoer.Player.InsertTrackAsNextAsync(new TelveRoerTrackInfo(TelveRoerContentSupplierTypesEnum.Tidal, null));
+        // With its playback address known, as the player of an app started earlier in this process cannot fetch one.
+        await TelveRoer.Player.InsertTrackAsNextAsync(new TelveRoerTrackInfo(TelveRoerContentSupplierTypesEnum.Tidal, null) { PlaybackUrl = "http://127.0.0.1/track.flac" });
 
         Assert.Single(TelveRoer.Player.GetPlayQueue());
     }
