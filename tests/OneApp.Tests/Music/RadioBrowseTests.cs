@@ -10,6 +10,7 @@ using OneApp.Factories.Media;
 using OneApp.ViewModels.Media;
 using OneApp.Sources.Radio.Clients;
 using OneApp.Tests.Jobs;
+using static OneApp.Tests.Helpers.SpeakerFavoriteAssignerTests;
 using Xunit;
 
 namespace OneApp.Tests.Music;
@@ -68,25 +69,14 @@ public class RadioBrowseTests
         Assert.Equal([(BrowseType.Genre, "g-jazz")], Recording.SubviewsOpened);
     }
 
-    /// <summary>The app's managers with no speaker selected; records the handler that follows a later selection.</summary>
-    public class NoSpeaker : DispatchProxy
-    {
-        public static EventHandler<EventArg<IProduct>>? SelectionFollowed { get; set; }
-
-        protected override object? Invoke(MethodInfo? targetMethod, object?[]? args) => targetMethod!.Name switch
-        {
-            "get_ProductManager" => DispatchProxy.Create<IProductManager, NoSpeaker>(),
-            "add_SelectedProductChanged" => SelectionFollowed = (EventHandler<EventArg<IProduct>>)args![0]!,
-            _ => null,
-        };
-    }
-
     [Fact]
     public void MyRadioFollowsASpeakerSelectedAfterItWasBuilt()
     {
-        NoSpeaker.SelectionFollowed = null;
-        _ = new RadioOverviewContentPlaybackStateDeterminator(DispatchProxy.Create<IAppManagers, NoSpeaker>(), []);
+        // The app's managers with no speaker selected; the handler that follows a later selection is kept.
+        EventHandler<EventArg<IProduct>>? followed = null;
+        var products = Fake.Of<IProductManager>((m, a) => m.Name == "add_SelectedProductChanged" ? followed = (EventHandler<EventArg<IProduct>>)a[0] : null);
+        _ = new RadioOverviewContentPlaybackStateDeterminator(Fake.Of<IAppManagers>((m, _) => m.Name == "get_ProductManager" ? products : null), []);
 
-        Assert.NotNull(NoSpeaker.SelectionFollowed);
+        Assert.NotNull(followed);
     }
 }
