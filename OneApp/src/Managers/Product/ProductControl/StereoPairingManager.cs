@@ -245,11 +245,8 @@ public class StereoPairingManager : IStereoPairingManager
         // For example, with MaxWaitForPairingInSec = 30, a pairing with no qualifying TrueWireless
         // report resolves false after 30 seconds.
         await Task.Delay(TimeSpan.FromSeconds(MaxWaitForPairingInSec));
-        if (completionSource != null)
-        {
-            _logger.Warn("Waiting for pairing timed out");
-            completionSource.TrySetResult(false);
-        }
+        _logger.Warn("Waiting for pairing timed out");
+        completionSource.TrySetResult(false);
     }
 
     private async Task UnpairProductAsync(IPortableProduct portableProduct, string productRole)
