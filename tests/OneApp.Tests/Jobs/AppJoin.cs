@@ -126,6 +126,9 @@ public sealed class AppJoin : IDisposable
         {
             // The app's mDNS scan loop outlives its services; left running it holds the scans of the next test's app.
             Services.GetService<OneApp.Core.Interfaces.Networking.Bonjour.IBonjourDiscovery>()?.Stop();
+            // Its product manager follows the process-wide application state; left attached it answers for a disposed app.
+            OneApp.Utilities.App.ApplicationStateHandler.ApplicationStateChanged -=
+                (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Services.GetRequiredService<IProductManager>(), "OnApplicationStateChanged");
             _cloud.Kill(entireProcessTree: true);
             _cloud.Dispose();
             _app.Dispose();
